@@ -1,0 +1,7 @@
+/// <summary>
+/// UI holder for one gift label.
+/// </summary>
+public class CUIGift
+{
+	public UILabel text;
+}

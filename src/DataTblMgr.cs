@@ -1,0 +1,37 @@
+using UnityEngine;
+using System.IO;
+
+public class DataTblMgr
+{
+	//--------------------------------------------------------------------------
+	public static string strTblPath
+	{
+		get { return Application.dataPath + "/Resources/DataTable/"; }
+	}
+
+	//--------------------------------------------------------------------------
+	public static bool LoadBinary( string strFileName, out MemoryStream stream, out BinaryReader reader )
+	{
+		stream = null;
+		reader = null;
+		bool bClear = false;
+
+		TextAsset asset = (ResourceMgr.Load( "DataTable", strFileName ) as TextAsset);
+		if( asset == null )
+		{
+			return bClear;
+		}
+
+		stream = new MemoryStream( asset.bytes );
+		reader = new BinaryReader( stream );
+
+		return true;
+	}
+
+	//--------------------------------------------------------------------------
+	public static void CreateBinary( string strFileName, out FileStream stream, out BinaryWriter writer  )
+	{
+		stream	= new FileStream( strTblPath + strFileName + ".bytes", FileMode.Create, FileAccess.Write, FileShare.None );
+		writer  = new BinaryWriter ( stream );
+	}
+}

@@ -1,0 +1,37 @@
+using System;
+using System.Runtime.InteropServices;
+using UnityEngine;
+
+namespace NETWORK.Protocol
+{
+	[Serializable]
+	[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode, Pack = 1)]
+	public struct USE_STORE_REQ_C_TO_S
+	{
+		public CLIENT_PACKET c;
+		public byte byDID;
+		/// <summary>
+		/// ByValArray on a scalar ushort is an unusual marshalling pairing; check it against the
+		/// receiver before changing this field.
+		/// </summary>
+		[MarshalAs(UnmanagedType.ByValArray, SizeConst = 14)]
+		public ushort wStoreIdx;
+		public int nTimeType;
+		public int nRefreshStoreTabIdx;
+		public int nRefreshStoreItemIdx;
+		
+		/// <summary>
+		/// The session's byDID is captured when the struct is built, so a later change to it is not
+		/// reflected here.
+		/// </summary>
+		public USE_STORE_REQ_C_TO_S(bool bAlloc)
+		{
+			this.c = new CLIENT_PACKET(true);
+			this.byDID = User.data.byDID;
+			this.wStoreIdx = 0;
+			this.nTimeType = 0;
+			this.nRefreshStoreTabIdx = 0;
+			this.nRefreshStoreItemIdx = 0;
+		}
+	}
+}

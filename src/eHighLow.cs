@@ -1,0 +1,5 @@
+public enum eHighLow
+{
+    High,
+    Low,
+}

@@ -1,0 +1,6 @@
+public enum eItemSlot
+{
+    Equip,
+    Inventory,
+    CNT
+}

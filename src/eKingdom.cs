@@ -1,0 +1,6 @@
+public enum eKingdom
+{
+    Carnavan,
+    Serdin,
+    CNT,
+}

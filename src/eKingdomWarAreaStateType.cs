@@ -1,0 +1,6 @@
+public enum eKingdomWarAreaStateType
+{
+    Deactive,
+    Active,
+    Occupation,
+}

@@ -1,0 +1,5 @@
+public enum eKingdomWarAreaType
+{
+    Type1,
+    Type2,
+}

@@ -1,0 +1,6 @@
+public enum eLoadType
+{
+    Resource,
+    AssetBundle,
+    CNT,
+}

@@ -1,0 +1,6 @@
+public enum eLoadingType
+{
+    Char,
+    Tutorial,
+	CNT
+}

@@ -1,0 +1,9 @@
+public enum eLoseTutorialType
+{
+    Rin,
+    Start,
+    Revival,
+    Ment,
+    Battle,
+    CNT,
+}

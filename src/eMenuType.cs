@@ -1,0 +1,8 @@
+public enum eMenuType
+{
+    Gift,
+    Note,
+    Quest,
+    Friend,
+    CNT
+}

@@ -1,0 +1,7 @@
+public enum eNoteType
+{
+    Normal,
+    Wanted,
+    Raid,
+    CNT,
+}

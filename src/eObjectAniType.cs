@@ -1,0 +1,7 @@
+public enum eObjectAniType
+{
+    Idle,
+    Attack,
+    Die,
+    CNT,
+}

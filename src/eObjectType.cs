@@ -1,0 +1,7 @@
+public enum eObjectType
+{
+    EndlessDungeon,
+    ETC1,
+    ETC2,
+    CNT,
+}

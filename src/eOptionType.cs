@@ -1,0 +1,19 @@
+public enum eOptionType
+{
+    OPT_BG,
+    OPT_BATTERY,
+    OPT_EFX,
+    OPT_EVENT,
+    OPT_RAID,
+    OPT_BOSS,
+    OPT_MESSAGE,
+    OPT_BATTLEARENA,
+    OPT_WANTED,
+    OPT_SPECIAL,
+    OPT_BOSS_OPENING_SKIP,
+    OPT_GRAPHIC,
+    OPT_LANGUAGE,
+    OPT_FRAME,
+
+    CNT,
+}

@@ -1,0 +1,67 @@
+/// <summary>
+/// All values are implicit, so inserting a target shifts every later one.
+/// </summary>
+public enum eQuestNaviType
+{
+    Make,
+    Stage,
+    Endless,
+    Wanted,
+    Raid,
+    HallOfHeroes,
+    Store,
+    UnitManage,
+    Friend,
+    BattleArena,
+    ToWorld,
+    CardMix,
+    ItemInven,
+    Lobby,
+    Labyrinth,
+    /// <summary>
+    /// NaviNotUse sits among real targets at 15 rather than at the end.
+    /// </summary>
+    NaviNotUse,
+    Guild,
+    GuildRaid,
+    GuildWar,
+    TrialTower,
+    RefreshStore_Gold,
+    RefreshStore_Guild,
+    RefreshStore_HC,
+    GuildMgr_Contribute,
+    GuildMgr_Attends,
+    GuildMgr_Ask,
+    GuildMgr_Manager,
+    DefenseDungeon,
+    TrialTower_Hard,
+    UnitBoard,
+    TooltipUnit,
+    UnitUpgrade,
+    UnitSuccession,
+    UnitEvolution,
+    UnitEnchant,
+    UnitTranscendence,
+    PetUpgrade,
+    PetSuccession,
+    PetEvolution,
+    PetEnchant,
+    Store_Pull_Unit,
+    Inven_Tab_Card,
+    Inven_Tab_Essence,
+    Inven_Tab_Piece,
+    InAppStore,
+    SetLearderMedal,
+    SelectFriend_Battle,
+    Guild_Register,
+    Store_Pull_Item,
+    Store_Pull_Card,
+    Store_Pull_Pet,
+    Inven_Tab_SoulStone,
+    Win_SoulScroll,
+    RealTimeRaid,
+    /// <summary>
+    /// CNT is 54.
+    /// </summary>
+    CNT,
+}

@@ -1,0 +1,6 @@
+public enum eRaid
+{
+	eR_Berkas,
+    eR_Kazeaze,
+    CNT,
+}

@@ -1,0 +1,6 @@
+public enum eRaidUnitType
+{
+    Balista,
+    Blocker,
+    CNT,
+}

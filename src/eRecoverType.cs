@@ -1,0 +1,6 @@
+public enum eRecoverType
+{
+    Battle,
+    Tutorial,
+    CNT,
+}

@@ -1,0 +1,6 @@
+public enum eResetCostKind
+{
+    Money,
+    Ticket,
+    CNT,
+}

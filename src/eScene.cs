@@ -1,0 +1,6 @@
+public enum eScene
+{
+	Lobby,
+    Battle,
+	CNT
+}

@@ -1,0 +1,5 @@
+public enum eSelectOptionUIType
+{
+    Guild,
+    CNT
+}

@@ -1,0 +1,8 @@
+public enum eShader
+{
+    Alpha,
+    Mobile_Alpha,
+    Normal,
+    Mobile_Diffuse,
+    CNT,
+}

@@ -1,0 +1,8 @@
+public enum eSkillTarget
+{
+    Oneself,
+    Ally,
+    Enemy,
+    Leader,
+    CNT,
+}

@@ -1,0 +1,6 @@
+public enum eSkillType
+{
+    Active,
+    Passive,
+    CNT,
+}

@@ -1,0 +1,8 @@
+public enum eSortBestItem
+{
+    Standard,
+    GainGold,
+	GainItem,
+    GainExp,
+    CNT,
+}

@@ -1,0 +1,8 @@
+public enum eSortCard
+{
+	Grade,
+	Date,
+	Atk,
+    Def,
+    CNT,
+}

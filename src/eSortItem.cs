@@ -1,0 +1,13 @@
+public enum eSortItem
+{
+	Grade,
+	Date,
+	Type,
+	Atk,
+	Def,
+	Item,
+    PetUpgradeDate,
+    PetUpgradeGrade,
+    Count,
+    CNT,
+}

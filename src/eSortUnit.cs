@@ -1,0 +1,15 @@
+public enum eSortUnit
+{
+	Date,
+	Grade,
+    Level,
+	Atk,
+    Def,
+    Health,
+    Attribute,
+    Favorite,
+    Party,
+    Slime,
+    ExpSlime,
+    CNT,
+}

@@ -1,0 +1,9 @@
+public enum eSoulScrollEquipSlot
+{
+    Fire,
+    Water,
+    Tree,
+    Iron,
+    Earth,
+    CNT,
+}

@@ -1,0 +1,17 @@
+public enum eStageLeaveType
+{
+    Default,
+    EnterNextStage,
+    ReEntry,
+    MeetRandBoss,
+    ToLobby,
+    ToWorld,
+    BattleList,
+    Option_ToWorld,
+    BattleArena,
+    RaidInfo,
+    GuildWar,
+    GuildRaid,
+    DefenseDungeon,
+    CNT,
+}

@@ -1,0 +1,10 @@
+public enum eStatistic
+{
+    Kill,
+    TotalDmg,
+    AdDmg,
+    ApDmg,
+    TakenDmg,
+    HealthRecovery,
+    CNT,
+}

@@ -1,0 +1,7 @@
+public enum eStep
+{
+	Enter,
+	Idle,
+	Exit,
+	CNT,
+}

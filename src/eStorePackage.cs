@@ -1,0 +1,7 @@
+public enum eStorePackage
+{
+    Start,
+    FristLevelUp,
+    Special,
+    CNT,
+}

@@ -1,0 +1,6 @@
+public enum eStoreUIState
+{
+    Choice_UI,
+    Confirm_UI,
+    CNT,
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// Has no CNT member.
+/// </summary>
+public enum eSubType
+{
+    Tree,
+    Fire,
+    Ground,
+    Metal,
+    Water,
+}

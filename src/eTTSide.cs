@@ -1,0 +1,6 @@
+public enum eTTSide
+{
+    Left,
+    Right,
+    CNT,
+}

@@ -1,0 +1,6 @@
+public enum eTTType
+{
+    Item,
+    Card,
+    CNT,
+}
