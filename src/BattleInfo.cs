@@ -34,7 +34,7 @@ public class BattleInfo
 
                 // Leaves the dungeon only while line 3 is in a non-default connect state, so a
                 // screen opened with no live real-time session skips the call.
-                if (NETWORK.Net.m_Net[3].m_eConnectState != default(NETWORK.NetworkConnectState))
+                if (NETWORK.Net.m_Net[3].m_eConnectState != default(NETWORK.CONNECT_STATE))
                     RealTimeRaid.LeaveDungeon();
 
                 break;

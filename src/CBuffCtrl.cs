@@ -185,7 +185,7 @@ public class CBuffCtrl
 							packet.byActorIdx	= (byte)RealTimeRaid.GetUnitIdx( m_Unit );
 							packet.wSkillIdx	= (ushort)m_BuffList[ i ].tbl.nIdx;
 
-							NETWORK.Net.Send( NETWORK.LINE.BATTLE, NETWORK.Protocol.MSGT.BATTLE, (ushort)NETWORK.Protocol.ACT_BUFF.EFFECT_REQ_C_TO_S, packet );
+							NETWORK.Net.Send( NETWORK.LINE.BATTLE, NETWORK.Protocol.MSGT.BATTLE, (ushort)NETWORK.Protocol.MSGT_BATTLE._ACT_BUFF_EFFECT_REQ_C_TO_S, packet );
 						}
 						else
 						{
@@ -257,7 +257,7 @@ public class CBuffCtrl
 					packet.byTargetIdx	= (byte)RealTimeRaid.GetUnitIdx( m_Unit );
 					packet.wSkillIdx	= (ushort)m_BuffList[ i ].tbl.nIdx;
 
-					NETWORK.Net.Send( NETWORK.LINE.BATTLE, NETWORK.Protocol.MSGT.BATTLE, (ushort)NETWORK.Protocol.ACT_BUFF.REMOVE_REQ_C_TO_S, packet );
+					NETWORK.Net.Send( NETWORK.LINE.BATTLE, NETWORK.Protocol.MSGT.BATTLE, (ushort)NETWORK.Protocol.MSGT_BATTLE._ACT_BUFF_REMOVE_REQ_C_TO_S, packet );
 				}
 				else
 				{

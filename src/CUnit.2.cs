@@ -1,4 +1,3 @@
-using TABLE;
 using UnityEngine;
 using System.Collections.Generic;
 
@@ -160,7 +159,7 @@ public partial class CUnit
 						pkt.byHitCntMax = (byte)nHitCntMax;
 						pkt.byCurHit = (byte)nCurHit;
 						
-						NETWORK.Net.Send(NETWORK.LINE.BATTLE, NETWORK.Protocol.MSGT.BATTLE, (int)NETWORK.Protocol.BATTLE.SUB.ACT_ATTACK_HIT, pkt);
+						NETWORK.Net.Send(NETWORK.LINE.BATTLE, NETWORK.Protocol.MSGT.BATTLE, (int)NETWORK.Protocol.MSGT_BATTLE._ACT_ATTACK_HIT_REQ_C_TO_S, pkt);
 					}
 				}
 				break;
@@ -505,7 +504,7 @@ public partial class CUnit
 						pkt.byHitCntMax = (byte)nHitCntMax;
 						pkt.byCurHit = (byte)nCurHit;
 						
-						NETWORK.Net.Send(NETWORK.LINE.BATTLE, NETWORK.Protocol.MSGT.BATTLE, (int)NETWORK.Protocol.BATTLE.SUB.ACT_SKILL_HIT, pkt);
+						NETWORK.Net.Send(NETWORK.LINE.BATTLE, NETWORK.Protocol.MSGT.BATTLE, (int)NETWORK.Protocol.MSGT_BATTLE._ACT_SKILL_HIT_REQ_C_TO_S, pkt);
 					}
 				}
 				break;
@@ -576,7 +575,7 @@ public partial class CUnit
 								pkt.aTargetIdx[i] = RealTimeRaid.GetUnitIdx(aTarget[i]);
 							}
 							
-							NETWORK.Net.Send(NETWORK.LINE.BATTLE, NETWORK.Protocol.MSGT.BATTLE, (int)NETWORK.Protocol.BATTLE.SUB.ACT_SKILL_HIT_LIST, pkt);
+							NETWORK.Net.Send(NETWORK.LINE.BATTLE, NETWORK.Protocol.MSGT.BATTLE, (int)NETWORK.Protocol.MSGT_BATTLE._ACT_SKILL_HIT_LIST_REQ_C_TO_S, pkt);
 						}
 					}
 					break;

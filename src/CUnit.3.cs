@@ -767,7 +767,7 @@ public partial class CUnit
 			send.byCri = result.DmgInfo.bCri;
 			send.byUnitType = (byte)UnitType;
 			send.nDmg = result.DmgInfo.nDmg;
-			Net.Send(LINE.GAME, Protocol.MSGT.BATTLE, (byte)Protocol.BATTLE.ACT_DMG_CHECK_REQ, send);
+			Net.Send(LINE.GAME, NETWORK.Protocol.MSGT.BATTLE, (byte)NETWORK.Protocol.MSGT_BATTLE._ACT_DMG_CHECK_REQ_C_TO_S, send);
 			m_bDmgCheck = true;
 		}
 	}

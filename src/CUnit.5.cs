@@ -214,7 +214,7 @@ public partial class CUnit {
                 c2s_INFO.byActorIdx = RealTimeRaid.GetUnitIdx(actResult.actor);
                 c2s_INFO.byTargetIdx = RealTimeRaid.GetUnitIdx(actResult.actor);
                 c2s_INFO.wSkillIdx = (ushort)buff.tbl.nIdx;
-				NETWORK.Net.Send(NETWORK.LINE.BATTLE, MSGT.BATTLE,(int)BATTLE_TO_SERVER.ACT_BUFF_REMOVE_REQ, c2s_INFO);
+				NETWORK.Net.Send(NETWORK.LINE.BATTLE, MSGT.BATTLE,(int)MSGT_BATTLE._ACT_BUFF_REMOVE_REQ_C_TO_S, c2s_INFO);
             }
             else {
                 ACT_BUFF_REMOVE_REQ_C_TO_S info = new ACT_BUFF_REMOVE_REQ_C_TO_S(true);
@@ -664,7 +664,7 @@ public partial class CUnit {
                     ACT_COOLTIME_CHECK_REQ_C_TO_S info = new ACT_COOLTIME_CHECK_REQ_C_TO_S(true);
                     info.byActorIdx = Stage.GetUnitIdx(this);
                     info.bySkillIdx = (byte)nSkillIdx;
-                    NETWORK.Net.Send( NETWORK.LINE.GAME, MSGT.BATTLE, (int)BATTLE_TO_SERVER.ACT_COOLTIME_CHECK_REQ, info );
+                    NETWORK.Net.Send( NETWORK.LINE.GAME, MSGT.BATTLE, (int)MSGT_BATTLE._ACT_COOLTIME_CHECK_REQ_C_TO_S, info );
                 }
             }
         }

@@ -1038,7 +1038,7 @@ public partial class CUnit						///< 유닛 하나의 정보, 실제 Unity GameO
             Send.byAniType = ( byte )action;
             Send.bySkillIdx = bySkillIdx;
 
-            NETWORK.Net.Send( NETWORK.LINE.BATTLE, NETWORK.Protocol.MSGT.BATTLE, ( byte )NETWORK.Protocol.BATTLE.ACT_ACTION_REQ_C_TO_S, Send );
+            NETWORK.Net.Send( NETWORK.LINE.BATTLE, NETWORK.Protocol.MSGT.BATTLE, ( byte )NETWORK.Protocol.MSGT_BATTLE._ACT_ACTION_REQ_C_TO_S, Send );
         }
     }
 	
@@ -1155,7 +1155,7 @@ public partial class CUnit						///< 유닛 하나의 정보, 실제 Unity GameO
             Send.aValue[2] = vecDest.z;
             Send.aValue[3] = fMoveSpeed;
 
-            NETWORK.Net.Send( NETWORK.LINE.BATTLE, NETWORK.Protocol.MSGT.BATTLE, ( byte )NETWORK.Protocol.BATTLE.ACT_MOVE_REQ_C_TO_S, Send );
+            NETWORK.Net.Send( NETWORK.LINE.BATTLE, NETWORK.Protocol.MSGT.BATTLE, ( byte )NETWORK.Protocol.MSGT_BATTLE._ACT_MOVE_TO_POS_REQ_C_TO_S, Send );
         }
 
 		return true;

@@ -41,7 +41,7 @@ public class CardEquip {
             MsgBox.Open(eMsgBoxType.TwoButtonWithImg, KW.Get("STR_MSG_ADDCARDSLOT"), "default", eCmd.CE_UnlockCardSlot, eCmd.CloseMsgBox);
             if (MsgBox.Btn != null)
             {
-                MsgBox.Btn[(int)MSGBOX_BTN.BTN_OK].aCmdValue[0] = nIdx;
+                MsgBox.Btn[(int)MsgBox.eButton.Left].aCmdValue[0] = nIdx;
             }
             return;
         }

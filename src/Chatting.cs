@@ -161,7 +161,7 @@ public class Chatting
     public static void Show(bool bShow)
     {
         // Showing the window first opens the chat connection if it has never been started.
-        if(Net.m_Net[(int)LINE.CHAT].m_eConnectState == eConnectState.NONE)
+        if(Net.m_Net[(int)LINE.CHAT].m_eConnectState == CONNECT_STATE.DISCONNECT)
         {
             Net.Connect(LINE.CHAT, Net.m_ChatServer.szDomainName, Net.m_ChatServer.szAddr, Net.m_ChatServer.wPort, Net.ConnectCallback);
         }

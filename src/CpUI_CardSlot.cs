@@ -1,5 +1,4 @@
 using UnityEngine;
-using IXRINIA.HENA3.Item;
 
 public class CpUI_CardSlot : MonoBehaviour 
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using IXRINIA.HENA3.Billing;
 using UnityEngine;
 
 public class CpUI_Channel : MonoBehaviour

@@ -99,7 +99,7 @@ public class CpUI_Explore : MonoBehaviour {
 		if (m_usKingdom == null) return;
 
 		// Any faction other than KINGDOM_KANAVAN gets the second emblem.
-		if (User.data.byKingdom == (byte)KINGDOM.KINGDOM_KANAVAN) { 
+		if (User.data.byKingdom == (byte)eKingdom.Carnavan) { 
 			m_usKingdom.spriteName = "Img_Mark_Kanavan";
 		}
 		else { 
@@ -111,13 +111,13 @@ public class CpUI_Explore : MonoBehaviour {
 	public void UpdateUI_QuestInfo() {
 		if (m_ulQuestTitle == null) return;
 		// Only the first purpose quest is shown; with none, the label keeps its old text.
-		if (User.QuestInfo[(int)QUEST_TYPE.QT_PURPOSE][0] == null) return;
+		if (User.QuestInfo[(int)eQuestType.Story][0] == null) return;
 
 		//---------------------------------------------
-		string strValue =  User.QuestInfo[(int)QUEST_TYPE.QT_PURPOSE][0].m_Tbl.Purpose[(int)Main.m_eLanguage];
+		string strValue =  User.QuestInfo[(int)eQuestType.Story][0].m_Tbl.Purpose[(int)Main.m_eLanguage];
 		// The [E2BA51] prefix is an NGUI color tag that colors the current/target count, e.g. "(2
 		// / 5)".
-		strValue += " [E2BA51]("+(User.QuestInfo[(int)QUEST_TYPE.QT_PURPOSE][0].m_Data.nGoalCnt).ToString()+" / "+User.QuestInfo[(int)QUEST_TYPE.QT_PURPOSE][0].m_Tbl.nTargetValue+")";
+		strValue += " [E2BA51]("+(User.QuestInfo[(int)eQuestType.Story][0].m_Data.nGoalCnt).ToString()+" / "+User.QuestInfo[(int)eQuestType.Story][0].m_Tbl.nTargetValue+")";
 		Utility.SetTextWithFont(m_ulQuestTitle, strValue, true, true);
 
 		float fWidth = m_ulQuestTitle.relativeSize.x * m_ulQuestTitle.transform.localScale.x;

@@ -24,7 +24,7 @@ public class CpUI_GuildStore_Slot : MonoBehaviour {
 
         // Outside a guild only the name and cost are filled; the lock, icon and grade are left as
         // they were.
-        GUILD_MEMBER_DATA myInfo = Guild.GetMyGuildInfo();
+        NETWORK.Protocol.GUILD_MEMBER_DATA myInfo = Guild.GetMyGuildInfo();
         if (null == myInfo)
             return;
 

@@ -1605,12 +1605,12 @@ public class CpUI_Reward : MonoBehaviour
 
         // 퀘스트 보상 수
         
-        for (int i = 0; i < (int)QUEST_LIMIT.MAX; i++)
+        for (int i = 0; i < (int)eQuestType.CNT; i++)
         {
             for (int j = 0; j < User.QuestInfo[i].Count; j++)
             {
                 // DAILY 퀘스트 제외
-                if (User.QuestInfo[i] == User.QuestInfo[(int)QUEST_LIMIT.DAILY]) continue;
+                if (User.QuestInfo[i] == User.QuestInfo[(int)eQuestType.Daily]) continue;
                 if (User.QuestInfo[i][j].m_Data.byState == (byte)QUEST_STATE.COMPLETE)
                 {
                     m_nQuestReward += 1;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using NETWORK.Packet;
 using NETWORK.Protocol;
 
 using System.Text;

@@ -1,4 +1,3 @@
-using KWUTIL;
 using NETWORK;
 using NETWORK.Protocol;
 using System.Collections.Generic;
@@ -1185,7 +1184,7 @@ public class CpUI_WorldMap : MonoBehaviour
         QUICKBATTLE_REQ_C_TO_S send = new QUICKBATTLE_REQ_C_TO_S(true);
         send.wStageIdx = Stage.m_Stage.tbl.wIdx;
         send.nTicketCost = ticketCost;
-        Net.Send(LINE.GAME, MSGT.BATTLE, (int)GAME_PROTOCOL.QUICKBATTLE, send);
+        Net.Send(LINE.GAME, MSGT.BATTLE, (int)MSGT_BATTLE._QUICKBATTLE_REQ_C_TO_S, send);
     }
 
     /// <summary>

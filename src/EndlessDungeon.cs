@@ -85,7 +85,7 @@ public class EndlessDungeon
 	public static void SendEndlessDungeonRankInfoReq(byte UIState) {
 		ENDLESS_DUNGEON_RANK_INFO_REQ_C_TO_S send = new ENDLESS_DUNGEON_RANK_INFO_REQ_C_TO_S(true);
 		send.byRankType = UIState;
-		Net.Send(LINE.GAME, MSGT.ENDLESS_DUNGEON, (ushort)MSG_ENDLESS_DUNGEON.rank_req, send);
+		Net.Send(LINE.GAME, MSGT.ENDLESS_DUNGEON, (ushort)MSGT_ENDLESS_DUNGEON._ENDLESS_DUNGEON_RANK_INFO_REQ_C_TO_S, send);
 	}
 
 	public static void RecvTotalEndlessDungeonRankInfoRes(ref TOTAL_ENDLESS_DUNGEON_RANK_INFO_RES_S_TO_C recv) {
@@ -260,7 +260,7 @@ public class EndlessDungeon
 		}
 
 		RECEIVE_ENDLESS_DUNGEON_REWARD_REQ_C_TO_S send = new RECEIVE_ENDLESS_DUNGEON_REWARD_REQ_C_TO_S(true);
-		Net.Send(LINE.GAME, MSGT.ENDLESS_DUNGEON, (ushort)MSG_ENDLESS_DUNGEON.receive_reward_req, send);
+		Net.Send(LINE.GAME, MSGT.ENDLESS_DUNGEON, (ushort)MSGT_ENDLESS_DUNGEON._RECEIVE_ENDLESS_DUNGEON_REWARD_REQ_C_TO_S, send);
 	}
 
 	public static void RecvReceiveEndlessDungeonRewardRes(ref RECEIVE_ENDLESS_DUNGEON_REWARD_RES_S_TO_C recv) {

@@ -159,7 +159,7 @@ public class GoldTree
 
         GOLDTREE_TAKE_REQ_C_TO_S body = new GOLDTREE_TAKE_REQ_C_TO_S(true);
 
-        Net.Send(LINE.GAME, Protocol.MSGT.USER, (ushort)Protocol.IUSER.GOLDTREE_TAKE_REQ, body);
+        Net.Send(LINE.GAME, NETWORK.Protocol.MSGT.USER, (ushort)NETWORK.Protocol.IUSER.GOLDTREE_TAKE_REQ, body);
     }
     #endregion
 }

@@ -95,6 +95,6 @@ public class Labyrinth
 		User.data.labyrinth_clear_data[m_nCurDungeonType] =(ushort) (wSelectFloor + 1);
 
 		LABYRINTH_DUNGEON_DATA_C_TO_S body = new LABYRINTH_DUNGEON_DATA_C_TO_S(true);
-		Net.Send(LINE.GAME, Protocol.MSGT.USER, (ushort)Protocol.IUSER.LABYRINTH_DUNGEON_DATA_REQ, body);
+		Net.Send(LINE.GAME, NETWORK.Protocol.MSGT.USER, (ushort)NETWORK.Protocol.IUSER.LABYRINTH_DUNGEON_DATA_REQ, body);
 	}
 }

@@ -1383,7 +1383,7 @@ public class Party
 		if (unit == null)
 			return false;
 
-		CPartyInfo.CParty ThisParty = User.aParty[(int)BATTLE.sPARTY.BATTLE_DEFENSE].CurParty;
+		CPartyInfo.CParty ThisParty = User.aParty[(int)eParty.BattleArena].CurParty;
 		for (int i = 0; i < (int)ePartyMember.CNT; ++i)
 		{
 			if (ThisParty == null)

@@ -42,7 +42,7 @@ public class RealTimeRaid
 				// Cleared before disconnecting, as the note at the top of the class requires; this
 				// also stops later ticks from firing again.
 				m_bBattleStart = false;
-				if (NETWORK.Net.m_Net[(int)LINE.BATTLE].m_eConnectState != NETWORK.Network.ConnectState.DISCONNECT)
+				if (NETWORK.Net.m_Net[(int)LINE.BATTLE].m_eConnectState != NETWORK.CONNECT_STATE.DISCONNECT)
 				{
 					NETWORK.Net.Disconnect(LINE.BATTLE);
 				}
@@ -158,7 +158,7 @@ public class RealTimeRaid
 		if (Stage.m_Stage == null || Stage.m_Stage.tbl == null)
 			return;
 
-		if(NETWORK.Net.m_Net[(int)LINE.BATTLE].m_eConnectState == NETWORK.Network.ConnectState.DISCONNECT)
+		if(NETWORK.Net.m_Net[(int)LINE.BATTLE].m_eConnectState == NETWORK.CONNECT_STATE.DISCONNECT)
 		{
 			// When the line is down, this call only starts the connection and sends nothing. The
 			// wait request goes out only from a call made while the line is up.
@@ -375,7 +375,7 @@ public class RealTimeRaid
 		m_nIndunIdx = -1;
 		m_bBattleStart = false;
 		
-		if (NETWORK.Net.m_Net[(int)LINE.BATTLE].m_eConnectState != NETWORK.Network.ConnectState.DISCONNECT)
+		if (NETWORK.Net.m_Net[(int)LINE.BATTLE].m_eConnectState != NETWORK.CONNECT_STATE.DISCONNECT)
 		{
 			INDUN_LEAVE_DUNGEON_REQ_C_TO_S req = new INDUN_LEAVE_DUNGEON_REQ_C_TO_S(true);
 			Net.Send(LINE.BATTLE, MSGT.RAID, (byte)MSG.INDUN_LEAVE_DUNGEON_REQ, req);

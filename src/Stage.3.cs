@@ -221,7 +221,7 @@ public partial class Stage
         pkt.wStageIdx = m_Stage.tbl.wIdx;
         pkt.wLeaveType = (ushort)LeaveType;
         pkt.RoomSerial = m_RoomSerial;
-        Net.Send(NETWORK.LINE.GAME, MSGT.EXPLORE, (ushort)EXPLORE.LEAVE_STAGE_REQ_C_TO_S, pkt);
+        Net.Send(NETWORK.LINE.GAME, MSGT.EXPLORE, (ushort)MSGT_EXPLORE._LEAVE_STAGE_REQ_C_TO_S, pkt);
         return true;
     }
 
@@ -401,7 +401,7 @@ public partial class Stage
         Connecting.Show(true);
         STAGE_LV_MAX_REWARD_REQ_C_TO_S pkt = new STAGE_LV_MAX_REWARD_REQ_C_TO_S(true);
         pkt.wStageIdx = m_Stage.tbl.wIdx;
-        Net.Send(NETWORK.LINE.GAME, MSGT.EXPLORE, (ushort)EXPLORE.STAGE_LV_MAX_REWARD_REQ_C_TO_S, pkt);
+        Net.Send(NETWORK.LINE.GAME, MSGT.EXPLORE, (ushort)MSGT_EXPLORE._STAGE_LV_MAX_REWARD_REQ_C_TO_S, pkt);
         return true;
     }
 
@@ -460,7 +460,7 @@ public partial class Stage
         // answers.
         CpUI_Battle.m_bFirstFight = true;
         RETRY_ENDLESS_DUNGEON_REQ_C_TO_S pkt = new RETRY_ENDLESS_DUNGEON_REQ_C_TO_S(true);
-        Net.Send(LINE.GAME, MSGT.EXPLORE, (ushort)EXPLORE.RETRY_ENDLESS_DUNGEON_REQ_C_TO_S, pkt);
+        Net.Send(LINE.GAME, MSGT.EXPLORE, (ushort)MSGT_EXPLORE._RETRY_ENDLESS_DUNGEON_REQ_C_TO_S, pkt);
         return true;
     }
 
@@ -512,7 +512,7 @@ public partial class Stage
     {
         CpUI_Battle.m_bFirstFight = true;
         RETRY_RAID_REQ_C_TO_S pkt = new RETRY_RAID_REQ_C_TO_S(true);
-        Net.Send(LINE.GAME, MSGT.EXPLORE, (ushort)EXPLORE.RETRY_RAID_REQ_C_TO_S, pkt);
+        Net.Send(LINE.GAME, MSGT.EXPLORE, (ushort)MSGT_EXPLORE._RETRY_RAID_REQ_C_TO_S, pkt);
         return true;
     }
 
@@ -567,7 +567,7 @@ public partial class Stage
 
         ENTER_NEXT_FLOOR_REQ_C_TO_S pkt = new ENTER_NEXT_FLOOR_REQ_C_TO_S(true);
         pkt.nTime = (int)Stage.m_fEndlessDungeonAccumulateTime;
-        Net.Send(NETWORK.LINE.GAME, MSGT.EXPLORE, (ushort)EXPLORE.ENTER_NEXT_FLOOR_REQ_C_TO_S, pkt);
+        Net.Send(NETWORK.LINE.GAME, MSGT.EXPLORE, (ushort)MSGT_EXPLORE._ENTER_NEXT_FLOOR_REQ_C_TO_S, pkt);
         return true;
     }
 
@@ -634,7 +634,7 @@ public partial class Stage
     static public void SendContinueStageReq()
     {
         CONTINUE_STAGE_REQ_C_TO_S pkt = new CONTINUE_STAGE_REQ_C_TO_S(true);
-        Net.Send(NETWORK.LINE.GAME, MSGT.EXPLORE, (ushort)EXPLORE.CONTINUE_STAGE_REQ_C_TO_S, pkt);
+        Net.Send(NETWORK.LINE.GAME, MSGT.EXPLORE, (ushort)MSGT_EXPLORE._CONTINUE_STAGE_REQ_C_TO_S, pkt);
     }
 
     static public void RecvContinueStageRes(ref CONTINUE_STAGE_RES_S_TO_C recv)
@@ -708,7 +708,7 @@ public partial class Stage
         ENTER_STAGE_REQ_C_TO_S pkt = new ENTER_STAGE_REQ_C_TO_S(true);
         pkt.wStageIdx = m_Stage.tbl.wIdx;
         pkt.byStageType = (byte)m_Stage.tbl.StageType;
-        Net.Send(NETWORK.LINE.GAME, MSGT.EXPLORE, (ushort)EXPLORE.ENTER_STAGE_REQ_C_TO_S, pkt);
+        Net.Send(NETWORK.LINE.GAME, MSGT.EXPLORE, (ushort)MSGT_EXPLORE._ENTER_STAGE_REQ_C_TO_S, pkt);
         return true;
     }
 
@@ -769,7 +769,7 @@ public partial class Stage
         pkt.wStageIdx = m_Stage.tbl.wIdx;
         pkt.byStageType = (byte)m_Stage.tbl.StageType;
         pkt.szTargetUserName = User.NoteList[noteIdx].strSender;
-        Net.Send(LINE.GAME, MSGT.EXPLORE, (ushort)EXPLORE.ENTER_STAGE_REQ_C_TO_S, pkt);
+        Net.Send(LINE.GAME, MSGT.EXPLORE, (ushort)MSGT_EXPLORE._ENTER_STAGE_REQ_C_TO_S, pkt);
 
         // The note is deleted right after the entry request is sent, without waiting for the entry
         // result.

@@ -686,7 +686,7 @@ public partial class Stage
         }
         DEFEATGUIDE_REQ_C_TO_S send = new DEFEATGUIDE_REQ_C_TO_S(true);
         send.nDefeatType = (int)nValue;
-        Net.Send(LINE.GAME, MSGT.BATTLE, (int)BATTLE.REQ_DEFEATGUIDE_REWARD, send);
+        Net.Send(LINE.GAME, MSGT.BATTLE, (int)MSGT_BATTLE._DEFEATGUIDE_REQ_C_TO_S, send);
     }
 
     public static void MoveToUI(int nValue)

@@ -248,7 +248,7 @@ public partial class Stage
 	
 			NETWORK.Protocol.BATTLE_SPEED_INFO_C_TO_S Proto = new NETWORK.Protocol.BATTLE_SPEED_INFO_C_TO_S(true);
 			NETWORK.Net.Send(NETWORK.LINE.GAME, NETWORK.Protocol.MSGT.BATTLE,
-				(byte)NETWORK.Protocol.BATTLE.SPEED_INFO_C_TO_S, Proto);
+				(byte)NETWORK.Protocol.MSGT_BATTLE._BATTLE_SPEED_INFO_C_TO_S, Proto);
 	
     }
 
@@ -264,7 +264,7 @@ public partial class Stage
 
 		NETWORK.Protocol.BATTLE_SPEED_INFO_C_TO_S Proto = new NETWORK.Protocol.BATTLE_SPEED_INFO_C_TO_S(true);
 		NETWORK.Net.Send(NETWORK.LINE.GAME, NETWORK.Protocol.MSGT.BATTLE,
-			(byte)NETWORK.Protocol.BATTLE.SPEED_INFO_C_TO_S, Proto);
+			(byte)NETWORK.Protocol.MSGT_BATTLE._BATTLE_SPEED_INFO_C_TO_S, Proto);
     }
 
 	/// <summary>
@@ -939,7 +939,7 @@ public partial class Stage
 	public static void SendStartExploreReq()
 	{
 		NETWORK.Protocol.START_EXPLORE_REQ_C_TO_S proto = new NETWORK.Protocol.START_EXPLORE_REQ_C_TO_S(true);
-		NETWORK.Net.Send(NETWORK.LINE.GAME, NETWORK.Protocol.MSGT.EXPLORE, (byte)NETWORK.Protocol.EXPLORE.START_REQ_C_TO_S, proto);
+		NETWORK.Net.Send(NETWORK.LINE.GAME, NETWORK.Protocol.MSGT.EXPLORE, (byte)NETWORK.Protocol.MSGT_EXPLORE._START_EXPLORE_REQ_C_TO_S, proto);
 
 		m_bWaitRecvStartExploreRes = true;
 	}

@@ -169,7 +169,7 @@ public class UnitSuccession
             return;
         }
 
-		Protocol.SUCCESSION_UNIT_REQ_C_TO_S send = new Protocol.SUCCESSION_UNIT_REQ_C_TO_S(true);
+		NETWORK.Protocol.SUCCESSION_UNIT_REQ_C_TO_S send = new NETWORK.Protocol.SUCCESSION_UNIT_REQ_C_TO_S(true);
         send.SuccessionUnit   = baseUnit.data.Serial;
 		send.MaterialUnit = materialUnit.data.Serial;
         send.byType = byType;
@@ -180,7 +180,7 @@ public class UnitSuccession
 	/// Applies the server result: money, then removal of the material, pet skill display, then the
 	/// base unit update.
 	/// </summary>
-	public static void RecvUnitSuccesionRes(ref Protocol.SUCCESSION_UNIT_RES_S_TO_C recv)
+	public static void RecvUnitSuccesionRes(ref NETWORK.Protocol.SUCCESSION_UNIT_RES_S_TO_C recv)
 	{
 		User.data.nMoney = recv.nMoney;
 		CpUI_TrayUserInfo.UpdateUI_UserInfo();

@@ -165,7 +165,7 @@ public class UnitTranscendence
         }
 
 
-		Protocol.TRANSCENDENCE_UNIT_REQ_C_TO_S send = new Protocol.TRANSCENDENCE_UNIT_REQ_C_TO_S(true);
+		NETWORK.Protocol.TRANSCENDENCE_UNIT_REQ_C_TO_S send = new NETWORK.Protocol.TRANSCENDENCE_UNIT_REQ_C_TO_S(true);
 		send.TransUnit = baseUnit.data.Serial;
 		send.MaterialUnit = materialUnit.data.Serial;
         send.byType = byType;
@@ -176,7 +176,7 @@ public class UnitTranscendence
 	/// Updates money and the base first, then removes the material, picking the unit or pet list by
 	/// byType.
 	/// </summary>
-	public static void RecvUnitTranscendenceRes(ref Protocol.TRANSCENDENCE_UNIT_RES_S_TO_C recv)
+	public static void RecvUnitTranscendenceRes(ref NETWORK.Protocol.TRANSCENDENCE_UNIT_RES_S_TO_C recv)
 	{
 		User.data.nMoney = recv.nMoney;
 		CpUI_TrayUserInfo.UpdateUI_UserInfo();

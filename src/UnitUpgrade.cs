@@ -338,7 +338,7 @@ public class UnitUpgrade
 			// 장착중인 아이템이 있으면 경고...
 			if ( MsgBox.bShow == false )
 			{
-				for ( int i = 0 ; i < (int)EQUIP_POS.eSIZE ; ++i  )
+				for ( int i = 0 ; i < (int)eEquipSlot.CNT ; ++i  )
 				{
 					if ( m_InvenUnit[ nIdx ].equip[i].IsValid() )
 					{

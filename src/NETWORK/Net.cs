@@ -2501,7 +2501,7 @@ namespace NETWORK
 
 			// The right tooltip is refreshed if it is already showing this item. Otherwise the
 			// item opens on the left.
-			if (TooltipItem.IsShow(eTTSide.Right) && TooltipItem.aTTType[1] == eTooltipType.Default && TooltipItem.aItem[1].m_Data.Serial == item.m_Data.Serial)
+			if (TooltipItem.IsShow(eTTSide.Right) && TooltipItem.aTTType[1] == eTTType.Item && TooltipItem.aItem[1].m_Data.Serial == item.m_Data.Serial)
 			{
 				TooltipItem.Show(item, TooltipItem.eUIState.Default, eTTSide.Right);
 			}

@@ -1,8 +1,6 @@
 using System;
-using UI;
 using System.Runtime.InteropServices;
 using UnityEngine;
-using Protocol;
 using NETWORK;
 
 namespace NETWORK.Protocol

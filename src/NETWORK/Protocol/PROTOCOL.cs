@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using NETWORK.Protocol;
-using NETWORK.Protocol.Packet;
 
 namespace NETWORK.Protocol
 {

@@ -42,6 +42,7 @@ namespace NETWORK.Protocol
         GUILD,
         CHARBOARD,
         MOBIMON,
+        DORSATIX,
 
         /// <summary>
         /// Count of categories, not a real category; keep it last so it equals the number of

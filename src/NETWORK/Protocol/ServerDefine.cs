@@ -1,6 +1,4 @@
-using KernelBase;
 using UnityEngine;
-using unitycode;
 
 namespace NETWORK.Protocol
 {

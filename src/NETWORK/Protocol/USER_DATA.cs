@@ -10,7 +10,6 @@ http://sourcemaking.com/books/C_sharp_coding_standards_and_programming_guideline
 
 
 using System;
-using JalbeVan;   // 서버 클래스 라이브러리
 
 namespace NETWORK.Protocol
 {

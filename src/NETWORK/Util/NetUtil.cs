@@ -3,7 +3,6 @@ using System.Collections;
 using NETWORK;
 using System;
 using System.Collections.Generic;
-using NETWORK.define_packet;
 using NETWORK;
 namespace NETWORK.Util
 {
