@@ -61,7 +61,7 @@ public class BattleInfo
     public static void RecvTotalRaidRankInfoRes(ref NETWORK.Protocol.TOTAL_RAID_RANK_INFO_RES_S_TO_C recv)
     {
         NETWORK.Protocol.NET_RESULT result = (NETWORK.Protocol.NET_RESULT)recv.nResult;
-        if (result != NETWORK.Protocol.NET_RESULT.SUCCEED)
+        if (result != NETWORK.Protocol.NET_RESULT.RES_SUCCESS)
         {
             return;
         }
@@ -98,7 +98,7 @@ public class BattleInfo
     public static void RecvFriendRaidRankInfoRes(ref NETWORK.Protocol.FRIEND_RAID_RANK_INFO_RES_S_TO_C recv)
     {
         NETWORK.Protocol.NET_RESULT result = (NETWORK.Protocol.NET_RESULT)recv.nResult;
-        if (result != NETWORK.Protocol.NET_RESULT.SUCCEED)
+        if (result != NETWORK.Protocol.NET_RESULT.RES_SUCCESS)
         {
             return;
         }
@@ -181,7 +181,7 @@ public class BattleInfo
     public static void RecvKingdomWarRankInfoRes(ref NETWORK.Protocol.KINGDOM_WAR_RANK_INFO_RES_S_TO_C recv)
     {
         NETWORK.Protocol.NET_RESULT result = (NETWORK.Protocol.NET_RESULT)recv.nResult;
-        if (result != NETWORK.Protocol.NET_RESULT.SUCCEED)
+        if (result != NETWORK.Protocol.NET_RESULT.RES_SUCCESS)
         {
             return;
         }

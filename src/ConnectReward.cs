@@ -96,7 +96,7 @@ public class ConnectReward
                 }
                 break;
 
-            case NET_RESULT.RES_ERROR_CONNECT_REWARD_TIME:
+            case NET_RESULT.RES_CONNECTREWARD_TIME_FAILED:
                 {
                     CItemData data = ItemTbl.GetData(recv.szRewardCode);
 
@@ -144,7 +144,7 @@ public class ConnectReward
                 }
                 break;
 
-            case NET_RESULT.RES_ERROR_CONNECT_REWARD_COUNT:
+            case NET_RESULT.RES_CONNECTREWARD_RECEIVE_MAX:
                 {
                     if (MsgBox.bShow == false)
                     {
@@ -153,7 +153,7 @@ public class ConnectReward
                 }
                 break;
 
-            case NET_RESULT.RES_CONNECT_REWARD_DATA_ERROR:
+            case NET_RESULT.RES_CONNECTREWARD_TABLE_FAILED:
                 {
                     if (MsgBox.bShow == false)
                     {
@@ -162,7 +162,7 @@ public class ConnectReward
                 }
                 break;
 
-            case NET_RESULT.RES_CONNECT_REWARD_ITEM_DATA_ERROR:
+            case NET_RESULT.RES_CONNECTREWARD_TABLE_FAILED2:
                 {
                     if (MsgBox.bShow == false)
                     {

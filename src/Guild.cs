@@ -1373,7 +1373,7 @@ public class Guild {
 
         switch (result)
         {
-            case NET_RESULT.SUCCESS:
+            case NET_RESULT.RES_SUCCESS:
                 {
                     // Seconds from the server are added to 1970-01-01 09:00, so the result is the
                     // Unix time shifted by +9 hours, and DayOfWeek is read in that shifted clock
@@ -1429,7 +1429,7 @@ public class Guild {
         {
             case NET_RESULT.RES_GUILD_INIT_REMAIN_RAID_CNT_FAILED:  // 실패
                 break;
-            case NET_RESULT.SUCCESS:
+            case NET_RESULT.RES_SUCCESS:
                 {
                     GUILD_MEMBER_DATA info = GetMyGuildInfo();
                     if (info == null)

@@ -62,7 +62,7 @@ public class WantedSys
 		// Set even on failure, so a failed fetch is not retried until the screen is closed.
 		m_bReceivedWanted = true;
 
-		if (recv.nResult != (int)NET_RESULT.SUCCESS)
+		if (recv.nResult != (int)NET_RESULT.RES_SUCCESS)
 		{
 			return;
 		}
@@ -83,7 +83,7 @@ public class WantedSys
 
 	public static void RecvWantedCntResetRes(ref WANTED_COUNT_RESET_RES_S_TO_C recv)
 	{
-		if (recv.nResult != (int)NET_RESULT.SUCCESS)
+		if (recv.nResult != (int)NET_RESULT.RES_SUCCESS)
 		{
 			return;
 		}

@@ -87,9 +87,9 @@ namespace NETWORK
 		/// <summary>
 		/// Sends on the given line. The return value comes from Network.Send.
 		/// </summary>
-		public static bool Send(LINE l, MSGT mtype, byte msg, object data)
+		public static bool Send(LINE l, MSGT mtype, int msg, object data)
 		{
-			return m_Net[(byte)l].Send(mtype, msg, data);
+			return m_Net[(byte)l].Send(mtype, (byte)msg, data);
 		}
 
 		/// <summary>

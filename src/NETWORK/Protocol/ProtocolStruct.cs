@@ -362,6 +362,7 @@ namespace NETWORK.Protocol
 	public struct AREA_GIFT_RES_S_TO_C
 	{
 		public int nResult;
+		[MarshalAs(UnmanagedType.U1)]
 		public bool possibleCheck;
 	}
 
@@ -632,8 +633,7 @@ namespace NETWORK.Protocol
 	public struct BRMSG_DATA
 	{
 		public byte byType;
-		[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 14)]
-		public string wUnitIdx;
+		public ushort wUnitIdx;
 		[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 14)]
 		public string szName;
 		public int nDmg;
@@ -836,7 +836,8 @@ namespace NETWORK.Protocol
 		public int nResult;
 		public long tLastConnectRewardTime;
 		public int nCoinnectRewardCnt;
-		public ushort szRewardCode;
+		[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 10)]
+		public string szRewardCode;
 		public int nRewardCnt;
 	}
 
@@ -2690,8 +2691,8 @@ namespace NETWORK.Protocol
 		public int nResult;
 		[MarshalAs(UnmanagedType.ByValArray, SizeConst = 5)]
 		public REFRESH_STORE_S[] refreshStore;
-		[MarshalAs(UnmanagedType.ByValArray, SizeConst = 5)]
-		public byte[] aRefresh;
+		[MarshalAs(UnmanagedType.ByValArray, SizeConst = 5, ArraySubType = UnmanagedType.U1)]
+		public bool[] aRefresh;
 	}
 
 	[Serializable, StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
@@ -2896,7 +2897,8 @@ namespace NETWORK.Protocol
 	{
 		public int nResult;
 		public int nCount;
-		public GIFT_DATA_S data;
+		[MarshalAs(UnmanagedType.ByValArray, SizeConst = 15)]
+		public GIFT_DATA_S[] data;
 	}
 
 	[Serializable, StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]

@@ -8,6 +8,13 @@ namespace NETWORK.Protocol
 	/// </summary>
 	public struct REWARD
 	{
+		public enum eCnt
+		{
+			Max = 3,		// 퀘스트 보상 수 (QuestTbl aReward)
+		}
+		public const int CODE_LENGTH = Def.CODE_LENGTH;
+		public const int MAX_DEFAULT_ITEM = 100;	// 보상함 최대 아이템 수
+
 		public byte byType;
 		public ushort wIdx;
 		public long Serial;
