@@ -1,0 +1,117 @@
+// Stands in for the Unity engine: blank placeholders for the prefabs and art that data/ does not hold.
+// A blank GameObject answers GetComponent<T>() for a component it lacks by adding it, with the component's null
+// inspector fields (public or [SerializeField], of GameObject, component or asset types, arrays too) filled with
+// blank children named after their fields; Transform.Find on it answers with a blank child of that name.
+using System;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	internal static class Blank
+	{
+		// length of a null inspector array of components on a blank placeholder
+		const int NULL_ARRAY_LENGTH = 10;
+
+		internal static GameObject MakePrefab(string name)
+		{
+			GameObject go = new GameObject(name, true);
+			go.m_bBlank = true;
+			return go;
+		}
+
+		internal static bool CanAdd(Type type)
+		{
+			return typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && type != typeof(Transform)
+				&& type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+		}
+
+		static GameObject MakeChild(Transform parent, string name)
+		{
+			GameObject go = new GameObject(name, parent.gameObject.m_bAsset);
+			go.m_bBlank = true;
+			go.transform.m_parent = parent;
+			parent.m_children.Add(go.transform);
+			if (!go.m_bAsset)
+				Engine.SyncTree(go);
+			return go;
+		}
+
+		internal static Transform MakePath(Transform from, string path)
+		{
+			Transform cur = from;
+			foreach (string part in path.Split('/'))
+			{
+				if (part.Length == 0)
+					continue;
+				Transform next = cur.FindPath(part, false);
+				if (next == null)
+					next = MakeChild(cur, part).transform;
+				cur = next;
+			}
+			return cur;
+		}
+
+		// Only the game's own components get their fields filled; the engine's and the widget kit's (NGUI) keep their own.
+		static bool IsProjectType(Type t)
+		{
+			string asm = t.Assembly.GetName().Name;
+			return asm != typeof(Object).Assembly.GetName().Name && asm != "NGUI";
+		}
+
+		internal static void FillFields(Component c)
+		{
+			if (!IsProjectType(c.GetType()))
+				return;
+			foreach (FieldInfo f in Cloner.SerializedFields(c.GetType()))
+			{
+				if (!IsProjectType(f.DeclaringType))
+					continue;
+				Type ft = f.FieldType;
+				object v = f.GetValue(c);
+				if (ft.IsArray && ft.GetArrayRank() == 1 && typeof(Object).IsAssignableFrom(ft.GetElementType()))
+				{
+					Type et = ft.GetElementType();
+					if (!CanMake(et))
+						continue;
+					Array a = (Array)v;
+					if (a == null)
+					{
+						a = Array.CreateInstance(et, NULL_ARRAY_LENGTH);
+						f.SetValue(c, a);
+					}
+					for (int i = 0; i < a.Length; i++)
+					{
+						if (a.GetValue(i) == null)
+							a.SetValue(Make(c.transform, f.Name + "[" + i + "]", et), i);
+					}
+				}
+				else if (v == null && typeof(Object).IsAssignableFrom(ft) && CanMake(ft))
+				{
+					f.SetValue(c, Make(c.transform, f.Name, ft));
+				}
+			}
+		}
+
+		static bool CanMake(Type t)
+		{
+			if (t == typeof(GameObject) || t == typeof(Transform))
+				return true;
+			if (typeof(Component).IsAssignableFrom(t))
+				return CanAdd(t);
+			return !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null;
+		}
+
+		static Object Make(Transform parent, string name, Type t)
+		{
+			if (t == typeof(GameObject))
+				return MakeChild(parent, name);
+			if (t == typeof(Transform))
+				return MakeChild(parent, name).transform;
+			if (typeof(Component).IsAssignableFrom(t))
+				return MakeChild(parent, name).GetComponent(t);
+			Object o = (Object)Activator.CreateInstance(t);
+			o.name = name;
+			return o;
+		}
+	}
+}

@@ -1,0 +1,343 @@
+// Stands in for the Unity engine: GameObject, a node of the object tree holding components.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public sealed class GameObject : Object
+	{
+		[NonSerialized] internal readonly List<Component> m_components = new List<Component>();
+		[NonSerialized] internal bool m_bActive = true;
+		[NonSerialized] internal bool m_bAsset;			// a loaded prefab: outside the scene, no messages
+		[NonSerialized] internal bool m_bBlank;			// a placeholder for a prefab data/ does not hold
+		[NonSerialized] internal bool m_bKeepOnLoad;	// DontDestroyOnLoad
+		[NonSerialized] Transform m_transform;
+
+		public int layer;
+		public string tag = "Untagged";
+
+		public GameObject() : this("New Game Object")
+		{
+		}
+
+		public GameObject(string name)
+		{
+			this.name = name;
+			m_transform = new Transform();
+			m_transform.m_gameObject = this;
+			m_components.Add(m_transform);
+			Engine.Register(this);
+		}
+
+		public GameObject(string name, params Type[] components) : this(name)
+		{
+			foreach (Type t in components)
+				AddComponent(t);
+		}
+
+		internal GameObject(string name, bool bAsset)
+		{
+			this.name = name;
+			m_bAsset = bAsset;
+			m_transform = new Transform();
+			m_transform.m_gameObject = this;
+			m_components.Add(m_transform);
+			if (!bAsset)
+				Engine.Register(this);
+		}
+
+		public Transform transform
+		{
+			get { return m_transform; }
+		}
+
+		public GameObject gameObject
+		{
+			get { return this; }
+		}
+
+		public bool activeSelf
+		{
+			get { return m_bActive; }
+		}
+
+		public bool activeInHierarchy
+		{
+			get
+			{
+				if (!m_bActive)
+					return false;
+				Transform p = m_transform.m_parent;
+				return p == null || p.gameObject.activeInHierarchy;
+			}
+		}
+
+		public void SetActive(bool value)
+		{
+			if (m_bActive == value)
+				return;
+			m_bActive = value;
+			Engine.SyncTree(this);
+		}
+
+		// ---- components
+
+		public Component AddComponent(Type componentType)
+		{
+			return AddComponentInternal(componentType, m_bBlank);
+		}
+
+		public T AddComponent<T>() where T : Component
+		{
+			return (T)AddComponent(typeof(T));
+		}
+
+		internal Component AddComponentInternal(Type componentType, bool bFillBlank)
+		{
+			if (componentType == typeof(Transform))
+				return m_transform;
+			Component c = (Component)Activator.CreateInstance(componentType, true);
+			c.m_gameObject = this;
+			m_components.Add(c);
+			if (bFillBlank)
+				Blank.FillFields(c);
+			Engine.OnComponentAdded(c);
+			return c;
+		}
+
+		public Component GetComponent(Type type)
+		{
+			foreach (Component c in m_components)
+			{
+				if (type.IsInstanceOfType(c) && !c.m_bDestroyed)
+					return c;
+			}
+			if (m_bBlank && Blank.CanAdd(type))
+				return AddComponentInternal(type, true);
+			return null;
+		}
+
+		public T GetComponent<T>()
+		{
+			return (T)(object)GetComponent(typeof(T));
+		}
+
+		public Component GetComponent(string type)
+		{
+			foreach (Component c in m_components)
+			{
+				if (c.GetType().Name == type && !c.m_bDestroyed)
+					return c;
+			}
+			return null;
+		}
+
+		public Component[] GetComponents(Type type)
+		{
+			List<Component> list = new List<Component>();
+			foreach (Component c in m_components)
+			{
+				if (type.IsInstanceOfType(c) && !c.m_bDestroyed)
+					list.Add(c);
+			}
+			return list.ToArray();
+		}
+
+		public T[] GetComponents<T>()
+		{
+			return ToArray<T>(GetComponents(typeof(T)));
+		}
+
+		public Component GetComponentInChildren(Type type)
+		{
+			Component c = FindInChildren(type, false);
+			if (c == null && m_bBlank && Blank.CanAdd(type))
+				return AddComponentInternal(type, true);
+			return c;
+		}
+
+		public T GetComponentInChildren<T>()
+		{
+			return (T)(object)GetComponentInChildren(typeof(T));
+		}
+
+		Component FindInChildren(Type type, bool includeInactive)
+		{
+			if (!includeInactive && !activeInHierarchy)
+				return null;
+			foreach (Component c in m_components)
+			{
+				if (type.IsInstanceOfType(c) && !c.m_bDestroyed)
+					return c;
+			}
+			foreach (Transform t in m_transform.m_children)
+			{
+				Component c = t.gameObject.FindInChildren(type, includeInactive);
+				if (c != null)
+					return c;
+			}
+			return null;
+		}
+
+		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
+		{
+			List<Component> list = new List<Component>();
+			CollectInChildren(type, includeInactive, list);
+			return list.ToArray();
+		}
+
+		public Component[] GetComponentsInChildren(Type type)
+		{
+			return GetComponentsInChildren(type, false);
+		}
+
+		public T[] GetComponentsInChildren<T>(bool includeInactive)
+		{
+			return ToArray<T>(GetComponentsInChildren(typeof(T), includeInactive));
+		}
+
+		public T[] GetComponentsInChildren<T>()
+		{
+			return GetComponentsInChildren<T>(false);
+		}
+
+		internal void CollectInChildren(Type type, bool includeInactive, List<Component> list)
+		{
+			if (!includeInactive && !activeInHierarchy)
+				return;
+			foreach (Component c in m_components)
+			{
+				if (type.IsInstanceOfType(c) && !c.m_bDestroyed)
+					list.Add(c);
+			}
+			foreach (Transform t in m_transform.m_children)
+				t.gameObject.CollectInChildren(type, includeInactive, list);
+		}
+
+		internal static T[] ToArray<T>(Component[] cs)
+		{
+			T[] ret = new T[cs.Length];
+			for (int i = 0; i < cs.Length; i++)
+				ret[i] = (T)(object)cs[i];
+			return ret;
+		}
+
+		// ---- messages
+
+		public void SendMessage(string methodName)
+		{
+			SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
+		}
+
+		public void SendMessage(string methodName, object value)
+		{
+			SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
+		}
+
+		public void SendMessage(string methodName, SendMessageOptions options)
+		{
+			SendMessage(methodName, null, options);
+		}
+
+		public void SendMessage(string methodName, object value, SendMessageOptions options)
+		{
+			bool bFound = false;
+			foreach (Component c in m_components.ToArray())
+			{
+				if (c is MonoBehaviour && !c.m_bDestroyed)
+					bFound |= Messages.Send(c, methodName, value, true);
+			}
+			if (!bFound && options == SendMessageOptions.RequireReceiver)
+				Debug.LogError("SendMessage " + methodName + " has no receiver! (" + name + ")");
+		}
+
+		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
+		{
+			SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
+			foreach (Transform t in m_transform.m_children.ToArray())
+			{
+				if (t.gameObject.activeInHierarchy)
+					t.gameObject.BroadcastMessage(methodName, parameter, options);
+			}
+		}
+
+		public void BroadcastMessage(string methodName)
+		{
+			BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
+		}
+
+		// ---- lookup
+
+		public static GameObject Find(string name)
+		{
+			foreach (GameObject go in Engine.SceneObjects())
+			{
+				if (go.m_transform.m_parent != null || !go.activeInHierarchy)
+					continue;
+				if (name.StartsWith("/"))
+				{
+					Transform t = go.m_transform.FindPath(name.Substring(1), true);
+					if (t != null && t.gameObject.activeInHierarchy)
+						return t.gameObject;
+					continue;
+				}
+				GameObject found = FindDeep(go, name);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		static GameObject FindDeep(GameObject go, string name)
+		{
+			if (!go.activeInHierarchy)
+				return null;
+			if (name.IndexOf('/') < 0)
+			{
+				if (go.name == name)
+					return go;
+			}
+			else
+			{
+				Transform t = go.m_transform.FindPath(name, false);
+				if (t != null && t.gameObject.activeInHierarchy)
+					return t.gameObject;
+			}
+			foreach (Transform c in go.m_transform.m_children)
+			{
+				GameObject found = FindDeep(c.gameObject, name);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		public static GameObject FindWithTag(string tag)
+		{
+			GameObject[] all = FindGameObjectsWithTag(tag);
+			return all.Length > 0 ? all[0] : null;
+		}
+
+		public static GameObject[] FindGameObjectsWithTag(string tag)
+		{
+			List<GameObject> list = new List<GameObject>();
+			foreach (GameObject go in Engine.SceneObjects())
+			{
+				if (go.tag == tag && go.activeInHierarchy)
+					list.Add(go);
+			}
+			return list.ToArray();
+		}
+
+		public bool CompareTag(string tag)
+		{
+			return this.tag == tag;
+		}
+	}
+
+	public enum SendMessageOptions
+	{
+		RequireReceiver,
+		DontRequireReceiver,
+	}
+}
