@@ -5,6 +5,12 @@ namespace UnityEngine
 	{
 		public static int targetFrameRate = -1;
 
+		// the game's data folder stands for the player's data folder
+		public static string dataPath
+		{
+			get { return DataFiles.Root; }
+		}
+
 		public static string loadedLevelName
 		{
 			get { return ""; }

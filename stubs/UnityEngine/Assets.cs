@@ -1,4 +1,6 @@
 // Stands in for the Unity engine: the asset types (TextAsset, Texture, Texture2D, Material, Shader, AudioClip, AnimationClip).
+using System;
+using System.Collections.Generic;
 using System.Text;
 
 namespace UnityEngine
@@ -67,6 +69,44 @@ namespace UnityEngine
 			get { return m_nHeight; }
 		}
 
+		Color[] m_pixels;
+
+		Color[] Pixels
+		{
+			get
+			{
+				if (m_pixels == null || m_pixels.Length != m_nWidth * m_nHeight)
+					m_pixels = new Color[m_nWidth * m_nHeight];
+				return m_pixels;
+			}
+		}
+
+		public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
+		{
+			Color[] src = Pixels;
+			Color[] ret = new Color[blockWidth * blockHeight];
+			for (int j = 0; j < blockHeight; j++)
+			{
+				for (int i = 0; i < blockWidth; i++)
+				{
+					int sx = x + i, sy = y + j;
+					if (sx >= 0 && sx < m_nWidth && sy >= 0 && sy < m_nHeight)
+						ret[j * blockWidth + i] = src[sy * m_nWidth + sx];
+				}
+			}
+			return ret;
+		}
+
+		public void SetPixels(Color[] colors)
+		{
+			Color[] dst = Pixels;
+			Array.Copy(colors, dst, Math.Min(colors.Length, dst.Length));
+		}
+
+		public void Apply(bool updateMipmaps)
+		{
+		}
+
 		// Reads the size from a PNG or JPEG header; the pixels are not decoded.
 		public bool LoadImage(byte[] data)
 		{
@@ -110,8 +150,63 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Shader shader;
-		public Color color = Color.white;
-		public Texture mainTexture;
+		Dictionary<string, object> m_props = new Dictionary<string, object>();
+
+		public Color color
+		{
+			get { return Get<Color>("_Color", Color.white); }
+			set { m_props["_Color"] = value; }
+		}
+
+		public Texture mainTexture
+		{
+			get { return Get<Texture>("_MainTex", null); }
+			set { m_props["_MainTex"] = value; }
+		}
+
+		public Vector2 mainTextureScale
+		{
+			get { return Get<Vector2>("_MainTex_ST_Scale", Vector2.one); }
+			set { m_props["_MainTex_ST_Scale"] = value; }
+		}
+
+		public Vector2 mainTextureOffset
+		{
+			get { return Get<Vector2>("_MainTex_ST_Offset", Vector2.zero); }
+			set { m_props["_MainTex_ST_Offset"] = value; }
+		}
+
+		T Get<T>(string name, T defaultValue)
+		{
+			object v;
+			return m_props.TryGetValue(name, out v) && v is T ? (T)v : defaultValue;
+		}
+
+		// No shaders here: a material has the usual colour and texture properties, and any it was given.
+		public bool HasProperty(string propertyName)
+		{
+			return propertyName == "_Color" || propertyName == "_MainTex" || m_props.ContainsKey(propertyName);
+		}
+
+		public void SetTexture(string propertyName, Texture texture)
+		{
+			m_props[propertyName] = texture;
+		}
+
+		public void SetTextureScale(string propertyName, Vector2 scale)
+		{
+			m_props[propertyName + "_ST_Scale"] = scale;
+		}
+
+		public void SetTextureOffset(string propertyName, Vector2 offset)
+		{
+			m_props[propertyName + "_ST_Offset"] = offset;
+		}
+
+		public void SetFloat(string propertyName, float value)
+		{
+			m_props[propertyName] = value;
+		}
 
 		public Material()
 		{
@@ -125,8 +220,7 @@ namespace UnityEngine
 		public Material(Material source)
 		{
 			shader = source.shader;
-			color = source.color;
-			mainTexture = source.mainTexture;
+			m_props = new Dictionary<string, object>(source.m_props);
 		}
 	}
 

@@ -10,6 +10,11 @@ namespace UnityEngine
 			Console.WriteLine(message);
 		}
 
+		public static void LogFormat(string format, params object[] args)
+		{
+			Console.WriteLine(string.Format(format, args));
+		}
+
 		public static void LogWarning(object message)
 		{
 			Console.WriteLine("Warning: " + message);

@@ -72,6 +72,12 @@ namespace UnityEngine
 			}
 		}
 
+		public bool active
+		{
+			get { return activeInHierarchy; }
+			set { SetActive(value); }
+		}
+
 		public void SetActive(bool value)
 		{
 			if (m_bActive == value)

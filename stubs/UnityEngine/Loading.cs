@@ -4,7 +4,8 @@
 //   Resources.Load("a/b")  -> data/Resources/a/b.<any extension>
 //   an asset bundle        -> a folder of plain files named after their assets
 //   WWW urls               -> env GAME_CONTENT_URL: url prefixes, ';'-separated, each standing for the data root
-//                             (default "http://content.example/gcm_live/And/;http://content.example/gcm_live/iOS/");
+//                             (default "http://content.example/gcm_live/", the game's content host, so
+//                             http://content.example/gcm_live/And/ClientVersion.txt is data/And/ClientVersion.txt);
 //                             a url with no scheme is a path under the data root.
 // A prefab, texture, sound or material that data/ does not hold loads as a blank placeholder (see Blank.cs).
 using System;
@@ -43,7 +44,7 @@ namespace UnityEngine
 		{
 			string prefixes = Environment.GetEnvironmentVariable("GAME_CONTENT_URL");
 			if (string.IsNullOrEmpty(prefixes))
-				prefixes = "http://content.example/gcm_live/And/;http://content.example/gcm_live/iOS/";
+				prefixes = "http://content.example/gcm_live/";
 			foreach (string prefix in prefixes.Split(';'))
 			{
 				if (prefix.Length > 0 && url.StartsWith(prefix, StringComparison.OrdinalIgnoreCase))
@@ -304,26 +305,22 @@ namespace UnityEngine
 				m_strError = "404 Not Found";
 		}
 
+		// A bundle url names a bundle folder (with or without the file's extension); loading it caches that version.
 		public static WWW LoadFromCacheOrDownload(string url, int version)
 		{
 			WWW www = new WWW(url);
-			if (www.m_bundle == null && www.m_strError == null)
-			{
-				// a bundle folder may be named without the file's extension
-				string path = DataFiles.MapUrl(url);
-				string dir = Path.Combine(Path.GetDirectoryName(path), Path.GetFileNameWithoutExtension(path));
-				if (Directory.Exists(dir))
-					www.m_bundle = new AssetBundle(dir, Path.GetFileName(dir));
-			}
-			else if (www.m_bundle == null)
+			if (www.m_bundle == null)
 			{
 				string path = DataFiles.MapUrl(url);
 				string dir = path == null ? null : Path.Combine(Path.GetDirectoryName(path), Path.GetFileNameWithoutExtension(path));
 				if (dir != null && Directory.Exists(dir))
 				{
 					www.m_bundle = new AssetBundle(dir, Path.GetFileName(dir));
+					www.m_bytes = null;
 					www.m_strError = null;
 				}
+				else if (www.m_strError == null)
+					www.m_strError = "not an asset bundle: " + url;
 			}
 			if (www.m_strError == null)
 				Caching.Add(url, version);

@@ -6,12 +6,63 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
+
+		public virtual Bounds bounds
+		{
+			get { return new Bounds(transform.position, Vector3.zero); }
+		}
 	}
 
 	public class BoxCollider : Collider
 	{
 		public Vector3 center;
 		public Vector3 size = Vector3.one;
+
+		// the world box around the turned, scaled box
+		public override Bounds bounds
+		{
+			get
+			{
+				Vector3 e = Vector3.Scale(size * 0.5f, transform.lossyScale);
+				Quaternion q = transform.rotation;
+				Vector3 ax = q * new Vector3(e.x, 0f, 0f), ay = q * new Vector3(0f, e.y, 0f), az = q * new Vector3(0f, 0f, e.z);
+				Vector3 ext = new Vector3(Mathf.Abs(ax.x) + Mathf.Abs(ay.x) + Mathf.Abs(az.x),
+					Mathf.Abs(ax.y) + Mathf.Abs(ay.y) + Mathf.Abs(az.y), Mathf.Abs(ax.z) + Mathf.Abs(ay.z) + Mathf.Abs(az.z));
+				return new Bounds(transform.TransformPoint(center), ext * 2f);
+			}
+		}
+	}
+
+	public struct Bounds
+	{
+		Vector3 m_Center;
+		Vector3 m_Extents;
+
+		public Bounds(Vector3 center, Vector3 size)
+		{
+			m_Center = center;
+			m_Extents = size * 0.5f;
+		}
+
+		public Vector3 center
+		{
+			get { return m_Center; }
+		}
+
+		public Vector3 extents
+		{
+			get { return m_Extents; }
+		}
+
+		public Vector3 min
+		{
+			get { return m_Center - m_Extents; }
+		}
+
+		public Vector3 max
+		{
+			get { return m_Center + m_Extents; }
+		}
 	}
 
 	public struct LayerMask
@@ -92,6 +143,22 @@ namespace UnityEngine
 			m_Distance = -Vector3.Dot(m_Normal, inPoint);
 		}
 
+		public Plane(Vector3 a, Vector3 b, Vector3 c)
+		{
+			m_Normal = Vector3.Cross(b - a, c - a).normalized;
+			m_Distance = -Vector3.Dot(m_Normal, a);
+		}
+
+		public Vector3 normal
+		{
+			get { return m_Normal; }
+		}
+
+		public float GetDistanceToPoint(Vector3 point)
+		{
+			return Vector3.Dot(m_Normal, point) + m_Distance;
+		}
+
 		public bool Raycast(Ray ray, out float enter)
 		{
 			float vdot = Vector3.Dot(ray.direction, m_Normal);
@@ -108,7 +175,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
 		{
 			hitInfo = new RaycastHit();
 			return false;
@@ -117,5 +184,39 @@ namespace UnityEngine
 
 	public static class GeometryUtility
 	{
+		// left, right, bottom, top, near, far; normals point inside
+		public static Plane[] CalculateFrustumPlanes(Camera camera)
+		{
+			float w = Screen.width, h = Screen.height;
+			Rect r = camera.rect;
+			float x0 = r.x * w, y0 = r.y * h, x1 = (r.x + r.width) * w, y1 = (r.y + r.height) * h;
+			float n = camera.nearClipPlane, f = camera.farClipPlane;
+			Vector3 nbl = camera.ScreenToWorldPoint(new Vector3(x0, y0, n)), nbr = camera.ScreenToWorldPoint(new Vector3(x1, y0, n));
+			Vector3 ntl = camera.ScreenToWorldPoint(new Vector3(x0, y1, n)), ntr = camera.ScreenToWorldPoint(new Vector3(x1, y1, n));
+			Vector3 fbl = camera.ScreenToWorldPoint(new Vector3(x0, y0, f)), fbr = camera.ScreenToWorldPoint(new Vector3(x1, y0, f));
+			Vector3 ftl = camera.ScreenToWorldPoint(new Vector3(x0, y1, f)), ftr = camera.ScreenToWorldPoint(new Vector3(x1, y1, f));
+			return new Plane[]
+			{
+				new Plane(nbl, ntl, fbl),
+				new Plane(nbr, fbr, ntr),
+				new Plane(nbl, fbl, nbr),
+				new Plane(ntl, ntr, ftl),
+				new Plane(nbl, nbr, ntl),
+				new Plane(fbl, ftl, fbr),
+			};
+		}
+
+		// false once the box lies wholly outside one plane
+		public static bool TestPlanesAABB(Plane[] planes, Bounds bounds)
+		{
+			foreach (Plane p in planes)
+			{
+				Vector3 n = p.normal, e = bounds.extents;
+				float r = e.x * Mathf.Abs(n.x) + e.y * Mathf.Abs(n.y) + e.z * Mathf.Abs(n.z);
+				if (p.GetDistanceToPoint(bounds.center) + r < 0f)
+					return false;
+			}
+			return true;
+		}
 	}
 }
