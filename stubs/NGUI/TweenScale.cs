@@ -1,0 +1,33 @@
+// Stands in for NGUI's TweenScale: scales the object's local scale.
+using UnityEngine;
+
+public class TweenScale : UITweener
+{
+	public Vector3 from = Vector3.one;
+	public Vector3 to = Vector3.one;
+
+	public Vector3 scale
+	{
+		get { return transform.localScale; }
+		set { transform.localScale = value; }
+	}
+
+	protected override void OnUpdate(float factor, bool isFinished)
+	{
+		scale = from * (1f - factor) + to * factor;
+	}
+
+	static public TweenScale Begin(GameObject go, float duration, Vector3 scale)
+	{
+		TweenScale comp = UITweener.Begin<TweenScale>(go, duration);
+		comp.from = comp.scale;
+		comp.to = scale;
+
+		if (duration <= 0f)
+		{
+			comp.Sample(1f, true);
+			comp.enabled = false;
+		}
+		return comp;
+	}
+}

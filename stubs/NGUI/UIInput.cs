@@ -1,0 +1,61 @@
+// Stands in for NGUI's UIInput: an input field holding the typed text and showing it on its label.
+using UnityEngine;
+
+public class UIInput : MonoBehaviour
+{
+	public enum KeyboardType
+	{
+		Default,
+		ASCIICapable,
+		NumbersAndPunctuation,
+		URL,
+		NumberPad,
+		PhonePad,
+		NamePhonePad,
+		EmailAddress,
+	}
+
+	public UILabel label;
+	public int maxChars = 0;
+	public KeyboardType type = KeyboardType.Default;
+
+	string mText = "";
+	string mDefaultText = "";
+	bool mInit = false;
+
+	// The label shows the default text until something is typed; that text is read off the label the first time.
+	void Init()
+	{
+		if (mInit) return;
+		mInit = true;
+		if (label == null) label = GetComponentInChildren<UILabel>();
+		if (label != null) mDefaultText = label.text;
+	}
+
+	void Awake()
+	{
+		Init();
+	}
+
+	public string defaultText
+	{
+		get { Init(); return mDefaultText; }
+		set
+		{
+			Init();
+			if (label != null && label.text == mDefaultText) label.text = value;
+			mDefaultText = value;
+		}
+	}
+
+	public string text
+	{
+		get { Init(); return mText; }
+		set
+		{
+			Init();
+			mText = (value != null) ? value : "";
+			if (label != null) label.text = string.IsNullOrEmpty(mText) ? mDefaultText : mText;
+		}
+	}
+}
