@@ -1,0 +1,7 @@
+// Stands in for the Facebook SDK's IAppInviteResult: the result of an app invite.
+namespace Facebook.Unity
+{
+    public interface IAppInviteResult : IResult
+    {
+    }
+}
