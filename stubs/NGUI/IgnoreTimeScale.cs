@@ -8,8 +8,17 @@ public class IgnoreTimeScale : MonoBehaviour
 	float mActual = 0f;
 	float mTimeDelta = 0f;
 
+	// The clock restarts whenever the behaviour is turned on, so time spent off does not count.
+	void OnEnable()
+	{
+		mTimeStarted = true;
+		mTimeStart = Time.realtimeSinceStartup;
+		mActual = 0f;
+		mTimeDelta = 0f;
+	}
+
 	/// <summary>
-	/// The real time that passed since the last call, whatever Time.timeScale is. The first call starts the clock and gives 0.
+	/// The real time that passed since the last call, whatever Time.timeScale is. Before the behaviour was ever turned on, the first call starts the clock and gives 0.
 	/// </summary>
 	public float UpdateRealTimeDelta()
 	{
