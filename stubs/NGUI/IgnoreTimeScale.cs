@@ -9,7 +9,7 @@ public class IgnoreTimeScale : MonoBehaviour
 	float mTimeDelta = 0f;
 
 	// The clock restarts whenever the behaviour is turned on, so time spent off does not count.
-	void OnEnable()
+	protected virtual void OnEnable()
 	{
 		mTimeStarted = true;
 		mTimeStart = Time.realtimeSinceStartup;
