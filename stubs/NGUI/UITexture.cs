@@ -7,10 +7,21 @@ public class UITexture : UIWidget
 	Material mMaterial;
 	Rect mRect = new Rect(0f, 0f, 1f, 1f);
 
+	/// <summary>
+	/// The texture shown; it is the material's main texture too, as the widget draws through its material.
+	/// </summary>
 	public Texture mainTexture
 	{
-		get { return mTexture; }
-		set { mTexture = value; }
+		get
+		{
+			if (mTexture == null && mMaterial != null) return mMaterial.mainTexture;
+			return mTexture;
+		}
+		set
+		{
+			mTexture = value;
+			if (mMaterial != null) mMaterial.mainTexture = value;
+		}
 	}
 
 	public Material material
@@ -29,16 +40,18 @@ public class UITexture : UIWidget
 	{
 		get
 		{
-			if (mTexture == null) return Vector2.one;
-			return new Vector2(mTexture.width * mRect.width, mTexture.height * mRect.height);
+			Texture tex = mainTexture;
+			if (tex == null) return Vector2.one;
+			return new Vector2(tex.width * mRect.width, tex.height * mRect.height);
 		}
 	}
 
 	public override void MakePixelPerfect()
 	{
 		base.MakePixelPerfect();
-		if (mTexture == null || mTexture.width <= 0 || mTexture.height <= 0) return;
+		Texture tex = mainTexture;
+		if (tex == null || tex.width <= 0 || tex.height <= 0) return;
 
-		transform.localScale = new Vector3(Mathf.Round(mTexture.width * mRect.width), Mathf.Round(mTexture.height * mRect.height), 1f);
+		transform.localScale = new Vector3(Mathf.Round(tex.width * mRect.width), Mathf.Round(tex.height * mRect.height), 1f);
 	}
 }
