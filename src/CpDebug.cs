@@ -61,5 +61,11 @@ public class CpDebug : MonoBehaviour {
 
 	public static void Log(object message)
 	{
+		Debug.Log(message);
+	}
+
+	public static void LogError(object message)
+	{
+		Debug.LogError(message);
 	}
 }

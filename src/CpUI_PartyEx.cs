@@ -34,6 +34,7 @@ public class CpUI_PartyEx : MonoBehaviour
 		EditGuildWarParty,		// 길드 전쟁 방어 파티 편성
 		EnterDefenseDungeon,	// 수호의 제단 전투 준비
 		EnterRealTimeRaid,		// 실시간 레이드 전투 준비
+		EndlessTutorial,		// 무한의 전당 튜토리얼
 		CNT,
 	}
 

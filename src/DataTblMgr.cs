@@ -10,6 +10,13 @@ public class DataTblMgr
 	}
 
 	//--------------------------------------------------------------------------
+	// 경로에서 테이블 이름만 (폴더와 확장자 제외)
+	public static string GetFileName( string strPath )
+	{
+		return Path.GetFileNameWithoutExtension( strPath );
+	}
+
+	//--------------------------------------------------------------------------
 	public static bool LoadBinary( string strFileName, out MemoryStream stream, out BinaryReader reader )
 	{
 		stream = null;

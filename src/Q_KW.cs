@@ -23,7 +23,7 @@ public class Q_KW
             tNode.code = br.ReadString();
 
             //2.Text
-            for (int Lang = 0; Lang < (int)eLanguage.cnt; Lang++)
+            for (int Lang = 0; Lang < (int)eLanguage.CNT; Lang++)
                 tNode.aText[Lang] = br.ReadString();
 
             m_mapData.Add(tNode.code, tNode);

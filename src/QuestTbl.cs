@@ -36,14 +36,14 @@ public struct sQuestInfo
 }
 
 /// <summary>
-/// Quest row with per-language text arrays sized to eLanguage.cnt. It holds three rewards and five
+/// Quest row with per-language text arrays sized to eLanguage.CNT. It holds three rewards and five
 /// dialogue lines for each of start, finish and lobby.
 /// </summary>
 public class CQuestData
 {
     public int nIdx;
     public string Code;
-    public string[] Name = new string[(int)eLanguage.cnt];
+    public string[] Name = new string[(int)eLanguage.CNT];
 
     public eQuestType eType;
     public int nType_Slot;
@@ -61,8 +61,8 @@ public class CQuestData
 
     public sQuestRewardInfo[] aReward;
 
-    public string[] Purpose = new string[(int)eLanguage.cnt];
-    public string[] aTip = new string[(int)eLanguage.cnt];
+    public string[] Purpose = new string[(int)eLanguage.CNT];
+    public string[] aTip = new string[(int)eLanguage.CNT];
     public string Substance; // ¼¼Å×½º ¹ßÇò ÆÄÀÏ ÀÌ¸§
 
     public int nStartPortrait; //  0.¾ç½Ä.¾Û½Ä ³ªµÅ¾î
@@ -102,7 +102,7 @@ public class CQuestData
 
         nIdx = -1;
         Code = string.Empty;
-        for (int Lang = 0; Lang < (int)eLanguage.cnt; Lang++)
+        for (int Lang = 0; Lang < (int)eLanguage.CNT; Lang++)
             Name[Lang] = string.Empty;
 
         // CNT marks the type as unset until Load assigns it.
@@ -114,10 +114,10 @@ public class CQuestData
         ePurpose = eQuestGoal.CNT;
         nTargetValue = -1;
 
-        for (int Lang = 0; Lang < (int)eLanguage.cnt; Lang++)
+        for (int Lang = 0; Lang < (int)eLanguage.CNT; Lang++)
             Purpose[Lang] = string.Empty;
 
-        for (int Lang = 0; Lang < (int)eLanguage.cnt; Lang++)
+        for (int Lang = 0; Lang < (int)eLanguage.CNT; Lang++)
             aTip[Lang] = string.Empty;
 
         Substance = string.Empty;
@@ -153,9 +153,9 @@ public class QuestTbl
             CQuestData tNode = new CQuestData();
             tNode.nIdx = br.ReadInt32();
             tNode.Code = br.ReadString();
-            // The number of language strings read per field follows eLanguage.cnt, so adding a
+            // The number of language strings read per field follows eLanguage.CNT, so adding a
             // language requires regenerating the binary file.
-            for (int Lang = 0; Lang < (int)eLanguage.cnt; Lang++)
+            for (int Lang = 0; Lang < (int)eLanguage.CNT; Lang++)
                 tNode.Name[Lang] = br.ReadString();
 
             tNode.eType = (eQuestType)br.ReadInt32();
@@ -178,10 +178,10 @@ public class QuestTbl
                 tNode.aReward[i].Code = br.ReadString();
                 tNode.aReward[i].nCnt = br.ReadInt32();
             }
-            for (int Lang = 0; Lang < (int)eLanguage.cnt; Lang++)
+            for (int Lang = 0; Lang < (int)eLanguage.CNT; Lang++)
                 tNode.Purpose[Lang] = br.ReadString();
 
-            for (int Lang = 0; Lang < (int)eLanguage.cnt; Lang++)
+            for (int Lang = 0; Lang < (int)eLanguage.CNT; Lang++)
                 tNode.aTip[Lang] = br.ReadString();
 
             tNode.Substance = br.ReadString();

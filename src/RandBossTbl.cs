@@ -33,11 +33,11 @@ public class RandBossTbl
             tNode.Code = cParser.GetString();
 
             //3.Name
-            tNode.Name[(int)eLanguage.ko] = cParser.GetString();
-            tNode.Name[(int)eLanguage.en] = cParser.GetString();
-            tNode.Name[(int)eLanguage.jp] = cParser.GetString();
-            tNode.Name[(int)eLanguage.cn] = cParser.GetString();
-            tNode.Name[(int)eLanguage.tw] = cParser.GetString();
+            tNode.Name[(int)eLanguage.KR] = cParser.GetString();
+            tNode.Name[(int)eLanguage.EN] = cParser.GetString();
+            tNode.Name[(int)eLanguage.JP] = cParser.GetString();
+            tNode.Name[(int)eLanguage.CH] = cParser.GetString();
+            tNode.Name[(int)eLanguage.TW] = cParser.GetString();
 
             //4.ÇÊ¿äÁ¶°Ç
             tNode.strReqStage = cParser.GetString();
@@ -70,7 +70,7 @@ public class RandBossTbl
 
             // sum is computed but never read, so no validation of the event rates happens here.
             int sum = 0;
-            for (int i = 0; i < (int)eEventType.cnt; i++)
+            for (int i = 0; i < (int)eStageTblEvent.CNT; i++)
             {
                 sum += tNode.aEventRate[i];
             }

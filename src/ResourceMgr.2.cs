@@ -83,10 +83,16 @@ public class NonCashingLoad : MonoBehaviour
 
 public class AssetBundleInfo
 {
+	public string m_strAssetBundlePath;
 	public int m_nVersion;
 	public string m_strAssetName;
 	public string m_strAssetBundleName;
 	public bool m_bLoadComplete;
+
+	public AssetBundleInfo()
+	{
+		m_bLoadComplete = false;
+	}
 
 	public AssetBundleInfo( string strAssetName , int nVersion )
 	{

@@ -27,6 +27,8 @@ public class CMobGenInfo
 
 public class CStageRewardInfo
 {
+	public enum eREWARD { CNT = 6 }		// 스테이지 보상 칸 수
+
 	public string strReward;
 	public int nRate;
 	
@@ -38,6 +40,9 @@ public class CStageRewardInfo
 
 public class CStageData 
 {
+	public enum eLANG { MAX = 13 }						// 언어 수
+	public enum eICON { MOB_CNT = 5, ITEM_CNT = 5 }		// 몬스터 / 아이템 아이콘 수
+
 	public string Code;
 	public ushort wIdx;
 	public string[]	Name = new string[13];

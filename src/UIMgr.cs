@@ -1189,7 +1189,7 @@ public class UIMgr : MonoBehaviour
 			if(CpUI_PartyEx.UIState == CpUI_PartyEx.eState.EditParty)
 				Party.MakeTempParty();
 
-			if(!Party.ProcLeaveUI())
+			if(!Party.ProcLeaveUI(true))
 			{
 				return;
 			}
@@ -1219,7 +1219,7 @@ public class UIMgr : MonoBehaviour
 				Show(m_CurUIState, m_nCurUISubState, true);
 				return;
 			}
-			else if((int)InvenItem.UISubState == (int)CpUI_InvenItemMain.eState.Item)
+			else if((int)InvenItem.UISubState == (int)InvenItem.eUISubState.Item)
 			{
 				SceneMgr.ChangeScene(eScene.Lobby, eUI.Lobby, false);
 				return;
@@ -1227,7 +1227,7 @@ public class UIMgr : MonoBehaviour
 			break;
 			
 		case eUI.BattleRecord:
-			if((int)CpUI_HallOfHeroes.m_UIState == (int)CpUI_HallOfHeroes.eState.Rank_View)
+			if((int)CpUI_HallOfHeroes.m_UIState == (int)CpUI_HallOfHeroes.eUIState.Default)
 			{
 				SceneMgr.ChangeScene(eScene.Lobby, eUI.Lobby, false);
 				return;
@@ -1469,7 +1469,7 @@ public class UIMgr : MonoBehaviour
 			}
 			// 이전 화면이 풀스크린 인벤이 아니면 진행
 			else if(m_aUIHistory[m_nCurHistoryIdx].state == eUI.Inven_Item && 
-					(int)m_aUIHistory[m_nCurHistoryIdx].nSubState != (int)CpUI_InvenItemMain.eState.Item)
+					(int)m_aUIHistory[m_nCurHistoryIdx].nSubState != (int)InvenItem.eUISubState.Item)
 			{
 				return false;
 			}
@@ -1498,7 +1498,7 @@ public class UIMgr : MonoBehaviour
 			}
 			// 이전 화면이 풀스크린 인벤이 아니면 진행
 			else if(m_aUIHistory[m_nCurHistoryIdx].state == eUI.Inven_Item && 
-					(int)m_aUIHistory[m_nCurHistoryIdx].nSubState != (int)CpUI_InvenItemMain.eState.Item)
+					(int)m_aUIHistory[m_nCurHistoryIdx].nSubState != (int)InvenItem.eUISubState.Item)
 			{
 				return false;
 			}
@@ -1527,7 +1527,7 @@ public class UIMgr : MonoBehaviour
 			}
 			// 이전 화면이 풀스크린 인벤이 아니면 진행
 			else if(m_aUIHistory[m_nCurHistoryIdx].state == eUI.Inven_Item && 
-					(int)m_aUIHistory[m_nCurHistoryIdx].nSubState != (int)CpUI_InvenItemMain.eState.Item)
+					(int)m_aUIHistory[m_nCurHistoryIdx].nSubState != (int)InvenItem.eUISubState.Item)
 			{
 				return false;
 			}
@@ -1556,7 +1556,7 @@ public class UIMgr : MonoBehaviour
 			}
 			// 이전 화면이 풀스크린 인벤이 아니면 진행
 			else if(m_aUIHistory[m_nCurHistoryIdx].state == eUI.Inven_Item && 
-					(int)m_aUIHistory[m_nCurHistoryIdx].nSubState != (int)CpUI_InvenItemMain.eState.Item)
+					(int)m_aUIHistory[m_nCurHistoryIdx].nSubState != (int)InvenItem.eUISubState.Item)
 			{
 				return false;
 			}
@@ -1585,7 +1585,7 @@ public class UIMgr : MonoBehaviour
 			}
 			// 이전 화면이 풀스크린 인벤이 아니면 진행
 			else if(m_aUIHistory[m_nCurHistoryIdx].state == eUI.Inven_Item && 
-					(int)m_aUIHistory[m_nCurHistoryIdx].nSubState != (int)CpUI_InvenItemMain.eState.Item)
+					(int)m_aUIHistory[m_nCurHistoryIdx].nSubState != (int)InvenItem.eUISubState.Item)
 			{
 				return false;
 			}

@@ -295,7 +295,7 @@ public class UnitTbl
 			#region Book Insert
 			// Units with nBook -1 or any grade other than NORMAL are kept in the lookups but left
 			// out of every book list.
-			if(eachData.nBook == -1 || eachData.grade != eGrade.NORMAL)	// 도감 미출력
+			if(eachData.nBook == -1 || eachData.grade != eGrade.Normal)	// 도감 미출력
 			{
 				// 별도 처리
 			}
@@ -488,7 +488,7 @@ public class UnitTbl
 			}
 
 			#region Book Insert
-			if(eachData.nBook == -1 || eachData.grade != eGrade.NORMAL)	// 도감 미출력
+			if(eachData.nBook == -1 || eachData.grade != eGrade.Normal)	// 도감 미출력
 			{
 				// 별도 처리
 			}

@@ -1,5 +1,6 @@
 public enum eScene
 {
+	None = -1,
 	Lobby,
     Battle,
 	CNT
