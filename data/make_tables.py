@@ -1,0 +1,225 @@
+#!/usr/bin/env python3
+# Writes the data tables of data/And/datatable.unity3d from the rows below, in the layouts the
+# game's loaders read: "_bin_*" in BinaryWriter form (Int32/Single little endian, strings with a
+# 7-bit length prefix, UTF-8), the others as tab-separated text read by CSVParser (one header line).
+# A string cell left out is "-1" (the tables' "none"), a number 0. Run: python3 data/make_tables.py
+import os, struct
+
+OUT = os.path.join(os.path.dirname(os.path.abspath(__file__)), "And", "datatable.unity3d")
+L13 = 13
+
+def cols(*spec):
+    out = []
+    for c in spec:
+        name, t = c[0], c[1]
+        n = c[2] if len(c) > 2 else 0
+        if n:
+            out += [("%s%d" % (name, i), t) for i in range(n)]
+        else:
+            out.append((name, t))
+    return out
+
+def cell(row, name, t):
+    v = row.get(name)
+    if v is None:
+        base = name.rstrip("0123456789")
+        arr = row.get(base)
+        if isinstance(arr, list):
+            idx = int(name[len(base):])
+            v = arr[idx] if idx < len(arr) else None
+    if v is None:
+        v = "-1" if t == "s" else 0
+    return v
+
+def bstr(s):
+    b = s.encode("utf-8"); n = len(b); pre = bytearray()
+    while True:
+        x = n & 0x7F; n >>= 7
+        pre.append(x | (0x80 if n else 0))
+        if not n: break
+    return bytes(pre) + b
+
+PACK = {"i": "<i", "u2": "<H", "h": "<h", "f": "<f", "b": "<B", "l": "<q"}
+
+def write_bin(name, spec, rows):
+    data = bytearray()
+    for r in rows:
+        for c, t in spec:
+            v = cell(r, c, t)
+            data += bstr(str(v)) if t == "s" else struct.pack(PACK[t], float(v) if t == "f" else int(v))
+    open(os.path.join(OUT, name + ".bytes"), "wb").write(bytes(data))
+
+def write_csv(name, spec, rows):
+    lines = ["\t".join(c for c, t in spec)]
+    for r in rows:
+        lines.append("\t".join(str(cell(r, c, t)) for c, t in spec))
+    open(os.path.join(OUT, name + ".csv"), "w", encoding="utf-8", newline="\n").write("\n".join(lines) + "\n")
+
+def lang(kr, en):
+    # KR, then EN for the other twelve languages
+    return [kr] + [en] * 12
+
+# ---- strings (KW.Load: code, 13 texts)
+STRINGS = [
+    ("STR_OK", "확인", "OK"),
+    ("STR_SEVER_00", "서버 변경", "Change server"),
+    ("STR_SERVER_00", "1 서버", "Server 1"),
+    ("STR_NICKNAME_00", "닉네임", "Nickname"),
+    ("STR_MSG_NICKNAME_00", "닉네임을 정해 주세요", "Choose a nickname"),
+    ("STR_MSG_NICKNAME_01", "한글, 영문, 숫자 4~13자", "4 to 13 letters or digits"),
+    ("STR_MSG_NICKNAME_02", "사용할 수 없는 이름입니다", "That name cannot be used"),
+    ("STR_MSG_NICKNAME_04", "4~13자로 입력해 주세요", "Enter 4 to 13 characters"),
+    ("HT_LOGIN_0_1", "아이디를 확인해 주세요", "Check your ID"),
+    ("HT_LOGIN_0_3", "비밀번호를 입력해 주세요", "Enter your password"),
+    ("HT_LOGIN_0_4", "로그인에 실패했습니다", "Login failed"),
+    ("STR_MSG_LOGIN00", "접속이 제한된 계정입니다", "This account is blocked"),
+    ("STR_MSG_LOGIN01", "계정을 찾을 수 없습니다", "Account not found"),
+    ("STR_MSG_Login06", "다시 로그인해 주세요", "Please log in again"),
+    ("STR_NetworkMSG00", "서버가 혼잡합니다", "The server is busy"),
+    ("STR_CONNECTIONFAIL00", "서버와 연결이 끊어졌습니다", "Disconnected from the server"),
+    ("STR_CONNECTIONFAIL01", "다시 시작", "Restart"),
+    ("STR_MESSAGE_27_3", "선물이 도착했습니다", "A gift has arrived"),
+]
+write_spec = cols(("code", "s"), ("aText", "s", L13))
+rows = [{"code": c, "aText": lang(kr, en)} for c, kr, en in STRINGS]
+
+def main():
+    os.makedirs(OUT, exist_ok=True)
+    write_bin("_bin_StringData", write_spec, rows)
+
+    # ---- units (UnitTbl.Load / LoadStr)
+    unit = cols(("wIdx", "i"), ("Code", "s"), ("Name", "s"), ("unitDataType", "i"), ("unitGroup", "i"),
+                ("classType", "i"), ("gender", "i"), ("strBaseCode", "s"), ("strPartyBaseCode", "s"),
+                ("strChainCode", "s", 3), ("grade", "i"), ("attackType", "i"), ("attribute", "i"),
+                ("byNamed", "i"), ("fRare", "f"), ("nBook", "i"), ("byChatting", "i"),
+                ("fStr", "f"), ("fStrInc", "f"), ("fDex", "f"), ("fDexInc", "f"), ("fInt", "f"), ("fIntInc", "f"),
+                ("fAD", "f"), ("fADInc", "f"), ("fAP", "f"), ("fAPInc", "f"), ("fADDef", "f"), ("fADDefInc", "f"),
+                ("fAPReg", "f"), ("fAPRegInc", "f"), ("fHealth", "f"), ("fHealthInc", "f"),
+                ("fAtkDist", "f"), ("fAtkDistInc", "f"), ("fAtkSpeed", "f"), ("fAtkSpeedInc", "f"),
+                ("fStrong", "f"), ("fStrong_Lv", "f"), ("fHitRate", "f"), ("fDodgeRate", "f"), ("fCriticalRate", "f"),
+                ("nUpgradeCost", "i"), ("nUpgradeExp", "i"), ("nHeroBuy", "i"),
+                ("Skill0", "s"), ("CoolTime0", "f"), ("Skill1", "s"), ("CoolTime1", "f"), ("Skill2", "s"), ("CoolTime2", "f"),
+                ("Skill3", "s"), ("CoolTime3", "f"), ("Skill4", "s"), ("CoolTime4", "f"), ("Skill5", "s"), ("CoolTime5", "f"),
+                ("Skill6", "s"), ("CoolTime6", "f"),
+                ("LeaderBuff", "s"), ("strEnchantMaterial", "s"), ("EvolutionCode", "s"), ("AwakenCode", "s"),
+                ("strExtractCode", "s"), ("IconCode", "s"), ("fCharScale", "f"), ("ResCode", "s"), ("Skill_Portrait", "s"),
+                ("BulletCode", "s"), ("HitCode", "s"), ("AttackStartSound", "s"), ("ShoutSound", "s", 4),
+                ("AttackSound", "s"), ("BulletFireSound", "s"), ("HitSound", "s"), ("LastHitSound", "s"),
+                ("AttackedSound", "s", 4), ("LobbySound", "s"), ("EnterExploreSound", "s"), ("BattleStartSound", "s"),
+                ("BattleWinSound", "s"), ("BattleDefeatSound", "s"), ("EquipItemSound", "s"), ("EventLineCode", "s"),
+                ("StageFirstLine0", "s"), ("StageFirstCool0", "f"), ("StageFirstLine1", "s"), ("StageFirstCool1", "f"),
+                ("StageFirstLine2", "s"), ("StageFirstCool2", "f"),
+                ("StageLine0", "s"), ("StageCool0", "f"), ("StageLine1", "s"), ("StageCool1", "f"),
+                ("StageLine2", "s"), ("StageCool2", "f"))
+    base = dict(fStr=10, fStrInc=1, fDex=10, fDexInc=1, fInt=10, fIntInc=1, fAD=20, fADInc=2, fAP=10, fAPInc=1,
+                fADDef=5, fADDefInc=0.5, fAPReg=5, fAPRegInc=0.5, fHealth=200, fHealthInc=20, fAtkDist=1.5,
+                fAtkSpeed=1, fStrong=1, fHitRate=90, fDodgeRate=5, fCriticalRate=5, nBook=-1, fCharScale=1,
+                nUpgradeCost=100, nUpgradeExp=10)
+    units = [
+        dict(base, wIdx=1, Code="Lire0", Name="리르", unitDataType=0, classType=1, gender=1, strBaseCode="Lire",
+             strPartyBaseCode="Lire", nBook=1, Skill0="Lire0_Skill1", CoolTime0=5000, IconCode="Lire0", ResCode="Lire0"),
+        dict(base, wIdx=2, Code="Mari0", Name="마리", unitDataType=0, classType=3, gender=1, strBaseCode="Mari",
+             strPartyBaseCode="Mari", nBook=2, fAtkDist=5, Skill0="Mari0_Skill2", CoolTime0=8000, IconCode="Mari0", ResCode="Mari0"),
+        dict(base, wIdx=101, Code="Slime0", Name="슬라임", unitDataType=1, classType=0, fHealth=100, nBook=101,
+             IconCode="Slime0", ResCode="Slime0"),
+    ]
+    write_csv("CharData", unit, units)
+    unitstr = cols(("wIdx", "i"), ("Code", "s"), ("aName", "s", L13), ("aBattleStart", "s", L13), ("aStartEvent", "s", L13),
+                   ("aStartTarget", "s", L13), ("aDescription", "s", L13), ("aGetWay", "s", L13), ("aExploreStart", "s", L13))
+    write_csv("CharStrData", unitstr, [
+        dict(wIdx=1, Code="Lire0", aName=lang("리르", "Lire"), aDescription=lang("검을 든 기사", "A knight with a sword")),
+        dict(wIdx=2, Code="Mari0", aName=lang("마리", "Mari"), aDescription=lang("불꽃 마법사", "A fire mage")),
+        dict(wIdx=101, Code="Slime0", aName=lang("슬라임", "Slime"), aDescription=lang("약한 몬스터", "A weak monster")),
+    ])
+
+    # ---- skills (SkillTbl.Load / LoadStr)
+    eff = lambda p: [("%s%d_%s" % (p, i, f), t) for i in range(3) for f, t in
+                     (("eEffect", "i"), ("fAddValue", "f"), ("fMultiValue", "f"), ("fFunc", "f"), ("strFunction", "s"),
+                      ("nKind", "i"), ("fIncrease", "f"))]
+    skill = cols(("nIdx", "i"), ("code", "s"), ("Name", "s"), ("nContents", "i"), ("type", "i"), ("targeting", "i"),
+                 ("range", "i"), ("fSkillSize", "f"), ("fSkillDist", "f"), ("nBulletType", "i"), ("nBulletFireType", "i"),
+                 ("fBulletSize", "f"), ("nBulletPenetrate", "i"), ("fBulletDistance", "f"), ("fBulletDestroyTime", "f"),
+                 ("nBulletCnt", "i"), ("fCooltime", "f"), ("nCooltimeReset", "i"), ("attackType", "i"), ("buffType", "i"),
+                 ("nBuffOverlap", "i"), ("fBuffInc", "f"), ("nAttackKind", "i"), ("fCastingTime", "f"),
+                 ("nSkillUpLvAdjust", "i"), ("nSkillUpGold", "i"), ("fSkillUpGoldAdjust", "f")) \
+        + eff("Act") + cols(("fContEffectTime", "f"), ("fContEffectInc", "f")) + eff("Cont") + eff("Passive") \
+        + cols(("icon", "s"), ("castingEffect", "s"), ("bullet", "s"), ("invokeEffect", "s"), ("hitEffect", "s"),
+               ("aoeEffect", "s"), ("buffEffect", "s"), ("castingSound", "s"), ("attackSound", "s"), ("bulletSound", "s"),
+               ("hitSound", "s"), ("LastHitSound", "s"), ("desc", "s"))
+    write_csv("SkillData", skill, [
+        dict(nIdx=1, code="Lire0_Skill1", Name="베기", fSkillSize=1, fSkillDist=1.5, fCooltime=5000, Act0_fAddValue=30,
+             Act0_fMultiValue=1.5, icon="Lire0_Skill1", desc="-1"),
+        dict(nIdx=2, code="Mari0_Skill2", Name="화염구", fSkillSize=2, fSkillDist=5, fCooltime=8000, Act0_fAddValue=50,
+             Act0_fMultiValue=2, icon="Mari0_Skill2", desc="-1"),
+    ])
+    skillstr = cols(("nIdx", "i"), ("code", "s"), ("aName", "s", L13), ("aLine", "s", L13), ("aDesc", "s", L13))
+    write_csv("SkillStrData", skillstr, [
+        dict(nIdx=1, code="Lire0_Skill1", aName=lang("베기", "Slash"), aDesc=lang("앞의 적을 벤다", "Slashes the enemy in front")),
+        dict(nIdx=2, code="Mari0_Skill2", aName=lang("화염구", "Fireball"), aDesc=lang("불꽃을 던진다", "Throws a ball of fire")),
+    ])
+
+    # ---- items (ItemTbl.Load)
+    item = cols(("wIdx", "i"), ("code", "s"), ("aName", "s", L13), ("UpgradeCode", "s"), ("itemType", "i"), ("nSubType", "i"),
+                ("nGrade", "i"), ("nExp", "i"), ("nCost", "i"), ("fRare", "f"), ("nBook", "i"), ("nCardSlotCnt", "i"),
+                ("nFuncValue", "i"), ("nValueMin", "i"), ("nValueMax", "i"),
+                ("ItemOpt0_option", "s"), ("ItemOpt0_nRate", "i"), ("ItemOpt1_option", "s"), ("ItemOpt1_nRate", "i"),
+                ("ItemOpt2_option", "s"), ("ItemOpt2_nRate", "i"), ("ItemOpt3_option", "s"), ("ItemOpt3_nRate", "i"),
+                ("strUpgradeOpt", "s", 3), ("nUpgradeExp", "i"), ("SetItemCode", "s"), ("eEquipType", "i")) \
+        + [("Effect%d_%s" % (i, f), t) for i in range(3) for f, t in
+           (("eEffect", "i"), ("fAddValue", "f"), ("fMultiValue", "f"), ("fFunc", "f"))] \
+        + cols(("makeCode", "s"), ("dismantleCode", "s"), ("nOverlap", "i"), ("moneyType", "i"), ("nBuyPrice", "i"),
+               ("nSellPrice", "i"), ("timelift", "l"), ("strMaterial_token", "s"), ("nMaterial_pos", "i"),
+               ("eNaviType", "i"), ("strArea", "s", 3), ("iconResCode", "s"), ("desc", "s", L13))
+    write_csv("ItemData", item, [
+        dict(wIdx=1, code="Sword0", aName=lang("나무 검", "Wooden sword"), itemType=0, nGrade=0, nCost=10, nBook=-1,
+             nOverlap=1, nBuyPrice=100, nSellPrice=10, iconResCode="Sword0", desc=lang("연습용 검", "A practice sword")),
+        dict(wIdx=2, code="ApPotion0", aName=lang("AP 물약", "AP potion"), itemType=10, nGrade=0, nBook=-1,
+             nOverlap=99, nBuyPrice=20, nSellPrice=2, iconResCode="ApPotion0", desc=lang("AP를 회복한다", "Restores AP")),
+    ])
+
+    # ---- stages (StageTbl.Load)
+    stage = cols(("wIdx", "u2"), ("Code", "s"), ("Name", "s", L13), ("strReqStage", "s"), ("StageType", "i"), ("bossType", "i"),
+                 ("areaBuffCode", "s"), ("nBuffApplyType", "i"), ("nCostType", "i"), ("nCostSP", "i"), ("nBattleTicket", "i"),
+                 ("nStepCnt", "i"), ("attribute", "i"), ("nClearProc", "i"), ("fClearProc", "f"), ("aEventRate", "i", 8),
+                 ("nRewardSp", "i"), ("nRewardAp", "i"), ("nRewardMoney", "i"), ("nPower", "i"), ("nDungeonExp", "i"),
+                 ("nMaxlv_Kind", "i"), ("Maxlv_Code", "s"), ("nMaxlv_Count", "i"), ("nLimitLv", "i"))
+    for m in range(4):
+        stage += cols(("Mob%d_nBaseLv" % m, "i"), ("Mob%d_nBossCode" % m, "i"), ("Mob%d_aMobCode" % m, "s", 5),
+                      ("Mob%d_strMobRegenCode" % m, "s"))
+        if m == 0:
+            stage += cols(("aFirst_Reward", "s", 6))
+            for j in range(6):
+                stage += cols(("Reward%d_str" % j, "s"), ("Reward%d_nRate" % j, "i"))
+            stage += cols(("nLvAdjust", "i"), ("strFailReward", "s"))
+        stage += cols(("Mob%d_nExp" % m, "i"))
+    stage += cols(("ResCode", "s"), ("aMobIcon", "s", 5), ("aItemIcon", "s", 5), ("strStartEvent", "s"), ("strClearEvent", "s"),
+                  ("strStageIcon", "s"), ("nClearPoint", "l"), ("tLimitTime", "l"))
+    write_bin("_bin_StageData", stage, [
+        dict(wIdx=1, Code="StageTut0", Name=lang("튜토리얼", "Tutorial"), nStepCnt=1, Mob0_nBaseLv=1, Mob0_aMobCode0="Slime0",
+             Mob0_nExp=10, nRewardMoney=100, ResCode="Map_Tut0"),
+        dict(wIdx=2, Code="Stage0_0", Name=lang("초원", "Meadow"), strReqStage="StageTut0", nCostSP=5, nStepCnt=3,
+             Mob0_nBaseLv=2, Mob0_aMobCode0="Slime0", Mob0_aMobCode1="Slime0", Mob0_nExp=20, nRewardMoney=200, ResCode="Map_0"),
+    ])
+
+    # ---- experience (UserExpTbl, UnitExpTbl)
+    write_bin("_bin_UserExpData", cols(("nLv", "i"), ("nPrevNeedTotalExp", "i"), ("nNeedTotalExp", "i"), ("nSp", "i"),
+                                       ("nAp", "i"), ("nFriend", "i")),
+              [dict(nLv=l, nPrevNeedTotalExp=(l - 1) * 100, nNeedTotalExp=l * 100, nSp=30 + l, nAp=10, nFriend=20) for l in (1, 2, 3)])
+    write_bin("_bin_CharExpData", cols(("nLv", "i"), ("aPrevNeedTotalExp", "i", 6), ("aNeedTotalExp", "i", 6)),
+              [dict(nLv=l, aPrevNeedTotalExp=[(l - 1) * 50] * 6, aNeedTotalExp=[l * 50] * 6) for l in (1, 2, 3)])
+
+    # ---- tables the start path loads but no job reads yet: no rows
+    for name in ("_bin_TutorialStrData", "_bin_QuestStrData", "_bin_StoryStrData", "_bin_SlangData", "_bin_ItemOptionData",
+                 "_bin_SetItemData", "_bin_ItemMakeData", "_bin_EquipUpgradeData", "_bin_EquipUpgradeRateData",
+                 "_bin_EvolutionData", "_bin_ChainData", "_bin_GradeData", "_bin_GuildExpData", "_bin_AreaStageData",
+                 "_bin_MobRegenData", "_bin_EndlessDungeonData", "_bin_DefenseDungeonData", "_bin_DefeatGuideData",
+                 "_bin_StoryData", "_bin_TutorialData", "_bin_WantedData", "_bin_QuestData", "_bin_RaidRewData",
+                 "_bin_RealRaidRewData", "_bin_EndRewData", "_bin_GWarRewData", "_bin_BArenaData", "_bin_BArenaDailyData",
+                 "_bin_AttendanceData", "_bin_GCRateData", "_bin_StoreData", "_bin_RefreshStoreData", "_bin_PackageData",
+                 "_bin_RandBoxData", "_bin_VIPData"):
+        write_bin(name, [], [])
+    for name in ("ItemDismantleData", "EquipOptionData", "CardMixGroupData", "CardMixRateData", "CardMixRewardData",
+                 "RandBossData", "LoadingCharData", "KwRewData", "KwarData", "BnWRewardData", "VIPData", "ControlData"):
+        write_csv(name, [("header", "s")], [])
+
+main()

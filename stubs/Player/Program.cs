@@ -1,0 +1,165 @@
+// Stands in for the Unity player (the host): builds the first scene, runs the engine stand-in's frame loop, reads typed commands.
+//   CMD v0 v1 ... [text]   a button press: CpCmd.ProcessCmd with the eCmd of that name, its values and string
+//   input NAME TEXT        types TEXT into the active UIInput whose object is named NAME
+//   screen                 prints the text of every active UILabel, by hierarchy path
+//   quit                   ends (so does the end of the input)
+// Frames run all the time, at the engine's frame time; a typed line is carried out between two frames.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+
+public static class Player
+{
+	static readonly BlockingCollection<string> s_lines = new BlockingCollection<string>();
+
+	public static int Main(string[] args)
+	{
+		Console.OutputEncoding = Encoding.UTF8;
+		BuildScene();
+
+		Thread reader = new Thread(ReadInput);
+		reader.IsBackground = true;
+		reader.Start();
+
+		while (true)
+		{
+			Engine.Frame();
+
+			string line;
+			while (s_lines.TryTake(out line))
+			{
+				if (line == null)
+					return 0;
+				if (!Execute(line))
+					return 0;
+			}
+			Thread.Sleep((int)(Engine.FrameTime * 1000));
+		}
+	}
+
+	static void ReadInput()
+	{
+		string line;
+		while ((line = Console.ReadLine()) != null)
+			s_lines.Add(line);
+		s_lines.Add(null);
+	}
+
+	// The first scene: a UI root with UIMgr and its three child roots, and a Main object with Main and PatchManager.
+	public static void BuildScene()
+	{
+		GameObject uiRoot = new GameObject("UI Root");
+		uiRoot.SetActive(false);
+		UIMgr uiMgr = uiRoot.AddComponent<UIMgr>();
+		uiMgr.UI_CAMERA = Child(uiRoot, "UI_CAMERA");
+		uiMgr.UI_Normal = Child(uiRoot, "UI_Normal");
+		uiMgr.UI_Clipping = Child(uiRoot, "UI_Clipping");
+		uiRoot.SetActive(true);
+
+		GameObject main = new GameObject("Main");
+		main.AddComponent<Main>();
+		main.AddComponent<PatchManager>();
+	}
+
+	static GameObject Child(GameObject parent, string name)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	// Returns false on quit.
+	public static bool Execute(string line)
+	{
+		line = line.Trim();
+		if (line.Length == 0)
+			return true;
+
+		string[] words = line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		switch (words[0])
+		{
+			case "quit":
+				return false;
+			case "screen":
+				Console.Write(Screen());
+				return true;
+			case "input":
+				if (words.Length < 2)
+				{
+					Console.WriteLine("usage: input NAME TEXT");
+					return true;
+				}
+				if (!Input(words[1], words.Length > 2 ? string.Join(" ", words, 2, words.Length - 2) : string.Empty))
+					Console.WriteLine("no active input " + words[1]);
+				return true;
+		}
+
+		eCmd cmd;
+		if (!Enum.TryParse(words[0], out cmd))
+		{
+			Console.WriteLine("unknown command " + words[0]);
+			return true;
+		}
+
+		// as a CpCmd button: five values, the string "Default" unless given
+		int[] aValue = new int[5];
+		string strValue = "Default";
+		int i = 1;
+		for (; i < words.Length && i - 1 < aValue.Length; ++i)
+		{
+			int n;
+			if (!int.TryParse(words[i], out n))
+				break;
+			aValue[i - 1] = n;
+		}
+		if (i < words.Length)
+			strValue = string.Join(" ", words, i, words.Length - i);
+
+		CpCmd.ProcessCmd(cmd, aValue, strValue, null);
+		return true;
+	}
+
+	public static bool Input(string name, string text)
+	{
+		foreach (UIInput input in UnityEngine.Object.FindObjectsOfType<UIInput>())
+		{
+			if (input.gameObject.name == name && input.gameObject.activeInHierarchy)
+			{
+				input.text = text;
+				return true;
+			}
+		}
+		return false;
+	}
+
+	// "path: text" for every active label, walking the hierarchy from each root
+	public static string Screen()
+	{
+		StringBuilder sb = new StringBuilder();
+		foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+		{
+			if (t.parent == null)
+				Walk(t, t.name, sb);
+		}
+		return sb.ToString();
+	}
+
+	static void Walk(Transform t, string path, StringBuilder sb)
+	{
+		if (!t.gameObject.activeSelf)
+			return;
+		foreach (UILabel label in t.GetComponents<UILabel>())
+		{
+			if (label.enabled)
+				sb.Append(path).Append(": ").Append(label.text).Append('\n');
+		}
+		for (int i = 0; i < t.childCount; ++i)
+		{
+			Transform c = t.GetChild(i);
+			Walk(c, path + "/" + c.name, sb);
+		}
+	}
+}
