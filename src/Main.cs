@@ -23,6 +23,7 @@ public class Main : MonoBehaviour
 	public static Coroutine		m_CI_Coroutine		= null;							// 오프닝(CI) 코루틴
 
 	static GameObject			m_goCI				= null;
+	static bool					m_bDataLoaded		= false;						// 테이블은 한 번만 읽는다 (패치 확인이 다시 불러도)
 	static bool					m_bNetInit			= false;
 
 	void Awake()
@@ -81,6 +82,24 @@ public class Main : MonoBehaviour
 	public static IEnumerator InitGame()
 	{
 		CpDebug.Log("[INIT GAME]");
+		if (m_bDataLoaded == false)
+		{
+			m_bDataLoaded = true;
+			yield return Main.Instance.StartCoroutine(LoadData());
+		}
+
+		// 로그인 화면
+		SceneMgr.ChangeScene(eScene.Lobby, eUI.LogIn);
+
+		CpDebug.Log("[LOGIN CONNECT] " + User.strLogInIp);
+		Net.Connect(LINE.LOGIN, User.strLogInIp, User.strLogInIp, 10000, Net.ConnectCallback);
+	}
+
+	//--------------------------------------------------------------------
+	// 데이터 테이블, 시스템 초기화, 네트워크 시작 (한 번)
+	//--------------------------------------------------------------------
+	static IEnumerator LoadData()
+	{
 		CpUI_Patch.Show(true, (int)CpUI_Patch.eUIState.LoadData);
 
 		// 문자열
@@ -184,12 +203,6 @@ public class Main : MonoBehaviour
 		if (string.IsNullOrEmpty(strIp))
 			strIp = "127.0.0.1";
 		User.strLogInIp = PlayerPrefs.GetString(LOGIN_IP_KEY, strIp);
-
-		// 로그인 화면
-		SceneMgr.ChangeScene(eScene.Lobby, eUI.LogIn);
-
-		CpDebug.Log("[LOGIN CONNECT] " + User.strLogInIp);
-		Net.Connect(LINE.LOGIN, User.strLogInIp, User.strLogInIp, 10000, Net.ConnectCallback);
 	}
 
 	//--------------------------------------------------------------------

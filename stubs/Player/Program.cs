@@ -1,12 +1,15 @@
 // Stands in for the Unity player (the host): builds the first scene, runs the engine stand-in's frame loop, reads typed commands.
-//   CMD v0 v1 ... [text]   a button press: CpCmd.ProcessCmd with the eCmd of that name, its values and string
+//   CMD v0 v1 ... [text]   a button press: CpCmd.ProcessCmd with the eCmd of that name, its values and string;
+//                          a word @Type names the button's component, the active object of that type (CMD ClickMsgBox 2 @MsgBox)
 //   input NAME TEXT        types TEXT into the active UIInput whose object is named NAME
 //   screen                 prints the text of every active UILabel, by hierarchy path
 //   quit                   ends (so does the end of the input)
 // Frames run all the time, at the engine's frame time; a typed line is carried out between two frames.
+// The working folder is the program's own, as a player's is its install folder (the game writes its table caches there).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.IO;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -18,6 +21,7 @@ public static class Player
 	public static int Main(string[] args)
 	{
 		Console.OutputEncoding = Encoding.UTF8;
+		Directory.SetCurrentDirectory(AppContext.BaseDirectory);
 		BuildScene();
 
 		Thread reader = new Thread(ReadInput);
@@ -60,7 +64,7 @@ public static class Player
 		uiRoot.SetActive(true);
 
 		GameObject main = new GameObject("Main");
-		main.AddComponent<Main>();
+		main.AddComponent<global::Main>();
 		main.AddComponent<PatchManager>();
 	}
 
@@ -104,7 +108,18 @@ public static class Player
 			return true;
 		}
 
-		// as a CpCmd button: five values, the string "Default" unless given
+		// as a CpCmd button: five values, the string "Default" unless given, the component named by @Type
+		MonoBehaviour component = null;
+		List<string> rest = new List<string>();
+		foreach (string w in words)
+		{
+			if (w.StartsWith("@") && w.Length > 1)
+				component = FindActive(w.Substring(1));
+			else
+				rest.Add(w);
+		}
+		words = rest.ToArray();
+
 		int[] aValue = new int[5];
 		string strValue = "Default";
 		int i = 1;
@@ -118,8 +133,22 @@ public static class Player
 		if (i < words.Length)
 			strValue = string.Join(" ", words, i, words.Length - i);
 
-		CpCmd.ProcessCmd(cmd, aValue, strValue, null);
+		CpCmd.ProcessCmd(cmd, aValue, strValue, component);
 		return true;
+	}
+
+	static MonoBehaviour FindActive(string typeName)
+	{
+		Type type = typeof(CpCmd).Assembly.GetType(typeName);
+		if (type == null)
+			return null;
+		foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(type))
+		{
+			MonoBehaviour b = o as MonoBehaviour;
+			if (b != null && b.gameObject.activeInHierarchy)
+				return b;
+		}
+		return null;
 	}
 
 	public static bool Input(string name, string text)
