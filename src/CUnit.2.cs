@@ -184,7 +184,7 @@ public partial class CUnit
     public bool ProcStartSkillCasting()
     {
         byte bySkillIdx = GetUseSkillIdx();
-        if (bySkillIdx == Define.U8_MAX)
+        if (bySkillIdx == Def.U8_MAX)
         {
             return false;
         }
@@ -214,7 +214,7 @@ public partial class CUnit
     {
         if (!CanUseSkill())
         {
-            return Define.U8_MAX;
+            return Def.U8_MAX;
         }
 
         bool bAutoSkill = false;
@@ -228,7 +228,7 @@ public partial class CUnit
                 {
                     if (Skill[Stage.m_SkillReserve.nSkillIdx].fCooltime > Time.time || Skill[Stage.m_SkillReserve.nSkillIdx].fAICooltime > Time.time)
                     {
-                        return Define.U8_MAX;
+                        return Def.U8_MAX;
                     }
                     
                     m_ActTargetPos = Stage.m_SkillReserve.targetPos;
@@ -262,7 +262,7 @@ public partial class CUnit
         //스킬 레디 체크
         if (m_fActStartTime > Time.time || m_fGlobalSkillCooltime > Time.time)
         {
-            return Define.U8_MAX;
+            return Def.U8_MAX;
         }
 
         bool bAvailableSpecial = false;
@@ -336,7 +336,7 @@ public partial class CUnit
             return (byte)i;
         }
         
-        return Define.U8_MAX;
+        return Def.U8_MAX;
     }
 
 	/// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using SKILL = CUnitData.SKILL;
 using NETWORK;
 
 public partial class CUnit

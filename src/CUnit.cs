@@ -968,7 +968,7 @@ public partial class CUnit						///< 유닛 하나의 정보, 실제 Unity GameO
         
         // Ranks the most constrained decision points first: the attack gate comes after the move
         // check, and the cooldown is measured in milliseconds.
-        ProcAction( eAniType.Attack, ( byte )eSkillIndex.Max );    // Attack스킬은 인덱스가 255로 셋팅한다.
+        ProcAction( eAniType.Attack, ( byte )eSkillIdx.Max );    // Attack스킬은 인덱스가 255로 셋팅한다.
         // Ability[ATTACK_SPEED] is read as milliseconds between attacks, so a value of 1200 sets
         // the next allowed attack 1.2 seconds after this one; the check that waits on it is the
         // "m_fActStartTime > Time.time" return above.
@@ -980,7 +980,7 @@ public partial class CUnit						///< 유닛 하나의 정보, 실제 Unity GameO
 	}
 
     //-----------------------------------------------------------------
-    public void ProcAction( eAniType action, byte bySkillIdx = ( byte )eSkillIndex.Max )
+    public void ProcAction( eAniType action, byte bySkillIdx = ( byte )eSkillIdx.Max )
     {
         ActCtrl.StopMove();
 

@@ -4,41 +4,6 @@ using System.Text;
 using System.Collections.Generic;
 using System;
 
-public enum eAniType
-{
-	Idle,
-	Casting,
-	Run,
-	Attack,
-	Skill_0,
-	Skill_1,
-	Skill_2,
-	Skill_3,
-	Skill_4,
-	Skill_5,
-	Skill_6,
-	DashAttack,
-	Struck,
-	Die,
-	Takedown_Start,
-	Takedown,
-	Takedown_End,
-	Takeoff_Start,
-	Takeoff_End,
-	StandUp,
-	Win,
-	Provoke,
-	ProvokeStart,
-}
-
-
-public enum eDashType
-{
-	Dash0,
-	Dash1,
-	Dash2,
-	CNT
-}
 public partial class CpActCtrl : MonoBehaviour {
 	public enum eMoveStyle { Normal, AttackToTarget }
 
@@ -645,7 +610,7 @@ public partial class CpActCtrl : MonoBehaviour {
 				case eUnitState.Run:
 					switch (m_DashType)
 					{
-						case eDashType.Dash0:
+						case eDashType.Run:
 							{
 								if (Stage.m_bAllUnitPause == false && !m_Animation.IsPlaying(RUN))
 								{
@@ -1081,7 +1046,7 @@ public partial class CpActCtrl : MonoBehaviour {
 					m_Unit.UnitState = eUnitState.Run;
 					switch (m_DashType)
 					{
-						case eDashType.Dash0:
+						case eDashType.Run:
 							m_Animation[RUN].speed = Speed_Run;
 							switch (CurAniType)
 							{

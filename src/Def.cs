@@ -29,6 +29,8 @@ public class Def
     public const int UNIT_EQUIP_SLOT_CNT = 4;
 
     public const int UNIT_SKILL_CNT = 7;
+
+    public const byte U8_MAX = 255;
     
     public const int UNIT_CHAIN_CNT = 3;
     /// <summary>

@@ -471,7 +471,7 @@ public partial class Stage
                         m_Stage.bUnlock = true;
                     }
 
-                    if (m_Stage.type == CStage.eType.Null)
+                    if (m_Stage.type == CStage.eType.None)
                         m_Stage.type = CStage.eType.Default;
                 }
                 break;

@@ -1,7 +1,7 @@
 public enum eAniType
 {
 	/// <summary>
-	/// Takedown and Takeoff have start and end phases. ProvokeStart is numbered after Provoke.
+	/// Takedown and Takeoff have start and end phases. ProvokeStart is numbered after Provoke, DashAttack after them.
 	/// </summary>
 	Idle = 0,
 	Run = 1,
@@ -25,5 +25,6 @@ public enum eAniType
 	Win = 19,
 	Provoke = 20,
 	ProvokeStart = 21,
-	CNT = 22,
+	DashAttack = 22,
+	CNT = 23,
 }
