@@ -47,7 +47,7 @@ public class AreaMap
 	public static eKingdom OccupyingKingdom(KINGDOM_WAR_AREA_DATA AreaData)
 	{
 		// Any area not in the Battle state returns CNT, meaning no kingdom.
-		if(AreaData.byState != (int)eAREA_KINGDOM_WAR_STATE_TYPE.Battle)
+		if(AreaData.byState != (int)eKingdomWarAreaStateType.Active)
 		{
 			return eKingdom.CNT;
 		}

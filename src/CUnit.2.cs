@@ -30,9 +30,9 @@ public partial class CUnit
             return target.ActCtrl.Dummy_Center.transform.position;
         }
 
-		// The standoff distance is 90% of the actor's SIZE ability, so a size of 2.0 stands 1.8
+		// The standoff distance is 90% of the actor's attack distance, so a distance of 2.0 stands 1.8
 		// from the target. Under IronWall it is a fixed 0.9, whatever the size.
-		float fDist = actor.Ability[(int)eApplyAbility.SIZE];
+		float fDist = actor.Ability[(int)eAbility.AttackDist];
         if (actor.m_UnitInfo.ContEffect[(int)eContEff.IronWall].IsActive())
         {
             fDist = 0.9f;
@@ -693,7 +693,7 @@ public partial class CUnit
 				continue;
 			}
 			
-			float fRatio = (float)unit.m_nCurHealth / unit.Ability[(int)eApplyAbility.HP];
+			float fRatio = (float)unit.m_nCurHealth / unit.Ability[(int)eAbility.Health_Max];
 			if (fRatio < 0.6f)
 			{
 				return true;
@@ -861,7 +861,7 @@ public partial class CUnit
 								continue;
 							}
 							
-							float fRatio = (float)unit.m_nCurHealth / unit.Ability[(int)eApplyAbility.HP];
+							float fRatio = (float)unit.m_nCurHealth / unit.Ability[(int)eAbility.Health_Max];
 							if (fRatio < fHealthRatio)
 							{
 								nTargetIndex = i;
@@ -1013,7 +1013,7 @@ public partial class CUnit
 								continue;
 							}
 							
-							float fRatio = (float)unit.m_nCurHealth / unit.Ability[(int)eApplyAbility.HP];
+							float fRatio = (float)unit.m_nCurHealth / unit.Ability[(int)eAbility.Health_Max];
 							if (fRatio < fHealthRatio)
 							{
 								nTargetIndex = i;
@@ -1064,7 +1064,7 @@ public partial class CUnit
 								continue;
 							}
 							
-							float fRatio = (float)unit.m_nCurHealth / unit.Ability[(int)eApplyAbility.HP];
+							float fRatio = (float)unit.m_nCurHealth / unit.Ability[(int)eAbility.Health_Max];
 							if (fRatio < fHealthRatio)
 							{
 								nTargetIndex = i;

@@ -280,11 +280,11 @@ public partial class CUnit
 						target_ad_high = UnitMgr.GetUnitAt(i);
 						if (target_ad_high == null) continue;
 						if (target_ad_high.bValid == false) continue;
-						if (target_ad_high.Ability[(int)eField.AD] <= adhighAd) continue;
+						if (target_ad_high.Ability[(int)eAbility.AD] <= adhighAd) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_ad_high, tbl) == false) continue;
 						if (target_ad_high.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
 						adhighUnit = i;
-						adhighAd = target_ad_high.Ability[(int)eField.AD];
+						adhighAd = target_ad_high.Ability[(int)eAbility.AD];
 					}
 					if (adhighUnit != -1)
 					{
@@ -303,11 +303,11 @@ public partial class CUnit
 						target_ad_low = UnitMgr.GetUnitAt(i);
 						if (target_ad_low == null) continue;
 						if (target_ad_low.bValid == false) continue;
-						if (target_ad_low.Ability[(int)eField.AD] >= adlowAd) continue;
+						if (target_ad_low.Ability[(int)eAbility.AD] >= adlowAd) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_ad_low, tbl) == false) continue;
 						if (target_ad_low.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
 						adlowUnit = i;
-						adlowAd = target_ad_low.Ability[(int)eField.AD];
+						adlowAd = target_ad_low.Ability[(int)eAbility.AD];
 					}
 					if (adlowUnit != -1)
 					{
@@ -324,11 +324,11 @@ public partial class CUnit
 						target_ap_high = UnitMgr.GetUnitAt(i);
 						if (target_ap_high == null) continue;
 						if (target_ap_high.bValid == false) continue;
-						if (target_ap_high.Ability[(int)eField.AP] <= aphighAp) continue;
+						if (target_ap_high.Ability[(int)eAbility.AP] <= aphighAp) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_ap_high, tbl) == false) continue;
 						if (target_ap_high.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
 						aphighUnit = i;
-						aphighAp = target_ap_high.Ability[(int)eField.AP];
+						aphighAp = target_ap_high.Ability[(int)eAbility.AP];
 					}
 					if (aphighUnit != -1)
 					{
@@ -345,11 +345,11 @@ public partial class CUnit
 						target_ap_low = UnitMgr.GetUnitAt(i);
 						if (target_ap_low == null) continue;
 						if (target_ap_low.bValid == false) continue;
-						if (target_ap_low.Ability[(int)eField.AP] >= aplowAp) continue;
+						if (target_ap_low.Ability[(int)eAbility.AP] >= aplowAp) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_ap_low, tbl) == false) continue;
 						if (target_ap_low.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
 						aplowUnit = i;
-						aplowAp = target_ap_low.Ability[(int)eField.AP];
+						aplowAp = target_ap_low.Ability[(int)eAbility.AP];
 					}
 					if (aplowUnit != -1)
 					{
@@ -410,11 +410,11 @@ public partial class CUnit
 						target_addef_high = UnitMgr.GetUnitAt(i);
 						if (target_addef_high == null) continue;
 						if (target_addef_high.bValid == false) continue;
-						if (target_addef_high.Ability[(int)eField.ADDEFEN] <= addefhighDef) continue;
+						if (target_addef_high.Ability[(int)eAbility.ADDef] <= addefhighDef) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_addef_high, tbl) == false) continue;
 						if (target_addef_high.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
 						addefhighUnit = i;
-						addefhighDef = target_addef_high.Ability[(int)eField.ADDEFEN];
+						addefhighDef = target_addef_high.Ability[(int)eAbility.ADDef];
 					}
 					if (addefhighUnit != -1)
 					{
@@ -431,11 +431,11 @@ public partial class CUnit
 						target_addef_low = UnitMgr.GetUnitAt(i);
 						if (target_addef_low == null) continue;
 						if (target_addef_low.bValid == false) continue;
-						if (target_addef_low.Ability[(int)eField.ADDEFEN] >= addeflowDef) continue;
+						if (target_addef_low.Ability[(int)eAbility.ADDef] >= addeflowDef) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_addef_low, tbl) == false) continue;
 						if (target_addef_low.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
 						addeflowUnit = i;
-						addeflowDef = target_addef_low.Ability[(int)eField.ADDEFEN];
+						addeflowDef = target_addef_low.Ability[(int)eAbility.ADDef];
 					}
 					if (addeflowUnit != -1)
 					{
@@ -452,11 +452,11 @@ public partial class CUnit
 						target_apreg_high = UnitMgr.GetUnitAt(i);
 						if (target_apreg_high == null) continue;
 						if (target_apreg_high.bValid == false) continue;
-						if (target_apreg_high.Ability[(int)eField.APREGEN] <= apreghighReg) continue;
+						if (target_apreg_high.Ability[(int)eAbility.APReg] <= apreghighReg) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_apreg_high, tbl) == false) continue;
 						if (target_apreg_high.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
 						apreghighUnit = i;
-						apreghighReg = target_apreg_high.Ability[(int)eField.APREGEN];
+						apreghighReg = target_apreg_high.Ability[(int)eAbility.APReg];
 					}
 					if (apreghighUnit != -1)
 					{
@@ -473,11 +473,11 @@ public partial class CUnit
 						target_apreg_low = UnitMgr.GetUnitAt(i);
 						if (target_apreg_low == null) continue;
 						if (target_apreg_low.bValid == false) continue;
-						if (target_apreg_low.Ability[(int)eField.APREGEN] >= apreglowReg) continue;
+						if (target_apreg_low.Ability[(int)eAbility.APReg] >= apreglowReg) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_apreg_low, tbl) == false) continue;
 						if (target_apreg_low.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
 						apreglowUnit = i;
-						apreglowReg = target_apreg_low.Ability[(int)eField.APREGEN];
+						apreglowReg = target_apreg_low.Ability[(int)eAbility.APReg];
 					}
 					if (apreglowUnit != -1)
 					{
@@ -494,11 +494,11 @@ public partial class CUnit
 						target_dodge_high = UnitMgr.GetUnitAt(i);
 						if (target_dodge_high == null) continue;
 						if (target_dodge_high.bValid == false) continue;
-						if (target_dodge_high.Ability[(int)eField.DODGE] <= dodgehighD) continue;
+						if (target_dodge_high.Ability[(int)eAbility.DodgeRate] <= dodgehighD) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_dodge_high, tbl) == false) continue;
 						if (target_dodge_high.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
 						dodgehighUnit = i;
-						dodgehighD = target_dodge_high.Ability[(int)eField.DODGE];
+						dodgehighD = target_dodge_high.Ability[(int)eAbility.DodgeRate];
 					}
 					if (dodgehighUnit != -1)
 					{
@@ -515,11 +515,11 @@ public partial class CUnit
 						target_dodge_low = UnitMgr.GetUnitAt(i);
 						if (target_dodge_low == null) continue;
 						if (target_dodge_low.bValid == false) continue;
-						if (target_dodge_low.Ability[(int)eField.DODGE] >= dodgelowD) continue;
+						if (target_dodge_low.Ability[(int)eAbility.DodgeRate] >= dodgelowD) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_dodge_low, tbl) == false) continue;
 						if (target_dodge_low.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
 						dodgelowUnit = i;
-						dodgelowD = target_dodge_low.Ability[(int)eField.DODGE];
+						dodgelowD = target_dodge_low.Ability[(int)eAbility.DodgeRate];
 					}
 					if (dodgelowUnit != -1)
 					{
@@ -536,11 +536,11 @@ public partial class CUnit
 						target_atk_high = UnitMgr.GetUnitAt(i);
 						if (target_atk_high == null) continue;
 						if (target_atk_high.bValid == false) continue;
-						if (target_atk_high.Ability[(int)eField.ATTACKSPEED] <= atkspdhighSpd) continue;
+						if (target_atk_high.Ability[(int)eAbility.AttackSpeed] <= atkspdhighSpd) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_atk_high, tbl) == false) continue;
 						if (target_atk_high.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
 						atkspdhighUnit = i;
-						atkspdhighSpd = target_atk_high.Ability[(int)eField.ATTACKSPEED];
+						atkspdhighSpd = target_atk_high.Ability[(int)eAbility.AttackSpeed];
 					}
 					if (atkspdhighUnit != -1)
 					{
@@ -557,11 +557,11 @@ public partial class CUnit
 						target_atk_low = UnitMgr.GetUnitAt(i);
 						if (target_atk_low == null) continue;
 						if (target_atk_low.bValid == false) continue;
-						if (target_atk_low.Ability[(int)eField.ATTACKSPEED] >= atkspdlowSpd) continue;
+						if (target_atk_low.Ability[(int)eAbility.AttackSpeed] >= atkspdlowSpd) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_atk_low, tbl) == false) continue;
 						if (target_atk_low.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
 						atkspdlowUnit = i;
-						atkspdlowSpd = target_atk_low.Ability[(int)eField.ATTACKSPEED];
+						atkspdlowSpd = target_atk_low.Ability[(int)eAbility.AttackSpeed];
 					}
 					if (atkspdlowUnit != -1)
 					{
@@ -925,7 +925,7 @@ public partial class CUnit
 		eActResultType resultType = eActResultType.CNT;
 		// bySkillIdx 6 maps to the special skill result. An index out of range leaves resultType
 		// at CNT.
-		if (recv.bySkillIdx >= 0 && recv.bySkillIdx < (int)eConst.MaxSkillCount)
+		if (recv.bySkillIdx >= 0 && recv.bySkillIdx < Def.UNIT_SKILL_CNT)
 		{
 			switch (recv.bySkillIdx)
 			{
@@ -964,7 +964,7 @@ public partial class CUnit
 		}
 		// Unlike the single-hit handler, an out-of-range index here defaults to eSkill_0.
 		eActResultType resultType = eActResultType.eSkill_0;
-		if (recv.bySkillIdx >= 0 && recv.bySkillIdx < (int)eConst.MaxSkillCount)
+		if (recv.bySkillIdx >= 0 && recv.bySkillIdx < Def.UNIT_SKILL_CNT)
 		{
 			switch (recv.bySkillIdx)
 			{
@@ -1034,7 +1034,7 @@ public partial class CUnit
 							CpBullet bullet = CpBullet.CheckMyBullet(this);
 
 							if (bullet == null || bullet.m_ActResultList.Count <= 0 || bullet.m_ActResultList[0].skillTbl == null ||
-								Stage.m_byHighlightSkillIdx < 0 || Stage.m_byHighlightSkillIdx >= (int)eConst.MaxSkillCount ||
+								Stage.m_byHighlightSkillIdx < 0 || Stage.m_byHighlightSkillIdx >= Def.UNIT_SKILL_CNT ||
 								bullet.m_ActResultList[0].skillTbl != Skill[Stage.m_byHighlightSkillIdx].tbl)
 							{
 								Stage.ProcHighlight(eHighlight.End, null);

@@ -159,7 +159,7 @@ public partial class CUnit
 		}
 
 		// 버프 반사 스킬인경우 '대상 지정'스킬을 '지정안하고 사용한 경우'에는 '랜덤'으로 공격한다.
-		if (skillTbl == null || this.ContEffect[(int)eContEffect.ReflectSkill_Target_Random].IsActive())
+		if (skillTbl == null || this.ContEffect[(int)eContEff.ReflectSkill_Target_Random].IsActive())
 		{
 			// 반사
 			CActResult actResult			= new CActResult();
@@ -248,7 +248,7 @@ public partial class CUnit
 		{
 			unit		= UnitMgr.GetUnitAt(i);
 			if (unit == null || !unit.bValid || !SkillSys.IsValidSkillTarget(this, unit, skillTbl) 
-				|| unit.ContEffect[(int)eContEffect.NoTarget_Immediately_Able].IsActive())
+				|| unit.ContEffect[(int)eContEff.NoTarget_Immediately_Able].IsActive())
 			{
 				continue;
 			}
@@ -263,7 +263,7 @@ public partial class CUnit
 		{
 			unit		= UnitMgr.GetUnitAt(i);
 			if (unit == null || !unit.bValid || !SkillSys.IsValidSkillTarget(this, unit, skillTbl) 
-				|| unit.ContEffect[(int)eContEffect.NoTarget_Immediately_Able].IsActive())
+				|| unit.ContEffect[(int)eContEff.NoTarget_Immediately_Able].IsActive())
 			{
 				continue;
 			}
@@ -284,7 +284,7 @@ public partial class CUnit
 				unit		= UnitMgr.GetUnitAt(i);
 				// The fallback ignores the skill's targeting rules. It takes any valid unit of a
 				// different unit type that is not a pet and is not under the NoTarget effect.
-				if (unit == null || !unit.bValid || unit.m_eUnitType == this.m_eUnitType || unit.Tbl.unitDataType == eUnitDataType.Pet || unit.ContEffect[(int)eContEffect.NoTarget_Immediately_Able].IsActive())
+				if (unit == null || !unit.bValid || unit.m_eUnitType == this.m_eUnitType || unit.Tbl.unitDataType == eUnitDataType.Pet || unit.ContEffect[(int)eContEff.NoTarget_Immediately_Able].IsActive())
 				{
 					continue;
 				}
@@ -297,7 +297,7 @@ public partial class CUnit
 			for (int i = 0 ; i < nUnitCnt ; i++)
 			{
 				unit		= UnitMgr.GetUnitAt(i);
-				if (unit == null || !unit.bValid || unit.m_eUnitType == this.m_eUnitType || unit.Tbl.unitDataType == eUnitDataType.Pet || unit.ContEffect[(int)eContEffect.NoTarget_Immediately_Able].IsActive())
+				if (unit == null || !unit.bValid || unit.m_eUnitType == this.m_eUnitType || unit.Tbl.unitDataType == eUnitDataType.Pet || unit.ContEffect[(int)eContEff.NoTarget_Immediately_Able].IsActive())
 				{
 					continue;
 				}
@@ -861,7 +861,7 @@ public partial class CUnit
 		case eDmgType.Dodge:
 		case eDmgType.AbsorbDmg:
 		case eDmgType.ImmuneDmg:
-			if (actResult.target.ContEffect[(int)eContEffect.NoTarget_Immediately_Able].IsActive())
+			if (actResult.target.ContEffect[(int)eContEff.NoTarget_Immediately_Able].IsActive())
 			{
 
 			}
@@ -909,7 +909,7 @@ public partial class CUnit
 
 			// Reflect damage dims the attacker only while an area effect is shown, which is the
 			// opposite of the target flash above.
-			if (!actResult.target.ContEffect[(int)eContEffect.NoTarget_Immediately_Able].IsActive() && SkillAreaEffect.m_goAreaEffect != null)
+			if (!actResult.target.ContEffect[(int)eContEff.NoTarget_Immediately_Able].IsActive() && SkillAreaEffect.m_goAreaEffect != null)
 			{
 				// 투명도
 				SetAlpha(actResult.actor.gameObject.transform, 0.5f);

@@ -151,13 +151,13 @@ public partial class CUnit {
         if (actResult.actor.ContEffect[(int)eContEff.ActiveSkillByHit].fFunc == 1f && actResult.DmgInfo.bCri == 0)
             return;
 
-        for (int i = 0; i < (int)SkillType.MaxSkillIdxCnt; i++) {
+        for (int i = 0; i < Def.UNIT_SKILL_CNT; i++) {
             if (!actResult.actor.m_aPassive[i].IsValid()) continue;
             // A skill slot still on either cooldown (player or AI) is skipped.
             if (actResult.actor.Skill[i].fCooltime >= Time.time || actResult.actor.Skill[i].fAICooltime >= Time.time) continue;
 
             CSkillData tbl = null;
-            for (int ii = 0; ii < (int)eContEffCnt.CONT_EFFECT_CNT; ii++) {
+            for (int ii = 0; ii < SkillTbl.CONT_EFFECT_CNT; ii++) {
                 if (actResult.actor.m_aPassive[i].aContEff[ii].eEffect != eContEff.ActiveSkillByHit)
                     continue;
 
@@ -188,7 +188,7 @@ public partial class CUnit {
 
         // fFunc 1 on the matching entry makes the buff single-use: it is removed after firing.
         bool bRemoveBuff = false;
-        for (int i = 0; i < (int)eContEffCnt.CONT_EFFECT_CNT; i++) {
+        for (int i = 0; i < SkillTbl.CONT_EFFECT_CNT; i++) {
             if (buff.aContEff[i].eEffect == eContEff.CallSkillFromBuffByHit) {
                 CSkillData skillTbl = SkillTbl.GetData(buff.aContEff[i].strFunction);
                 if (skillTbl == null)
@@ -229,7 +229,7 @@ public partial class CUnit {
 
     public static void ProcActResult_ActiveSkillByActiveSkill(CActResult actResult) {
         // Only an ActiveSkill type result on its first hit chains into the extra skill.
-        if (actResult.skillTbl == null || (int)actResult.skillTbl.type != (int)SkillType.ActiveSkill || actResult.DmgInfo.byCurHit != 0 || actResult.target == null || actResult.actor == null || !actResult.actor.ContEffect[(int)eContEff.ActiveSkillByActiveSkill].IsActive()) return;
+        if (actResult.skillTbl == null || actResult.skillTbl.type != eSkillType.Active || actResult.DmgInfo.byCurHit != 0 || actResult.target == null || actResult.actor == null || !actResult.actor.ContEffect[(int)eContEff.ActiveSkillByActiveSkill].IsActive()) return;
 
         CSkillData tbl = SkillTbl.GetData(actResult.actor.ContEffect[(int)eContEff.ActiveSkillByActiveSkill].strFunction);
         if (tbl == null) return;
@@ -243,12 +243,12 @@ public partial class CUnit {
         if (actResult.DmgInfo.byDmgType != (byte)eDmgType.Normal || actResult.target == null || actResult.target.m_nCurHealth > 0 || actResult.actor == null || !actResult.actor.ContEffect[(int)eContEff.ActiveSkillByKill].IsActive())
             return;
 
-        for (int i = 0; i < (int)SkillType.MaxSkillIdxCnt; i++) {
+        for (int i = 0; i < Def.UNIT_SKILL_CNT; i++) {
             if (!actResult.actor.m_aPassive[i].IsValid()) continue;
             if (actResult.actor.Skill[i].fCooltime >= Time.time || actResult.actor.Skill[i].fAICooltime >= Time.time) continue;
 
             CSkillData tbl = null;
-            for (int ii = 0; ii < (int)eContEffCnt.CONT_EFFECT_CNT; ii++) {
+            for (int ii = 0; ii < SkillTbl.CONT_EFFECT_CNT; ii++) {
                 if (actResult.actor.m_aPassive[i].aContEff[ii].eEffect != eContEff.ActiveSkillByKill)
                     continue;
 
@@ -268,12 +268,12 @@ public partial class CUnit {
         if (actResult.DmgInfo.byDmgType != (byte)eDmgType.Normal || actResult.target == null || actResult.target.m_nCurHealth > 0 || !actResult.target.ContEffect[(int)eContEff.ActiveSkillByDie].IsActive())
             return;
 
-        for (int i = 0; i < (int)SkillType.MaxSkillIdxCnt; i++) {
+        for (int i = 0; i < Def.UNIT_SKILL_CNT; i++) {
             if (!actResult.target.m_aPassive[i].IsValid()) continue;
             if (actResult.target.Skill[i].fCooltime >= Time.time || actResult.target.Skill[i].fAICooltime >= Time.time) continue;
 
             CSkillData tbl = null;
-            for (int ii = 0; ii < (int)eContEffCnt.CONT_EFFECT_CNT; ii++) {
+            for (int ii = 0; ii < SkillTbl.CONT_EFFECT_CNT; ii++) {
                 if (actResult.target.m_aPassive[i].aContEff[ii].eEffect != eContEff.ActiveSkillByDie)
                     continue;
 
@@ -347,12 +347,12 @@ public partial class CUnit {
         } // end else if
 
         for (int i = 0; i < tempList.Count; i++) {
-            for (int ii = 0; ii < (int)SkillType.MaxSkillIdxCnt; ii++) {
+            for (int ii = 0; ii < Def.UNIT_SKILL_CNT; ii++) {
                 if (!tempList[i].m_aPassive[ii].IsValid()) continue;
                 if (tempList[i].Skill[ii].fCooltime >= Time.time || tempList[i].Skill[ii].fAICooltime >= Time.time) continue;
 
                 CSkillData tbl = null;
-                for (int iii = 0; iii < (int)eContEffCnt.CONT_EFFECT_CNT; iii++) {
+                for (int iii = 0; iii < SkillTbl.CONT_EFFECT_CNT; iii++) {
                     if (tempList[i].m_aPassive[ii].aContEff[iii].eEffect != eContEff.ActiveSkillByAllyDie)
                         continue;
 
@@ -419,12 +419,12 @@ public partial class CUnit {
         } // end else if
 
         for (int i = 0; i < tempList.Count; i++) {
-            for (int ii = 0; ii < (int)SkillType.MaxSkillIdxCnt; ii++) {
+            for (int ii = 0; ii < Def.UNIT_SKILL_CNT; ii++) {
                 if (!tempList[i].m_aPassive[ii].IsValid()) continue;
                 if (tempList[i].Skill[ii].fCooltime >= Time.time || tempList[i].Skill[ii].fAICooltime >= Time.time) continue;
 
                 CSkillData tbl = null;
-                for (int iii = 0; iii < (int)eContEffCnt.CONT_EFFECT_CNT; iii++) {
+                for (int iii = 0; iii < SkillTbl.CONT_EFFECT_CNT; iii++) {
                     if (tempList[i].m_aPassive[ii].aContEff[iii].eEffect != eContEff.ActiveSkillByEnemyDie)
                         continue;
 
@@ -473,11 +473,11 @@ public partial class CUnit {
             return;
 
         int nReduceCooltimeSkillIdx = -1;
-        for (int i = 0; i < (int)SkillType.MaxSkillIdxCnt; i++) {
+        for (int i = 0; i < Def.UNIT_SKILL_CNT; i++) {
             if (!actResult.actor.m_aPassive[i].IsValid()) continue;
             if (actResult.actor.Skill[i].fCooltime >= Time.time || actResult.actor.Skill[i].fAICooltime >= Time.time) continue;
 
-            for (int ii = 0; ii < (int)eContEffCnt.CONT_EFFECT_CNT; ii++) {
+            for (int ii = 0; ii < SkillTbl.CONT_EFFECT_CNT; ii++) {
                 if (actResult.actor.m_aPassive[i].aContEff[ii].eEffect != eContEff.ReduceCooltimeByHit)
                     continue;
 
@@ -489,7 +489,7 @@ public partial class CUnit {
             }
         }
 
-        for (int i = 0; i < (int)SkillType.MaxSkillIdxCnt; i++) {
+        for (int i = 0; i < Def.UNIT_SKILL_CNT; i++) {
             if (actResult.actor.Skill[i].tbl == null)
                 continue;
 
@@ -566,12 +566,12 @@ public partial class CUnit {
         if (actResult.DmgInfo.byDmgType != (byte)eDmgType.Normal || actResult.DmgInfo.byCurHit != 0 || actResult.target == null || !actResult.target.ContEffect[(int)eContEff.ActiveSkillByStruck].IsActive() || actResult.actor == null)
             return;
 
-        for (int i = 0; i < (int)SkillType.MaxSkillIdxCnt; i++) {
+        for (int i = 0; i < Def.UNIT_SKILL_CNT; i++) {
             if (!actResult.target.m_aPassive[i].IsValid()) continue;
             if (actResult.target.Skill[i].fCooltime >= Time.time || actResult.target.Skill[i].fAICooltime >= Time.time) continue;
 
             CSkillData tbl = null;
-            for (int ii = 0; ii < (int)eContEffCnt.CONT_EFFECT_CNT; ii++) {
+            for (int ii = 0; ii < SkillTbl.CONT_EFFECT_CNT; ii++) {
                 if (actResult.target.m_aPassive[i].aContEff[ii].eEffect != eContEff.ActiveSkillByStruck)
                     continue;
 
@@ -636,7 +636,7 @@ public partial class CUnit {
     } // end ProcMotionBroken
 
     public void SetSkillCooltime(int nSkillIdx) {
-        if (nSkillIdx < 0 || nSkillIdx >= (int)SkillType.MaxSkillIdxCnt)
+        if (nSkillIdx < 0 || nSkillIdx >= Def.UNIT_SKILL_CNT)
             return;
 
         if (Skill[nSkillIdx].tbl == null) //didn't exist
@@ -751,11 +751,11 @@ public partial class CUnit {
 
                 //체력 조건 스킬 체크.
                 if (ContEffect[(int)eContEff.ActiveSkillPerHPRate].IsActive() && CanUseSkill()) {
-                    for (int i = 0; i < (int)SkillType.MaxSkillIdxCnt; i++) {
+                    for (int i = 0; i < Def.UNIT_SKILL_CNT; i++) {
                         if (!m_aPassive[i].IsValid()) continue;
                         if (Skill[i].fCooltime >= Time.time) continue;
 
-                        for (int ii = 0; ii < (int)eContEffCnt.CONT_EFFECT_CNT; ii++) {
+                        for (int ii = 0; ii < SkillTbl.CONT_EFFECT_CNT; ii++) {
                             if (m_aPassive[i].aContEff[ii].eEffect != eContEff.ActiveSkillPerHPRate)
                                 continue;
 

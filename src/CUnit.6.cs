@@ -14,7 +14,7 @@ public partial class CUnit
 		// Walks every equip slot and, for each ImmuneSkill option found on the item, its cards or
 		// its upgrade extras, fires the forced immune skill on this unit. Two matching options
 		// fire it twice; there is no de-duplication.
-		for ( int i=0; i < (int)eEquipType.CNT; i++ )
+		for ( int i=0; i < (int)eEquipSlot.CNT; i++ )
 		{
 			// Every slot must hold a CItem object. Empty slots are skipped through IsValid(), not
 			// through a null check.
@@ -24,7 +24,7 @@ public partial class CUnit
 
 			// 아이템 Op
 			{
-				for ( int j=0; j < (int)eContEffect.MAX_CNT; j++ )
+				for ( int j=0; j < Def.ITEM_OPTION_CNT; j++ )
 				if ( pItem.m_aOption[j].eEffect == eContEff.ImmuneSkill )
 				{
 					// The lookup can return null when the table has no such row. In that case the
@@ -40,14 +40,14 @@ public partial class CUnit
 
 			// 카드 부착 Op
 			{
-				for ( int j=0; j < (int)eCard.CNT; j++ )
+				for ( int j=0; j < Def.ITEM_CARD_SLOT_CNT; j++ )
 				{
 					if ( pItem.m_aCard[j].m_Tbl == null )
 						continue;
 
 					// Card option slots are split by the host item's type. None and Ring items
 					// read only slots 0 and 1; every other type reads only slot 2 and up.
-					for ( int k=0; k < (int)eContEffect.MAX_CNT; k++ )
+					for ( int k=0; k < Def.ITEM_OPTION_CNT; k++ )
 					{
 						// Normal 아이템이거나 악세서리일 때
 						if ( pItem.m_Tbl.itemType == eItemType.None || pItem.m_Tbl.itemType == eItemType.Ring )
@@ -78,8 +78,8 @@ public partial class CUnit
 			// 업그레이드 Op
 			{
 				// Upgrade extra options are scanned the same way as the item's own options, over
-				// eUpgradeType.MAX_CNT slots.
-				for ( int j=0; j < (int)eUpgradeType.MAX_CNT; j++ )
+				// Def.ITEM_UPGRADE_OPT_SIZE slots.
+				for ( int j=0; j < Def.ITEM_UPGRADE_OPT_SIZE; j++ )
 				if ( pItem.m_aUpExOption[j].eEffect == eContEff.ImmuneSkill )
 				{
 					CSkillData pSkillData = SkillTbl.GetData( (ushort)eSkill.ForceSkillNum_Immune );
@@ -101,7 +101,7 @@ public partial class CUnit
 		float fEquipRatio		= 0.0f;
 		float fEquipBasicMulti	= 0.0f;
 
-		for ( int i=0; i < (int)eEquipType.CNT; i++ )
+		for ( int i=0; i < (int)eEquipSlot.CNT; i++ )
 		{	
 			CItem pItem = info.equip[i];
 			if ( !pItem.IsValid() )
@@ -128,7 +128,7 @@ public partial class CUnit
 				}
 
 				// 2) 추가 옵션
-				for ( int s=0; s < (int)eContEffect.MAX_CNT; s++ )
+				for ( int s=0; s < Def.ITEM_OPTION_CNT; s++ )
 				{
 					CONT_EFFECT tContEff = pItem.m_aOption[s];
 					// Effects outside the open range (None, CNT) are treated as empty slots and
@@ -145,7 +145,7 @@ public partial class CUnit
 
 			// 2) Card
 			{
-				for ( int j=0; j < (int)eCard.CNT; j++ )
+				for ( int j=0; j < Def.ITEM_CARD_SLOT_CNT; j++ )
 				{
 					if ( pItem.m_aCard[j].m_Tbl == null )
 						continue;
@@ -188,7 +188,7 @@ public partial class CUnit
 				}
 				
 				// 2) 추가 옵션
-				for ( int s=0; s < (int)eUpgradeType.MAX_CNT; s++ )
+				for ( int s=0; s < Def.ITEM_UPGRADE_OPT_SIZE; s++ )
 				{
 					CONT_EFFECT tContEff = pItem.m_aUpExOption[s];
 					if ( tContEff.eEffect <= eContEff.None || tContEff.eEffect >= eContEff.CNT )
@@ -753,7 +753,7 @@ public partial class CUnit
 			info.data.wMedalLevel * 2;
 		
 		float fSkill = 0.0f;		
-		for ( int i=0; i<(int)eSkillSlot.CNT; ++i )
+		for ( int i=0; i<(int)eSkillIdx.CNT; ++i )
 		{
 			if ( !info.aSkill[i].IsValid() )
 				continue;
@@ -763,7 +763,7 @@ public partial class CUnit
 		}
 		
 		float fEquip = 0.0f;
-		for ( int i=0; i<(int)eEquipType.CNT; ++i )
+		for ( int i=0; i<(int)eEquipSlot.CNT; ++i )
 		{
 			if ( !info.equip[i].IsValid() )
 				continue;
@@ -773,12 +773,12 @@ public partial class CUnit
 		}
 		
 		float fCard = 0.0f;
-		for ( int i=0; i<(int)eEquipType.CNT; ++i )
+		for ( int i=0; i<(int)eEquipSlot.CNT; ++i )
 		{
 			if ( !info.equip[i].IsValid() )
 				continue;
 			
-			for ( int j=0; j<(int)eCard.CNT; ++j )
+			for ( int j=0; j<Def.ITEM_CARD_SLOT_CNT; ++j )
 			{
 				if ( !info.equip[i].m_aCard[j].IsValid() )
 					continue;
@@ -1038,7 +1038,7 @@ public partial class CUnit
 			}
 		}
 
-		float fMaxHealth	= m_UnitInfo.aAbility[ (int)eAbilityType.Health_Max ];
+		float fMaxHealth	= m_UnitInfo.aAbility[ (int)eAbility.Health_Max ];
 		
 		// Truncated to int, so for example 999 max HP at 0.1 heals 99.
 		int iRandAdd		= (int)(fMaxHealth * fRandRate);
@@ -1049,7 +1049,7 @@ public partial class CUnit
 			case eRecoverType.Tutorial	:
 			{
 				// Tutorial recovery restores full HP, overriding the partial heal.
-				m_nCurHealth	= (int)m_UnitInfo.aAbility[ (int)eAbilityType.Health_Max ];		
+				m_nCurHealth	= (int)m_UnitInfo.aAbility[ (int)eAbility.Health_Max ];		
 				break;
 			}
 		}

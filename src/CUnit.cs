@@ -314,10 +314,10 @@ public partial class CUnit						///< 유닛 하나의 정보, 실제 Unity GameO
 		m_eUnitType		= eUnitType.CNT;
 		m_BuffCtrl		= new CBuffCtrl(this);
 
-        // One CPassive per ePassive value is created up front, so every index below ePassive.CNT
+        // One CPassive per skill slot is created up front, so every index below eSkillIdx.CNT
         // can always be used.
-        m_aPassive = new CPassive[(int)ePassive.CNT];
-        for ( int i = 0; i < ( int )ePassive.CNT; ++i )
+        m_aPassive = new CPassive[(int)eSkillIdx.CNT];
+        for ( int i = 0; i < ( int )eSkillIdx.CNT; ++i )
             m_aPassive[i] = new CPassive();
 
         m_aStatistic    = new float[( int )eStatistic.CNT];
@@ -681,7 +681,7 @@ public partial class CUnit						///< 유닛 하나의 정보, 실제 Unity GameO
 			case eUnitType.Worldmap:
 				if(Tbl.byNamed == 1)
 				{
-                    if ( Option.GetGraphicType() == ( int )eGraphicType.LOW )
+                    if ( Option.GetGraphicType() == ( int )Option.eOption.LOW )
                         ApplyShader( m_BasicShader, 0 );
                     else
 					    ApplyShader(m_RimLight, Stage.GetShaderColor(Tbl));
@@ -710,7 +710,7 @@ public partial class CUnit						///< 유닛 하나의 정보, 실제 Unity GameO
 					case eStageType.Labyrinth:
 						if(UnitState == eUnitState.Die)
 							ApplyShader(m_TransparentShader, 0.4f);
-						else if ( Option.GetGraphicType() == ( int )eGraphicType.LOW )
+						else if ( Option.GetGraphicType() == ( int )Option.eOption.LOW )
 							ApplyShader( m_BasicShader, 0f );
 						else
 							ApplyShader(m_RimLight, Stage.GetShaderColor(( CUnitData )null));
@@ -729,12 +729,12 @@ public partial class CUnit						///< 유닛 하나의 정보, 실제 Unity GameO
 				ApplyShader(m_TransparentShader, 0.4f);
 			else if(Tbl.byNamed == 1)
 			{
-                if ( Option.GetGraphicType() == ( int )eGraphicType.LOW )
+                if ( Option.GetGraphicType() == ( int )Option.eOption.LOW )
                     ApplyShader(m_BasicShader, new Color(0.7f, 0.7f, 0.7f, 0));
                 else
 				    ApplyShader(m_RimLight, Stage.GetShaderColor(Tbl));
             }
-			else if(ContEffect[( int )eContEffect.Invincibility].IsActive())			// 무적일 경우 갑자기 색 바뀜. -> 보라색? 하늘색? 녹색?
+			else if(ContEffect[( int )eContEff.Invincibility].IsActive())			// 무적일 경우 갑자기 색 바뀜. -> 보라색? 하늘색? 녹색?
 			{
 				// 투명	=> OneMinusDstAlpha - DstAlpha BLEND.
 				CpTweenCmd.AlphaFadeEnd(gameObject);
@@ -907,11 +907,11 @@ public partial class CUnit						///< 유닛 하나의 정보, 실제 Unity GameO
             return;
 		
 		//////////////////////////////////////////////////////////////////////////////////////////////////////
-        float fAtkDist = Ability[( int )eComponent.ATTACK_DIST];
+        float fAtkDist = Ability[( int )eAbility.AttackDist];
 
 		// While SlowMove is active the attack range shrinks to 1, so the unit must walk right up
 		// to the target. Further down, the attack is skipped altogether while SlowMove is active.
-		if ( ContEffect[( int )eContEffect.SlowMove].IsActive() == true )
+		if ( ContEffect[( int )eContEff.SlowMove].IsActive() == true )
 			fAtkDist = 1.0f;
 
         // 대상 쪽으로 이동해야 함.
@@ -946,7 +946,7 @@ public partial class CUnit						///< 유닛 하나의 정보, 실제 Unity GameO
 
 		
 		/////////////////////////////////
-        if ( ContEffect[( int )eContEffect.SlowMove].IsActive() == true )
+        if ( ContEffect[( int )eContEff.SlowMove].IsActive() == true )
             return;
 		/////////////////////////////////
 		
@@ -972,7 +972,7 @@ public partial class CUnit						///< 유닛 하나의 정보, 실제 Unity GameO
         // Ability[ATTACK_SPEED] is read as milliseconds between attacks, so a value of 1200 sets
         // the next allowed attack 1.2 seconds after this one; the check that waits on it is the
         // "m_fActStartTime > Time.time" return above.
-        m_fActStartTime = Time.time + Ability[( int )eComponent.ATTACK_SPEED] * 0.001f;
+        m_fActStartTime = Time.time + Ability[( int )eAbility.AttackSpeed] * 0.001f;
 		
 		if( Stage.m_bFirstHit == false )
 			Stage.m_bFirstHit = true;
@@ -1070,7 +1070,7 @@ public partial class CUnit						///< 유닛 하나의 정보, 실제 Unity GameO
         CpActCtrl.eMoveStyle eMoveStyle = CpActCtrl.eMoveStyle.Normal;
 
 		// 예외처리. 156133. 야광버섯.
-		if( ContEffect[( int )eContEffect.SlowMove].IsActive() == true )
+		if( ContEffect[( int )eContEff.SlowMove].IsActive() == true )
 			fMoveSpeed = 1.0f;
 
 		// 근접일 경우,

@@ -19,13 +19,13 @@ public class CUnitInfo {
 		data = new NETWORK.Protocol.UNIT_DATA(true);
 		// Every equipment slot is allocated up front, so Init and UpdateItemData index slots
 		// without null checks.
-		equip = new CItem[(int)eEquipType.CNT]; for(int i=0;i<(int)eEquipType.CNT;i++) {
+		equip = new CItem[(int)eEquipSlot.CNT]; for(int i=0;i<(int)eEquipSlot.CNT;i++) {
 			equip[i] = new CItem();
 			equip[i].Init();
 		}
 		aAbility = new float[(int)eAbility.CNT]; 
-		aContEffect = new CONT_EFFECT[(int)eConditionEffectType.CNT];
-		aSkill = new SKILL[(int)eSkill.CNT]; 
+		aContEffect = new CONT_EFFECT[(int)eContEff.CNT];
+		aSkill = new SKILL[(int)eSkillIdx.CNT]; 
 		Init();
 	}
 
@@ -48,16 +48,16 @@ public class CUnitInfo {
 		// data is replaced.
 		DB.Delete_NewKey( data.Serial.ToString() );
 		data = new NETWORK.Protocol.UNIT_DATA(true);
-		for(int i = 0; i < (int)eEquipType.CNT; i++) {
+		for(int i = 0; i < (int)eEquipSlot.CNT; i++) {
 			equip[i].Init();
 		}
 		for(int i = 0; i < (int)eAbility.CNT; i++) {
 			aAbility[i] = 0.0f;
 		}
-		for(int i = 0; i < (int)eConditionEffectType.CNT; i++) {
+		for(int i = 0; i < (int)eContEff.CNT; i++) {
 			aContEffect[i].Init();
 		}
-		for(int i = 0; i < (int)eSkill.CNT; i++) {
+		for(int i = 0; i < (int)eSkillIdx.CNT; i++) {
 			aSkill[i].Init();
 		}
 		// eAttribute.CNT stands for no attribute until one is set.
@@ -121,7 +121,7 @@ public class CUnitInfo {
 		tbl = tblUnit;
 		data.Copy( unitData );
 		if(tbl != null) {
-			for( int i=0 ; i<(int)eSkill.CNT ; ++i ) {
+			for( int i=0 ; i<(int)eSkillIdx.CNT ; ++i ) {
 				aSkill[i].tbl = SkillTbl.GetData( tbl.aSkill[i] );
 			}
 			// A pet's extra skill from the server replaces the table's EX slot along with its
@@ -141,7 +141,7 @@ public class CUnitInfo {
 	}
 
 	public bool UpdateItemData( NETWORK.Protocol.UNIT_ITEM_DATA UnitItemData ) {
-		for( int i = 0; i < (int)eEquipType.CNT; ++i ) {
+		for( int i = 0; i < (int)eEquipSlot.CNT; ++i ) {
 			// Empty slots and unknown items are skipped, and those slots keep their previous
 			// contents.
 			if( UnitItemData.ItemData[i].wIdx == 0 )
@@ -157,16 +157,16 @@ public class CUnitInfo {
 	}
 
 	public bool UpdateCardData( NETWORK.Protocol.UNIT_ITEM_DATA UnitItemData ) {
-		for( int i = 0; i < (int)eEquipType.CNT; ++i ) {
+		for( int i = 0; i < (int)eEquipSlot.CNT; ++i ) {
 			// Cards are matched by serial against the socketed serials of each equipped item. A
 			// serial of 0 means empty.
 			if( equip[i].m_Data.Serial == 0 )
 				continue;
 
-			for( int n = 0; n < (int)eItemMaxCard.CNT; ++n ) {
+			for( int n = 0; n < Def.ITEM_CARD_SLOT_CNT; ++n ) {
 				if( equip[i].m_Data.CardSerial[n] == 0 )
 					continue;
-				for( int m = 0; m < (int)eItemSocketCount.CNT; ++m ) {
+				for( int m = 0; m < UnitItemData.CardData.Length; ++m ) {
 					if( UnitItemData.CardData[m].Serial == 0 )
 						continue;
 
@@ -275,7 +275,7 @@ public class CUnitInfo {
 	/// Stored level plus active effect bonuses. An out-of-range index or an invalid skill gives 0.
 	/// </summary>
 	public int GetSkillLevel( int nSkillIdx ) {
-		if( nSkillIdx < 0 || nSkillIdx >= (int)eSkill.CNT )
+		if( nSkillIdx < 0 || nSkillIdx >= (int)eSkillIdx.CNT )
 			return 0;
 
 		// 정상적인 스킬이 아니라면, 0을 리턴
@@ -285,17 +285,17 @@ public class CUnitInfo {
 		int nLevel = data.aSkillLevel[nSkillIdx];
 
 		// 일반 스킬류 레벨 보정
-		if( aContEffect[(int)eConditionEffectType.SkillLv_Up].bActive && aSkill[nSkillIdx].tbl.type == eSkillType.Normal ) {
+		if( aContEffect[(int)eContEff.AddSkillLv_Active].bActive && aSkill[nSkillIdx].tbl.type == eSkillType.Normal ) {
 			// Bonus values are truncated to int.
-			nLevel += (int)aContEffect[(int)eConditionEffectType.SkillLv_Up].fAddValue;
+			nLevel += (int)aContEffect[(int)eContEff.AddSkillLv_Active].fAddValue;
 		}
 		// 패시브 스킬류 레벨 보정
-		if( aContEffect[(int)eConditionEffectType.PassiveSkillLv_Up].bActive && aSkill[nSkillIdx].tbl.type == eSkillType.Passive ) {
-			nLevel += (int)aContEffect[(int)eConditionEffectType.PassiveSkillLv_Up].fAddValue;
+		if( aContEffect[(int)eContEff.AddSkillLv_Passive].bActive && aSkill[nSkillIdx].tbl.type == eSkillType.Passive ) {
+			nLevel += (int)aContEffect[(int)eContEff.AddSkillLv_Passive].fAddValue;
 		}
 		// 모든 스킬 레벨 보정		
-		if( aContEffect[(int)eConditionEffectType.AllSkillLv_Up].bActive ) {
-			nLevel += (int)aContEffect[(int)eConditionEffectType.AllSkillLv_Up].fAddValue;
+		if( aContEffect[(int)eContEff.AddSkillLv_All].bActive ) {
+			nLevel += (int)aContEffect[(int)eContEff.AddSkillLv_All].fAddValue;
 		}
 		return nLevel;
 	}

@@ -101,7 +101,7 @@ class ClientBattleSys
 
         // / 응답 커맨드 생성.
         var res = new NETWORK.Protocol.ACT_ATTACK_HIT_RES_S_TO_C( true );
-        res.DmgInfo.byActionResult = (byte)eActionResult.Success;
+        res.DmgInfo.byActionResult = (byte)eActResult.Success;
         res.DmgInfo.byHitCntMax = recv.byHitCntMax;
         res.DmgInfo.byCurHit = recv.byCurHit;
 
@@ -111,7 +111,7 @@ class ClientBattleSys
         // result reaches the stage for this hit; the NoHit result set above is discarded.
         if (false == CanHit( actor, target ))
         {
-            res.DmgInfo.byActionResult = (byte)eActionResult.NoHit;
+            res.DmgInfo.byActionResult = (byte)eActResult.Fail;
             bAction = false;
             return;
         }
@@ -332,13 +332,13 @@ class ClientBattleSys
 
         // / 스킬 응답 커맨드 생성.
         var res = new NETWORK.Protocol.ACT_SKILL_HIT_RES_S_TO_C( true );
-        res.DmgInfo.byActionResult = (byte)eActionResult.Success;
+        res.DmgInfo.byActionResult = (byte)eActResult.Success;
 
         // Like the normal attack, a NoHit here returns before enqueuing, so the filled res is not
         // sent to the stage.
         if (actor != null && false == CanHit( actor, target ))
         {
-            res.DmgInfo.byActionResult = (byte)eActionResult.NoHit;
+            res.DmgInfo.byActionResult = (byte)eActResult.Fail;
             res.DmgInfo.byHitCntMax = recv.byHitCntMax;
             res.DmgInfo.byCurHit = recv.byCurHit;
             res.byActorIdx = Stage.GetUnitIdx( actor );
@@ -529,7 +529,7 @@ class ClientBattleSys
             // A unit that cannot be hit gets a NoHit entry but is not counted in AccuMulateDamage.
             if (actor != null && false == CanHit( actor, target ))
             {
-                res.aDmgInfo[i].byActionResult = (byte)eActionResult.NoHit;
+                res.aDmgInfo[i].byActionResult = (byte)eActResult.Fail;
                 res.aDmgInfo[i].byHitCntMax = recv.byHitCntMax;
                 res.aDmgInfo[i].byCurHit = recv.byCurHit;
             }
@@ -593,7 +593,7 @@ class ClientBattleSys
                 res.aDmgInfo[i].nHeal = dmgInfo.nHeal;                         // 힐.
                 res.aDmgInfo[i].byHealType = dmgInfo.byHealType;                    // 힐링 종류.
                 res.aDmgInfo[i].byBlocking = dmgInfo.byBlocking;                    // 방어.
-                res.aDmgInfo[i].byActionResult = (byte)eActionResult.Success;
+                res.aDmgInfo[i].byActionResult = (byte)eActResult.Success;
                 res.aDmgInfo[i].byHitCntMax = dmgInfo.byHitCntMax;
                 res.aDmgInfo[i].byCurHit = dmgInfo.byCurHit;
 
@@ -651,7 +651,7 @@ class ClientBattleSys
         // / 스킬 응답 커맨드 생성.
         var res = new NETWORK.Protocol.ACT_SKILL_HIT_RES_S_TO_C( true );
 
-        res.DmgInfo.byActionResult = (byte)eActionResult.Success;
+        res.DmgInfo.byActionResult = (byte)eActResult.Success;
 
         // 255 is used as "no actor / no slot", the same value used as the empty target marker.
         res.byActorIdx = 255;        // 시전자 인덱스.

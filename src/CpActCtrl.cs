@@ -492,7 +492,7 @@ public partial class CpActCtrl : MonoBehaviour {
 				{
 					// AttackSpeed is stored in thousandths of a second. Here it converts to
 					// seconds with a 10% slowdown.
-					float fAttackSpeed = m_Unit.Ability[(int)eABILITY.AttackSpeed] * 0.001f;
+					float fAttackSpeed = m_Unit.Ability[(int)eAbility.AttackSpeed] * 0.001f;
 					////////////////////////////////////////////////////////////
 					//- 공격 모션이 가끔 이펙트 보다 빨라지는게 있어 이렇게 수정
 					//- 공격 속도에서 10% 정도 더 늦게 적용됨
@@ -517,7 +517,7 @@ public partial class CpActCtrl : MonoBehaviour {
 
 	public void UpdateAttackSpeed()
 	{
-		float fAttackSpeed = m_Unit.Ability[(int)eABILITY.AttackSpeed] * 0.001f;
+		float fAttackSpeed = m_Unit.Ability[(int)eAbility.AttackSpeed] * 0.001f;
 		////////////////////////////////////////////////////////////
 		//- 공격 모션이 가끔 이펙트 보다 빨라지는게 있어 이렇게 수정
 		//- 공격 속도에서 10% 정도 더 늦게 적용됨
@@ -1084,7 +1084,7 @@ public partial class CpActCtrl : MonoBehaviour {
 					m_Unit.UnitState = eUnitState.Attack;
 
 					// 공격 속도를 맞추어 주자
-					float fAttackSpeed = m_Unit.Ability[(int)eABILITY.AttackSpeed] * 0.001f;
+					float fAttackSpeed = m_Unit.Ability[(int)eAbility.AttackSpeed] * 0.001f;
 					////////////////////////////////////////////////////////////
 					//- 공격 모션이 가끔 이펙트 보다 빨라지는게 있어 이렇게 수정
 					//- 공격 속도에서 10% 정도 더 늦게 적용됨
@@ -1440,7 +1440,7 @@ public partial class CpActCtrl : MonoBehaviour {
 		{
 			case eAniType.Attack:
 				{
-					float fAttackSpeed = m_Unit.Ability[(int)eABILITY.AttackSpeed] * 0.001f;
+					float fAttackSpeed = m_Unit.Ability[(int)eAbility.AttackSpeed] * 0.001f;
 					////////////////////////////////////////////////////////////
 					//- 공격 모션이 가끔 이펙트 보다 빨라지는게 있어 이렇게 수정
 					//- 공격 속도에서 5% 정도 더 늦게 적용됨
@@ -1506,7 +1506,7 @@ public partial class CpActCtrl : MonoBehaviour {
 			switch (this.m_CurAniType)
 			{					
 				case eAniType.Attack:
-					float fAttackSpeed = m_Unit.Ability[(int)eABILITY.AttackSpeed] * 0.001f;
+					float fAttackSpeed = m_Unit.Ability[(int)eAbility.AttackSpeed] * 0.001f;
 					float fClipLen = 1.0f;
 					// When the clip is longer than the interval, the interval is cut to 90%. When
 					// the clip is shorter than 60% of it, the interval is cut to 60%. Otherwise
@@ -1655,7 +1655,7 @@ public partial class CpActCtrl : MonoBehaviour {
 		if (m_CurAniType == eAniType.Attack &&
 			m_Unit.m_ActTarget != null)
 		{
-			float attackDist = m_Unit.Ability[(int)eABILITY.AttackDist];
+			float attackDist = m_Unit.Ability[(int)eAbility.AttackDist];
 			float dist = CUnit.Distance(m_Unit.Position, m_Unit.m_ActTarget);
 			// Out of range at hit time means the damage is skipped, but the hit counter and
 			// highlight still advance.

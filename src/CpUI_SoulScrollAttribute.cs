@@ -53,7 +53,7 @@ public class CpUI_SoulScrollAttribute : MonoBehaviour
         {
             // An out-of-range effect type stops the loop altogether, so any rows after it keep
             // their old state.
-            if( (int)m_SortedEffect[i].eEffect < 0 || (int)m_SortedEffect[i].eEffect >= (int)eAbilityType.Count_Max)
+            if( (int)m_SortedEffect[i].eEffect < 0 || (int)m_SortedEffect[i].eEffect >= (int)eAbility.CNT)
                 return;
 
             // 비활성화 리스트 숨겨줌

@@ -508,7 +508,7 @@ public partial class Stage
 					Packet.nPlaytime = (long)(tSpan.TotalMilliseconds);
 				}
 				
-				NETWORK.Net.Send(NETWORK.LINE.GAME, MSGT.BATTLE, (int)eGameMsg.REQ_BATTLE_REWARD, Packet);
+				NETWORK.Net.Send(NETWORK.LINE.GAME, MSGT.BATTLE, (int)MSGT_BATTLE._BATTLE_REWARD_REQ_C_TO_S, Packet);
 				
 				// 전투 끝냈음
 				m_bBattle = false;
@@ -859,13 +859,13 @@ public class PerfectClear
 				{
 					// When HP_FULL is 0, fChk1 keeps the value from the previous ally, or 0f for
 					// the first one. A later ally can then be judged on another unit's ratio.
-					if( Ally.Ability[ (int)eABILITY.HP_FULL ] != 0 )
+					if( Ally.Ability[ (int)eAbility.Health_Max ] != 0 )
 					{
 						// Both operands are integers, so this is integer division and the ratio is
 						// only ever 0 or 1. For example, 250 of 1000 HP gives 0 rather than 0.25,
 						// so any threshold between 0 and 1 fails unless the unit is at full
 						// health.
-						fChk1 = Ally.m_nCurHealth / Ally.Ability[ (int)eABILITY.HP_FULL ];
+						fChk1 = Ally.m_nCurHealth / Ally.Ability[ (int)eAbility.Health_Max ];
 					}
 					if( fChk1 < fChk ) 
 					{

@@ -419,7 +419,7 @@ public partial class Stage
 
                 // Every reward container is cleared first, so slot 0 holds only this single reward
                 // when RewardSys begins.
-                for (int i = 0; i < (int)eRewardContainer.CNT; ++i)
+                for (int i = 0; i < RewardSys.m_aReward.Length; ++i)
                     RewardSys.m_aReward[i].Init();
 
                 User.AddReward(new NETWORK.Protocol.REWARD(recv.Reward));

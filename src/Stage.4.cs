@@ -1,5 +1,3 @@
-using Nc;
-using Nc.DataTable;
 using System.Linq;
 using UnityEngine;
 

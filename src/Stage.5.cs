@@ -1,6 +1,4 @@
 using UnityEngine;
-using UIEnum;
-using C_InfoEnum;
 
 public partial class Stage
 {

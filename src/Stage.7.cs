@@ -19,15 +19,15 @@ public partial class Stage
         // rebuilt, and only one side per call, with the ally checked first.
         if(Guild.m_byGW_AllyPartyIdx == 0 && Guild.m_byGW_EnemyPartyIdx == 0)
         {
-            User.aParty[(int)ePartyIdx.GuildWar].m_byCurPartyIdx = 0;
+            User.aParty[(int)eParty.GuildWar].m_byCurPartyIdx = 0;
             Guild.m_WarEnemyParty.m_Party.m_byCurPartyIdx = 0;
 
             ProcCreateGuildWarAlly();
             ProcCreateGuildWarEnemy();
         }
-        else if(User.aParty[(int)ePartyIdx.GuildWar].m_byCurPartyIdx != Guild.m_byGW_AllyPartyIdx)
+        else if(User.aParty[(int)eParty.GuildWar].m_byCurPartyIdx != Guild.m_byGW_AllyPartyIdx)
         {
-            User.aParty[(int)ePartyIdx.GuildWar].m_byCurPartyIdx = Guild.m_byGW_AllyPartyIdx;
+            User.aParty[(int)eParty.GuildWar].m_byCurPartyIdx = Guild.m_byGW_AllyPartyIdx;
             ProcCreateGuildWarAlly();
         }
         else if(Guild.m_WarEnemyParty.m_Party.m_byCurPartyIdx != Guild.m_byGW_EnemyPartyIdx)
@@ -60,7 +60,7 @@ public partial class Stage
     {
         UnitMgr.ProcDestroyAlly();
         CUnit unit;
-        CPartyInfo.CParty ThisParty = User.aParty[(int)ePartyIdx.GuildWar].CurParty;
+        CPartyInfo.CParty ThisParty = User.aParty[(int)eParty.GuildWar].CurParty;
         for (int i = 0; i < 6; i++)
         {
             if (ThisParty[i].unit == null || !ThisParty[i].unit.IsValid())
@@ -212,7 +212,7 @@ public partial class Stage
         {
             // An out-of-range mob index returns early, after the old enemies are already gone, so
             // the stage is left with no enemies.
-            if (m_nMobIdx < 0 || m_nMobIdx >= (int)eMobIdx.CNT)
+            if (m_nMobIdx < 0 || m_nMobIdx >= Def.STAGE_MOB_INFO_SIZE)
             {
                 return;
             }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using NETWORK.Protocol;
-using PathologicalGames;
 
 public partial class Stage
 {
@@ -431,22 +430,22 @@ public partial class Stage
                             {
                                 if (tbl.aContEffect[i].fAddValue <= 0)
                                 {
-                                    fFinalAddValue = actor.Ability[(int)eAbilType.ATTMAX] * multipleVaule;
+                                    fFinalAddValue = actor.Ability[(int)eAbility.AD] * multipleVaule;
                                 }
                                 else
                                 {
-                                    fFinalAddValue = actor.Ability[(int)eAbilType.ATTMAX] + addValue + actor.Ability[(int)eAbilType.ATTMAX] * multipleVaule;
+                                    fFinalAddValue = actor.Ability[(int)eAbility.AD] + addValue + actor.Ability[(int)eAbility.AD] * multipleVaule;
                                 }
                             }
                             else
                             {
                                 if (tbl.aContEffect[i].fAddValue <= 0)
                                 {
-                                    fFinalAddValue = actor.Ability[(int)eAbilType.INTMAX] * multipleVaule;
+                                    fFinalAddValue = actor.Ability[(int)eAbility.AP] * multipleVaule;
                                 }
                                 else
                                 {
-                                    fFinalAddValue = actor.Ability[(int)eAbilType.INTMAX] + addValue + actor.Ability[(int)eAbilType.INTMAX] * multipleVaule;
+                                    fFinalAddValue = actor.Ability[(int)eAbility.AP] + addValue + actor.Ability[(int)eAbility.AP] * multipleVaule;
                                 }
                             }
 
@@ -517,8 +516,8 @@ public partial class Stage
 
                                 target.m_nCurHealth += (int)addValue;
 
-                                if (target.m_nCurHealth > (int)target.Ability[(int)eAbilType.HPMAX])
-                                    target.m_nCurHealth = (int)target.Ability[(int)eAbilType.HPMAX];
+                                if (target.m_nCurHealth > (int)target.Ability[(int)eAbility.Health_Max])
+                                    target.m_nCurHealth = (int)target.Ability[(int)eAbility.Health_Max];
                             }
                         }
                         break;

@@ -212,7 +212,7 @@ public partial class Stage
 			return;
 		if (actor.UnitType != eUnitType.Ally)
 			return;
-		if (dmginfo.byDmgType != (byte)eDamageType.HP)
+		if (dmginfo.byDmgType != (byte)eDmgType.Dmg)
 			return;
 		// Only HP damage dealt by allies is added up. Negative amounts are clamped to zero so they
 		// never reduce the total.
