@@ -55,7 +55,7 @@ public class CRaidObjectInfo
 	// 오브젝트 레벨을 받아 맥스에너지량을 돌려준다.
 	public static int GetMaxEnergy( int nAttackCount, eRaidUnitType type )
 	{
-		if (type == eRaidUnitType.Attacker)
+		if (type == eRaidUnitType.Balista)
 		{
 			// Attacker gets 500 per level, at least 200 and at most 5000. Level 1 gives 500, level
 			// 10 and up give 5000.

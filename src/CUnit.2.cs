@@ -717,7 +717,7 @@ public partial class CUnit
 		
 		// A MyUnit skill returns true even when the actor is not a valid target and nothing was
 		// added.
-		if (actor != null && tbl.targeting == eSkillTarget.MyUnit)
+		if (actor != null && tbl.targeting == eSkillTarget.Oneself)
 		{
 			if (!aTarget.Contains(actor))
 			{
@@ -960,7 +960,7 @@ public partial class CUnit
 						unit = UnitMgr.GetUnitAt(i);
 						if (SkillSys.IsValidSkillTarget(actor, unit, tbl) && !aTarget.Contains(unit))
 						{
-							if (unit.Tbl.unitDataType == eUnitDataType.Playable)
+							if (unit.Tbl.unitDataType == eUnitDataType.Human)
 							{
 								aTarget.Add(unit);
 							}

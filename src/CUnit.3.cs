@@ -8,7 +8,7 @@ public partial class CUnit
 	public static CUnit SelectSkillTarget(CUnit actor, CSkillData tbl, bool bAuto = false)
 	{
 		if (actor == null || actor.Tbl == null || tbl == null) return null;
-		if (tbl.targeting == eSkillTarget.Self)
+		if (tbl.targeting == eSkillTarget.Oneself)
 		{
 			return actor;
 		}
@@ -178,7 +178,7 @@ public partial class CUnit
 						// The current action target is kept while it is inside range Ability[8],
 						// is valid for this skill, and is not stealthed.
 						if (actor.m_ActTarget != null && Distance(actor.Position, actor.m_ActTarget) < actor.Ability[8] &&
-							SkillSys.IsValidSkillTarget(actor, actor.m_ActTarget, tbl) == true && actor.m_ActTarget.ContEffect[(int)eContEff.Stealth].IsActive() == false)
+							SkillSys.IsValidSkillTarget(actor, actor.m_ActTarget, tbl) == true && actor.m_ActTarget.ContEffect[(int)eContEff.Hide].IsActive() == false)
 						{
 							return actor.m_ActTarget;
 						}
@@ -197,7 +197,7 @@ public partial class CUnit
 								if (target.bValid == false) continue;
 								if (Distance(actor.Position, target) >= value) continue;
 								if (SkillSys.IsValidSkillTarget(actor, target, tbl) == false) continue;
-								if (target.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+								if (target.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 								unitIdx = i;
 								value = Distance(actor.Position, target);
 							}
@@ -218,7 +218,7 @@ public partial class CUnit
 						if (check_target_ran == null) continue;
 						if (check_target_ran.bValid == false) continue;
 						if (SkillSys.IsValidSkillTarget(actor, check_target_ran, tbl) == false) continue;
-						if (check_target_ran.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (check_target_ran.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						count_ran++;
 					}
 					// Two-pass uniform pick across the non-stealthed valid targets. With zero
@@ -232,7 +232,7 @@ public partial class CUnit
 						if (check_target_ran == null) continue;
 						if (check_target_ran.bValid == false) continue;
 						if (SkillSys.IsValidSkillTarget(actor, check_target_ran, tbl) == false) continue;
-						if (check_target_ran.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (check_target_ran.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						target_Count_ran++;
 						if (randomUnit == target_Count_ran)
 						{
@@ -261,7 +261,7 @@ public partial class CUnit
 						// rejected later never updates the bound.
 						if (Distance(actor.Position, target_far) <= farthestDistance) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_far, tbl) == false) continue;
-						if (target_far.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (target_far.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						farthestUnit = i;
 						farthestDistance = Distance(actor.Position, target_far);
 					}
@@ -282,7 +282,7 @@ public partial class CUnit
 						if (target_ad_high.bValid == false) continue;
 						if (target_ad_high.Ability[(int)eAbility.AD] <= adhighAd) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_ad_high, tbl) == false) continue;
-						if (target_ad_high.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (target_ad_high.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						adhighUnit = i;
 						adhighAd = target_ad_high.Ability[(int)eAbility.AD];
 					}
@@ -305,7 +305,7 @@ public partial class CUnit
 						if (target_ad_low.bValid == false) continue;
 						if (target_ad_low.Ability[(int)eAbility.AD] >= adlowAd) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_ad_low, tbl) == false) continue;
-						if (target_ad_low.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (target_ad_low.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						adlowUnit = i;
 						adlowAd = target_ad_low.Ability[(int)eAbility.AD];
 					}
@@ -326,7 +326,7 @@ public partial class CUnit
 						if (target_ap_high.bValid == false) continue;
 						if (target_ap_high.Ability[(int)eAbility.AP] <= aphighAp) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_ap_high, tbl) == false) continue;
-						if (target_ap_high.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (target_ap_high.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						aphighUnit = i;
 						aphighAp = target_ap_high.Ability[(int)eAbility.AP];
 					}
@@ -347,7 +347,7 @@ public partial class CUnit
 						if (target_ap_low.bValid == false) continue;
 						if (target_ap_low.Ability[(int)eAbility.AP] >= aplowAp) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_ap_low, tbl) == false) continue;
-						if (target_ap_low.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (target_ap_low.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						aplowUnit = i;
 						aplowAp = target_ap_low.Ability[(int)eAbility.AP];
 					}
@@ -370,7 +370,7 @@ public partial class CUnit
 						// max.
 						if (target_hp_high.m_nCurHealth <= hphighHp) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_hp_high, tbl) == false) continue;
-						if (target_hp_high.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (target_hp_high.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						hphighUnit = i;
 						hphighHp = target_hp_high.m_nCurHealth;
 					}
@@ -391,7 +391,7 @@ public partial class CUnit
 						if (target_hp_low.bValid == false) continue;
 						if (target_hp_low.m_nCurHealth >= hplowHp) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_hp_low, tbl) == false) continue;
-						if (target_hp_low.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (target_hp_low.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						hplowUnit = i;
 						hplowHp = target_hp_low.m_nCurHealth;
 					}
@@ -412,7 +412,7 @@ public partial class CUnit
 						if (target_addef_high.bValid == false) continue;
 						if (target_addef_high.Ability[(int)eAbility.ADDef] <= addefhighDef) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_addef_high, tbl) == false) continue;
-						if (target_addef_high.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (target_addef_high.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						addefhighUnit = i;
 						addefhighDef = target_addef_high.Ability[(int)eAbility.ADDef];
 					}
@@ -433,7 +433,7 @@ public partial class CUnit
 						if (target_addef_low.bValid == false) continue;
 						if (target_addef_low.Ability[(int)eAbility.ADDef] >= addeflowDef) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_addef_low, tbl) == false) continue;
-						if (target_addef_low.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (target_addef_low.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						addeflowUnit = i;
 						addeflowDef = target_addef_low.Ability[(int)eAbility.ADDef];
 					}
@@ -454,7 +454,7 @@ public partial class CUnit
 						if (target_apreg_high.bValid == false) continue;
 						if (target_apreg_high.Ability[(int)eAbility.APReg] <= apreghighReg) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_apreg_high, tbl) == false) continue;
-						if (target_apreg_high.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (target_apreg_high.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						apreghighUnit = i;
 						apreghighReg = target_apreg_high.Ability[(int)eAbility.APReg];
 					}
@@ -475,7 +475,7 @@ public partial class CUnit
 						if (target_apreg_low.bValid == false) continue;
 						if (target_apreg_low.Ability[(int)eAbility.APReg] >= apreglowReg) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_apreg_low, tbl) == false) continue;
-						if (target_apreg_low.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (target_apreg_low.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						apreglowUnit = i;
 						apreglowReg = target_apreg_low.Ability[(int)eAbility.APReg];
 					}
@@ -496,7 +496,7 @@ public partial class CUnit
 						if (target_dodge_high.bValid == false) continue;
 						if (target_dodge_high.Ability[(int)eAbility.DodgeRate] <= dodgehighD) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_dodge_high, tbl) == false) continue;
-						if (target_dodge_high.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (target_dodge_high.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						dodgehighUnit = i;
 						dodgehighD = target_dodge_high.Ability[(int)eAbility.DodgeRate];
 					}
@@ -517,7 +517,7 @@ public partial class CUnit
 						if (target_dodge_low.bValid == false) continue;
 						if (target_dodge_low.Ability[(int)eAbility.DodgeRate] >= dodgelowD) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_dodge_low, tbl) == false) continue;
-						if (target_dodge_low.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (target_dodge_low.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						dodgelowUnit = i;
 						dodgelowD = target_dodge_low.Ability[(int)eAbility.DodgeRate];
 					}
@@ -538,7 +538,7 @@ public partial class CUnit
 						if (target_atk_high.bValid == false) continue;
 						if (target_atk_high.Ability[(int)eAbility.AttackSpeed] <= atkspdhighSpd) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_atk_high, tbl) == false) continue;
-						if (target_atk_high.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (target_atk_high.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						atkspdhighUnit = i;
 						atkspdhighSpd = target_atk_high.Ability[(int)eAbility.AttackSpeed];
 					}
@@ -559,7 +559,7 @@ public partial class CUnit
 						if (target_atk_low.bValid == false) continue;
 						if (target_atk_low.Ability[(int)eAbility.AttackSpeed] >= atkspdlowSpd) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_atk_low, tbl) == false) continue;
-						if (target_atk_low.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (target_atk_low.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						atkspdlowUnit = i;
 						atkspdlowSpd = target_atk_low.Ability[(int)eAbility.AttackSpeed];
 					}
@@ -602,7 +602,7 @@ public partial class CUnit
 			if (CanAttackTarget(target) == false) continue;
 			// A unit with the Target effect active is returned before any distance check. The
 			// first such unit in manager order wins.
-			if (target.ContEffect[(int)eContEff.Target].IsActive() == false) continue;
+			if (target.ContEffect[(int)eContEff.FirstTarget].IsActive() == false) continue;
 			return target;
 		}
 		CUnit focus = null;
@@ -690,7 +690,7 @@ public partial class CUnit
 		if (target.m_nCurHealth <= 0) return false;
 		if (target == this) return false;
 		if (target.ContEffect[(int)eContEff.PetricFaction].IsActive()) return false;
-		if (target.ContEffect[(int)eContEff.Stealth].IsActive()) return false;
+		if (target.ContEffect[(int)eContEff.Hide].IsActive()) return false;
 		// Sentinel flips which side counts as attackable, so only same-side units pass. Without
 		// it, only units on the other side pass.
 		if (ContEffect[(int)eContEff.Sentinel].IsActive() == true)
@@ -733,7 +733,7 @@ public partial class CUnit
 	/// </summary>
 	public bool CanUseSkill()
 	{
-		if (ContEffect[(int)eContEff.Slip].IsActive()) return false;
+		if (ContEffect[(int)eContEff.Slience].IsActive()) return false;
 		if (ContEffect[(int)eContEff.Provoke].IsActive()) return false;
 		if (ContEffect[(int)eContEff.PetricFaction].IsActive()) return false;
 		if (ContEffect[(int)eContEff.Sentinel].IsActive()) return false;

@@ -248,7 +248,7 @@ public partial class CUnit
 		{
 			unit		= UnitMgr.GetUnitAt(i);
 			if (unit == null || !unit.bValid || !SkillSys.IsValidSkillTarget(this, unit, skillTbl) 
-				|| unit.ContEffect[(int)eContEff.NoTarget_Immediately_Able].IsActive())
+				|| unit.ContEffect[(int)eContEff.Hide].IsActive())
 			{
 				continue;
 			}
@@ -263,7 +263,7 @@ public partial class CUnit
 		{
 			unit		= UnitMgr.GetUnitAt(i);
 			if (unit == null || !unit.bValid || !SkillSys.IsValidSkillTarget(this, unit, skillTbl) 
-				|| unit.ContEffect[(int)eContEff.NoTarget_Immediately_Able].IsActive())
+				|| unit.ContEffect[(int)eContEff.Hide].IsActive())
 			{
 				continue;
 			}
@@ -284,7 +284,7 @@ public partial class CUnit
 				unit		= UnitMgr.GetUnitAt(i);
 				// The fallback ignores the skill's targeting rules. It takes any valid unit of a
 				// different unit type that is not a pet and is not under the NoTarget effect.
-				if (unit == null || !unit.bValid || unit.m_eUnitType == this.m_eUnitType || unit.Tbl.unitDataType == eUnitDataType.Pet || unit.ContEffect[(int)eContEff.NoTarget_Immediately_Able].IsActive())
+				if (unit == null || !unit.bValid || unit.m_eUnitType == this.m_eUnitType || unit.Tbl.unitDataType == eUnitDataType.Pet || unit.ContEffect[(int)eContEff.Hide].IsActive())
 				{
 					continue;
 				}
@@ -297,7 +297,7 @@ public partial class CUnit
 			for (int i = 0 ; i < nUnitCnt ; i++)
 			{
 				unit		= UnitMgr.GetUnitAt(i);
-				if (unit == null || !unit.bValid || unit.m_eUnitType == this.m_eUnitType || unit.Tbl.unitDataType == eUnitDataType.Pet || unit.ContEffect[(int)eContEff.NoTarget_Immediately_Able].IsActive())
+				if (unit == null || !unit.bValid || unit.m_eUnitType == this.m_eUnitType || unit.Tbl.unitDataType == eUnitDataType.Pet || unit.ContEffect[(int)eContEff.Hide].IsActive())
 				{
 					continue;
 				}
@@ -690,7 +690,7 @@ public partial class CUnit
 		}
 
 		// The cheat flag sets damage to zero for every damage type except Absorb.
-		if (Cheat.m_bUnbetable && actResult.DmgInfo.byDmgType != (byte)eDmgType.Absorb)
+		if (Cheat.m_bUnbetable && actResult.DmgInfo.byDmgType != (byte)eDmgType.AbsorbDmg)
 			actResult.DmgInfo.nDmg = 0;
 
 		// Health is saved before anything is applied, so a kill is counted only on the transition
@@ -700,7 +700,7 @@ public partial class CUnit
 		if (actResult.target != null && actResult.DmgInfo.nHeal > 0)
 		{
 			actResult.target.ApplyDamage((eDmgType)actResult.DmgInfo.byHealType, actResult.DmgInfo.nHeal, actResult.DmgInfo.nTargetHP);
-			actResult.target.m_aStatistic[(int)eStatistic.Healing]		+= actResult.DmgInfo.nHeal;
+			actResult.target.m_aStatistic[(int)eStatistic.HealthRecovery]		+= actResult.DmgInfo.nHeal;
 		}
 		// For the Cooltime type nothing is applied to health. nDmg adds nDmg/1000 seconds to each
 		// valid skill's cooldown, and nLifeSteal adds that number of thousandths of the skill's
@@ -723,7 +723,7 @@ public partial class CUnit
 			if (actResult.actor != null && actResult.DmgInfo.nLifeSteal > 0)
 			{
 				actResult.actor.ApplyDamage(eDmgType.Heal, actResult.DmgInfo.nLifeSteal, actResult.DmgInfo.nActorHP);
-				actResult.actor.m_aStatistic[(int)eStatistic.Healing]		+= actResult.DmgInfo.nLifeSteal;
+				actResult.actor.m_aStatistic[(int)eStatistic.HealthRecovery]		+= actResult.DmgInfo.nLifeSteal;
 			}
 
 			if (actResult.actor != null && actResult.DmgInfo.nReflectDmg > 0)
@@ -734,14 +734,14 @@ public partial class CUnit
 				if (actResult.skillTbl != null)
 				{
 					if (actResult.skillTbl.nAttackKind == 0)
-						actResult.target.m_aStatistic[(int)eStatistic.DmgByNormal]	+= actResult.DmgInfo.nReflectDmg;
+						actResult.target.m_aStatistic[(int)eStatistic.AdDmg]	+= actResult.DmgInfo.nReflectDmg;
 					else
-						actResult.target.m_aStatistic[(int)eStatistic.DmgBySkill]	+= actResult.DmgInfo.nReflectDmg;
+						actResult.target.m_aStatistic[(int)eStatistic.ApDmg]	+= actResult.DmgInfo.nReflectDmg;
 				}
 					
-				actResult.actor.m_aStatistic[(int)eStatistic.ReceiveDmg]	+= actResult.DmgInfo.nReflectDmg;
+				actResult.actor.m_aStatistic[(int)eStatistic.TakenDmg]	+= actResult.DmgInfo.nReflectDmg;
 
-				actResult.target.m_aStatistic[(int)eStatistic.Dmg]			+= actResult.DmgInfo.nReflectDmg;
+				actResult.target.m_aStatistic[(int)eStatistic.TotalDmg]			+= actResult.DmgInfo.nReflectDmg;
 			}
 		}
 
@@ -753,32 +753,32 @@ public partial class CUnit
 			switch ((eDmgType)actResult.DmgInfo.byDmgType)
 			{
 			case eDmgType.Heal:
-				actResult.actor.m_aStatistic[(int)eStatistic.Healing]	+= actResult.DmgInfo.nDmg;
+				actResult.actor.m_aStatistic[(int)eStatistic.HealthRecovery]	+= actResult.DmgInfo.nDmg;
 				break;
 			case eDmgType.Dmg:
 				if (actResult.skillTbl != null)
 				{
 					if (actResult.skillTbl.nAttackKind == 0)
-						actResult.actor.m_aStatistic[(int)eStatistic.DmgByNormal]	+= actResult.DmgInfo.nDmg;
+						actResult.actor.m_aStatistic[(int)eStatistic.AdDmg]	+= actResult.DmgInfo.nDmg;
 					else
-						actResult.actor.m_aStatistic[(int)eStatistic.DmgBySkill]	+= actResult.DmgInfo.nDmg;
+						actResult.actor.m_aStatistic[(int)eStatistic.ApDmg]	+= actResult.DmgInfo.nDmg;
 
 				}
 				else
 				{
-					actResult.actor.m_aStatistic[(int)eStatistic.DmgByNormal]	+= actResult.DmgInfo.nDmg;
+					actResult.actor.m_aStatistic[(int)eStatistic.AdDmg]	+= actResult.DmgInfo.nDmg;
 				}
 					
-				actResult.target.m_aStatistic[(int)eStatistic.ReceiveDmg]	+= actResult.DmgInfo.nDmg;
+				actResult.target.m_aStatistic[(int)eStatistic.TakenDmg]	+= actResult.DmgInfo.nDmg;
 
-				actResult.actor.m_aStatistic[(int)eStatistic.Dmg]			+= actResult.DmgInfo.nDmg;
+				actResult.actor.m_aStatistic[(int)eStatistic.TotalDmg]			+= actResult.DmgInfo.nDmg;
 				break;
 			}
 			switch ((eDmgType)actResult.DmgInfo.byHealType)
 			{
 			case eDmgType.Heal:
 			case eDmgType.Resurrect:
-				actResult.actor.m_aStatistic[(int)eStatistic.Healing]	+= actResult.DmgInfo.nHeal;
+				actResult.actor.m_aStatistic[(int)eStatistic.HealthRecovery]	+= actResult.DmgInfo.nHeal;
 				break;
 			}
 
@@ -861,7 +861,7 @@ public partial class CUnit
 		case eDmgType.Dodge:
 		case eDmgType.AbsorbDmg:
 		case eDmgType.ImmuneDmg:
-			if (actResult.target.ContEffect[(int)eContEff.NoTarget_Immediately_Able].IsActive())
+			if (actResult.target.ContEffect[(int)eContEff.Hide].IsActive())
 			{
 
 			}
@@ -909,7 +909,7 @@ public partial class CUnit
 
 			// Reflect damage dims the attacker only while an area effect is shown, which is the
 			// opposite of the target flash above.
-			if (!actResult.target.ContEffect[(int)eContEff.NoTarget_Immediately_Able].IsActive() && SkillAreaEffect.m_goAreaEffect != null)
+			if (!actResult.target.ContEffect[(int)eContEff.Hide].IsActive() && SkillAreaEffect.m_goAreaEffect != null)
 			{
 				// 투명도
 				SetAlpha(actResult.actor.gameObject.transform, 0.5f);

@@ -20,8 +20,8 @@ public partial class CUnit {
         //AirBorn
         if (actResult.DmgInfo.byCurHit == actResult.DmgInfo.byHitCntMax - 1 && actResult.skillTbl != null && SkillSys.HaveActEff(actResult.skillTbl, eActEff.AirBorne)
             && !actResult.target.ContEffect[(int)eContEff.NotAirborne].IsActive()
-            && !actResult.target.ContEffect[(int)eContEff.NotControl].IsActive()
-            && actResult.DmgInfo.byDmgType != (byte)eDmgType.Dead) {
+            && !actResult.target.ContEffect[(int)eContEff.MezResist].IsActive()
+            && actResult.DmgInfo.byDmgType != (byte)eDmgType.AbsoluteKill) {
             // Only the first three action-effect slots of the skill table are scanned; the first
             // AirBorne slot supplies the launch value.
             for (int i = 0; i < 3; i++) {
@@ -41,8 +41,8 @@ public partial class CUnit {
         //KnockBack
         if (actResult.DmgInfo.byCurHit == actResult.DmgInfo.byHitCntMax - 1 && actResult.skillTbl != null && SkillSys.HaveActEff(actResult.skillTbl, eActEff.KnockBack) && actResult.actor != null
             && !actResult.target.ContEffect[(int)eContEff.NotAirborne].IsActive()
-            && !actResult.target.ContEffect[(int)eContEff.NotControl].IsActive()
-            && actResult.DmgInfo.byDmgType != (byte)eDmgType.Dead) {
+            && !actResult.target.ContEffect[(int)eContEff.MezResist].IsActive()
+            && actResult.DmgInfo.byDmgType != (byte)eDmgType.AbsoluteKill) {
             for (int i = 0; i < 3; i++) {
                 if (actResult.skillTbl.aActEffect[i].eEffect == eActEff.KnockBack) {
                     // Direction is from actor to target, so the target is pushed away from the
@@ -77,7 +77,7 @@ public partial class CUnit {
         } //end if
 
         //Struck
-        if (!bStruck && !bKnockBack && actResult.DmgInfo.byDmgType == (byte)eDmgType.Normal
+        if (!bStruck && !bKnockBack && actResult.DmgInfo.byDmgType == (byte)eDmgType.Dmg
             && actResult.target.ActCtrl.CurAniType != eAniType.Casting
             && actResult.target.ActCtrl.CurAniType != eAniType.Skill_0
             && actResult.target.ActCtrl.CurAniType != eAniType.Skill_1
@@ -93,7 +93,7 @@ public partial class CUnit {
 				int nRand = UnityEngine.Random.Range( 1, 1001 );
 	            // STRUCK_RATE is read on a 1..1000 scale: a roll of 1..1000 must exceed it, so a
 	            // rate of 300 gives a 70% chance to flinch and 1000 or more never flinches.
-	            if (nRand > actResult.target.Ability[(int)eAbility.STRUCK_RATE]) {
+	            if (nRand > actResult.target.Ability[(int)eAbility.Tenacity]) {
 	                doStruck = true;
 	                actResult.target.ActCtrl.StopMove();
 	            }
@@ -109,7 +109,7 @@ public partial class CUnit {
         // Camera shake is disabled entirely in defense dungeons.
         if (Stage.m_Stage != null && Stage.m_Stage.tbl != null && Stage.m_Stage.tbl.StageType == eStageType.DefenseDungeon) return;
 
-        if (actResult == null || actResult.DmgInfo.byDmgType != (byte)eDmgType.Normal) return;
+        if (actResult == null || actResult.DmgInfo.byDmgType != (byte)eDmgType.Dmg) return;
 
         switch (actResult.type) {
             case eActResultType.eAttack:
@@ -144,7 +144,7 @@ public partial class CUnit {
     public static void ProcActResult_ActiveSkillByHit(CActResult actResult) {
         // Fires only on the first hit (byCurHit 0) of a normal-damage result, so a multi-hit skill
         // triggers at most once.
-        if (actResult.DmgInfo.byDmgType != (byte)eDmgType.Normal || actResult.DmgInfo.byCurHit != 0 || actResult.target == null || actResult.actor == null || !actResult.actor.ContEffect[(int)eContEff.ActiveSkillByHit].IsActive())
+        if (actResult.DmgInfo.byDmgType != (byte)eDmgType.Dmg || actResult.DmgInfo.byCurHit != 0 || actResult.target == null || actResult.actor == null || !actResult.actor.ContEffect[(int)eContEff.ActiveSkillByHit].IsActive())
             return;
 
         // fFunc 1 restricts the trigger to critical hits.
@@ -179,7 +179,7 @@ public partial class CUnit {
     } // end ProcActResult_ActiveSkillByHit
 
     public static void ProcActResult_CallSkillFromBuffByHit(CActResult actResult) {
-        if (actResult.DmgInfo.byDmgType != (byte)eDmgType.Normal || actResult.DmgInfo.byCurHit != 0 || actResult.target == null || actResult.actor == null || !actResult.actor.ContEffect[(int)eContEff.CallSkillFromBuffByHit].IsActive())
+        if (actResult.DmgInfo.byDmgType != (byte)eDmgType.Dmg || actResult.DmgInfo.byCurHit != 0 || actResult.target == null || actResult.actor == null || !actResult.actor.ContEffect[(int)eContEff.CallSkillFromBuffByHit].IsActive())
             return;
 
         CBuff buff = actResult.actor.m_BuffCtrl.GetBuff(eContEff.CallSkillFromBuffByHit);
@@ -229,9 +229,9 @@ public partial class CUnit {
 
     public static void ProcActResult_ActiveSkillByActiveSkill(CActResult actResult) {
         // Only an ActiveSkill type result on its first hit chains into the extra skill.
-        if (actResult.skillTbl == null || actResult.skillTbl.type != eSkillType.Active || actResult.DmgInfo.byCurHit != 0 || actResult.target == null || actResult.actor == null || !actResult.actor.ContEffect[(int)eContEff.ActiveSkillByActiveSkill].IsActive()) return;
+        if (actResult.skillTbl == null || actResult.skillTbl.type != eSkillType.Active || actResult.DmgInfo.byCurHit != 0 || actResult.target == null || actResult.actor == null || !actResult.actor.ContEffect[(int)eContEff.ActiveSkillByAciveSkill].IsActive()) return;
 
-        CSkillData tbl = SkillTbl.GetData(actResult.actor.ContEffect[(int)eContEff.ActiveSkillByActiveSkill].strFunction);
+        CSkillData tbl = SkillTbl.GetData(actResult.actor.ContEffect[(int)eContEff.ActiveSkillByAciveSkill].strFunction);
         if (tbl == null) return;
 
         ProcSkillWithNoMotion(actResult.actor, 255, tbl, 1);
@@ -240,7 +240,7 @@ public partial class CUnit {
     public static void ProcActResult_ActiveSkillByKill(CActResult actResult) {
         // A kill is detected by the target's health already being zero or below when this runs, so
         // damage must be applied first.
-        if (actResult.DmgInfo.byDmgType != (byte)eDmgType.Normal || actResult.target == null || actResult.target.m_nCurHealth > 0 || actResult.actor == null || !actResult.actor.ContEffect[(int)eContEff.ActiveSkillByKill].IsActive())
+        if (actResult.DmgInfo.byDmgType != (byte)eDmgType.Dmg || actResult.target == null || actResult.target.m_nCurHealth > 0 || actResult.actor == null || !actResult.actor.ContEffect[(int)eContEff.ActiveSkillByKill].IsActive())
             return;
 
         for (int i = 0; i < Def.UNIT_SKILL_CNT; i++) {
@@ -265,7 +265,7 @@ public partial class CUnit {
 
     public static void ProcActResult_ActiveSkillByDie(CActResult actResult) {
         // The dying unit's own passives fire here; target, not actor, owns them.
-        if (actResult.DmgInfo.byDmgType != (byte)eDmgType.Normal || actResult.target == null || actResult.target.m_nCurHealth > 0 || !actResult.target.ContEffect[(int)eContEff.ActiveSkillByDie].IsActive())
+        if (actResult.DmgInfo.byDmgType != (byte)eDmgType.Dmg || actResult.target == null || actResult.target.m_nCurHealth > 0 || !actResult.target.ContEffect[(int)eContEff.ActiveSkillByDie].IsActive())
             return;
 
         for (int i = 0; i < Def.UNIT_SKILL_CNT; i++) {
@@ -463,13 +463,13 @@ public partial class CUnit {
     } // end ProcActResult_ActiveSkillByEnemyDie
 
     public static void ProcActResult_AbilityByHpRate(CActResult actResult) {
-        if ((actResult.DmgInfo.byDmgType == (byte)eDmgType.Normal || actResult.DmgInfo.byDmgType == (byte)eDmgType.Heal) && actResult.DmgInfo.byCurHit == 0 && actResult.actor != null && actResult.actor.ContEffect[(int)eContEff.AbilityByHpRate].IsActive()) {
+        if ((actResult.DmgInfo.byDmgType == (byte)eDmgType.Dmg || actResult.DmgInfo.byDmgType == (byte)eDmgType.Heal) && actResult.DmgInfo.byCurHit == 0 && actResult.actor != null && actResult.actor.ContEffect[(int)eContEff.AbilityByHpRate].IsActive()) {
         }
     }
 
     public static void ProcActResult_ReduceCooltimeByHit(CActResult actResult) {
         // Applies only to basic attacks: any result carrying a skill table is ignored.
-        if (actResult == null || actResult.skillTbl != null || actResult.DmgInfo.byDmgType != (byte)eDmgType.Normal || actResult.DmgInfo.byCurHit != 0 || actResult.actor == null || !actResult.actor.ContEffect[(int)eContEff.ReduceCooltimeByHit].IsActive())
+        if (actResult == null || actResult.skillTbl != null || actResult.DmgInfo.byDmgType != (byte)eDmgType.Dmg || actResult.DmgInfo.byCurHit != 0 || actResult.actor == null || !actResult.actor.ContEffect[(int)eContEff.ReduceCooltimeByHit].IsActive())
             return;
 
         int nReduceCooltimeSkillIdx = -1;
@@ -535,7 +535,7 @@ public partial class CUnit {
             bKill = true;
         } else if (actResult.skillTbl != null) {
             fValue = (int)eCapaPoint.USE_SKILL;
-        } else if (actResult.DmgInfo.byDmgType == (byte)eDmgType.Normal) {
+        } else if (actResult.DmgInfo.byDmgType == (byte)eDmgType.Dmg) {
             fValue = (int)eCapaPoint.ATTACK;
         }
 
@@ -549,7 +549,7 @@ public partial class CUnit {
             case eClassType.Supporter: fValue *= 1.5f; break;
         }
 
-        fValue = fValue + actResult.actor.ContEffect[(int)eContEff.IncreaseSpecialGage].fAddValue + fValue * actResult.actor.ContEffect[(int)eContEff.IncreaseSpecialGage].fMultiValue;
+        fValue = fValue + actResult.actor.ContEffect[(int)eContEff.AddSpecialGage].fAddValue + fValue * actResult.actor.ContEffect[(int)eContEff.AddSpecialGage].fMultiValue;
 
         actResult.actor.m_UnitInfo.data.nSpecial += (int)fValue;
         // The special gauge is capped at 1500.
@@ -563,7 +563,7 @@ public partial class CUnit {
     }
 
     public static void ProcActResult_ActiveSkillByStruck(CActResult actResult) {
-        if (actResult.DmgInfo.byDmgType != (byte)eDmgType.Normal || actResult.DmgInfo.byCurHit != 0 || actResult.target == null || !actResult.target.ContEffect[(int)eContEff.ActiveSkillByStruck].IsActive() || actResult.actor == null)
+        if (actResult.DmgInfo.byDmgType != (byte)eDmgType.Dmg || actResult.DmgInfo.byCurHit != 0 || actResult.target == null || !actResult.target.ContEffect[(int)eContEff.ActiveSkillByStruck].IsActive() || actResult.actor == null)
             return;
 
         for (int i = 0; i < Def.UNIT_SKILL_CNT; i++) {
@@ -645,7 +645,7 @@ public partial class CUnit {
         float fDefaultCooltime = Skill[nSkillIdx].tbl.fCooltime;
         // Cooldown is reduced by a flat amount and a rate, but never below half the table value.
         // Example: 10s with add 2 and rate 0.5 gives 3, raised to 5.
-        float fAddCooltime = fDefaultCooltime - ContEffect[(int)eContEff.CooltimeRate].fAddValue - fDefaultCooltime * ContEffect[(int)eContEff.CooltimeRate].fMultiValue;
+        float fAddCooltime = fDefaultCooltime - ContEffect[(int)eContEff.ReduceCoolTime].fAddValue - fDefaultCooltime * ContEffect[(int)eContEff.ReduceCoolTime].fMultiValue;
         if (fAddCooltime < fDefaultCooltime * 0.5f)
             fAddCooltime = fDefaultCooltime * 0.5f;
 
@@ -689,8 +689,8 @@ public partial class CUnit {
                     m_nCurHealth += nDmg;
                 }
 
-                if (m_nCurHealth >= (int)Ability[(int)eAbility.HP])
-                    m_nCurHealth = (int)Ability[(int)eAbility.HP];
+                if (m_nCurHealth >= (int)Ability[(int)eAbility.Health_Max])
+                    m_nCurHealth = (int)Ability[(int)eAbility.Health_Max];
 
                 break;
 
@@ -708,8 +708,8 @@ public partial class CUnit {
                     m_nCurHealth += nDmg;
                 }
 
-                if ( m_nCurHealth >= ( int ) Ability[ (int ) eAbility.HP] )
-                    m_nCurHealth = ( int ) Ability[ (int ) eAbility.HP];
+                if ( m_nCurHealth >= ( int ) Ability[ (int ) eAbility.Health_Max] )
+                    m_nCurHealth = ( int ) Ability[ (int ) eAbility.Health_Max];
 
                 if (addHealth) {
                     CpDebug.Log("AddHealth");
@@ -764,7 +764,7 @@ public partial class CUnit {
 
                             // A passive fires once health falls below its fMultiValue fraction,
                             // e.g. 0.3 fires at 299 of 1000 HP.
-                            float fRate = (float)m_nCurHealth / (float)Ability[(int)eAbility.HP];
+                            float fRate = (float)m_nCurHealth / (float)Ability[(int)eAbility.Health_Max];
                             if (m_aPassive[i].aContEff[ii].fMultiValue <= fRate)
                                 continue;
 

@@ -568,8 +568,8 @@ public partial class CUnit
 		//----------------------------------------------------------------------------
 		float fPerfect_Basic =
 			fBasic 												+ 
-			info.aContEffect[ (int)eContEff.AtkDistRange ].fAddValue 	+ 
-			fBasic * info.aContEffect[ (int)eContEff.AtkDistRange ].fMultiValue;
+			info.aContEffect[ (int)eContEff.AttackDist ].fAddValue 	+ 
+			fBasic * info.aContEffect[ (int)eContEff.AttackDist ].fMultiValue;
 		
 		// The distance never falls below 1.
 		if ( fPerfect_Basic <= 1.0f )

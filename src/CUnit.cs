@@ -734,7 +734,7 @@ public partial class CUnit						///< 유닛 하나의 정보, 실제 Unity GameO
                 else
 				    ApplyShader(m_RimLight, Stage.GetShaderColor(Tbl));
             }
-			else if(ContEffect[( int )eContEff.Invincibility].IsActive())			// 무적일 경우 갑자기 색 바뀜. -> 보라색? 하늘색? 녹색?
+			else if(ContEffect[( int )eContEff.ImmuneDmg].IsActive())			// 무적일 경우 갑자기 색 바뀜. -> 보라색? 하늘색? 녹색?
 			{
 				// 투명	=> OneMinusDstAlpha - DstAlpha BLEND.
 				CpTweenCmd.AlphaFadeEnd(gameObject);

@@ -285,7 +285,7 @@ public class CUnitInfo {
 		int nLevel = data.aSkillLevel[nSkillIdx];
 
 		// 일반 스킬류 레벨 보정
-		if( aContEffect[(int)eContEff.AddSkillLv_Active].bActive && aSkill[nSkillIdx].tbl.type == eSkillType.Normal ) {
+		if( aContEffect[(int)eContEff.AddSkillLv_Active].bActive && aSkill[nSkillIdx].tbl.type == eSkillType.Active ) {
 			// Bonus values are truncated to int.
 			nLevel += (int)aContEffect[(int)eContEff.AddSkillLv_Active].fAddValue;
 		}

@@ -1047,7 +1047,7 @@ class ClientBattleSys
         if (actor != null && actor.Info != null && actor.Info.tbl != null)
         {
             // / 해당 종족에 방어버프.
-            if (target.ContEffect[79].bActive && actor.Tbl.classType == eClassType.Fighter)
+            if (target.ContEffect[79].bActive && actor.Tbl.classType == eClassType.Defencer)
             {
                 fDefAddValue = fDefAddValue + target.ContEffect[79].fAddValue;
                 fDefPctValue = fDefPctValue + target.ContEffect[79].fMultiValue;
@@ -1072,7 +1072,7 @@ class ClientBattleSys
             }
 
             // / 해당 속성에 방어버프.
-            if (target.ContEffect[83].bActive && actor.Info.attribute == eAttribute.Steel)
+            if (target.ContEffect[83].bActive && actor.Info.attribute == eAttribute.Tree)
             {
                 fDefAddValue = fDefAddValue + target.ContEffect[83].fAddValue;
                 fDefPctValue = fDefPctValue + target.ContEffect[83].fMultiValue;
@@ -1103,7 +1103,7 @@ class ClientBattleSys
             }
 
             // / 해당 유저,몬스터,자동전투. 방어버프.
-            if (target.ContEffect[88].bActive && actor.Tbl.unitDataType == eUnitDataType.User)
+            if (target.ContEffect[88].bActive && actor.Tbl.unitDataType == eUnitDataType.Human)
             {
                 fDefAddValue = fDefAddValue + target.ContEffect[88].fAddValue;
                 fDefPctValue = fDefPctValue + target.ContEffect[88].fMultiValue;
@@ -1176,7 +1176,7 @@ class ClientBattleSys
 
 
         // / 해당 종족일 경우 추가 데미지.
-        if (actor.ContEffect[30].bActive && target.Tbl.classType == eClassType.Fighter)
+        if (actor.ContEffect[30].bActive && target.Tbl.classType == eClassType.Defencer)
         {
             rDmg = rDmg + actor.ContEffect[30].fAddValue + fBaseDmg * actor.ContEffect[30].fMultiValue;
         }
@@ -1194,7 +1194,7 @@ class ClientBattleSys
         }
 
         // / 해당 속성일 경우 추가 데미지.
-        if (actor.ContEffect[49].bActive && target.Info.attribute == eAttribute.Steel)
+        if (actor.ContEffect[49].bActive && target.Info.attribute == eAttribute.Tree)
         {
             rDmg = rDmg + actor.ContEffect[49].fAddValue + fBaseDmg * actor.ContEffect[49].fMultiValue;
         }
@@ -1216,7 +1216,7 @@ class ClientBattleSys
         }
 
         // / 해당 타입일 경우 추가 데미지.
-        if (actor.ContEffect[66].bActive && target.Tbl.unitDataType == eUnitDataType.User)
+        if (actor.ContEffect[66].bActive && target.Tbl.unitDataType == eUnitDataType.Human)
         {
             rDmg = rDmg + actor.ContEffect[66].fAddValue + fBaseDmg * actor.ContEffect[66].fMultiValue;
         }
@@ -1875,7 +1875,7 @@ class ClientBattleSys
         dmgInfo.byHealType = (byte)eHealType.HpRes;                             // 부활 체력.
         // Resurrect heals a share of max HP; e.g. 0.3 + 0.05 × level 2 = 0.4 of 1000 HP gives 400.
         float fHealValue = actEff.fMultiValue + actEff.fIncrease * bySkillLv;   // 최대체력 대비 수치 %.
-        float fRes = target.Ability[(int)eAbility.HP] * fHealValue;
+        float fRes = target.Ability[(int)eAbility.Health_Max] * fHealValue;
 
 
         // / 다타 스킬일 경우.
@@ -2132,7 +2132,7 @@ class ClientBattleSys
 
         // The gauge change is sent in nDmg and overwrites, not adds to, earlier damage.
         dmgInfo.nDmg = (int)fAddValue;
-        dmgInfo.byDmgType = (byte)eDmgType.AddSpecGage;
+        dmgInfo.byDmgType = (byte)eDmgType.SpecialGage;
     }
 
 
@@ -2162,7 +2162,7 @@ class ClientBattleSys
         // 1.5 gives 1500.
         dmgInfo.nDmg = (int)(fAddValue * 1000f);
         dmgInfo.nLifeSteal = (int)(fMultiValue * 1000f);
-        dmgInfo.byDmgType = (byte)eDmgType.AddCoolTime;
+        dmgInfo.byDmgType = (byte)eDmgType.Cooltime;
     }
 
 

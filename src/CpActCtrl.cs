@@ -1700,14 +1700,13 @@ public partial class CpActCtrl : MonoBehaviour {
 					}
 					break;
 
-				case eHighlightType.PartyOne:
+				case eHighlightType.NormalSolo:
 					if (Stage.m_HighlightUnit == m_Unit)
 					{
 						Stage.ProcHighlight(eHighlight.Step_2, null, eHighlightType.Solo, 255);
 					}
 					break;
 
-				case eHighlightType.PartyMulti:
 				default:
 					if (m_Unit.UnitType == eUnitType.Ally)
 					{
@@ -1757,14 +1756,13 @@ public partial class CpActCtrl : MonoBehaviour {
 					}
 					break;
 
-				case eHighlightType.PartyOne:
+				case eHighlightType.NormalSolo:
 					if (Stage.m_HighlightUnit == m_Unit)
 					{
 						Stage.ProcHighlight(eHighlight.Step_2, null, eHighlightType.Solo, 255);
 					}
 					break;
 
-				case eHighlightType.PartyMulti:
 				default:
 					if (m_Unit.UnitType == eUnitType.Ally)
 					{

@@ -733,7 +733,7 @@ public class CpBullet : MonoBehaviour
                         {
                             Stage.ProcHighlight(eHighlight.End, null, eHighlightType.Solo);
                         }
-                        else if (Stage.m_eHighlightType == eHighlightType.ALL &&
+                        else if ((Stage.m_eHighlightType >= eHighlightType.Team_2 && Stage.m_eHighlightType <= eHighlightType.Team_5) &&
                             m_SkillTbl != null && Stage.m_byHighlightSkillIdx >= 0 && Stage.m_byHighlightSkillIdx < 7 &&
                             m_SkillTbl == m_Unit.Info.aSkill[Stage.m_byHighlightSkillIdx].tbl)
                         {

@@ -780,11 +780,11 @@ public class CpCameraCtrl : MonoBehaviour
         // The && binds tighter than ||, so any group highlight takes this branch regardless of the
         // unit type.
         if( Stage.m_Stage.tbl.StageType != eStageType.Tutorial && Stage.m_HighlightUnit.UnitType == eUnitType.Enemy ||
-            Stage.m_eHighlightType == eHighlightType.Group )
+            (Stage.m_eHighlightType >= eHighlightType.Team_2 && Stage.m_eHighlightType <= eHighlightType.Team_5) )
         {
-            // From the Battle style the rig glides back at 15 units per second. Otherwise it snaps
+            // From the Side_Near style the rig glides back at 15 units per second. Otherwise it snaps
             // first.
-            if( Stage.m_eBCamStyle_Normal == eBattleCameraStyle.Battle )
+            if( Stage.m_eBCamStyle_Normal == eBattleCameraStyle.Side_Near )
             {
                 MoveToPos( Stage.GetCamPos(), 15f, 0f );
             }
@@ -805,7 +805,7 @@ public class CpCameraCtrl : MonoBehaviour
         switch( GetHighlightUnitStyle( m_TargetUnit ) )
         {
         case eUnitHighlightStyle.CNT:
-            if( Stage.CurBCamStyle == eBattleCameraStyle.Battle )
+            if( Stage.CurBCamStyle == eBattleCameraStyle.Side_Near )
             {
                 MoveToPos( Stage.GetCamPos(), 15f, 0f );
             }

@@ -40,7 +40,7 @@ public class CpSceneObject : MonoBehaviour
 		Init();
 		Validate();
 
-		if(m_Type == eObjectType.EndlessBossCtrl)
+		if(m_Type == eObjectType.EndlessDungeon)
 		{
 			EndlessDungeon.CreateEndlessDungeonObject(this); 
 		}

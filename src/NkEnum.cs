@@ -961,6 +961,7 @@ public enum eContEff
     /// Class order matches eClassType. CNT ends the list with no blank line, so a new effect
     /// belongs just above it.
     /// </summary>
+    None = -1,
     AD,
     AP,
     ADDef,
@@ -1083,6 +1084,13 @@ public enum eContEff
     TargetRecoveryRateByHit,
     Resurrect,
     FirstTarget,
+    AD_01,
+    Sentinel,           // 청각우위
+    PetricFaction,      // 석화
+    NotAirborne,
+    SlowMove,
+    IronWall,
+    ReflectSkill_Target_Random,
     CNT
 }
 
@@ -1133,7 +1141,7 @@ public enum eDmgKind
 public enum eDmgType
 {
     /// <summary>
-    /// The first ten kinds take 0 to 9. SpecialGage and Cooltime are 10 and 11, and CNT is 12.
+    /// The first ten kinds take 0 to 9. SpecialGage, Cooltime and AbsoluteKill are 10 to 12, and CNT is 13.
     /// </summary>
     Dmg,
     Heal,
@@ -1148,6 +1156,7 @@ public enum eDmgType
 
     SpecialGage,
     Cooltime,
+    AbsoluteKill,
 
     CNT
 }

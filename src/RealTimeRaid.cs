@@ -47,9 +47,8 @@ public class RealTimeRaid
 					NETWORK.Net.Disconnect(LINE.BATTLE);
 				}
 
-				MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_RAID_STRING08"), MsgBox.DefaultTitle, eCmd.ToLobby,
-					eCmd.CloseMsgBox, MsgBox.DefaultAniShow, MsgBox.DefaultAniClose, MsgBox.DefaultBGM, MsgBox.DefaultSFX_Show, MsgBox.DefaultSFX_Close,
-					MsgBox.DefaultLangCnt, eGrade.CNT);
+				MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_RAID_STRING08"), "default", eCmd.ToLobby,
+					eCmd.CloseMsgBox);
 
 				yield return null;
 			}
@@ -111,9 +110,8 @@ public class RealTimeRaid
 		if (MsgBox.bShow == false)
 		{
 			//일반 메시지 박스 띄워주기
-			MsgBox.Open(eMsgBoxType.TwoButton, string.Format(KW.Get("STR_RAID_STRING07"), 20), MsgBox.DefaultTitle, eCmd.RD_ResetRealRaidCnt,
-					eCmd.CloseMsgBox, MsgBox.DefaultAniShow, MsgBox.DefaultAniClose, MsgBox.DefaultBGM, MsgBox.DefaultSFX_Show, MsgBox.DefaultSFX_Close,
-					MsgBox.DefaultLangCnt, eGrade.CNT);
+			MsgBox.Open(eMsgBoxType.TwoButton, string.Format(KW.Get("STR_RAID_STRING07"), 20), "default", eCmd.RD_ResetRealRaidCnt,
+					eCmd.CloseMsgBox);
 			return;    
 		}
 
@@ -121,9 +119,8 @@ public class RealTimeRaid
 		if (User.data.nGem < 20)
 		{
 			//보석이 부족합니다.
-			MsgBox.Open(eMsgBoxType.TwoButton, KW.Get("STR_REFRESHSTORE_11"), MsgBox.DefaultTitle, eCmd.OpenForceGemTab,
-					eCmd.CloseMsgBox, MsgBox.DefaultAniShow, MsgBox.DefaultAniClose, MsgBox.DefaultBGM, MsgBox.DefaultSFX_Show, MsgBox.DefaultSFX_Close,
-					MsgBox.DefaultLangCnt, eGrade.CNT);
+			MsgBox.Open(eMsgBoxType.TwoButton, KW.Get("STR_REFRESHSTORE_11"), "default", eCmd.OpenForceGemTab,
+					eCmd.CloseMsgBox);
 			return;
 		}
 
@@ -138,19 +135,16 @@ public class RealTimeRaid
 		if (User.data.byRealRaidCnt <= 0)
 		{
 			//일반 메시지 박스 띄워주기
-			MsgBox.Open(eMsgBoxType.TwoButton, string.Format(KW.Get("STR_RAID_STRING07"), 20), MsgBox.DefaultTitle, eCmd.RD_ResetRealRaidCnt,
-					eCmd.CloseMsgBox, MsgBox.DefaultAniShow, MsgBox.DefaultAniClose, MsgBox.DefaultBGM, MsgBox.DefaultSFX_Show, MsgBox.DefaultSFX_Close,
-					MsgBox.DefaultLangCnt, eGrade.CNT);
+			MsgBox.Open(eMsgBoxType.TwoButton, string.Format(KW.Get("STR_RAID_STRING07"), 20), "default", eCmd.RD_ResetRealRaidCnt,
+					eCmd.CloseMsgBox);
 			return;
 		}
 
 		// 결성 시 필요한 빈칸은 6칸
 		if (User.GetEmptyItemSlotCnt() < 6)
 		{
-			MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MESSAGE_27_30"), MsgBox.DefaultTitle, eCmd.CloseMsgBox
-				, eCmd.CloseMsgBox, MsgBox.DefaultAniShow, MsgBox.DefaultAniClose
-				, MsgBox.DefaultBGM, MsgBox.DefaultSFX_Show, MsgBox.DefaultSFX_Close
-				, MsgBox.DefaultLangCnt, eGrade.CNT);
+			MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MESSAGE_27_30"), "default", eCmd.CloseMsgBox
+				, eCmd.CloseMsgBox);
 			return;
 		}
 
@@ -392,9 +386,8 @@ public class RealTimeRaid
 			// AI and packet sending are stopped first, so no unit keeps acting or reporting once
 			// the dungeon has ended.
 			UpdateAISet(false);
-			MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_RAID_STRING08"), MsgBox.DefaultTitle, eCmd.ToLobby,
-				eCmd.CloseMsgBox, MsgBox.DefaultAniShow, MsgBox.DefaultAniClose, MsgBox.DefaultBGM, MsgBox.DefaultSFX_Show, MsgBox.DefaultSFX_Close,
-				MsgBox.DefaultLangCnt, eGrade.CNT);
+			MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_RAID_STRING08"), "default", eCmd.ToLobby,
+				eCmd.CloseMsgBox);
 		}
 		
 		NETWORK.Net.Disconnect(LINE.BATTLE);
@@ -444,7 +437,7 @@ public class RealTimeRaid
 			case eUnitType.Ally:
 				return (byte)unit.m_ePartyPos;
 			case eUnitType.Enemy:
-				return (byte)((int)ePartyPos.P_MAX + (int)unit.m_ePartyPos);
+				return (byte)((int)ePartyPos.CNT + (int)unit.m_ePartyPos);
 		}
 
 		return (byte.MaxValue);
@@ -455,11 +448,11 @@ public class RealTimeRaid
 	/// </summary>
 	public static CUnit GetUnitByIdx(byte byIdx)
 	{
-		if(byIdx >=0 && byIdx < (int)ePartyPos.P_MAX)
+		if(byIdx >=0 && byIdx < (int)ePartyPos.CNT)
 			return UnitMgr.GetAlly((ePartyPos)byIdx);
 
-		if (byIdx >=(int)ePartyPos.P_MAX && byIdx < (int)ePartyPos.P_MAX * 2)
-			return UnitMgr.GetEnemy((ePartyPos)(byIdx - (int)ePartyPos.P_MAX));
+		if (byIdx >=(int)ePartyPos.CNT && byIdx < (int)ePartyPos.CNT * 2)
+			return UnitMgr.GetEnemy((ePartyPos)(byIdx - (int)ePartyPos.CNT));
 
 		return null;
 	}

@@ -152,7 +152,7 @@ public class SkillSys {
 	}
 	
 	/// <summary>
-	/// Returns true when every effect in the HP_HEAL to CNT range equals the given type. Entries
+	/// Returns true when every effect in the AD to CNT range equals the given type. Entries
 	/// outside that range are skipped, so a skill with no effect in range also returns true. Only a
 	/// null table gives false.
 	/// </summary>
@@ -163,7 +163,7 @@ public class SkillSys {
 		
 		for( int i = 0; i < 3; ++i )
 		{
-			if( tbl.aContEffect[i].eEffect < eContEff.HP_HEAL || tbl.aContEffect[i].eEffect >= eContEff.CNT )
+			if( tbl.aContEffect[i].eEffect < eContEff.AD || tbl.aContEffect[i].eEffect >= eContEff.CNT )
 				continue;
 			
 			if( tbl.aContEffect[i].eEffect != type )

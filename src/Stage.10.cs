@@ -206,7 +206,7 @@ public partial class Stage
                         User.data.byEventDungeon[4] = recv.byEventDungeon_4;
                     }
 
-                    if (m_Stage.tbl.StageType == eStageType.Campaign)
+                    if (m_Stage.tbl.StageType == eStageType.Normal)
                     {
                         m_strAreaCode = User.CurArea.code;
                         WorldMap.m_clearStage = m_Stage;
@@ -972,9 +972,9 @@ public partial class Stage
             if (Unit.Tbl.unitDataType == eUnitDataType.Pet) continue;
             if (Unit.UnitType != eType) continue;
 
-            // Losing units still marked as in battle are killed here, their buffs cleared and the
+            // Losing units not yet dead are killed here, their buffs cleared and the
             // die animation forced.
-            if (Unit.UnitState == eUnitState.OnBattle)
+            if (Unit.UnitState != eUnitState.Die)
             {
                 Unit.ClearBuff(false);
 

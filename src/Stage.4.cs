@@ -518,7 +518,7 @@ public partial class Stage
 						}
 						// Exploring ends only when every ally is idle or dead and has no pending
 						// move delay; one ally still moving keeps it running.
-						if (allyAt1.UnitState != eUnitState.Die && allyAt1.UnitState != eUnitState.Idle || allyAt1.ActCtrl.m_fMoveDelayTime != 0f)
+						if (allyAt1.UnitState != eUnitState.Die && allyAt1.UnitState != eUnitState.Stand || allyAt1.ActCtrl.m_fMoveDelayTime != 0f)
 						{
 							flag = false;
 							break;

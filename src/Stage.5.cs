@@ -968,7 +968,7 @@ public partial class Stage
 					if (cEnemy.Tbl.Code == cAlly.Tbl.EventLineCode)
 					{
 						if (cAlly.Tbl.aStartEvent[(int)Main.m_eLanguage] != string.Empty && cAlly.Tbl.aStartEvent[(int)Main.m_eLanguage] != "-1" &&
-							cAlly.Tbl.aStartTarget[(int)Main.m_eLanguage] != string.Empty && cAlly.Tbl.aStartTarget[(int)Main.m_eLanguage] != "-1" && Main.m_eLanguage == eLanguage.KOREAN)
+							cAlly.Tbl.aStartTarget[(int)Main.m_eLanguage] != string.Empty && cAlly.Tbl.aStartTarget[(int)Main.m_eLanguage] != "-1" && Main.m_eLanguage == eLanguage.KR)
 						{
 							cAlly.m_HeadInfo.ProcMent(cAlly.Tbl.aStartEvent[(int)Main.m_eLanguage], 0.5f);
 							cEnemy.m_HeadInfo.ProcMent(cAlly.Tbl.aStartTarget[(int)Main.m_eLanguage], 0.8f);
@@ -979,7 +979,7 @@ public partial class Stage
 					}
 				}
 
-				if (fRegenWaitTime1 == 0 && m_Stage.CurProcCnt == 1 && cAlly.Tbl.aBattleStart[(int)Main.m_eLanguage] != string.Empty && cAlly.Tbl.aBattleStart[(int)Main.m_eLanguage] != "-1" && Main.m_eLanguage == eLanguage.KOREAN)
+				if (fRegenWaitTime1 == 0 && m_Stage.CurProcCnt == 1 && cAlly.Tbl.aBattleStart[(int)Main.m_eLanguage] != string.Empty && cAlly.Tbl.aBattleStart[(int)Main.m_eLanguage] != "-1" && Main.m_eLanguage == eLanguage.KR)
 				{
 					cAlly.m_HeadInfo.ProcMent(cAlly.Tbl.aBattleStart[(int)Main.m_eLanguage]);
 

@@ -12,7 +12,7 @@ public partial class Stage
   {
     switch (Stage.m_eStep)
     {
-      case Stage.eStep.Enter:
+      case eStep.Enter:
         CUnit unitAt1;
         int unitCnt = UnitMgr.GetUnitCnt();
         for (int index = 0; index < unitCnt; ++index)
@@ -36,7 +36,7 @@ public partial class Stage
               if (allyAt.m_bLeader)
               {
                 flag = true;
-                if (Main.m_eLanguage == eLanguage.Korean)
+                if (Main.m_eLanguage == eLanguage.KR)
                   SoundMgr.PlayGameEffectSound(allyAt.Tbl.BattleWinSound, 0.0f, 1f, -1f, eLoadType.AssetBundle);
               }
             }
@@ -67,7 +67,7 @@ public partial class Stage
             CUnit allyAt = UnitMgr.GetAllyAt(index);
             if (allyAt != null && allyAt.m_bLeader)
             {
-              if (Main.m_eLanguage == eLanguage.Korean)
+              if (Main.m_eLanguage == eLanguage.KR)
                 SoundMgr.PlayGameEffectSound(allyAt.Tbl.BattleDefeatSound, 0.0f, 1f, -1f, eLoadType.AssetBundle);
               break;
             }
@@ -91,7 +91,7 @@ public partial class Stage
         // s more after an endless-dungeon boss (so 4.8 s in all) for its death effect.
         Stage.m_fStateDelayTime = Stage.m_Result.byWin == (byte) 0 ? Time.time : Time.time + 1.8f + num1;
         Stage.m_nSubStep = 0;
-        Stage.m_eStep = Stage.eStep.Idle;
+        Stage.m_eStep = eStep.Idle;
         // The clear-event tutorial starts only when the stored PlayerPrefs flag for this event and
         // player is not "1", and only after a win outside the endless dungeon.
         if (!PlayerPrefs.HasKey(Stage.m_Stage.tbl.strClearEvent + User.PlayerPrefsID) || PlayerPrefs.GetString(Stage.m_Stage.tbl.strClearEvent + User.PlayerPrefsID) != "1")
@@ -104,7 +104,7 @@ public partial class Stage
           break;
         }
         break;
-      case Stage.eStep.Idle:
+      case eStep.Idle:
         // While a quest dialogue is on screen, the delay deadline moves forward each frame, so the
         // wait before rewards is paused rather than used up.
         if (CpUI_QuestMent.IsShow())
@@ -187,9 +187,9 @@ public partial class Stage
           break;
         ++Stage.m_nSubStep;
         break;
-      case Stage.eStep.Exit:
+      case eStep.Exit:
         Stage.m_eState = Stage.m_eNextState;
-        Stage.m_eStep = Stage.eStep.Enter;
+        Stage.m_eStep = eStep.Enter;
         break;
     }
   }
@@ -201,20 +201,20 @@ public partial class Stage
   {
     switch (Stage.m_eStep)
     {
-      case Stage.eStep.Enter:
+      case eStep.Enter:
         Stage.m_fStageClearDelayTime = Time.time + 1f;
         Stage.ProcMissionClear();
         Stage.ProcExplorer();
-        Stage.m_eStep = Stage.eStep.Idle;
+        Stage.m_eStep = eStep.Idle;
         break;
-      case Stage.eStep.Idle:
+      case eStep.Idle:
         if ((double) Stage.m_fStageClearDelayTime >= (double) Time.time)
           break;
         Stage.ProcChangeState(Stage.eState.End);
         break;
-      case Stage.eStep.Exit:
+      case eStep.Exit:
         Stage.m_eState = Stage.m_eNextState;
-        Stage.m_eStep = Stage.eStep.Enter;
+        Stage.m_eStep = eStep.Enter;
         break;
     }
   }
@@ -223,12 +223,12 @@ public partial class Stage
   {
     switch (Stage.m_eStep)
     {
-      case Stage.eStep.Enter:
-        Stage.m_eStep = Stage.eStep.Idle;
+      case eStep.Enter:
+        Stage.m_eStep = eStep.Idle;
         break;
-      case Stage.eStep.Exit:
+      case eStep.Exit:
         Stage.m_eState = Stage.m_eNextState;
-        Stage.m_eStep = Stage.eStep.Enter;
+        Stage.m_eStep = eStep.Enter;
         break;
     }
   }
@@ -252,7 +252,7 @@ public partial class Stage
   /// </summary>
   public static void ProcChangeState(Stage.eState state)
   {
-    Stage.m_eStep = Stage.eStep.Exit;
+    Stage.m_eStep = eStep.Exit;
     Stage.m_eNextState = state;
   }
 

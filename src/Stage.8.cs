@@ -465,8 +465,6 @@ public partial class Stage
 			return new Color(1f, 1f, 1f, 0.5f);
 		case eAttribute.Earth:
 			return new Color(0.7843137f, 0.7843137f, 0.196078435f, 0.5f);
-		case eAttribute.Neutrality:
-			return new Color(0.345098048f, 0.345098048f, 0.345098048f, 1f);
 		}
 		return new Color(0.345098048f, 0.345098048f, 0.345098048f, 1f);
 	}
@@ -841,7 +839,7 @@ public partial class Stage
 			case eSkillTarget.Ally:
 				if (unit.UnitType == eUnitType.Ally)
 				{
-					if (eSkillRange.Single == skillTbl.range || eSkillRange.Melee == skillTbl.range)
+					if (eSkillRange.One == skillTbl.range || eSkillRange.Front == skillTbl.range)
 						m_SkillReserve.targetList.Add(unit);
 					else
 						m_SkillReserve.targetList.Add(unit);
@@ -857,7 +855,7 @@ public partial class Stage
 
 				if (unit.UnitType == eUnitType.Enemy)
 				{
-					if (eSkillRange.Single == skillTbl.range || eSkillRange.Melee == skillTbl.range)
+					if (eSkillRange.One == skillTbl.range || eSkillRange.Front == skillTbl.range)
 						m_SkillReserve.targetList.Add(unit);
 					else
 						m_SkillReserve.targetList.Add(unit);

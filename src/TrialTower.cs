@@ -368,7 +368,7 @@ public class TrialTower
                         if (aUnits[slot] == null)
                             continue;
                         // For class, values 0 to 3 exclude that class. Values 4 to 7 require every
-                        // unit to be Normal, Attacker, Supporter or Mage.
+                        // unit to be Defencer, Attacker, Supporter or Mage.
                         if (tbl.aEventRate[i] < 4 ) //  경험치형
                         {
                             if (tbl.aEventRate[i] == (int)aUnits[slot].tbl.classType)
@@ -378,7 +378,7 @@ public class TrialTower
                         }
                         else
                         {
-                            if (tbl.aEventRate[i] == 4 && aUnits[slot].tbl.classType != eClassType.Normal)
+                            if (tbl.aEventRate[i] == 4 && aUnits[slot].tbl.classType != eClassType.Defencer)
                                 return false ;
                             if (tbl.aEventRate[i] == 5 && aUnits[slot].tbl.classType != eClassType.Attacker)
                                 return false;
@@ -482,7 +482,7 @@ public class TrialTower
                         }
                         else
                         {
-                            if (Stage.m_Stage.tbl.aEventRate[i] == 4 && unit.tbl.classType != eClassType.Normal)
+                            if (Stage.m_Stage.tbl.aEventRate[i] == 4 && unit.tbl.classType != eClassType.Defencer)
                                 return false;
                             if (Stage.m_Stage.tbl.aEventRate[i] == 5 && unit.tbl.classType != eClassType.Attacker)
                                 return false;

@@ -62,7 +62,7 @@ public class WantedSys
 		// Set even on failure, so a failed fetch is not retried until the screen is closed.
 		m_bReceivedWanted = true;
 
-		if (recv.nResult != (int)NET_RESULT.SUCCESS)
+		if (recv.nResult != (int)NET_RESULT.RES_SUCCESS)
 		{
 			return;
 		}
@@ -83,7 +83,7 @@ public class WantedSys
 
 	public static void RecvWantedCntResetRes(ref WANTED_COUNT_RESET_RES_S_TO_C recv)
 	{
-		if (recv.nResult != (int)NET_RESULT.SUCCESS)
+		if (recv.nResult != (int)NET_RESULT.RES_SUCCESS)
 		{
 			return;
 		}
@@ -104,9 +104,8 @@ public class WantedSys
 		{
 			// The price grows with each reset: with byWantedResetCnt 2 it is 100 * 3 = 300 gems.
 			string msg = string.Format(KW.Get("STR_MSG_BATTLEARENA_01"), 100 * (User.data.byWantedResetCnt + 1));
-			MsgBox.Open(eMsgBoxType.TwoButton, msg, MsgBox.DefaultTitle, eCmd.WT_InitRemainCnt,
-				eCmd.CloseMsgBox, MsgBox.DefaultAniShow, MsgBox.DefaultAniClose, MsgBox.DefaultBGM, MsgBox.DefaultSFX_Show, MsgBox.DefaultSFX_Close,
-				MsgBox.DefaultLangCnt, eGrade.CNT);
+			MsgBox.Open(eMsgBoxType.TwoButton, msg, "default", eCmd.WT_InitRemainCnt,
+				eCmd.CloseMsgBox);
 			return;
 		}
 
@@ -161,9 +160,8 @@ public class WantedSys
 
 		if (bTimeCheck)
 		{
-			MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MESSAGE_88"), MsgBox.DefaultTitle, eCmd.CloseMsgBox,
-			eCmd.CloseMsgBox, MsgBox.DefaultAniShow, MsgBox.DefaultAniClose, MsgBox.DefaultBGM, MsgBox.DefaultSFX_Show, MsgBox.DefaultSFX_Close,
-			MsgBox.DefaultLangCnt, eGrade.CNT);
+			MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MESSAGE_88"), "default", eCmd.CloseMsgBox,
+			eCmd.CloseMsgBox);
 			return;
 		}
 
@@ -189,9 +187,8 @@ public class WantedSys
 		// confirmation here.
 		if (User.data.nGem < (100 * (User.data.byWantedResetCnt + 1)))
 		{
-			MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MESSAGE_27_6"), MsgBox.DefaultTitle, eCmd.CloseMsgBox,
-			eCmd.CloseMsgBox, MsgBox.DefaultAniShow, MsgBox.DefaultAniClose, MsgBox.DefaultBGM, MsgBox.DefaultSFX_Show, MsgBox.DefaultSFX_Close,
-			MsgBox.DefaultLangCnt, eGrade.CNT);
+			MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MESSAGE_27_6"), "default", eCmd.CloseMsgBox,
+			eCmd.CloseMsgBox);
 			return;
 		}
 
@@ -199,9 +196,8 @@ public class WantedSys
 		if (MsgBox.bShow == false)
 		{
 			string msg = string.Format(KW.Get("STR_MSG_BATTLEARENA_01"), 100 * (User.data.byWantedResetCnt + 1));
-			MsgBox.Open(eMsgBoxType.TwoButton, msg, MsgBox.DefaultTitle, eCmd.WT_InitRemainCnt,
-				eCmd.CloseMsgBox, MsgBox.DefaultAniShow, MsgBox.DefaultAniClose, MsgBox.DefaultBGM, MsgBox.DefaultSFX_Show, MsgBox.DefaultSFX_Close,
-				MsgBox.DefaultLangCnt, eGrade.CNT);
+			MsgBox.Open(eMsgBoxType.TwoButton, msg, "default", eCmd.WT_InitRemainCnt,
+				eCmd.CloseMsgBox);
 			return;
 		}
 
@@ -214,9 +210,8 @@ public class WantedSys
 		if (User.data.byWantedCnt <= 0)
 		{
 			string msg = string.Format(KW.Get("STR_MSG_BATTLEARENA_01"), 100 * (User.data.byWantedResetCnt + 1));
-			MsgBox.Open(eMsgBoxType.TwoButton, msg, MsgBox.DefaultTitle, eCmd.WT_InitRemainCnt,
-				eCmd.CloseMsgBox, MsgBox.DefaultAniShow, MsgBox.DefaultAniClose, MsgBox.DefaultBGM, MsgBox.DefaultSFX_Show, MsgBox.DefaultSFX_Close,
-				MsgBox.DefaultLangCnt, eGrade.CNT);
+			MsgBox.Open(eMsgBoxType.TwoButton, msg, "default", eCmd.WT_InitRemainCnt,
+				eCmd.CloseMsgBox);
 			return;
 		}
 

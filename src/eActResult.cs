@@ -8,4 +8,5 @@ public enum eActResult
 	Fail = 1,
 	InvalidTarget = 2,
 	CantAttackFlyType = 3,
+	eDead = 4,
 }
