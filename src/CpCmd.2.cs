@@ -1,5 +1,5 @@
 // 입력되는 명령어 체크
-public class CpCmd : IgnoreTimeScale
+public partial class CpCmd : IgnoreTimeScale
 {
 	/// <summary>
 	/// Turns a command name sent by a button or menu into its eCmd value. The match is exact and

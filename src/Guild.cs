@@ -662,7 +662,7 @@ public class Guild {
         // sees only that message.
         if (data.nGuildPoint > myInfo.nGuildPoint)   // 명예가 부족하면.
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILD82"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILD82"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
@@ -678,7 +678,7 @@ public class Guild {
         {
             if (data != null)
             {
-                MsgBox.Open(eMsgBoxType.GuildStore, KW.Get("STR_MESSAGE_27_16"), data.Name[(int)Main.m_eLanguage], CmdMessage.eCmd.UseStore, CmdMessage.eCmd.CloseMsgBox, "default", "default", "default", (int)data.fValue, -1, data.IconCode);
+                MsgBox.Open(eMsgBoxType.GuildStore, KW.Get("STR_MESSAGE_27_16"), data.Name[(int)Main.m_eLanguage], eCmd.UseStore, eCmd.CloseMsgBox, "default", "default", "default", (int)data.fValue, -1, data.IconCode);
                 return;
             }
         }
@@ -749,12 +749,12 @@ public class Guild {
             if (recv.nResult == (int)NET_RESULT.RES_GUILD_CREATE_SUCCESS)
             {
                 User.data.nMoney = recv.nMoney;
-                MsgBox.Open(eMsgBoxType.OneButton, string.Format(KW.Get("STR_MSG_GUILD44"), m_Guild.szName), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);   // 길드 설립 완료 메세지
+                MsgBox.Open(eMsgBoxType.OneButton, string.Format(KW.Get("STR_MSG_GUILD44"), m_Guild.szName), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);   // 길드 설립 완료 메세지
             }
 
             if ( recv.nResult == (int)NET_RESULT.RES_GUILD_INFO_SUCCESS )
             {
-                MsgBox.Open(eMsgBoxType.OneButton, string.Format(KW.Get("STR_MSG_GUILD41"), m_Guild.szName), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);   // 길드 접속 완료 메세지
+                MsgBox.Open(eMsgBoxType.OneButton, string.Format(KW.Get("STR_MSG_GUILD41"), m_Guild.szName), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);   // 길드 접속 완료 메세지
             }
 
             // Only a successful create or info reply stores the guild channel and name on the user
@@ -880,7 +880,7 @@ public class Guild {
                         }
                     }
                     
-                    MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD37"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+                    MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD37"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
                 }
                 break;
             case NET_RESULT.RES_GUILD_JOIN_FAILED_MEMBER_MAX:
@@ -893,7 +893,7 @@ public class Guild {
                         }
                     }
 
-                    MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD45"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+                    MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD45"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
                 }
                 break;
             case NET_RESULT.RES_GUILD_JOIN_MORE_TIME:
@@ -905,11 +905,11 @@ public class Guild {
 
                     if (L < 1)
                     {
-                        MsgBox.Open(eMsgBoxType.OneButton, string.Format(KW.Get("STR_MSG_GUILD61"), 1), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+                        MsgBox.Open(eMsgBoxType.OneButton, string.Format(KW.Get("STR_MSG_GUILD61"), 1), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
                     }
                     else
                     {
-                        MsgBox.Open(eMsgBoxType.OneButton, string.Format(KW.Get("STR_MSG_GUILD61"), (int)L), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+                        MsgBox.Open(eMsgBoxType.OneButton, string.Format(KW.Get("STR_MSG_GUILD61"), (int)L), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
                     }
                 }
                 break;
@@ -1039,7 +1039,7 @@ public class Guild {
                 break;
             case NET_RESULT.RES_GUILD_SECEDE_FAILED:
                 {
-                    MsgBox.Open(eMsgBoxType.TwoButton, KW.Get("STR_MSG_GUILD21"), "default", CmdMessage.eCmd.GD_Secede, CmdMessage.eCmd.CloseMsgBox);
+                    MsgBox.Open(eMsgBoxType.TwoButton, KW.Get("STR_MSG_GUILD21"), "default", eCmd.GD_Secede, eCmd.CloseMsgBox);
                 }
                 break;
         }
@@ -1245,7 +1245,7 @@ public class Guild {
             nValue = 0;
         }
 
-        MsgBox.Open(eMsgBoxType.OneButton, string.Format(KW.Get("STR_MSG_GUILD55"), nValue), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+        MsgBox.Open(eMsgBoxType.OneButton, string.Format(KW.Get("STR_MSG_GUILD55"), nValue), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
     }
 
     public static void RecvGuildContribute(ref GUILD_CONTRIBUTE_RES_S_TO_C recv)
@@ -1267,13 +1267,13 @@ public class Guild {
         switch (recv.byContributeGrade)
         {
             case (int)eGuildContribute.Low:
-                MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD52"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+                MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD52"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
                 break;
             case (int)eGuildContribute.Normal:
-                MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD53"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+                MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD53"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
                 break;
             case (int)eGuildContribute.High:
-                MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD54"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+                MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD54"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
                 break;
         }
     }
@@ -1348,7 +1348,7 @@ public class Guild {
 // 레벨 업.
     public static void RecvGuildLvUp(ref GUILD_LV_UP_RES_S_TO_C recv)
     {
-        MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD63"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+        MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD63"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
 
         m_Guild.nLv = recv.nLv;
         m_Guild.nExp = recv.nExp;
@@ -1696,13 +1696,13 @@ public class Guild {
                 StartGuildWar();   
                 break;
             case NET_RESULT.RES_GUILD_WAR_ENEMY_MORE_HP:
-                MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILDWAR_MSG09"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+                MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILDWAR_MSG09"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
                 break;
             case NET_RESULT.RES_GUILD_WAR_ENEMY_BATTLE:
-                MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILDWAR_MSG09"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+                MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILDWAR_MSG09"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
                 break;
             case NET_RESULT.RES_GUILD_WAR_ENEMY_CHECK_FAILED:
-                MsgBox.Open(eMsgBoxType.OneButton, "데이터 요청 실패 .", "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+                MsgBox.Open(eMsgBoxType.OneButton, "데이터 요청 실패 .", "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
                 break;
         }
     }
@@ -1790,13 +1790,13 @@ public class Guild {
 
         if (User.data.m_szAskGuildName != string.Empty)     // 가입신청한 길드가 있으면.
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD30"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD30"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
         if (m_CpUI_Guild.m_InputGuildName.text == string.Empty)
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD28"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD28"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
@@ -1804,13 +1804,13 @@ public class Guild {
         // sets the final money.
         if (User.data.byLevel < 10)
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD43"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD43"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
         if (User.data.nMoney < 100000)      // 10만 골드
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD42"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD42"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
@@ -1819,7 +1819,7 @@ public class Guild {
         {
             if (Regex.IsMatch(m_CpUI_Guild.m_InputGuildName.text, SlangTbl.GetData((ushort)i).strID, RegexOptions.IgnoreCase))
             {
-                MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD28"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+                MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD28"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
                 m_CpUI_Guild.m_InputGuildName.text = string.Empty;
                 return;
             }
@@ -1830,7 +1830,7 @@ public class Guild {
         {
             if (Regex.IsMatch(m_CpUI_Guild.m_InputGuildInfo.text, SlangTbl.GetData((ushort)i).strID, RegexOptions.IgnoreCase))
             {
-                MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD38"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+                MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD38"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
                 m_CpUI_Guild.m_InputGuildInfo.text = string.Empty;
                 return;
             }
@@ -1863,7 +1863,7 @@ public class Guild {
 
         if (m_CpUI_Guild.m_InputFindGuild.text == string.Empty)     // 길드 이름 입력.
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("HT_FRIEND_7_13"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("HT_FRIEND_7_13"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
@@ -1933,7 +1933,7 @@ public class Guild {
 
         if (User.data.m_szAskGuildName != string.Empty)     // 길드 중복 신청
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD30"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD30"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
         
@@ -1952,7 +1952,7 @@ public class Guild {
 
         if (User.data.m_szAskGuildName != string.Empty)     // 길드 중복 신청
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD30"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD30"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
         
@@ -1990,7 +1990,7 @@ public class Guild {
 
         if (GetGuildGrade() != eGuildGrade.eGD_Master)
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD31"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD31"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
@@ -2032,14 +2032,14 @@ public class Guild {
 
         if (GetGuildGrade() != eGuildGrade.eGD_Master && GetGuildGrade() != eGuildGrade.eGD_ViceMaster)
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD31"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD31"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
         // Acceptance is refused once the stored member count reaches MAX_GUILD.
         if (m_Guild.nMemberCnt >= GameDefine.MAX_GUILD)
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD39"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD39"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
@@ -2060,7 +2060,7 @@ public class Guild {
 
         if (GetGuildGrade() != eGuildGrade.eGD_Master && GetGuildGrade() != eGuildGrade.eGD_ViceMaster)
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD31"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD31"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
@@ -2087,14 +2087,14 @@ public class Guild {
             // request is refused here.
             if (m_MemberList.Count > 1 )
             {
-                MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD21"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+                MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD21"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
                 return;
             }
             
             // A master may not leave while a war is asked or being fought.
             if (m_Guild.byWarState != (byte)eGuildWarState.Normal)
             {
-                MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILDWAR_MSG11"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+                MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILDWAR_MSG11"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
                 return;
             }
 
@@ -2102,7 +2102,7 @@ public class Guild {
             // command re-enters while the box is shown and falls through to the send.
             if (MsgBox.bShow == false)
             {
-                MsgBox.Open(eMsgBoxType.TwoButton, KW.Get("STR_MSG_GUILD19"), "default", CmdMessage.eCmd.GD_Secede, CmdMessage.eCmd.CloseMsgBox);
+                MsgBox.Open(eMsgBoxType.TwoButton, KW.Get("STR_MSG_GUILD19"), "default", eCmd.GD_Secede, eCmd.CloseMsgBox);
                 return;
             }
         }
@@ -2110,7 +2110,7 @@ public class Guild {
         {
             if (MsgBox.bShow == false)
             {
-                MsgBox.Open(eMsgBoxType.TwoButton, KW.Get("STR_MSG_GUILD40"), "default", CmdMessage.eCmd.GD_Secede, CmdMessage.eCmd.CloseMsgBox);
+                MsgBox.Open(eMsgBoxType.TwoButton, KW.Get("STR_MSG_GUILD40"), "default", eCmd.GD_Secede, eCmd.CloseMsgBox);
                 return;
             }
         }
@@ -2131,7 +2131,7 @@ public class Guild {
 
         if (GetGuildGrade() != eGuildGrade.eGD_Master && GetGuildGrade() != eGuildGrade.eGD_ViceMaster)
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD31"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD31"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
@@ -2144,13 +2144,13 @@ public class Guild {
             // test picks the packet type below, so both branches must stay in step.
             if (CpUI_Guild_Manager.m_byLetterState == 0)
             {
-                MsgBox.Open(eMsgBoxType.Input, KW.Get("STR_MSG_GUILD25"), "default", CmdMessage.eCmd.GD_NoticeChange, CmdMessage.eCmd.CloseMsgBox);
+                MsgBox.Open(eMsgBoxType.Input, KW.Get("STR_MSG_GUILD25"), "default", eCmd.GD_NoticeChange, eCmd.CloseMsgBox);
                 MsgBox.Input.defaultText = m_Guild.szNotice;
                 MsgBox.Input.maxChars = 30;             // TEXT 길이 30글자 고정.
             }
             else
             {
-                MsgBox.Open(eMsgBoxType.Input, KW.Get("STR_MSG_GUILD24"), "default", CmdMessage.eCmd.GD_NoticeChange, CmdMessage.eCmd.CloseMsgBox);
+                MsgBox.Open(eMsgBoxType.Input, KW.Get("STR_MSG_GUILD24"), "default", eCmd.GD_NoticeChange, eCmd.CloseMsgBox);
                 MsgBox.Input.defaultText = m_Guild.szIntroduce;
                 MsgBox.Input.maxChars = 30;             // TEXT 길이 30글자 고정.
             }
@@ -2165,7 +2165,7 @@ public class Guild {
         {
             if (Regex.IsMatch(MsgBox.Input.text, SlangTbl.GetData((ushort)i).strID, RegexOptions.IgnoreCase))
             {
-                MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD38"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+                MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD38"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
                 MsgBox.Input.text = string.Empty;
                 return;
             }
@@ -2194,7 +2194,7 @@ public class Guild {
     {
         if (GetGuildGrade() != eGuildGrade.eGD_Master)
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD31"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD31"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
@@ -2218,13 +2218,13 @@ public class Guild {
     {
         if (GetGuildGrade() != eGuildGrade.eGD_Master)
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD31"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD31"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
         if (m_Guild.byWarState != (byte)eGuildWarState.Normal)
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILDWAR_MSG10"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILDWAR_MSG10"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
@@ -2246,7 +2246,7 @@ public class Guild {
         if (m_CpUI_Guild_Manager == null)
             return;
 
-        CpUI_HelpMsgBox.Show(true, (int)eHelpBox.GuildContribute, 0);
+        CpUI_HelpMsgBox.Show(true, (int)CpUI_HelpMsgBox.eHelpMsgState.GuildContribute, 0);
     }
 
 // 기부하기.
@@ -2261,21 +2261,21 @@ public class Guild {
                 // Low donation needs 50000 gold, Normal 100000 gold, High 150 gems.
                 if (User.data.nMoney < 50000)
                 {
-                    MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD56"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+                    MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD56"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
                     return;
                 }
                 break;
             case (int)eGuildContribute.Normal:
                 if (User.data.nMoney < 100000)
                 {
-                    MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD56"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+                    MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD56"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
                     return;
                 }
                 break;
             case (int)eGuildContribute.High:
                 if (User.data.nGem < 150)
                 {
-                    MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD56"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+                    MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD56"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
                     return;
                 }
                 break;
@@ -2287,7 +2287,7 @@ public class Guild {
             // Only one donation is allowed per member while byContribute is 1 or more.
             if (info.byContribute >= 1)
             {
-                MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD50"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+                MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD50"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
                 return;
             }
         }
@@ -2311,7 +2311,7 @@ public class Guild {
         if (m_CpUI_Guild_Manager == null)
             return;
 
-        CpUI_HelpMsgBox.Show(true, (int)eHelpBox.GuildAttend, 0);
+        CpUI_HelpMsgBox.Show(true, (int)CpUI_HelpMsgBox.eHelpMsgState.GuildAttend, 0);
     }
 // attend
     public static void SendAttendReward()
@@ -2322,7 +2322,7 @@ public class Guild {
         // A zero previous attendance count means there is no reward to claim.
         if (m_Guild.wBeforeAttend == 0 )
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD51"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD51"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
@@ -2331,7 +2331,7 @@ public class Guild {
         {
             if (info.byAttendReward == (int)eGuildReward.Done)
             {
-                MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD49"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+                MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD49"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
                 return;
             }
         }
@@ -2357,7 +2357,7 @@ public class Guild {
         {
             if (info.byAttend == (int)eGuildAttend.Done)
             {
-                MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD48"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+                MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD48"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
                 return;
             }
         }
@@ -2386,20 +2386,20 @@ public class Guild {
 
         if (GetGuildGrade() != eGuildGrade.eGD_Master && GetGuildGrade() != eGuildGrade.eGD_ViceMaster)
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD31"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD31"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
         if (m_Guild.byWarState == (int)eGuildWarState.Ask)
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILDWAR_MSG01"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILDWAR_MSG01"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
         // Matching needs at least five members.
         if (m_MemberList.Count < 5)
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILD79"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILD79"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
@@ -2426,7 +2426,7 @@ public class Guild {
 
         if (GetGuildGrade() != eGuildGrade.eGD_Master)
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD31"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD31"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
@@ -2435,13 +2435,13 @@ public class Guild {
         // refuses a reset at 8 points.
         if (m_Guild.bySkillPoint == (m_Guild.nLv * GameDefine.GUILD_SKILL_RATE))       // 길드 스킬 포인트가 초기화 해야할 포인트와 같으면.
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD64"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD64"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
         if (m_Guild.nPoint < GameDefine.GUILD_SKILL_RESET_POINT)     // 길드 점수.
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD59"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD59"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
@@ -2449,7 +2449,7 @@ public class Guild {
         // then sends.
         if (!MsgBox.bShow)
         {
-            MsgBox.Open(eMsgBoxType.TwoButton, string.Format(KW.Get("STR_MSG_GUILD57"), (int)GameDefine.GUILD_SKILL_RESET_POINT), KW.Get("STR_GUILD67"), CmdMessage.eCmd.GD_Skill_Reset, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.TwoButton, string.Format(KW.Get("STR_MSG_GUILD57"), (int)GameDefine.GUILD_SKILL_RESET_POINT), KW.Get("STR_GUILD67"), eCmd.GD_Skill_Reset, eCmd.CloseMsgBox);
             return;
         }
 
@@ -2472,13 +2472,13 @@ public class Guild {
 
         if (GetGuildGrade() != eGuildGrade.eGD_Master)
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD31"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD31"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
         if (m_Guild.bySkillPoint < 1)
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD58"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD58"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
@@ -2488,7 +2488,7 @@ public class Guild {
         int nValue1 = m_CpUI_Guild_Skill.m_aInfoSkill[nValue].m_data.nSkillUpGold + (int)(m_CpUI_Guild_Skill.m_aInfoSkill[nValue].m_data.fSkillUpGoldAdjust * m_Guild.aSkill[m_CpUI_Guild_Skill.m_aInfoSkill[nValue].m_nIdex]);
         if (m_Guild.nPoint < nValue1)     // 길드 점수.
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD59"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD59"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
@@ -2496,7 +2496,7 @@ public class Guild {
         // refused.
         if (m_Guild.aSkill[m_CpUI_Guild_Skill.m_aInfoSkill[nValue].m_nIdex] >= m_Guild.nLv)
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILD76"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILD76"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
@@ -2525,7 +2525,7 @@ public class Guild {
 
         if (GetGuildGrade() != eGuildGrade.eGD_Master)
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD31"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD31"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
@@ -2535,7 +2535,7 @@ public class Guild {
 
         if (data.nGuildExp > m_Guild.nExp)
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD60"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MSG_GUILD60"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
@@ -2579,7 +2579,7 @@ public class Guild {
 
         if (User.data.nGem < GameDefine.GUILD_RAID_INIT_RAID_CNT_GEM)
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MESSAGE_27_35"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_MESSAGE_27_35"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
@@ -2640,7 +2640,7 @@ public class Guild {
     {
         if ( GetWarTime() == false )
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILD84"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILD84"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
@@ -2648,13 +2648,13 @@ public class Guild {
         // Five empty expert guild party slots mean no unit is set, and the request is refused.
         for (int i = 0; i < 5; i++)
         {
-            if ( User.aParty[(int)eParty.Guild][(int)CpUI_ExplorerEx.eSub.eSub_Expert][i].unit == null )
+            if ( User.aParty[(int)eParty.GuildWar][(int)CpUI_ExplorerEx.eSub.eSub_Expert][i].unit == null )
                 ++nFlag;
         }
 
         if ( nFlag == 5 )
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILD78"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILD78"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
@@ -2663,13 +2663,13 @@ public class Guild {
         int nFlag2 = m_CpUI_Guild_War_Info.FindWarGuildUserFlag(m_WarMemberList[nValue1].szName);
         if (nFlag2 == 0)
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILDWAR_MSG04"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILDWAR_MSG04"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
         if (m_CpUI_Guild_War_Info.BattleCheckState(nValue1))
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILDWAR_MSG09"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILDWAR_MSG09"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
@@ -2686,7 +2686,7 @@ public class Guild {
         
         if (bMessage == false)
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILDWAR_MSG13"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILDWAR_MSG13"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
@@ -2721,7 +2721,7 @@ public class Guild {
     {
         if (GetWarTime() == false)
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILD84"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILD84"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
@@ -2746,7 +2746,7 @@ public class Guild {
         {
             if (MsgBox.bShow == false)
             {
-                MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_CHECK000"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+                MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_CHECK000"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             }
             return;
         }
@@ -2754,7 +2754,7 @@ public class Guild {
         // An old ranking of 0 means no ranking from the last period, so there is no reward.
         if (Guild.m_MyGuildRankData.nOldRanking == 0)
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILDWAR_MSG015"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILDWAR_MSG015"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
@@ -2764,7 +2764,7 @@ public class Guild {
 
         if (info.byWarReward == (int)eGuildReward.Done)
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILDWAR_MSG016"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILDWAR_MSG016"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
@@ -2786,7 +2786,7 @@ public class Guild {
         {
             if (MsgBox.bShow == false)
             {
-                MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_CHECK000"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+                MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_CHECK000"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             }
             return;
         }
@@ -2794,7 +2794,7 @@ public class Guild {
         // A zero old raid point means nothing to claim.
         if (Guild.m_Guild.nRaidOldPoint == 0)
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILDRAID_MSG05"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILDRAID_MSG05"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 
@@ -2804,7 +2804,7 @@ public class Guild {
         
         if (info.byRaidReward == (int)eGuildReward.Done)
         {
-            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILDWAR_MSG016"), "default", CmdMessage.eCmd.CloseMsgBox, CmdMessage.eCmd.CloseMsgBox);
+            MsgBox.Open(eMsgBoxType.OneButton, KW.Get("STR_GUILDWAR_MSG016"), "default", eCmd.CloseMsgBox, eCmd.CloseMsgBox);
             return;
         }
 

@@ -1326,3 +1326,349 @@ public enum eFromType
 
 	CNT
 }
+
+public enum eCount
+{
+    Unit    = Def.UP_MATERIAL_UNIT_CNT,    // 강화 재료 슬롯
+    UnitMAX = Def.UNIT_SLOT_MAX,           // 유닛 슬롯 전체
+}
+
+/// <summary>
+/// Party index inside one party kind (CPartyInfo holds five).
+/// </summary>
+public enum eCurParty
+{
+    Party1,
+    Party2,
+    Party3,
+    Party4,
+    Party5,
+    CNT,
+}
+
+public enum eDefeatType
+{
+    Normal = 0,     // 일반 보상
+}
+
+public enum eDefine
+{
+    DF_ITEMOPTION_COUNT     = Def.ITEM_OPTION_CNT,          // 옵션 0,1 + 카드 슬롯 2개
+    DF_INVENTORY_MAX        = Def.UNIT_SLOT_MAX,            // 유닛 슬롯 전체
+    DF_ADD_ITEM_CARSLOT     = Def.UNLOCK_CARDSLOT_COST,     // 카드 슬롯 열기 젬
+    DF_PIECE_MAX            = Def.PIECE_SLOT_MAX,           // 조각 슬롯 전체
+}
+
+/// <summary>
+/// Essence inventory slots in screen order.
+/// </summary>
+public enum eEssenceSlot
+{
+    Spell,
+    Sword,
+    Bow,
+    Bullet,
+    ElemSpell,
+    Helmet,
+    Leather,
+    Twohand,
+    Shield,
+    Accessory,
+    CNT,
+}
+
+/// <summary>
+/// Medal inventory slots in screen order.
+/// </summary>
+public enum eMedalSlot
+{
+    AP_Recover,
+    EXP_Shortage,
+    SP_Recover,
+    EXP_UP,
+    AP_Shortage,
+    Time_UP,
+    SP_Shortage,
+    Hero,
+    Penaltyless,
+    Score_UP,
+    CNT,
+}
+
+/// <summary>
+/// Frame rate set for each frame option (Application.targetFrameRate; -1 leaves it unlimited).
+/// </summary>
+public enum eFrameType
+{
+    LOW     = 30,
+    MID     = 60,
+    HIGH    = -1,
+}
+
+/// <summary>
+/// Stored value of the frame option (OPT_FRAME): 30, 60, unlimited, as Option.eOptFrame.
+/// </summary>
+public enum eOptionFrameValue
+{
+    LOW     = 0,
+    MID     = 1,
+    HIGH    = 2,
+}
+
+public enum eGuildAttend
+{
+    Done = 1,       // 출석 완료
+}
+
+public enum eGuildReward
+{
+    Done = 1,       // 보상 받음
+}
+
+/// <summary>
+/// Donation tiers: gold 50000, gold 100000, gem 150.
+/// </summary>
+public enum eGuildContribute
+{
+    Low,
+    Normal,
+    High,
+}
+
+/// <summary>
+/// Message ids of the guild line (MSGT.GUILD) that the client sends. Each reply comes under the
+/// next id; the info kinds (create, find, ask list, war info) reply with the guild info message.
+/// </summary>
+public enum eGuildLogic
+{
+    CreateReq               = 1,
+    RecommendReq            = 2,
+    FindReq                 = 4,
+    FindInfoReq             = 5,
+    JoinReq                 = 6,
+    JoinCancleReq           = 8,
+    StateChangeReq          = 10,
+    AskListReq              = 12,
+    Accept                  = 13,
+    Refusal                 = 15,
+    Secede                  = 17,
+    IntroduceChange         = 19,
+    NoticeChange            = 21,
+    GradeKick               = 23,
+    GradeChange             = 25,
+    AttendReq               = 28,
+    AttendRewardReq         = 30,
+    ContributeReq           = 32,
+    WarMatchingReq          = 36,
+    SkillResetReq           = 38,
+    SkillUPGradeReq         = 40,
+    LvUpReq                 = 42,
+    RaidEnterReq            = 44,
+    InitRemainRaidCntReq    = 46,
+    RankReq                 = 48,
+    InfoWarReq              = 51,
+    InfoManagerReq          = 52,
+    WarBattleRoomReq        = 53,
+    WarGuildLogReq          = 55,
+    WarMemberLogReq         = 57,
+    RaidRankReq             = 59,
+    WarGuildMatchPartyReq   = 61,
+    WarGuildMatchPartyItem  = 63,
+    EnemyCheck              = 65,
+    WarRewardReq            = 67,
+    RaidRewardReq           = 69,
+}
+
+/// <summary>
+/// Guild messages sent on the user line (MSGT.USER); the reply is the guild info (47).
+/// </summary>
+public enum eUserLogic
+{
+    GuildInfoReq = 46,
+}
+
+/// <summary>
+/// Stage index of the guild raid: eStage plus the weekday (Sunday 0).
+/// </summary>
+public enum eGuildRand
+{
+    eStage = 1900,
+}
+
+/// <summary>
+/// Item index of the AP/SP potions (User.GetItemCount).
+/// </summary>
+public enum eItemCode
+{
+    SP_PACK     = 26,
+    AP_PACK     = 27,
+
+    SP_01       = 238,
+    SP_02       = 239,
+    SP_03       = 240,
+    SP_04       = 241,
+    SP_05       = 242,
+    SP_06       = 243,
+    AP_01       = 244,
+    AP_02       = 245,
+    AP_03       = 246,
+    AP_04       = 247,
+    AP_05       = 248,
+    AP_06       = 249,
+
+    Sp_Drink_1  = SP_01,
+    Sp_Drink_2  = SP_02,
+    Sp_Drink_3  = SP_03,
+    Sp_Drink_4  = SP_04,
+    Sp_Drink_5  = SP_05,
+    Sp_Drink_6  = SP_06,
+    Sp_Drink_7  = SP_PACK,
+    Ap_Drink_1  = AP_01,
+    Ap_Drink_2  = AP_02,
+    Ap_Drink_3  = AP_03,
+    Ap_Drink_4  = AP_04,
+    Ap_Drink_5  = AP_05,
+    Ap_Drink_6  = AP_06,
+    Ap_Drink_7  = AP_PACK,
+}
+
+public enum eMaxCnt
+{
+    MAX_PARTY           = Def.PARTY_MAX,            // 파티 수
+    MAX_PARTY_MEMBER    = Def.PARTY_MEMBER_MAX,     // 파티 인원 ( 펫 포함 )
+    SELLUNIT_CNT        = Def.SELL_MAX,             // 한번에 판매 가능한 유닛
+}
+
+public enum eMaxGuildRank
+{
+    ViceMaster = Def.GUILD_VICEMASTER_NUM,          // 부마스터 최대 인원
+}
+
+public enum eMaxGuildSkill
+{
+    eCNT = Def.GUILD_SKILL_MAX,
+}
+
+/// <summary>
+/// Options of one item (CItem.m_aOption).
+/// </summary>
+public enum eOPT
+{
+    MAX = Def.ITEM_OPTION_CNT,
+}
+
+/// <summary>
+/// Equip sockets of one soul scroll.
+/// </summary>
+public enum eSS_SOCKET
+{
+    MAX = 5,
+}
+
+/// <summary>
+/// Whose action a battle room update reports.
+/// </summary>
+public enum eOwner
+{
+    Mine    = 0,
+    Other   = 1,
+}
+
+/// <summary>
+/// Store package slots of User.data.aStorePackage, as eStorePackage.
+/// </summary>
+public enum ePACKAGE
+{
+    BONUS           = (int)eStorePackage.Start,
+    SPECIALOFFER_0  = (int)eStorePackage.FristLevelUp,
+    SPECIALOFFER_1  = (int)eStorePackage.Special,
+}
+
+/// <summary>
+/// Steps of a store package (byState); the bonus package counts up from _02 to _04.
+/// </summary>
+public enum ePACKAGESTATE
+{
+    _00 = 0,
+    _01 = 1,
+    _02 = 2,
+    _04 = 4,
+}
+
+/// <summary>
+/// Party slots: the leader first, the pet last.
+/// </summary>
+public enum ePartyMember
+{
+    Leader  = 0,
+    Pet     = 5,
+    CNT     = 6,
+}
+
+/// <summary>
+/// Party screen states opened for a battle, as CpUI_PartyEx.eState; a co-op room and a guide
+/// stage open the friend selection like a normal stage.
+/// </summary>
+public enum eParty_UI_State
+{
+    EditParty           = (int)CpUI_PartyEx.eState.EditParty,
+    EnterCoopStage      = (int)CpUI_PartyEx.eState.SelectFriend,
+    EnterGuide          = (int)CpUI_PartyEx.eState.SelectFriend,
+    EnterWanted         = (int)CpUI_PartyEx.eState.EnterWanted,
+    EnterRaid           = (int)CpUI_PartyEx.eState.EnterRaid,
+    EnterTrialTower     = (int)CpUI_PartyEx.eState.EnterTrialTower,
+    EnterLabyrinth      = (int)CpUI_PartyEx.eState.EnterLabyrinth,
+    EnterGuildRaid      = (int)CpUI_PartyEx.eState.EnterGuildRaid,
+    EnterDefenseDungeon = (int)CpUI_PartyEx.eState.EnterDefenseDungeon,
+    EnterRealTimeRaid   = (int)CpUI_PartyEx.eState.EnterRealTimeRaid,
+}
+
+/// <summary>
+/// Piece items used by name (item index).
+/// </summary>
+public enum ePieceType
+{
+    UnitSoul = 600,     // 영웅의 혼 ( 강화 재료 대신 사용 )
+}
+
+/// <summary>
+/// Server result codes read by name.
+/// </summary>
+public enum eRESULT
+{
+    ERROR_USER_UNIT_HAVE_EQUIPITEM = 27,    // 장비를 장착한 유닛
+}
+
+/// <summary>
+/// Skill slots of a unit (CUnitInfo.aSkill, aSkillLevel): 0 and 1 active, 6 the special skill.
+/// </summary>
+public enum eSkillSlot
+{
+    SKILL_AIRCRAFT_0    = 3,
+    Passive1            = 4,
+    Passive2            = 5,
+    SKILL_SPECIAL_0     = 6,
+    CNT                 = Def.UNIT_SKILL_CNT,
+    MAX                 = Def.UNIT_SKILL_CNT,
+}
+
+/// <summary>
+/// Tutorial quarters (User.data.nTutorialQuater).
+/// </summary>
+public enum eTutoQuater
+{
+    TQ_0,
+    TQ_1,
+    TQ_2,
+    TQ_3,
+}
+
+public enum eUpgradeTab
+{
+    ADupgrade,      // 장비 강화
+}
+
+public enum eCharBoardLoad
+{
+    eCL_End = 1,    // 더보기 ( 목록의 마지막 )
+}

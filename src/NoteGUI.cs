@@ -1,15 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Value is sent as a byte over the network; order matters.
-/// </summary>
-public enum eNoteType
-{
-    Normal = 0, 
-    Wanted,
-    Raid,
-};
-
 public class CNote
 {
     public eNoteType etype;

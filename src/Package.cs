@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using NETWORK.Protocol;
-using NETWORK.Item;
 
 public class Package : MonoBehaviour
 {

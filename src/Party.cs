@@ -1988,7 +1988,7 @@ public class Party
 	public static bool Check_FirstEnter(eParty party)
 	{
 		bool bFirst = true;
-		for (int i = 0; i < (int)MsgInfo.ePartyIdx.CNT; ++i)
+		for (int i = 0; i < (int)eMaxCnt.MAX_PARTY; ++i)
 		{
 			for (int j = 0; j < (int)ePartyMember.CNT; ++j)
 			{

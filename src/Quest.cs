@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using NETWORK.Protocol;
 using NETWORK;
-using NETWORK.Packet.Direct;
 
 /// <summary>
 /// Static quest flow for the client: quest list UI, reward requests, story dialogue lines (ments)

@@ -275,7 +275,7 @@ public class SoulStoneMix
 			m_UI.UpdateUI();
 		}
 
-        InvenItem.Show(true, (int)eItemTabType.SoulStone_Mix, 0, false);
+        InvenItem.Show(true, (int)InvenItem.eUISubState.SoulStone, 0, false);
         if( CpUI_InvenItemPopUp.IsShow() )
         {
             Show(true);

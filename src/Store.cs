@@ -1178,31 +1178,31 @@ public class Store
 			switch((eFreeType)storeTbl.nTimeType)
 			{
 			case eFreeType.LevelUp:
-				PeriodTime = User.data.aPeriodTime[(int)ePeriod.LevelUp];
+				PeriodTime = User.data.aPeriodTime[(int)eStorePeriod.LevelUp];
 				break;
 			case eFreeType.PowerUp:
-				PeriodTime = User.data.aPeriodTime[(int)ePeriod.PowerUp];
+				PeriodTime = User.data.aPeriodTime[(int)eStorePeriod.PowerUp];
 				break;
 			case eFreeType.Happiness:
-				PeriodTime = User.data.aPeriodTime[(int)ePeriod.Happiness];
+				PeriodTime = User.data.aPeriodTime[(int)eStorePeriod.Happiness];
 				break;
 			case eFreeType.Month:
-				PeriodTime = User.data.aPeriodTime[(int)ePeriod.Month];
+				PeriodTime = User.data.aPeriodTime[(int)eStorePeriod.Month];
 				break;
 			case eFreeType.Substance:
-				PeriodTime = User.data.aPeriodTime[(int)ePeriod.Substance];
+				PeriodTime = User.data.aPeriodTime[(int)eStorePeriod.Substance];
 				break;
 			case eFreeType.Period:
 			case eFreeType.PremiumPeriod:
 				// Period and PremiumPeriod share one check, so whichever of the two ends later
 				// blocks both.
-				if( User.data.aPeriodTime[ (int)ePeriod.Period ] >= User.data.aPeriodTime[ (int)ePeriod.PremiumPeriod ] )
+				if( User.data.aPeriodTime[ (int)eStorePeriod.Period ] >= User.data.aPeriodTime[ (int)eStorePeriod.PremiumPeriod ] )
 				{
-					PeriodTime = User.data.aPeriodTime[ (int)ePeriod.Period ];
+					PeriodTime = User.data.aPeriodTime[ (int)eStorePeriod.Period ];
 				}
 				else
 				{
-					PeriodTime = User.data.aPeriodTime[ (int)ePeriod.PremiumPeriod ];
+					PeriodTime = User.data.aPeriodTime[ (int)eStorePeriod.PremiumPeriod ];
 				}
 				break;
 			}
@@ -1968,37 +1968,37 @@ public class Store
 			switch( (eFreeType)goods.nTimeType )
 			{
 			case eFreeType.First:
-				index = (int)ePeriod.First;
+				index = (int)eStorePeriod.First;
 				break;
 			case eFreeType.UpdatePack:
-				index = (int)ePeriod.UpdatePack;
+				index = (int)eStorePeriod.UpdatePack;
 				break;
 			case eFreeType.HeroFirst:
-				index = (int)ePeriod.HeroFirst;
+				index = (int)eStorePeriod.HeroFirst;
 				break;
 			case eFreeType.HeroSecond:
-				index = (int)ePeriod.HeroSecond;
+				index = (int)eStorePeriod.HeroSecond;
 				break;
 			case eFreeType.HeroThird:
-				index = (int)ePeriod.HeroThird;
+				index = (int)eStorePeriod.HeroThird;
 				break;
 			case eFreeType.NewComer:
-				index = (int)ePeriod.NewComer;
+				index = (int)eStorePeriod.NewComer;
 				break;
 			case eFreeType.Awake1:
-				index = (int)ePeriod.Awake1;
+				index = (int)eStorePeriod.Awake1;
 				break;
 			case eFreeType.Event:
-				index = (int)ePeriod.Event;
+				index = (int)eStorePeriod.Event;
 				break;
 			case eFreeType.Awake2:
-				index = (int)ePeriod.Awake2;
+				index = (int)eStorePeriod.Awake2;
 				break;
 			case eFreeType.Awake3:
-				index = (int)ePeriod.Awake3;
+				index = (int)eStorePeriod.Awake3;
 				break;
 			case eFreeType.Change:
-				index = (int)ePeriod.Change;
+				index = (int)eStorePeriod.Change;
 				break;
 			}
 			if ( -1 != index )

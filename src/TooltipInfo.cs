@@ -1,5 +1,4 @@
 using UnityEngine;
-using SimpleJSON;
 using System;
 
 public class TooltipInfo : MonoBehaviour {
@@ -148,7 +147,7 @@ public class TooltipInfo : MonoBehaviour {
 			if(tbl.m_eType != eChatting.EventAlram)
 				return;
 
-			if(tbl.m_EventType == eChatEventType.Item)
+			if(tbl.m_EventType == eEventAlarmType.Item)
 			{
 				
 				m_eCompType = eCompType.ChatItem;

@@ -2,7 +2,6 @@ using UnityEngine;
 
 
 
-using defineNew;
 
 public class Tutorial
 

@@ -1,11 +1,5 @@
 using UnityEngine;
 using System;
-using NTABLE;
-using NDEFINE;
-using NGAMESTATE;
-using NRESOURCE;
-using NGDN;
-using NTUTORIAL;
 
 
 public class UnitProfile

@@ -806,9 +806,9 @@ public class UnitUpgrade
 		}
 		
 		//..유닛 능력치를 활성화..
-		pUnit.aAbility[(int)eCalc.ST] = CUnit.Calc_Str( pUnit );
-		pUnit.aAbility[(int)eCalc.Dx] = CUnit.Calc_Dex( pUnit );
-		pUnit.aAbility[(int)eCalc.In] = CUnit.Calc_Int( pUnit );
+		pUnit.aAbility[(int)eAbility.Str] = CUnit.Calc_Str( pUnit );
+		pUnit.aAbility[(int)eAbility.Dex] = CUnit.Calc_Dex( pUnit );
+		pUnit.aAbility[(int)eAbility.Int] = CUnit.Calc_Int( pUnit );
 
 		// 강화 전 능력치 설정....................................
 		m_nAtkPrev = (int)CUnit.Calc_AD( pUnit );
@@ -901,9 +901,9 @@ public class UnitUpgrade
 		// 변경된 능력치 적용............................................
 		if ( nPrevLv < pUnit.data.byLevel )
 		{
-			pUnit.aAbility[(int)eCalc.ST] = CUnit.Calc_Str( pUnit );
-			pUnit.aAbility[(int)eCalc.Dx] = CUnit.Calc_Dex( pUnit );
-			pUnit.aAbility[(int)eCalc.In] = CUnit.Calc_Int( pUnit );
+			pUnit.aAbility[(int)eAbility.Str] = CUnit.Calc_Str( pUnit );
+			pUnit.aAbility[(int)eAbility.Dex] = CUnit.Calc_Dex( pUnit );
+			pUnit.aAbility[(int)eAbility.Int] = CUnit.Calc_Int( pUnit );
 			m_nAtkNext = (int)CUnit.Calc_AD( pUnit );
 			m_nDefNext = (int)CUnit.Calc_ADDef( pUnit );
 			m_nHpNext = (int)CUnit.Calc_Health_Max( pUnit );
@@ -924,7 +924,7 @@ public class UnitUpgrade
 		m_nStep = 0;
 
 		// 파티에 속한 유닛일 수도 있으니 갱신을 한다...............
-		for ( int i = 0 ; i < (int)ePARTY.COUNT; i ++ )
+		for ( int i = 0 ; i < (int)eParty.CNT; i ++ )
 		{
 			User.aParty[i].UpdateParty();
 		}
@@ -1097,9 +1097,9 @@ public class UnitUpgrade
 		}
 		
 		//..유닛 능력치를 활성화..
-		pUnit.aAbility[(int)eCalc.ST] = CUnit.Calc_Str( pUnit );
-		pUnit.aAbility[(int)eCalc.Dx] = CUnit.Calc_Dex( pUnit );
-		pUnit.aAbility[(int)eCalc.In] = CUnit.Calc_Int( pUnit );
+		pUnit.aAbility[(int)eAbility.Str] = CUnit.Calc_Str( pUnit );
+		pUnit.aAbility[(int)eAbility.Dex] = CUnit.Calc_Dex( pUnit );
+		pUnit.aAbility[(int)eAbility.Int] = CUnit.Calc_Int( pUnit );
 		
 		// 강화 전 능력치 설정....................................
 		m_nAtkPrev = (int)CUnit.Calc_AD( pUnit );
@@ -1186,9 +1186,9 @@ public class UnitUpgrade
 		// 변경된 능력치 적용............................................
 		if ( nPrevLv < pUnit.data.byLevel )
 		{
-			pUnit.aAbility[(int)eCalc.ST] = CUnit.Calc_Str( pUnit );
-			pUnit.aAbility[(int)eCalc.Dx] = CUnit.Calc_Dex( pUnit );
-			pUnit.aAbility[(int)eCalc.In] = CUnit.Calc_Int( pUnit );
+			pUnit.aAbility[(int)eAbility.Str] = CUnit.Calc_Str( pUnit );
+			pUnit.aAbility[(int)eAbility.Dex] = CUnit.Calc_Dex( pUnit );
+			pUnit.aAbility[(int)eAbility.Int] = CUnit.Calc_Int( pUnit );
 			m_nAtkNext = (int)CUnit.Calc_AD( pUnit );
 			m_nDefNext = (int)CUnit.Calc_ADDef( pUnit );
 			m_nHpNext = (int)CUnit.Calc_Health_Max( pUnit );
@@ -1209,7 +1209,7 @@ public class UnitUpgrade
 		m_nStep = 0;
 		
 		// 파티에 속한 유닛일 수도 있으니 갱신을 한다...............
-		for ( int i = 0 ; i < (int)ePARTY.COUNT; i ++ )
+		for ( int i = 0 ; i < (int)eParty.CNT; i ++ )
 		{
 			User.aParty[i].UpdateParty();
 		}

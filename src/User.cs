@@ -1166,7 +1166,7 @@ public class User
 			data.byTrialtower_HCnt = recv.byTrialHCnt;
 			data.tLastBattleArena = recv.lLastBattleArena;
 			data.tHeroStoneCoolTime = recv.tHeroStoneCoolTime;
-			for( int i = 0; i < (int)eRefreshType.CNT; i++ )
+			for( int i = 0; i < (int)eRefreshStore.CNT; i++ )
 				m_RefeshStore.refreshInfo[i].tTime = recv.tRefreshStoreTime[i];
 			
 			if( CpUI_TrayUserInfo.m_This != null )

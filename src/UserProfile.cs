@@ -312,7 +312,7 @@ public class UserProfile
         NETWORK.Protocol.INSERT_NOTE_REQ_C_TO_S packet = new NETWORK.Protocol.INSERT_NOTE_REQ_C_TO_S(true);
         packet.szFriendName = m_strUserName;
         packet.szMsg = MsgBox.Input.label.text;
-        packet.byType = (byte)eNote_Type.Normal;
+        packet.byType = (byte)eNoteType.Normal;
 
         NETWORK.Net.Send(
             NETWORK.LINE.GAME,
@@ -405,7 +405,7 @@ public class UserProfile
     /// </summary>
     public static void ProcClickToolTipUnitEquipSlot(int nIdx)
     {
-        if (nIdx < 0 || nIdx >= (int)eShopShowProduct.Max)
+        if (nIdx < 0 || nIdx >= Def.UNIT_EQUIP_SLOT_CNT)
         {
             return;
         }
