@@ -3,7 +3,6 @@ using System.Security.Cryptography;
 
 
 using LitJson;
-using SampleClassLibrary;
 
 /// <summary>
 /// Screen for the ranked arena: one live instance at a time, reached through Show, with tabs for

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SampleClassLibrary;
 
 /// <summary>
 /// One row of the arena ranking list; the fields are set in the editor.

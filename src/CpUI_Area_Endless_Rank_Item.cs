@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using TorvaniaUtil;
 using NETWORK.Protocol;
 
 /// <summary>

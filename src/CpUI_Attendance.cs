@@ -1,9 +1,5 @@
 using UnityEngine;
 
-using XmlParsers;
-using ZNet.Data;
-using XmlParser = XmlParsers;
-using GameDB;
 
 /// <summary>
 /// Singleton popup that shows one attendance calendar at a time. The static m_type and m_bCheck
@@ -350,7 +346,7 @@ public class CpUI_Attendance : MonoBehaviour
                     Utility.SetTextWithFont(m_aSlot[i].m_Title, "X " + nValue.ToString(), true, true);
                     CpLabel.ResizeLabel_X(m_aSlot[i].m_Title, 86f);
 
-                    if (tbl.rewardType == CSuccessReward.SuccessRewardType.Hero)
+                    if (tbl.rewardType == eRewardType.Unit)
                     {
                         CpTweenCmd.Texture(m_aSlot[i].m_Icon.gameObject, "UITexture_Icon_Unit", tbl.Icon, 0.0f, false, eShader.Alpha);
                     }
@@ -421,7 +417,7 @@ public class CpUI_Attendance : MonoBehaviour
 
                     Utility.SetTextWithFont(m_aNewSlot[i].m_ulDay, tbl.Name[(int)Main.m_eLanguage], true, true);
 
-                    if (tbl.rewardType == CSuccessReward.SuccessRewardType.Hero)
+                    if (tbl.rewardType == eRewardType.Unit)
                     {
                         CpTweenCmd.Texture(m_aNewSlot[i].m_Icon.gameObject, "UITexture_Icon_Unit", tbl.Icon, 0.0f, false, eShader.Alpha);
                     }
@@ -499,7 +495,7 @@ public class CpUI_Attendance : MonoBehaviour
 
                     Utility.SetTextWithFont(m_aComeBackSlot[i].m_ulDay, tbl.Name[(int)Main.m_eLanguage], true, true);
 
-                    if (tbl.rewardType == CSuccessReward.SuccessRewardType.Hero)
+                    if (tbl.rewardType == eRewardType.Unit)
                     {
                         CpTweenCmd.Texture(m_aComeBackSlot[i].m_Icon.gameObject, "UITexture_Icon_Unit", tbl.Icon, 0.0f, false, eShader.Alpha);
                     }
@@ -572,7 +568,7 @@ public class CpUI_Attendance : MonoBehaviour
 
                     Utility.SetTextWithFont(m_aComeBackSlot[i].m_ulDay, tbl.Name[(int)Main.m_eLanguage], true, true);
 
-                    if (tbl.rewardType == CSuccessReward.SuccessRewardType.Hero)
+                    if (tbl.rewardType == eRewardType.Unit)
                     {
                         CpTweenCmd.Texture(m_aComeBackSlot[i].m_Icon.gameObject, "UITexture_Icon_Unit", tbl.Icon, 0.0f, false, eShader.Alpha);
                         // The last slot's reward is also shown as the featured final reward. If

@@ -1,8 +1,5 @@
 using UnityEngine;
 
-using XmlParsers;
-using ZNet.Data;
-using GameDB;
 
 public class CpUI_Attendance_Slot : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using NETWORK.Protocol;
-using SampleClassLibrary;
 
 /// <summary>
 /// One row of a ranking list; the raid and kingdom-war overloads fill the same labels from

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SampleClassLibrary;
 using NETWORK.Protocol;
 
 /// <summary>
@@ -46,7 +45,7 @@ public class CpUI_BattleInfo_Reward_Item : MonoBehaviour
                 // slot is shown without being refilled.
                 case eRewardType.Unit:
                 {
-                    CUnitData UnitTbl = SampleClassLibrary.UnitTbl.GetData(tbl.aReward[i].Code);
+                    CUnitData UnitTbl = global::UnitTbl.GetData(tbl.aReward[i].Code);
                     // An unknown code skips to the next entry, leaving this label and slot as set
                     // by the previous use of the row.
                     if (null == UnitTbl) continue;
@@ -65,7 +64,7 @@ public class CpUI_BattleInfo_Reward_Item : MonoBehaviour
 				case eRewardType.GP:
 				case eRewardType.GCoin:
 				{
-                    CItemData ItemTbl = SampleClassLibrary.ItemTbl.GetData(tbl.aReward[i].Code);
+                    CItemData ItemTbl = global::ItemTbl.GetData(tbl.aReward[i].Code);
                     
 					if (null == ItemTbl) continue;
 					
@@ -124,7 +123,7 @@ public class CpUI_BattleInfo_Reward_Item : MonoBehaviour
             {
                 case eRewardType.Unit:
                     {
-                        CUnitData UnitTbl = SampleClassLibrary.UnitTbl.GetData(tbl.aReward[i].Code);
+                        CUnitData UnitTbl = global::UnitTbl.GetData(tbl.aReward[i].Code);
                         if (null == UnitTbl) continue;
 
                         Utility.SetTextWithFont(m_aReward[i], string.Format("{0} {1} ", UnitTbl.aName[(int)Main.m_eLanguage], KW.Get("STR_MSG_PIECE")));
@@ -140,7 +139,7 @@ public class CpUI_BattleInfo_Reward_Item : MonoBehaviour
 				case eRewardType.GP:
 				case eRewardType.GCoin:
 				{
-                    CItemData ItemTbl = SampleClassLibrary.ItemTbl.GetData(tbl.aReward[i].Code);
+                    CItemData ItemTbl = global::ItemTbl.GetData(tbl.aReward[i].Code);
 
 					if (null == ItemTbl) continue;
 					
@@ -192,7 +191,7 @@ public class CpUI_BattleInfo_Reward_Item : MonoBehaviour
             {
                 case eRewardType.Unit:
                     {
-                        CUnitData UnitTbl = SampleClassLibrary.UnitTbl.GetData(tbl.aReward[i].Code);
+                        CUnitData UnitTbl = global::UnitTbl.GetData(tbl.aReward[i].Code);
                         if (null == UnitTbl) continue;
 
                         Utility.SetTextWithFont(m_aReward[i], string.Format("{0} {1} ", UnitTbl.aName[(int)Main.m_eLanguage], KW.Get("STR_MSG_PIECE")));
@@ -209,7 +208,7 @@ public class CpUI_BattleInfo_Reward_Item : MonoBehaviour
 				case eRewardType.GP:
 				case eRewardType.GCoin:
 				{
-                    CItemData ItemTbl = SampleClassLibrary.ItemTbl.GetData(tbl.aReward[i].Code);
+                    CItemData ItemTbl = global::ItemTbl.GetData(tbl.aReward[i].Code);
 					
 					if (null == ItemTbl) continue;
 					
@@ -266,7 +265,7 @@ public class CpUI_BattleInfo_Reward_Item : MonoBehaviour
             {
                 case eRewardType.Unit:
                     {
-                        CUnitData UnitTbl = SampleClassLibrary.UnitTbl.GetData(tbl.aReward[i].Code);
+                        CUnitData UnitTbl = global::UnitTbl.GetData(tbl.aReward[i].Code);
                         if (null == UnitTbl) continue;
 
                         Utility.SetTextWithFont(m_aReward[i], string.Format("{0} {1} ", UnitTbl.aName[(int)Main.m_eLanguage], KW.Get("STR_MSG_PIECE")));
@@ -281,7 +280,7 @@ public class CpUI_BattleInfo_Reward_Item : MonoBehaviour
 				case eRewardType.GP:
 				case eRewardType.GCoin:
 				{
-                    CItemData ItemTbl = SampleClassLibrary.ItemTbl.GetData(tbl.aReward[i].Code);
+                    CItemData ItemTbl = global::ItemTbl.GetData(tbl.aReward[i].Code);
                     if (null == ItemTbl) continue;
 
                     Utility.SetTextWithFont(m_aReward[i], string.Format("{0} {1}{2} ", ItemTbl.aName[(int)Main.m_eLanguage], tbl.aReward[i].nValue, KW.Get("STR_MSG_PIECE")));

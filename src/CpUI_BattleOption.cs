@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using SampleClassLibrary;
 
 /// <summary>
 /// Battle pause menu kept as a single static instance created on demand.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SampleClassLibrary;
 
 /// <summary>
 /// References for one unit's battle status: HP bars, profile, and two normal skills plus a special

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Zalterel.ModuleCommon;
-using SampleClassLibrary;
 
 public class CpUI_Chatting : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using BoardDataContainer;
 
 /// <summary>
 /// Drives one reward animation at a time. All state is static and shared through m_This, so only

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnionAssets.FLE;
 
 public class CpUI_ExploreReady_Item : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Global;
 
 public class CpUI_Friend : MonoBehaviour
 {

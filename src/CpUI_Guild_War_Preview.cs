@@ -1,7 +1,4 @@
 using UnityEngine;
-using SFS;
-using SFS.DB;
-using Shared.STBF;
 
 /// <summary>
 /// Preview panel shown before a guild battle; a single instance is held in m_This and rebuilt

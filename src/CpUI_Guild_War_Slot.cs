@@ -1,7 +1,4 @@
 using UnityEngine;
-using SFS;
-using SFS.DB;
-using Shared.STBF;
 
 /// <summary>
 /// One row of the guild war list, with rank, result, guild name, level, war points and up to three

@@ -33,7 +33,7 @@ public class CpUI_InvenUnitPopUp : MonoBehaviour
     /// </summary>
     public static void LoadRes()
     {
-        GameObject prefabPopUp = ResourceMgr.Instantiate("UI", "Inven_Unit_PopUp", cpEngine.eLoadType.AssetBundle);
+        GameObject prefabPopUp = ResourceMgr.Instantiate("UI", "Inven_Unit_PopUp", eLoadType.AssetBundle);
         m_This = prefabPopUp.GetComponent<CpUI_InvenUnitPopUp>();
         if (m_This == null)
         {
@@ -43,7 +43,7 @@ public class CpUI_InvenUnitPopUp : MonoBehaviour
             return;
         }
 
-        GameObject prafabSlot = ResourceMgr.Load("UI", "Inven_Unit_PopUp_Slot", cpEngine.eLoadType.AssetBundle) as GameObject;
+        GameObject prafabSlot = ResourceMgr.Load("UI", "Inven_Unit_PopUp_Slot", eLoadType.AssetBundle) as GameObject;
 
         for (int i = 0; i < BaseDefine.MAX_UNIT_USE_SLOT_NUM; ++i)
         {
