@@ -523,7 +523,7 @@ public class CpUI_Battle : MonoBehaviour
                                 m_aUnit[i].m_usSkill_Special_BG.fillAmount = 0.0f;
                                 m_aUnit[i].m_Skill_Special_RemainCooltime.text = string.Empty;
                                 
-                                ProcCooltimeComplete(m_aUnit[i].m_Unit, (int) eCombotDef.Spec);
+                                ProcCooltimeComplete(m_aUnit[i].m_Unit, (int) eSkillIdx.SPECIAL);
                             }
                             else
                             {
@@ -580,7 +580,7 @@ public class CpUI_Battle : MonoBehaviour
                             m_aUnit[i].m_Skill_0_RemainCooltime.text = string.Empty;
 
                             // 쿨타임 완료 이펙트 처리
-                            ProcCooltimeComplete(m_aUnit[i].m_Unit, (int) eCombotDef.Skill_0);
+                            ProcCooltimeComplete(m_aUnit[i].m_Unit, (int) eSkillIdx.NORMAL_0);
                         }
                         else
                         {
@@ -634,7 +634,7 @@ public class CpUI_Battle : MonoBehaviour
                             m_aUnit[i].m_usSkill_1_BG.fillAmount = 0.0f;
                             m_aUnit[i].m_Skill_1_RemainCooltime.text = string.Empty;
                             // 쿨타임 완료 이펙트 처리
-                            ProcCooltimeComplete(m_aUnit[i].m_Unit, (int) eCombotDef.Skill_1);
+                            ProcCooltimeComplete(m_aUnit[i].m_Unit, (int) eSkillIdx.NORMAL_1);
                         }
                         else
                         {
@@ -706,7 +706,7 @@ public class CpUI_Battle : MonoBehaviour
                     
                     // Uses m_aUnit[i] with a defense slot index of up to 9, while m_aUnit has five
                     // entries.
-                    ProcCooltimeComplete(m_aUnit[i].m_Unit, (int) eCombotDef.Skill_0);
+                    ProcCooltimeComplete(m_aUnit[i].m_Unit, (int) eSkillIdx.NORMAL_0);
                 }
                 else
                 {
@@ -750,20 +750,20 @@ public class CpUI_Battle : MonoBehaviour
                 continue;
             }
 
-            if (m_aUnit[i].m_Unit.Ability[(int)eAbilityDef.HealthMax] != 0.0f)
+            if (m_aUnit[i].m_Unit.Ability[(int)eAbility.Health_Max] != 0.0f)
             {
-                float fShieldExtraHP = m_aUnit[i].m_Unit.ContEffect[(int)eCombatStatus.Shield].fAddValue + 
-                                       m_aUnit[i].m_Unit.ContEffect[(int)eCombatStatus.AbsoluteShieldAdd].fAddValue +
-                                       m_aUnit[i].m_Unit.ContEffect[(int)eCombatStatus.Absolute1ShieldAdd].fAddValue;
+                float fShieldExtraHP = m_aUnit[i].m_Unit.ContEffect[(int)eContEff.AbsorbDmg].fAddValue + 
+                                       m_aUnit[i].m_Unit.ContEffect[(int)eContEff.AbsorbDmgAD].fAddValue +
+                                       m_aUnit[i].m_Unit.ContEffect[(int)eContEff.AbsorbDmgAP].fAddValue;
 
 
 
-                m_aUnit[i].m_usHP_White.fillAmount = (m_aUnit[i].m_Unit.m_nCurHealth + fShieldExtraHP) / m_aUnit[i].m_Unit.Ability[(int)eAbilityDef.HealthMax];
+                m_aUnit[i].m_usHP_White.fillAmount = (m_aUnit[i].m_Unit.m_nCurHealth + fShieldExtraHP) / m_aUnit[i].m_Unit.Ability[(int)eAbility.Health_Max];
             }
 
             // Unlike the white bar, this division is not guarded, so a zero max HP yields NaN or
             // infinity.
-            m_aUnit[i].m_usHp_Green.fillAmount = m_aUnit[i].m_Unit.m_nCurHealth / m_aUnit[i].m_Unit.Ability[(int)eAbilityDef.HealthMax];
+            m_aUnit[i].m_usHp_Green.fillAmount = m_aUnit[i].m_Unit.m_nCurHealth / m_aUnit[i].m_Unit.Ability[(int)eAbility.Health_Max];
 
             // Red only moves down. If health rises above it, red stays where it is until green
             // drops below it again.
@@ -791,16 +791,16 @@ public class CpUI_Battle : MonoBehaviour
                 continue;
             }
 
-            if (m_aUnit_RTR[i].m_Unit.Ability[(int)eAbilityDef.HealthMax] != 0.0f)
+            if (m_aUnit_RTR[i].m_Unit.Ability[(int)eAbility.Health_Max] != 0.0f)
             {
-                float fShieldExtraHP = m_aUnit_RTR[i].m_Unit.ContEffect[(int)eCombatStatus.Shield].fAddValue +
-                                       m_aUnit_RTR[i].m_Unit.ContEffect[(int)eCombatStatus.AbsoluteShieldAdd].fAddValue +
-                                       m_aUnit_RTR[i].m_Unit.ContEffect[(int)eCombatStatus.Absolute1ShieldAdd].fAddValue;
+                float fShieldExtraHP = m_aUnit_RTR[i].m_Unit.ContEffect[(int)eContEff.AbsorbDmg].fAddValue +
+                                       m_aUnit_RTR[i].m_Unit.ContEffect[(int)eContEff.AbsorbDmgAD].fAddValue +
+                                       m_aUnit_RTR[i].m_Unit.ContEffect[(int)eContEff.AbsorbDmgAP].fAddValue;
 
-                m_aUnit_RTR[i].m_usHP_White.fillAmount = (m_aUnit_RTR[i].m_Unit.m_nCurHealth + fShieldExtraHP) / m_aUnit_RTR[i].m_Unit.Ability[(int)eAbilityDef.HealthMax];
+                m_aUnit_RTR[i].m_usHP_White.fillAmount = (m_aUnit_RTR[i].m_Unit.m_nCurHealth + fShieldExtraHP) / m_aUnit_RTR[i].m_Unit.Ability[(int)eAbility.Health_Max];
             }
 
-            m_aUnit_RTR[i].m_usHp_Green.fillAmount = m_aUnit_RTR[i].m_Unit.m_nCurHealth / m_aUnit_RTR[i].m_Unit.Ability[(int)eAbilityDef.HealthMax];
+            m_aUnit_RTR[i].m_usHp_Green.fillAmount = m_aUnit_RTR[i].m_Unit.m_nCurHealth / m_aUnit_RTR[i].m_Unit.Ability[(int)eAbility.Health_Max];
 
             if (m_aUnit_RTR[i].m_usHp_Red.fillAmount > m_aUnit_RTR[i].m_usHp_Green.fillAmount)
             {
@@ -1949,10 +1949,10 @@ public class CpUI_Battle : MonoBehaviour
             return;
         }
 
-        if (Stage.RaidBoss.Ability[(int)eAbilityDef.HealthMax] != 0.0f)
+        if (Stage.RaidBoss.Ability[(int)eAbility.Health_Max] != 0.0f)
         {
-            m_Raid_Boss_Gage.fillAmount = Stage.RaidBoss.m_nCurHealth / Stage.RaidBoss.Ability[(int)eAbilityDef.HealthMax];
-            m_Raid_Boss_GageValue.text = string.Format("{0} / {1} ", Stage.RaidBoss.m_nCurHealth, Stage.RaidBoss.Ability[(int)eAbilityDef.HealthMax]);
+            m_Raid_Boss_Gage.fillAmount = Stage.RaidBoss.m_nCurHealth / Stage.RaidBoss.Ability[(int)eAbility.Health_Max];
+            m_Raid_Boss_GageValue.text = string.Format("{0} / {1} ", Stage.RaidBoss.m_nCurHealth, Stage.RaidBoss.Ability[(int)eAbility.Health_Max]);
         }
     }
 
@@ -2692,15 +2692,15 @@ public class CpUI_Battle : MonoBehaviour
 
             if (efx != null)
             {
-                if (bySkillIdx == (int)eCombotDef.Skill_0)
+                if (bySkillIdx == (int)eSkillIdx.NORMAL_0)
                 {
                     efx.gameObject.transform.parent = m_This.m_aUnit[i].m_Skill_0.transform;
                 }
-                else if (bySkillIdx == (int)eCombotDef.Skill_1)
+                else if (bySkillIdx == (int)eSkillIdx.NORMAL_1)
                 {
                     efx.gameObject.transform.parent = m_This.m_aUnit[i].m_Skill_1.transform;
                 }
-                else if (bySkillIdx == (int)eCombotDef.Spec)
+                else if (bySkillIdx == (int)eSkillIdx.SPECIAL)
                 {
                     efx.gameObject.transform.parent = m_This.m_aUnit[i].m_Skill_Special.transform;
                 }

@@ -132,13 +132,13 @@ public class CpUI_Guild_War : MonoBehaviour
 	}
 
 	/// <summary>
-	/// State values outside NONE, WAR_ON and WAR_END leave the button and bTimeFlow unchanged.
+	/// State values outside Normal, Ask and Fight leave the button and bTimeFlow unchanged.
 	/// </summary>
 	public void Update_Btn(byte byWarState)
 	{
 		switch (byWarState)
 		{
-			case (byte)e_GUILD_WAR_STATE.NONE:
+			case (byte)Guild.eGuildWarState.Normal:
 				m_usGuildWarbtn.spriteName = "Btn_RN02";
 				Utility.SetTextWithFont(m_ulGuildWarRequestbtn, KW.Get("STR_GUILDWAR05"), true, true);
 				m_ulGuildWarRequestbtn.gameObject.SetActive(true);
@@ -146,7 +146,7 @@ public class CpUI_Guild_War : MonoBehaviour
 				m_ulGuildWarEndTime.gameObject.SetActive(false);
 				bTimeFlow = false;
 				break;
-			case (byte)e_GUILD_WAR_STATE.WAR_ON:
+			case (byte)Guild.eGuildWarState.Ask:
 				m_usGuildWarbtn.spriteName = "Btn_RN05";
 				Utility.SetTextWithFont(m_ulGuildWarbtn, KW.Get("STR_GUILDWAR06"), true, true);
 				m_ulGuildWarRequestbtn.gameObject.SetActive(false);
@@ -154,7 +154,7 @@ public class CpUI_Guild_War : MonoBehaviour
 				m_ulGuildWarEndTime.gameObject.SetActive(true);
 				bTimeFlow = true;
 				break;
-			case (byte)e_GUILD_WAR_STATE.WAR_END:
+			case (byte)Guild.eGuildWarState.Fight:
 				m_usGuildWarbtn.spriteName = "Btn_RN02";
 				Utility.SetTextWithFont(m_ulGuildWarRequestbtn, KW.Get("STR_GUILDWAR04"), true, true);
 				m_ulGuildWarRequestbtn.gameObject.SetActive(true);

@@ -307,7 +307,7 @@ public class CpUI_ItemMake_Popup : MonoBehaviour {
 		pPct.aSerial[3]	= aSerial[2];
 		pPct.aSerial[4]	= aSerial[3];
 		
-		Net.Send(LINE.GAME, MSGT.USER, (ushort)eGameMsgType.USER_ITEM_MAKE_REQ, pPct);      
+		Net.Send(LINE.GAME, MSGT.USER, (ushort)USER.ITEM_MAKE_REQ, pPct);      
         // The grade confirmation is reset after each send so the next craft with a high-grade unit
         // asks again.
         m_bCheckGrade = false;
@@ -1295,7 +1295,7 @@ public class CpUI_ItemMake_Popup : MonoBehaviour {
 							Stage.m_strAreaCode = User.CurArea.code;
 							Stage.m_Stage = User.aArea[i].aStage[j];
 
-							SceneMgr.ChangeScene(eScene.Lobby, eUI.World, true, (int)eWorldKind.ADVENTURE );
+							SceneMgr.ChangeScene(eScene.Lobby, eUI.World, true, (int)CpUI_WorldMap.eUISubState.StageInfo );
 							return;
 						}
 					}
