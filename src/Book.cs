@@ -41,6 +41,17 @@ public class Book
         CNT,
     }
 
+    /// <summary>
+    /// Soul stone book groups, the index into ItemTbl.m_aBook_SoulStone (an item's nSubType).
+    /// </summary>
+    public enum eSOULSTONE_SORT
+    {
+        UNIQUE = 0,
+        HERO,
+        MINERALS,
+        SPECIAL,
+    }
+
     public static CpUI_Book m_CpUI_Book = null;
     public static eUISubState UISubState = eUISubState.HERO;
     public static eSortState m_eSortState = eSortState.ClassType;

@@ -826,7 +826,7 @@ public class CpUI_Battle : MonoBehaviour
                     // 스테이지 정보
                     Utility.SetTextWithFont(m_ulMeetBoss_Area, Stage.m_Stage.tbl.Name[(int)Main.m_eLanguage], true);
 
-                    CpTweenCmd.Texture(m_utMeetBoss_BG.gameObject, "UITexture_Etc", "Img_Boss_Title", 0.0f, false, CpTweenCmd.eShader.Alpha);
+                    CpTweenCmd.Texture(m_utMeetBoss_BG.gameObject, "UITexture_Etc", "Img_Boss_Title", 0.0f, false, eShader.Alpha);
 
                     // 위치
                     m_goMeetBoss_Name.transform.localPosition = new Vector3(Screen.width, 0.0f, 0.0f);
@@ -1343,7 +1343,7 @@ public class CpUI_Battle : MonoBehaviour
                 if (Stage.m_Stage.tbl.StageType == eStageType.RealTimeRaid)
                 {
                     m_aUnit_RTR[allyCnt].m_Unit = unit;
-                    CpTweenCmd.Texture(m_aUnit_RTR[allyCnt].m_UnitIcon.gameObject, "UITexture_Icon_Unit", unit.Tbl.IconCode, 0.0f, false, CpTweenCmd.eShader.Alpha);
+                    CpTweenCmd.Texture(m_aUnit_RTR[allyCnt].m_UnitIcon.gameObject, "UITexture_Icon_Unit", unit.Tbl.IconCode, 0.0f, false, eShader.Alpha);
                     m_aUnit_RTR[allyCnt].m_utProfile_BG.gameObject.SetActive(false);
 
                     m_aUnit_RTR[allyCnt].m_ulPlayerName.gameObject.SetActive(true);
@@ -1382,22 +1382,22 @@ public class CpUI_Battle : MonoBehaviour
                 m_aUnit[allyCnt].m_CpUI_SkillIcon[1].m_SkillTbl = unit.Skill[1].tbl;
                 m_aUnit[allyCnt].m_CpUI_SkillIcon[2].m_SkillTbl = unit.Skill[6].tbl;
 
-                CpTweenCmd.Texture(m_aUnit[allyCnt].m_UnitIcon.gameObject, "UITexture_Icon_Unit", unit.Tbl.IconCode, 0.0f, false, CpTweenCmd.eShader.Alpha);
-                CpTweenCmd.Texture(m_aUnit[allyCnt].m_utProfile_BG.gameObject, "UITexture_Etc", "Img_skill_profile", 0.0f, false, CpTweenCmd.eShader.Alpha);
-                CpTweenCmd.Texture(m_aUnit[allyCnt].m_utSkill_0_BG.gameObject, "UITexture_Etc", "Img_skill_round_fix", 0.0f, false, CpTweenCmd.eShader.Alpha);
+                CpTweenCmd.Texture(m_aUnit[allyCnt].m_UnitIcon.gameObject, "UITexture_Icon_Unit", unit.Tbl.IconCode, 0.0f, false, eShader.Alpha);
+                CpTweenCmd.Texture(m_aUnit[allyCnt].m_utProfile_BG.gameObject, "UITexture_Etc", "Img_skill_profile", 0.0f, false, eShader.Alpha);
+                CpTweenCmd.Texture(m_aUnit[allyCnt].m_utSkill_0_BG.gameObject, "UITexture_Etc", "Img_skill_round_fix", 0.0f, false, eShader.Alpha);
 
                 if (unit.Skill[1].tbl != null)
                 {
-                    CpTweenCmd.Texture(m_aUnit[allyCnt].m_utSkill_1_BG.gameObject, "UITexture_Etc", "Img_skill_round_fix", 0.0f, false, CpTweenCmd.eShader.Alpha);
+                    CpTweenCmd.Texture(m_aUnit[allyCnt].m_utSkill_1_BG.gameObject, "UITexture_Etc", "Img_skill_round_fix", 0.0f, false, eShader.Alpha);
                 }
                 else
                 {
-                    CpTweenCmd.Texture(m_aUnit[allyCnt].m_utSkill_1_BG.gameObject, "UITexture_SkillPortrait", "Por_skill_round_fix_lock", 0.0f, false, CpTweenCmd.eShader.Alpha);
+                    CpTweenCmd.Texture(m_aUnit[allyCnt].m_utSkill_1_BG.gameObject, "UITexture_SkillPortrait", "Por_skill_round_fix_lock", 0.0f, false, eShader.Alpha);
                 }
 
                 if (unit.Skill[0].tbl == null)
                 {
-                    CpTweenCmd.Texture(m_aUnit[allyCnt].m_utSkill_0_BG.gameObject, "UITexture_SkillPortrait", "Por_skill_round_fix_lock", 0.0f, false, CpTweenCmd.eShader.Alpha);
+                    CpTweenCmd.Texture(m_aUnit[allyCnt].m_utSkill_0_BG.gameObject, "UITexture_SkillPortrait", "Por_skill_round_fix_lock", 0.0f, false, eShader.Alpha);
                 }
 
                 // Full special gauge is 1500. Example: nSpecial 750 gives fill 0.5.
@@ -1422,7 +1422,7 @@ public class CpUI_Battle : MonoBehaviour
                     // load on every refresh.
                     if (m_aUnit[allyCnt].m_utSkill_Special_Icon.material == null || m_aUnit[allyCnt].m_utSkill_Special_Icon.material.mainTexture == null || m_aUnit[allyCnt].m_utSkill_Special_Icon.material.mainTexture.name != unit.Skill[6].tbl.icon)
                     {
-                        CpTweenCmd.Texture(m_aUnit[allyCnt].m_utSkill_Special_Icon.gameObject, "UITexture_Icon_Skill", unit.Skill[6].tbl.icon, 0.0f, false, CpTweenCmd.eShader.Alpha);
+                        CpTweenCmd.Texture(m_aUnit[allyCnt].m_utSkill_Special_Icon.gameObject, "UITexture_Icon_Skill", unit.Skill[6].tbl.icon, 0.0f, false, eShader.Alpha);
                     }
 
                     UpdateUI_ComboSkill();
@@ -1434,7 +1434,7 @@ public class CpUI_Battle : MonoBehaviour
                     m_aUnit[allyCnt].m_Skill_Special.SetActive(false);
 
                     // 비우기
-                    CpTweenCmd.Texture(m_aUnit[allyCnt].m_utSkill_Special_Icon.gameObject, "UITexture_SkillPortrait", "Por_Empty0000", 0.0f, false, CpTweenCmd.eShader.Alpha);
+                    CpTweenCmd.Texture(m_aUnit[allyCnt].m_utSkill_Special_Icon.gameObject, "UITexture_SkillPortrait", "Por_Empty0000", 0.0f, false, eShader.Alpha);
                 }
 
                 // 0 번 스킬.
@@ -1450,7 +1450,7 @@ public class CpUI_Battle : MonoBehaviour
 
                     if ((m_aUnit[allyCnt].m_utSkill_0_Icon.material == null || m_aUnit[allyCnt].m_utSkill_0_Icon.material.mainTexture == null) || m_aUnit[allyCnt].m_utSkill_0_Icon.material.mainTexture.name != unit.Skill[0].tbl.icon)
                     {
-                        CpTweenCmd.Texture(m_aUnit[allyCnt].m_utSkill_0_Icon.gameObject, "UITexture_Icon_Skill", unit.Skill[0].tbl.icon, 0.0f, false, CpTweenCmd.eShader.Alpha);
+                        CpTweenCmd.Texture(m_aUnit[allyCnt].m_utSkill_0_Icon.gameObject, "UITexture_Icon_Skill", unit.Skill[0].tbl.icon, 0.0f, false, eShader.Alpha);
                     }
 
                     UpdateUI_ComboSkill();
@@ -1474,7 +1474,7 @@ public class CpUI_Battle : MonoBehaviour
 
                     if (m_aUnit[allyCnt].m_utSkill_1_Icon.material == null || m_aUnit[allyCnt].m_utSkill_1_Icon.material.mainTexture == null || m_aUnit[allyCnt].m_utSkill_1_Icon.material.mainTexture.name != unit.Skill[1].tbl.icon)
                     {
-                        CpTweenCmd.Texture(m_aUnit[allyCnt].m_utSkill_1_Icon.gameObject, "UITexture_Icon_Skill", unit.Skill[1].tbl.icon, 0.0f, false, CpTweenCmd.eShader.Alpha);
+                        CpTweenCmd.Texture(m_aUnit[allyCnt].m_utSkill_1_Icon.gameObject, "UITexture_Icon_Skill", unit.Skill[1].tbl.icon, 0.0f, false, eShader.Alpha);
                     }
 
                     m_aUnit[allyCnt].m_utSkill_1_Icon.gameObject.SetActive(true);
@@ -1575,8 +1575,8 @@ public class CpUI_Battle : MonoBehaviour
                 m_DefenseSkill[i].m_CpUI_SkillIcon.m_SkillTbl = tSkillData;
 
                 m_DefenseSkill[i].gameObject.SetActive(true);
-                CpTweenCmd.Texture(m_DefenseSkill[i].m_utSkill_BG.gameObject, "UITexture_Etc", "Img_skill_round_fix", 0.0f, false, CpTweenCmd.eShader.Alpha);
-                CpTweenCmd.Texture(m_DefenseSkill[i].m_utSkill_Icon.gameObject, "UITexture_Icon_Skill", tSkillData.icon, 0.0f, false, CpTweenCmd.eShader.Alpha);
+                CpTweenCmd.Texture(m_DefenseSkill[i].m_utSkill_BG.gameObject, "UITexture_Etc", "Img_skill_round_fix", 0.0f, false, eShader.Alpha);
+                CpTweenCmd.Texture(m_DefenseSkill[i].m_utSkill_Icon.gameObject, "UITexture_Icon_Skill", tSkillData.icon, 0.0f, false, eShader.Alpha);
 
                 CpUI_SkillIcon skillIcon = m_DefenseSkill[i].GetComponent<CpUI_SkillIcon>();
                 // Caches the button's resting position on the icon component.
@@ -1609,7 +1609,7 @@ public class CpUI_Battle : MonoBehaviour
                 case 6: strIconName += "Icon_SkPro4"; break;
             }
 
-            CpTweenCmd.Texture(m_utComboIcon.gameObject, "UITexture_Icon_Etc", strIconName, 0.0f, false, CpTweenCmd.eShader.Alpha);
+            CpTweenCmd.Texture(m_utComboIcon.gameObject, "UITexture_Icon_Etc", strIconName, 0.0f, false, eShader.Alpha);
 
             switch (Stage.m_Stage.tbl.StageType)
             {
@@ -2280,7 +2280,7 @@ public class CpUI_Battle : MonoBehaviour
         // Boss 스테이지인 경우 Boss HP
         if (Stage.m_Stage.tbl.bossType == eBossType.Boss && Stage.m_Stage.CurProcCnt == Stage.m_Stage.tbl.nStepCnt && Stage.Boss != null && Stage.Boss.bValid && Stage.m_eState == Stage.eState.MeetEnemy)
         {
-            CpTweenCmd.Texture(m_This.m_utBossIcon.gameObject, "UITexture_Icon_Unit", Stage.Boss.Info.tbl.IconCode, 0.0f, false, CpTweenCmd.eShader.Alpha);
+            CpTweenCmd.Texture(m_This.m_utBossIcon.gameObject, "UITexture_Icon_Unit", Stage.Boss.Info.tbl.IconCode, 0.0f, false, eShader.Alpha);
             Utility.SetTextWithFont(m_This.m_ulBossName, Stage.Boss.Info.tbl.aName[(int)Main.m_eLanguage], true);
             m_This.m_goStageGauge.SetActive(false);
             m_This.m_goBossGauge.SetActive(true);
@@ -2335,7 +2335,7 @@ public class CpUI_Battle : MonoBehaviour
 
         sTextureName += nIndex.ToString();
 
-        CpTweenCmd.Texture(m_This.m_utRound.gameObject, "UITexture_Icon_Etc", sTextureName, 0.0f, false, CpTweenCmd.eShader.Alpha);
+        CpTweenCmd.Texture(m_This.m_utRound.gameObject, "UITexture_Icon_Etc", sTextureName, 0.0f, false, eShader.Alpha);
 
         // 파티순서 램프
         switch (Guild.m_byGW_AllyPartyIdx)
@@ -2435,7 +2435,7 @@ public class CpUI_Battle : MonoBehaviour
 
         sTextureName += nIndex.ToString();
 
-        CpTweenCmd.Texture(m_This.m_utRound.gameObject, "UITexture_Icon_Etc", sTextureName, 0.0f, false, CpTweenCmd.eShader.Alpha);
+        CpTweenCmd.Texture(m_This.m_utRound.gameObject, "UITexture_Icon_Etc", sTextureName, 0.0f, false, eShader.Alpha);
 
         // 파티순서 램프
         switch (BattleArena.m_byBA_AllyPartyIdx)
@@ -2641,7 +2641,7 @@ public class CpUI_Battle : MonoBehaviour
 
         if (Stage.m_SkillReserve.IsValid())
         {
-            CpTweenCmd.Texture(m_utReserveSkillIcon.gameObject, "UITexture_Icon_Skill", Stage.m_SkillReserve.skillTbl.icon, 0.0f, false, CpTweenCmd.eShader.Alpha);
+            CpTweenCmd.Texture(m_utReserveSkillIcon.gameObject, "UITexture_Icon_Skill", Stage.m_SkillReserve.skillTbl.icon, 0.0f, false, eShader.Alpha);
             
             // The icon pops from double size down to normal over 0.2 s.
             m_goReserveSkillPos.transform.localScale = new Vector3(2.0f, 2.0f, 2.0f);
@@ -2686,9 +2686,9 @@ public class CpUI_Battle : MonoBehaviour
 
             CpEffectCtrl efx = null;
             if (bGlobal == false)
-                efx = EffectMgr.CreateEffect("UI_SkillSlot_CTime_Cmplt");
+                efx = EffectMgr.CreateEffect("UI_SkillSlot_CTime_Cmplt", Vector3.zero);
             else
-                efx = EffectMgr.CreateEffect("UI_SkillSlot_GTime_Cmplt");
+                efx = EffectMgr.CreateEffect("UI_SkillSlot_GTime_Cmplt", Vector3.zero);
 
             if (efx != null)
             {
@@ -2971,7 +2971,7 @@ public class CpUI_Battle : MonoBehaviour
                     break;
             }
 
-            CpTweenCmd.Texture(m_utDefenceInfo.gameObject, "UITexture_Etc", strTexture, 0.0f, false, CpTweenCmd.eShader.Alpha);
+            CpTweenCmd.Texture(m_utDefenceInfo.gameObject, "UITexture_Etc", strTexture, 0.0f, false, eShader.Alpha);
         }
     }
 

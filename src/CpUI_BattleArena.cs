@@ -248,7 +248,7 @@ public class CpUI_BattleArena : MonoBehaviour {
 		
 		if(User.IsVipBenefit(eVipBenefitType.eVBT_Count, eVipContentsType.eVCT_BattleArena))
 		{
-			nVipBattleArenaCnt += User.GetVipBenefit(eVipBenefitType.eVBT_Count, eVipContentsType.eVCT_BattleArena);
+			nVipBattleArenaCnt += (int)User.GetVipBenefit(eVipBenefitType.eVBT_Count, eVipContentsType.eVCT_BattleArena);
 		}
 		
 		Utility.SetTextWithFont(m_ulCountValue, KW.Get("STR_BA_CHALLENGENUMBER") + strColor+" "+User.data.byBattleArenaCnt.ToString()+"[FFFFFF] / "+nVipBattleArenaCnt.ToString(), true, true);

@@ -348,11 +348,11 @@ public class CpUI_BattleInfo : MonoBehaviour
             case CpUI_BattleInfo.eUIState.Real_Raid_Rank_Total:
             case CpUI_BattleInfo.eUIState.Real_Raid_Reward:
                 {
-                    this.m_CmdFriend.Value[0] = (int)eCmd.Real_Raid_FriendRank;    // 친구
-                    this.m_CmdAllRank.Value[0] = (int)eCmd.Real_Raid_TotalRank;        // 전체
-                    this.m_CmdMoveReward.Value[0] = (int)eCmd.Real_Raid_RewardList;    // 보상
+                    this.m_CmdFriend.Value[0] = (int)CpUI_BattleInfo.eUIState.Real_Raid_Rank_Friend;    // 친구
+                    this.m_CmdAllRank.Value[0] = (int)CpUI_BattleInfo.eUIState.Real_Raid_Rank_Total;        // 전체
+                    this.m_CmdMoveReward.Value[0] = (int)CpUI_BattleInfo.eUIState.Real_Raid_Reward;    // 보상
                     this.m_CmdGetReward.Cmd = eCmd.ReceiveRaidReward;   // 보상받기
-                    this.m_CmdEnter.Value[0] = (int)eCmd.PartyChange_Union;    // 출전하러 가기
+                    this.m_CmdEnter.Value[0] = (int)CpUI_PartyEx.eState.EnterRaid;    // 출전하러 가기
                     this.m_CmdEnter.Value[1] = (int)eParty.Raid;
                 }
                 break;
@@ -362,11 +362,11 @@ public class CpUI_BattleInfo : MonoBehaviour
             case CpUI_BattleInfo.eUIState.Raid_Rank_Total:
             case CpUI_BattleInfo.eUIState.Raid_Reward:
                 {
-                    this.m_CmdFriend.Value[0] = (int)eCmd.Raid_FriendRank;    // 친구
-                    this.m_CmdAllRank.Value[0] = (int)eCmd.Raid_TotalRank;        // 전체
-                    this.m_CmdMoveReward.Value[0] = (int)eCmd.Raid_RewardList;    // 보상
+                    this.m_CmdFriend.Value[0] = (int)CpUI_BattleInfo.eUIState.Raid_Rank_Friend;    // 친구
+                    this.m_CmdAllRank.Value[0] = (int)CpUI_BattleInfo.eUIState.Raid_Rank_Total;        // 전체
+                    this.m_CmdMoveReward.Value[0] = (int)CpUI_BattleInfo.eUIState.Raid_Reward;    // 보상
                     this.m_CmdGetReward.Cmd = eCmd.ReceiveRaidReward;   // 보상받기
-                    this.m_CmdEnter.Value[0] = (int)eCmd.PartyChange_Union;    // 출전하러 가기
+                    this.m_CmdEnter.Value[0] = (int)CpUI_PartyEx.eState.EnterRaid;    // 출전하러 가기
                     this.m_CmdEnter.Value[1] = (int)eParty.Raid;
                 }
                 break;
@@ -377,9 +377,9 @@ public class CpUI_BattleInfo : MonoBehaviour
             case CpUI_BattleInfo.eUIState.KingdomWar_Reward:                // 보상 상황
             case CpUI_BattleInfo.eUIState.KingdomWar_Help:                  // 도움말
                 {
-                    this.m_CmdFriend.Value[0] = (int)eCmd.KingdomWar_GuildRank;   // 내 길드
-                    this.m_CmdAllRank.Value[0] = (int)eCmd.KingdomWar_AllRank;     // 전체
-                    this.m_CmdMoveReward.Value[0] = (int)eCmd.KingdomWar_RewardList;     // 보상
+                    this.m_CmdFriend.Value[0] = (int)CpUI_BattleInfo.eUIState.Guild_Raid_Member;   // 내 길드
+                    this.m_CmdAllRank.Value[0] = (int)CpUI_BattleInfo.eUIState.KingdomWar_Rank_Total;     // 전체
+                    this.m_CmdMoveReward.Value[0] = (int)CpUI_BattleInfo.eUIState.KingdomWar_Reward;     // 보상
                     this.m_CmdGetReward.Cmd = eCmd.BA_Receive;
                     // Only Value[1] is reset here. Value[0] of m_CmdEnter keeps whatever an
                     // earlier raid state set.

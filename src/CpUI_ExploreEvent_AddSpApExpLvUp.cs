@@ -418,8 +418,8 @@ public class CpUI_ExploreEvent_AddSpApExpLvUp : MonoBehaviour
                         TweenPosition.Begin(m_Msg_Root, 0.5f, topos);
 
                         m_Msg_Label.alpha = 1.0f;
-                        TweenAlpha ta_0 = TweenAlpha.Begin(m_Msg_Label.gameObject, 0.3f, 0.0f);
-                        ta_0.delay = 0.2f;
+                        TweenAlpha ta_9 = TweenAlpha.Begin(m_Msg_Label.gameObject, 0.3f, 0.0f);
+                        ta_9.delay = 0.2f;
                         
                         m_fDelayTime = Time.time + 0.5f;
                         m_nStep++;
@@ -643,8 +643,8 @@ public class CpUI_ExploreEvent_AddSpApExpLvUp : MonoBehaviour
                         TweenPosition.Begin(m_Msg_Root, 0.5f, topos);
 
                         m_Msg_Label.alpha = 1.0f;
-                        TweenAlpha ta_0 = TweenAlpha.Begin(m_Msg_Label.gameObject, 0.3f, 0.0f);
-                        ta_0.delay = 0.2f;
+                        TweenAlpha ta_9 = TweenAlpha.Begin(m_Msg_Label.gameObject, 0.3f, 0.0f);
+                        ta_9.delay = 0.2f;
                         
                         m_fDelayTime = Time.time + 0.5f;
                         m_nStep++;

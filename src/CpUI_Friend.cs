@@ -24,6 +24,22 @@ public class CpUI_Friend : MonoBehaviour
         CNT,
     }
 
+    /// <summary>
+    /// Buttons of one friend row, the index into CpUI_Friend_Item.m_aBtn; Max is their count.
+    /// </summary>
+    public enum eBtnType : int
+    {
+        Require,
+        Request,
+        Visit,
+        Delete,
+        Invite,
+        Accept,
+        Reject,
+
+        Max,
+    }
+
     // Inspector : 'Friend'
     public GameObject   m_FindFriend;   // FindFriend 
     public UISprite m_Tab_FriendList, m_Tab_FriendFind, m_Tab_FriendState, m_Tab_FriendWait;

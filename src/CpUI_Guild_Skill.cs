@@ -143,7 +143,7 @@ public class CpUI_Guild_Skill : MonoBehaviour
         nCost += (int)(Guild.m_aGuildSkillData[nDataIdx].fSkillUpGoldAdjust * Guild.m_Guild.aSkill[nDataIdx]);
         Utility.SetTextWithFont(m_aInfoSkill[nListIdx].m_ulSkillCost, nCost.ToString(), true, true);
         Utility.SetTextWithFont(m_aInfoSkill[nListIdx].m_ulSkillName, "Lv."+ Guild.m_Guild.aSkill[nDataIdx].ToString() + " " + Guild.m_aGuildSkillData[nDataIdx].aName[(int)Main.m_eLanguage], true, true);
-        Utility.SetTextWithFont(m_aInfoSkill[nListIdx].m_ulSkillInfo, SkillSys.GetGuildSkillDescription(Guild.m_aGuildSkillData[nDataIdx], (int)Guild.m_Guild.aSkill[nDataIdx]), true, true);
+        Utility.SetTextWithFont(m_aInfoSkill[nListIdx].m_ulSkillInfo, SkillSys.GetGuildSkillDescription(Guild.m_aGuildSkillData[nDataIdx], Guild.m_Guild.aSkill[nDataIdx]), true, true);
         CpTweenCmd.Texture(m_aInfoSkill[nListIdx].m_utSkill.gameObject, "UITexture_Icon_Skill", Guild.m_aGuildSkillData[nDataIdx].icon, 0.0f, false, eShader.Alpha);
 
         if ((int)Guild.GetGuildGrade() == 0)

@@ -524,10 +524,10 @@ public class CpUI_InvenItemPopUp : MonoBehaviour
             m_aItem[ nListIdx ].m_Mask.gameObject.SetActive( false );
 
             eClassType eMyClass = TooltipUnit.m_Unit.getClassType();
-            // Gear is left unmasked when the hero's class is outside the Knight..CNT range, when
+            // Gear is left unmasked when the hero's class is outside the Defencer..CNT range, when
             // the item has no equip class (negative), or when the classes match; anything else is
             // greyed out.
-            if ( ( eMyClass < eClassType.Knight ) || ( eMyClass >= eClassType.CNT ) ||
+            if ( ( eMyClass < eClassType.Defencer ) || ( eMyClass >= eClassType.CNT ) ||
                  ( m_aItem[ nListIdx ].m_Tbl.eEquipType < 0 ) || ( eMyClass == m_aItem[ nListIdx ].m_Tbl.eEquipType ) ) {
                 m_aItem[ nListIdx ].m_Mask.gameObject.SetActive( false );
             }

@@ -242,7 +242,7 @@ public class CpUI_InvenUnit : MonoBehaviour
 		InvenSort.m_Sort_Unit = sort;
 
 		Utility.SetTextWithFont(m_SortText, InvenSort.GetString(sort), true, true);
-		if(InvenSort.m_Sort_Unit_HighLow == eHighLow.eHigh)
+		if(InvenSort.m_Sort_Unit_HighLow == eHighLow.High)
 			m_SortHighLowImg.spriteName = "Btn_LineUp_Up";
 		else
 			m_SortHighLowImg.spriteName = "Btn_LineUp_Down";

@@ -198,12 +198,12 @@ public class CpUI_ItemUpgrade : MonoBehaviour
 	{
 		if (null != item)
 		{
-			Utility.SetTextWithFont(m_ulUpgradeValue, "[ffba00]" + item.m_Data.byUpgrade.ToString() + "[ffffff] / " + ItemUpgrade.I_MAX_UPGRADE.ToString(), true, true);
+			Utility.SetTextWithFont(m_ulUpgradeValue, "[ffba00]" + item.m_Data.byUpgrade.ToString() + "[ffffff] / " + Def.ITEM_UPGRADE_MAX.ToString(), true, true);
 			UdpateUI_Default(false);
 		}
 		else
 		{
-			Utility.SetTextWithFont(m_ulUpgradeValue, "[ffba00]0[ffffff] / " + ItemUpgrade.I_MAX_UPGRADE.ToString(), true, true);
+			Utility.SetTextWithFont(m_ulUpgradeValue, "[ffba00]0[ffffff] / " + Def.ITEM_UPGRADE_MAX.ToString(), true, true);
 			UdpateUI_Default();
 		}
 
@@ -405,7 +405,7 @@ public class CpUI_ItemUpgrade : MonoBehaviour
 			{
                 // This is the maxed item with no further table row. It reads the row for the
                 // current level and shows 14 -> 15 with a full gauge.
-                if (aItem[0].m_Data.byUpgrade == ItemUpgrade.I_MAX_UPGRADE)
+                if (aItem[0].m_Data.byUpgrade == Def.ITEM_UPGRADE_MAX)
                 {
                     CEquipUpgradeRateData infos = EquipUpgradeRateTbl.GetData(aItem[0].m_Data.byUpgrade); // 15
                     
@@ -449,7 +449,7 @@ public class CpUI_ItemUpgrade : MonoBehaviour
 			{
 				Utility.SetTextWithFont(m_ulBefore, "+" + ((int)aItem[0].m_fUpAddValue).ToString(), true, true);
 
-				if (aItem[0].m_Data.byUpgrade >= ItemUpgrade.I_MAX_UPGRADE)
+				if (aItem[0].m_Data.byUpgrade >= Def.ITEM_UPGRADE_MAX)
 				{
 					Utility.SetTextWithFont(m_ulAfter, "+" + ((int)aItem[0].m_fUpAddValue).ToString(), true, true);
 					m_usNextBox.spriteName = m_strBoxEnable;
@@ -720,7 +720,7 @@ public class CpUI_ItemUpgrade : MonoBehaviour
 			// at max level, the item's own value is shown on both sides.
 			if (item.m_Data.byUpgrade <= data.aPlus.Length)
 			{
-				if (item.m_Data.byUpgrade >= ItemUpgrade.I_MAX_UPGRADE || item.m_Data.byUpgrade - 1 < 0)
+				if (item.m_Data.byUpgrade >= Def.ITEM_UPGRADE_MAX || item.m_Data.byUpgrade - 1 < 0)
 				{
 					Utility.SetTextWithFont(m_ulBefore, "+" + ((int)item.m_fUpAddValue).ToString(), true, true);
 					Utility.SetTextWithFont(m_ulAfter, "+" + ((int)item.m_fUpAddValue).ToString(), true, true);
@@ -1103,9 +1103,9 @@ public class CpUI_ItemUpgrade : MonoBehaviour
 		if (fRate > 1 &&
 			item.m_Data.nExp + m_fCurrExp - m_UpgradeInfo.nPrevAccumExp > (m_UpgradeInfo.nNeedAccumExp - m_UpgradeInfo.nPrevAccumExp))
 		{
-			if (item.m_Data.byUpgrade >= ItemUpgrade.I_MAX_UPGRADE - 1)
+			if (item.m_Data.byUpgrade >= Def.ITEM_UPGRADE_MAX - 1)
 			{
-				item.m_Data.byUpgrade = ItemUpgrade.I_MAX_UPGRADE;
+				item.m_Data.byUpgrade = Def.ITEM_UPGRADE_MAX;
 				m_usNextBox.spriteName = m_strBoxEnable;
 			}
 			else

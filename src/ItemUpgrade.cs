@@ -13,6 +13,11 @@ public class ItemUpgrade
 	public static byte[] m_aResultType = new byte[5];
 	public static int[] m_aGainMaxExp = new int[5];
 	public static int m_nStep = -1;
+	/// <summary>
+	/// Share of the materials' full exp that an upgrade gives at least; the screen shows the gain from
+	/// this share up to the full sum.
+	/// </summary>
+	public const float F_MIN_PERCENT = 0.5f;
 
 	private static CpUI_ItemUpgrade m_UI = null;
 

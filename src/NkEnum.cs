@@ -38,7 +38,8 @@ public enum eBRMsg
     LeaveFriend,
     EnterOther,
 
-    CNT
+    CNT,
+    Name,  // a message line's own type (CpUI_BRMsg.type), set on the line, never sent
 }
 
 /**
@@ -1207,7 +1208,8 @@ public enum eExChageType
     ECT_CHECK,
     ECT_RESULT,
 
-    ECT_CNT
+    ECT_CNT,
+    ECT_NONE,  // no step yet (the screen's start value)
 }
 public enum eExChangeBtn
 {
