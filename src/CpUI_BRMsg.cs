@@ -30,12 +30,12 @@ public class CpUI_BRMsg : MonoBehaviour
 		CUnitData data2 = UnitTbl.GetData(data.wUnitIdx);
 		if (data2 != null)
 		{
-			CpTweenCmd.Texture(icon.gameObject, "UITexture_Icon_Unit", data2.IconCode, 0f, reverse: false, eShader.Alpha);
+			CpTweenCmd.Texture(icon.gameObject, "UITexture_Icon_Unit", data2.IconCode, 0f, ignoreTime: false, eShader.Alpha);
 		}
 		else
 		{
 			// Unknown unit indices fall back to a fixed default icon.
-			CpTweenCmd.Texture(icon.gameObject, "UITexture_Icon_Unit", "Elesis000", 0f, reverse: false, eShader.Alpha);
+			CpTweenCmd.Texture(icon.gameObject, "UITexture_Icon_Unit", "Elesis000", 0f, ignoreTime: false, eShader.Alpha);
 		}
 		Utility.SetTextWithFont(userName, data.szName);
 		// The side label follows the name at its scaled width plus 10 units, matching the spacing

@@ -406,7 +406,7 @@ public class CpUI_HallOfHeroes : MonoBehaviour {
         m_This.m_bCorrection = true;
         Utility.SetTextWithFont(m_ulNextReward[0], KW.Get("STR_HOH_REWARDCOUNT"), true);
         Utility.SetTextWithFont(m_ulNextReward[1], KW.Get("STR_HOH_REWARDCOUNT"), true);
-        CpLabel.SetLabelPos_Auto(CpLabel.eSortType.LEFT, m_ulNextReward[0], m_ulMyRemainingValue);
+        CpLabel.SetLabelPos_Auto(CpLabel.eSortType.LEFT, m_ulNextReward[0], m_ulMyRemainingValue, 0.0f);
 
     }
 
