@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Global;
 
 public class CpUI_Friend : MonoBehaviour
 {
@@ -23,6 +22,22 @@ public class CpUI_Friend : MonoBehaviour
         FriendFind,
 
         CNT,
+    }
+
+    /// <summary>
+    /// Buttons of one friend row, the index into CpUI_Friend_Item.m_aBtn; Max is their count.
+    /// </summary>
+    public enum eBtnType : int
+    {
+        Require,
+        Request,
+        Visit,
+        Delete,
+        Invite,
+        Accept,
+        Reject,
+
+        Max,
     }
 
     // Inspector : 'Friend'
