@@ -193,7 +193,7 @@ public class CpUI_Openning : MonoBehaviour
                     SoundMgr.PlayBGM("opening");
 
                     // The extra "opening_n" effect sound is played only for Korean.
-                    if(Main.m_eLanguage == eLANGUAGE_TYPE.KOREAN)
+                    if(Main.m_eLanguage == eLanguage.KR)
                         SoundMgr.PlayUIEffectSound("opening_n", 0f);
                     break;
                 case (int)eStep.eS_1:

@@ -1387,7 +1387,7 @@ public class CpUI_Reward : MonoBehaviour
                 // The loop runs over party positions (i), but shown slots are packed without gaps
                 // (nSlotIdx). The per-unit EXP and level-up arrays are indexed by position, not by
                 // slot.
-                for (int i = 0; i < (int)eUnitPos.CNT; i++)
+                for (int i = 0; i < (int)ePartyPos.CNT; i++)
                 {
                     CUnitInfo unit = User.aParty[0].CurParty[i].unit;
 

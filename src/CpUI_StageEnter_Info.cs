@@ -42,7 +42,7 @@ public class CpUI_StageEnter_Info : MonoBehaviour
 		// stage in the area is labelled BOSS instead of a number.
 		for( int nIdx = 0; nIdx < User.CurArea.aStage.Count; ++nIdx )
 		{
-			CStageInfo info = User.CurArea.aStage[nIdx];
+			CStage info = User.CurArea.aStage[nIdx];
 			if( info.tbl.wIdx == Stage.m_Stage.tbl.wIdx )
 			{
 				int	nArea = User.CurArea.tbl.nIdx;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CAStateMachine;
 /// <summary>
 /// Shows a unit's 3D model plus its name, level cap, experience, grade, class and transcendence
 /// tier, laid out per screen type in eUnitUseType.

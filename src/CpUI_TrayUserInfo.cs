@@ -326,7 +326,7 @@ public class CpUI_TrayUserInfo : MonoBehaviour
 					if (attendanceData != null)
 					{
 						this.m_goNewAt.SetActive(true);
-						if (attendanceData.rewardType == eAttendanceReward.UNIT)
+						if (attendanceData.rewardType == eRewardType.Unit)
 						{
 							CpTweenCmd.Texture(this.m_utNewAt.gameObject, "UITexture_Icon_Unit", attendanceData.Icon, 0f, false, eShader.Alpha);
 						}
@@ -349,7 +349,7 @@ public class CpUI_TrayUserInfo : MonoBehaviour
 					if (attendanceData2 != null)
 					{
 						this.m_goComeBackAt.SetActive(true);
-						if (attendanceData2.rewardType == eAttendanceReward.UNIT)
+						if (attendanceData2.rewardType == eRewardType.Unit)
 						{
 							CpTweenCmd.Texture(this.m_utComeBackAt.gameObject, "UITexture_Icon_Unit", attendanceData2.Icon, 0f, false, eShader.Alpha);
 						}

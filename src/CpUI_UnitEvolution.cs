@@ -180,7 +180,7 @@ public class CpUI_UnitEvolution : MonoBehaviour
 				{
 					m_SelectUnit.UpdateUI( ui, CpUI_TooltipUnitEvolution.eUnitUseType.UnitEvolution ); 
 					
-					EvolutionData etl = null;
+					CEvolutionData etl = null;
 					if( UIState == eState.Evolution_BaseUnit ) 
 					{
 						etl = EvolutionDataTbl.GetData ( ui.tbl.EvolutionCode ); 
@@ -199,7 +199,7 @@ public class CpUI_UnitEvolution : MonoBehaviour
 						// CheckInfoSetSprite.
 						for( int i = 0; i < 1; i++ )
 						{
-							ItemData idt = ItemTbl.GetData ( etl.aInfo[0].material.aItem[i].code );
+							CItemData idt = ItemTbl.GetData ( etl.aInfo[0].material.aItem[i].code );
 							if( null == idt )
 							{
 								if( i == 0 )
