@@ -137,7 +137,7 @@ public class CpUI_UnitSuccession : MonoBehaviour
 				TargetUnit = User.GetPet( UnitSuccession.m_MaterialUnit );
 			break;
 
-			case eUnitDataType.Unit :
+			case eUnitDataType.Human :
 			default :
 				baseUnit = User.GetUnit( UnitSuccession.m_lBaseUnit );
 				TargetUnit = User.GetUnit( UnitSuccession.m_MaterialUnit );
@@ -429,7 +429,7 @@ public class CpUI_UnitSuccession : MonoBehaviour
 			TweenAlpha whiteFade = TweenAlpha.Begin( m_Bg_White.gameObject, 2f, 0f );
 			whiteFade.delay = 0.2f;
 
-			// Korean has separate hero and pet effects; Japanese has its own effect; US, CN and
+			// Korean has separate hero and pet effects; Japanese has its own effect; EN, CH and
 			// every other language use the English effect.
 			switch( Main.m_eLanguage )
 			{
@@ -449,8 +449,8 @@ public class CpUI_UnitSuccession : MonoBehaviour
 				break;
 
 			default :
-			case eLanguage.US :
-			case eLanguage.CN :
+			case eLanguage.EN :
+			case eLanguage.CH :
 				m_goResultEffect_EN.SetActive( true );
 				break;
 			}
@@ -557,7 +557,7 @@ public class CpUI_UnitSuccession : MonoBehaviour
 		unitinfo.tbl = unitTbl;
 
 		CUnit unit = new CUnit();
-		unit = UnitMgr.CreateUnit( unitinfo, eUnitType.ToolTip, ePartyPos.CNT, showUnitHp : false, showUnitPos : false );
+		unit = UnitMgr.CreateUnit( unitinfo, eUnitType.ToolTip, ePartyPos.CNT );
 
 		m_Unit = unit.gameObject;
 		m_Unit.transform.parent = m_UnitRoot.transform;
@@ -609,7 +609,7 @@ public class CpUI_UnitSuccession : MonoBehaviour
 
 			m_helpBtn			.localPosition = new Vector3( 83f , 252f, 15 );
 			break;
-		case eUnitDataType.Unit:
+		case eUnitDataType.Human:
 		default:
 			m_tab_Enchant		.SetActive( true );
 

@@ -1,4 +1,3 @@
-using DBDATA;
 using System;
 using UnityEngine;
 

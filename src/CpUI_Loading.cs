@@ -107,7 +107,7 @@ public class CpUI_Loading : MonoBehaviour
 
 				switch(Main.m_eLanguage)
 				{
-				case eLanguage.kr:
+				case eLanguage.KR:
 				{
 					strTexName += "_KR";
 				}break;

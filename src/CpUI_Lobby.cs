@@ -244,13 +244,13 @@ public class CpUI_Lobby : MonoBehaviour
 		if( nCur < 0 )
 		{
 			// The upper bound is exclusive, so CNT is never picked.
-			nCur = UnityEngine.Random.Range( (int)eKingdom.KINGDOM_C1, (int)eKingdom.CNT );
+			nCur = UnityEngine.Random.Range( (int)eKingdom.Carnavan, (int)eKingdom.CNT );
 		}
 
         // Only these two values change the textures. Any other value leaves the prefab's textures.
         switch ( nCur )
         {
-			case (int)eKingdom.KINGDOM_C1: 
+			case (int)eKingdom.Carnavan: 
 			{
 				m_This.m_utBG[(int)eBG.FAR].mainTexture		
 											= (Texture)Resources.Load("UITexture/UI/Lobby_2");
@@ -259,7 +259,7 @@ public class CpUI_Lobby : MonoBehaviour
 				m_This.m_utBG[(int)eBG.MIDDLE].color		= new Color( 1f, 1f, 1f, 0.5f );
 			}break;
 
-			case (int)eKingdom.KINGDOM_W2: 
+			case (int)eKingdom.Serdin: 
 			{
 				m_This.m_utBG[(int)eBG.FAR].mainTexture		
 											= (Texture)Resources.Load("UITexture/UI/Lobby_4");

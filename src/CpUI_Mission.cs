@@ -436,7 +436,7 @@ public class CpUI_Mission : MonoBehaviour
 				Utility.SetTextWithFont( m_ulPageTitle, QuestTbl.m_aMissionClear_0[ m_nPageNum ].Name[ (int)Main.m_eLanguage ], true, true );
 
 				// Non-Korean page titles use a smaller scale of 28 instead of 36.
-				if( (int)Main.m_eLanguage != (int)eLanguage.Kor )
+				if( (int)Main.m_eLanguage != (int)eLanguage.KR )
 					m_ulPageTitle.transform.localScale = new Vector3( 28, 28, 1 );
 				else
 					m_ulPageTitle.transform.localScale = new Vector3( 36, 36, 1 );
@@ -455,7 +455,7 @@ public class CpUI_Mission : MonoBehaviour
 				Utility.SetTextWithFont( m_giftSlot_Left.m_Count, string.Format( "{0} X {1}", pickTable1.aName[ (int)Main.m_eLanguage ], QuestTbl.m_aMissionClear_1[ m_nPageNum ].aReward[0].nCnt ), true, true );
 				Utility.SetTextWithFont( m_ulPageTitle, QuestTbl.m_aMissionClear_1[ m_nPageNum ].Name[ (int)Main.m_eLanguage ], true, true );
 
-				if( (int)Main.m_eLanguage != (int)eLanguage.Kor )
+				if( (int)Main.m_eLanguage != (int)eLanguage.KR )
 					m_ulPageTitle.transform.localScale = new Vector3( 28, 28, 1 );
 				else
 					m_ulPageTitle.transform.localScale = new Vector3( 36, 36, 1 );

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 using System.Security.Cryptography;
-using SampleClassLibrary;
 /// <summary>
 /// Options screen kept as a single static instance in m_This; every static method returns early or
 /// does nothing while no instance exists, except Set_LanguageList and the drag callbacks.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Security.Cryptography;
-using SampleClassLibrary;
 
 /// <summary>
 /// A single option button; m_Data holds the value passed to CpUI_Select_Option when the button is
@@ -53,7 +52,7 @@ public class CpUI_Option_Btn : MonoBehaviour
 
 		switch (type)
 		{
-		case eSelectOptionUIType.GUILD:
+		case eSelectOptionUIType.Guild:
 			{
 				CmdGuild ();
 			}
@@ -68,11 +67,11 @@ public class CpUI_Option_Btn : MonoBehaviour
 
 		// Only a guild leader gets a confirmation for n values 0 to 2. Option 1 gives only a
 		// one-button notice when ViceMasterCheck fails.
-		if (guildGrade == eGuildGrade.LEADER && m_Data.n == 0) 
+		if (guildGrade == eGuildGrade.eGD_Master && m_Data.n == 0) 
 		{
 			MsgBox.Open (eMsgBoxType.TwoButton, KW.Get ("STR_MSG_GUILD22"), KW.Get ("STR_MSG_GUILD67"), eCmd.Vertical_Option_Send, eCmd.CloseMsgBox);
 		}
-		else if (guildGrade == eGuildGrade.LEADER && m_Data.n == 1)
+		else if (guildGrade == eGuildGrade.eGD_Master && m_Data.n == 1)
 		{
 			if (Guild.ViceMasterCheck ()) 
 			{
@@ -83,7 +82,7 @@ public class CpUI_Option_Btn : MonoBehaviour
 				MsgBox.Open (eMsgBoxType.OneButton, KW.Get ("STR_MSG_GUILD71"), null, eCmd.CloseMsgBox, eCmd.CloseMsgBox);
 			}
 		}
-		else if (guildGrade == eGuildGrade.LEADER && m_Data.n == 2)
+		else if (guildGrade == eGuildGrade.eGD_Master && m_Data.n == 2)
 		{
 			MsgBox.Open (eMsgBoxType.TwoButton, KW.Get ("STR_MSG_GUILD70"), KW.Get ("STR_MSG_GUILD67"), eCmd.Vertical_Option_Send, eCmd.CloseMsgBox);
 		}

@@ -2234,7 +2234,7 @@ public class CpUI_PartyEx : MonoBehaviour
 					}
 
 					// For class, values below 4 ban that exact class type. Values 4 to 7 instead
-					// allow only one class (None, Attacker, Supporter or Mage) and ban every other
+					// allow only one class (Defencer, Attacker, Supporter or Mage) and ban every other
 					// class.
 					if((int)Stage.m_Stage.tbl.aEventRate[i] < 4 )
 					{						
@@ -2243,7 +2243,7 @@ public class CpUI_PartyEx : MonoBehaviour
 							this.m_aSlotForbid[j].gameObject.SetActive(true);		
 						}
 					}
-					else if ((int)Stage.m_Stage.tbl.aEventRate[i] == 4 && ( Unit_TempInfo[j].tbl.classType != eClassType.None ) )
+					else if ((int)Stage.m_Stage.tbl.aEventRate[i] == 4 && ( Unit_TempInfo[j].tbl.classType != eClassType.Defencer ) )
 					{
 						this.m_aSlotForbid[j].gameObject.SetActive(true);
 					}
@@ -2301,7 +2301,7 @@ public class CpUI_PartyEx : MonoBehaviour
 					}
 					
 					// For attribute, values below 5 ban that exact attribute. Values 5 to 9
-					// instead allow only None, Fire, Earth, Iron or Water and ban the rest.
+					// instead allow only Tree, Fire, Earth, Iron or Water and ban the rest.
 					if((int)Stage.m_Stage.tbl.aEventRate[i] < 5 )
 					{
 						if( (int)Stage.m_Stage.tbl.aEventRate[i] == (int)Unit_TempInfo[j].tbl.attribute )
@@ -2309,7 +2309,7 @@ public class CpUI_PartyEx : MonoBehaviour
 							this.m_aSlotForbid[j].gameObject.SetActive(true);		
 						}
 					}
-					else if( (int)Stage.m_Stage.tbl.aEventRate[i] == 5 && ( Unit_TempInfo[j].tbl.attribute != eAttribute.None ) )
+					else if( (int)Stage.m_Stage.tbl.aEventRate[i] == 5 && ( Unit_TempInfo[j].tbl.attribute != eAttribute.Tree ) )
 					{
 						this.m_aSlotForbid[j].gameObject.SetActive(true);		
 					}

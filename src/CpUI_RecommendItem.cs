@@ -264,12 +264,12 @@ public class CpUI_RecommendItem : MonoBehaviour
         // This is the union of effects that are non-zero on either side. An effect that drops to
         // zero after the change still shows up.
         List<eContEff> tempList = new List<eContEff>();
-        for (int i = 0; i < (int)eContEff.EC_MAX; i++)
+        for (int i = 0; i < (int)eContEff.CNT; i++)
         {
             if(m_lhsUnit.aContEffect[i].fAddValue != 0 || m_lhsUnit.aContEffect[i].fMultiValue != 0 )
                 tempList.Add((eContEff)i);
         }
-        for (int i = 0; i < (int)eContEff.EC_MAX; i++)
+        for (int i = 0; i < (int)eContEff.CNT; i++)
         {
             if (m_rhsUnit.aContEffect[i].fAddValue != 0 || m_rhsUnit.aContEffect[i].fMultiValue != 0)
             {
@@ -512,11 +512,11 @@ public class CpUI_RecommendItem : MonoBehaviour
         // 0xFF is passed as the slot because several slots may change at once.
         TooltipUnit.ProcEquipChangeTextEffect(TooltipUnit.m_UnitInfo, btSlot);
 
-        if (Main.m_eLanguage == eLanguage.KOR)
+        if (Main.m_eLanguage == eLanguage.KR)
         {
             CUnitData UnitTbl                   = TooltipUnit.m_UnitInfo.tbl;
-            SoundMgr.PlayGameEffectSound(UnitTbl.EquipItemSound, loadType: eLoadType.AssetBundle);
-            SoundMgr.PlayUIEffectSound("Equip", loadType: eLoadType.AssetBundle);
+            SoundMgr.PlayGameEffectSound(UnitTbl.EquipItemSound, type: eLoadType.AssetBundle);
+            SoundMgr.PlayUIEffectSound("Equip", type: eLoadType.AssetBundle);
         }
 
 

@@ -1,7 +1,4 @@
-using LORVIRIA;
 using  UnityEngine;
-using Lorlenix;
-using  SPELL;
 
 public class CpUI_Reset_Item_Option : MonoBehaviour
 {

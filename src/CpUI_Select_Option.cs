@@ -139,7 +139,7 @@ public class CpUI_Select_Option : MonoBehaviour {
     {
         switch (eUIType)
         {
-            case eSelectOptionUIType.Guild_:
+            case eSelectOptionUIType.Guild:
                 SetGuild();
                 break;
         }
@@ -157,7 +157,7 @@ public class CpUI_Select_Option : MonoBehaviour {
 
         switch (eUIType)
         {
-            case eSelectOptionUIType.Guild_:
+            case eSelectOptionUIType.Guild:
                 CmdGuild();
                 break;
         }

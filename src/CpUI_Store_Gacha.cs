@@ -29,7 +29,7 @@ public class CpUI_Store_Gacha : MonoBehaviour
     {
         if(bShow == false)
         {
-            TweenAlpha tween = TweenAlpha.Begin( m_This.gameObject , 0.2f , 0.0f );
+            TweenAlpha tween0 = TweenAlpha.Begin( m_This.gameObject , 0.2f , 0.0f );
             TweenScale tween1 = TweenScale.Begin(m_This.m_goPopUp, 0.2f, new Vector3(0.2f, 0.2f, 0.2f));
             tween1.from = new Vector3(1.0f, 1.0f, 1.0f);
             tween1.method = UITweener.Method.EaseOut;

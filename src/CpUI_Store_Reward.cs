@@ -991,15 +991,15 @@ public class CpUI_Store_Reward : MonoBehaviour
 			{
 			case eGrade.Normal:
 			case eGrade.Magic:
-				SoundMgr.PlayUIEffectSound("Gacha_0", 0.0f, 1.0f, -1.0f, eLoadType.AssetBundle, false);
+				SoundMgr.PlayUIEffectSound("Gacha_0", 0.0f, 1.0f, -1.0f, eLoadType.AssetBundle);
 				break;
 			case eGrade.Rare:
 			case eGrade.Master:	
-				SoundMgr.PlayUIEffectSound("Gacha_1", 0.0f, 1.0f, -1.0f, eLoadType.AssetBundle, false);
+				SoundMgr.PlayUIEffectSound("Gacha_1", 0.0f, 1.0f, -1.0f, eLoadType.AssetBundle);
 				break;
 			case eGrade.Unique:
 			case eGrade.Legend:	
-				SoundMgr.PlayUIEffectSound("Gacha_2", 0.0f, 1.0f, -1.0f, eLoadType.AssetBundle, false);
+				SoundMgr.PlayUIEffectSound("Gacha_2", 0.0f, 1.0f, -1.0f, eLoadType.AssetBundle);
 				break;
 			}			
 		}
@@ -1088,7 +1088,7 @@ public class CpUI_Store_Reward : MonoBehaviour
 				ChangeLayer(obj.transform, LayerMask.NameToLayer("GUI_MID"));
 		
 			m_goTemp[(int)eRewardEffectStep.Step3]	= obj;
-			SoundMgr.PlayUIEffectSound("Gacha_End", 0.0f, 1.0f, -1.0f, eLoadType.AssetBundle, false);
+			SoundMgr.PlayUIEffectSound("Gacha_End", 0.0f, 1.0f, -1.0f, eLoadType.AssetBundle);
 		}
 		// Sets every play flag, so the Update checks and Skip treat the sequence as complete.
 		UpdateUI_Effect_End();

@@ -168,7 +168,7 @@ public class CpUI_UnitEvolution : MonoBehaviour
 				CUnitInfo ui = null;
 				switch ( UnitEvolution.m_eUnit )
 				{
-					case eUnitDataType.Unit:
+					case eUnitDataType.Human:
 						ui = User.GetUnit ( UnitEvolution.m_lBaseUnit );
 						break;
 					case eUnitDataType.Pet:

@@ -1097,7 +1097,7 @@ public class CpUI_UnitProfile : MonoBehaviour
                 UpdateUI_AbilitySetContEffectData(item.m_aUpExOption[j]);
             }
 
-            for (int l = 0; l < CItem.MAX_CARD; l++)
+            for (int l = 0; l < item.m_aCard.Length; l++)
             {
                 if (item.m_aCard[l] == null)
                 {

@@ -67,8 +67,8 @@ public class CpUI_UserProfile : MonoBehaviour
                     break;
                 case UserProfile.eType.Friend:
                     // Kick and grade buttons appear only for a member of my own guild who is not
-                    // me, and only when my guild grade is eGuildGrade.Normal.
-                    if (Guild.IsMyGuild(UserProfile.m_strUserName) && Guild.GetGuildGrade() == eGuildGrade.Normal && User.data.chName != UserProfile.m_strUserName)
+                    // me, and only when I am the guild master.
+                    if (Guild.IsMyGuild(UserProfile.m_strUserName) && Guild.GetGuildGrade() == eGuildGrade.eGD_Master && User.data.chName != UserProfile.m_strUserName)
                     {
                         m_This.m_goBtnKick.SetActive(true);
                         m_This.m_goBtnGrade.SetActive(true);

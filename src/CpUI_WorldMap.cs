@@ -1,4 +1,3 @@
-using KWUTIL;
 using NETWORK;
 using NETWORK.Protocol;
 using System.Collections.Generic;

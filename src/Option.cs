@@ -19,6 +19,40 @@ public class Option
 		LOW		= 0x02,
 		CNT		= 0x03,
 	}
+
+	/// <summary>
+	/// Option rows of CpUI_Option. A row's value is its option slot (the index of OptionName and
+	/// of the Cmd_OPT_ handlers): the on/off rows take 0 to 10, then GRAPHIC, LANGUAGE, FRAME.
+	/// </summary>
+	public enum eOptName
+	{
+		BGSOUND			= 0,
+		LEVELALAM		= 1,
+		EFFECTSOUND		= 2,
+		GUILDALAM		= 3,
+		SEAL			= 4,
+		WEATHER			= 5,
+		SKILLEFFECT		= 6,
+		NEWHERO			= 7,
+		CHATCAMPSELECT	= 8,
+		CHATFILTER		= 9,
+		PUSH			= 10,
+		GRAPHIC			= 11,
+		LANGUAGE		= 12,
+		FRAME			= 13,
+		CNT				= 14,
+	}
+
+	public enum eOptValue { OFF = 0, ON = 1, }
+
+	// Index order of the button and label arrays.
+	public enum eOptGraphic { Low = 0, Middle = 1, High = 2, }
+	public enum eOptFrame { F30 = 0, F60 = 1, Unlimited = 2, }
+
+	/// <summary>
+	/// Layout kinds of CpUI_Option.Update_Info.
+	/// </summary>
+	public enum eOptInfoUpdateType { TITLE = 1, ON_OFF = 2, TRIPLE = 3, }
 	
 	private static CpUI_Option m_UI	= null;
     
