@@ -251,14 +251,14 @@ public class CpItemUpgradeEffect : MonoBehaviour {
                     SoundMgr.PlayUIEffectSound("ItemUpgrade_Light");
                     
                     // 파티클
-                    CpTweenCmd.Active(m_goEffectParent, m_goEffectShine[0], true, argForceSetBundle: false);
-                    CpTweenCmd.Active(m_goEffectParent, m_goEffectShine[1], true, argForceSetBundle: false);
-                    CpTweenCmd.Active(m_goEffectParent, m_goEffectFx[0], true, argForceSetBundle: false);
-                    CpTweenCmd.Active(m_goEffectParent, m_goEffectFx[1], true, argForceSetBundle: false);
+                    CpTweenCmd.Active(m_goEffectParent, m_goEffectShine[0], true);
+                    CpTweenCmd.Active(m_goEffectParent, m_goEffectShine[1], true);
+                    CpTweenCmd.Active(m_goEffectParent, m_goEffectFx[0], true);
+                    CpTweenCmd.Active(m_goEffectParent, m_goEffectFx[1], true);
 
                     // UI
-                    CpTweenCmd.Active(m_goIconParent, m_goUpgrade[1], false, argForceSetBundle: false);
-                    CpTweenCmd.Active(m_goIconParent, m_goUpgrade[2], false, argForceSetBundle: false);
+                    CpTweenCmd.Active(m_goIconParent, m_goUpgrade[1], false);
+                    CpTweenCmd.Active(m_goIconParent, m_goUpgrade[2], false);
 
                     //중앙으로
                     CpTweenCmd.Scale(m_goEffectShine[0], 0.35f, m_goEffectShine[0].transform.localScale * 0.8f, 0.5f);
@@ -308,8 +308,8 @@ public class CpItemUpgradeEffect : MonoBehaviour {
                     float fDelay = 0.05f;
                     SoundMgr.PlayUIEffectSound("ItemUpgrade_Gauge", fDelay);
 
-                    CpTweenCmd.Alpha(m_goLeftlamp[0], 0.05f, 1.0f, fDelay, bForceSetBundle: false);
-                    CpTweenCmd.Alpha(m_goRightlemp[0], 0.05f, 1.0f, fDelay, bForceSetBundle: false);
+                    CpTweenCmd.Alpha(m_goLeftlamp[0], 0.05f, 1.0f, fDelay);
+                    CpTweenCmd.Alpha(m_goRightlemp[0], 0.05f, 1.0f, fDelay);
 
                     // Random.Range with int arguments excludes the upper bound, so rand is 0, 1 or
                     // 2 and one of the three cases always runs.
@@ -318,16 +318,16 @@ public class CpItemUpgradeEffect : MonoBehaviour {
                         case 0:
                             fDelay += 0.5f;
                             SoundMgr.PlayUIEffectSound("ItemUpgrade_Gauge", fDelay);
-                            CpTweenCmd.Alpha(m_goLeftlamp[1], 0.05f, 1.0f, fDelay, bForceSetBundle: false);
-                            CpTweenCmd.Alpha(m_goRightlemp[1], 0.05f, 1.0f, fDelay, bForceSetBundle: false);
+                            CpTweenCmd.Alpha(m_goLeftlamp[1], 0.05f, 1.0f, fDelay);
+                            CpTweenCmd.Alpha(m_goRightlemp[1], 0.05f, 1.0f, fDelay);
                             fDelay += 0.5f;
                             SoundMgr.PlayUIEffectSound("ItemUpgrade_Gauge", fDelay);
-                            CpTweenCmd.Alpha(m_goLeftlamp[2], 0.05f, 1.0f, fDelay, bForceSetBundle: false);
-                            CpTweenCmd.Alpha(m_goRightlemp[2], 0.05f, 1.0f, fDelay, bForceSetBundle: false);
+                            CpTweenCmd.Alpha(m_goLeftlamp[2], 0.05f, 1.0f, fDelay);
+                            CpTweenCmd.Alpha(m_goRightlemp[2], 0.05f, 1.0f, fDelay);
                             fDelay += 0.5f;
                             SoundMgr.PlayUIEffectSound("ItemUpgrade_Gauge", fDelay);
-                            CpTweenCmd.Alpha(m_goLeftlamp[3], 0.05f, 1.0f, fDelay, bForceSetBundle: false);
-                            CpTweenCmd.Alpha(m_goRightlemp[3], 0.05f, 1.0f, fDelay, bForceSetBundle: false);
+                            CpTweenCmd.Alpha(m_goLeftlamp[3], 0.05f, 1.0f, fDelay);
+                            CpTweenCmd.Alpha(m_goRightlemp[3], 0.05f, 1.0f, fDelay);
                             fDelay += 0.5f;
 
                             // Each pass schedules five gauge sounds that line up with the five
@@ -360,16 +360,16 @@ public class CpItemUpgradeEffect : MonoBehaviour {
                         case 1:
                             fDelay += 0.5f;
                             SoundMgr.PlayUIEffectSound("ItemUpgrade_Gauge", fDelay);
-                            CpTweenCmd.Alpha(m_goLeftlamp[1], 0.05f, 1.0f, fDelay, bForceSetBundle: false);
-                            CpTweenCmd.Alpha(m_goRightlemp[1], 0.05f, 1.0f, fDelay, bForceSetBundle: false);
+                            CpTweenCmd.Alpha(m_goLeftlamp[1], 0.05f, 1.0f, fDelay);
+                            CpTweenCmd.Alpha(m_goRightlemp[1], 0.05f, 1.0f, fDelay);
                             fDelay += 0.4f;
                             SoundMgr.PlayUIEffectSound("ItemUpgrade_Gauge", fDelay);
-                            CpTweenCmd.Alpha(m_goLeftlamp[2], 0.05f, 1.0f, fDelay, bForceSetBundle: false);
-                            CpTweenCmd.Alpha(m_goRightlemp[2], 0.05f, 1.0f, fDelay, bForceSetBundle: false);
+                            CpTweenCmd.Alpha(m_goLeftlamp[2], 0.05f, 1.0f, fDelay);
+                            CpTweenCmd.Alpha(m_goRightlemp[2], 0.05f, 1.0f, fDelay);
                             fDelay += 0.3f;
                             SoundMgr.PlayUIEffectSound("ItemUpgrade_Gauge", fDelay);
-                            CpTweenCmd.Alpha(m_goLeftlamp[3], 0.05f, 1.0f, fDelay, bForceSetBundle: false);
-                            CpTweenCmd.Alpha(m_goRightlemp[3], 0.05f, 1.0f, fDelay, bForceSetBundle: false);
+                            CpTweenCmd.Alpha(m_goLeftlamp[3], 0.05f, 1.0f, fDelay);
+                            CpTweenCmd.Alpha(m_goRightlemp[3], 0.05f, 1.0f, fDelay);
                             fDelay += 0.2f;
 
                             for (int i = 0; i < 2; ++i) {
@@ -395,16 +395,16 @@ public class CpItemUpgradeEffect : MonoBehaviour {
                         case 2:
                             fDelay += 0.5f;
                             SoundMgr.PlayUIEffectSound("ItemUpgrade_Gauge", fDelay);
-                            CpTweenCmd.Alpha(m_goLeftlamp[1], 0.05f, 1.0f, fDelay, bForceSetBundle: false);
-                            CpTweenCmd.Alpha(m_goRightlemp[1], 0.05f, 1.0f, fDelay, bForceSetBundle: false);
+                            CpTweenCmd.Alpha(m_goLeftlamp[1], 0.05f, 1.0f, fDelay);
+                            CpTweenCmd.Alpha(m_goRightlemp[1], 0.05f, 1.0f, fDelay);
                             fDelay += 0.6f;
                             SoundMgr.PlayUIEffectSound("ItemUpgrade_Gauge", fDelay);
-                            CpTweenCmd.Alpha(m_goLeftlamp[2], 0.05f, 1.0f, fDelay, bForceSetBundle: false);
-                            CpTweenCmd.Alpha(m_goRightlemp[2], 0.05f, 1.0f, fDelay, bForceSetBundle: false);
+                            CpTweenCmd.Alpha(m_goLeftlamp[2], 0.05f, 1.0f, fDelay);
+                            CpTweenCmd.Alpha(m_goRightlemp[2], 0.05f, 1.0f, fDelay);
                             fDelay += 0.7f;
                             SoundMgr.PlayUIEffectSound("ItemUpgrade_Gauge", fDelay);
-                            CpTweenCmd.Alpha(m_goLeftlamp[3], 0.05f, 1.0f, fDelay, bForceSetBundle: false);
-                            CpTweenCmd.Alpha(m_goRightlemp[3], 0.05f, 1.0f, fDelay, bForceSetBundle: false);
+                            CpTweenCmd.Alpha(m_goLeftlamp[3], 0.05f, 1.0f, fDelay);
+                            CpTweenCmd.Alpha(m_goRightlemp[3], 0.05f, 1.0f, fDelay);
                             fDelay += 0.8f;
 
                             for (int i = 0; i < 2; ++i ) {
@@ -432,13 +432,13 @@ public class CpItemUpgradeEffect : MonoBehaviour {
                     // upgrade effect and fades. With case 0 (fDelay 2.05), success waits 4.85s and
                     // failure waits 3.95s.
                     if (m_bResult == true) {
-                        CpTweenCmd.Active(m_goEffect_Left, m_goEffectShine[0], true, fDelay + 2.0f, argForceSetBundle: false);
-                        CpTweenCmd.Active(m_goEffect_Left, m_goEffectShine[0], false, fDelay + 3.5f, argForceSetBundle: false);
+                        CpTweenCmd.Active(m_goEffect_Left, m_goEffectShine[0], true, fDelay + 2.0f);
+                        CpTweenCmd.Active(m_goEffect_Left, m_goEffectShine[0], false, fDelay + 3.5f);
 
                         // The upgrade effect and its sound start at fDelay + 1.6. That falls
                         // inside the final flicker of lamp 4, which begins at fDelay + 1.73,
                         // before all the lamps fade at fDelay + 2.0.
-                        CpTweenCmd.Active(m_goEffectParent, m_goEffectUpgrade, true, fDelay + 1.6f, argForceSetBundle: false);
+                        CpTweenCmd.Active(m_goEffectParent, m_goEffectUpgrade, true, fDelay + 1.6f);
                         SoundMgr.PlayUIEffectSound("ItemUpgrade_Light2", fDelay + 1.6f);
 
                         for (int i = 0; i < MAX_LAMP; ++i) {

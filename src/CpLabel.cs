@@ -198,7 +198,7 @@ public class CpLabel : MonoBehaviour
 
 
 
-    public static void SetTexturePosFromLabel_Auto(CpLabel.eSortType type, UILabel ulRefer, UITexture utTarget, float fCompose)
+    public static void SetTexturePosFromLabel_Auto(CpLabel.eSortType type, UILabel ulRefer, UITexture utTarget, float fCompose = 0f)
     {
 
         Vector3 vecWork;

@@ -35,7 +35,7 @@ public class CpUI_Store_Gacha : MonoBehaviour
             tween1.method = UITweener.Method.EaseOut;
             // The object stays alive for the 0.2s fade and shrink, but m_This is cleared at once,
             // so IsShow reports false during the close animation.
-            CpDestroy comp = CpDestroy.Begin(m_This.gameObject, 0.2f);
+            CpDestroy.Begin(m_This.gameObject, 0.2f);
             m_This = null;           
             return null;
         }
