@@ -204,7 +204,7 @@ public class CpUI_Reset_Item_Option : MonoBehaviour
 		Utility.SetTextWithFont(m_This.m_ulCancelText, KW.Get("STR_CANCLE"));
 		
 		// 장착 옵션
-		if(_Proxy.m_Tbl.eEquipType >=0 &&_Proxy.m_Tbl.eEquipType < eEquipType.CNT)
+		if(_Proxy.m_Tbl.eEquipType >=0 &&_Proxy.m_Tbl.eEquipType < eClassType.CNT)
 		{
 			ItemOptions[Loc_count].ActiveTrue();
 			Utility.SetTextWithFont(ItemOptions[Loc_count].m_ulOption_Name, TooltipItem.GetEquipTypeString(_Proxy.m_Tbl.eEquipType));
