@@ -12,7 +12,7 @@ public class CpTweenCmd : IgnoreTimeScale
 	public CpTweenCmd()
 	{
 	}
-	public static void Position( GameObject dest, float fDuration, Vector3 pos, float fDelay, UITweener.Method method = UITweener.Method.Linear, UITweener.Style style = UITweener.Style.Once, bool ignoreTime = false )
+	public static void Position( GameObject dest, float fDuration, Vector3 pos, float fDelay = 0, UITweener.Method method = UITweener.Method.Linear, UITweener.Style style = UITweener.Style.Once, bool ignoreTime = false )
 	{
 		if( fDelay == 0 )
 		{
