@@ -1075,7 +1075,7 @@ public class CpUI_UnitProfile : MonoBehaviour
     {
         int nSetItemCnt = 0;
         
-        for (int nIndex = 0; nIndex < (int)eEquipType.CNT; nIndex++)
+        for (int nIndex = 0; nIndex < (int)eEquipSlot.CNT; nIndex++)
         {
             if (infoData.equip[nIndex].m_Tbl == null)
             {
