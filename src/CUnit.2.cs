@@ -29,9 +29,9 @@ public partial class CUnit
             return target.ActCtrl.Dummy_Center.transform.position;
         }
 
-		// The standoff distance is 90% of the actor's SIZE ability, so a size of 2.0 stands 1.8
+		// The standoff distance is 90% of the actor's attack distance, so a distance of 2.0 stands 1.8
 		// from the target. Under IronWall it is a fixed 0.9, whatever the size.
-		float fDist = actor.Ability[(int)eApplyAbility.SIZE];
+		float fDist = actor.Ability[(int)eAbility.AttackDist];
         if (actor.m_UnitInfo.ContEffect[(int)eContEff.IronWall].IsActive())
         {
             fDist = 0.9f;
@@ -183,7 +183,7 @@ public partial class CUnit
     public bool ProcStartSkillCasting()
     {
         byte bySkillIdx = GetUseSkillIdx();
-        if (bySkillIdx == Define.U8_MAX)
+        if (bySkillIdx == Def.U8_MAX)
         {
             return false;
         }
@@ -213,7 +213,7 @@ public partial class CUnit
     {
         if (!CanUseSkill())
         {
-            return Define.U8_MAX;
+            return Def.U8_MAX;
         }
 
         bool bAutoSkill = false;
@@ -227,7 +227,7 @@ public partial class CUnit
                 {
                     if (Skill[Stage.m_SkillReserve.nSkillIdx].fCooltime > Time.time || Skill[Stage.m_SkillReserve.nSkillIdx].fAICooltime > Time.time)
                     {
-                        return Define.U8_MAX;
+                        return Def.U8_MAX;
                     }
                     
                     m_ActTargetPos = Stage.m_SkillReserve.targetPos;
@@ -261,7 +261,7 @@ public partial class CUnit
         //스킬 레디 체크
         if (m_fActStartTime > Time.time || m_fGlobalSkillCooltime > Time.time)
         {
-            return Define.U8_MAX;
+            return Def.U8_MAX;
         }
 
         bool bAvailableSpecial = false;
@@ -335,7 +335,7 @@ public partial class CUnit
             return (byte)i;
         }
         
-        return Define.U8_MAX;
+        return Def.U8_MAX;
     }
 
 	/// <summary>
@@ -692,7 +692,7 @@ public partial class CUnit
 				continue;
 			}
 			
-			float fRatio = (float)unit.m_nCurHealth / unit.Ability[(int)eApplyAbility.HP];
+			float fRatio = (float)unit.m_nCurHealth / unit.Ability[(int)eAbility.Health_Max];
 			if (fRatio < 0.6f)
 			{
 				return true;
@@ -716,7 +716,7 @@ public partial class CUnit
 		
 		// A MyUnit skill returns true even when the actor is not a valid target and nothing was
 		// added.
-		if (actor != null && tbl.targeting == eSkillTarget.MyUnit)
+		if (actor != null && tbl.targeting == eSkillTarget.Oneself)
 		{
 			if (!aTarget.Contains(actor))
 			{
@@ -860,7 +860,7 @@ public partial class CUnit
 								continue;
 							}
 							
-							float fRatio = (float)unit.m_nCurHealth / unit.Ability[(int)eApplyAbility.HP];
+							float fRatio = (float)unit.m_nCurHealth / unit.Ability[(int)eAbility.Health_Max];
 							if (fRatio < fHealthRatio)
 							{
 								nTargetIndex = i;
@@ -959,7 +959,7 @@ public partial class CUnit
 						unit = UnitMgr.GetUnitAt(i);
 						if (SkillSys.IsValidSkillTarget(actor, unit, tbl) && !aTarget.Contains(unit))
 						{
-							if (unit.Tbl.unitDataType == eUnitDataType.Playable)
+							if (unit.Tbl.unitDataType == eUnitDataType.Human)
 							{
 								aTarget.Add(unit);
 							}
@@ -1012,7 +1012,7 @@ public partial class CUnit
 								continue;
 							}
 							
-							float fRatio = (float)unit.m_nCurHealth / unit.Ability[(int)eApplyAbility.HP];
+							float fRatio = (float)unit.m_nCurHealth / unit.Ability[(int)eAbility.Health_Max];
 							if (fRatio < fHealthRatio)
 							{
 								nTargetIndex = i;
@@ -1063,7 +1063,7 @@ public partial class CUnit
 								continue;
 							}
 							
-							float fRatio = (float)unit.m_nCurHealth / unit.Ability[(int)eApplyAbility.HP];
+							float fRatio = (float)unit.m_nCurHealth / unit.Ability[(int)eAbility.Health_Max];
 							if (fRatio < fHealthRatio)
 							{
 								nTargetIndex = i;

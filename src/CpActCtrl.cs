@@ -4,41 +4,6 @@ using System.Text;
 using System.Collections.Generic;
 using System;
 
-public enum eAniType
-{
-	Idle,
-	Casting,
-	Run,
-	Attack,
-	Skill_0,
-	Skill_1,
-	Skill_2,
-	Skill_3,
-	Skill_4,
-	Skill_5,
-	Skill_6,
-	DashAttack,
-	Struck,
-	Die,
-	Takedown_Start,
-	Takedown,
-	Takedown_End,
-	Takeoff_Start,
-	Takeoff_End,
-	StandUp,
-	Win,
-	Provoke,
-	ProvokeStart,
-}
-
-
-public enum eDashType
-{
-	Dash0,
-	Dash1,
-	Dash2,
-	CNT
-}
 public partial class CpActCtrl : MonoBehaviour {
 	public enum eMoveStyle { Normal, AttackToTarget }
 
@@ -527,7 +492,7 @@ public partial class CpActCtrl : MonoBehaviour {
 				{
 					// AttackSpeed is stored in thousandths of a second. Here it converts to
 					// seconds with a 10% slowdown.
-					float fAttackSpeed = m_Unit.Ability[(int)eABILITY.AttackSpeed] * 0.001f;
+					float fAttackSpeed = m_Unit.Ability[(int)eAbility.AttackSpeed] * 0.001f;
 					////////////////////////////////////////////////////////////
 					//- 공격 모션이 가끔 이펙트 보다 빨라지는게 있어 이렇게 수정
 					//- 공격 속도에서 10% 정도 더 늦게 적용됨
@@ -552,7 +517,7 @@ public partial class CpActCtrl : MonoBehaviour {
 
 	public void UpdateAttackSpeed()
 	{
-		float fAttackSpeed = m_Unit.Ability[(int)eABILITY.AttackSpeed] * 0.001f;
+		float fAttackSpeed = m_Unit.Ability[(int)eAbility.AttackSpeed] * 0.001f;
 		////////////////////////////////////////////////////////////
 		//- 공격 모션이 가끔 이펙트 보다 빨라지는게 있어 이렇게 수정
 		//- 공격 속도에서 10% 정도 더 늦게 적용됨
@@ -645,7 +610,7 @@ public partial class CpActCtrl : MonoBehaviour {
 				case eUnitState.Run:
 					switch (m_DashType)
 					{
-						case eDashType.Dash0:
+						case eDashType.Run:
 							{
 								if (Stage.m_bAllUnitPause == false && !m_Animation.IsPlaying(RUN))
 								{
@@ -1081,7 +1046,7 @@ public partial class CpActCtrl : MonoBehaviour {
 					m_Unit.UnitState = eUnitState.Run;
 					switch (m_DashType)
 					{
-						case eDashType.Dash0:
+						case eDashType.Run:
 							m_Animation[RUN].speed = Speed_Run;
 							switch (CurAniType)
 							{
@@ -1119,7 +1084,7 @@ public partial class CpActCtrl : MonoBehaviour {
 					m_Unit.UnitState = eUnitState.Attack;
 
 					// 공격 속도를 맞추어 주자
-					float fAttackSpeed = m_Unit.Ability[(int)eABILITY.AttackSpeed] * 0.001f;
+					float fAttackSpeed = m_Unit.Ability[(int)eAbility.AttackSpeed] * 0.001f;
 					////////////////////////////////////////////////////////////
 					//- 공격 모션이 가끔 이펙트 보다 빨라지는게 있어 이렇게 수정
 					//- 공격 속도에서 10% 정도 더 늦게 적용됨
@@ -1475,7 +1440,7 @@ public partial class CpActCtrl : MonoBehaviour {
 		{
 			case eAniType.Attack:
 				{
-					float fAttackSpeed = m_Unit.Ability[(int)eABILITY.AttackSpeed] * 0.001f;
+					float fAttackSpeed = m_Unit.Ability[(int)eAbility.AttackSpeed] * 0.001f;
 					////////////////////////////////////////////////////////////
 					//- 공격 모션이 가끔 이펙트 보다 빨라지는게 있어 이렇게 수정
 					//- 공격 속도에서 5% 정도 더 늦게 적용됨
@@ -1541,7 +1506,7 @@ public partial class CpActCtrl : MonoBehaviour {
 			switch (this.m_CurAniType)
 			{					
 				case eAniType.Attack:
-					float fAttackSpeed = m_Unit.Ability[(int)eABILITY.AttackSpeed] * 0.001f;
+					float fAttackSpeed = m_Unit.Ability[(int)eAbility.AttackSpeed] * 0.001f;
 					float fClipLen = 1.0f;
 					// When the clip is longer than the interval, the interval is cut to 90%. When
 					// the clip is shorter than 60% of it, the interval is cut to 60%. Otherwise
@@ -1690,7 +1655,7 @@ public partial class CpActCtrl : MonoBehaviour {
 		if (m_CurAniType == eAniType.Attack &&
 			m_Unit.m_ActTarget != null)
 		{
-			float attackDist = m_Unit.Ability[(int)eABILITY.AttackDist];
+			float attackDist = m_Unit.Ability[(int)eAbility.AttackDist];
 			float dist = CUnit.Distance(m_Unit.Position, m_Unit.m_ActTarget);
 			// Out of range at hit time means the damage is skipped, but the hit counter and
 			// highlight still advance.
@@ -1735,14 +1700,13 @@ public partial class CpActCtrl : MonoBehaviour {
 					}
 					break;
 
-				case eHighlightType.PartyOne:
+				case eHighlightType.NormalSolo:
 					if (Stage.m_HighlightUnit == m_Unit)
 					{
 						Stage.ProcHighlight(eHighlight.Step_2, null, eHighlightType.Solo, 255);
 					}
 					break;
 
-				case eHighlightType.PartyMulti:
 				default:
 					if (m_Unit.UnitType == eUnitType.Ally)
 					{
@@ -1792,14 +1756,13 @@ public partial class CpActCtrl : MonoBehaviour {
 					}
 					break;
 
-				case eHighlightType.PartyOne:
+				case eHighlightType.NormalSolo:
 					if (Stage.m_HighlightUnit == m_Unit)
 					{
 						Stage.ProcHighlight(eHighlight.Step_2, null, eHighlightType.Solo, 255);
 					}
 					break;
 
-				case eHighlightType.PartyMulti:
 				default:
 					if (m_Unit.UnitType == eUnitType.Ally)
 					{
