@@ -1,0 +1,353 @@
+// Stands in for the game's login, game, chat and battle servers: the client's own framing and structs, on 127.0.0.1.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Threading;
+using NETWORK;
+using NETWORK.Protocol;
+using NETWORK.Util;
+
+/// <summary>
+/// The one user the stand-in holds: what the login, user info and inventory replies carry.
+/// Unit and item indexes are rows of data/'s CharData and ItemData tables.
+/// </summary>
+public class StandInUser
+{
+	public string strName = "Hero";
+	public byte byLevel = 3;
+	public byte byKingdom = 1;
+	public int nMoney = 12345;
+	public int nGem = 100;
+	public int nHCoin = 10;
+	public ulong nSessionKey = 0x5EED;
+	public ushort[] aUnitIdx = { 1, 2 };
+	public ushort[] aItemIdx = { 1, 2 };
+}
+
+public class StandInServer : IDisposable
+{
+	public const int LOGIN_PORT = 10000;	// where LogIn dials
+	public const string ADDR = "127.0.0.1";
+
+	public readonly int[] aPort;			// by LINE
+	public readonly StandInUser User = new StandInUser();
+	public PACKET_VERSION ePacketVersion = PACKET_VERSION.PV_LOCAL_KEY;
+	public Action<string> Log = s => Console.WriteLine(s);
+
+	// The reply struct the client's handler reads, by line, type and id (from Net.RegistHandler).
+	readonly Dictionary<int, Type> m_Reply = new Dictionary<int, Type>();
+	readonly List<TcpListener> m_Listeners = new List<TcpListener>();
+	readonly List<TcpClient> m_Clients = new List<TcpClient>();
+	readonly Assembly m_Game = typeof(Net).Assembly;
+	volatile bool m_bStop;
+
+	public StandInServer(int nLoginPort = LOGIN_PORT, int nGamePort = LOGIN_PORT + 1, int nChatPort = LOGIN_PORT + 2, int nBattlePort = LOGIN_PORT + 3)
+	{
+		aPort = new int[] { nLoginPort, nGamePort, nChatPort, nBattlePort };
+	}
+
+	static int Key(int nLine, int nType, int nMsg)
+	{
+		return (nLine << 16) | (nType << 8) | nMsg;
+	}
+
+	public void Start()
+	{
+		if (Net.m_Net == null)
+			Net.Init();
+		for (int l = 0; l < (int)LINE.MAX; ++l)
+		{
+			Network.Callback[,] table = Net.m_Net[l].netHandler;
+			for (int t = 0; t < table.GetLength(0); ++t)
+				for (int m = 0; m < table.GetLength(1); ++m)
+					if (table[t, m] != null)
+					{
+						Type type = ReadType(table[t, m].Method);
+						if (type != null)
+							m_Reply[Key(l, t, m)] = type;
+					}
+		}
+
+		for (int l = 0; l < (int)LINE.MAX; ++l)
+		{
+			TcpListener listener = new TcpListener(IPAddress.Parse(ADDR), aPort[l]);
+			listener.Start();
+			m_Listeners.Add(listener);
+			int nLine = l;
+			Thread thread = new Thread(() => Accept(listener, nLine));
+			thread.IsBackground = true;
+			thread.Start();
+			Log("[server] " + (LINE)l + " line on " + ADDR + ":" + aPort[l]);
+		}
+	}
+
+	public void Dispose()
+	{
+		m_bStop = true;
+		foreach (TcpListener listener in m_Listeners)
+			listener.Stop();
+		lock (m_Clients)
+		{
+			foreach (TcpClient client in m_Clients)
+				client.Close();
+			m_Clients.Clear();
+		}
+	}
+
+	// The struct a handler reads: the T of its NetUtil.PACKET<T> call.
+	static Type ReadType(MethodInfo method)
+	{
+		MethodBody body = method.GetMethodBody();
+		if (body == null)
+			return null;
+		byte[] il = body.GetILAsByteArray();
+		for (int i = 0; i + 4 < il.Length; ++i)
+		{
+			if (il[i] != 0x28)		// call
+				continue;
+			try
+			{
+				MethodBase callee = method.Module.ResolveMethod(BitConverter.ToInt32(il, i + 1));
+				if (callee is MethodInfo mi && mi.IsGenericMethod && mi.Name == "PACKET" && mi.DeclaringType == typeof(NetUtil))
+					return mi.GetGenericArguments()[0];
+			}
+			catch (Exception)
+			{
+			}
+		}
+		return null;
+	}
+
+	void Accept(TcpListener listener, int nLine)
+	{
+		while (!m_bStop)
+		{
+			TcpClient client;
+			try
+			{
+				client = listener.AcceptTcpClient();
+			}
+			catch (Exception)
+			{
+				return;
+			}
+			lock (m_Clients)
+				m_Clients.Add(client);
+			Thread thread = new Thread(() => Serve(client, nLine));
+			thread.IsBackground = true;
+			thread.Start();
+		}
+	}
+
+	void Serve(TcpClient client, int nLine)
+	{
+		Log("[server] " + (LINE)nLine + " client connected");
+		NetworkStream stream = client.GetStream();
+		try
+		{
+			while (!m_bStop)
+			{
+				PACKET p = Network.ReadPacket(stream, ePacketVersion, 0);
+				foreach (byte[] reply in Answer(nLine, p))
+					stream.Write(reply, 0, reply.Length);
+			}
+		}
+		catch (Exception)
+		{
+		}
+		Log("[server] " + (LINE)nLine + " client closed");
+		client.Close();
+		lock (m_Clients)
+			m_Clients.Remove(client);
+	}
+
+	/// <summary>
+	/// The replies to one request: the struct the client registered for id + 1 on this line, result
+	/// success, fields of the same name copied from the request; the login also gets the server list.
+	/// </summary>
+	public List<byte[]> Answer(int nLine, PACKET p)
+	{
+		int nType = p.head.H.m_byType;
+		int nMsg = p.head.H.m_byMsg;
+		List<byte[]> replies = new List<byte[]>();
+
+		Type type;
+		if (!m_Reply.TryGetValue(Key(nLine, nType, nMsg + 1), out type))
+		{
+			Log("[server] " + (LINE)nLine + " " + (MSGT)nType + " " + nMsg + " (no reply)");
+			return replies;
+		}
+
+		object req = null;
+		Type reqType = RequestType(type);
+		if (reqType != null)
+			req = NetUtil.ByteToObject(p.byData, reqType);
+
+		object res = Blank(type);
+		if (req != null)
+			CopySameNamed(req, res);
+		Set(res, "byEnd", 1);
+		Set(res, "byPingpong", 1);
+		Fill(type.Name, req, res);
+
+		Log("[server] " + (LINE)nLine + " " + (MSGT)nType + " " + nMsg + " -> " + (nMsg + 1) + " " + type.Name);
+		replies.Add(Network.MakePacket((MSGT)nType, (byte)(nMsg + 1), res, ePacketVersion, 0, 0));
+
+		if (type == typeof(LOGIN_RES_S_TO_C))
+		{
+			Type listType;
+			if (m_Reply.TryGetValue(Key(nLine, nType, 7), out listType))
+			{
+				object list = Blank(listType);
+				Fill(listType.Name, null, list);
+				replies.Add(Network.MakePacket((MSGT)nType, 7, list, ePacketVersion, 0, 0));
+			}
+		}
+		return replies;
+	}
+
+	// X_RES_S_TO_C is the answer to X_REQ_C_TO_S, X_S_TO_C to X_C_TO_S.
+	Type RequestType(Type reply)
+	{
+		string name = reply.Name;
+		string req = name.EndsWith("_RES_S_TO_C") ? name.Substring(0, name.Length - 11) + "_REQ_C_TO_S"
+			: name.EndsWith("_S_TO_C") ? name.Substring(0, name.Length - 7) + "_C_TO_S" : null;
+		return req == null ? null : m_Game.GetType(reply.Namespace + "." + req);
+	}
+
+	// A reply with every field zero: strings empty, fixed arrays allocated.
+	static object Blank(Type type)
+	{
+		return NetUtil.ByteToObject(new byte[Marshal.SizeOf(type)], type);
+	}
+
+	static void CopySameNamed(object from, object to)
+	{
+		foreach (FieldInfo f in from.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+		{
+			FieldInfo t = to.GetType().GetField(f.Name, BindingFlags.Instance | BindingFlags.Public);
+			if (t != null && t.FieldType == f.FieldType && t.Name != "nResult")
+				t.SetValue(to, f.GetValue(from));
+		}
+	}
+
+	static bool Set(object o, string name, object value)
+	{
+		FieldInfo f = o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public);
+		if (f == null)
+			return false;
+		f.SetValue(o, f.FieldType.IsArray || f.FieldType.IsValueType && !f.FieldType.IsPrimitive ? value : Convert.ChangeType(value, f.FieldType));
+		return true;
+	}
+
+	static object Get(object o, string name)
+	{
+		return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o);
+	}
+
+	// What the next step of the start path needs, from the user held here.
+	void Fill(string name, object req, object res)
+	{
+		switch (name)
+		{
+			case "LOGIN_RES_S_TO_C":
+			{
+				string strId = req == null ? null : (string)Get(req, "szId");
+				if (!string.IsNullOrEmpty(strId))
+					User.strName = strId;
+				Set(res, "szName", User.strName);
+				Set(res, "nSessionkey", User.nSessionKey);
+				Set(res, "nID_Fenvirio", 1);
+				Set(res, "byKingdom", User.byKingdom);
+				Set(res, "wServerIdx", (int)LINE.GAME);
+				Set(res, "wChatServerIdx", (int)LINE.CHAT);
+				Set(res, "wBattleServerIdx", (int)LINE.BATTLE);
+				break;
+			}
+			case "SERVER_INFO_NOTICE_S_TO_C":
+			{
+				// the game, chat and battle lines of this stand-in, indexed by their LINE value
+				SERVER_DATA[] aData = (SERVER_DATA[])Get(res, "aData");
+				for (int l = (int)LINE.GAME; l < (int)LINE.MAX; ++l)
+				{
+					SERVER_DATA d = aData[l - 1];
+					d.wIndex = (ushort)l;
+					d.byType = 1;
+					d.szAddr = ADDR;
+					d.szDomainName = string.Empty;
+					d.wPort = (ushort)aPort[l];
+					d.wChatPort = (ushort)aPort[(int)LINE.CHAT];
+					aData[l - 1] = d;
+				}
+				Set(res, "wCount", (int)LINE.MAX - 1);
+				break;
+			}
+			case "USERINFO_RES_S_TO_C":
+			{
+				object u = Get(res, "u");
+				Set(u, "chName", User.strName);
+				Set(u, "nID_Fenvirio", 1);
+				Set(u, "nSessionKey", User.nSessionKey);
+				Set(u, "byLevel", User.byLevel);
+				Set(u, "byKingdom", User.byKingdom);
+				Set(u, "nMoney", User.nMoney);
+				Set(u, "nGem", User.nGem);
+				Set(u, "nHCoin", User.nHCoin);
+				Set(u, "byUnitSlotCnt", 50);
+				Set(u, "byItemSlotCnt", 50);
+				Set(u, "byCardSlotCnt", 50);
+				Set(u, "bySoulStoneSlotCnt", 50);
+				Set(u, "byFriendMax", 20);
+				Set(u, "nSp", 30);
+				Set(u, "nSpMax", 30);
+				Set(u, "nAp", 10);
+				Set(u, "nApMax", 10);
+				Set(u, "nTutorialQuater", 4);	// every tutorial quarter (eTutoQuater) done
+				Set(u, "byTutorialClear", 1);
+				Set(u, "nTutorial_IgnoreQuater", -1L);
+				Set(res, "u", u);
+
+				long[] aParty = (long[])Get(res, "aParty_0_0");
+				long[] aLeader = (long[])Get(res, "aLeader_0");
+				for (int i = 0; i < User.aUnitIdx.Length && i < aParty.Length; ++i)
+					aParty[i] = UnitSerial(i);
+				aLeader[0] = UnitSerial(0);
+				Set(res, "tCurSeverTime", DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+				break;
+			}
+			case "UNITINVEN_RES_S_TO_C":
+			{
+				UNIT_DATA_S[] aUnit = (UNIT_DATA_S[])Get(res, "aUnit");
+				for (int i = 0; i < User.aUnitIdx.Length; ++i)
+				{
+					aUnit[i].wIdx = User.aUnitIdx[i];
+					aUnit[i].Serial = UnitSerial(i);
+					aUnit[i].byLevel = 1;
+				}
+				Set(res, "wCount", User.aUnitIdx.Length);
+				break;
+			}
+			case "ITEMINVEN_RES_S_TO_C":
+			{
+				ITEM_DATA_S[] aItem = (ITEM_DATA_S[])Get(res, "aItem");
+				for (int i = 0; i < User.aItemIdx.Length; ++i)
+				{
+					aItem[i].wIdx = User.aItemIdx[i];
+					aItem[i].Serial = 2001 + i;
+					aItem[i].nCount = 1;
+				}
+				Set(res, "wCount", User.aItemIdx.Length);
+				break;
+			}
+		}
+	}
+
+	static long UnitSerial(int i)
+	{
+		return 1001 + i;
+	}
+}
