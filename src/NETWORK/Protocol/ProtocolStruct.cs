@@ -2691,8 +2691,8 @@ namespace NETWORK.Protocol
 		public int nResult;
 		[MarshalAs(UnmanagedType.ByValArray, SizeConst = 5)]
 		public REFRESH_STORE_S[] refreshStore;
-		[MarshalAs(UnmanagedType.ByValArray, SizeConst = 5, ArraySubType = UnmanagedType.U1)]
-		public bool[] aRefresh;
+		[MarshalAs(UnmanagedType.ByValArray, SizeConst = 5)]
+		public byte[] aRefresh;
 	}
 
 	[Serializable, StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
