@@ -36,6 +36,7 @@ public class StandInServer : IDisposable
 	public readonly int[] aPort;			// by LINE
 	public readonly StandInUser User = new StandInUser();
 	public PACKET_VERSION ePacketVersion = PACKET_VERSION.PV_LOCAL_KEY;
+	public int nLoginResult = (int)NET_RESULT.RES_SUCCESS;	// what the login answers; a test may set another result
 	public Action<string> Log = s => Console.WriteLine(s);
 
 	// The reply struct the client's handler reads, by line, type and id (from Net.RegistHandler).
@@ -43,11 +44,22 @@ public class StandInServer : IDisposable
 	readonly List<TcpListener> m_Listeners = new List<TcpListener>();
 	readonly List<TcpClient> m_Clients = new List<TcpClient>();
 	readonly Assembly m_Game = typeof(Net).Assembly;
+	readonly List<string> m_Requests = new List<string>();
 	volatile bool m_bStop;
 
 	public StandInServer(int nLoginPort = LOGIN_PORT, int nGamePort = LOGIN_PORT + 1, int nChatPort = LOGIN_PORT + 2, int nBattlePort = LOGIN_PORT + 3)
 	{
 		aPort = new int[] { nLoginPort, nGamePort, nChatPort, nBattlePort };
+	}
+
+	/// <summary>
+	/// How many requests of this type and id have come in on any line.
+	/// </summary>
+	public int Received(MSGT eType, int nMsg)
+	{
+		string key = eType + " " + nMsg;
+		lock (m_Requests)
+			return m_Requests.FindAll(r => r == key).Count;
 	}
 
 	static int Key(int nLine, int nType, int nMsg)
@@ -156,8 +168,15 @@ public class StandInServer : IDisposable
 					stream.Write(reply, 0, reply.Length);
 			}
 		}
-		catch (Exception)
+		catch (IOException)
 		{
+		}
+		catch (ObjectDisposedException)
+		{
+		}
+		catch (Exception e)
+		{
+			Log("[server] " + e);
 		}
 		Log("[server] " + (LINE)nLine + " client closed");
 		client.Close();
@@ -174,6 +193,8 @@ public class StandInServer : IDisposable
 		int nType = p.head.H.m_byType;
 		int nMsg = p.head.H.m_byMsg;
 		List<byte[]> replies = new List<byte[]>();
+		lock (m_Requests)
+			m_Requests.Add((MSGT)nType + " " + nMsg);
 
 		Type type;
 		if (!m_Reply.TryGetValue(Key(nLine, nType, nMsg + 1), out type))
@@ -197,12 +218,13 @@ public class StandInServer : IDisposable
 		Log("[server] " + (LINE)nLine + " " + (MSGT)nType + " " + nMsg + " -> " + (nMsg + 1) + " " + type.Name);
 		replies.Add(Network.MakePacket((MSGT)nType, (byte)(nMsg + 1), res, ePacketVersion, 0, 0));
 
-		if (type == typeof(LOGIN_RES_S_TO_C))
+		if (type == typeof(LOGIN_RES_S_TO_C) && nLoginResult == 0)
 		{
 			Type listType;
 			if (m_Reply.TryGetValue(Key(nLine, nType, 7), out listType))
 			{
 				object list = Blank(listType);
+				Set(list, "byEnd", 1);
 				Fill(listType.Name, null, list);
 				replies.Add(Network.MakePacket((MSGT)nType, 7, list, ePacketVersion, 0, 0));
 			}
@@ -259,6 +281,7 @@ public class StandInServer : IDisposable
 				string strId = req == null ? null : (string)Get(req, "szId");
 				if (!string.IsNullOrEmpty(strId))
 					User.strName = strId;
+				Set(res, "nResult", nLoginResult);
 				Set(res, "szName", User.strName);
 				Set(res, "nSessionkey", User.nSessionKey);
 				Set(res, "nID_Fenvirio", 1);
@@ -331,6 +354,14 @@ public class StandInServer : IDisposable
 				Set(res, "wCount", User.aUnitIdx.Length);
 				break;
 			}
+			case "QUESTINFO_RES_S_TO_C":
+			{
+				// quest slot i of the user, at its first step
+				QUEST_DATA_S[] aQuest = (QUEST_DATA_S[])Get(res, "aQuest");
+				for (int i = 0; i < aQuest.Length; ++i)
+					aQuest[i].byType = (byte)i;
+				break;
+			}
 			case "ITEMINVEN_RES_S_TO_C":
 			{
 				ITEM_DATA_S[] aItem = (ITEM_DATA_S[])Get(res, "aItem");
@@ -346,7 +377,7 @@ public class StandInServer : IDisposable
 		}
 	}
 
-	static long UnitSerial(int i)
+	public static long UnitSerial(int i)
 	{
 		return 1001 + i;
 	}

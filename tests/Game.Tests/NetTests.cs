@@ -203,3 +203,205 @@ public class NetTests
 		}
 	}
 }
+
+// The server stand-in (stubs/Server) runs for the whole "Game" collection, as the start command runs it beside the
+// Player, so the game's own login connect at its start finds it.
+public sealed class ServerFixture : IDisposable
+{
+	public static StandInServer Server;
+
+	public ServerFixture()
+	{
+		if (Server == null)
+		{
+			Server = new StandInServer();
+			Server.Log = s => { };
+			Server.Start();
+		}
+	}
+
+	public void Dispose()
+	{
+	}
+}
+
+[CollectionDefinition("Game")]
+public class GameCollection : ICollectionFixture<ServerFixture>
+{
+}
+
+// Logging in to the lobby, as the Player does it: inputs typed, buttons pressed as CpCmd commands, frames run.
+[Collection("Game")]
+public class LoginTests
+{
+	const int MAX_FRAMES = 3000;
+
+	static StandInServer Server
+	{
+		get { return ServerFixture.Server; }
+	}
+
+	// The first scene as the Player builds it (once for the process), frames until the login screen is up; a game
+	// already past it logs out the way the game does.
+	static void ToLoginScreen()
+	{
+		if (Find<Main>() == null)
+		{
+			UnityEngine.GameObject uiRoot = new UnityEngine.GameObject("UI Root");
+			uiRoot.SetActive(false);
+			UIMgr uiMgr = uiRoot.AddComponent<UIMgr>();
+			uiMgr.UI_CAMERA = Child(uiRoot, "UI_CAMERA");
+			uiMgr.UI_Normal = Child(uiRoot, "UI_Normal");
+			uiMgr.UI_Clipping = Child(uiRoot, "UI_Clipping");
+			uiRoot.SetActive(true);
+
+			UnityEngine.GameObject main = new UnityEngine.GameObject("Main");
+			main.AddComponent<Main>();
+			main.AddComponent<PatchManager>();
+		}
+		else if (UIMgr.CurUIState != eUI.LogIn && LogIn.m_This == null)
+		{
+			LogIn.ProcLogOut();
+		}
+
+		bool bAnswered = false;
+		RunUntil(() =>
+		{
+			// the first download asks once; its one (middle) button
+			if (!bAnswered && MsgBox.bShow && CpUI_Patch.m_UIState == CpUI_Patch.eUIState.CompareAssetBundleVersion)
+			{
+				bAnswered = true;
+				Press(eCmd.ClickMsgBox, 2, Find<MsgBox>());
+			}
+			return LogIn.m_This != null && NETWORK.Net.m_Net[(int)LINE.LOGIN].m_eConnectState == CONNECT_STATE.CONNECT;
+		});
+		if (MsgBox.bShow)
+			Press(eCmd.CloseMsgBox, 0, null);
+		Frames(30);
+	}
+
+	static T Find<T>() where T : UnityEngine.Object
+	{
+		T[] a = UnityEngine.Object.FindObjectsOfType<T>();
+		return a.Length > 0 ? a[0] : null;
+	}
+
+	static UnityEngine.GameObject Child(UnityEngine.GameObject parent, string name)
+	{
+		UnityEngine.GameObject go = new UnityEngine.GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	static void RunUntil(Func<bool> done)
+	{
+		for (int i = 0; i < MAX_FRAMES && !done(); ++i)
+		{
+			UnityEngine.Engine.Frame();
+			Thread.Sleep(1);
+		}
+		Assert.True(done(), "not reached in " + MAX_FRAMES + " frames");
+	}
+
+	static void Frames(int n)
+	{
+		for (int i = 0; i < n; ++i)
+		{
+			UnityEngine.Engine.Frame();
+			Thread.Sleep(1);
+		}
+	}
+
+	// as the Player's "input NAME TEXT"
+	static void Type(string name, string text)
+	{
+		foreach (UIInput input in UnityEngine.Object.FindObjectsOfType<UIInput>())
+		{
+			if (input.gameObject.name == name && input.gameObject.activeInHierarchy)
+			{
+				input.text = text;
+				return;
+			}
+		}
+		Assert.Fail("no active input " + name);
+	}
+
+	// as the Player's "CMD v0 [@Component]"
+	static void Press(eCmd cmd, int nValue, UnityEngine.MonoBehaviour component)
+	{
+		CpCmd.ProcessCmd(cmd, new int[] { nValue, 0, 0, 0, 0 }, "Default", component);
+	}
+
+	static string MsgBoxText()
+	{
+		if (!MsgBox.bShow)
+			return null;
+		// the box open now is the newest; one being closed may still fade out
+		MsgBox[] a = UnityEngine.Object.FindObjectsOfType<MsgBox>();
+		return a[a.Length - 1].m_Msg.text;
+	}
+
+	[Fact]
+	public void Login_with_typed_id_and_password_reaches_the_lobby_with_the_servers_user()
+	{
+		ToLoginScreen();
+
+		Type("m_LogInID", "alice");
+		Type("m_LogInPW", "secret");
+		Press(eCmd.LI_LogIn, 0, null);
+
+		RunUntil(() => SceneMgr.CurScene == eScene.Lobby && UIMgr.CurUIState == eUI.Lobby);
+		Assert.Equal("alice", User.data.chName);
+		Assert.Equal(Server.User.nMoney, User.data.nMoney);
+		Assert.Equal(Server.User.byLevel, User.data.byLevel);
+		CUnitInfo unit = User.GetUnit(StandInServer.UnitSerial(0));
+		Assert.NotNull(unit);
+		Assert.Equal(Server.User.aUnitIdx[0], unit.data.wIdx);
+	}
+
+	// Registration stops at the client with no request for an empty ID or a confirmation that differs; a login the
+	// server answers with a blocked-user result shows its message and stays off the lobby.
+	[Fact]
+	public void Register_checks_stay_on_the_client_and_a_blocked_user_stays_out()
+	{
+		ToLoginScreen();
+		int nRegist = Server.Received(MSGT.LOGIN, (int)MSGT_LOGIN.REGIST_REQ);
+
+		Type("m_AccountID", "");
+		Type("m_AccountPW", "secret1");
+		Type("m_AccountPW_DoubleCheck", "secret1");
+		Press(eCmd.LI_RegistAccount, 0, null);
+		Assert.Equal(KW.Get("STR_MSG_NICKNAME_04"), MsgBoxText());
+		Press(eCmd.CloseMsgBox, 0, null);
+		Frames(30);
+
+		Type("m_AccountID", "bobby");
+		Type("m_AccountPW", "secret1");
+		Type("m_AccountPW_DoubleCheck", "secret2");
+		Press(eCmd.LI_RegistAccount, 0, null);
+		Assert.Equal(KW.Get("HT_LOGIN_0_3"), MsgBoxText());
+		Press(eCmd.CloseMsgBox, 0, null);
+		Frames(30);
+		Assert.Equal(nRegist, Server.Received(MSGT.LOGIN, (int)MSGT_LOGIN.REGIST_REQ));
+
+		int nLogin = Server.Received(MSGT.LOGIN, (int)MSGT_LOGIN.ME_REQ_OLD);
+		Server.nLoginResult = (int)NET_RESULT.RES_BLOCK_USER;
+		try
+		{
+			Type("m_LogInID", "mallory");
+			Type("m_LogInPW", "secret");
+			Press(eCmd.LI_LogIn, 0, null);
+			RunUntil(() => MsgBoxText() == KW.Get("STR_MSG_LOGIN00"));
+			Assert.Equal(nLogin + 1, Server.Received(MSGT.LOGIN, (int)MSGT_LOGIN.ME_REQ_OLD));
+			Frames(30);
+			Assert.NotEqual("mallory", User.data.chName);
+			Assert.Equal(eUI.LogIn, UIMgr.CurUIState);
+			Press(eCmd.CloseMsgBox, 0, null);
+		Frames(30);
+		}
+		finally
+		{
+			Server.nLoginResult = (int)NET_RESULT.RES_SUCCESS;
+		}
+	}
+}
