@@ -10,11 +10,6 @@ namespace NETWORK.Protocol
 	{
 		public CLIENT_PACKET c;
 		public byte byDID;
-		/// <summary>
-		/// ByValArray on a scalar ushort is an unusual marshalling pairing; check it against the
-		/// receiver before changing this field.
-		/// </summary>
-		[MarshalAs(UnmanagedType.ByValArray, SizeConst = 14)]
 		public ushort wStoreIdx;
 		public int nTimeType;
 		public int nRefreshStoreTabIdx;
