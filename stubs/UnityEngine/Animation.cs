@@ -29,7 +29,6 @@ namespace UnityEngine
 		public string name;
 		public AnimationClip clip;
 		public int layer;
-		public float weight;
 		float m_fSpeed = 1f;
 		float m_fTime;
 		float m_fAt;
@@ -92,7 +91,6 @@ namespace UnityEngine
 	{
 		List<AnimationState> m_states = new List<AnimationState>();
 		public AnimationClip clip;
-		public bool playAutomatically = true;
 		public AnimationCullingType cullingType;
 
 		// A blank placeholder's Animation answers any clip name with an empty clip.
@@ -233,8 +231,5 @@ namespace UnityEngine
 			m_bPlaying = false;
 		}
 
-		public void PlayOneShot(AudioClip clip)
-		{
-		}
 	}
 }

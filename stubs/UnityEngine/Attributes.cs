@@ -28,7 +28,7 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		public Type m_Type0;
+		internal Type m_Type0;
 
 		public RequireComponent(Type requiredComponent)
 		{

@@ -37,11 +37,6 @@ namespace UnityEngine
 			set { m_gameObject.tag = value; }
 		}
 
-		public bool CompareTag(string tag)
-		{
-			return m_gameObject.tag == tag;
-		}
-
 		public Component GetComponent(Type type)
 		{
 			return m_gameObject.GetComponent(type);
@@ -117,10 +112,6 @@ namespace UnityEngine
 			m_gameObject.SendMessage(methodName, value, options);
 		}
 
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			m_gameObject.BroadcastMessage(methodName, parameter, options);
-		}
 	}
 
 	public class Behaviour : Component
@@ -140,10 +131,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isActiveAndEnabled
-		{
-			get { return m_bEnabled && m_gameObject.activeInHierarchy; }
-		}
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -152,8 +139,6 @@ namespace UnityEngine
 		[NonSerialized] internal bool m_bStarted;
 		[NonSerialized] internal bool m_bOnEnabled;		// OnEnable called, OnDisable not yet
 		[NonSerialized] internal readonly List<Coroutine> m_coroutines = new List<Coroutine>();
-
-		public bool useGUILayout = true;
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
@@ -200,40 +185,11 @@ namespace UnityEngine
 				routine.Stop();
 		}
 
-		public void StopAllCoroutines()
+		internal void StopAllCoroutines()
 		{
 			foreach (Coroutine c in m_coroutines.ToArray())
 				c.Stop();
 		}
 
-		public void Invoke(string methodName, float time)
-		{
-			Engine.AddInvoke(this, methodName, time, -1f);
-		}
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			Engine.AddInvoke(this, methodName, time, repeatRate);
-		}
-
-		public void CancelInvoke()
-		{
-			Engine.CancelInvoke(this, null);
-		}
-
-		public void CancelInvoke(string methodName)
-		{
-			Engine.CancelInvoke(this, methodName);
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return Engine.IsInvoking(this, methodName);
-		}
-
-		public static void print(object message)
-		{
-			Debug.Log(message);
-		}
 	}
 }

@@ -87,6 +87,7 @@ namespace UnityEngine
 		}
 
 		bool m_bNested;
+		Coroutine m_waiter;
 
 		// Called once a frame: resumes the routine when what it waits on is over.
 		internal void Step()
@@ -119,6 +120,11 @@ namespace UnityEngine
 			{
 				if (!m_bDone)
 					Stop();
+				// the coroutine that waits on this one goes on in the same frame
+				Coroutine waiter = m_waiter;
+				m_waiter = null;
+				if (waiter != null && !waiter.m_bDone && waiter.m_wait == this)
+					waiter.Resume();
 				return;
 			}
 			m_wait = m_routine.Current;
@@ -128,6 +134,8 @@ namespace UnityEngine
 				inner.m_bNested = true;
 				m_wait = inner;
 			}
+			if (m_wait is Coroutine && !((Coroutine)m_wait).m_bDone)
+				((Coroutine)m_wait).m_waiter = this;
 			else if (m_wait is YieldInstruction)
 			{
 				((YieldInstruction)m_wait).Begin();

@@ -15,11 +15,6 @@ namespace UnityEngine
 			Console.WriteLine(string.Format(format, args));
 		}
 
-		public static void LogWarning(object message)
-		{
-			Console.WriteLine("Warning: " + message);
-		}
-
 		public static void LogError(object message)
 		{
 			Console.WriteLine("Error: " + message);

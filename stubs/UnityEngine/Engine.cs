@@ -1,8 +1,7 @@
 // Stands in for the Unity engine: the player loop. The host (stubs/Player) and the tests drive it:
 //   UnityEngine.Engine.Frame()          runs one frame: Time advances by Engine.FrameTime (1/30 s, scaled by Time.timeScale),
-//                                       then Start, Update, coroutines and Invoke timers, LateUpdate, then the pending Destroys;
-//   UnityEngine.Engine.RunFrames(n)     runs n frames;
-//   UnityEngine.Engine.LoadScene()      clears the scene (every root object not kept by DontDestroyOnLoad), as a level load does.
+//                                       then Start, Update, coroutines, LateUpdate, then the pending Destroys;
+//   UnityEngine.Engine.RunFrames(n)     runs n frames.
 // Awake/OnEnable run when a component becomes active (AddComponent, Instantiate, SetActive), OnDisable/OnDestroy when it stops.
 using System;
 using System.Collections.Generic;
@@ -16,15 +15,6 @@ namespace UnityEngine
 		static readonly List<GameObject> s_objects = new List<GameObject>();
 		static readonly List<MonoBehaviour> s_behaviours = new List<MonoBehaviour>();
 		static readonly List<KeyValuePair<Object, float>> s_destroys = new List<KeyValuePair<Object, float>>();
-		static readonly List<InvokeEntry> s_invokes = new List<InvokeEntry>();
-
-		class InvokeEntry
-		{
-			public MonoBehaviour m_target;
-			public string m_strMethod;
-			public float m_fAt;
-			public float m_fRepeat;
-		}
 
 		// ---- loop
 
@@ -54,7 +44,6 @@ namespace UnityEngine
 					Messages.Call(b, "Update", null, false);
 			}
 
-			StepInvokes();
 			foreach (MonoBehaviour b in s_behaviours.ToArray())
 			{
 				if (b.m_bDestroyed || b.m_coroutines.Count == 0)
@@ -87,15 +76,6 @@ namespace UnityEngine
 		{
 			s_objects.RemoveAll(o => o.m_bDestroyed);
 			return new List<GameObject>(s_objects);
-		}
-
-		public static void LoadScene()
-		{
-			foreach (GameObject go in SceneObjects())
-			{
-				if (go.transform.parent == null && !go.m_bKeepOnLoad)
-					DestroyNow(go);
-			}
 		}
 
 		// ---- messages at Unity's times
@@ -219,48 +199,11 @@ namespace UnityEngine
 					if (b.m_bAwoken)
 						Messages.Call(b, "OnDestroy", null, false);
 					s_behaviours.Remove(b);
-					CancelInvoke(b, null);
 				}
 				if (comp.gameObject != null)
 					comp.gameObject.m_components.Remove(comp);
 			}
 			obj.m_bDestroyed = true;
-		}
-
-		// ---- Invoke
-
-		internal static void AddInvoke(MonoBehaviour target, string methodName, float time, float repeat)
-		{
-			s_invokes.Add(new InvokeEntry { m_target = target, m_strMethod = methodName, m_fAt = Time.time + time, m_fRepeat = repeat });
-		}
-
-		internal static void CancelInvoke(MonoBehaviour target, string methodName)
-		{
-			s_invokes.RemoveAll(e => e.m_target == (object)target && (methodName == null || e.m_strMethod == methodName));
-		}
-
-		internal static bool IsInvoking(MonoBehaviour target, string methodName)
-		{
-			return s_invokes.Exists(e => e.m_target == (object)target && e.m_strMethod == methodName);
-		}
-
-		static void StepInvokes()
-		{
-			foreach (InvokeEntry e in s_invokes.ToArray())
-			{
-				if (e.m_target.m_bDestroyed)
-				{
-					s_invokes.Remove(e);
-					continue;
-				}
-				if (e.m_fAt > Time.time || !e.m_target.isActiveAndEnabled)
-					continue;
-				if (e.m_fRepeat > 0f)
-					e.m_fAt += e.m_fRepeat;
-				else
-					s_invokes.Remove(e);
-				Messages.Call(e.m_target, e.m_strMethod, null, true);
-			}
 		}
 	}
 }

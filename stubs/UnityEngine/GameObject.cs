@@ -10,7 +10,6 @@ namespace UnityEngine
 		[NonSerialized] internal bool m_bActive = true;
 		[NonSerialized] internal bool m_bAsset;			// a loaded prefab: outside the scene, no messages
 		[NonSerialized] internal bool m_bBlank;			// a placeholder for a prefab data/ does not hold
-		[NonSerialized] internal bool m_bKeepOnLoad;	// DontDestroyOnLoad
 		[NonSerialized] Transform m_transform;
 
 		public int layer;
@@ -102,6 +101,11 @@ namespace UnityEngine
 		{
 			if (componentType == typeof(Transform))
 				return m_transform;
+			foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+			{
+				if (GetComponents(req.m_Type0).Length == 0)
+					AddComponentInternal(req.m_Type0, bFillBlank);
+			}
 			Component c = (Component)Activator.CreateInstance(componentType, true);
 			c.m_gameObject = this;
 			m_components.Add(c);
@@ -257,21 +261,6 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver! (" + name + ")");
 		}
 
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
-			foreach (Transform t in m_transform.m_children.ToArray())
-			{
-				if (t.gameObject.activeInHierarchy)
-					t.gameObject.BroadcastMessage(methodName, parameter, options);
-			}
-		}
-
-		public void BroadcastMessage(string methodName)
-		{
-			BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		}
-
 		// ---- lookup
 
 		public static GameObject Find(string name)
@@ -305,7 +294,7 @@ namespace UnityEngine
 			}
 			else
 			{
-				Transform t = go.m_transform.FindPath(name, false);
+				Transform t = go.m_transform.FindPath(name, true);
 				if (t != null && t.gameObject.activeInHierarchy)
 					return t.gameObject;
 			}
@@ -318,27 +307,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static GameObject FindWithTag(string tag)
-		{
-			GameObject[] all = FindGameObjectsWithTag(tag);
-			return all.Length > 0 ? all[0] : null;
-		}
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<GameObject> list = new List<GameObject>();
-			foreach (GameObject go in Engine.SceneObjects())
-			{
-				if (go.tag == tag && go.activeInHierarchy)
-					list.Add(go);
-			}
-			return list.ToArray();
-		}
-
-		public bool CompareTag(string tag)
-		{
-			return this.tag == tag;
-		}
 	}
 
 	public enum SendMessageOptions

@@ -18,11 +18,6 @@ namespace UnityEngine
 			set { m_strName = value ?? ""; }
 		}
 
-		public int GetInstanceID()
-		{
-			return m_nInstanceID;
-		}
-
 		internal Object ShallowCopy()
 		{
 			Object o = (Object)MemberwiseClone();
@@ -85,20 +80,9 @@ namespace UnityEngine
 			Engine.ScheduleDestroy(obj, t);
 		}
 
-		public static void DestroyImmediate(Object obj)
-		{
-			if (IsNull(obj))
-				return;
-			Engine.DestroyNow(obj);
-		}
-
+		// The game loads no other level here, so every object already outlives the loads.
 		public static void DontDestroyOnLoad(Object target)
 		{
-			GameObject go = target as GameObject;
-			if (go == null && target is Component)
-				go = ((Component)target).gameObject;
-			if (go != null)
-				go.transform.root.gameObject.m_bKeepOnLoad = true;
 		}
 
 		public static Object Instantiate(Object original)
@@ -114,17 +98,6 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original) where T : Object
 		{
 			return (T)Cloner.Clone(original, null, false, Vector3.zero, Quaternion.identity);
-		}
-
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			return (T)FindObjectOfType(typeof(T));
-		}
-
-		public static Object FindObjectOfType(Type type)
-		{
-			Object[] all = FindObjectsOfType(type);
-			return all.Length > 0 ? all[0] : null;
 		}
 
 		public static Object[] FindObjectsOfType(Type type)

@@ -144,10 +144,5 @@ namespace UnityEngine
 				Save();
 		}
 
-		public static void DeleteAll()
-		{
-			Values.Clear();
-			Save();
-		}
 	}
 }

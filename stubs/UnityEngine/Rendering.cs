@@ -14,12 +14,6 @@ namespace UnityEngine
 			set { m_materials = new Material[] { value }; }
 		}
 
-		public Material sharedMaterial
-		{
-			get { return material; }
-			set { material = value; }
-		}
-
 		public Material[] materials
 		{
 			get { return m_materials; }
@@ -46,7 +40,6 @@ namespace UnityEngine
 		public float fieldOfView = 60f;
 		public float orthographicSize = 5f;
 		public bool orthographic;
-		public int cullingMask = -1;
 		public float depth;
 		public float nearClipPlane = 0.3f;
 		public float farClipPlane = 1000f;
