@@ -25,6 +25,20 @@ namespace UnityEngine
 				&& type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
 		}
 
+		// a component type by its class name, in any loaded assembly
+		internal static Type FindType(string name)
+		{
+			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				foreach (Type t in a.GetTypes())
+				{
+					if (t.Name == name && typeof(Component).IsAssignableFrom(t))
+						return t;
+				}
+			}
+			return null;
+		}
+
 		static GameObject MakeChild(Transform parent, string name)
 		{
 			GameObject go = new GameObject(name, parent.gameObject.m_bAsset);

@@ -37,11 +37,6 @@ namespace UnityEngine
 			set { m_gameObject.tag = value; }
 		}
 
-		public Component GetComponent(Type type)
-		{
-			return m_gameObject.GetComponent(type);
-		}
-
 		public T GetComponent<T>()
 		{
 			return m_gameObject.GetComponent<T>();
@@ -52,34 +47,14 @@ namespace UnityEngine
 			return m_gameObject.GetComponent(type);
 		}
 
-		public Component[] GetComponents(Type type)
-		{
-			return m_gameObject.GetComponents(type);
-		}
-
 		public T[] GetComponents<T>()
 		{
 			return m_gameObject.GetComponents<T>();
 		}
 
-		public Component GetComponentInChildren(Type type)
-		{
-			return m_gameObject.GetComponentInChildren(type);
-		}
-
 		public T GetComponentInChildren<T>()
 		{
 			return m_gameObject.GetComponentInChildren<T>();
-		}
-
-		public Component[] GetComponentsInChildren(Type type)
-		{
-			return m_gameObject.GetComponentsInChildren(type);
-		}
-
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-		{
-			return m_gameObject.GetComponentsInChildren(type, includeInactive);
 		}
 
 		public T[] GetComponentsInChildren<T>()
@@ -92,24 +67,9 @@ namespace UnityEngine
 			return m_gameObject.GetComponentsInChildren<T>(includeInactive);
 		}
 
-		public void SendMessage(string methodName)
-		{
-			m_gameObject.SendMessage(methodName);
-		}
-
 		public void SendMessage(string methodName, object value)
 		{
-			m_gameObject.SendMessage(methodName, value);
-		}
-
-		public void SendMessage(string methodName, SendMessageOptions options)
-		{
-			m_gameObject.SendMessage(methodName, options);
-		}
-
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
-		{
-			m_gameObject.SendMessage(methodName, value, options);
+			m_gameObject.SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
 		}
 
 	}
@@ -142,32 +102,7 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
-			return Coroutine.Start(this, routine, null);
-		}
-
-		public Coroutine StartCoroutine(string methodName)
-		{
-			return StartCoroutine(methodName, null);
-		}
-
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			IEnumerator routine = Messages.Call(this, methodName, value) as IEnumerator;
-			if (routine == null)
-			{
-				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
-				return null;
-			}
-			return Coroutine.Start(this, routine, methodName);
-		}
-
-		public void StopCoroutine(string methodName)
-		{
-			foreach (Coroutine c in m_coroutines.ToArray())
-			{
-				if (c.m_strMethod == methodName)
-					c.Stop();
-			}
+			return Coroutine.Start(this, routine);
 		}
 
 		public void StopCoroutine(IEnumerator routine)

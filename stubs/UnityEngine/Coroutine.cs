@@ -46,16 +46,14 @@ namespace UnityEngine
 	{
 		internal readonly MonoBehaviour m_owner;
 		internal readonly IEnumerator m_routine;
-		internal readonly string m_strMethod;
 		internal bool m_bDone;
 		object m_wait;
 		int m_nLastFrame = -1;
 
-		Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			m_owner = owner;
 			m_routine = routine;
-			m_strMethod = methodName;
 		}
 
 		internal override bool KeepWaiting
@@ -63,9 +61,9 @@ namespace UnityEngine
 			get { return !m_bDone; }
 		}
 
-		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
 		{
-			Coroutine c = new Coroutine(owner, routine, methodName);
+			Coroutine c = new Coroutine(owner, routine);
 			if (!owner.gameObject.activeInHierarchy)
 			{
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
@@ -130,7 +128,7 @@ namespace UnityEngine
 			m_wait = m_routine.Current;
 			if (m_wait is IEnumerator)
 			{
-				Coroutine inner = Start(m_owner, (IEnumerator)m_wait, null);
+				Coroutine inner = Start(m_owner, (IEnumerator)m_wait);
 				inner.m_bNested = true;
 				m_wait = inner;
 			}

@@ -28,12 +28,6 @@ namespace UnityEngine
 			Engine.Register(this);
 		}
 
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components)
-				AddComponent(t);
-		}
-
 		internal GameObject(string name, bool bAsset)
 		{
 			this.name = name;
@@ -139,6 +133,12 @@ namespace UnityEngine
 				if (c.GetType().Name == type && !c.m_bDestroyed)
 					return c;
 			}
+			if (m_bBlank)
+			{
+				Type t = Blank.FindType(type);
+				if (t != null && Blank.CanAdd(t))
+					return AddComponentInternal(t, true);
+			}
 			return null;
 		}
 
@@ -234,23 +234,11 @@ namespace UnityEngine
 
 		// ---- messages
 
-		public void SendMessage(string methodName)
-		{
-			SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessage(string methodName, object value)
-		{
-			SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessage(string methodName, SendMessageOptions options)
-		{
-			SendMessage(methodName, null, options);
-		}
-
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
+			// messages are not sent to inactive objects
+			if (!activeInHierarchy)
+				return;
 			bool bFound = false;
 			foreach (Component c in m_components.ToArray())
 			{

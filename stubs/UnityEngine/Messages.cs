@@ -41,16 +41,8 @@ namespace UnityEngine
 				return null;
 			object ret = Invoke(target, m, arg);
 			if (bCoroutine && ret is IEnumerator)
-				Coroutine.Start(target, (IEnumerator)ret, name);
+				Coroutine.Start(target, (IEnumerator)ret);
 			return ret;
-		}
-
-		internal static object Call(MonoBehaviour target, string name, object arg)
-		{
-			MethodInfo m = Find(target.GetType(), name);
-			if (m == null)
-				return null;
-			return Invoke(target, m, arg);
 		}
 
 		// SendMessage: true when the component has the method.
@@ -61,7 +53,7 @@ namespace UnityEngine
 				return false;
 			object ret = Invoke(target, m, arg);
 			if (bCoroutine && ret is IEnumerator && target is MonoBehaviour)
-				Coroutine.Start((MonoBehaviour)target, (IEnumerator)ret, name);
+				Coroutine.Start((MonoBehaviour)target, (IEnumerator)ret);
 			return true;
 		}
 

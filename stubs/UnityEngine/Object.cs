@@ -80,6 +80,13 @@ namespace UnityEngine
 			Engine.ScheduleDestroy(obj, t);
 		}
 
+		public static void DestroyImmediate(Object obj)
+		{
+			if (IsNull(obj))
+				return;
+			Engine.DestroyNow(obj);
+		}
+
 		// The game loads no other level here, so every object already outlives the loads.
 		public static void DontDestroyOnLoad(Object target)
 		{
