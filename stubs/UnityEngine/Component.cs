@@ -120,7 +120,7 @@ namespace UnityEngine
 				routine.Stop();
 		}
 
-		internal void StopAllCoroutines()
+		public void StopAllCoroutines()
 		{
 			foreach (Coroutine c in m_coroutines.ToArray())
 				c.Stop();
