@@ -66,7 +66,7 @@ namespace UnityEngine
 			string dir = Path.GetDirectoryName(path);
 			if (!string.IsNullOrEmpty(dir))
 				Directory.CreateDirectory(dir);
-			File.WriteAllText(path, sb.ToString(), Encoding.UTF8);
+			File.WriteAllText(path, sb.ToString(), new UTF8Encoding(false));
 		}
 
 		static string Escape(string s)
