@@ -102,7 +102,7 @@ namespace UnityEngine
 				bool bEngine = t.Assembly == typeof(Object).Assembly;
 				foreach (FieldInfo f in t.GetFields(FLAGS))
 				{
-					if (f.IsInitOnly || f.IsLiteral || f.IsNotSerialized)
+					if (f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false))
 						continue;
 					if (!bEngine && !f.IsPublic && !f.IsDefined(typeof(SerializeField), true))
 						continue;
@@ -169,7 +169,7 @@ namespace UnityEngine
 				result = nl;
 				return true;
 			}
-			if (t.IsSerializable && !typeof(IEnumerable).IsAssignableFrom(t))
+			if (t.IsDefined(typeof(SerializableAttribute), false) && !typeof(IEnumerable).IsAssignableFrom(t))
 			{
 				object n = RuntimeHelpers.GetUninitializedObject(t);
 				CopyFields(v, n, map, depth + 1);
