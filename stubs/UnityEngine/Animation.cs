@@ -24,6 +24,7 @@ namespace UnityEngine
 	}
 
 	// A state's time runs with Time.time while it is enabled; a clip plays once through its length.
+	[Serializable]
 	public class AnimationState
 	{
 		public string name;

@@ -65,11 +65,10 @@ namespace UnityEngine
 			return cur;
 		}
 
-		// Only the game's own components get their fields filled; the engine's and the widget kit's (NGUI) keep their own.
+		// Only the game's own components get their fields filled; the engine's and the widget kit's keep their own.
 		static bool IsProjectType(Type t)
 		{
-			string asm = t.Assembly.GetName().Name;
-			return asm != typeof(Object).Assembly.GetName().Name && asm != "NGUI";
+			return !Cloner.IsStandIn(t.Assembly);
 		}
 
 		internal static void FillFields(Component c)

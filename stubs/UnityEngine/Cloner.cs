@@ -93,90 +93,93 @@ namespace UnityEngine
 			return go;
 		}
 
-		// The fields Unity serializes: in the engine's own types every field not marked [NonSerialized];
-		// elsewhere the public and [SerializeField] ones not marked [NonSerialized].
+		// The stand-ins of the engine and of the widget kit (NGUI): they keep their state in plain private fields
+		// where the real ones mark theirs [SerializeField].
+		internal static bool IsStandIn(Assembly a)
+		{
+			return a == typeof(Object).Assembly || a.GetName().Name == "NGUI";
+		}
+
+		// The fields Unity serializes: public or [SerializeField] (in the stand-ins any), not [NonSerialized],
+		// of a type it stores.
 		internal static IEnumerable<FieldInfo> SerializedFields(Type type)
 		{
 			for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
 			{
-				bool bEngine = t.Assembly == typeof(Object).Assembly;
+				bool bStandIn = IsStandIn(t.Assembly);
 				foreach (FieldInfo f in t.GetFields(FLAGS))
 				{
 					if (f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false))
 						continue;
-					if (!bEngine && !f.IsPublic && !f.IsDefined(typeof(SerializeField), true))
+					if (!bStandIn && !f.IsPublic && !f.IsDefined(typeof(SerializeField), true))
 						continue;
-					if (typeof(Delegate).IsAssignableFrom(f.FieldType))
+					if (!Stored(f.FieldType, false))
 						continue;
 					yield return f;
 				}
 			}
 		}
 
+		static bool IsList(Type t)
+		{
+			return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>);
+		}
+
+		// values, strings, engine objects, one level of array or List<> of those, and [Serializable] classes
+		static bool Stored(Type t, bool bInCollection)
+		{
+			if (t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t))
+				return true;
+			if (t.IsArray || IsList(t))
+			{
+				if (bInCollection || (t.IsArray && t.GetArrayRank() != 1))
+					return false;
+				return Stored(t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0], true);
+			}
+			return t.IsClass && !t.IsAbstract && !typeof(Delegate).IsAssignableFrom(t) && !typeof(IEnumerable).IsAssignableFrom(t)
+				&& t.IsDefined(typeof(SerializableAttribute), false);
+		}
+
 		static void CopyFields(object src, object dst, Dictionary<object, object> map, int depth)
 		{
 			foreach (FieldInfo f in SerializedFields(src.GetType()))
-			{
-				object v;
-				if (CopyValue(f.GetValue(src), f.FieldType, map, depth, out v))
-					f.SetValue(dst, v);
-			}
+				f.SetValue(dst, CopyValue(f.GetValue(src), map, depth));
 		}
 
-		// false: a value Unity does not serialize (the copy keeps its own).
-		static bool CopyValue(object v, Type declared, Dictionary<object, object> map, int depth, out object result)
+		// Engine objects inside the copied tree are swapped for their copies; collections and plain classes are copied
+		// (Unity stops at 7 levels of nested classes).
+		static object CopyValue(object v, Dictionary<object, object> map, int depth)
 		{
-			result = v;
 			if (v == null)
-				return true;
+				return null;
 			Type t = v.GetType();
 			if (v is Object)
 			{
 				object mapped;
-				if (map.TryGetValue(v, out mapped))
-					result = mapped;
-				return true;
+				return map.TryGetValue(v, out mapped) ? mapped : v;
 			}
-			if (t.IsPrimitive || t.IsEnum || v is string || t.IsValueType)
-				return true;
-			if (depth >= 7)
-				return false;
+			if (t.IsValueType || v is string)
+				return v;
 			if (t.IsArray)
 			{
 				Array a = (Array)v;
-				if (a.Rank != 1)
-					return false;
 				Array na = Array.CreateInstance(t.GetElementType(), a.Length);
 				for (int i = 0; i < a.Length; i++)
-				{
-					object e;
-					if (CopyValue(a.GetValue(i), t.GetElementType(), map, depth + 1, out e))
-						na.SetValue(e, i);
-				}
-				result = na;
-				return true;
+					na.SetValue(CopyValue(a.GetValue(i), map, depth), i);
+				return na;
 			}
-			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+			if (IsList(t))
 			{
-				IList l = (IList)v;
 				IList nl = (IList)Activator.CreateInstance(t);
-				foreach (object e in l)
-				{
-					object ne;
-					CopyValue(e, t.GetGenericArguments()[0], map, depth + 1, out ne);
-					nl.Add(ne);
-				}
-				result = nl;
-				return true;
+				foreach (object e in (IList)v)
+					nl.Add(CopyValue(e, map, depth));
+				return nl;
 			}
-			if (t.IsDefined(typeof(SerializableAttribute), false) && !typeof(IEnumerable).IsAssignableFrom(t))
-			{
-				object n = RuntimeHelpers.GetUninitializedObject(t);
-				CopyFields(v, n, map, depth + 1);
-				result = n;
-				return true;
-			}
-			return false;
+			if (depth >= 7)
+				return null;
+			object n = RuntimeHelpers.GetUninitializedObject(t);
+			CopyFields(v, n, map, depth + 1);
+			return n;
 		}
 	}
 }
