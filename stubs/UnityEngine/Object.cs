@@ -107,6 +107,12 @@ namespace UnityEngine
 			return (T)Cloner.Clone(original, null, false, Vector3.zero, Quaternion.identity);
 		}
 
+		public static T FindObjectOfType<T>() where T : Object
+		{
+			Object[] all = FindObjectsOfType(typeof(T));
+			return all.Length > 0 ? (T)all[0] : null;
+		}
+
 		public static Object[] FindObjectsOfType(Type type)
 		{
 			List<Object> list = new List<Object>();
