@@ -46,16 +46,14 @@ namespace UnityEngine
 	{
 		internal readonly MonoBehaviour m_owner;
 		internal readonly IEnumerator m_routine;
-		internal readonly string m_strMethod;
 		internal bool m_bDone;
 		object m_wait;
 		int m_nLastFrame = -1;
 
-		Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			m_owner = owner;
 			m_routine = routine;
-			m_strMethod = methodName;
 		}
 
 		internal override bool KeepWaiting
@@ -63,9 +61,9 @@ namespace UnityEngine
 			get { return !m_bDone; }
 		}
 
-		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
 		{
-			Coroutine c = new Coroutine(owner, routine, methodName);
+			Coroutine c = new Coroutine(owner, routine);
 			if (!owner.gameObject.activeInHierarchy)
 			{
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
@@ -87,6 +85,7 @@ namespace UnityEngine
 		}
 
 		bool m_bNested;
+		Coroutine m_waiter;
 
 		// Called once a frame: resumes the routine when what it waits on is over.
 		internal void Step()
@@ -119,15 +118,22 @@ namespace UnityEngine
 			{
 				if (!m_bDone)
 					Stop();
+				// the coroutine that waits on this one goes on in the same frame
+				Coroutine waiter = m_waiter;
+				m_waiter = null;
+				if (waiter != null && !waiter.m_bDone && waiter.m_wait == this)
+					waiter.Resume();
 				return;
 			}
 			m_wait = m_routine.Current;
 			if (m_wait is IEnumerator)
 			{
-				Coroutine inner = Start(m_owner, (IEnumerator)m_wait, null);
+				Coroutine inner = Start(m_owner, (IEnumerator)m_wait);
 				inner.m_bNested = true;
 				m_wait = inner;
 			}
+			if (m_wait is Coroutine && !((Coroutine)m_wait).m_bDone)
+				((Coroutine)m_wait).m_waiter = this;
 			else if (m_wait is YieldInstruction)
 			{
 				((YieldInstruction)m_wait).Begin();
