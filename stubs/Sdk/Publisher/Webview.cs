@@ -1,15 +1,18 @@
-// Stands in for the in-app web view plugin: keeps whether it is shown and the page it shows, and logs each change.
+// Stands in for the in-app web view plugin: keeps whether it is shown and logs the page it opens.
 using UnityEngine;
 
 public static class Webview
 {
-	public static bool m_bShow = false;
-	public static string m_strUrl = string.Empty;
+	static bool m_bShow = false;
 
 	public static void Show(bool bShow, string strUrl)
 	{
 		m_bShow = bShow;
-		m_strUrl = bShow ? strUrl : string.Empty;
 		Debug.Log(bShow ? "Webview open: " + strUrl : "Webview closed");
+	}
+
+	public static bool IsShow()
+	{
+		return m_bShow;
 	}
 }
