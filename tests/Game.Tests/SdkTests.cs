@@ -1,5 +1,7 @@
 using Xunit;
 
+// The game keeps its state in statics, so these tests run in the one collection with the others.
+[Collection("Game")]
 public class SdkTests
 {
 	// A cash product bought through the store's own command goes to the Android store, which answers unpaid:
