@@ -230,7 +230,7 @@ public class AreaMap
 		{
             // All reward slots are cleared before the three gacha results are filled in, so no
             // stale slots show.
-            for( int i = 0; i < (int)RewardSys.eStart.MAX; i++)
+            for( int i = 0; i < RewardSys.m_aReward.Length; i++)
             {
                 RewardSys.m_aReward[ i] .Init();
             }
@@ -348,7 +348,7 @@ public class AreaMap
 				}
 				
 				// 지역 표시
-				Show(true, (int)CpUI_WorldMap.eUISubState.Kingdom_WaR, false);
+				Show(true, (int)CpUI_WorldMap.eUISubState.Area, false);
 				// The flag is set only after Show has run with the filled list.
 				m_bReceivedKingdomWarArea = true;
 			}

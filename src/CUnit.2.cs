@@ -33,7 +33,7 @@ public partial class CUnit
 		// The standoff distance is 90% of the actor's attack distance, so a distance of 2.0 stands 1.8
 		// from the target. Under IronWall it is a fixed 0.9, whatever the size.
 		float fDist = actor.Ability[(int)eAbility.AttackDist];
-        if (actor.m_UnitInfo.ContEffect[(int)eContEff.IronWall].IsActive())
+        if (actor.m_UnitInfo.aContEffect[(int)eContEff.IronWall].IsActive())
         {
             fDist = 0.9f;
         }
@@ -481,7 +481,7 @@ public partial class CUnit
 	/// list version and ProcSkillWithNoMotion do that.
 	/// </summary>
 	public static bool ProcSendActSkillHit(CUnit actor, CUnit target, byte bySkillIdx, 
-		CSkillData skillTbl, int nHitCntMax, int nCurHit)
+		CSkillData skillTbl, int nHitCntMax, int nCurHit = 0)
 	{
 		if (target == null || skillTbl == null)
 		{
@@ -538,7 +538,7 @@ public partial class CUnit
 	/// through the single-target packet. Any other count, zero included, uses the list packet.
 	/// </summary>
 	public static bool ProcSendActSkillHit(CUnit actor, List<CUnit> aTarget, byte bySkillIdx, 
-		CSkillData skillTbl, int nHitCntMax, int nCurHit)
+		CSkillData skillTbl, int nHitCntMax, int nCurHit = 0)
 	{
 		if (aTarget == null || skillTbl == null)
 		{

@@ -50,7 +50,7 @@ public partial class CUnit
 					for ( int k=0; k < Def.ITEM_OPTION_CNT; k++ )
 					{
 						// Normal 아이템이거나 악세서리일 때
-						if ( pItem.m_Tbl.itemType == eItemType.None || pItem.m_Tbl.itemType == eItemType.Ring )
+						if ( pItem.m_Tbl.itemType == eItemType.Weapon || pItem.m_Tbl.itemType == eItemType.Ring )
 						{
 							if ( k >= 2 )
 								continue;
@@ -114,7 +114,7 @@ public partial class CUnit
 			// 1) Item
 			{
 				// 1) 공격력
-				if ( pItem.m_Tbl.itemType == eItemType.None && type == eContEff.AD )
+				if ( pItem.m_Tbl.itemType == eItemType.Weapon && type == eContEff.AD )
 				{
 					// The flat item value counts toward AD only on None-type items and toward
 					// ADDef only on Armor. Other item types add nothing flat.
@@ -174,7 +174,7 @@ public partial class CUnit
 			{
 				
 				// 1) 공격력 Up Count 증가 (아이템)
-				if ( pItem.m_Tbl.itemType == eItemType.None && type == eContEff.AD )
+				if ( pItem.m_Tbl.itemType == eItemType.Weapon && type == eContEff.AD )
 				{
 					// The upgrade bonus goes into the ratio, not the flat add, and follows the
 					// same item-type rule as the base value.
@@ -1061,5 +1061,198 @@ public partial class CUnit
 		// The number shown is the rolled amount, even when the cap or the tutorial refill changed
 		// the real gain.
 		ProcDamageFont( eDmgType.Heal, iRandAdd );
+	}
+	//_____________________________________________________________________________________
+	// 두 위치 사이의 거리
+	public static float Distance( Vector3 vPos, Vector3 vTarget )
+	{
+		return Vector3.Distance( vPos, vTarget );
+	}
+
+	// 위치와 유닛 사이의 거리
+	public static float Distance( Vector3 vPos, CUnit target )
+	{
+		return Vector3.Distance( vPos, target.Position );
+	}
+
+	//_____________________________________________________________________________________
+	/// <summary>
+	/// Recomputes the unit's effects and stats: the passive skills of its slots, its equipment,
+	/// its soul scroll and its buffs are summed into the effect array, then every stat is
+	/// recalculated from it. Health is kept within the new maximum.
+	/// </summary>
+	public void UpdateAbility()
+	{
+		if ( m_UnitInfo == null || m_UnitInfo.tbl == null )
+			return;
+
+		for ( int i=0; i < m_UnitInfo.aContEffect.Length; i++ )
+			m_UnitInfo.aContEffect[ i ].Init();
+
+		// 패시브 스킬
+		for ( int i=0; i < m_aPassive.Length; i++ )
+		{
+			m_aPassive[ i ].Init();
+			if ( i >= m_UnitInfo.aSkill.Length || !m_UnitInfo.aSkill[ i ].IsValid() || m_UnitInfo.aSkill[ i ].tbl.type != eSkillType.Passive )
+				continue;
+
+			m_aPassive[ i ].tbl = m_UnitInfo.aSkill[ i ].tbl;
+			int nSkillLv = m_UnitInfo.GetSkillLevel( i );
+			for ( int j=0; j < SkillTbl.CONT_EFFECT_CNT; j++ )
+			{
+				m_aPassive[ i ].aContEff[ j ] = m_aPassive[ i ].tbl.aContEffect[ j ];
+				ApplyContEffect( m_UnitInfo, nSkillLv, m_aPassive[ i ].aContEff[ j ] );
+			}
+		}
+
+		// 장비
+		ApplyEquip( m_UnitInfo );
+
+		// 소울스크롤
+		ApplySoulScrollAbility( m_UnitInfo );
+
+		// 버프 (값은 버프를 걸 때 이미 계산됨)
+		for ( int i=0; i < m_BuffCtrl.m_BuffList.Count; i++ )
+		{
+			CBuff buff = m_BuffCtrl.m_BuffList[ i ];
+			for ( int j=0; j < buff.aContEff.Length; j++ )
+				ApplyContEffect( m_UnitInfo, 0, buff.aContEff[ j ] );
+		}
+
+		CUnitInfo.UpdateAbility( m_UnitInfo );
+
+		if ( m_nCurHealth > (int)Ability[ (int)eAbility.Health_Max ] )
+			m_nCurHealth = (int)Ability[ (int)eAbility.Health_Max ];
+	}
+
+	//_____________________________________________________________________________________
+	/// <summary>
+	/// Adds one effect to the unit's effect array: it becomes active, its add and multiply values
+	/// build up (the add value grows by fIncrease per skill level), and fFunc and strFunction are
+	/// taken from the last source. Empty slots (None, CNT) are skipped.
+	/// </summary>
+	public static void ApplyContEffect( CUnitInfo info, int nSkillLv, CONT_EFFECT contEffect )
+	{
+		if ( contEffect.eEffect <= eContEff.None || contEffect.eEffect >= eContEff.CNT )
+			return;
+
+		int nIdx = (int)contEffect.eEffect;
+		info.aContEffect[ nIdx ].bActive		= true;
+		info.aContEffect[ nIdx ].eEffect		= contEffect.eEffect;
+		info.aContEffect[ nIdx ].fAddValue		+= contEffect.fAddValue + contEffect.fIncrease * nSkillLv;
+		info.aContEffect[ nIdx ].fMultiValue	+= contEffect.fMultiValue;
+		info.aContEffect[ nIdx ].fFunc			= contEffect.fFunc;
+		info.aContEffect[ nIdx ].strFunction	= contEffect.strFunction;
+	}
+
+	//_____________________________________________________________________________________
+	/// <summary>
+	/// Adds what the equipped items give: a weapon's value (and its upgrade percent) to AD, an
+	/// armor's to ADDef, then every option, card effect and upgrade option.
+	/// </summary>
+	public static void ApplyEquip( CUnitInfo info )
+	{
+		for ( int i=0; i < (int)eEquipSlot.CNT; i++ )
+		{
+			CItem pItem = info.equip[ i ];
+			if ( !pItem.IsValid() )
+				continue;
+
+			CONT_EFFECT tValue = new CONT_EFFECT();
+			tValue.Init();
+			if ( pItem.m_Tbl.itemType == eItemType.Weapon )
+				tValue.eEffect = eContEff.AD;
+			else if ( pItem.m_Tbl.itemType == eItemType.Armor )
+				tValue.eEffect = eContEff.ADDef;
+			tValue.fAddValue	= pItem.m_Data.nValue;
+			tValue.fMultiValue	= pItem.m_fUpAddValue;
+			ApplyContEffect( info, 0, tValue );
+
+			for ( int s=0; s < Def.ITEM_OPTION_CNT; s++ )
+				ApplyContEffect( info, 0, pItem.m_aOption[ s ] );
+
+			for ( int j=0; j < Def.ITEM_CARD_SLOT_CNT; j++ )
+			{
+				if ( pItem.m_aCard[ j ].m_Tbl == null )
+					continue;
+				for ( int s=0; s < (int)eContEffectCard.CNT; s++ )
+					ApplyContEffect( info, 0, pItem.m_aCard[ j ].m_Tbl.aEffect[ s ] );
+			}
+
+			for ( int s=0; s < Def.ITEM_UPGRADE_OPT_SIZE; s++ )
+				ApplyContEffect( info, 0, pItem.m_aUpExOption[ s ] );
+		}
+	}
+
+	//_____________________________________________________________________________________
+	/// <summary>
+	/// Takes out of a buff the effects the unit is immune to: stun, silence, blind and change of
+	/// shape each by their own immunity, and all of a debuff under ImmuneDebuff. A buff left with
+	/// no effect is then refused by AddBuff.
+	/// </summary>
+	public static void ApplyConEffImmune( CUnitInfo info, CBuff buff )
+	{
+		if ( info == null || buff == null )
+			return;
+
+		bool bDebuff = buff.tbl != null && buff.tbl.buffType == eBuffType.Debuff;
+		for ( int i=0; i < buff.aContEff.Length; i++ )
+		{
+			eContEff eff = buff.aContEff[ i ].eEffect;
+			if ( ( bDebuff && info.aContEffect[ (int)eContEff.ImmuneDebuff ].IsActive() ) ||
+				( eff == eContEff.Stun && info.aContEffect[ (int)eContEff.ImmuneStun ].IsActive() ) ||
+				( eff == eContEff.Slience && info.aContEffect[ (int)eContEff.ImmuneSlience ].IsActive() ) ||
+				( eff == eContEff.Blind && info.aContEffect[ (int)eContEff.ImmuneBlind ].IsActive() ) ||
+				( eff == eContEff.ChangeShape && info.aContEffect[ (int)eContEff.ImmuneChangeShape ].IsActive() ) )
+			{
+				buff.aContEff[ i ].Init();
+			}
+		}
+	}
+
+	//_____________________________________________________________________________________
+	/// <summary>
+	/// 명중 판정: the target's dodge rate less the actor's hit rate is its chance (per 1000) to
+	/// evade. False means the hit misses.
+	/// </summary>
+	public static bool CalcHit( CUnit actor, CUnit target )
+	{
+		if ( actor == null || target == null || actor.Ability == null || target.Ability == null )
+			return true;
+
+		float fEvade = target.Ability[ (int)eAbility.DodgeRate ] - actor.Ability[ (int)eAbility.HitRate ];
+		int nRandVal = UnityEngine.Random.Range( 1, 1001 );
+		return nRandVal > fEvade;
+	}
+
+	//_____________________________________________________________________________________
+	// 타격 결과의 데미지 폰트
+	public void ProcDamageFont( CActResult actResult )
+	{
+		eDmgType dt = (eDmgType)actResult.DmgInfo.byDmgType;
+		if ( dt == eDmgType.Heal && actResult.DmgInfo.nHeal > 0 )
+			return;		// 힐은 따로 표시
+
+		ProcDamageFont( dt, actResult.DmgInfo.nDmg, actResult.DmgInfo.bCri, actResult.skillTbl );
+	}
+
+	// 데미지 폰트
+	public void ProcDamageFont( eDmgType dt, int nValue, byte byCri = 0, CSkillData skillTbl = null, float fScale = 1.0f )
+	{
+		if ( m_ActCtrl == null )
+			return;
+
+		CpUI_DamageFont.Show( dt, this, nValue, byCri, skillTbl, gameObject );
+		if ( fScale != 1.0f && CpUI_DamageFont.m_This != null )
+			CpUI_DamageFont.m_This.transform.localScale *= fScale;
+	}
+
+	// 경험치 획득 표시
+	public void ProcExpFont( int nExp, bool bLvUp )
+	{
+		if ( m_HeadInfo == null )
+			return;
+
+		m_HeadInfo.ProcMent( string.Format( "EXP +{0}", nExp ), 1.0f );
 	}
 }

@@ -321,7 +321,7 @@ public class CUnitInfo {
 		unitInfo.aAbility[(int)eAbility.Health_Max]			= CUnit.Calc_Health_Max(unitInfo);
 		unitInfo.aAbility[(int)eAbility.HitRate]			= CUnit.Calc_HitRate(unitInfo);
 		unitInfo.aAbility[(int)eAbility.DodgeRate]			= CUnit.Calc_DodgeRate(unitInfo);
-		unitInfo.aAbility[(int)eAbility.CiriticalRate]		= CUnit.Calc_CiriticalRate(unitInfo);
+		unitInfo.aAbility[(int)eAbility.CriticalRate]		= CUnit.Calc_CiriticalRate(unitInfo);
 		unitInfo.aAbility[(int)eAbility.Tenacity]			= CUnit.Calc_Tenacity(unitInfo);
 	}
 

@@ -986,7 +986,7 @@ class ClientBattleSys
         int nRandVal = UnityEngine.Random.Range( 1, 1001 );                                     // 1~1000.
 
         // / 크리티컬.
-        if (nRandVal <= actor.Ability[(byte)eAbility.Critical])
+        if (nRandVal <= actor.Ability[(int)eAbility.CriticalRate])
         {
             rCri = true;
 
@@ -1019,11 +1019,11 @@ class ClientBattleSys
         float fDef = 0;
         if (dk == eDmgKind.AD)
         {
-            fDef = target.Ability[(int)eAbility.DF];
+            fDef = target.Ability[(int)eAbility.ADDef];
         }
         else if (dk == eDmgKind.AP)
         {
-            fDef = target.Ability[(int)eAbility.DFAP];
+            fDef = target.Ability[(int)eAbility.APReg];
         }
 
         // / 방어력 감소율 계산.

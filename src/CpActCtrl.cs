@@ -117,6 +117,8 @@ public partial class CpActCtrl : MonoBehaviour {
 
 	[HideInInspector]
 	float m_fAirborne = 0.0f;
+	float m_fAirborneGroundY = 0.0f;
+	const float AIRBORNE_GRAVITY = 30.0f;
 	float m_fRotateValue = 0.0f;
 	Vector3 m_vMousePos;
 	Vector3 m_vYRotate;
@@ -565,6 +567,23 @@ public partial class CpActCtrl : MonoBehaviour {
 	    m_Root.transform.position = vCurPos;
 
 		Update_Rotate();
+	}
+
+	// 공중에 뜬 유닛: 위로 띄운 속도가 중력으로 줄어 원래 높이에 닿으면 착지한다.
+	void Update_Airborne(ref Vector3 vCurPos)
+	{
+		if (m_Unit == null || !m_Unit.m_bAirborne)
+			return;
+
+		vCurPos.y += m_fAirborne * Time.deltaTime;
+		m_fAirborne -= AIRBORNE_GRAVITY * Time.deltaTime;
+
+		if (vCurPos.y <= m_fAirborneGroundY && m_fAirborne < 0f)
+		{
+			vCurPos.y = m_fAirborneGroundY;
+			m_fAirborne = 0f;
+			m_Unit.m_bAirborne = false;
+		}
 	}
 
 	void Update_MoveReserve()
@@ -1906,6 +1925,8 @@ public partial class CpActCtrl : MonoBehaviour {
 		if (m_Unit == null)
 			return;
 
+		if (!m_Unit.m_bAirborne)
+			m_fAirborneGroundY = m_Root.transform.position.y;
 		m_Unit.m_bAirborne = true;
 		// The value adds up over calls and is consumed by Update_Airborne.
 		m_fAirborne += fValue;

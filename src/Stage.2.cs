@@ -312,12 +312,12 @@ public partial class Stage
 		m_BattleRoom = null;
 	}
     
-	public static void ShowBattle( bool bShow, int nSubState= 0, bool bDestroyImmediately = false )
+	public static void ShowBattle( bool bShow = true, int nSubState= 0, bool bDestroyImmediately = false )
 	{
 		m_CpUI_Battle = CpUI_Battle.Show( bShow, (CpUI_Battle.eUIState)( nSubState ), bDestroyImmediately );
 
 		// The endless sub-state also shows its own extra panel alongside the battle UI.
-		if( nSubState == (int)CpUI_Battle.eUIState.Endless )
+		if( nSubState == (int)CpUI_Battle.eUIState.SelectEndlessDungeonParty )
 		{
 			CpUI_BattleEndless.Show ( bShow );
 		}

@@ -3,7 +3,6 @@ using UnityEngine;
 using LitJson;
 using NETWORK;
 using NETWORK.Protocol;
-using SampleClassLibrary;
 
 public partial class Stage
 {
@@ -502,7 +501,7 @@ public partial class Stage
                 // no reward cleanup.
                 if (m_eState != eState.Reward && m_eState != eState.Battle)
                 {
-					CpCmd.Cmd_ToArea(m_Stage.tbl.Code);
+					CpCmd.Cmd_ToArea(m_Stage.tbl.Code, 0);
                     return;
                 }
 				if (m_Result.byWin == 1)
@@ -518,7 +517,7 @@ public partial class Stage
 					{
                         RewardSys.End();
                         ProcMissionClear();
-						CpCmd.Cmd_ToArea(m_Stage.tbl.Code);
+						CpCmd.Cmd_ToArea(m_Stage.tbl.Code, 0);
 					}
 					else
 					{
@@ -546,7 +545,7 @@ public partial class Stage
 						}
 						if (bRoom)
 						{
-							CpCmd.Cmd_ToArea(m_Stage.tbl.Code);
+							CpCmd.Cmd_ToArea(m_Stage.tbl.Code, 0);
 						}
 						else
 						{

@@ -666,7 +666,7 @@ public partial class Stage
 	/// Marks every reserved target and, if asked, spawns a select effect on each. Pets are skipped,
 	/// and nothing is marked in Raid.
 	/// </summary>
-	public static void UpdateHeadInfo_SkillReserveComplete(bool bShowEffect)
+	public static void UpdateHeadInfo_SkillReserveComplete(bool bShowEffect = false)
 	{
 		int nCnt = m_SkillReserve.targetList.Count;
 		for (int i = 0; i < nCnt; i++)
