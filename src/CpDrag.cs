@@ -87,7 +87,7 @@ public class CpDrag : IgnoreTimeScale {
                 offset.Scale(m_Scale);
                 offset = gameObject.transform.TransformDirection(offset);
                 // Real-time delta keeps speed correct when time scale is zero.
-                float fTime = IgnoreTimeScale.UpdateRealTimeDelta();
+                float fTime = UpdateRealTimeDelta();
                 m_vecLast = offset / fTime;
             }
 

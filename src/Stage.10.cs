@@ -1,7 +1,6 @@
 using System;
 using System.Security.Cryptography;
 using UnityEngine;
-using UnityEngine.UI;
 
 using NETWORK;
 using NETWORK.Protocol;

@@ -436,7 +436,7 @@ public partial class Stage
 							send.aValue[1] = m_HighlightPos.y;
 							send.aValue[2] = m_HighlightPos.z;
 							send.aValue[3] = 3.5f;
-							NETWORK.Net.Send(NETWORK.LINE.BATTLE, MSGT.BATTLE, (int)NETWORK.Protocol.BATTLE.ACT_MOVE_REQ_C_TO_S, (object)send);
+							NETWORK.Net.Send(NETWORK.LINE.BATTLE, MSGT.BATTLE, (int)NETWORK.Protocol.MSGT_BATTLE._ACT_MOVE_TO_POS_REQ_C_TO_S, (object)send);
 						}
 						break;
 					}
