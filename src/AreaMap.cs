@@ -348,7 +348,7 @@ public class AreaMap
 				}
 				
 				// 지역 표시
-				Show(true, (int)CpUI_WorldMap.eUISubState.Area, false);
+				Show(true, (int)CpUI_WorldMap.eUISubState.Kingdom_WaR, false);
 				// The flag is set only after Show has run with the filled list.
 				m_bReceivedKingdomWarArea = true;
 			}
