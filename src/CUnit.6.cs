@@ -1090,20 +1090,7 @@ public partial class CUnit
 			m_UnitInfo.aContEffect[ i ].Init();
 
 		// 패시브 스킬
-		for ( int i=0; i < m_aPassive.Length; i++ )
-		{
-			m_aPassive[ i ].Init();
-			if ( i >= m_UnitInfo.aSkill.Length || !m_UnitInfo.aSkill[ i ].IsValid() || m_UnitInfo.aSkill[ i ].tbl.type != eSkillType.Passive )
-				continue;
-
-			m_aPassive[ i ].tbl = m_UnitInfo.aSkill[ i ].tbl;
-			int nSkillLv = m_UnitInfo.GetSkillLevel( i );
-			for ( int j=0; j < SkillTbl.CONT_EFFECT_CNT; j++ )
-			{
-				m_aPassive[ i ].aContEff[ j ] = m_aPassive[ i ].tbl.aContEffect[ j ];
-				ApplyContEffect( m_UnitInfo, nSkillLv, m_aPassive[ i ].aContEff[ j ] );
-			}
-		}
+		ApplyPassive( m_UnitInfo, 0, this );
 
 		// 장비
 		ApplyEquip( m_UnitInfo );
@@ -1123,6 +1110,52 @@ public partial class CUnit
 
 		if ( m_nCurHealth > (int)Ability[ (int)eAbility.Health_Max ] )
 			m_nCurHealth = (int)Ability[ (int)eAbility.Health_Max ];
+	}
+
+	//_____________________________________________________________________________________
+	/// <summary>
+	/// Adds the effects of the passive skills in the unit's slots, each at its skill level. Given
+	/// the battle unit, its passive slots (m_aPassive) are filled with those skills as well.
+	/// </summary>
+	public static void ApplyPassive( CUnitInfo info, int nValue, CUnit unit = null )
+	{
+		for ( int i=0; i < info.aSkill.Length; i++ )
+		{
+			if ( unit != null && i < unit.m_aPassive.Length )
+				unit.m_aPassive[ i ].Init();
+
+			if ( !info.aSkill[ i ].IsValid() || info.aSkill[ i ].tbl.type != eSkillType.Passive )
+				continue;
+
+			int nSkillLv = info.GetSkillLevel( i );
+			for ( int j=0; j < SkillTbl.CONT_EFFECT_CNT; j++ )
+			{
+				ApplyContEffect( info, nSkillLv, info.aSkill[ i ].tbl.aContEffect[ j ] );
+				if ( unit != null && i < unit.m_aPassive.Length )
+					unit.m_aPassive[ i ].aContEff[ j ] = info.aSkill[ i ].tbl.aContEffect[ j ];
+			}
+			if ( unit != null && i < unit.m_aPassive.Length )
+				unit.m_aPassive[ i ].tbl = info.aSkill[ i ].tbl;
+		}
+	}
+
+	//_____________________________________________________________________________________
+	// The medal level, the enchant, the transcendence and the chain give no effect of their own
+	// in this client: no table here holds a bonus for them, so these add nothing to the effects.
+	public static void ApplyMedal( CUnitInfo info, int nValue = 0 )
+	{
+	}
+
+	public static void ApplyEnchant( CUnitInfo info, int nValue = 0 )
+	{
+	}
+
+	public static void ApplyTranscendence( CUnitInfo info, int nValue = 0 )
+	{
+	}
+
+	public static void ApplyChain( CUnitInfo info )
+	{
 	}
 
 	//_____________________________________________________________________________________
