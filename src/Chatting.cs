@@ -148,7 +148,7 @@ public class Chatting
             yield return new WaitForSeconds(120.0f);
 
             LIVE_REQ_C_TO_S send = new LIVE_REQ_C_TO_S(true);
-            Net.Send(LINE.CHAT, MSGT.CHATTING, (int)eChattingSend.CS_REQ_LIVE, send);
+            Net.Send(LINE.CHAT, MSGT.CHATTING, (int)MSGT_CHATTING._LIVE_REQ_C_TO_S, send);
 
             yield return null;
         }
@@ -230,7 +230,7 @@ public class Chatting
         {
             CHANGE_CHANNEL_REQ_C_TO_S send = new CHANGE_CHANNEL_REQ_C_TO_S(true);
             send.wNewChannel = nSrcTemp;
-            Net.Send(LINE.CHAT, MSGT.CHATTING, (int)eChattingSend.CS_REQ_CHANGE_CHANNEL, send);
+            Net.Send(LINE.CHAT, MSGT.CHATTING, (int)MSGT_CHATTING._CHANGE_CHANNEL_REQ_C_TO_S, send);
         }
     }
     /// <summary>
@@ -301,7 +301,7 @@ public class Chatting
         }
 
         send.szMsg = str;
-        Net.Send(LINE.CHAT, MSGT.CHATTING, (int)eChattingSend.CS_REQ_MSG, send);
+        Net.Send(LINE.CHAT, MSGT.CHATTING, (int)MSGT_CHATTING._MSG_REQ_C_TO_S, send);
     }
     /// <summary>
     /// 채팅 내용 받는 함수.
@@ -419,7 +419,7 @@ public class Chatting
             {
                 AddChattingMessage(ChatMsg);
             }
-            if (m_UI.m_eChatWndMode == eChatWndMode.Total)
+            if (m_UI.m_eChatWndMode == eChatWndMode.One)
             {
                 if (m_UI.m_eChatListType == TempType)
                 {
@@ -539,7 +539,7 @@ public class Chatting
     {
         CHAT_GUILD_DISCONNECT_REQ_C_TO_S send = new CHAT_GUILD_DISCONNECT_REQ_C_TO_S(true);
         send.nChannel = m_nGuildChannel;
-        Net.Send(LINE.CHAT, MSGT.CHATTING, (int)eChattingSend.CS_REQ_GUILD_CHATTING_DISCONNECT, send);
+        Net.Send(LINE.CHAT, MSGT.CHATTING, (int)MSGT_CHATTING._CHAT_GUILD_DISCONNECT_REQ_C_TO_S, send);
     }
     /// <summary>
     /// 채팅방 접속.
@@ -547,7 +547,7 @@ public class Chatting
     public static void ConnectGuildChannel()
     {
         CHAT_GUILD_CONNECT_REQ_C_TO_S send = new CHAT_GUILD_CONNECT_REQ_C_TO_S(true);
-        Net.Send(LINE.CHAT, MSGT.CHATTING, (int)eChattingSend.CS_REQ_GUILD_CONNECT, send);
+        Net.Send(LINE.CHAT, MSGT.CHATTING, (int)MSGT_CHATTING._CHAT_GUILD_CONNECT_REQ_C_TO_S, send);
     }
 
     /// <summary>
@@ -635,8 +635,8 @@ public class Chatting
         }
         m_UI.m_eChatWndMode = eMode;
 
-        // The list sub type only applies in Total mode.
-        if (eMode == eChatWndMode.Total)
+        // The list sub type only applies in One mode.
+        if (eMode == eChatWndMode.One)
         {
             m_UI.m_eChatListType = (eChatListType)nValue2;
         }
@@ -661,9 +661,9 @@ public class Chatting
             {
                 int nTemp = CpUI_Chatting.m_This.m_CpUIList.GetDataIdx(nValue);
 
-                // The row index is resolved against the general list on the Total tab and against
+                // The row index is resolved against the general list on the Normal tab and against
                 // the guild list otherwise.
-                if (CpUI_Chatting.m_This.m_eChatTab == eChatTab.Total)
+                if (CpUI_Chatting.m_This.m_eChatTab == eChatTab.Normal)
                 {
                     m_PU_UserData = m_ChatList[nTemp];
                 }

@@ -9,7 +9,7 @@ public partial class CpCmd : IgnoreTimeScale
     /// short aValue throws here, before the handler runs. Commands that ignore aValue may receive
     /// null.
     /// </summary>
-    public static void ProcessCmd(eCmd command, int[] aValue, string strValue, MonoBehaviour component, bool bIgnoreDelay = false, GameObject gameObject = null)
+    public static void ProcessCmd(eCmd command, int[] aValue, string strValue, MonoBehaviour component = null, bool bIgnoreDelay = false, GameObject gameObject = null)
     {
         // Debounce gate. Once a command is accepted, any other command arriving within 0.3 seconds
         // of real time is dropped without a trace, whatever its type, unless the caller sets

@@ -31,9 +31,8 @@ public partial class CpCmd : IgnoreTimeScale
     /// <summary> 특정지형에서 탐험하기한 내용 보여주기 </summary>
     public static void Cmd_ToArea(string strValue, int nValue)
     {
-        // The area table result is never used here; only the BGM change and scene change take
-        // effect.
-        AreaTbl tbl = WorldMap.Get_AreaCodeFromString(strValue);
+        // The call sets the world map's current area; its returned code is not used here.
+        WorldMap.Get_AreaCodeFromString(strValue);
 
         SoundMgr.PlayBGM(SoundMgr.BGM_LOBBY, 1, eLoadType.AssetBundle);
         SceneMgr.ChangeScene(eScene.Lobby, eUI.World, false, nValue);
@@ -265,7 +264,7 @@ public partial class CpCmd : IgnoreTimeScale
         }
         else if (CpUI_Package.IsShow())
         {
-            CpUI_Package.Show(false);
+            Package.Show(false);
         }
         else if (CpUI_Reset_Item_Option.m_This != null)
         {

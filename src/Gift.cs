@@ -20,8 +20,8 @@ public class Gift
         public int nCount;
         public CGiftMsg()
         {
-            // eRewardType.Max marks an entry not yet filled by Copy.
-            nType = (int)eRewardType.Max;
+            // eRewardType.CNT marks an entry not yet filled by Copy.
+            nType = (int)eRewardType.CNT;
             nCount = 0;
         }
         public void Copy(CGift gift)

@@ -939,11 +939,11 @@ public class Guild {
 
         if (m_CpUI_Guild_Manager != null)
         {
-            if (m_Guild.byType == (int)eGuildState.Auto)
+            if (m_Guild.byType == (int)eGuildState.eGDS_Auto)
             {
                 m_CpUI_Guild_Manager.m_goAutoCheckMarck.SetActive(true);
             }
-            else if (m_Guild.byType == (int)eGuildState.Select)
+            else if (m_Guild.byType == (int)eGuildState.eGDS_NotAuto)
             {
                 m_CpUI_Guild_Manager.m_goAutoCheckMarck.SetActive(false);
             }
@@ -1999,13 +1999,13 @@ public class Guild {
         GUILD_STATE_CHANGE_REQ_C_TO_S send = new GUILD_STATE_CHANGE_REQ_C_TO_S(true);
         send.szGuildName = m_Guild.szName;
 
-        if (m_Guild.byType == (int)eGuildState.Auto)
+        if (m_Guild.byType == (int)eGuildState.eGDS_Auto)
         {
-            send.byType = (int)eGuildState.Select;    
+            send.byType = (int)eGuildState.eGDS_NotAuto;    
         }
         else
         {
-            send.byType = (int)eGuildState.Auto;
+            send.byType = (int)eGuildState.eGDS_Auto;
         }
 
         Net.Send(LINE.GAME, MSGT.GUILD, (int)eGuildLogic.StateChangeReq, send);

@@ -139,7 +139,7 @@ public class InvenUnit
                         if (bChk == false)
                         {
                             UnitUpgrade.m_lBaseUnit = unitInfo.data.Serial;
-                            UIMgr.Show(eUI.UnitUpgrade, (int)UnitUpgrade.eState.Material, true);
+                            UIMgr.Show(eUI.UnitUpgrade, (int)CpUI_UnitUpgrade.eState.MaterialUnit, true);
                         }
                     }
                 }
@@ -237,7 +237,7 @@ public class InvenUnit
 
                 // Every party-mode click, including the early return for an invalid unit, ends on
                 // the party main screen only when a change was made.
-                UIMgr.Show(eUI.Party, (int)Party.PartyState.PartyMain, true);
+                UIMgr.Show(eUI.Party, (int)CpUI_PartyEx.eState.EditParty, true);
                 break;
             case CpUI_InvenUnit.eState.Sell:
 				ProcClickUnitSlot_Sell(nIdx);
@@ -324,7 +324,7 @@ public class InvenUnit
         }
 
         UnitEvolution.m_lBaseUnit = unitInfo.data.Serial;
-        UIMgr.Show(eUI.UnitEvolution, (int)UnitEvolution.eState.Default, true);
+        UIMgr.Show(eUI.UnitEvolution, (int)CpUI_UnitEvolution.eState.Evolution_Default, true);
     }
 
     public static void ProcClickUnitSlot_Select_Evolution_Material_Unit(int nIdx)

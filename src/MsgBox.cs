@@ -622,7 +622,7 @@ public class MsgBox : MonoBehaviour
 
                     // The purchase notice appears only in Korean, and only when the store data is
                     // a cash product or a subscription. Both checks set the same text.
-                    if(m_This.m_StoreMsg != null && Store.m_StoreData != null && Main.m_eLanguage == eLanguage.KOREAN )
+                    if(m_This.m_StoreMsg != null && Store.m_StoreData != null && Main.m_eLanguage == eLanguage.KR )
                     {   
                         // 한국에서만 구매시 유의사항 알림 메시지 출력
 						if(Store.m_StoreData.emoney == eMoneyType.Cash)             
@@ -654,7 +654,7 @@ public class MsgBox : MonoBehaviour
                     m_This.m_SlotItem.transform.localScale = new Vector3(0.75f, 0.75f, 1f);
                     m_This.m_SlotItem.gameObject.SetActive(true);
 
-                    if(m_This.m_StoreMsg != null && Store.m_StoreData != null && Main.m_eLanguage == eLanguage.KOREAN )
+                    if(m_This.m_StoreMsg != null && Store.m_StoreData != null && Main.m_eLanguage == eLanguage.KR )
                     {   
                         // 한국에서만 구매시 유의사항 알림 메시지 출력
 						if(Store.m_StoreData.emoney == eMoneyType.Cash)             

@@ -39,7 +39,9 @@ public enum eUnitDataType
 	Pet,
 	GuildRaidBoss,
 	Hera,
-	CNT
+	CNT,
+
+	Unit = Human,	// 영웅 ( 펫이 아닌 유닛 )
 }
 
 public enum eUnitGroupType

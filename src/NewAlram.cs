@@ -63,18 +63,18 @@ public class NewAlram : IgnoreTimeScale
 			
 			switch( index )
 			{
-			case (int)eQuestType.TYPE_EPIC :
-			case (int)eQuestType.TYPE_EVENT :
-			case (int)eQuestType.TYPE_DAILY :
-			case (int)eQuestType.TYPE_WEEKLY :
-			case (int)eQuestType.TYPE_LEVEL :
-			case (int)eQuestType.TYPE_MISSION :
+			case (int)eQuestType.Story :
+			case (int)eQuestType.EventClear :
+			case (int)eQuestType.Daily :
+			case (int)eQuestType.Weekly :
+			case (int)eQuestType.LvUpPack_0 :
+			case (int)eQuestType.Mission_0 :
 				
 				for( int j=0; j < User.QuestInfo[index].Count; ++j )
 				{
 					if( User.QuestInfo[index][j] == null ) continue;
 					
-					if( User.QuestInfo[index][j].m_Data.byState == (int)eQuestState.COMPLETE )
+					if( User.QuestInfo[index][j].m_Data.byState == (int)eQuestState.Reward )
 					{
 						bNew = true;
 						break;
@@ -104,15 +104,15 @@ public class NewAlram : IgnoreTimeScale
 			
 			switch( index )
 			{
-			case (int)eQuestType.TYPE_EVENT01 :
-			case (int)eQuestType.TYPE_EVENT02 :
-			case (int)eQuestType.TYPE_EVENT03 :
+			case (int)eQuestType.Event_0 :
+			case (int)eQuestType.Event_1 :
+			case (int)eQuestType.Event_2 :
 				
 				for( int j=0; j < User.QuestInfo[index].Count; ++j )
 				{
 					if( User.QuestInfo[index][j] == null ) continue;
 					
-					if( User.QuestInfo[index][j].m_Data.byState == (int)eQuestState.COMPLETE )
+					if( User.QuestInfo[index][j].m_Data.byState == (int)eQuestState.Reward )
 					{
 						bNew = true;
 						break;
@@ -407,7 +407,7 @@ public class NewAlram : IgnoreTimeScale
             if (User.QuestInfo[(int)questType][i] == null)
                 continue;
 
-			if( User.QuestInfo[(int)questType][i].m_Data.byState == (int)eQuestState.COMPLETE )
+			if( User.QuestInfo[(int)questType][i].m_Data.byState == (int)eQuestState.Reward )
             {
 				bReturn = true;
 				break;
@@ -623,30 +623,30 @@ public class NewAlram : IgnoreTimeScale
 	/// </summary>
 	public static bool Get_MissionAlram()
 	{
-		if( User.QuestInfo.Length > (int)eQuestType.TYPE_MISSION )
-			if( User.QuestInfo[(int)eQuestType.TYPE_MISSION].Count > 0 )
-				if( User.QuestInfo[(int)eQuestType.TYPE_MISSION][0].m_Data.byState == (int)eQuestState.COMPLETE )
+		if( User.QuestInfo.Length > (int)eQuestType.Mission_0 )
+			if( User.QuestInfo[(int)eQuestType.Mission_0].Count > 0 )
+				if( User.QuestInfo[(int)eQuestType.Mission_0][0].m_Data.byState == (int)eQuestState.Reward )
 				{
 					return true;
 				}
 
-		if( User.QuestInfo.Length > (int)eQuestType.TYPE_EVENT01 )
-			if( User.QuestInfo[(int)eQuestType.TYPE_EVENT01].Count > 0 )
-				if( User.QuestInfo[(int)eQuestType.TYPE_EVENT01][0].m_Data.byState == (int)eQuestState.COMPLETE )
+		if( User.QuestInfo.Length > (int)eQuestType.Event_0 )
+			if( User.QuestInfo[(int)eQuestType.Event_0].Count > 0 )
+				if( User.QuestInfo[(int)eQuestType.Event_0][0].m_Data.byState == (int)eQuestState.Reward )
 				{
 					return true;
 				}
 
-		if( User.QuestInfo.Length > (int)eQuestType.TYPE_EVENT02 )
-			if( User.QuestInfo[(int)eQuestType.TYPE_EVENT02].Count > 0 )
-				if( User.QuestInfo[(int)eQuestType.TYPE_EVENT02][0].m_Data.byState == (int)eQuestState.COMPLETE )
+		if( User.QuestInfo.Length > (int)eQuestType.Event_1 )
+			if( User.QuestInfo[(int)eQuestType.Event_1].Count > 0 )
+				if( User.QuestInfo[(int)eQuestType.Event_1][0].m_Data.byState == (int)eQuestState.Reward )
 				{
 					return true;
 				}
 
-		if( User.QuestInfo.Length > (int)eQuestType.TYPE_EVENT03 )
-			if( User.QuestInfo[(int)eQuestType.TYPE_EVENT03].Count > 0 )
-				if( User.QuestInfo[(int)eQuestType.TYPE_EVENT03][0].m_Data.byState == (int)eQuestState.COMPLETE )
+		if( User.QuestInfo.Length > (int)eQuestType.Event_2 )
+			if( User.QuestInfo[(int)eQuestType.Event_2].Count > 0 )
+				if( User.QuestInfo[(int)eQuestType.Event_2][0].m_Data.byState == (int)eQuestState.Reward )
 				{
 					return true;
 				}

@@ -221,7 +221,9 @@ public enum eClassType
     Mage,
     Etc,
 
-    CNT
+    CNT,
+
+    None = -1,      // 모든 클래스 ( 아이템 착용 제한 없음 )
 }
 /*
  * 커맨드 리스트

@@ -17,9 +17,9 @@ public class Package : MonoBehaviour
 
 	private static Dictionary<string,int> hr;
 
-	public static void Show(bool bShow,int nIdx)
+	public static void Show(bool bShow,int nIdx = 0)
 	{
-
+		m_CpUI_Package = CpUI_Package.Show(bShow, nIdx);
 	}
 
     /// <summary>

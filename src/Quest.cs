@@ -30,7 +30,7 @@ public class Quest
             {
                 foreach (CQuest qd in User.QuestInfo[i])
                 {
-                    if (qd.m_Data.byState == (int)eQuestState.Complete)
+                    if (qd.m_Data.byState == (int)eQuestState.Reward)
                         return true;
                 }
             }
@@ -206,7 +206,7 @@ public class Quest
                     // step, so a quest whose step has already advanced locally is not touched.
                     quest.m_Data = new QUEST_DATA(recv.aQuest[i]);
 
-                    if (quest.m_Data.byState != (int)eQuestState.Complete)
+                    if (quest.m_Data.byState != (int)eQuestState.Reward)
                         continue;
 
                     // Quest type 10 takes priority: it always replaces m_CompleteQuest, and any
@@ -774,7 +774,7 @@ public class Quest
         //  << Story, SubStory 제외 >>
         for(int i = 0; i < User.QuestInfo.Length; ++i)
         {
-            if (i == (int)eQuestType.Story || i == (int)eQuestType.SubStory)      continue;
+            if (i == (int)eQuestType.Story || i == (int)eQuestType.Mission_0)      continue;
 
             User.QuestInfo[i].Sort(sortFunc);
         }
@@ -791,12 +791,12 @@ public class Quest
         if(lhs.m_Tbl == null && rhs.m_Tbl == null) return 0;
 
         //  클리어 가능 먼저
-        if (lhs.m_Data.byState == (int)eQuestState.Complete && rhs.m_Data.byState != (int)eQuestState.Complete) return -1;
-        if (lhs.m_Data.byState != (int)eQuestState.Complete && rhs.m_Data.byState == (int)eQuestState.Complete) return 1;
+        if (lhs.m_Data.byState == (int)eQuestState.Reward && rhs.m_Data.byState != (int)eQuestState.Reward) return -1;
+        if (lhs.m_Data.byState != (int)eQuestState.Reward && rhs.m_Data.byState == (int)eQuestState.Reward) return 1;
 
         //  진행 가능 다음
-        if (lhs.m_Data.byState == (int)eQuestState.Proc && rhs.m_Data.byState == (int)eQuestState.Clear)      return -1;
-        if (lhs.m_Data.byState == (int)eQuestState.Clear && rhs.m_Data.byState == (int)eQuestState.Proc)      return 1;
+        if (lhs.m_Data.byState == (int)eQuestState.Play && rhs.m_Data.byState == (int)eQuestState.Clear)      return -1;
+        if (lhs.m_Data.byState == (int)eQuestState.Clear && rhs.m_Data.byState == (int)eQuestState.Play)      return 1;
 
         //  그 이상에는 ID 오름차순.
         return (lhs.m_Tbl.nIdx < rhs.m_Tbl.nIdx) ? -1 : 1;
@@ -880,7 +880,7 @@ public class Quest
         }
 
         // Only quests in progress can navigate. A completed quest should be rewarded, not guided.
-        if (User.QuestInfo[(int)e][nSlotIdx].m_Data.byState != (int)eQuestState.Proc)
+        if (User.QuestInfo[(int)e][nSlotIdx].m_Data.byState != (int)eQuestState.Play)
         {
             CpDebug.Log("You Can't go to Quest Navigation - wrong Stage : " + (eQuestState)User.QuestInfo[(int)e][nSlotIdx].m_Data.byState);
             return;

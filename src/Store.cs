@@ -953,14 +953,14 @@ public class Store
 	}
 
 	/// <summary>
-	/// True if any free gacha row on the Gacha tab is off cooldown. A row is ready when last free
+	/// True if any free gacha row on the hero gacha tab is off cooldown. A row is ready when last free
 	/// use plus tCoolTime is at or before now.
 	/// </summary>
 	public static bool EnableFreeItem()
 	{
 		bool bRet = false;
 
-		int nIndex = (int)eStore.Gacha;
+		int nIndex = (int)eStore.GHero;
 		for( int i = 0 ; i < m_aItem[ nIndex ].Count ; i++ )
 		{
 			switch( (eFreeType)m_aItem[ nIndex ][i].nTimeType )

@@ -1332,9 +1332,9 @@ public class TooltipItem : MonoBehaviour
     }
     public void _UpdateUI_Tooltip_EquipType(ref float rHeight)
     {
-        // Equip types outside the range from Mercenary up to, but not including, CNT get no class
-        // line.
-        if ((int)m_aTempItem[(int)m_eSide].m_Tbl.eEquipType < (int)eClassType.Mercenary || (int)m_aTempItem[(int)m_eSide].m_Tbl.eEquipType >= (int)eClassType.CNT)
+        // Equip types outside the range from Defencer (the first class) up to, but not including,
+        // CNT get no class line.
+        if ((int)m_aTempItem[(int)m_eSide].m_Tbl.eEquipType < (int)eClassType.Defencer || (int)m_aTempItem[(int)m_eSide].m_Tbl.eEquipType >= (int)eClassType.CNT)
         {
             m_ulEquipType.gameObject.SetActive(false);
             m_usEquipLine.gameObject.SetActive(false);
@@ -2735,9 +2735,9 @@ public class TooltipItem : MonoBehaviour
 			}
 
             // The class check only runs when the unit tooltip is open and the item's equip type
-            // falls in the range from Mercenary up to, but not including, CNT. Items outside that
-            // range can be equipped by any class.
-            if (TooltipUnit.IsShow() && (int)m_aTempItem[(int)Tooltip.m_eSide].m_Tbl.eEquipType >= (int)eClassType.Mercenary && (int)m_aTempItem[(int)Tooltip.m_eSide].m_Tbl.eEquipType < (int)eClassType.CNT )
+            // falls in the range from Defencer (the first class) up to, but not including, CNT.
+            // Items outside that range can be equipped by any class.
+            if (TooltipUnit.IsShow() && (int)m_aTempItem[(int)Tooltip.m_eSide].m_Tbl.eEquipType >= (int)eClassType.Defencer && (int)m_aTempItem[(int)Tooltip.m_eSide].m_Tbl.eEquipType < (int)eClassType.CNT )
             {
                 if (TooltipUnit.m_Unit.getClassType() != m_aTempItem[(int)Tooltip.m_eSide].m_Tbl.eEquipType)
                 {
@@ -2796,7 +2796,7 @@ public class TooltipItem : MonoBehaviour
         TooltipUnit.ProcEquipChangeTextEffect(TooltipUnit.m_UnitInfo, (byte)byEquipSlot);
 
         // 언어가 한글일경우 사운드 재생
-        if (Main.m_eLanguage == eLanguage.ko_KR)
+        if (Main.m_eLanguage == eLanguage.KR)
         {           
             SoundMgr.PlayGameEffectSound(TooltipUnit.m_UnitInfo.tbl.EquipItemSound, 0f, 1f, -1f, eLoadType.AssetBundle);
             SoundMgr.PlayUIEffectSound("Equip");

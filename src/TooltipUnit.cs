@@ -392,7 +392,7 @@ public class TooltipUnit : MonoBehaviour
                 {
                     // For Speed a larger value counts as worse, so a rise is painted red and a
                     // fall green. This is the reverse of every other stat.
-                    if (i == (int)eAbility.Speed)
+                    if (i == (int)eAbility.AttackSpeed)
                     {
                         // Speed is kept in thousandths of a second and shown as seconds with two
                         // decimals. For example, a difference of 250 shows as "+0.25" followed by
@@ -412,7 +412,7 @@ public class TooltipUnit : MonoBehaviour
                 }
                 else if (fValue < 0)
                 {
-                    if (i == (int)eAbility.Speed)
+                    if (i == (int)eAbility.AttackSpeed)
                     {
                         strAbil = "[72ff00]" + strAbil + " " + Mathf.Abs(fValue / 1000).ToString("f2") + KW.Get("STR_SECOND");
                         aGoodChange[nLabelIdx] = true;
@@ -463,19 +463,19 @@ public class TooltipUnit : MonoBehaviour
             {
                 case eEquipSlot.Weapon:
                     strMainOption = TooltipItem.GetOptionString(eContEff.AD);
-                    fMainOptionValue = m_TempEquipUnit.aAbility[(int)eAbility.Atk] - m_TempUnequipUnit.aAbility[(int)eAbility.Atk];
+                    fMainOptionValue = m_TempEquipUnit.aAbility[(int)eAbility.AD] - m_TempUnequipUnit.aAbility[(int)eAbility.AD];
                     break;
                 case eEquipSlot.Ring:
                     strMainOption = TooltipItem.GetOptionString(eContEff.AP);
-                    fMainOptionValue = m_TempEquipUnit.aAbility[(int)eAbility.AtkWiz] - m_TempUnequipUnit.aAbility[(int)eAbility.AtkWiz];
+                    fMainOptionValue = m_TempEquipUnit.aAbility[(int)eAbility.AP] - m_TempUnequipUnit.aAbility[(int)eAbility.AP];
                     break;
                 case eEquipSlot.Necklace:
                     strMainOption = TooltipItem.GetOptionString(eContEff.APReg);
-                    fMainOptionValue = m_TempEquipUnit.aAbility[(int)eAbility.AtkWizDef] - m_TempUnequipUnit.aAbility[(int)eAbility.AtkWizDef];
+                    fMainOptionValue = m_TempEquipUnit.aAbility[(int)eAbility.APReg] - m_TempUnequipUnit.aAbility[(int)eAbility.APReg];
                     break;
                 case eEquipSlot.Armor:
                     strMainOption = TooltipItem.GetOptionString(eContEff.ADDef);
-                    fMainOptionValue = m_TempEquipUnit.aAbility[(int)eAbility.Def] - m_TempUnequipUnit.aAbility[(int)eAbility.Def];
+                    fMainOptionValue = m_TempEquipUnit.aAbility[(int)eAbility.ADDef] - m_TempUnequipUnit.aAbility[(int)eAbility.ADDef];
                     break;
             }
 

@@ -107,7 +107,6 @@ public class Tutorial
             User.data.nTutorialInfo |= (long)eTutorial_0.Gacha_Unit_1;
             User.data.nTutorialInfo |= (long)eTutorial_0.Gacha_Unit_2;
             User.data.nTutorialInfo |= (long)eTutorial_0.Gacha_Unit_3;
-            User.data.nTutorialInfo |= (long)eTutorial_0.Gacha_Unit_4;
         }
         if (CheckTutorial(eTutorial_0.Edit_Party_0))
         {
@@ -116,7 +115,6 @@ public class Tutorial
             User.data.nTutorialInfo |= (long)eTutorial_0.Edit_Party_3;
             User.data.nTutorialInfo |= (long)eTutorial_0.Edit_Party_4;
             User.data.nTutorialInfo |= (long)eTutorial_0.Edit_Party_5;
-            User.data.nTutorialInfo |= (long)eTutorial_0.Edit_Party_6;
         }
         if (CheckTutorial(eTutorial_0.Upgrade_Unit_0))
         {
@@ -138,7 +136,6 @@ public class Tutorial
             User.data.nTutorialInfo |= (long)eTutorial_0.Extract_Essence_4;
             User.data.nTutorialInfo |= (long)eTutorial_0.Extract_Essence_5;
             User.data.nTutorialInfo |= (long)eTutorial_0.Extract_Essence_6;
-            User.data.nTutorialInfo |= (long)eTutorial_0.Extract_Essence_7;
         }
         if(CheckTutorial(eTutorial_0.Quest_Reward_0))
         {
@@ -148,14 +145,12 @@ public class Tutorial
         }
         if(CheckTutorial(eTutorial_0.Lose_Tutorial0))
         {
-            User.data.nTutorialInfo |= (long)eTutorial_0.Lose_Tutorial0_1;
-            User.data.nTutorialInfo |= (long)eTutorial_0.Lose_Tutorial0_2;
+            User.data.nTutorialInfo |= (long)eTutorial_0.Lose_Tutorial1;
         }
         if(CheckTutorial(eTutorial_0.Beginner_Package0))
         {
-            User.data.nTutorialInfo |= (long)eTutorial_0.Beginner_Package0_1;
-            User.data.nTutorialInfo |= (long)eTutorial_0.Beginner_Package0_2;
-            User.data.nTutorialInfo |= (long)eTutorial_0.Beginner_Package0_3;
+            User.data.nTutorialInfo |= (long)eTutorial_0.Beginner_Package1;
+            User.data.nTutorialInfo |= (long)eTutorial_0.Beginner_Package2;
         }
         // Clearing the Endless Dungeon moves the user to quarter 1 and replaces all quarter 0 bits
         // with the completed Endless Dungeon set.
@@ -930,7 +925,6 @@ public class Tutorial
             User.data.nTutorialInfo |= (long)eTutorial_0.Extract_Essence_4;
             User.data.nTutorialInfo |= (long)eTutorial_0.Extract_Essence_5;
             User.data.nTutorialInfo |= (long)eTutorial_0.Extract_Essence_6;
-            User.data.nTutorialInfo |= (long)eTutorial_0.Extract_Essence_7;
         }
     }
 

@@ -62,6 +62,14 @@ public enum eTutorial_1 : ulong
 	Random_Boss_4				= (1lu << 31),Random_Boss_5				= (1lu << 32),Random_Boss_6				= (1lu << 33),
 	Battle_Arena_0				= (1lu << 34),Battle_Arena_1				= (1lu << 35),Wanted_Area_0				= (1lu << 36),
 	Wanted_Area_1				= (1lu << 37),Battle_Raid_0				= (1lu << 38),Labyyinth_Dungeon_0			= (1lu << 39),
+	Endless_Dungeon_8			= (1lu << 40),Move_World_4				= (1lu << 41),Upgrade_Item_7				= (1lu << 42),
+	Upgrade_Item_8				= (1lu << 43),Item_Make_5					= (1lu << 44),Item_Make_6					= (1lu << 45),
+	Item_Make_7					= (1lu << 46),Item_Make_8					= (1lu << 47),Item_Make_9					= (1lu << 48),
+	Item_Make_10				= (1lu << 49),Item_Make_11				= (1lu << 50),Item_Make_12				= (1lu << 51),
+	Random_Boss_0_1				= (1lu << 52),Random_Boss_7				= (1lu << 53),Random_Boss_8				= (1lu << 54),
+	Random_Boss_9				= (1lu << 55),Random_Boss_10				= (1lu << 56),Random_Boss_11				= (1lu << 57),
+	Random_Boss_12				= (1lu << 58),Battle_Arena_2				= (1lu << 59),Wanted_Area_2				= (1lu << 60),
+	Battle_Raid_1				= (1lu << 61),Labyyinth_Dungeon_1			= (1lu << 62),
 }
 
 

@@ -716,7 +716,7 @@ public class User
 				{
 					if( tbl.nType_lv < recv.aQuest[i].byStep )
 					{
-						recv.aQuest[i].byState = (byte)CQuest.eState.Clear;
+						recv.aQuest[i].byState = (byte)eQuestState.Clear;
 					}
 				}
 			}
@@ -743,7 +743,7 @@ public class User
 						continue;
 					
 					CQuest q = new CQuest();
-					q.m_Data.byState = (byte)CQuest.eState.Reward;
+					q.m_Data.byState = (byte)eQuestState.Reward;
 					q.m_Data.byStep = (byte)j;
 					q.m_Data.nGoalCnt = d.nTargetValue;
 					q.m_Tbl = d;
@@ -827,7 +827,7 @@ public class User
 	public static void RecvGiftInfo( ref GIFTINFO_RES_S_TO_C recv )
 	{
 		// 서버에서 clear되서 왔다. 전체다...
-		if( recv.nResult == (int)CGift.eType.TYPE_REFRESH )
+		if( recv.nResult == (int)NET_RESULT.RES_REFRESH_GIFT )
 		{
 			GiftList.Clear();
 		}
@@ -854,7 +854,7 @@ public class User
 			SortingGift();
 		}
 		
-		if (recv.nResult == (int)CGift.eType.TYPE_REFRESH )
+		if (recv.nResult == (int)NET_RESULT.RES_REFRESH_GIFT )
 		{
 			if (GiftNote.m_CpUI_GiftNoteBox != null)
 			{
@@ -2693,8 +2693,8 @@ public class User
 					AddUnit( data, true );
 				}
 				
-				// Grade FIFTH or higher, or units flagged byChatting, are announced in chat.
-				if( (int)unit_tbl.grade >= (int)eGrade.FIFTH || unit_tbl.byChatting == 1 )
+				// Grade Unique (the fifth) or higher, or units flagged byChatting, are announced in chat.
+				if( (int)unit_tbl.grade >= (int)eGrade.Unique || unit_tbl.byChatting == 1 )
 				{
 					CChatting chatMsg = new CChatting();
 					chatMsg.m_strID		= User.ID;
@@ -2738,12 +2738,9 @@ public class User
 				case eItemType.Armor:
 				case eItemType.Necklace:
 				case eItemType.Ring:
-				case eItemType.Cost:
-				case eItemType.Use:
-				case eItemType.Ticket:
 				default:
 					AddItem( data, true );
-					if( (int)item_tbl.nGrade >= (int)eGrade.FIFTH )
+					if( (int)item_tbl.nGrade >= (int)eGrade.Unique )
 					{
 						CChatting chatMsg = new CChatting();
 						chatMsg.m_strID		= User.ID;
@@ -2794,7 +2791,7 @@ public class User
 				if( card_tbl == null )
 					return;
 				
-				if( (int)card_tbl.nGrade >= (int)eGrade.FIFTH )
+				if( (int)card_tbl.nGrade >= (int)eGrade.Unique )
 				{
 					CpDebug.Log("Chatting Send");
 					CChatting chatMsg = new CChatting();

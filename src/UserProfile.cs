@@ -22,7 +22,7 @@ public class UserProfile
     public static string m_strUserName = string.Empty;
     public static byte m_byUserLv = 0;
     public static int m_nUserExp = 0;
-    public static eBA_Class m_eUserClass = eBA_Class.Knight;
+    public static eBA_Class m_eUserClass = eBA_Class.GRADE_BRONZE_3;
     public static string m_strUserComment = string.Empty;
     public static int m_nCurSelectIdx = 0;
     public static int m_nLeaderIdx = 0;
@@ -106,7 +106,7 @@ public class UserProfile
                 }
 
                 CPartyInfo.CParty party = User.aParty[(int)eParty.Normal].CurParty;
-                for (int i = 0; i < (int)eParty.MAX_UNIT; ++i)
+                for (int i = 0; i < (int)eMaxCnt.MAX_PARTY_MEMBER; ++i)
                 {
                     if (party == null || party[i].unit == null || party[i].unit.IsValid() == false)
                     {
@@ -216,7 +216,7 @@ public class UserProfile
             return;
         }
 
-        if (nValue < 0 || nValue >= (int)eParty.MAX_UNIT)
+        if (nValue < 0 || nValue >= (int)eMaxCnt.MAX_PARTY_MEMBER)
         {
             return;
         }
@@ -347,12 +347,12 @@ public class UserProfile
                 m_nLeaderIdx = recv.PartyLeaderUnitIndex;
                 m_nCurSelectIdx = m_nLeaderIdx;
 
-                for (int i = 0; i < (int)eParty.MAX_UNIT; i++)
+                for (int i = 0; i < (int)eMaxCnt.MAX_PARTY_MEMBER; i++)
                 {
                     m_aUnitInfo[i].Init();
                 }
 
-                for (int i = 0; i < (int)eParty.MAX_UNIT; i++)
+                for (int i = 0; i < (int)eMaxCnt.MAX_PARTY_MEMBER; i++)
                 {
                     // A wIdx of 0 marks an empty slot, which stays in its reset state.
                     if (recv.UnitData[i].wIdx == 0)
@@ -410,7 +410,7 @@ public class UserProfile
             return;
         }
 
-        if (m_nCurSelectIdx < 0 || m_nCurSelectIdx >= (int)eParty.MAX_UNIT)
+        if (m_nCurSelectIdx < 0 || m_nCurSelectIdx >= (int)eMaxCnt.MAX_PARTY_MEMBER)
         {
             return;
         }

@@ -14,4 +14,6 @@ public enum eStore
     Guild,
     Refresh,
 	CNT,
+
+    House,      // 창고 ( 뽑기 결과를 보관하는 탭, 상품 목록 없음 )
 }
