@@ -38,7 +38,8 @@ public enum eBRMsg
     LeaveFriend,
     EnterOther,
 
-    CNT
+    CNT,
+    Name,  // a message line's own type (CpUI_BRMsg.type), set on the line, never sent
 }
 
 /**
@@ -963,6 +964,7 @@ public enum eContEff
     /// Class order matches eClassType. CNT ends the list with no blank line, so a new effect
     /// belongs just above it.
     /// </summary>
+    None = -1,
     AD,
     AP,
     ADDef,
@@ -1085,6 +1087,13 @@ public enum eContEff
     TargetRecoveryRateByHit,
     Resurrect,
     FirstTarget,
+    AD_01,
+    Sentinel,           // 청각우위
+    PetricFaction,      // 석화
+    NotAirborne,
+    SlowMove,
+    IronWall,
+    ReflectSkill_Target_Random,
     CNT
 }
 
@@ -1135,7 +1144,7 @@ public enum eDmgKind
 public enum eDmgType
 {
     /// <summary>
-    /// The first ten kinds take 0 to 9. SpecialGage and Cooltime are 10 and 11, and CNT is 12.
+    /// The first ten kinds take 0 to 9. SpecialGage, Cooltime and AbsoluteKill are 10 to 12, and CNT is 13.
     /// </summary>
     Dmg,
     Heal,
@@ -1150,6 +1159,7 @@ public enum eDmgType
 
     SpecialGage,
     Cooltime,
+    AbsoluteKill,
 
     CNT
 }
@@ -1209,7 +1219,8 @@ public enum eExChageType
     ECT_CHECK,
     ECT_RESULT,
 
-    ECT_CNT
+    ECT_CNT,
+    ECT_NONE,  // no step yet (the screen's start value)
 }
 public enum eExChangeBtn
 {
