@@ -62,7 +62,7 @@ public class Book
     public static bool m_bLoad = false;
     public static CItem m_SelectedItemData = new CItem();
     public static bool m_bFindDesign = false;
-    public static UNIT_DATA m_data = null;
+    public static UNIT_DATA m_data = new UNIT_DATA(true);
     public static CUnitInfo m_unitInfo = null;
     public static int m_unitIdx = 0;
     public static int m_cardIdx = 0;

@@ -242,7 +242,7 @@ public class Cheat : MonoBehaviour {
                         if (pUnit == null)
                             continue;
 
-                        for (int s = 0; s < Define.UNIT_SKILL_CNT; s++)
+                        for (int s = 0; s < Def.UNIT_SKILL_CNT; s++)
                         {
                             if (pUnit.Skill[s].tbl == null)
                                 continue;

@@ -16,7 +16,7 @@ public class Const
 	public const int USER_MAX_SLOT_IN_SOUL_SCROLL	= (int)eSS_SOCKET.MAX;			// 소울스크롤 장착 슬롯
 	public const int USER_QUEST_MAX					= (int)eQuest.CNT;				// 퀘스트 종류
 
-	public const int STAGE_MAX_PER_AREA				= AreaDataTbl.STAGE_CNT;		// 지역당 스테이지
+	public const int STAGE_MAX_PER_AREA				= CAreaData.STAGE_CNT;		// 지역당 스테이지
 	public const int PARTY_UNIT_CNT					= Def.PARTY_MEMBER_MAX;			// 파티 인원 ( 펫 포함 )
 
 	public const int MAX_EQUIP_SLOT					= Def.UNIT_EQUIP_SLOT_CNT;		// 유닛 장착 슬롯

@@ -133,6 +133,6 @@ public class ItemDismantle
 		SoundMgr.PlayUIEffectSound("Shop_Buy");
 		MsgBox.Open(eMsgBoxType.ConfirmItem, KW.Get("STR_MESSAGE_78"), item.m_Tbl.aName[(int)Main.m_eLanguage],
 			eCmd.CloseMsgBox, eCmd.CloseMsgBox, "default", "default",
-			item.m_Tbl.code, item.m_Data.nCount, grade: grade, iconRes: icon);
+			item.m_Tbl.code, item.m_Data.nCount, eItemGrade: grade, strIconCode: icon);
 	}
 }

@@ -154,7 +154,7 @@ public class RefreshStore
 
         for (int i = 0; i < recv.aRefresh.Length; ++i)
         {
-            m_aRefresh[i] = recv.aRefresh[i];
+            m_aRefresh[i] = recv.aRefresh[i] != 0;
         }
     
         #region 아이템리스트 보여주기

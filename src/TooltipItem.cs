@@ -2760,10 +2760,7 @@ public class TooltipItem : MonoBehaviour
                 TooltipUnit.m_UnitInfo.aContEffect[i].Init();
             }
 
-            CUnit.ApplyPassive(TooltipUnit.m_UnitInfo, (int)TooltipUnit.m_UnitInfo.aAbility[(int)eAbility.Passive], null);
-            CUnit.ApplyMedal(TooltipUnit.m_UnitInfo, 0);
-            CUnit.ApplyEnchant(TooltipUnit.m_UnitInfo, 0);
-            CUnit.ApplyTranscendence(TooltipUnit.m_UnitInfo, 0);
+            CUnit.ApplyPassive(TooltipUnit.m_UnitInfo);
             CUnit.ApplyEquip(TooltipUnit.m_UnitInfo);            
             CUnitInfo.UpdateAbility(TooltipUnit.m_UnitInfo);
 
@@ -3066,10 +3063,7 @@ public class TooltipItem : MonoBehaviour
             {
                 EquipUnit.aContEffect[i].Init();
             }
-            CUnit.ApplyPassive(EquipUnit, (int)EquipUnit.aAbility[(int)eAbility.Passive], null);
-            CUnit.ApplyMedal(EquipUnit, 0);
-            CUnit.ApplyEnchant(EquipUnit, 0);
-            CUnit.ApplyTranscendence(EquipUnit, 0);
+            CUnit.ApplyPassive(EquipUnit);
             CUnit.ApplyEquip(EquipUnit);
             CUnitInfo.UpdateAbility(EquipUnit);
         }
@@ -3227,10 +3221,7 @@ public class TooltipItem : MonoBehaviour
         {
             pUnit.aContEffect[i].Init();
         }
-        CUnit.ApplyPassive(pUnit, (int)pUnit.aAbility[(int)eAbility.Passive], null);
-        CUnit.ApplyMedal(pUnit, 0);
-        CUnit.ApplyEnchant(pUnit,0);
-        CUnit.ApplyTranscendence(pUnit, 0);
+        CUnit.ApplyPassive(pUnit);
         CUnit.ApplyEquip(pUnit);
         CUnitInfo.UpdateAbility(pUnit);
 
@@ -3392,10 +3383,7 @@ public class TooltipItem : MonoBehaviour
                         {
                             EquipUnit.aContEffect[i].Init();
                         }
-                        CUnit.ApplyPassive(EquipUnit, (int)EquipUnit.aAbility[(int)eAbility.Passive], null);
-                        CUnit.ApplyMedal(EquipUnit, 0);
-                        CUnit.ApplyEnchant(EquipUnit, 0);
-                        CUnit.ApplyTranscendence(EquipUnit, 0);
+                        CUnit.ApplyPassive(EquipUnit);
                         CUnit.ApplyEquip(EquipUnit);
                         CUnitInfo.UpdateAbility(EquipUnit);
                     }
