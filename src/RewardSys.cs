@@ -22,6 +22,14 @@ public class RewardSys
 
 	public static REWARD[] m_aReward; 
 
+	/// <summary>
+	/// Slots of m_aReward.
+	/// </summary>
+	public enum eStart
+	{
+		MAX = 6,
+	}
+
 	public enum eButton
 	{
 		Explore,
