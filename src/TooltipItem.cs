@@ -2760,7 +2760,10 @@ public class TooltipItem : MonoBehaviour
                 TooltipUnit.m_UnitInfo.aContEffect[i].Init();
             }
 
-            CUnit.ApplyPassive(TooltipUnit.m_UnitInfo);
+            CUnit.ApplyPassive(TooltipUnit.m_UnitInfo, 0, null);
+            CUnit.ApplyMedal(TooltipUnit.m_UnitInfo, 0);
+            CUnit.ApplyEnchant(TooltipUnit.m_UnitInfo, 0);
+            CUnit.ApplyTranscendence(TooltipUnit.m_UnitInfo, 0);
             CUnit.ApplyEquip(TooltipUnit.m_UnitInfo);            
             CUnitInfo.UpdateAbility(TooltipUnit.m_UnitInfo);
 
@@ -3063,7 +3066,10 @@ public class TooltipItem : MonoBehaviour
             {
                 EquipUnit.aContEffect[i].Init();
             }
-            CUnit.ApplyPassive(EquipUnit);
+            CUnit.ApplyPassive(EquipUnit, 0, null);
+            CUnit.ApplyMedal(EquipUnit, 0);
+            CUnit.ApplyEnchant(EquipUnit, 0);
+            CUnit.ApplyTranscendence(EquipUnit, 0);
             CUnit.ApplyEquip(EquipUnit);
             CUnitInfo.UpdateAbility(EquipUnit);
         }
@@ -3221,7 +3227,10 @@ public class TooltipItem : MonoBehaviour
         {
             pUnit.aContEffect[i].Init();
         }
-        CUnit.ApplyPassive(pUnit);
+        CUnit.ApplyPassive(pUnit, 0, null);
+        CUnit.ApplyMedal(pUnit, 0);
+        CUnit.ApplyEnchant(pUnit,0);
+        CUnit.ApplyTranscendence(pUnit, 0);
         CUnit.ApplyEquip(pUnit);
         CUnitInfo.UpdateAbility(pUnit);
 
@@ -3383,7 +3392,10 @@ public class TooltipItem : MonoBehaviour
                         {
                             EquipUnit.aContEffect[i].Init();
                         }
-                        CUnit.ApplyPassive(EquipUnit);
+                        CUnit.ApplyPassive(EquipUnit, 0, null);
+                        CUnit.ApplyMedal(EquipUnit, 0);
+                        CUnit.ApplyEnchant(EquipUnit, 0);
+                        CUnit.ApplyTranscendence(EquipUnit, 0);
                         CUnit.ApplyEquip(EquipUnit);
                         CUnitInfo.UpdateAbility(EquipUnit);
                     }
