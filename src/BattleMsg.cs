@@ -44,9 +44,15 @@ public class BattleMsg : MonoBehaviour
 				return;
 
 			if (bDestroyImmediately)
-				DestroyImmediate(m_This.gameObject);
-			else
+			{
 				Destroy(m_This.gameObject);
+			}
+			else
+			{
+				// 사라지는 연출 후 삭제
+				CpTweenCmd.Alpha(m_This.gameObject, 0.3f, 0.0f);
+				CpTweenCmd.Destroy(m_This.gameObject, 0.3f, false);
+			}
 			m_This = null;
 			return;
 		}
