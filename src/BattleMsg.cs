@@ -22,6 +22,8 @@ public class BattleMsg : MonoBehaviour
 	static BattleMsg			m_This		= null;
 	static bool					m_bPlay		= false;
 
+	IEnumerator					m_coPlay	= null;									// 출력중인 연출
+
 	public static bool IsPlay { get { return m_bPlay; } }
 
 	public static void LoadRes()
@@ -91,8 +93,10 @@ public class BattleMsg : MonoBehaviour
 		}
 
 		m_bPlay = true;
-		m_This.StopAllCoroutines();
-		m_This.StartCoroutine(m_This.CoPlay());
+		if (m_This.m_coPlay != null)
+			m_This.StopCoroutine(m_This.m_coPlay);
+		m_This.m_coPlay = m_This.CoPlay();
+		m_This.StartCoroutine(m_This.m_coPlay);
 	}
 
 	IEnumerator CoPlay()
