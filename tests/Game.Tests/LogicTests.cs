@@ -9,15 +9,17 @@ using Xunit;
 public class LogicTests
 {
 	// A bag slot holding one stack; the table row is the least the bag code reads.
-	static CItem Stack(List<CItem> bag, int nSlot, long serial, int nCount, int nCost = 0)
+	static CItem Stack(List<CItem> bag, int nSlot, long serial, int nCount, int nCost = 0, int nSellPrice = 0, ushort wIdx = 0)
 	{
 		CItemData tbl = new CItemData();
 		tbl.SetItemCode = "-1";
 		tbl.nCost = nCost;
+		tbl.priceInfo.nSellPrice = nSellPrice;
 
 		ITEM_DATA data = new ITEM_DATA(true);
 		data.Serial = serial;
 		data.nCount = nCount;
+		data.wIdx = wIdx;
 
 		bag[nSlot].Init();
 		bag[nSlot].UpdateItem(data, tbl);
@@ -60,6 +62,41 @@ public class LogicTests
 		Assert.False(sword.IsValid());
 		Assert.Equal(2, potion.m_Data.nCount);
 		Assert.Equal(130, User.data.nMoney);
+	}
+
+	[Fact]
+	public void SellPriceIsEachItemsPriceTimesTheCountChosen()
+	{
+		User.Init();
+		Stack(User.Item, 0, 11, 1, nSellPrice: 10);
+		Stack(User.Item, 1, 12, 5, nSellPrice: 2);
+
+		InvenItem.m_SelectList_Item.Clear();
+		InvenItem.ListSlot sword = new InvenItem.ListSlot();
+		sword.m_nSerial = 11;
+		sword.m_nCnt = 1;
+		InvenItem.ListSlot potions = new InvenItem.ListSlot();
+		potions.m_nSerial = 12;
+		potions.m_nCnt = 3;
+		InvenItem.m_SelectList_Item.Add(sword);
+		InvenItem.m_SelectList_Item.Add(potions);
+		InvenItem.UpdateSellPrice_Item();
+
+		Assert.Equal(10 + 3 * 2, InvenItem.m_nSellCost);
+		InvenItem.m_SelectList_Item.Clear();
+	}
+
+	[Fact]
+	public void PotionCountAddsUpEveryStackOfTheItem()
+	{
+		User.Init();
+		Stack(User.Item, 0, 51, 3, wIdx: (ushort)eItemCode.Sp_Drink_1);
+		Stack(User.Item, 1, 52, 4, wIdx: (ushort)eItemCode.Sp_Drink_1);
+		Stack(User.Item, 2, 53, 9, wIdx: (ushort)eItemCode.Ap_Drink_1);
+
+		Assert.Equal(7, User.GetItemCount((int)eItemCode.Sp_Drink_1));
+		Assert.Equal(0, User.GetItemCount((int)eItemCode.Sp_Drink_2));
+		Assert.Equal(0, User.GetItemCount(0));
 	}
 
 	[Fact]
@@ -240,9 +277,13 @@ public class LogicTests
 	{
 		User.Init();
 		Assert.True(Party.Check_FirstEnter(eParty.Raid));
+		Assert.Equal(byte.MaxValue, Party.GetFirstPartyIdx(eParty.Raid));
 
 		User.aParty[(int)eParty.Raid][4][(int)ePartyMember.Pet].serial = 77;
 		Assert.False(Party.Check_FirstEnter(eParty.Raid));
+		Assert.Equal((byte)4, Party.GetFirstPartyIdx(eParty.Raid));
+
 		Assert.True(Party.Check_FirstEnter(eParty.Normal));
+		Assert.Equal(byte.MaxValue, Party.GetFirstPartyIdx(eParty.CNT));
 	}
 }
