@@ -133,6 +133,26 @@ public class LogicTests
 		Assert.Equal(50, User.data.nMoney);
 	}
 
+	[Fact]
+	public void UnitSoldLeavesTheUnitBagAndTheSameSerialInThePetBagStays()
+	{
+		User.Init();
+		User.GetUnitAt(0).data.Serial = 91;
+		User.GetPetAt(0).data.Serial = 91;
+
+		SELL_UNIT_RES_S_TO_C recv = new SELL_UNIT_RES_S_TO_C();
+		recv.byType = 0;
+		recv.nMoney = 700;
+		recv.wCount = 1;
+		recv.aSerial = new long[10];
+		recv.aSerial[0] = 91;
+		Party.RecvSellUnit(ref recv);
+
+		Assert.Null(User.GetUnit(91));
+		Assert.NotNull(User.GetPet(91));
+		Assert.Equal(700, User.data.nMoney);
+	}
+
 	// ---- unit enchant: the reply's gold and what is left of the material pieces
 
 	[Fact]
