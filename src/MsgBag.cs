@@ -9,18 +9,3 @@ public class MsgBagUser
 		CONNECTREWARD_TAKE_REQ_C_TO_S = 163,		// 접속 보상 받기 ( 응답 164 )
 	}
 }
-
-/// <summary>
-/// Message ids of the character board line (MSGT.CHARBOARD); requests are odd, each reply the
-/// id after it.
-/// </summary>
-public class MsgBagCharBoard
-{
-	public enum MSGID : short
-	{
-		CHARBOARD_INFO_REQ_C_TO_S = 1,				// 게시판 목록
-		CHARBOARD_WRITE_REQ_C_TO_S = 3,				// 글쓰기
-		CHARBOARD_RECOMMEND_REQ_C_TO_S = 5,			// 추천
-		CHARBOARD_DELETE_REQ_C_TO_S = 7,			// 삭제
-	}
-}
