@@ -1075,7 +1075,7 @@ public class CpUI_UnitProfile : MonoBehaviour
     {
         int nSetItemCnt = 0;
         
-        for (int nIndex = 0; nIndex < (int)eItemPos.CNT; nIndex++)
+        for (int nIndex = 0; nIndex < (int)eEquipSlot.CNT; nIndex++)
         {
             if (infoData.equip[nIndex].m_Tbl == null)
             {
@@ -1097,7 +1097,7 @@ public class CpUI_UnitProfile : MonoBehaviour
                 UpdateUI_AbilitySetContEffectData(item.m_aUpExOption[j]);
             }
 
-            for (int l = 0; l < CItem.MAX_CARD; l++)
+            for (int l = 0; l < item.m_aCard.Length; l++)
             {
                 if (item.m_aCard[l] == null)
                 {
@@ -1300,7 +1300,7 @@ public class CpUI_UnitProfile : MonoBehaviour
         // Talent value stays 0 and the value column shows 0.
         if(TooltipUnit.m_Unit != null)
         {
-            CUnit.ApplyPassive(copyInfo, (int)copyInfo.aAbility[(int)Skill_AbilityCode.Health], null);
+            CUnit.ApplyPassive(copyInfo, (int)copyInfo.aAbility[(int)eAbility.Health_Max], null);
             CUnit.ApplyMedal(copyInfo, 0);
             CUnit.ApplyEnchant(copyInfo, 0);
             CUnit.ApplyTranscendence(copyInfo, 0);

@@ -248,7 +248,7 @@ public partial class Stage
 	
 			NETWORK.Protocol.BATTLE_SPEED_INFO_C_TO_S Proto = new NETWORK.Protocol.BATTLE_SPEED_INFO_C_TO_S(true);
 			NETWORK.Net.Send(NETWORK.LINE.GAME, NETWORK.Protocol.MSGT.BATTLE,
-				(byte)NETWORK.Protocol.BATTLE.SPEED_INFO_C_TO_S, Proto);
+				(byte)NETWORK.Protocol.MSGT_BATTLE._BATTLE_SPEED_INFO_C_TO_S, Proto);
 	
     }
 
@@ -264,7 +264,7 @@ public partial class Stage
 
 		NETWORK.Protocol.BATTLE_SPEED_INFO_C_TO_S Proto = new NETWORK.Protocol.BATTLE_SPEED_INFO_C_TO_S(true);
 		NETWORK.Net.Send(NETWORK.LINE.GAME, NETWORK.Protocol.MSGT.BATTLE,
-			(byte)NETWORK.Protocol.BATTLE.SPEED_INFO_C_TO_S, Proto);
+			(byte)NETWORK.Protocol.MSGT_BATTLE._BATTLE_SPEED_INFO_C_TO_S, Proto);
     }
 
 	/// <summary>
@@ -465,8 +465,6 @@ public partial class Stage
 			return new Color(1f, 1f, 1f, 0.5f);
 		case eAttribute.Earth:
 			return new Color(0.7843137f, 0.7843137f, 0.196078435f, 0.5f);
-		case eAttribute.Neutrality:
-			return new Color(0.345098048f, 0.345098048f, 0.345098048f, 1f);
 		}
 		return new Color(0.345098048f, 0.345098048f, 0.345098048f, 1f);
 	}
@@ -841,7 +839,7 @@ public partial class Stage
 			case eSkillTarget.Ally:
 				if (unit.UnitType == eUnitType.Ally)
 				{
-					if (eSkillRange.Single == skillTbl.range || eSkillRange.Melee == skillTbl.range)
+					if (eSkillRange.One == skillTbl.range || eSkillRange.Front == skillTbl.range)
 						m_SkillReserve.targetList.Add(unit);
 					else
 						m_SkillReserve.targetList.Add(unit);
@@ -857,7 +855,7 @@ public partial class Stage
 
 				if (unit.UnitType == eUnitType.Enemy)
 				{
-					if (eSkillRange.Single == skillTbl.range || eSkillRange.Melee == skillTbl.range)
+					if (eSkillRange.One == skillTbl.range || eSkillRange.Front == skillTbl.range)
 						m_SkillReserve.targetList.Add(unit);
 					else
 						m_SkillReserve.targetList.Add(unit);
@@ -939,7 +937,7 @@ public partial class Stage
 	public static void SendStartExploreReq()
 	{
 		NETWORK.Protocol.START_EXPLORE_REQ_C_TO_S proto = new NETWORK.Protocol.START_EXPLORE_REQ_C_TO_S(true);
-		NETWORK.Net.Send(NETWORK.LINE.GAME, NETWORK.Protocol.MSGT.EXPLORE, (byte)NETWORK.Protocol.EXPLORE.START_REQ_C_TO_S, proto);
+		NETWORK.Net.Send(NETWORK.LINE.GAME, NETWORK.Protocol.MSGT.EXPLORE, (byte)NETWORK.Protocol.MSGT_EXPLORE._START_EXPLORE_REQ_C_TO_S, proto);
 
 		m_bWaitRecvStartExploreRes = true;
 	}
