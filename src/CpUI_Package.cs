@@ -43,7 +43,7 @@ public class CpUI_Package : MonoBehaviour
 	/// eligible. bShow false steps through closing and returns null once the popup has been
 	/// destroyed.
 	/// </summary>
-	public static CpUI_Package Show( bool bShow, int nIdx )
+	public static CpUI_Package Show( bool bShow, int nIdx = 0 )
 	{
 		if( bShow )
 		{

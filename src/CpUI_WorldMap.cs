@@ -299,6 +299,7 @@ public class CpUI_WorldMap : MonoBehaviour
     {
         Area,
         StageInfo,
+        Kingdom_WaR,
 
         CNT
     }
