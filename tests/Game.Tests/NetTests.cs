@@ -214,9 +214,18 @@ public sealed class ServerFixture : IDisposable
 	{
 		if (Server == null)
 		{
-			Server = new StandInServer();
-			Server.Log = s => { };
-			Server.Start();
+			// another run on this machine may hold the login port; then only the login tests fail
+			StandInServer server = new StandInServer();
+			server.Log = s => { };
+			try
+			{
+				server.Start();
+				Server = server;
+			}
+			catch (SocketException)
+			{
+				server.Dispose();
+			}
 		}
 	}
 
@@ -238,7 +247,11 @@ public class LoginTests
 
 	static StandInServer Server
 	{
-		get { return ServerFixture.Server; }
+		get
+		{
+			Assert.True(ServerFixture.Server != null, "the server stand-in could not listen on 127.0.0.1:" + StandInServer.LOGIN_PORT);
+			return ServerFixture.Server;
+		}
 	}
 
 	// The first scene as the Player builds it (once for the process), frames until the login screen is up; a game
@@ -344,6 +357,7 @@ public class LoginTests
 	[Fact]
 	public void Login_with_typed_id_and_password_reaches_the_lobby_with_the_servers_user()
 	{
+		Assert.NotNull(Server);
 		ToLoginScreen();
 
 		Type("m_LogInID", "alice");
