@@ -363,14 +363,22 @@ public class LoginTests
 		Type("m_LogInID", "alice");
 		Type("m_LogInPW", "secret");
 		Press(eCmd.LI_LogIn, 0, null);
-
-		RunUntil(() => SceneMgr.CurScene == eScene.Lobby && UIMgr.CurUIState == eUI.Lobby);
-		Assert.Equal("alice", User.data.chName);
-		Assert.Equal(Server.User.nMoney, User.data.nMoney);
-		Assert.Equal(Server.User.byLevel, User.data.byLevel);
-		CUnitInfo unit = User.GetUnit(StandInServer.UnitSerial(0));
-		Assert.NotNull(unit);
-		Assert.Equal(Server.User.aUnitIdx[0], unit.data.wIdx);
+		try
+		{
+			RunUntil(() => SceneMgr.CurScene == eScene.Lobby && UIMgr.CurUIState == eUI.Lobby);
+			Assert.Equal("alice", User.data.chName);
+			Assert.Equal(Server.User.nMoney, User.data.nMoney);
+			Assert.Equal(Server.User.byLevel, User.data.byLevel);
+			CUnitInfo unit = User.GetUnit(StandInServer.UnitSerial(0));
+			Assert.NotNull(unit);
+			Assert.Equal(Server.User.aUnitIdx[0], unit.data.wIdx);
+		}
+		finally
+		{
+			// back to the login screen, as the game's log-out does, for the tests after this one
+			LogIn.ProcLogOut();
+			RunUntil(() => LogIn.m_This != null);
+		}
 	}
 
 	// Registration stops at the client with no request for an empty ID or a confirmation that differs; a login the
