@@ -63,7 +63,9 @@ def lang(kr, en):
 STRINGS = [
     ("STR_OK", "확인", "OK"),
     ("STR_SEVER_00", "서버 변경", "Change server"),
-    ("STR_SERVER_00", "1 서버", "Server 1"),
+    ("STR_SEVER_05", "1 서버", "Server 1"),
+    ("STR_SEVER_06", "2 서버", "Server 2"),
+    ("STR_SEVER_07", "3 서버", "Server 3"),
     ("STR_NICKNAME_00", "닉네임", "Nickname"),
     ("STR_MSG_NICKNAME_00", "닉네임을 정해 주세요", "Choose a nickname"),
     ("STR_MSG_NICKNAME_01", "한글, 영문, 숫자 4~13자", "4 to 13 letters or digits"),

@@ -65,6 +65,7 @@ public class StartTests
 
 		PatchManager.Instance.StartCoroutine(PatchManager.Instance.StartPatch());
 		RunUntil(() => LogIn.m_This != null, 120);
+		Engine.RunFrames(10);		// the patch check ends a frame after the game it started
 	}
 
 	[Fact]
