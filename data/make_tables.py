@@ -124,6 +124,13 @@ def main():
              strPartyBaseCode="Mari", nBook=2, fAtkDist=5, Skill0="Mari0_Skill2", CoolTime0=8000, IconCode="Mari0", ResCode="Mari0"),
         dict(base, wIdx=101, Code="Slime0", Name="슬라임", unitDataType=1, classType=0, fHealth=100, nBook=101,
              IconCode="Slime0", ResCode="Slime0"),
+        # the book reads a unit's price two indices on (wIdx + 2): the next grades
+        dict(base, wIdx=3, Code="Lire1", Name="리르", grade=1, unitDataType=0, classType=1, gender=1, strBaseCode="Lire",
+             strPartyBaseCode="Lire", nHeroBuy=300, IconCode="Lire1", ResCode="Lire1"),
+        dict(base, wIdx=4, Code="Mari1", Name="마리", grade=1, unitDataType=0, classType=3, gender=1, strBaseCode="Mari",
+             strPartyBaseCode="Mari", nHeroBuy=300, IconCode="Mari1", ResCode="Mari1"),
+        dict(base, wIdx=103, Code="Slime1", Name="슬라임", grade=1, unitDataType=1, classType=0, fHealth=150,
+             nHeroBuy=-1, IconCode="Slime1", ResCode="Slime1"),
     ]
     write_csv("CharData", unit, units)
     unitstr = cols(("wIdx", "i"), ("Code", "s"), ("aName", "s", L13), ("aBattleStart", "s", L13), ("aStartEvent", "s", L13),
@@ -132,6 +139,9 @@ def main():
         dict(wIdx=1, Code="Lire0", aName=lang("리르", "Lire"), aDescription=lang("검을 든 기사", "A knight with a sword")),
         dict(wIdx=2, Code="Mari0", aName=lang("마리", "Mari"), aDescription=lang("불꽃 마법사", "A fire mage")),
         dict(wIdx=101, Code="Slime0", aName=lang("슬라임", "Slime"), aDescription=lang("약한 몬스터", "A weak monster")),
+        dict(wIdx=3, Code="Lire1", aName=lang("리르", "Lire"), aDescription=lang("검을 든 기사", "A knight with a sword")),
+        dict(wIdx=4, Code="Mari1", aName=lang("마리", "Mari"), aDescription=lang("불꽃 마법사", "A fire mage")),
+        dict(wIdx=103, Code="Slime1", aName=lang("슬라임", "Slime"), aDescription=lang("약한 몬스터", "A weak monster")),
     ])
 
     # ---- skills (SkillTbl.Load / LoadStr)

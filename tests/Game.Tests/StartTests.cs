@@ -104,7 +104,8 @@ public class StartTests
 		Assert.Null(LogIn.m_This);
 		Assert.False(PlayerPrefs.HasKey("Patch0"));
 
-		Main.m_strClientVersion = "1.0.0";
+		// back to the login screen for the tests after
+		CheckVersion("1.0.0", 1);
 	}
 
 	[Fact]
