@@ -65,6 +65,7 @@ public class StartTests
 
 		PatchManager.Instance.StartCoroutine(PatchManager.Instance.StartPatch());
 		RunUntil(() => LogIn.m_This != null, 120);
+		Engine.RunFrames(10);		// the patch check ends a frame after the game it started
 	}
 
 	[Fact]
@@ -103,7 +104,8 @@ public class StartTests
 		Assert.Null(LogIn.m_This);
 		Assert.False(PlayerPrefs.HasKey("Patch0"));
 
-		Main.m_strClientVersion = "1.0.0";
+		// back to the login screen for the tests after
+		CheckVersion("1.0.0", 1);
 	}
 
 	[Fact]
