@@ -124,6 +124,9 @@ public partial class Stage
 		}
 		SkillAreaEffect.Update();
 		Stage.Update_State();
+		UnitMgr.Update();
+		Stage.Update_Camera();
+		Stage.Update_TurnEffect();
 		Stage.Update_RegenPoint();
 		// A pause with a zero delay never ends by itself; only a nonzero delay that has passed
 		// lifts it here.
