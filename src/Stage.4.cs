@@ -122,6 +122,7 @@ public partial class Stage
 		{
 			return;
 		}
+		ClientBattleSys.Update();
 		SkillAreaEffect.Update();
 		Stage.Update_State();
 		UnitMgr.Update();
