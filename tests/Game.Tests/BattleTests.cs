@@ -1,0 +1,333 @@
+using System.Collections.Generic;
+using NETWORK.Protocol;
+using UnityEngine;
+using Xunit;
+
+// The battle: the opening's tutorial stage entered as CpUI_Openning enters it and fought frame by frame to its
+// result; then the rules the fight rests on (damage, buffs, cooldowns), on units of data/'s tables.
+// The server's part (the explore reply, the reward reply) is played here as the server's stand-in plays a reply:
+// a struct of the handler's type, every field zero, then what the step needs. The units' prefabs are not shipped,
+// so the hit events their attack and skill clips carry are played here too, once per action.
+[Collection("Game")]
+public class BattleTests
+{
+	// The game's own start (Main and PatchManager, as the Player builds them) up to the login screen, once;
+	// whoever started the game first, the start is not repeated.
+	static void StartGame()
+	{
+		GameObject uiRoot = null;
+		if (Main.Instance == null)
+		{
+			uiRoot = new GameObject("UI Root");
+			uiRoot.SetActive(false);
+			UIMgr uiMgr = uiRoot.AddComponent<UIMgr>();
+			uiMgr.UI_CAMERA = Child(uiRoot, "UI_CAMERA");
+			uiMgr.UI_CAMERA.AddComponent<Camera>();
+			uiMgr.UI_Normal = Child(uiRoot, "UI_Normal");
+			uiMgr.UI_Clipping = Child(uiRoot, "UI_Clipping");
+			uiRoot.SetActive(true);
+
+			GameObject main = new GameObject("Main");
+			main.AddComponent<Main>();
+			main.AddComponent<PatchManager>();
+		}
+
+		// the first download asks once, answered with its OK button
+		bool bAnswered = false;
+		int nAsked = 0;
+		for (int i = 0; i < 900 && LogIn.m_This == null; ++i)
+		{
+			Engine.Frame();
+			if (!bAnswered && uiRoot != null && MsgBox.bShow && CpUI_Patch.m_UIState == CpUI_Patch.eUIState.CompareAssetBundleVersion && ++nAsked > 10)
+			{
+				bAnswered = true;
+				CpCmd.ProcessCmd(eCmd.ClickMsgBox, new int[] { 2, 0, 0, 0, 0 }, "Default", uiRoot.GetComponentInChildren<MsgBox>(), true);
+			}
+		}
+		Assert.NotNull(StageTbl.GetData("StageTut0"));
+	}
+
+	static GameObject Child(GameObject parent, string name)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	static T Blank<T>()
+	{
+		return NETWORK.Util.NetUtil.PACKET<T>(new byte[System.Runtime.InteropServices.Marshal.SizeOf(typeof(T))]);
+	}
+
+	// The explore reply: the event met, and the party as the server holds it (its units and abilities).
+	static void AnswerExplore(eExploreEvent eEvent)
+	{
+		EXPLORE_EVENT_RES_S_TO_C res = Blank<EXPLORE_EVENT_RES_S_TO_C>();
+		res.nResult = (int)eEvent;
+		res.nCostSp = User.data.nSp;
+		res.byProcCnt = (byte)(Stage.m_Stage.CurProcCnt + 1);
+		for (int i = 0; i < 6; ++i)
+		{
+			CUnit ally = UnitMgr.GetAlly((ePartyPos)i);
+			if (ally == null)
+				continue;
+			res.aAllyInfo[i].unit.wIdx = ally.Info.data.wIdx;
+			res.aAllyInfo[i].unit.Serial = ally.Info.data.Serial;
+			res.aAllyInfo[i].unit.byLevel = ally.Info.data.byLevel;
+			res.aAllyInfo[i].unit.aSkillLevel = (int[])ally.Info.data.aSkillLevel.Clone();
+			res.aAllyInfo[i].aAbility = (float[])ally.Ability.Clone();
+		}
+		Stage.RecvExploreEventRes(ref res);
+	}
+
+	// The reward reply to the battle's end.
+	static void AnswerReward(byte byWin, int nMoney, int nExp)
+	{
+		BATTLE_REWARD_RES_S_TO_C res = Blank<BATTLE_REWARD_RES_S_TO_C>();
+		res.nResult = (int)NET_RESULT.RES_SUCCESS;
+		res.byWin = byWin;
+		res.nRewardMoney = nMoney;
+		res.nRewardExp = nExp;
+		res.nUserSp = User.data.nSp;
+		res.nUserAp = User.data.nAp;
+		Stage.RecvBattleRewardRes(ref res);
+	}
+
+	// The stage's own flag for a battle under way; it sends the reward request as it clears it.
+	static bool InBattle()
+	{
+		return (bool)typeof(Stage).GetField("m_bBattle", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+	}
+
+	// The hit event of an attack or skill clip, once per action (a ranged attack fires its bullet).
+	static void PlayClipEvents(Dictionary<CUnit, float> played)
+	{
+		for (int i = 0; i < UnitMgr.GetUnitCnt(); ++i)
+		{
+			CUnit u = UnitMgr.GetUnitAt(i);
+			if (u == null || u.ActCtrl == null || (u.UnitState != eUnitState.Attack && u.UnitState != eUnitState.Skill))
+				continue;
+			float fAt;
+			if (played.TryGetValue(u, out fAt) && fAt == u.m_fActStartTime)
+				continue;
+			played[u] = u.m_fActStartTime;
+			if (u.UnitState == eUnitState.Attack && u.Tbl.BulletCode != "-1")
+				u.ActCtrl.ActEvent_FireBullet();
+			else
+				u.ActCtrl.ActEvent_Hit();
+		}
+	}
+
+	static bool AllDead(eUnitType eType)
+	{
+		for (int i = 0; i < UnitMgr.GetUnitCnt(); ++i)
+		{
+			CUnit unit = UnitMgr.GetUnitAt(i);
+			if (unit != null && unit.UnitType == eType && unit.m_nCurHealth > 0)
+				return false;
+		}
+		return true;
+	}
+
+	[Fact]
+	public void TutorialStageFromTheOpeningIsFoughtToItsResult()
+	{
+		StartGame();
+
+		// as CpUI_Openning's second intro enters it
+		CStageData stage = StageTbl.GetData("StageTut0");
+		Stage.m_Stage = new CStage();
+		Stage.m_Stage.tbl = stage;
+		Stage.m_Stage.code = stage.Code;
+		Stage.m_nMobIdx = 0;
+		SceneMgr.ChangeScene(eScene.Battle, eUI.Battle, false, 0);
+
+		Assert.Equal(eScene.Battle, SceneMgr.CurScene);
+		Assert.True(UnitMgr.GetAllyCnt() > 0);
+
+		int nMoney = User.data.nMoney;
+		int nExp = User.data.nExp;
+		List<Stage.eState> states = new List<Stage.eState>();
+		Dictionary<CUnit, float> played = new Dictionary<CUnit, float>();
+		bool bFought = false, bAnswered = false;
+		for (int i = 0; i < 30 * 180 && Stage.m_eState != Stage.eState.Reward; ++i)
+		{
+			Engine.Frame();
+			if (states.Count == 0 || states[states.Count - 1] != Stage.m_eState)
+				states.Add(Stage.m_eState);
+
+			PlayClipEvents(played);
+			if (Stage.m_bWaitRecvStartExploreRes)
+				AnswerExplore(eExploreEvent.Mob_0);
+			if (InBattle())
+				bFought = true;
+			else if (bFought && !bAnswered)
+			{
+				bAnswered = true;
+				AnswerReward(AllDead(eUnitType.Enemy) ? (byte)1 : (byte)0, 100, 10);
+			}
+		}
+
+		Assert.Equal("Explore,Prologue,MeetEnemy,Battle,Reward", string.Join(",", states));
+		Assert.True(AllDead(eUnitType.Enemy));
+		Assert.False(AllDead(eUnitType.Ally));
+		Assert.Equal((byte)1, Stage.m_Result.byWin);
+		Assert.Equal(nMoney + 100, User.data.nMoney);
+		Assert.Equal(nExp + 10, User.data.nExp);
+	}
+
+	// ---- the rules, on units made as the stage makes its enemies
+
+	static CUnit MakeUnit(string strCode, eUnitType eType, ePartyPos ePos, byte byLevel)
+	{
+		// units stand where the current stage puts them
+		if (Stage.m_Stage == null)
+		{
+			Stage.m_Stage = new CStage();
+			Stage.m_Stage.tbl = StageTbl.GetData("StageTut0");
+		}
+
+		CUnitData data = UnitTbl.GetData(strCode);
+		CUnitInfo info = new CUnitInfo();
+		info.tbl = data;
+		info.data.wIdx = data.wIdx;
+		info.data.byLevel = byLevel;
+		info.UpdateData(info.data);
+		CUnit unit = UnitMgr.CreateUnit(info, eType, ePos, -1, -1, false, false);
+		unit.UpdateAbility();
+		return unit;
+	}
+
+	[Fact]
+	public void DamageIsCutByDefenceAndTakenByAShieldFirst()
+	{
+		StartGame();
+		CUnit target = MakeUnit("Slime0", eUnitType.Enemy, ePartyPos.BackMid, 10);
+		try
+		{
+			// reduction % = def * (100 - lv) / (def + 700 - lv): 220 at level 10 takes 21.76% off
+			target.Ability[(int)eAbility.ADDef] = 220f;
+			float fDmg = 100f;
+			ClientBattleSys.ApplyDamage_Server_Defence(null, target, eDmgKind.AD, ref fDmg, null);
+			Assert.Equal(78.2418f, fDmg, 3);
+
+			// a defence buff against AD takes a flat part and a share of that
+			target.ContEffect[(int)eContEff.ReduceDmgByAD].bActive = true;
+			target.ContEffect[(int)eContEff.ReduceDmgByAD].fAddValue = 10f;
+			target.ContEffect[(int)eContEff.ReduceDmgByAD].fMultiValue = 0.2f;
+			fDmg = 100f;
+			ClientBattleSys.ApplyDamage_Server_Defence(null, target, eDmgKind.AD, ref fDmg, null);
+			Assert.Equal(78.2418f - 10f - 78.2418f * 0.2f, fDmg, 3);
+
+			// ... its share at most 95%, and a hit is never cut below 1
+			target.ContEffect[(int)eContEff.ReduceDmgByAD].fMultiValue = 3f;
+			fDmg = 100f;
+			ClientBattleSys.ApplyDamage_Server_Defence(null, target, eDmgKind.AD, ref fDmg, null);
+			Assert.Equal(1f, fDmg);
+			target.ContEffect[(int)eContEff.ReduceDmgByAD].fAddValue = 0f;
+			fDmg = 100f;
+			ClientBattleSys.ApplyDamage_Server_Defence(null, target, eDmgKind.AD, ref fDmg, null);
+			Assert.Equal(78.2418f * 0.05f, fDmg, 3);
+
+			// a shield takes a smaller hit whole, and is used up by a larger one
+			target.ContEffect[(int)eContEff.AbsorbDmg].fAddValue = 50f;
+			eDmgType dt = eDmgType.Dmg;
+			fDmg = 30f;
+			Assert.True(ClientBattleSys.ApplyDamage_Server_AbsorbDmg(target, ref fDmg, ref dt, eDmgKind.AD));
+			Assert.Equal(eDmgType.AbsorbDmg, dt);
+			Assert.Equal(20f, target.ContEffect[(int)eContEff.AbsorbDmg].fAddValue);
+			fDmg = 80f;
+			dt = eDmgType.Dmg;
+			Assert.False(ClientBattleSys.ApplyDamage_Server_AbsorbDmg(target, ref fDmg, ref dt, eDmgKind.AD));
+			Assert.Equal(60f, fDmg);
+			Assert.Equal(0f, target.ContEffect[(int)eContEff.AbsorbDmg].fAddValue);
+		}
+		finally
+		{
+			UnitMgr.Delete(target);
+		}
+	}
+
+	static CBuff Buff(CSkillData tbl, eContEff eEffect, float fAdd)
+	{
+		CBuff buff = new CBuff();
+		buff.tbl = tbl;
+		buff.fEndTime = Time.time + 10f;
+		buff.aContEff[0].eEffect = eEffect;
+		buff.aContEff[0].fAddValue = fAdd;
+		return buff;
+	}
+
+	[Fact]
+	public void BuffsStackToTheirLimitRaiseTheStatsAndAnImmunityRefusesThem()
+	{
+		StartGame();
+		CUnit unit = MakeUnit("Lire0", eUnitType.Enemy, ePartyPos.BackLeft, 1);
+		CSkillData tbl = SkillTbl.GetData("Lire0_Skill1");
+		int nOverlap = tbl.nBuffOverlap;
+		float fInc = tbl.fBuffInc;
+		try
+		{
+			tbl.nBuffOverlap = 2;
+			tbl.fBuffInc = 0.5f;
+			float fAD = unit.Ability[(int)eAbility.AD];
+
+			// the same buff again stacks on the first: add + add * inc * stacks, up to the limit
+			CBuff first = unit.m_BuffCtrl.AddBuff(Buff(tbl, eContEff.AD, 10f));
+			Assert.NotNull(first);
+			Assert.Same(first, unit.m_BuffCtrl.AddBuff(Buff(tbl, eContEff.AD, 10f)));
+			Assert.Equal(15f, first.aContEff[0].fAddValue);
+			unit.m_BuffCtrl.AddBuff(Buff(tbl, eContEff.AD, 10f));
+			unit.m_BuffCtrl.AddBuff(Buff(tbl, eContEff.AD, 10f));
+			Assert.Equal(2, first.nOverlapCnt);
+			Assert.Equal(20f, first.aContEff[0].fAddValue);
+			Assert.Single(unit.m_BuffCtrl.m_BuffList);
+
+			unit.UpdateAbility();
+			Assert.Equal(fAD + 20f, unit.Ability[(int)eAbility.AD], 3);
+
+			// a stun on a unit immune to stuns is emptied, and an empty buff is refused
+			unit.ContEffect[(int)eContEff.ImmuneStun].bActive = true;
+			CBuff stun = Buff(SkillTbl.GetData("Mari0_Skill2"), eContEff.Stun, 1f);
+			CUnit.ApplyConEffImmune(unit.Info, stun);
+			Assert.Null(unit.m_BuffCtrl.AddBuff(stun));
+			Assert.Single(unit.m_BuffCtrl.m_BuffList);
+		}
+		finally
+		{
+			tbl.nBuffOverlap = nOverlap;
+			tbl.fBuffInc = fInc;
+			UnitMgr.Delete(unit);
+		}
+	}
+
+	[Fact]
+	public void CooldownIsShortenedByItsEffectButNotBelowHalf()
+	{
+		StartGame();
+		CUnit unit = MakeUnit("Lire0", eUnitType.Enemy, ePartyPos.BackRight, 1);
+		try
+		{
+			float fCooltime = unit.Skill[0].tbl.fCooltime;
+			Assert.True(fCooltime > 0f);
+
+			unit.SetSkillCooltime(0);
+			Assert.Equal(Time.time + fCooltime, unit.Skill[0].fCooltime, 3);
+
+			// flat and rate: 5 s less 1 s less 20% of 5 s
+			unit.ContEffect[(int)eContEff.ReduceCoolTime].fAddValue = 1f;
+			unit.ContEffect[(int)eContEff.ReduceCoolTime].fMultiValue = 0.2f;
+			unit.SetSkillCooltime(0);
+			Assert.Equal(fCooltime - 1f - fCooltime * 0.2f, unit.Skill[0].fTotalCooltime, 3);
+
+			unit.ContEffect[(int)eContEff.ReduceCoolTime].fMultiValue = 0.9f;
+			unit.SetSkillCooltime(0);
+			Assert.Equal(fCooltime * 0.5f, unit.Skill[0].fTotalCooltime, 3);
+			Assert.Equal(Time.time + fCooltime * 0.5f, unit.Skill[0].fCooltime, 3);
+		}
+		finally
+		{
+			UnitMgr.Delete(unit);
+		}
+	}
+}
