@@ -24,12 +24,12 @@ namespace UnityEngine
 	}
 
 	// A state's time runs with Time.time while it is enabled; a clip plays once through its length.
+	[Serializable]
 	public class AnimationState
 	{
 		public string name;
 		public AnimationClip clip;
 		public int layer;
-		public float weight;
 		float m_fSpeed = 1f;
 		float m_fTime;
 		float m_fAt;
@@ -92,7 +92,6 @@ namespace UnityEngine
 	{
 		List<AnimationState> m_states = new List<AnimationState>();
 		public AnimationClip clip;
-		public bool playAutomatically = true;
 		public AnimationCullingType cullingType;
 
 		// A blank placeholder's Animation answers any clip name with an empty clip.
@@ -233,8 +232,5 @@ namespace UnityEngine
 			m_bPlaying = false;
 		}
 
-		public void PlayOneShot(AudioClip clip)
-		{
-		}
 	}
 }
