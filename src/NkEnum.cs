@@ -1144,7 +1144,8 @@ public enum eDmgKind
 public enum eDmgType
 {
     /// <summary>
-    /// The first ten kinds take 0 to 9. SpecialGage, Cooltime and AbsoluteKill are 10 to 12, and CNT is 13.
+    /// The first ten kinds take 0 to 9. SpecialGage and Cooltime are 10 and 11, and CNT is 12 (a hit
+    /// with no damage type). AbsoluteKill, the instant kill, is 13.
     /// </summary>
     Dmg,
     Heal,
@@ -1159,9 +1160,9 @@ public enum eDmgType
 
     SpecialGage,
     Cooltime,
-    AbsoluteKill,
 
-    CNT
+    CNT,
+    AbsoluteKill,
 }
 
 public enum eEffectPos
