@@ -122,8 +122,12 @@ public partial class Stage
 		{
 			return;
 		}
+		ClientBattleSys.Update();
 		SkillAreaEffect.Update();
 		Stage.Update_State();
+		UnitMgr.Update();
+		Stage.Update_Camera();
+		Stage.Update_TurnEffect();
 		Stage.Update_RegenPoint();
 		// A pause with a zero delay never ends by itself; only a nonzero delay that has passed
 		// lifts it here.
