@@ -2760,7 +2760,7 @@ public class TooltipItem : MonoBehaviour
                 TooltipUnit.m_UnitInfo.aContEffect[i].Init();
             }
 
-            CUnit.ApplyPassive(TooltipUnit.m_UnitInfo, 0, null);
+            CUnit.ApplyPassive(TooltipUnit.m_UnitInfo, (int)TooltipUnit.m_UnitInfo.tbl.fRare, null);
             CUnit.ApplyMedal(TooltipUnit.m_UnitInfo, 0);
             CUnit.ApplyEnchant(TooltipUnit.m_UnitInfo, 0);
             CUnit.ApplyTranscendence(TooltipUnit.m_UnitInfo, 0);
@@ -3066,7 +3066,7 @@ public class TooltipItem : MonoBehaviour
             {
                 EquipUnit.aContEffect[i].Init();
             }
-            CUnit.ApplyPassive(EquipUnit, 0, null);
+            CUnit.ApplyPassive(EquipUnit, (int)EquipUnit.tbl.fRare, null);
             CUnit.ApplyMedal(EquipUnit, 0);
             CUnit.ApplyEnchant(EquipUnit, 0);
             CUnit.ApplyTranscendence(EquipUnit, 0);
@@ -3227,7 +3227,7 @@ public class TooltipItem : MonoBehaviour
         {
             pUnit.aContEffect[i].Init();
         }
-        CUnit.ApplyPassive(pUnit, 0, null);
+        CUnit.ApplyPassive(pUnit, (int)pUnit.tbl.fRare, null);
         CUnit.ApplyMedal(pUnit, 0);
         CUnit.ApplyEnchant(pUnit,0);
         CUnit.ApplyTranscendence(pUnit, 0);
@@ -3392,7 +3392,7 @@ public class TooltipItem : MonoBehaviour
                         {
                             EquipUnit.aContEffect[i].Init();
                         }
-                        CUnit.ApplyPassive(EquipUnit, 0, null);
+                        CUnit.ApplyPassive(EquipUnit, (int)EquipUnit.tbl.fRare, null);
                         CUnit.ApplyMedal(EquipUnit, 0);
                         CUnit.ApplyEnchant(EquipUnit, 0);
                         CUnit.ApplyTranscendence(EquipUnit, 0);
