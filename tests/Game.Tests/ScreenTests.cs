@@ -58,7 +58,7 @@ public class ScreenTests
 		return list;
 	}
 
-	// The friend screen, opened through UIMgr as its menu button does, lists the friends of the server's friend
+	// The friend screen, opened through UIMgr as the friend command does, lists the friends of the server's friend
 	// reply: one row a friend, by name, and the count against the user's limit.
 	[Fact]
 	public void FriendScreenListsTheFriendsOfTheServersReply()
