@@ -939,11 +939,11 @@ public class Guild {
 
         if (m_CpUI_Guild_Manager != null)
         {
-            if (m_Guild.byType == (int)eGuildState.Auto)
+            if (m_Guild.byType == (int)eGuildState.eGDS_Auto)
             {
                 m_CpUI_Guild_Manager.m_goAutoCheckMarck.SetActive(true);
             }
-            else if (m_Guild.byType == (int)eGuildState.Select)
+            else if (m_Guild.byType == (int)eGuildState.eGDS_NotAuto)
             {
                 m_CpUI_Guild_Manager.m_goAutoCheckMarck.SetActive(false);
             }
@@ -1373,7 +1373,7 @@ public class Guild {
 
         switch (result)
         {
-            case NET_RESULT.SUCCESS:
+            case NET_RESULT.RES_SUCCESS:
                 {
                     // Seconds from the server are added to 1970-01-01 09:00, so the result is the
                     // Unix time shifted by +9 hours, and DayOfWeek is read in that shifted clock
@@ -1429,7 +1429,7 @@ public class Guild {
         {
             case NET_RESULT.RES_GUILD_INIT_REMAIN_RAID_CNT_FAILED:  // 실패
                 break;
-            case NET_RESULT.SUCCESS:
+            case NET_RESULT.RES_SUCCESS:
                 {
                     GUILD_MEMBER_DATA info = GetMyGuildInfo();
                     if (info == null)
@@ -1999,13 +1999,13 @@ public class Guild {
         GUILD_STATE_CHANGE_REQ_C_TO_S send = new GUILD_STATE_CHANGE_REQ_C_TO_S(true);
         send.szGuildName = m_Guild.szName;
 
-        if (m_Guild.byType == (int)eGuildState.Auto)
+        if (m_Guild.byType == (int)eGuildState.eGDS_Auto)
         {
-            send.byType = (int)eGuildState.Select;    
+            send.byType = (int)eGuildState.eGDS_NotAuto;    
         }
         else
         {
-            send.byType = (int)eGuildState.Auto;
+            send.byType = (int)eGuildState.eGDS_Auto;
         }
 
         Net.Send(LINE.GAME, MSGT.GUILD, (int)eGuildLogic.StateChangeReq, send);

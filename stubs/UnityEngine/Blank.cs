@@ -25,6 +25,20 @@ namespace UnityEngine
 				&& type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
 		}
 
+		// a component type by its class name, in any loaded assembly
+		internal static Type FindType(string name)
+		{
+			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				foreach (Type t in a.GetTypes())
+				{
+					if (t.Name == name && typeof(Component).IsAssignableFrom(t))
+						return t;
+				}
+			}
+			return null;
+		}
+
 		static GameObject MakeChild(Transform parent, string name)
 		{
 			GameObject go = new GameObject(name, parent.gameObject.m_bAsset);
@@ -51,11 +65,10 @@ namespace UnityEngine
 			return cur;
 		}
 
-		// Only the game's own components get their fields filled; the engine's and the widget kit's (NGUI) keep their own.
+		// Only the game's own components get their fields filled; the engine's and the widget kit's keep their own.
 		static bool IsProjectType(Type t)
 		{
-			string asm = t.Assembly.GetName().Name;
-			return asm != typeof(Object).Assembly.GetName().Name && asm != "NGUI";
+			return !Cloner.IsStandIn(t.Assembly);
 		}
 
 		internal static void FillFields(Component c)
