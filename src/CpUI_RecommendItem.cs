@@ -236,7 +236,7 @@ public class CpUI_RecommendItem : MonoBehaviour
             m_rhsUnit.aContEffect[i].Init();
         }
 
-        CUnit.ApplyPassive(m_lhsUnit, (int)m_lhsUnit.aAbility[(int)eAbility.ABIL_RARITY]);
+        CUnit.ApplyPassive(m_lhsUnit, 0);
         CUnit.ApplyMedal(m_lhsUnit);    
         CUnit.ApplyEnchant(m_lhsUnit);    
         CUnit.ApplyTranscendence(m_lhsUnit);    
@@ -252,9 +252,7 @@ public class CpUI_RecommendItem : MonoBehaviour
             m_EquipList[i].Swarp(m_rhsUnit.equip[i]);
         }
 
-        // Both copies pass lhs's rarity to ApplyPassive, so passives are computed from the same
-        // rarity on both sides.
-        CUnit.ApplyPassive(m_rhsUnit, (int)m_lhsUnit.aAbility[(int)eAbility.ABIL_RARITY]);
+        CUnit.ApplyPassive(m_rhsUnit, 0);
         CUnit.ApplyMedal(m_rhsUnit);    
         CUnit.ApplyEnchant(m_rhsUnit);    
         CUnit.ApplyTranscendence(m_rhsUnit);    
@@ -502,7 +500,7 @@ public class CpUI_RecommendItem : MonoBehaviour
             TooltipUnit.m_UnitInfo.aContEffect[i].Init();
         }
 
-        CUnit.ApplyPassive(TooltipUnit.m_UnitInfo, (int)TooltipUnit.m_UnitInfo.aAbility[(int)eAbility.ABIL_RARITY]);
+        CUnit.ApplyPassive(TooltipUnit.m_UnitInfo, 0);
         CUnit.ApplyMedal(TooltipUnit.m_UnitInfo);
         CUnit.ApplyEnchant(TooltipUnit.m_UnitInfo);
         CUnit.ApplyTranscendence(TooltipUnit.m_UnitInfo);

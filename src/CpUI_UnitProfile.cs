@@ -1300,7 +1300,7 @@ public class CpUI_UnitProfile : MonoBehaviour
         // Talent value stays 0 and the value column shows 0.
         if(TooltipUnit.m_Unit != null)
         {
-            CUnit.ApplyPassive(copyInfo, (int)copyInfo.aAbility[(int)eAbility.Health_Max], null);
+            CUnit.ApplyPassive(copyInfo, 0, null);
             CUnit.ApplyMedal(copyInfo, 0);
             CUnit.ApplyEnchant(copyInfo, 0);
             CUnit.ApplyTranscendence(copyInfo, 0);
