@@ -728,7 +728,6 @@ namespace NETWORK.Protocol
 	[Serializable, StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
 	public struct CHANGE_CHANNEL_RES_S_TO_C
 	{
-		public int nResult;
 		public ushort wNewChannel;
 		public byte byResult;
 	}
@@ -762,7 +761,6 @@ namespace NETWORK.Protocol
 	[Serializable, StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
 	public struct CHAT_GUILD_CONNECT_RES_S_TO_C
 	{
-		public int nResult;
 		public byte byResult;
 	}
 
@@ -783,7 +781,6 @@ namespace NETWORK.Protocol
 	[Serializable, StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
 	public struct CHAT_GUILD_DISCONNECT_RES_S_TO_C
 	{
-		public int nResult;
 		public byte byResult;
 	}
 
@@ -844,7 +841,6 @@ namespace NETWORK.Protocol
 	[Serializable, StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
 	public struct CONNECT_RES_S_TO_C
 	{
-		public int nResult;
 		public ushort wChannel;
 		public byte byResult;
 	}
