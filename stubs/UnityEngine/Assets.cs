@@ -20,11 +20,6 @@ namespace UnityEngine
 			m_bytes = bytes;
 		}
 
-		public string text
-		{
-			get { return Encoding.UTF8.GetString(m_bytes); }
-		}
-
 		public byte[] bytes
 		{
 			get { return m_bytes; }
@@ -48,10 +43,6 @@ namespace UnityEngine
 	{
 		int m_nWidth;
 		int m_nHeight;
-
-		public Texture2D()
-		{
-		}
 
 		public Texture2D(int width, int height)
 		{
@@ -217,11 +208,6 @@ namespace UnityEngine
 			this.shader = shader;
 		}
 
-		public Material(Material source)
-		{
-			shader = source.shader;
-			m_props = new Dictionary<string, object>(source.m_props);
-		}
 	}
 
 	public class AudioClip : Object

@@ -196,11 +196,6 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		public Component[] GetComponentsInChildren(Type type)
-		{
-			return GetComponentsInChildren(type, false);
-		}
-
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
 			return ToArray<T>(GetComponentsInChildren(typeof(T), includeInactive));

@@ -153,11 +153,6 @@ namespace UnityEngine
 			return DataFiles.Load(file, name, path, systemTypeInstance);
 		}
 
-		public static T Load<T>(string path) where T : Object
-		{
-			return Load(path, typeof(T)) as T;
-		}
-
 		public static ResourceRequest LoadAsync(string path)
 		{
 			return new ResourceRequest(Load(path));
@@ -327,11 +322,6 @@ namespace UnityEngine
 			return www;
 		}
 
-		public string url
-		{
-			get { return m_strUrl; }
-		}
-
 		public bool isDone
 		{
 			get { return true; }
@@ -350,11 +340,6 @@ namespace UnityEngine
 		public byte[] bytes
 		{
 			get { return m_bytes ?? new byte[0]; }
-		}
-
-		public string text
-		{
-			get { return m_bytes == null ? "" : Encoding.UTF8.GetString(m_bytes); }
 		}
 
 		public AssetBundle assetBundle

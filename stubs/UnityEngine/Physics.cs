@@ -1,5 +1,6 @@
 // Stands in for the Unity engine: colliders, rays and planes; nothing collides here, the values are kept.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -54,42 +55,29 @@ namespace UnityEngine
 			get { return m_Extents; }
 		}
 
-		public Vector3 min
-		{
-			get { return m_Center - m_Extents; }
-		}
-
-		public Vector3 max
-		{
-			get { return m_Center + m_Extents; }
-		}
 	}
 
 	public struct LayerMask
 	{
-		int m_Mask;
-
-		public int value
+		// Unity's built-in layers; the project's own layer names (its settings are not shipped) take
+		// the free user layers from 8 on, in the order they are first asked for.
+		static readonly Dictionary<string, int> s_layers = new Dictionary<string, int>
 		{
-			get { return m_Mask; }
-			set { m_Mask = value; }
-		}
-
-		public static implicit operator int(LayerMask mask)
-		{
-			return mask.m_Mask;
-		}
-
-		public static implicit operator LayerMask(int intVal)
-		{
-			LayerMask m = new LayerMask();
-			m.m_Mask = intVal;
-			return m;
-		}
+			{ "Default", 0 }, { "TransparentFX", 1 }, { "Ignore Raycast", 2 }, { "Water", 4 }, { "UI", 5 },
+		};
+		static int s_nNextUserLayer = 8;
 
 		public static int NameToLayer(string layerName)
 		{
-			return -1;
+			int layer;
+			if (!s_layers.TryGetValue(layerName, out layer))
+			{
+				if (s_nNextUserLayer > 31)
+					return -1;
+				layer = s_nNextUserLayer++;
+				s_layers.Add(layerName, layer);
+			}
+			return layer;
 		}
 	}
 
@@ -124,7 +112,6 @@ namespace UnityEngine
 	{
 		public Vector3 point;
 		public Collider collider;
-		public float distance;
 
 		public Transform transform
 		{

@@ -21,11 +21,14 @@ namespace UnityEngine
 			}
 		}
 
+		static string s_strLoadedPath;
+
+		// read again when the setting names another file
 		static Dictionary<string, object> Values
 		{
 			get
 			{
-				if (s_values == null)
+				if (s_values == null || s_strLoadedPath != FilePath)
 					Load();
 				return s_values;
 			}
@@ -35,6 +38,7 @@ namespace UnityEngine
 		{
 			s_values = new Dictionary<string, object>();
 			string path = FilePath;
+			s_strLoadedPath = path;
 			if (!File.Exists(path))
 				return;
 			foreach (string line in File.ReadAllLines(path, Encoding.UTF8))
@@ -46,20 +50,18 @@ namespace UnityEngine
 				string value = Unescape(parts[2]);
 				if (parts[0] == "i")
 					s_values[key] = int.Parse(value, CultureInfo.InvariantCulture);
-				else if (parts[0] == "f")
-					s_values[key] = float.Parse(value, CultureInfo.InvariantCulture);
 				else
 					s_values[key] = value;
 			}
 		}
 
-		public static void Save()
+		static void Save()
 		{
 			StringBuilder sb = new StringBuilder();
 			foreach (KeyValuePair<string, object> kv in Values)
 			{
-				string kind = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
-				string value = kv.Value is float ? ((float)kv.Value).ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
+				string kind = kv.Value is int ? "i" : "s";
+				string value = Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
 				sb.Append(kind).Append('\t').Append(Escape(kv.Key)).Append('\t').Append(Escape(value)).Append('\n');
 			}
 			string path = FilePath;
@@ -97,7 +99,6 @@ namespace UnityEngine
 		}
 
 		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value); }
 
 		public static int GetInt(string key, int defaultValue)
@@ -109,17 +110,6 @@ namespace UnityEngine
 		public static int GetInt(string key)
 		{
 			return GetInt(key, 0);
-		}
-
-		public static float GetFloat(string key, float defaultValue)
-		{
-			object v;
-			return Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
-		}
-
-		public static float GetFloat(string key)
-		{
-			return GetFloat(key, 0f);
 		}
 
 		public static string GetString(string key, string defaultValue)

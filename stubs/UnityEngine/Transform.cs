@@ -40,11 +40,6 @@ namespace UnityEngine
 			set { SetParent(value, true); }
 		}
 
-		public void SetParent(Transform p)
-		{
-			SetParent(p, true);
-		}
-
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			if (p == m_parent)
@@ -70,17 +65,6 @@ namespace UnityEngine
 		static float Div(float a, float b)
 		{
 			return b == 0f ? a : a / b;
-		}
-
-		public Transform root
-		{
-			get
-			{
-				Transform t = this;
-				while (t.m_parent != null)
-					t = t.m_parent;
-				return t;
-			}
 		}
 
 		public int childCount
@@ -176,16 +160,6 @@ namespace UnityEngine
 		{
 			get { return rotation * Vector3.forward; }
 			set { rotation = Quaternion.LookRotation(value); }
-		}
-
-		public Vector3 right
-		{
-			get { return rotation * Vector3.right; }
-		}
-
-		public Vector3 up
-		{
-			get { return rotation * Vector3.up; }
 		}
 
 		public Vector3 TransformPoint(Vector3 p)
