@@ -75,8 +75,29 @@ namespace UnityEngine
 		static readonly string[] s_image = { ".png", ".jpg", ".jpeg", ".tga", ".psd" };
 		static readonly string[] s_audio = { ".wav", ".ogg", ".mp3" };
 
+		static readonly Dictionary<string, Object> s_loaded = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
+
+		// As Unity, the same asset each time it is loaded again (until it is destroyed); key names its place.
+		internal static Object LoadOnce(string key, string file, string name, string path, Type type)
+		{
+			Object o;
+			if (s_loaded.TryGetValue(key, out o) && o != null)
+			{
+				if (type == null || type.IsInstanceOfType(o))
+					return o;
+				if (o is GameObject && typeof(Component).IsAssignableFrom(type))
+					return ((GameObject)o).GetComponent(type);
+			}
+			o = Load(file, name, path, type);
+			if (o is Component)
+				s_loaded[key] = ((Component)o).gameObject;
+			else if (o != null)
+				s_loaded[key] = o;
+			return o;
+		}
+
 		// The asset a file (or its absence) stands for, as the asked type.
-		internal static Object Load(string file, string name, string path, Type type)
+		static Object Load(string file, string name, string path, Type type)
 		{
 			if (type == null)
 				type = typeof(Object);
@@ -150,7 +171,7 @@ namespace UnityEngine
 			string full = Path.Combine(DataFiles.Root, "Resources", path);
 			string name = Path.GetFileName(path);
 			string file = DataFiles.FindFile(Path.GetDirectoryName(full), name);
-			return DataFiles.Load(file, name, path, systemTypeInstance);
+			return DataFiles.LoadOnce("Resources/" + path, file, name, path, systemTypeInstance);
 		}
 
 		public static ResourceRequest LoadAsync(string path)
@@ -230,7 +251,7 @@ namespace UnityEngine
 
 		public Object LoadAsset(string name, Type type)
 		{
-			Object o = DataFiles.Load(DataFiles.FindFile(m_strDir, name), name, this.name + "/" + name, type);
+			Object o = DataFiles.LoadOnce(m_strDir + "/" + name, DataFiles.FindFile(m_strDir, name), name, this.name + "/" + name, type);
 			if (o != null)
 				m_loaded.Add(o);
 			return o;
