@@ -206,12 +206,22 @@ def main():
         stage += cols(("Mob%d_nExp" % m, "i"))
     stage += cols(("ResCode", "s"), ("aMobIcon", "s", 5), ("aItemIcon", "s", 5), ("strStartEvent", "s"), ("strClearEvent", "s"),
                   ("strStageIcon", "s"), ("nClearPoint", "l"), ("tLimitTime", "l"))
-    write_bin("_bin_StageData", stage, [
-        dict(wIdx=1, Code="StageTut0", Name=lang("튜토리얼", "Tutorial"), nStepCnt=1, Mob0_nBaseLv=1, Mob0_aMobCode0="Slime0",
-             Mob0_nExp=10, nRewardMoney=100, ResCode="Map_Tut0"),
-        dict(wIdx=2, Code="Stage0_0", Name=lang("초원", "Meadow"), strReqStage="StageTut0", nCostSP=5, nStepCnt=3,
-             Mob0_nBaseLv=2, Mob0_aMobCode0="Slime0", Mob0_aMobCode1="Slime0", Mob0_nExp=20, nRewardMoney=200, ResCode="Map_0"),
-    ])
+    stages = [dict(wIdx=1, Code="StageTut0", Name=lang("튜토리얼", "Tutorial"), nStepCnt=1, Mob0_nBaseLv=1,
+                   Mob0_aMobCode0="Slime0", Mob0_nExp=10, nRewardMoney=100, ResCode="Map_Tut0")]
+    for n in range(6):
+        stages.append(dict(wIdx=1000 + n, Code="Stage%d" % (1000 + n), Name=lang("초원 %d" % (n + 1), "Meadow %d" % (n + 1)),
+                           strReqStage="StageTut0" if n == 0 else "Stage%d" % (999 + n), nCostSP=5, nStepCnt=3,
+                           Mob0_nBaseLv=n + 1, Mob0_aMobCode0="Slime0", Mob0_aMobCode1="Slime0", Mob0_nExp=20 + 5 * n,
+                           nRewardMoney=200 + 50 * n, ResCode="Map_0"))
+    write_bin("_bin_StageData", stage, stages)
+
+    # ---- areas (AreaTbl.Load): the first area's stages, codes of nine letters
+    area = cols(("nIdx", "i"), ("Code", "s"), ("Name", "s", L13), ("areaType", "i"), ("ClearMission", "s"), ("NextArea", "s"),
+                ("nAreaDebuff", "i"), ("nClearGiftType", "i"), ("strClearGift", "s"), ("nClearGiftNum", "i"), ("AreaBG", "s"),
+                ("StageCode", "s", 15), ("BGM", "s"))
+    write_bin("_bin_AreaStageData", area, [
+        dict(nIdx=0, Code="Area00000", Name=lang("초원", "Meadow"), AreaBG="Area00000",
+             StageCode=["StageTut0"] + ["Stage%d" % (1000 + n) for n in range(6)], BGM="05_Xenia")])
 
     # ---- experience (UserExpTbl, UnitExpTbl)
     write_bin("_bin_UserExpData", cols(("nLv", "i"), ("nPrevNeedTotalExp", "i"), ("nNeedTotalExp", "i"), ("nSp", "i"),
@@ -220,14 +230,27 @@ def main():
     write_bin("_bin_CharExpData", cols(("nLv", "i"), ("aPrevNeedTotalExp", "i", 6), ("aNeedTotalExp", "i", 6)),
               [dict(nLv=l, aPrevNeedTotalExp=[(l - 1) * 50] * 6, aNeedTotalExp=[l * 50] * 6) for l in (1, 2, 3)])
 
+    # ---- store (StoreTbl.Load): the packages the game looks up by code
+    store = cols(("nIdx", "i"), ("Code", "s"), ("ProductID", "s"), ("Name", "s", L13), ("estore", "i"), ("emoney", "i"),
+                 ("fCost", "f"), ("nVipExp", "i"), ("bPresent", "b"), ("itemType", "i"), ("GachaCode", "s"), ("fValue", "f"),
+                 ("EventGachaCode1", "s"), ("EventGachaCode2", "s"), ("nGuildPoint", "i"), ("nTimeType", "i"),
+                 ("tCoolTime", "l"), ("FreeCode", "s"), ("EventFreeCode1", "s"), ("EventFreeCode2", "s"), ("nHCoin", "i"),
+                 ("IconCode", "s"), ("strKWCode", "s"), ("Desc", "s", L13))
+    packages = [("PaStore00", "초보자 패키지", "Beginner package"), ("PaStore01", "성장 패키지", "Growth package"),
+                ("PaStore09", "보너스 패키지", "Bonus package"), ("PaStore10", "영웅 패키지", "Hero package"),
+                ("PaStore11", "전설 패키지", "Legend package"), ("PeStore08", "스페셜 오퍼", "Special offer")]
+    write_bin("_bin_StoreData", store, [
+        dict(nIdx=100 + n, Code=c, ProductID=c.lower(), Name=lang(kr, en), estore=5, emoney=3, fCost=1.99, nHCoin=100,
+             IconCode=c, Desc=lang(kr, en)) for n, (c, kr, en) in enumerate(packages)])
+
     # ---- tables the start path loads but no job reads yet: no rows
     for name in ("_bin_TutorialStrData", "_bin_QuestStrData", "_bin_StoryStrData", "_bin_SlangData", "_bin_ItemOptionData",
                  "_bin_SetItemData", "_bin_ItemMakeData", "_bin_EquipUpgradeData", "_bin_EquipUpgradeRateData",
-                 "_bin_EvolutionData", "_bin_ChainData", "_bin_GradeData", "_bin_GuildExpData", "_bin_AreaStageData",
+                 "_bin_EvolutionData", "_bin_ChainData", "_bin_GradeData", "_bin_GuildExpData",
                  "_bin_MobRegenData", "_bin_EndlessDungeonData", "_bin_DefenseDungeonData", "_bin_DefeatGuideData",
                  "_bin_StoryData", "_bin_TutorialData", "_bin_WantedData", "_bin_QuestData", "_bin_RaidRewData",
                  "_bin_RealRaidRewData", "_bin_EndRewData", "_bin_GWarRewData", "_bin_BArenaData", "_bin_BArenaDailyData",
-                 "_bin_AttendanceData", "_bin_GCRateData", "_bin_StoreData", "_bin_RefreshStoreData", "_bin_PackageData",
+                 "_bin_AttendanceData", "_bin_GCRateData", "_bin_RefreshStoreData", "_bin_PackageData",
                  "_bin_RandBoxData", "_bin_VIPData"):
         write_bin(name, [], [])
     for name in ("ItemDismantleData", "EquipOptionData", "CardMixGroupData", "CardMixRateData", "CardMixRewardData",
