@@ -133,7 +133,15 @@ public static class Player
 		if (i < words.Length)
 			strValue = string.Join(" ", words, i, words.Length - i);
 
-		CpCmd.ProcessCmd(cmd, aValue, strValue, component);
+		// as Unity does with an exception in a button's handler: logged, and the game goes on
+		try
+		{
+			CpCmd.ProcessCmd(cmd, aValue, strValue, component);
+		}
+		catch (Exception e)
+		{
+			Debug.LogException(e);
+		}
 		return true;
 	}
 
