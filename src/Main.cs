@@ -175,6 +175,8 @@ public class Main : MonoBehaviour
 		yield return null;
 
 		// 시스템 초기화
+		User.Init();
+		Statistics.Init();
 		Option.Init();
 		InvenSort.Init();
 		CpUILabelCtrl.Init();
