@@ -131,6 +131,13 @@ def main():
              strPartyBaseCode="Mari", nHeroBuy=300, IconCode="Mari1", ResCode="Mari1"),
         dict(base, wIdx=103, Code="Slime1", Name="슬라임", grade=1, unitDataType=1, classType=0, fHealth=150,
              nHeroBuy=-1, IconCode="Slime1", ResCode="Slime1"),
+        # the tutorial's fixed team (Stage.ProcCreateTutorialTeam)
+        dict(base, wIdx=201, Code="TUElesis1", Name="엘리시스", unitDataType=0, classType=1, gender=1, strBaseCode="Elesis",
+             strPartyBaseCode="Elesis", IconCode="TUElesis1", ResCode="TUElesis1"),
+        dict(base, wIdx=202, Code="TULire001", Name="리르", unitDataType=0, classType=1, gender=1, strBaseCode="Lire",
+             strPartyBaseCode="Lire", Skill0="Lire0_Skill1", CoolTime0=5000, IconCode="TULire001", ResCode="TULire001"),
+        dict(base, wIdx=203, Code="TUArme001", Name="아르메", unitDataType=0, classType=3, gender=1, strBaseCode="Arme",
+             strPartyBaseCode="Arme", fAtkDist=5, Skill0="Mari0_Skill2", CoolTime0=8000, IconCode="TUArme001", ResCode="TUArme001"),
     ]
     write_csv("CharData", unit, units)
     unitstr = cols(("wIdx", "i"), ("Code", "s"), ("aName", "s", L13), ("aBattleStart", "s", L13), ("aStartEvent", "s", L13),
@@ -142,6 +149,9 @@ def main():
         dict(wIdx=3, Code="Lire1", aName=lang("리르", "Lire"), aDescription=lang("검을 든 기사", "A knight with a sword")),
         dict(wIdx=4, Code="Mari1", aName=lang("마리", "Mari"), aDescription=lang("불꽃 마법사", "A fire mage")),
         dict(wIdx=103, Code="Slime1", aName=lang("슬라임", "Slime"), aDescription=lang("약한 몬스터", "A weak monster")),
+        dict(wIdx=201, Code="TUElesis1", aName=lang("엘리시스", "Elesis"), aDescription=lang("붉은 기사", "The red knight")),
+        dict(wIdx=202, Code="TULire001", aName=lang("리르", "Lire"), aDescription=lang("검을 든 기사", "A knight with a sword")),
+        dict(wIdx=203, Code="TUArme001", aName=lang("아르메", "Arme"), aDescription=lang("보라색 마법사", "The violet mage")),
     ])
 
     # ---- skills (SkillTbl.Load / LoadStr)
@@ -206,7 +216,7 @@ def main():
         stage += cols(("Mob%d_nExp" % m, "i"))
     stage += cols(("ResCode", "s"), ("aMobIcon", "s", 5), ("aItemIcon", "s", 5), ("strStartEvent", "s"), ("strClearEvent", "s"),
                   ("strStageIcon", "s"), ("nClearPoint", "l"), ("tLimitTime", "l"))
-    stages = [dict(wIdx=1, Code="StageTut0", Name=lang("튜토리얼", "Tutorial"), nStepCnt=1, Mob0_nBaseLv=1,
+    stages = [dict(wIdx=1, Code="StageTut0", Name=lang("튜토리얼", "Tutorial"), StageType=7, nStepCnt=1, Mob0_nBaseLv=1,
                    Mob0_aMobCode0="Slime0", Mob0_nExp=10, nRewardMoney=100, ResCode="Map_Tut0")]
     for n in range(6):
         stages.append(dict(wIdx=1000 + n, Code="Stage%d" % (1000 + n), Name=lang("초원 %d" % (n + 1), "Meadow %d" % (n + 1)),

@@ -1,4 +1,5 @@
-// Stands in for the Unity engine: Animation and AudioSource; they keep what is set and report clips as played.
+// Stands in for the Unity engine: Animation and AudioSource; they keep what is set and report clips as played,
+// and a playing clip's events call their functions on the object (as SendMessage) when its time passes them.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -34,6 +35,8 @@ namespace UnityEngine
 		float m_fTime;
 		float m_fAt;
 		bool m_bEnabled;
+		bool m_bRanOut;		// played through its length since its events were last sampled
+		float m_fSampled;	// the time up to which its events have fired
 
 		internal void Fold()
 		{
@@ -72,14 +75,43 @@ namespace UnityEngine
 			{
 				Fold();
 				if (m_bEnabled && (m_fSpeed >= 0f ? m_fTime >= length : m_fTime <= 0f))
+				{
 					m_bEnabled = false;
+					m_bRanOut = true;
+				}
 				return m_bEnabled;
 			}
 			set
 			{
 				Fold();
 				m_bEnabled = value;
+				m_bRanOut = false;
 			}
+		}
+
+		internal void Restart()
+		{
+			time = 0f;
+			enabled = true;
+			m_fSampled = float.NegativeInfinity;
+		}
+
+		// The events whose time the state has passed since the last call, in order.
+		internal List<AnimationEvent> Passed()
+		{
+			List<AnimationEvent> passed = new List<AnimationEvent>();
+			bool bOn = enabled || m_bRanOut;
+			m_bRanOut = false;
+			if (!bOn || clip == null || clip.events.Length == 0)
+				return passed;
+			float fNow = Mathf.Clamp(m_fTime, 0f, length);
+			foreach (AnimationEvent e in clip.events)
+			{
+				if (m_fSpeed >= 0f ? e.time > m_fSampled && e.time <= fNow : e.time < m_fSampled && e.time >= fNow)
+					passed.Add(e);
+			}
+			m_fSampled = fNow;
+			return passed;
 		}
 
 		public float length
@@ -91,8 +123,11 @@ namespace UnityEngine
 	public class Animation : Behaviour, IEnumerable
 	{
 		List<AnimationState> m_states = new List<AnimationState>();
+		bool m_bListed;		// its clips come from a data file: it answers those only
 		public AnimationClip clip;
 		public AnimationCullingType cullingType;
+
+		static readonly List<Animation> s_playing = new List<Animation>();
 
 		// A blank placeholder's Animation answers any clip name with an empty clip.
 		public AnimationState this[string name]
@@ -100,7 +135,7 @@ namespace UnityEngine
 			get
 			{
 				AnimationState s = m_states.Find(x => x.name == name);
-				if (s == null && gameObject != null && gameObject.m_bBlank)
+				if (s == null && !m_bListed && gameObject != null && gameObject.m_bBlank)
 				{
 					AnimationClip c = new AnimationClip();
 					c.name = name;
@@ -133,9 +168,91 @@ namespace UnityEngine
 				if (o.layer == s.layer)
 					o.enabled = false;
 			}
-			s.time = 0f;
-			s.enabled = true;
+			s.Restart();
+			if (s.clip != null && s.clip.events.Length > 0 && !s_playing.Contains(this))
+				s_playing.Add(this);
 			return true;
+		}
+
+		// Once a frame, after the Updates and coroutines (as Unity samples animations): the events each playing
+		// clip has passed are sent to the object's scripts, their parameter of the type the receiver takes.
+		internal static void SampleAll()
+		{
+			foreach (Animation a in s_playing.ToArray())
+			{
+				if (a.m_bDestroyed || a.gameObject == null)
+				{
+					s_playing.Remove(a);
+					continue;
+				}
+				if (!a.gameObject.activeInHierarchy)
+					continue;
+				foreach (AnimationState s in a.m_states.ToArray())
+				{
+					foreach (AnimationEvent e in s.Passed())
+						a.Fire(e);
+				}
+			}
+		}
+
+		void Fire(AnimationEvent e)
+		{
+			foreach (MonoBehaviour b in gameObject.GetComponents<MonoBehaviour>())
+			{
+				System.Reflection.MethodInfo m = Messages.Find(b.GetType(), e.functionName);
+				if (m == null || b.m_bDestroyed || !gameObject.activeInHierarchy)
+					continue;
+				System.Reflection.ParameterInfo[] ps = m.GetParameters();
+				object arg = null;
+				if (ps.Length == 1)
+				{
+					Type t = ps[0].ParameterType;
+					arg = t == typeof(float) ? (object)e.floatParameter : t == typeof(int) ? (object)e.intParameter
+						: t == typeof(AnimationEvent) ? (object)e : e.stringParameter;
+				}
+				Messages.Send(b, e.functionName, arg, true);
+			}
+		}
+
+		// A prefab whose Animation holds the clips a data file lists, one a line, tab-separated:
+		//   clip name, length in seconds, then its events, each "time function [parameter]".
+		// The rest of the prefab stays a blank placeholder.
+		internal static GameObject LoadPrefab(string name, string file)
+		{
+			GameObject go = Blank.MakePrefab(name);
+			Animation anim = go.AddComponent<Animation>();
+			anim.m_bListed = true;
+			foreach (string line in System.IO.File.ReadAllLines(file))
+			{
+				if (line.Trim().Length == 0 || line.StartsWith("#"))
+					continue;
+				string[] cells = line.Split('\t');
+				AnimationClip c = new AnimationClip();
+				c.name = cells[0].Trim();
+				c.length = float.Parse(cells[1], System.Globalization.CultureInfo.InvariantCulture);
+				List<AnimationEvent> events = new List<AnimationEvent>();
+				for (int i = 2; i < cells.Length; ++i)
+				{
+					string[] w = cells[i].Trim().Split(new char[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+					if (w.Length < 2)
+						continue;
+					AnimationEvent e = new AnimationEvent();
+					e.time = float.Parse(w[0], System.Globalization.CultureInfo.InvariantCulture);
+					e.functionName = w[1];
+					if (w.Length > 2)
+					{
+						e.stringParameter = w[2];
+						float.TryParse(w[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out e.floatParameter);
+						int.TryParse(w[2], out e.intParameter);
+					}
+					events.Add(e);
+				}
+				c.events = events.ToArray();
+				anim.AddClip(c, c.name);
+				if (anim.clip == null)
+					anim.clip = c;
+			}
+			return go;
 		}
 
 		public void CrossFade(string animation)

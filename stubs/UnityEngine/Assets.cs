@@ -217,5 +217,16 @@ namespace UnityEngine
 	public class AnimationClip : Object
 	{
 		public float length;
+		public AnimationEvent[] events = new AnimationEvent[0];
+	}
+
+	// A call a clip makes at its time: functionName on the object's scripts, with the parameter the receiver takes.
+	public class AnimationEvent
+	{
+		public float time;
+		public string functionName;
+		public string stringParameter;
+		public float floatParameter;
+		public int intParameter;
 	}
 }

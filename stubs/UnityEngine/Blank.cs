@@ -1,7 +1,7 @@
 // Stands in for the Unity engine: blank placeholders for the prefabs and art that data/ does not hold.
 // A blank GameObject answers GetComponent<T>() for a component it lacks by adding it, with the component's null
 // inspector fields (public or [SerializeField], of GameObject, component or asset types, arrays too) filled with
-// blank children named after their fields; Transform.Find on it answers with a blank child of that name.
+// blank children named after their fields (a null array of plain values becomes empty); Transform.Find on it answers with a blank child of that name.
 using System;
 using System.Reflection;
 
@@ -81,7 +81,12 @@ namespace UnityEngine
 					continue;
 				Type ft = f.FieldType;
 				object v = f.GetValue(c);
-				if (ft.IsArray && ft.GetArrayRank() == 1 && typeof(Object).IsAssignableFrom(ft.GetElementType()))
+				if (v == null && ft.IsArray && ft.GetArrayRank() == 1 && !typeof(Object).IsAssignableFrom(ft.GetElementType()))
+				{
+					// as Unity's serializer: an array of plain values is empty, not null
+					f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+				}
+				else if (ft.IsArray && ft.GetArrayRank() == 1 && typeof(Object).IsAssignableFrom(ft.GetElementType()))
 				{
 					Type et = ft.GetElementType();
 					if (!CanMake(et))

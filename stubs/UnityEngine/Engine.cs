@@ -1,6 +1,6 @@
 // Stands in for the Unity engine: the player loop. The host (stubs/Player) and the tests drive it:
 //   UnityEngine.Engine.Frame()          runs one frame: Time advances by Engine.FrameTime (1/30 s, scaled by Time.timeScale),
-//                                       then Start, Update, coroutines, LateUpdate, then the pending Destroys;
+//                                       then Start, Update, coroutines, animation events, LateUpdate, then the pending Destroys;
 //   UnityEngine.Engine.RunFrames(n)     runs n frames.
 // Awake/OnEnable run when a component becomes active (AddComponent, Instantiate, SetActive), OnDisable/OnDestroy when it stops.
 using System;
@@ -51,6 +51,7 @@ namespace UnityEngine
 				foreach (Coroutine c in b.m_coroutines.ToArray())
 					c.Step();
 			}
+			Animation.SampleAll();
 
 			foreach (MonoBehaviour b in all)
 			{

@@ -7,7 +7,8 @@
 //                             (default "http://content.example/gcm_live/", the game's content host, so
 //                             http://content.example/gcm_live/And/ClientVersion.txt is data/And/ClientVersion.txt);
 //                             a url with no scheme is a path under the data root.
-// A prefab, texture, sound or material that data/ does not hold loads as a blank placeholder (see Blank.cs).
+// A prefab, texture, sound or material that data/ does not hold loads as a blank placeholder (see Blank.cs);
+// a prefab "<name>.clips" is a blank placeholder whose Animation holds the clips the file lists (see Animation.cs).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -108,6 +109,11 @@ namespace UnityEngine
 				return MakeBlank(name, type);
 			}
 			string ext = Path.GetExtension(file).ToLowerInvariant();
+			if (ext == ".clips" && (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
+			{
+				GameObject go = Animation.LoadPrefab(name, file);
+				return type == typeof(Object) || type == typeof(GameObject) ? go : go.GetComponent(type);
+			}
 			if (type == typeof(Object))
 			{
 				if (Array.IndexOf(s_image, ext) >= 0)

@@ -99,25 +99,6 @@ public class BattleTests
 		return (bool)typeof(Stage).GetField("m_bBattle", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
 	}
 
-	// The hit event of an attack or skill clip, once per action (a ranged attack fires its bullet).
-	static void PlayClipEvents(Dictionary<CUnit, float> played)
-	{
-		for (int i = 0; i < UnitMgr.GetUnitCnt(); ++i)
-		{
-			CUnit u = UnitMgr.GetUnitAt(i);
-			if (u == null || u.ActCtrl == null || (u.UnitState != eUnitState.Attack && u.UnitState != eUnitState.Skill))
-				continue;
-			float fAt;
-			if (played.TryGetValue(u, out fAt) && fAt == u.m_fActStartTime)
-				continue;
-			played[u] = u.m_fActStartTime;
-			if (u.UnitState == eUnitState.Attack && u.Tbl.BulletCode != "-1")
-				u.ActCtrl.ActEvent_FireBullet();
-			else
-				u.ActCtrl.ActEvent_Hit();
-		}
-	}
-
 	static bool AllDead(eUnitType eType)
 	{
 		for (int i = 0; i < UnitMgr.GetUnitCnt(); ++i)
@@ -148,7 +129,6 @@ public class BattleTests
 		int nMoney = User.data.nMoney;
 		int nExp = User.data.nExp;
 		List<Stage.eState> states = new List<Stage.eState>();
-		Dictionary<CUnit, float> played = new Dictionary<CUnit, float>();
 		bool bFought = false, bAnswered = false;
 		for (int i = 0; i < 30 * 180 && Stage.m_eState != Stage.eState.Reward; ++i)
 		{
@@ -156,7 +136,6 @@ public class BattleTests
 			if (states.Count == 0 || states[states.Count - 1] != Stage.m_eState)
 				states.Add(Stage.m_eState);
 
-			PlayClipEvents(played);
 			if (Stage.m_bWaitRecvStartExploreRes)
 				AnswerExplore(eExploreEvent.Mob_0);
 			if (InBattle())
