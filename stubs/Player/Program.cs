@@ -52,13 +52,14 @@ public static class Player
 		s_lines.Add(null);
 	}
 
-	// The first scene: a UI root with UIMgr and its three child roots, and a Main object with Main and PatchManager.
+	// The first scene: a UI root with UIMgr and its three child roots (UI_CAMERA with its Camera), and a Main object with Main and PatchManager.
 	public static void BuildScene()
 	{
 		GameObject uiRoot = new GameObject("UI Root");
 		uiRoot.SetActive(false);
 		UIMgr uiMgr = uiRoot.AddComponent<UIMgr>();
 		uiMgr.UI_CAMERA = Child(uiRoot, "UI_CAMERA");
+		uiMgr.UI_CAMERA.AddComponent<Camera>();
 		uiMgr.UI_Normal = Child(uiRoot, "UI_Normal");
 		uiMgr.UI_Clipping = Child(uiRoot, "UI_Clipping");
 		uiRoot.SetActive(true);

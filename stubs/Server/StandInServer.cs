@@ -26,6 +26,11 @@ public class StandInUser
 	public ulong nSessionKey = 0x5EED;
 	public ushort[] aUnitIdx = { 1, 2 };
 	public ushort[] aItemIdx = { 1, 2 };
+	public int nSp = 30, nSpMax = 30;
+	public int nAp = 10, nApMax = 10;
+	public int nExp;
+	public ushort wStageIdx;		// the stage entered last (ENTER_STAGE), and its explores since
+	public int nProcCnt;
 }
 
 public class StandInServer : IDisposable
@@ -197,7 +202,8 @@ public class StandInServer : IDisposable
 			m_Requests.Add((MSGT)nType + " " + nMsg);
 
 		Type type;
-		if (!m_Reply.TryGetValue(Key(nLine, nType, nMsg + 1), out type))
+		int nRes = ReplyMsg(nType, nMsg);
+		if (!m_Reply.TryGetValue(Key(nLine, nType, nRes), out type))
 		{
 			Log("[server] " + (LINE)nLine + " " + (MSGT)nType + " " + nMsg + " (no reply)");
 			return replies;
@@ -215,8 +221,8 @@ public class StandInServer : IDisposable
 		Set(res, "byPingpong", 1);
 		Fill(type.Name, req, res);
 
-		Log("[server] " + (LINE)nLine + " " + (MSGT)nType + " " + nMsg + " -> " + (nMsg + 1) + " " + type.Name);
-		replies.Add(Network.MakePacket((MSGT)nType, (byte)(nMsg + 1), res, ePacketVersion, 0, 0));
+		Log("[server] " + (LINE)nLine + " " + (MSGT)nType + " " + nMsg + " -> " + nRes + " " + type.Name);
+		replies.Add(Network.MakePacket((MSGT)nType, (byte)nRes, res, ePacketVersion, 0, 0));
 
 		if (type == typeof(LOGIN_RES_S_TO_C) && nLoginResult == 0)
 		{
@@ -230,6 +236,19 @@ public class StandInServer : IDisposable
 			}
 		}
 		return replies;
+	}
+
+	// The id of the request's reply in its type's message list (_X_REQ_C_TO_S -> _X_RES_S_TO_C), else the next id.
+	int ReplyMsg(int nType, int nMsg)
+	{
+		Type list = m_Game.GetType("NETWORK.Protocol.MSGT_" + (MSGT)nType);
+		if (list != null && Enum.IsDefined(list, nMsg))
+		{
+			string name = Enum.GetName(list, nMsg);
+			if (name.EndsWith("_REQ_C_TO_S") && Enum.IsDefined(list, name.Substring(0, name.Length - 11) + "_RES_S_TO_C"))
+				return (int)Enum.Parse(list, name.Substring(0, name.Length - 11) + "_RES_S_TO_C");
+		}
+		return nMsg + 1;
 	}
 
 	// X_RES_S_TO_C is the answer to X_REQ_C_TO_S, X_S_TO_C to X_C_TO_S.
@@ -325,10 +344,11 @@ public class StandInServer : IDisposable
 				Set(u, "byCardSlotCnt", 50);
 				Set(u, "bySoulStoneSlotCnt", 50);
 				Set(u, "byFriendMax", 20);
-				Set(u, "nSp", 30);
-				Set(u, "nSpMax", 30);
-				Set(u, "nAp", 10);
-				Set(u, "nApMax", 10);
+				Set(u, "nSp", User.nSp);
+				Set(u, "nSpMax", User.nSpMax);
+				Set(u, "nAp", User.nAp);
+				Set(u, "nApMax", User.nApMax);
+				Set(u, "nExp", User.nExp);
 				Set(u, "nTutorialQuater", 4);	// every tutorial quarter (eTutoQuater) done
 				Set(u, "byTutorialClear", 1);
 				Set(u, "nTutorial_IgnoreQuater", -1L);
@@ -362,6 +382,52 @@ public class StandInServer : IDisposable
 					aQuest[i].byType = (byte)i;
 				break;
 			}
+			case "ENTER_STAGE_RES_S_TO_C":
+			{
+				User.wStageIdx = (ushort)Get(req, "wStageIdx");
+				User.nProcCnt = 0;
+				break;
+			}
+			case "EXPLORE_EVENT_RES_S_TO_C":
+			{
+				// each explore meets the stage's first mob group; the party as held here, its abilities by the game's rules
+				Set(res, "nResult", (int)eExploreEvent.Mob_0);
+				Set(res, "nCostSp", User.nSp);
+				Set(res, "byProcCnt", ++User.nProcCnt);
+				SERVER_UNIT_INFO_S[] aAlly = (SERVER_UNIT_INFO_S[])Get(res, "aAllyInfo");
+				for (int i = 0; i < User.aUnitIdx.Length && i < aAlly.Length; ++i)
+				{
+					aAlly[i].unit.wIdx = User.aUnitIdx[i];
+					aAlly[i].unit.Serial = UnitSerial(i);
+					aAlly[i].unit.byLevel = 1;
+					aAlly[i].aAbility = Ability(aAlly[i].unit);
+				}
+				break;
+			}
+			case "BATTLE_REWARD_RES_S_TO_C":
+			{
+				// a won step of several goes on exploring; the stage's last pays its money and mob exp
+				CStageData stage = Tables() ? StageTbl.GetData(User.wStageIdx) : null;
+				bool bWin = (byte)Get(req, "byWin") == 1;
+				if (bWin && stage != null && User.nProcCnt < stage.nStepCnt)
+				{
+					Set(res, "nResult", (int)NET_RESULT.RES_EXPLORE_CONTINUE);
+					break;
+				}
+				if (bWin && stage != null)
+				{
+					Set(res, "nRewardMoney", stage.nRewardMoney);
+					Set(res, "nRewardExp", stage.aMobInfo[0].nExp);
+					User.nMoney += stage.nRewardMoney;
+					User.nExp += stage.aMobInfo[0].nExp;
+				}
+				Set(res, "nUserSpMax", User.nSpMax);
+				Set(res, "nUserSp", User.nSp);
+				Set(res, "nUserApMax", User.nApMax);
+				Set(res, "nUserAp", User.nAp);
+				Set(res, "byUserFriendMax", 20);
+				break;
+			}
 			case "ITEMINVEN_RES_S_TO_C":
 			{
 				ITEM_DATA_S[] aItem = (ITEM_DATA_S[])Get(res, "aItem");
@@ -375,6 +441,36 @@ public class StandInServer : IDisposable
 				break;
 			}
 		}
+	}
+
+	// The game's tables from data/ (as the client loads them), once; in the client's own process they are there already.
+	static bool Tables()
+	{
+		if (UnitTbl.GetData((ushort)1) == null)
+		{
+			ResourceMgr.AddBundle("datatable", new UnityEngine.WWW("And/datatable.unity3d").assetBundle);
+			UnitTbl.Load("CharData");
+			SkillTbl.Load("SkillData");
+			StageTbl.Load();
+		}
+		return UnitTbl.GetData((ushort)1) != null;
+	}
+
+	// A unit's abilities as the game works them out from its table row, level and passive skills.
+	static float[] Ability(UNIT_DATA_S unit)
+	{
+		float[] aAbility = new float[14];
+		if (!Tables() || UnitTbl.GetData(unit.wIdx) == null)
+			return aAbility;
+		CUnitInfo info = new CUnitInfo();
+		info.tbl = UnitTbl.GetData(unit.wIdx);
+		info.data.wIdx = unit.wIdx;
+		info.data.byLevel = unit.byLevel;
+		info.UpdateData(info.data);
+		CUnit.ApplyPassive(info, 0);
+		CUnitInfo.UpdateAbility(info);
+		Array.Copy(info.aAbility, aAbility, Math.Min(info.aAbility.Length, aAbility.Length));
+		return aAbility;
 	}
 
 	public static long UnitSerial(int i)
