@@ -390,16 +390,28 @@ public class StandInServer : IDisposable
 			}
 			case "EXPLORE_EVENT_RES_S_TO_C":
 			{
-				// each explore meets the stage's first mob group; the party as held here, its abilities by the game's rules
+				// each explore meets the stage's first mob group; the party the stage fights with, its abilities by the game's rules
+				CStageData stage = CurStage();
+				bool bTutorial = stage != null && stage.StageType == eStageType.Tutorial;
 				Set(res, "nResult", (int)eExploreEvent.Mob_0);
 				Set(res, "nCostSp", User.nSp);
 				Set(res, "byProcCnt", ++User.nProcCnt);
 				SERVER_UNIT_INFO_S[] aAlly = (SERVER_UNIT_INFO_S[])Get(res, "aAllyInfo");
-				for (int i = 0; i < User.aUnitIdx.Length && i < aAlly.Length; ++i)
+				for (int i = 0; i < aAlly.Length; ++i)
 				{
-					aAlly[i].unit.wIdx = User.aUnitIdx[i];
-					aAlly[i].unit.Serial = UnitSerial(i);
-					aAlly[i].unit.byLevel = 1;
+					if (bTutorial && TUTORIAL_TEAM[i] != null)
+					{
+						aAlly[i].unit.wIdx = UnitTbl.GetData(TUTORIAL_TEAM[i]).wIdx;
+						aAlly[i].unit.byLevel = 70;
+					}
+					else if (!bTutorial && i < User.aUnitIdx.Length)
+					{
+						aAlly[i].unit.wIdx = User.aUnitIdx[i];
+						aAlly[i].unit.Serial = UnitSerial(i);
+						aAlly[i].unit.byLevel = 1;
+					}
+					else
+						continue;
 					aAlly[i].aAbility = Ability(aAlly[i].unit);
 				}
 				break;
@@ -407,7 +419,7 @@ public class StandInServer : IDisposable
 			case "BATTLE_REWARD_RES_S_TO_C":
 			{
 				// a won step of several goes on exploring; the stage's last pays its money and mob exp
-				CStageData stage = Tables() ? StageTbl.GetData(User.wStageIdx) : null;
+				CStageData stage = CurStage();
 				bool bWin = (byte)Get(req, "byWin") == 1;
 				if (bWin && stage != null && User.nProcCnt < stage.nStepCnt)
 				{
@@ -421,6 +433,7 @@ public class StandInServer : IDisposable
 					User.nMoney += stage.nRewardMoney;
 					User.nExp += stage.aMobInfo[0].nExp;
 				}
+				User.nProcCnt = 0;
 				Set(res, "nUserSpMax", User.nSpMax);
 				Set(res, "nUserSp", User.nSp);
 				Set(res, "nUserApMax", User.nApMax);
@@ -441,6 +454,17 @@ public class StandInServer : IDisposable
 				break;
 			}
 		}
+	}
+
+	// The tutorial stage's team by party position, level 70, as Stage.ProcCreateTutorialTeam makes it.
+	static readonly string[] TUTORIAL_TEAM = { null, "TUElesis1", "TULire001", null, "TUArme001", null };
+
+	// The stage entered last; until one is, the opening's tutorial, which CpUI_Openning starts without entering.
+	CStageData CurStage()
+	{
+		if (!Tables())
+			return null;
+		return StageTbl.GetData(User.wStageIdx) ?? StageTbl.GetData("StageTut0");
 	}
 
 	// The game's tables from data/ (as the client loads them), once; in the client's own process they are there already.

@@ -1,13 +1,11 @@
 using System.Collections.Generic;
-using NETWORK.Protocol;
 using UnityEngine;
 using Xunit;
 
 // The battle: the opening's tutorial stage entered as CpUI_Openning enters it and fought frame by frame to its
 // result; then the rules the fight rests on (damage, buffs, cooldowns), on units of data/'s tables.
-// The server's part (the explore reply, the reward reply) is played here as the server's stand-in plays a reply:
-// a struct of the handler's type, every field zero, then what the step needs. The units' prefabs are not shipped,
-// so the hit events their attack and skill clips carry are played here too, once per action.
+// The explore and reward requests go to the server stand-in on the game line; the hits land by the events of the
+// units' clips (data/And/unit.unity3d).
 [Collection("Game")]
 public class BattleTests
 {
@@ -54,43 +52,16 @@ public class BattleTests
 		return go;
 	}
 
-	static T Blank<T>()
+	// The game line to the server stand-in (the collection's), as the login connects it, unless it is already.
+	static void ConnectGameLine()
 	{
-		return NETWORK.Util.NetUtil.PACKET<T>(new byte[System.Runtime.InteropServices.Marshal.SizeOf(typeof(T))]);
-	}
-
-	// The explore reply: the event met, and the party as the server holds it (its units and abilities).
-	static void AnswerExplore(eExploreEvent eEvent)
-	{
-		EXPLORE_EVENT_RES_S_TO_C res = Blank<EXPLORE_EVENT_RES_S_TO_C>();
-		res.nResult = (int)eEvent;
-		res.nCostSp = User.data.nSp;
-		res.byProcCnt = (byte)(Stage.m_Stage.CurProcCnt + 1);
-		for (int i = 0; i < 6; ++i)
+		Assert.True(ServerFixture.Server != null, "the server stand-in could not listen on 127.0.0.1:" + StandInServer.LOGIN_PORT);
+		NETWORK.Net.Connect(NETWORK.LINE.GAME, "", StandInServer.ADDR, ServerFixture.Server.aPort[(int)NETWORK.LINE.GAME], (b, l, a) => { });
+		for (int i = 0; i < 300 && NETWORK.Net.m_Net[(int)NETWORK.LINE.GAME].m_eConnectState != NETWORK.CONNECT_STATE.CONNECT; ++i)
 		{
-			CUnit ally = UnitMgr.GetAlly((ePartyPos)i);
-			if (ally == null)
-				continue;
-			res.aAllyInfo[i].unit.wIdx = ally.Info.data.wIdx;
-			res.aAllyInfo[i].unit.Serial = ally.Info.data.Serial;
-			res.aAllyInfo[i].unit.byLevel = ally.Info.data.byLevel;
-			res.aAllyInfo[i].unit.aSkillLevel = (int[])ally.Info.data.aSkillLevel.Clone();
-			res.aAllyInfo[i].aAbility = (float[])ally.Ability.Clone();
+			System.Threading.Thread.Sleep(10);
+			Engine.Frame();
 		}
-		Stage.RecvExploreEventRes(ref res);
-	}
-
-	// The reward reply to the battle's end.
-	static void AnswerReward(byte byWin, int nMoney, int nExp)
-	{
-		BATTLE_REWARD_RES_S_TO_C res = Blank<BATTLE_REWARD_RES_S_TO_C>();
-		res.nResult = (int)NET_RESULT.RES_SUCCESS;
-		res.byWin = byWin;
-		res.nRewardMoney = nMoney;
-		res.nRewardExp = nExp;
-		res.nUserSp = User.data.nSp;
-		res.nUserAp = User.data.nAp;
-		Stage.RecvBattleRewardRes(ref res);
 	}
 
 	// The stage's own flag for a battle under way; it sends the reward request as it clears it.
@@ -114,6 +85,7 @@ public class BattleTests
 	public void TutorialStageFromTheOpeningIsFoughtToItsResult()
 	{
 		StartGame();
+		ConnectGameLine();
 
 		// as CpUI_Openning's second intro enters it
 		CStageData stage = StageTbl.GetData("StageTut0");
@@ -129,30 +101,27 @@ public class BattleTests
 		int nMoney = User.data.nMoney;
 		int nExp = User.data.nExp;
 		List<Stage.eState> states = new List<Stage.eState>();
-		bool bFought = false, bAnswered = false;
+		bool bFought = false;
 		for (int i = 0; i < 30 * 180 && Stage.m_eState != Stage.eState.Reward; ++i)
 		{
 			Engine.Frame();
 			if (states.Count == 0 || states[states.Count - 1] != Stage.m_eState)
 				states.Add(Stage.m_eState);
 
-			if (Stage.m_bWaitRecvStartExploreRes)
-				AnswerExplore(eExploreEvent.Mob_0);
-			if (InBattle())
-				bFought = true;
-			else if (bFought && !bAnswered)
-			{
-				bAnswered = true;
-				AnswerReward(AllDead(eUnitType.Enemy) ? (byte)1 : (byte)0, 100, 10);
-			}
+			bFought |= InBattle();
+			// a request out: the server's reply comes on the socket's time
+			if (Stage.m_bWaitRecvStartExploreRes || bFought && !InBattle())
+				System.Threading.Thread.Sleep(5);
 		}
 
+		Assert.True(bFought);
 		Assert.Equal("Explore,Prologue,MeetEnemy,Battle,Reward", string.Join(",", states));
 		Assert.True(AllDead(eUnitType.Enemy));
 		Assert.False(AllDead(eUnitType.Ally));
 		Assert.Equal((byte)1, Stage.m_Result.byWin);
-		Assert.Equal(nMoney + 100, User.data.nMoney);
-		Assert.Equal(nExp + 10, User.data.nExp);
+		// the server's reward: the stage's money and its mob group's exp
+		Assert.Equal(nMoney + stage.nRewardMoney, User.data.nMoney);
+		Assert.Equal(nExp + stage.aMobInfo[0].nExp, User.data.nExp);
 	}
 
 	// ---- the rules, on units made as the stage makes its enemies
