@@ -273,10 +273,10 @@ namespace UnityEngine
 		}
 	}
 
+	// The content host is the data root, on this disk: a bundle that the data root holds is cached, at the one
+	// version the host has.
 	public static class Caching
 	{
-		static readonly HashSet<string> s_cached = new HashSet<string>();
-
 		public static long maximumAvailableDiskSpace = long.MaxValue;
 
 		public static bool ready
@@ -286,17 +286,13 @@ namespace UnityEngine
 
 		public static bool IsVersionCached(string url, int version)
 		{
-			return s_cached.Contains(url + "#" + version);
+			string path = DataFiles.MapUrl(url);
+			return path != null && (Directory.Exists(path) || Directory.Exists(Path.Combine(Path.GetDirectoryName(path), Path.GetFileNameWithoutExtension(path))));
 		}
 
 		public static bool MarkAsUsed(string url, int version)
 		{
-			return s_cached.Contains(url + "#" + version);
-		}
-
-		internal static void Add(string url, int version)
-		{
-			s_cached.Add(url + "#" + version);
+			return IsVersionCached(url, version);
 		}
 	}
 
@@ -321,7 +317,7 @@ namespace UnityEngine
 				m_strError = "404 Not Found";
 		}
 
-		// A bundle url names a bundle folder (with or without the file's extension); loading it caches that version.
+		// A bundle url names a bundle folder (with or without the file's extension).
 		public static WWW LoadFromCacheOrDownload(string url, int version)
 		{
 			WWW www = new WWW(url);
@@ -338,8 +334,6 @@ namespace UnityEngine
 				else if (www.m_strError == null)
 					www.m_strError = "not an asset bundle: " + url;
 			}
-			if (www.m_strError == null)
-				Caching.Add(url, version);
 			return www;
 		}
 
