@@ -243,12 +243,34 @@ def main():
         dict(nIdx=100 + n, Code=c, ProductID=c.lower(), Name=lang(kr, en), estore=5, emoney=3, fCost=1.99, nHCoin=100,
              IconCode=c, Desc=lang(kr, en)) for n, (c, kr, en) in enumerate(packages)])
 
+    # ---- quests (QuestTbl.Load): the two event quests of slots 6 and 7 (daily event slots, read at step 0), which the
+    # end of the login's note info reads
+    quest = cols(("nIdx", "i"), ("Code", "s"), ("Name", "s", L13), ("eType", "i"), ("nType_Slot", "i"), ("nType_lv", "i"),
+                 ("nReplay", "i"), ("ePurpose", "i"), ("nTargetValue", "i"), ("TargetCode", "s"), ("eNaviType", "i"),
+                 ("strClearCode", "s"))
+    for i in range(3):
+        quest += cols(("Reward%d_nType" % i, "i"), ("Reward%d_Code" % i, "s"), ("Reward%d_nCnt" % i, "i"))
+    quest += cols(("Purpose", "s", L13), ("aTip", "s", L13), ("Substance", "s"), ("nStartPortrait", "i"))
+    for part in ("Start", "Finish", "Lobby"):
+        for i in range(5):
+            quest += cols(("%s%d_name" % (part, i), "s"), ("%s%d_line" % (part, i), "s"), ("%s%d_image" % (part, i), "s"),
+                          ("%s%d_nPos" % (part, i), "i"))
+    quest += cols(("EventTitle", "s"), ("EventDesc", "s"))
+    write_bin("_bin_QuestData", quest, [
+        dict(nIdx=6, Code="Event0_0", Name=lang("이벤트 스테이지", "Event stage"), eType=6, nType_Slot=6, ePurpose=2,
+             nTargetValue=1, eNaviType=1,
+             Purpose=lang("스테이지 1회 클리어", "Clear a stage once")),
+        dict(nIdx=7, Code="Event1_0", Name=lang("이벤트 사냥", "Event hunt"), eType=7, nType_Slot=7, ePurpose=0,
+             nTargetValue=5, TargetCode="Slime0", eNaviType=1,
+             Purpose=lang("슬라임 5마리 처치", "Defeat 5 slimes")),
+    ])
+
     # ---- tables the start path loads but no job reads yet: no rows
     for name in ("_bin_TutorialStrData", "_bin_QuestStrData", "_bin_StoryStrData", "_bin_SlangData", "_bin_ItemOptionData",
                  "_bin_SetItemData", "_bin_ItemMakeData", "_bin_EquipUpgradeData", "_bin_EquipUpgradeRateData",
                  "_bin_EvolutionData", "_bin_ChainData", "_bin_GradeData", "_bin_GuildExpData",
                  "_bin_MobRegenData", "_bin_EndlessDungeonData", "_bin_DefenseDungeonData", "_bin_DefeatGuideData",
-                 "_bin_StoryData", "_bin_TutorialData", "_bin_WantedData", "_bin_QuestData", "_bin_RaidRewData",
+                 "_bin_StoryData", "_bin_TutorialData", "_bin_WantedData", "_bin_RaidRewData",
                  "_bin_RealRaidRewData", "_bin_EndRewData", "_bin_GWarRewData", "_bin_BArenaData", "_bin_BArenaDailyData",
                  "_bin_AttendanceData", "_bin_GCRateData", "_bin_RefreshStoreData", "_bin_PackageData",
                  "_bin_RandBoxData", "_bin_VIPData"):
