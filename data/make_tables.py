@@ -81,6 +81,35 @@ STRINGS = [
     ("STR_CONNECTIONFAIL00", "서버와 연결이 끊어졌습니다", "Disconnected from the server"),
     ("STR_CONNECTIONFAIL01", "다시 시작", "Restart"),
     ("STR_MESSAGE_27_3", "선물이 도착했습니다", "A gift has arrived"),
+    # the lobby and its user info tray
+    ("STR_TITLE_03", "상점", "Shop"),
+    ("STR_TITLE_04", "무한 던전", "Endless dungeon"),
+    ("STR_TITLE_05", "레이드", "Raid"),
+    ("STR_TITLE_06", "현상 수배", "Wanted"),
+    ("STR_TITLE_07", "배틀 아레나", "Battle arena"),
+    ("STR_TITLE_23", "영웅", "Heroes"),
+    ("STR_TITLE_26", "영웅의 전당", "Hall of heroes"),
+    ("STR_LABYRINTH00", "미궁", "Labyrinth"),
+    ("STR_GUILD00", "길드", "Guild"),
+    ("STR_MENU_EXPLORE", "탐험", "Explore"),
+    ("STR_TRIALTOWER01", "시련의 탑", "Trial tower"),
+    ("STR_DefenseDungeon_00", "방어 던전", "Defense dungeon"),
+    ("STR_RESTORE00", "갱신 상점", "Refresh store"),
+    ("STR_GOLD", "골드", "Gold"),
+    ("HT_FRIEND_7_1", "영웅 코인", "Hero coin"),
+    ("STR_GEM", "젬", "Gem"),
+    ("STR_GP", "GP", "GP"),
+    ("STR_RETURN", "돌아가기", "Back"),
+    ("STR_BUTTON_GACHA_01", "뽑기", "Draw"),
+    ("STR_BUTTON_BUY_01", "구매", "Buy"),
+    ("STR_MENU_UNIT", "유닛", "Units"),
+    ("STR_MENU_36_2", "퀘스트", "Quests"),
+    ("STR_MENU_FRIEND", "친구", "Friends"),
+    ("STR_MENU_POST", "우편함", "Mail"),
+    ("STR_BOOK01", "도감", "Book"),
+    ("STR_CONNECT_REWARD_00", "접속 보상", "Login reward"),
+    ("STR_MINUTE", "{0}분", "{0} min"),
+    ("STR_SOUL00", "소울 스크롤", "Soul scroll"),
 ]
 write_spec = cols(("code", "s"), ("aText", "s", L13))
 rows = [{"code": c, "aText": lang(kr, en)} for c, kr, en in STRINGS]
@@ -226,7 +255,7 @@ def main():
     # ---- experience (UserExpTbl, UnitExpTbl)
     write_bin("_bin_UserExpData", cols(("nLv", "i"), ("nPrevNeedTotalExp", "i"), ("nNeedTotalExp", "i"), ("nSp", "i"),
                                        ("nAp", "i"), ("nFriend", "i")),
-              [dict(nLv=l, nPrevNeedTotalExp=(l - 1) * 100, nNeedTotalExp=l * 100, nSp=30 + l, nAp=10, nFriend=20) for l in (1, 2, 3)])
+              [dict(nLv=l, nPrevNeedTotalExp=(l - 1) * 100, nNeedTotalExp=l * 100, nSp=30 + l, nAp=10, nFriend=20) for l in (1, 2, 3, 4)])
     write_bin("_bin_CharExpData", cols(("nLv", "i"), ("aPrevNeedTotalExp", "i", 6), ("aNeedTotalExp", "i", 6)),
               [dict(nLv=l, aPrevNeedTotalExp=[(l - 1) * 50] * 6, aNeedTotalExp=[l * 50] * 6) for l in (1, 2, 3)])
 

@@ -19,6 +19,7 @@ public class StandInUser
 {
 	public string strName = "Hero";
 	public byte byLevel = 3;
+	public int nExp = 350;					// half way through level 3 (UserExpData)
 	public byte byKingdom = 1;
 	public int nMoney = 12345;
 	public int nGem = 100;
@@ -316,6 +317,7 @@ public class StandInServer : IDisposable
 				Set(u, "nID_Fenvirio", 1);
 				Set(u, "nSessionKey", User.nSessionKey);
 				Set(u, "byLevel", User.byLevel);
+				Set(u, "nExp", User.nExp);
 				Set(u, "byKingdom", User.byKingdom);
 				Set(u, "nMoney", User.nMoney);
 				Set(u, "nGem", User.nGem);
@@ -329,6 +331,7 @@ public class StandInServer : IDisposable
 				Set(u, "nSpMax", 30);
 				Set(u, "nAp", 10);
 				Set(u, "nApMax", 10);
+				Set(u, "nVipGrade", 1);			// the first grade (shown as VIP 0)
 				Set(u, "nTutorialQuater", 4);	// every tutorial quarter (eTutoQuater) done
 				Set(u, "byTutorialClear", 1);
 				Set(u, "nTutorial_IgnoreQuater", -1L);
