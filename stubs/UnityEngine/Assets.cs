@@ -9,11 +9,6 @@ namespace UnityEngine
 	{
 		readonly byte[] m_bytes;
 
-		public TextAsset()
-		{
-			m_bytes = new byte[0];
-		}
-
 		internal TextAsset(string name, byte[] bytes)
 		{
 			this.name = name;

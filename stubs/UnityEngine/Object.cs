@@ -80,21 +80,9 @@ namespace UnityEngine
 			Engine.ScheduleDestroy(obj, t);
 		}
 
-		public static void DestroyImmediate(Object obj)
-		{
-			if (IsNull(obj))
-				return;
-			Engine.DestroyNow(obj);
-		}
-
 		// The game loads no other level here, so every object already outlives the loads.
 		public static void DontDestroyOnLoad(Object target)
 		{
-		}
-
-		public static Object Instantiate(Object original)
-		{
-			return Cloner.Clone(original, null, false, Vector3.zero, Quaternion.identity);
 		}
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)

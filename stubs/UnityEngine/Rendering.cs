@@ -5,7 +5,6 @@ namespace UnityEngine
 {
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		Material[] m_materials = new Material[] { new Material() };
 
 		public Material material
