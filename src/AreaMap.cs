@@ -47,7 +47,7 @@ public class AreaMap
 	public static eKingdom OccupyingKingdom(KINGDOM_WAR_AREA_DATA AreaData)
 	{
 		// Any area not in the Battle state returns CNT, meaning no kingdom.
-		if(AreaData.byState != (int)eAREA_KINGDOM_WAR_STATE_TYPE.Battle)
+		if(AreaData.byState != (int)eKingdomWarAreaStateType.Active)
 		{
 			return eKingdom.CNT;
 		}
@@ -230,7 +230,7 @@ public class AreaMap
 		{
             // All reward slots are cleared before the three gacha results are filled in, so no
             // stale slots show.
-            for( int i = 0; i < (int)RewardSys.eStart.MAX; i++)
+            for( int i = 0; i < RewardSys.m_aReward.Length; i++)
             {
                 RewardSys.m_aReward[ i] .Init();
             }

@@ -41,6 +41,17 @@ public class Book
         CNT,
     }
 
+    /// <summary>
+    /// Soul stone book groups, the index into ItemTbl.m_aBook_SoulStone (an item's nSubType).
+    /// </summary>
+    public enum eSOULSTONE_SORT
+    {
+        UNIQUE = 0,
+        HERO,
+        MINERALS,
+        SPECIAL,
+    }
+
     public static CpUI_Book m_CpUI_Book = null;
     public static eUISubState UISubState = eUISubState.HERO;
     public static eSortState m_eSortState = eSortState.ClassType;
@@ -51,7 +62,7 @@ public class Book
     public static bool m_bLoad = false;
     public static CItem m_SelectedItemData = new CItem();
     public static bool m_bFindDesign = false;
-    public static UNIT_DATA m_data = null;
+    public static UNIT_DATA m_data = new UNIT_DATA(true);
     public static CUnitInfo m_unitInfo = null;
     public static int m_unitIdx = 0;
     public static int m_cardIdx = 0;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using SKILL = CUnitData.SKILL;
 using NETWORK;
 
 public partial class CUnit
@@ -9,7 +8,7 @@ public partial class CUnit
 	public static CUnit SelectSkillTarget(CUnit actor, CSkillData tbl, bool bAuto = false)
 	{
 		if (actor == null || actor.Tbl == null || tbl == null) return null;
-		if (tbl.targeting == eSkillTarget.Self)
+		if (tbl.targeting == eSkillTarget.Oneself)
 		{
 			return actor;
 		}
@@ -179,7 +178,7 @@ public partial class CUnit
 						// The current action target is kept while it is inside range Ability[8],
 						// is valid for this skill, and is not stealthed.
 						if (actor.m_ActTarget != null && Distance(actor.Position, actor.m_ActTarget) < actor.Ability[8] &&
-							SkillSys.IsValidSkillTarget(actor, actor.m_ActTarget, tbl) == true && actor.m_ActTarget.ContEffect[(int)eContEff.Stealth].IsActive() == false)
+							SkillSys.IsValidSkillTarget(actor, actor.m_ActTarget, tbl) == true && actor.m_ActTarget.ContEffect[(int)eContEff.Hide].IsActive() == false)
 						{
 							return actor.m_ActTarget;
 						}
@@ -198,7 +197,7 @@ public partial class CUnit
 								if (target.bValid == false) continue;
 								if (Distance(actor.Position, target) >= value) continue;
 								if (SkillSys.IsValidSkillTarget(actor, target, tbl) == false) continue;
-								if (target.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+								if (target.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 								unitIdx = i;
 								value = Distance(actor.Position, target);
 							}
@@ -219,7 +218,7 @@ public partial class CUnit
 						if (check_target_ran == null) continue;
 						if (check_target_ran.bValid == false) continue;
 						if (SkillSys.IsValidSkillTarget(actor, check_target_ran, tbl) == false) continue;
-						if (check_target_ran.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (check_target_ran.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						count_ran++;
 					}
 					// Two-pass uniform pick across the non-stealthed valid targets. With zero
@@ -233,7 +232,7 @@ public partial class CUnit
 						if (check_target_ran == null) continue;
 						if (check_target_ran.bValid == false) continue;
 						if (SkillSys.IsValidSkillTarget(actor, check_target_ran, tbl) == false) continue;
-						if (check_target_ran.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (check_target_ran.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						target_Count_ran++;
 						if (randomUnit == target_Count_ran)
 						{
@@ -262,7 +261,7 @@ public partial class CUnit
 						// rejected later never updates the bound.
 						if (Distance(actor.Position, target_far) <= farthestDistance) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_far, tbl) == false) continue;
-						if (target_far.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (target_far.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						farthestUnit = i;
 						farthestDistance = Distance(actor.Position, target_far);
 					}
@@ -281,11 +280,11 @@ public partial class CUnit
 						target_ad_high = UnitMgr.GetUnitAt(i);
 						if (target_ad_high == null) continue;
 						if (target_ad_high.bValid == false) continue;
-						if (target_ad_high.Ability[(int)eField.AD] <= adhighAd) continue;
+						if (target_ad_high.Ability[(int)eAbility.AD] <= adhighAd) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_ad_high, tbl) == false) continue;
-						if (target_ad_high.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (target_ad_high.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						adhighUnit = i;
-						adhighAd = target_ad_high.Ability[(int)eField.AD];
+						adhighAd = target_ad_high.Ability[(int)eAbility.AD];
 					}
 					if (adhighUnit != -1)
 					{
@@ -304,11 +303,11 @@ public partial class CUnit
 						target_ad_low = UnitMgr.GetUnitAt(i);
 						if (target_ad_low == null) continue;
 						if (target_ad_low.bValid == false) continue;
-						if (target_ad_low.Ability[(int)eField.AD] >= adlowAd) continue;
+						if (target_ad_low.Ability[(int)eAbility.AD] >= adlowAd) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_ad_low, tbl) == false) continue;
-						if (target_ad_low.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (target_ad_low.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						adlowUnit = i;
-						adlowAd = target_ad_low.Ability[(int)eField.AD];
+						adlowAd = target_ad_low.Ability[(int)eAbility.AD];
 					}
 					if (adlowUnit != -1)
 					{
@@ -325,11 +324,11 @@ public partial class CUnit
 						target_ap_high = UnitMgr.GetUnitAt(i);
 						if (target_ap_high == null) continue;
 						if (target_ap_high.bValid == false) continue;
-						if (target_ap_high.Ability[(int)eField.AP] <= aphighAp) continue;
+						if (target_ap_high.Ability[(int)eAbility.AP] <= aphighAp) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_ap_high, tbl) == false) continue;
-						if (target_ap_high.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (target_ap_high.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						aphighUnit = i;
-						aphighAp = target_ap_high.Ability[(int)eField.AP];
+						aphighAp = target_ap_high.Ability[(int)eAbility.AP];
 					}
 					if (aphighUnit != -1)
 					{
@@ -346,11 +345,11 @@ public partial class CUnit
 						target_ap_low = UnitMgr.GetUnitAt(i);
 						if (target_ap_low == null) continue;
 						if (target_ap_low.bValid == false) continue;
-						if (target_ap_low.Ability[(int)eField.AP] >= aplowAp) continue;
+						if (target_ap_low.Ability[(int)eAbility.AP] >= aplowAp) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_ap_low, tbl) == false) continue;
-						if (target_ap_low.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (target_ap_low.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						aplowUnit = i;
-						aplowAp = target_ap_low.Ability[(int)eField.AP];
+						aplowAp = target_ap_low.Ability[(int)eAbility.AP];
 					}
 					if (aplowUnit != -1)
 					{
@@ -371,7 +370,7 @@ public partial class CUnit
 						// max.
 						if (target_hp_high.m_nCurHealth <= hphighHp) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_hp_high, tbl) == false) continue;
-						if (target_hp_high.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (target_hp_high.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						hphighUnit = i;
 						hphighHp = target_hp_high.m_nCurHealth;
 					}
@@ -392,7 +391,7 @@ public partial class CUnit
 						if (target_hp_low.bValid == false) continue;
 						if (target_hp_low.m_nCurHealth >= hplowHp) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_hp_low, tbl) == false) continue;
-						if (target_hp_low.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (target_hp_low.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						hplowUnit = i;
 						hplowHp = target_hp_low.m_nCurHealth;
 					}
@@ -411,11 +410,11 @@ public partial class CUnit
 						target_addef_high = UnitMgr.GetUnitAt(i);
 						if (target_addef_high == null) continue;
 						if (target_addef_high.bValid == false) continue;
-						if (target_addef_high.Ability[(int)eField.ADDEFEN] <= addefhighDef) continue;
+						if (target_addef_high.Ability[(int)eAbility.ADDef] <= addefhighDef) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_addef_high, tbl) == false) continue;
-						if (target_addef_high.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (target_addef_high.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						addefhighUnit = i;
-						addefhighDef = target_addef_high.Ability[(int)eField.ADDEFEN];
+						addefhighDef = target_addef_high.Ability[(int)eAbility.ADDef];
 					}
 					if (addefhighUnit != -1)
 					{
@@ -432,11 +431,11 @@ public partial class CUnit
 						target_addef_low = UnitMgr.GetUnitAt(i);
 						if (target_addef_low == null) continue;
 						if (target_addef_low.bValid == false) continue;
-						if (target_addef_low.Ability[(int)eField.ADDEFEN] >= addeflowDef) continue;
+						if (target_addef_low.Ability[(int)eAbility.ADDef] >= addeflowDef) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_addef_low, tbl) == false) continue;
-						if (target_addef_low.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (target_addef_low.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						addeflowUnit = i;
-						addeflowDef = target_addef_low.Ability[(int)eField.ADDEFEN];
+						addeflowDef = target_addef_low.Ability[(int)eAbility.ADDef];
 					}
 					if (addeflowUnit != -1)
 					{
@@ -453,11 +452,11 @@ public partial class CUnit
 						target_apreg_high = UnitMgr.GetUnitAt(i);
 						if (target_apreg_high == null) continue;
 						if (target_apreg_high.bValid == false) continue;
-						if (target_apreg_high.Ability[(int)eField.APREGEN] <= apreghighReg) continue;
+						if (target_apreg_high.Ability[(int)eAbility.APReg] <= apreghighReg) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_apreg_high, tbl) == false) continue;
-						if (target_apreg_high.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (target_apreg_high.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						apreghighUnit = i;
-						apreghighReg = target_apreg_high.Ability[(int)eField.APREGEN];
+						apreghighReg = target_apreg_high.Ability[(int)eAbility.APReg];
 					}
 					if (apreghighUnit != -1)
 					{
@@ -474,11 +473,11 @@ public partial class CUnit
 						target_apreg_low = UnitMgr.GetUnitAt(i);
 						if (target_apreg_low == null) continue;
 						if (target_apreg_low.bValid == false) continue;
-						if (target_apreg_low.Ability[(int)eField.APREGEN] >= apreglowReg) continue;
+						if (target_apreg_low.Ability[(int)eAbility.APReg] >= apreglowReg) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_apreg_low, tbl) == false) continue;
-						if (target_apreg_low.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (target_apreg_low.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						apreglowUnit = i;
-						apreglowReg = target_apreg_low.Ability[(int)eField.APREGEN];
+						apreglowReg = target_apreg_low.Ability[(int)eAbility.APReg];
 					}
 					if (apreglowUnit != -1)
 					{
@@ -495,11 +494,11 @@ public partial class CUnit
 						target_dodge_high = UnitMgr.GetUnitAt(i);
 						if (target_dodge_high == null) continue;
 						if (target_dodge_high.bValid == false) continue;
-						if (target_dodge_high.Ability[(int)eField.DODGE] <= dodgehighD) continue;
+						if (target_dodge_high.Ability[(int)eAbility.DodgeRate] <= dodgehighD) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_dodge_high, tbl) == false) continue;
-						if (target_dodge_high.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (target_dodge_high.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						dodgehighUnit = i;
-						dodgehighD = target_dodge_high.Ability[(int)eField.DODGE];
+						dodgehighD = target_dodge_high.Ability[(int)eAbility.DodgeRate];
 					}
 					if (dodgehighUnit != -1)
 					{
@@ -516,11 +515,11 @@ public partial class CUnit
 						target_dodge_low = UnitMgr.GetUnitAt(i);
 						if (target_dodge_low == null) continue;
 						if (target_dodge_low.bValid == false) continue;
-						if (target_dodge_low.Ability[(int)eField.DODGE] >= dodgelowD) continue;
+						if (target_dodge_low.Ability[(int)eAbility.DodgeRate] >= dodgelowD) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_dodge_low, tbl) == false) continue;
-						if (target_dodge_low.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (target_dodge_low.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						dodgelowUnit = i;
-						dodgelowD = target_dodge_low.Ability[(int)eField.DODGE];
+						dodgelowD = target_dodge_low.Ability[(int)eAbility.DodgeRate];
 					}
 					if (dodgelowUnit != -1)
 					{
@@ -537,11 +536,11 @@ public partial class CUnit
 						target_atk_high = UnitMgr.GetUnitAt(i);
 						if (target_atk_high == null) continue;
 						if (target_atk_high.bValid == false) continue;
-						if (target_atk_high.Ability[(int)eField.ATTACKSPEED] <= atkspdhighSpd) continue;
+						if (target_atk_high.Ability[(int)eAbility.AttackSpeed] <= atkspdhighSpd) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_atk_high, tbl) == false) continue;
-						if (target_atk_high.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (target_atk_high.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						atkspdhighUnit = i;
-						atkspdhighSpd = target_atk_high.Ability[(int)eField.ATTACKSPEED];
+						atkspdhighSpd = target_atk_high.Ability[(int)eAbility.AttackSpeed];
 					}
 					if (atkspdhighUnit != -1)
 					{
@@ -558,11 +557,11 @@ public partial class CUnit
 						target_atk_low = UnitMgr.GetUnitAt(i);
 						if (target_atk_low == null) continue;
 						if (target_atk_low.bValid == false) continue;
-						if (target_atk_low.Ability[(int)eField.ATTACKSPEED] >= atkspdlowSpd) continue;
+						if (target_atk_low.Ability[(int)eAbility.AttackSpeed] >= atkspdlowSpd) continue;
 						if (SkillSys.IsValidSkillTarget(actor, target_atk_low, tbl) == false) continue;
-						if (target_atk_low.ContEffect[(int)eContEff.Stealth].IsActive() == true) continue;
+						if (target_atk_low.ContEffect[(int)eContEff.Hide].IsActive() == true) continue;
 						atkspdlowUnit = i;
-						atkspdlowSpd = target_atk_low.Ability[(int)eField.ATTACKSPEED];
+						atkspdlowSpd = target_atk_low.Ability[(int)eAbility.AttackSpeed];
 					}
 					if (atkspdlowUnit != -1)
 					{
@@ -603,7 +602,7 @@ public partial class CUnit
 			if (CanAttackTarget(target) == false) continue;
 			// A unit with the Target effect active is returned before any distance check. The
 			// first such unit in manager order wins.
-			if (target.ContEffect[(int)eContEff.Target].IsActive() == false) continue;
+			if (target.ContEffect[(int)eContEff.FirstTarget].IsActive() == false) continue;
 			return target;
 		}
 		CUnit focus = null;
@@ -691,7 +690,7 @@ public partial class CUnit
 		if (target.m_nCurHealth <= 0) return false;
 		if (target == this) return false;
 		if (target.ContEffect[(int)eContEff.PetricFaction].IsActive()) return false;
-		if (target.ContEffect[(int)eContEff.Stealth].IsActive()) return false;
+		if (target.ContEffect[(int)eContEff.Hide].IsActive()) return false;
 		// Sentinel flips which side counts as attackable, so only same-side units pass. Without
 		// it, only units on the other side pass.
 		if (ContEffect[(int)eContEff.Sentinel].IsActive() == true)
@@ -734,7 +733,7 @@ public partial class CUnit
 	/// </summary>
 	public bool CanUseSkill()
 	{
-		if (ContEffect[(int)eContEff.Slip].IsActive()) return false;
+		if (ContEffect[(int)eContEff.Slience].IsActive()) return false;
 		if (ContEffect[(int)eContEff.Provoke].IsActive()) return false;
 		if (ContEffect[(int)eContEff.PetricFaction].IsActive()) return false;
 		if (ContEffect[(int)eContEff.Sentinel].IsActive()) return false;
@@ -767,7 +766,7 @@ public partial class CUnit
 			send.byCri = result.DmgInfo.bCri;
 			send.byUnitType = (byte)UnitType;
 			send.nDmg = result.DmgInfo.nDmg;
-			Net.Send(LINE.GAME, Protocol.MSGT.BATTLE, (byte)Protocol.BATTLE.ACT_DMG_CHECK_REQ, send);
+			Net.Send(LINE.GAME, NETWORK.Protocol.MSGT.BATTLE, (byte)NETWORK.Protocol.MSGT_BATTLE._ACT_DMG_CHECK_REQ_C_TO_S, send);
 			m_bDmgCheck = true;
 		}
 	}
@@ -926,7 +925,7 @@ public partial class CUnit
 		eActResultType resultType = eActResultType.CNT;
 		// bySkillIdx 6 maps to the special skill result. An index out of range leaves resultType
 		// at CNT.
-		if (recv.bySkillIdx >= 0 && recv.bySkillIdx < (int)eConst.MaxSkillCount)
+		if (recv.bySkillIdx >= 0 && recv.bySkillIdx < Def.UNIT_SKILL_CNT)
 		{
 			switch (recv.bySkillIdx)
 			{
@@ -965,7 +964,7 @@ public partial class CUnit
 		}
 		// Unlike the single-hit handler, an out-of-range index here defaults to eSkill_0.
 		eActResultType resultType = eActResultType.eSkill_0;
-		if (recv.bySkillIdx >= 0 && recv.bySkillIdx < (int)eConst.MaxSkillCount)
+		if (recv.bySkillIdx >= 0 && recv.bySkillIdx < Def.UNIT_SKILL_CNT)
 		{
 			switch (recv.bySkillIdx)
 			{
@@ -1035,7 +1034,7 @@ public partial class CUnit
 							CpBullet bullet = CpBullet.CheckMyBullet(this);
 
 							if (bullet == null || bullet.m_ActResultList.Count <= 0 || bullet.m_ActResultList[0].skillTbl == null ||
-								Stage.m_byHighlightSkillIdx < 0 || Stage.m_byHighlightSkillIdx >= (int)eConst.MaxSkillCount ||
+								Stage.m_byHighlightSkillIdx < 0 || Stage.m_byHighlightSkillIdx >= Def.UNIT_SKILL_CNT ||
 								bullet.m_ActResultList[0].skillTbl != Skill[Stage.m_byHighlightSkillIdx].tbl)
 							{
 								Stage.ProcHighlight(eHighlight.End, null);

@@ -236,7 +236,7 @@ public class CpUI_RecommendItem : MonoBehaviour
             m_rhsUnit.aContEffect[i].Init();
         }
 
-        CUnit.ApplyPassive(m_lhsUnit, (int)m_lhsUnit.aAbility[(int)eAbility.ABIL_RARITY]);
+        CUnit.ApplyPassive(m_lhsUnit, 0);
         CUnit.ApplyMedal(m_lhsUnit);    
         CUnit.ApplyEnchant(m_lhsUnit);    
         CUnit.ApplyTranscendence(m_lhsUnit);    
@@ -252,9 +252,7 @@ public class CpUI_RecommendItem : MonoBehaviour
             m_EquipList[i].Swarp(m_rhsUnit.equip[i]);
         }
 
-        // Both copies pass lhs's rarity to ApplyPassive, so passives are computed from the same
-        // rarity on both sides.
-        CUnit.ApplyPassive(m_rhsUnit, (int)m_lhsUnit.aAbility[(int)eAbility.ABIL_RARITY]);
+        CUnit.ApplyPassive(m_rhsUnit, 0);
         CUnit.ApplyMedal(m_rhsUnit);    
         CUnit.ApplyEnchant(m_rhsUnit);    
         CUnit.ApplyTranscendence(m_rhsUnit);    
@@ -264,12 +262,12 @@ public class CpUI_RecommendItem : MonoBehaviour
         // This is the union of effects that are non-zero on either side. An effect that drops to
         // zero after the change still shows up.
         List<eContEff> tempList = new List<eContEff>();
-        for (int i = 0; i < (int)eContEff.EC_MAX; i++)
+        for (int i = 0; i < (int)eContEff.CNT; i++)
         {
             if(m_lhsUnit.aContEffect[i].fAddValue != 0 || m_lhsUnit.aContEffect[i].fMultiValue != 0 )
                 tempList.Add((eContEff)i);
         }
-        for (int i = 0; i < (int)eContEff.EC_MAX; i++)
+        for (int i = 0; i < (int)eContEff.CNT; i++)
         {
             if (m_rhsUnit.aContEffect[i].fAddValue != 0 || m_rhsUnit.aContEffect[i].fMultiValue != 0)
             {
@@ -502,7 +500,7 @@ public class CpUI_RecommendItem : MonoBehaviour
             TooltipUnit.m_UnitInfo.aContEffect[i].Init();
         }
 
-        CUnit.ApplyPassive(TooltipUnit.m_UnitInfo, (int)TooltipUnit.m_UnitInfo.aAbility[(int)eAbility.ABIL_RARITY]);
+        CUnit.ApplyPassive(TooltipUnit.m_UnitInfo, 0);
         CUnit.ApplyMedal(TooltipUnit.m_UnitInfo);
         CUnit.ApplyEnchant(TooltipUnit.m_UnitInfo);
         CUnit.ApplyTranscendence(TooltipUnit.m_UnitInfo);
@@ -512,11 +510,11 @@ public class CpUI_RecommendItem : MonoBehaviour
         // 0xFF is passed as the slot because several slots may change at once.
         TooltipUnit.ProcEquipChangeTextEffect(TooltipUnit.m_UnitInfo, btSlot);
 
-        if (Main.m_eLanguage == eLanguage.KOR)
+        if (Main.m_eLanguage == eLanguage.KR)
         {
             CUnitData UnitTbl                   = TooltipUnit.m_UnitInfo.tbl;
-            SoundMgr.PlayGameEffectSound(UnitTbl.EquipItemSound, loadType: eLoadType.AssetBundle);
-            SoundMgr.PlayUIEffectSound("Equip", loadType: eLoadType.AssetBundle);
+            SoundMgr.PlayGameEffectSound(UnitTbl.EquipItemSound, type: eLoadType.AssetBundle);
+            SoundMgr.PlayUIEffectSound("Equip", type: eLoadType.AssetBundle);
         }
 
 

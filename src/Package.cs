@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using NETWORK.Protocol;
-using NETWORK.Item;
 
 public class Package : MonoBehaviour
 {
@@ -18,9 +17,9 @@ public class Package : MonoBehaviour
 
 	private static Dictionary<string,int> hr;
 
-	public static void Show(bool bShow,int nIdx)
+	public static void Show(bool bShow,int nIdx = 0)
 	{
-
+		m_CpUI_Package = CpUI_Package.Show(bShow, nIdx);
 	}
 
     /// <summary>

@@ -1383,7 +1383,7 @@ public class Party
 		if (unit == null)
 			return false;
 
-		CPartyInfo.CParty ThisParty = User.aParty[(int)BATTLE.sPARTY.BATTLE_DEFENSE].CurParty;
+		CPartyInfo.CParty ThisParty = User.aParty[(int)eParty.BattleArena].CurParty;
 		for (int i = 0; i < (int)ePartyMember.CNT; ++i)
 		{
 			if (ThisParty == null)
@@ -1988,7 +1988,7 @@ public class Party
 	public static bool Check_FirstEnter(eParty party)
 	{
 		bool bFirst = true;
-		for (int i = 0; i < (int)MsgInfo.ePartyIdx.CNT; ++i)
+		for (int i = 0; i < (int)eMaxCnt.MAX_PARTY; ++i)
 		{
 			for (int j = 0; j < (int)ePartyMember.CNT; ++j)
 			{

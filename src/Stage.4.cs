@@ -1,5 +1,3 @@
-using Nc;
-using Nc.DataTable;
 using System.Linq;
 using UnityEngine;
 
@@ -124,8 +122,12 @@ public partial class Stage
 		{
 			return;
 		}
+		ClientBattleSys.Update();
 		SkillAreaEffect.Update();
 		Stage.Update_State();
+		UnitMgr.Update();
+		Stage.Update_Camera();
+		Stage.Update_TurnEffect();
 		Stage.Update_RegenPoint();
 		// A pause with a zero delay never ends by itself; only a nonzero delay that has passed
 		// lifts it here.
@@ -520,7 +522,7 @@ public partial class Stage
 						}
 						// Exploring ends only when every ally is idle or dead and has no pending
 						// move delay; one ally still moving keeps it running.
-						if (allyAt1.UnitState != eUnitState.Die && allyAt1.UnitState != eUnitState.Idle || allyAt1.ActCtrl.m_fMoveDelayTime != 0f)
+						if (allyAt1.UnitState != eUnitState.Die && allyAt1.UnitState != eUnitState.Stand || allyAt1.ActCtrl.m_fMoveDelayTime != 0f)
 						{
 							flag = false;
 							break;

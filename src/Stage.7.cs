@@ -3,7 +3,6 @@ using UnityEngine;
 using LitJson;
 using NETWORK;
 using NETWORK.Protocol;
-using SampleClassLibrary;
 
 public partial class Stage
 {
@@ -19,15 +18,15 @@ public partial class Stage
         // rebuilt, and only one side per call, with the ally checked first.
         if(Guild.m_byGW_AllyPartyIdx == 0 && Guild.m_byGW_EnemyPartyIdx == 0)
         {
-            User.aParty[(int)ePartyIdx.GuildWar].m_byCurPartyIdx = 0;
+            User.aParty[(int)eParty.GuildWar].m_byCurPartyIdx = 0;
             Guild.m_WarEnemyParty.m_Party.m_byCurPartyIdx = 0;
 
             ProcCreateGuildWarAlly();
             ProcCreateGuildWarEnemy();
         }
-        else if(User.aParty[(int)ePartyIdx.GuildWar].m_byCurPartyIdx != Guild.m_byGW_AllyPartyIdx)
+        else if(User.aParty[(int)eParty.GuildWar].m_byCurPartyIdx != Guild.m_byGW_AllyPartyIdx)
         {
-            User.aParty[(int)ePartyIdx.GuildWar].m_byCurPartyIdx = Guild.m_byGW_AllyPartyIdx;
+            User.aParty[(int)eParty.GuildWar].m_byCurPartyIdx = Guild.m_byGW_AllyPartyIdx;
             ProcCreateGuildWarAlly();
         }
         else if(Guild.m_WarEnemyParty.m_Party.m_byCurPartyIdx != Guild.m_byGW_EnemyPartyIdx)
@@ -60,7 +59,7 @@ public partial class Stage
     {
         UnitMgr.ProcDestroyAlly();
         CUnit unit;
-        CPartyInfo.CParty ThisParty = User.aParty[(int)ePartyIdx.GuildWar].CurParty;
+        CPartyInfo.CParty ThisParty = User.aParty[(int)eParty.GuildWar].CurParty;
         for (int i = 0; i < 6; i++)
         {
             if (ThisParty[i].unit == null || !ThisParty[i].unit.IsValid())
@@ -212,7 +211,7 @@ public partial class Stage
         {
             // An out-of-range mob index returns early, after the old enemies are already gone, so
             // the stage is left with no enemies.
-            if (m_nMobIdx < 0 || m_nMobIdx >= (int)eMobIdx.CNT)
+            if (m_nMobIdx < 0 || m_nMobIdx >= Def.STAGE_MOB_INFO_SIZE)
             {
                 return;
             }
@@ -502,7 +501,7 @@ public partial class Stage
                 // no reward cleanup.
                 if (m_eState != eState.Reward && m_eState != eState.Battle)
                 {
-					CpCmd.Cmd_ToArea(m_Stage.tbl.Code);
+					CpCmd.Cmd_ToArea(m_Stage.tbl.Code, 0);
                     return;
                 }
 				if (m_Result.byWin == 1)
@@ -518,7 +517,7 @@ public partial class Stage
 					{
                         RewardSys.End();
                         ProcMissionClear();
-						CpCmd.Cmd_ToArea(m_Stage.tbl.Code);
+						CpCmd.Cmd_ToArea(m_Stage.tbl.Code, 0);
 					}
 					else
 					{
@@ -546,7 +545,7 @@ public partial class Stage
 						}
 						if (bRoom)
 						{
-							CpCmd.Cmd_ToArea(m_Stage.tbl.Code);
+							CpCmd.Cmd_ToArea(m_Stage.tbl.Code, 0);
 						}
 						else
 						{
@@ -686,7 +685,7 @@ public partial class Stage
         }
         DEFEATGUIDE_REQ_C_TO_S send = new DEFEATGUIDE_REQ_C_TO_S(true);
         send.nDefeatType = (int)nValue;
-        Net.Send(LINE.GAME, MSGT.BATTLE, (int)BATTLE.REQ_DEFEATGUIDE_REWARD, send);
+        Net.Send(LINE.GAME, MSGT.BATTLE, (int)MSGT_BATTLE._DEFEATGUIDE_REQ_C_TO_S, send);
     }
 
     public static void MoveToUI(int nValue)
