@@ -3,6 +3,7 @@
 // inspector fields (public or [SerializeField], of GameObject, component or asset types, arrays too) filled with
 // blank children named after their fields; Transform.Find on it answers with a blank child of that name.
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 
 namespace UnityEngine
@@ -71,15 +72,32 @@ namespace UnityEngine
 			return !Cloner.IsStandIn(t.Assembly);
 		}
 
+		// the component types being filled just now: a field of one of them (a loop of types) stays null
+		static readonly HashSet<Type> s_filling = new HashSet<Type>();
+
 		internal static void FillFields(Component c)
 		{
-			if (!IsProjectType(c.GetType()))
+			if (!IsProjectType(c.GetType()) || !s_filling.Add(c.GetType()))
 				return;
+			try
+			{
+				FillFieldsOf(c);
+			}
+			finally
+			{
+				s_filling.Remove(c.GetType());
+			}
+		}
+
+		static void FillFieldsOf(Component c)
+		{
 			foreach (FieldInfo f in Cloner.SerializedFields(c.GetType()))
 			{
 				if (!IsProjectType(f.DeclaringType))
 					continue;
 				Type ft = f.FieldType;
+				if (s_filling.Contains(ft.IsArray ? ft.GetElementType() : ft))
+					continue;
 				object v = f.GetValue(c);
 				if (ft.IsArray && ft.GetArrayRank() == 1 && typeof(Object).IsAssignableFrom(ft.GetElementType()))
 				{
