@@ -191,11 +191,6 @@ namespace UnityEngine
 		{
 			get { return true; }
 		}
-
-		public float progress
-		{
-			get { return 1f; }
-		}
 	}
 
 	public class ResourceRequest : AsyncOperation
@@ -302,14 +297,12 @@ namespace UnityEngine
 
 	public class WWW : IDisposable
 	{
-		readonly string m_strUrl;
 		byte[] m_bytes;
 		string m_strError;
 		AssetBundle m_bundle;
 
 		public WWW(string url)
 		{
-			m_strUrl = url;
 			string path = DataFiles.MapUrl(url);
 			if (path == null)
 				m_strError = "Couldn't resolve host name";
