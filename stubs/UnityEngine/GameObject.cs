@@ -19,13 +19,8 @@ namespace UnityEngine
 		{
 		}
 
-		public GameObject(string name)
+		public GameObject(string name) : this(name, false)
 		{
-			this.name = name;
-			m_transform = new Transform();
-			m_transform.m_gameObject = this;
-			m_components.Add(m_transform);
-			Engine.Register(this);
 		}
 
 		internal GameObject(string name, bool bAsset)
@@ -160,7 +155,7 @@ namespace UnityEngine
 
 		public Component GetComponentInChildren(Type type)
 		{
-			Component c = FindInChildren(type, false);
+			Component c = FindInChildren(type);
 			if (c == null && m_bBlank && Blank.CanAdd(type))
 				return AddComponentInternal(type, true);
 			return c;
@@ -171,9 +166,10 @@ namespace UnityEngine
 			return (T)(object)GetComponentInChildren(typeof(T));
 		}
 
-		Component FindInChildren(Type type, bool includeInactive)
+		// on active objects only
+		Component FindInChildren(Type type)
 		{
-			if (!includeInactive && !activeInHierarchy)
+			if (!activeInHierarchy)
 				return null;
 			foreach (Component c in m_components)
 			{
@@ -182,7 +178,7 @@ namespace UnityEngine
 			}
 			foreach (Transform t in m_transform.m_children)
 			{
-				Component c = t.gameObject.FindInChildren(type, includeInactive);
+				Component c = t.gameObject.FindInChildren(type);
 				if (c != null)
 					return c;
 			}
