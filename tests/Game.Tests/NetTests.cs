@@ -277,17 +277,7 @@ public class LoginTests
 			LogIn.ProcLogOut();
 		}
 
-		bool bAnswered = false;
-		RunUntil(() =>
-		{
-			// the first download asks once; its one (middle) button
-			if (!bAnswered && MsgBox.bShow && CpUI_Patch.m_UIState == CpUI_Patch.eUIState.CompareAssetBundleVersion)
-			{
-				bAnswered = true;
-				Press(eCmd.ClickMsgBox, 2, Find<MsgBox>());
-			}
-			return LogIn.m_This != null && NETWORK.Net.m_Net[(int)LINE.LOGIN].m_eConnectState == CONNECT_STATE.CONNECT;
-		});
+		RunUntil(() => LogIn.m_This != null && NETWORK.Net.m_Net[(int)LINE.LOGIN].m_eConnectState == CONNECT_STATE.CONNECT);
 		if (MsgBox.bShow)
 			Press(eCmd.CloseMsgBox, 0, null);
 		Frames(30);
@@ -372,6 +362,9 @@ public class LoginTests
 			CUnitInfo unit = User.GetUnit(StandInServer.UnitSerial(0));
 			Assert.NotNull(unit);
 			Assert.Equal(Server.User.aUnitIdx[0], unit.data.wIdx);
+			// what the lobby's user tray shows of them
+			Assert.EndsWith("alice", CpUI_TrayUserInfo.m_This.m_ulName.text);
+			Assert.Equal(Server.User.nMoney.ToString("n0"), CpUI_TrayUserInfo.m_This.m_ulMoney.text);
 		}
 		finally
 		{
