@@ -294,6 +294,12 @@ def main():
              Purpose=lang("슬라임 5마리 처치", "Defeat 5 slimes")),
     ])
 
+    # ---- control (ControlTbl.Load): row 1, which the lobby's tray and the channel screen read; no web view, no event dungeon
+    write_csv("ControlData", cols(("nIdx", "i"), ("strIp", "s"), ("strBanner", "s"), ("strFloating", "s"), ("strWebview", "s"),
+                                  ("strPartytrack", "s"), ("strEventIcon", "s"), ("strEventDungeon", "s"), ("nChannelCnt", "i")),
+              [dict(nIdx=1, strBanner="false", strFloating="false", strWebview="false", strPartytrack="false",
+                    strEventIcon="false", strEventDungeon="false", nChannelCnt=1)])
+
     # ---- tables the start path loads but no job reads yet: no rows
     for name in ("_bin_TutorialStrData", "_bin_QuestStrData", "_bin_StoryStrData", "_bin_SlangData", "_bin_ItemOptionData",
                  "_bin_SetItemData", "_bin_ItemMakeData", "_bin_EquipUpgradeData", "_bin_EquipUpgradeRateData",
@@ -305,7 +311,7 @@ def main():
                  "_bin_RandBoxData", "_bin_VIPData"):
         write_bin(name, [], [])
     for name in ("ItemDismantleData", "EquipOptionData", "CardMixGroupData", "CardMixRateData", "CardMixRewardData",
-                 "RandBossData", "LoadingCharData", "KwRewData", "KwarData", "BnWRewardData", "VIPData", "ControlData"):
+                 "RandBossData", "LoadingCharData", "KwRewData", "KwarData", "BnWRewardData", "VIPData"):
         write_csv(name, [("header", "s")], [])
 
 main()
