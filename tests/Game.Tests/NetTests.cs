@@ -243,8 +243,6 @@ public class GameCollection : ICollectionFixture<ServerFixture>
 [Collection("Game")]
 public class LoginTests
 {
-	const int MAX_FRAMES = 3000;
-
 	static StandInServer Server
 	{
 		get
@@ -258,52 +256,17 @@ public class LoginTests
 	// already past it logs out the way the game does.
 	static void ToLoginScreen()
 	{
-		if (Find<Main>() == null)
-		{
-			UnityEngine.GameObject uiRoot = new UnityEngine.GameObject("UI Root");
-			uiRoot.SetActive(false);
-			UIMgr uiMgr = uiRoot.AddComponent<UIMgr>();
-			uiMgr.UI_CAMERA = Child(uiRoot, "UI_CAMERA");
-			uiMgr.UI_Normal = Child(uiRoot, "UI_Normal");
-			uiMgr.UI_Clipping = Child(uiRoot, "UI_Clipping");
-			uiRoot.SetActive(true);
-
-			UnityEngine.GameObject main = new UnityEngine.GameObject("Main");
-			main.AddComponent<Main>();
-			main.AddComponent<PatchManager>();
-		}
+		if (Main.Instance == null)
+			Player.BuildScene();
 		else if (UIMgr.CurUIState != eUI.LogIn && LogIn.m_This == null)
 		{
 			LogIn.ProcLogOut();
 		}
 
-		RunUntil(() => LogIn.m_This != null && NETWORK.Net.m_Net[(int)LINE.LOGIN].m_eConnectState == CONNECT_STATE.CONNECT);
+		GameStart.RunUntil(() => LogIn.m_This != null && NETWORK.Net.m_Net[(int)LINE.LOGIN].m_eConnectState == CONNECT_STATE.CONNECT);
 		if (MsgBox.bShow)
 			Press(eCmd.CloseMsgBox, 0, null);
 		Frames(30);
-	}
-
-	static T Find<T>() where T : UnityEngine.Object
-	{
-		T[] a = UnityEngine.Object.FindObjectsOfType<T>();
-		return a.Length > 0 ? a[0] : null;
-	}
-
-	static UnityEngine.GameObject Child(UnityEngine.GameObject parent, string name)
-	{
-		UnityEngine.GameObject go = new UnityEngine.GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static void RunUntil(Func<bool> done)
-	{
-		for (int i = 0; i < MAX_FRAMES && !done(); ++i)
-		{
-			UnityEngine.Engine.Frame();
-			Thread.Sleep(1);
-		}
-		Assert.True(done(), "not reached in " + MAX_FRAMES + " frames");
 	}
 
 	static void Frames(int n)
@@ -355,7 +318,7 @@ public class LoginTests
 		Press(eCmd.LI_LogIn, 0, null);
 		try
 		{
-			RunUntil(() => SceneMgr.CurScene == eScene.Lobby && UIMgr.CurUIState == eUI.Lobby);
+			GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Lobby && UIMgr.CurUIState == eUI.Lobby);
 			Assert.Equal("alice", User.data.chName);
 			Assert.Equal(Server.User.nMoney, User.data.nMoney);
 			Assert.Equal(Server.User.byLevel, User.data.byLevel);
@@ -370,7 +333,7 @@ public class LoginTests
 		{
 			// back to the login screen, as the game's log-out does, for the tests after this one
 			LogIn.ProcLogOut();
-			RunUntil(() => LogIn.m_This != null);
+			GameStart.RunUntil(() => LogIn.m_This != null);
 		}
 	}
 
@@ -406,7 +369,7 @@ public class LoginTests
 			Type("m_LogInID", "mallory");
 			Type("m_LogInPW", "secret");
 			Press(eCmd.LI_LogIn, 0, null);
-			RunUntil(() => MsgBoxText() == KW.Get("STR_MSG_LOGIN00"));
+			GameStart.RunUntil(() => MsgBoxText() == KW.Get("STR_MSG_LOGIN00"));
 			Assert.Equal(nLogin + 1, Server.Received(MSGT.LOGIN, (int)MSGT_LOGIN.ME_REQ_OLD));
 			Frames(30);
 			Assert.NotEqual("mallory", User.data.chName);

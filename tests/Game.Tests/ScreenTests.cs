@@ -7,46 +7,6 @@ using Xunit;
 [Collection("Game")]
 public class ScreenTests
 {
-	// The first scene as the host builds it (a UI root with UIMgr and its three roots, Main with PatchManager), then
-	// frames until the login screen is up, the first download's question answered with its OK button. The game keeps
-	// its state in statics, so this runs once in the test process (the start tests may have run it already).
-	static void StartGame()
-	{
-		if (Main.Instance != null)
-			return;
-
-		GameObject uiRoot = new GameObject("UI Root");
-		uiRoot.SetActive(false);
-		UIMgr uiMgr = uiRoot.AddComponent<UIMgr>();
-		uiMgr.UI_CAMERA = Child(uiRoot, "UI_CAMERA");
-		uiMgr.UI_Normal = Child(uiRoot, "UI_Normal");
-		uiMgr.UI_Clipping = Child(uiRoot, "UI_Clipping");
-		uiRoot.SetActive(true);
-
-		GameObject main = new GameObject("Main");
-		main.AddComponent<Main>();
-		main.AddComponent<PatchManager>();
-
-		bool bAnswered = false;
-		for (int i = 0; i < 900 && LogIn.m_This == null; ++i)
-		{
-			Engine.Frame();
-			if (!bAnswered && MsgBox.bShow && CpUI_Patch.m_UIState == CpUI_Patch.eUIState.CompareAssetBundleVersion)
-			{
-				bAnswered = true;
-				CpCmd.ProcessCmd(eCmd.ClickMsgBox, new int[] { 2, 0, 0, 0, 0 }, "Default", Object.FindObjectsOfType<MsgBox>()[0], true);
-			}
-		}
-		Assert.NotNull(LogIn.m_This);
-	}
-
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
 	static List<string> ActiveLabels()
 	{
 		List<string> list = new List<string>();
@@ -63,7 +23,7 @@ public class ScreenTests
 	[Fact]
 	public void FriendScreenListsTheFriendsOfTheServersReply()
 	{
-		StartGame();
+		GameStart.ToLoginScreen();
 
 		User.Init();
 		User.data.byFriendMax = 20;

@@ -3,57 +3,9 @@ using UnityEngine;
 using Xunit;
 
 // The start: the first scene as stubs/Player builds it, the opening, the patcher, the data tables, the login screen.
-// The game keeps its state in statics, so the start runs once and the tests of this class share it.
 [Collection("Game")]
 public class StartTests
 {
-	static bool s_bStarted;
-
-	// As the Player: a UI root with UIMgr and its three child roots, a Main object with Main and PatchManager,
-	// then frames until the login screen is up (the first download asks once, answered with its OK button).
-	static void StartGame()
-	{
-		if (s_bStarted)
-			return;
-		s_bStarted = true;
-
-		GameObject uiRoot = new GameObject("UI Root");
-		uiRoot.SetActive(false);
-		UIMgr uiMgr = uiRoot.AddComponent<UIMgr>();
-		uiMgr.UI_CAMERA = Child(uiRoot, "UI_CAMERA");
-		uiMgr.UI_Normal = Child(uiRoot, "UI_Normal");
-		uiMgr.UI_Clipping = Child(uiRoot, "UI_Clipping");
-		uiRoot.SetActive(true);
-
-		GameObject main = new GameObject("Main");
-		main.AddComponent<Main>();
-		main.AddComponent<PatchManager>();
-
-		RunUntil(() => LogIn.m_This != null, 900);
-	}
-
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static void RunUntil(System.Func<bool> done, int nMaxFrames)
-	{
-		bool bAnswered = false;
-		for (int i = 0; i < nMaxFrames && !done(); ++i)
-		{
-			Engine.Frame();
-			// the download question: its one (middle) button
-			if (!bAnswered && MsgBox.bShow && CpUI_Patch.m_UIState == CpUI_Patch.eUIState.CompareAssetBundleVersion)
-			{
-				bAnswered = true;
-				CpCmd.ProcessCmd(eCmd.ClickMsgBox, new int[] { 2, 0, 0, 0, 0 }, "Default", Object.FindObjectOfType<MsgBox>(), true);
-			}
-		}
-	}
-
 	// The patch check once more, from the version file, with this client's versions.
 	static void CheckVersion(string strClientVersion, int nVersion)
 	{
@@ -64,14 +16,15 @@ public class StartTests
 		LogIn.Show(false, LogIn.eUISubState.CNT, true);
 
 		PatchManager.Instance.StartCoroutine(PatchManager.Instance.StartPatch());
-		RunUntil(() => LogIn.m_This != null, 120);
+		for (int i = 0; i < 120 && LogIn.m_This == null; ++i)
+			Engine.Frame();
 		Engine.RunFrames(10);		// the patch check ends a frame after the game it started
 	}
 
 	[Fact]
 	public void GameStartsToTheLoginScreenWithTheTablesFromData()
 	{
-		StartGame();
+		GameStart.ToLoginScreen();
 
 		Assert.NotNull(LogIn.m_This);
 		Assert.Equal(eScene.Lobby, SceneMgr.CurScene);
@@ -86,7 +39,7 @@ public class StartTests
 	[Fact]
 	public void VersionCheckTakesTheBranchOfTheClientAndContentVersions()
 	{
-		StartGame();
+		GameStart.ToLoginScreen();
 
 		// content (1) is current: straight to the game, nothing patched
 		CheckVersion("1.0.0", 1);
@@ -111,7 +64,7 @@ public class StartTests
 	[Fact]
 	public void UnitRowIsParsedFieldByField()
 	{
-		StartGame();
+		GameStart.ToLoginScreen();
 
 		CUnitData lire = UnitTbl.GetData("Lire0");
 		Assert.Equal((ushort)1, lire.wIdx);
