@@ -81,6 +81,35 @@ STRINGS = [
     ("STR_CONNECTIONFAIL00", "서버와 연결이 끊어졌습니다", "Disconnected from the server"),
     ("STR_CONNECTIONFAIL01", "다시 시작", "Restart"),
     ("STR_MESSAGE_27_3", "선물이 도착했습니다", "A gift has arrived"),
+    # the lobby and its user info tray
+    ("STR_TITLE_03", "상점", "Shop"),
+    ("STR_TITLE_04", "무한 던전", "Endless dungeon"),
+    ("STR_TITLE_05", "레이드", "Raid"),
+    ("STR_TITLE_06", "현상 수배", "Wanted"),
+    ("STR_TITLE_07", "배틀 아레나", "Battle arena"),
+    ("STR_TITLE_23", "영웅", "Heroes"),
+    ("STR_TITLE_26", "영웅의 전당", "Hall of heroes"),
+    ("STR_LABYRINTH00", "미궁", "Labyrinth"),
+    ("STR_GUILD00", "길드", "Guild"),
+    ("STR_MENU_EXPLORE", "탐험", "Explore"),
+    ("STR_TRIALTOWER01", "시련의 탑", "Trial tower"),
+    ("STR_DefenseDungeon_00", "방어 던전", "Defense dungeon"),
+    ("STR_RESTORE00", "갱신 상점", "Refresh store"),
+    ("STR_GOLD", "골드", "Gold"),
+    ("HT_FRIEND_7_1", "영웅 코인", "Hero coin"),
+    ("STR_GEM", "젬", "Gem"),
+    ("STR_GP", "GP", "GP"),
+    ("STR_RETURN", "돌아가기", "Back"),
+    ("STR_BUTTON_GACHA_01", "뽑기", "Draw"),
+    ("STR_BUTTON_BUY_01", "구매", "Buy"),
+    ("STR_MENU_UNIT", "유닛", "Units"),
+    ("STR_MENU_36_2", "퀘스트", "Quests"),
+    ("STR_MENU_FRIEND", "친구", "Friends"),
+    ("STR_MENU_POST", "우편함", "Mail"),
+    ("STR_BOOK01", "도감", "Book"),
+    ("STR_CONNECT_REWARD_00", "접속 보상", "Login reward"),
+    ("STR_MINUTE", "{0}분", "{0} min"),
+    ("STR_SOUL00", "소울 스크롤", "Soul scroll"),
 ]
 write_spec = cols(("code", "s"), ("aText", "s", L13))
 rows = [{"code": c, "aText": lang(kr, en)} for c, kr, en in STRINGS]
@@ -236,7 +265,7 @@ def main():
     # ---- experience (UserExpTbl, UnitExpTbl)
     write_bin("_bin_UserExpData", cols(("nLv", "i"), ("nPrevNeedTotalExp", "i"), ("nNeedTotalExp", "i"), ("nSp", "i"),
                                        ("nAp", "i"), ("nFriend", "i")),
-              [dict(nLv=l, nPrevNeedTotalExp=(l - 1) * 100, nNeedTotalExp=l * 100, nSp=30 + l, nAp=10, nFriend=20) for l in (1, 2, 3)])
+              [dict(nLv=l, nPrevNeedTotalExp=(l - 1) * 100, nNeedTotalExp=l * 100, nSp=30 + l, nAp=10, nFriend=20) for l in (1, 2, 3, 4)])
     write_bin("_bin_CharExpData", cols(("nLv", "i"), ("aPrevNeedTotalExp", "i", 6), ("aNeedTotalExp", "i", 6)),
               [dict(nLv=l, aPrevNeedTotalExp=[(l - 1) * 50] * 6, aNeedTotalExp=[l * 50] * 6) for l in (1, 2, 3)])
 
@@ -253,18 +282,46 @@ def main():
         dict(nIdx=100 + n, Code=c, ProductID=c.lower(), Name=lang(kr, en), estore=5, emoney=3, fCost=1.99, nHCoin=100,
              IconCode=c, Desc=lang(kr, en)) for n, (c, kr, en) in enumerate(packages)])
 
+    # ---- quests (QuestTbl.Load): the two event quests of slots 6 and 7 (daily event slots, read at step 0), which the
+    # end of the login's note info reads
+    quest = cols(("nIdx", "i"), ("Code", "s"), ("Name", "s", L13), ("eType", "i"), ("nType_Slot", "i"), ("nType_lv", "i"),
+                 ("nReplay", "i"), ("ePurpose", "i"), ("nTargetValue", "i"), ("TargetCode", "s"), ("eNaviType", "i"),
+                 ("strClearCode", "s"))
+    for i in range(3):
+        quest += cols(("Reward%d_nType" % i, "i"), ("Reward%d_Code" % i, "s"), ("Reward%d_nCnt" % i, "i"))
+    quest += cols(("Purpose", "s", L13), ("aTip", "s", L13), ("Substance", "s"), ("nStartPortrait", "i"))
+    for part in ("Start", "Finish", "Lobby"):
+        for i in range(5):
+            quest += cols(("%s%d_name" % (part, i), "s"), ("%s%d_line" % (part, i), "s"), ("%s%d_image" % (part, i), "s"),
+                          ("%s%d_nPos" % (part, i), "i"))
+    quest += cols(("EventTitle", "s"), ("EventDesc", "s"))
+    write_bin("_bin_QuestData", quest, [
+        dict(nIdx=6, Code="Event0_0", Name=lang("이벤트 스테이지", "Event stage"), eType=6, nType_Slot=6, ePurpose=2,
+             nTargetValue=1, eNaviType=1,
+             Purpose=lang("스테이지 1회 클리어", "Clear a stage once")),
+        dict(nIdx=7, Code="Event1_0", Name=lang("이벤트 사냥", "Event hunt"), eType=7, nType_Slot=7, ePurpose=0,
+             nTargetValue=5, TargetCode="Slime0", eNaviType=1,
+             Purpose=lang("슬라임 5마리 처치", "Defeat 5 slimes")),
+    ])
+
+    # ---- control (ControlTbl.Load): row 1, which the lobby's tray and the channel screen read; no web view, no event dungeon
+    write_csv("ControlData", cols(("nIdx", "i"), ("strIp", "s"), ("strBanner", "s"), ("strFloating", "s"), ("strWebview", "s"),
+                                  ("strPartytrack", "s"), ("strEventIcon", "s"), ("strEventDungeon", "s"), ("nChannelCnt", "i")),
+              [dict(nIdx=1, strBanner="false", strFloating="false", strWebview="false", strPartytrack="false",
+                    strEventIcon="false", strEventDungeon="false", nChannelCnt=1)])
+
     # ---- tables the start path loads but no job reads yet: no rows
     for name in ("_bin_TutorialStrData", "_bin_QuestStrData", "_bin_StoryStrData", "_bin_SlangData", "_bin_ItemOptionData",
                  "_bin_SetItemData", "_bin_ItemMakeData", "_bin_EquipUpgradeData", "_bin_EquipUpgradeRateData",
                  "_bin_EvolutionData", "_bin_ChainData", "_bin_GradeData", "_bin_GuildExpData",
                  "_bin_MobRegenData", "_bin_EndlessDungeonData", "_bin_DefenseDungeonData", "_bin_DefeatGuideData",
-                 "_bin_StoryData", "_bin_TutorialData", "_bin_WantedData", "_bin_QuestData", "_bin_RaidRewData",
+                 "_bin_StoryData", "_bin_TutorialData", "_bin_WantedData", "_bin_RaidRewData",
                  "_bin_RealRaidRewData", "_bin_EndRewData", "_bin_GWarRewData", "_bin_BArenaData", "_bin_BArenaDailyData",
                  "_bin_AttendanceData", "_bin_GCRateData", "_bin_RefreshStoreData", "_bin_PackageData",
                  "_bin_RandBoxData", "_bin_VIPData"):
         write_bin(name, [], [])
     for name in ("ItemDismantleData", "EquipOptionData", "CardMixGroupData", "CardMixRateData", "CardMixRewardData",
-                 "RandBossData", "LoadingCharData", "KwRewData", "KwarData", "BnWRewardData", "VIPData", "ControlData"):
+                 "RandBossData", "LoadingCharData", "KwRewData", "KwarData", "BnWRewardData", "VIPData"):
         write_csv(name, [("header", "s")], [])
 
 main()

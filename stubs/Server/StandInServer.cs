@@ -19,6 +19,7 @@ public class StandInUser
 {
 	public string strName = "Hero";
 	public byte byLevel = 3;
+	public int nExp = 350;					// half way through level 3 (UserExpData)
 	public byte byKingdom = 1;
 	public int nMoney = 12345;
 	public int nGem = 100;
@@ -28,7 +29,6 @@ public class StandInUser
 	public ushort[] aItemIdx = { 1, 2 };
 	public int nSp = 30, nSpMax = 30;
 	public int nAp = 10, nApMax = 10;
-	public int nExp;
 	public ushort wStageIdx;		// the stage entered last (ENTER_STAGE), and its explores since
 	public int nProcCnt;
 }
@@ -335,6 +335,7 @@ public class StandInServer : IDisposable
 				Set(u, "nID_Fenvirio", 1);
 				Set(u, "nSessionKey", User.nSessionKey);
 				Set(u, "byLevel", User.byLevel);
+				Set(u, "nExp", User.nExp);
 				Set(u, "byKingdom", User.byKingdom);
 				Set(u, "nMoney", User.nMoney);
 				Set(u, "nGem", User.nGem);
@@ -348,7 +349,7 @@ public class StandInServer : IDisposable
 				Set(u, "nSpMax", User.nSpMax);
 				Set(u, "nAp", User.nAp);
 				Set(u, "nApMax", User.nApMax);
-				Set(u, "nExp", User.nExp);
+				Set(u, "nVipGrade", 1);			// the first grade (shown as VIP 0)
 				Set(u, "nTutorialQuater", 4);	// every tutorial quarter (eTutoQuater) done
 				Set(u, "byTutorialClear", 1);
 				Set(u, "nTutorial_IgnoreQuater", -1L);
