@@ -9,59 +9,22 @@ using Xunit;
 [Collection("Game")]
 public class BattleTests
 {
-	// The game's own start (Main and PatchManager, as the Player builds them) up to the login screen, once;
-	// whoever started the game first, the start is not repeated.
+	// The game's own start as the Player makes it, up to the login screen, once; whoever started the game first.
 	static void StartGame()
 	{
-		GameObject uiRoot = null;
 		if (Main.Instance == null)
-		{
-			uiRoot = new GameObject("UI Root");
-			uiRoot.SetActive(false);
-			UIMgr uiMgr = uiRoot.AddComponent<UIMgr>();
-			uiMgr.UI_CAMERA = Child(uiRoot, "UI_CAMERA");
-			uiMgr.UI_CAMERA.AddComponent<Camera>();
-			uiMgr.UI_Normal = Child(uiRoot, "UI_Normal");
-			uiMgr.UI_Clipping = Child(uiRoot, "UI_Clipping");
-			uiRoot.SetActive(true);
-
-			GameObject main = new GameObject("Main");
-			main.AddComponent<Main>();
-			main.AddComponent<PatchManager>();
-		}
-
-		// the first download asks once, answered with its OK button
-		bool bAnswered = false;
-		int nAsked = 0;
-		for (int i = 0; i < 900 && LogIn.m_This == null; ++i)
-		{
-			Engine.Frame();
-			if (!bAnswered && uiRoot != null && MsgBox.bShow && CpUI_Patch.m_UIState == CpUI_Patch.eUIState.CompareAssetBundleVersion && ++nAsked > 10)
-			{
-				bAnswered = true;
-				CpCmd.ProcessCmd(eCmd.ClickMsgBox, new int[] { 2, 0, 0, 0, 0 }, "Default", uiRoot.GetComponentInChildren<MsgBox>(), true);
-			}
-		}
+			GameStart.ToLoginScreen();
 		Assert.NotNull(StageTbl.GetData("StageTut0"));
 	}
 
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	// The game line to the server stand-in (the collection's), as the login connects it, unless it is already.
-	static void ConnectGameLine()
+	// The game line to the server stand-in (the collection's), as the login connects it, unless it is already;
+	// true when connected here (and to be closed again, for the login's own connect).
+	static bool ConnectGameLine()
 	{
 		Assert.True(ServerFixture.Server != null, "the server stand-in could not listen on 127.0.0.1:" + StandInServer.LOGIN_PORT);
-		NETWORK.Net.Connect(NETWORK.LINE.GAME, "", StandInServer.ADDR, ServerFixture.Server.aPort[(int)NETWORK.LINE.GAME], (b, l, a) => { });
-		for (int i = 0; i < 300 && NETWORK.Net.m_Net[(int)NETWORK.LINE.GAME].m_eConnectState != NETWORK.CONNECT_STATE.CONNECT; ++i)
-		{
-			System.Threading.Thread.Sleep(10);
-			Engine.Frame();
-		}
+		bool bMine = NETWORK.Net.Connect(NETWORK.LINE.GAME, "", StandInServer.ADDR, ServerFixture.Server.aPort[(int)NETWORK.LINE.GAME], (b, l, a) => { });
+		GameStart.RunUntil(() => NETWORK.Net.m_Net[(int)NETWORK.LINE.GAME].m_eConnectState == NETWORK.CONNECT_STATE.CONNECT, 300);
+		return bMine;
 	}
 
 	// The stage's own flag for a battle under way; it sends the reward request as it clears it.
@@ -85,43 +48,50 @@ public class BattleTests
 	public void TutorialStageFromTheOpeningIsFoughtToItsResult()
 	{
 		StartGame();
-		ConnectGameLine();
-
-		// as CpUI_Openning's second intro enters it
-		CStageData stage = StageTbl.GetData("StageTut0");
-		Stage.m_Stage = new CStage();
-		Stage.m_Stage.tbl = stage;
-		Stage.m_Stage.code = stage.Code;
-		Stage.m_nMobIdx = 0;
-		SceneMgr.ChangeScene(eScene.Battle, eUI.Battle, false, 0);
-
-		Assert.Equal(eScene.Battle, SceneMgr.CurScene);
-		Assert.True(UnitMgr.GetAllyCnt() > 0);
-
-		int nMoney = User.data.nMoney;
-		int nExp = User.data.nExp;
-		List<Stage.eState> states = new List<Stage.eState>();
-		bool bFought = false;
-		for (int i = 0; i < 30 * 180 && Stage.m_eState != Stage.eState.Reward; ++i)
+		bool bMine = ConnectGameLine();
+		try
 		{
-			Engine.Frame();
-			if (states.Count == 0 || states[states.Count - 1] != Stage.m_eState)
-				states.Add(Stage.m_eState);
+			// as CpUI_Openning's second intro enters it
+			CStageData stage = StageTbl.GetData("StageTut0");
+			Stage.m_Stage = new CStage();
+			Stage.m_Stage.tbl = stage;
+			Stage.m_Stage.code = stage.Code;
+			Stage.m_nMobIdx = 0;
+			SceneMgr.ChangeScene(eScene.Battle, eUI.Battle, false, 0);
 
-			bFought |= InBattle();
-			// a request out: the server's reply comes on the socket's time
-			if (Stage.m_bWaitRecvStartExploreRes || bFought && !InBattle())
-				System.Threading.Thread.Sleep(5);
+			Assert.Equal(eScene.Battle, SceneMgr.CurScene);
+			Assert.True(UnitMgr.GetAllyCnt() > 0);
+
+			int nMoney = User.data.nMoney;
+			int nExp = User.data.nExp;
+			List<Stage.eState> states = new List<Stage.eState>();
+			bool bFought = false;
+			for (int i = 0; i < 30 * 180 && Stage.m_eState != Stage.eState.Reward; ++i)
+			{
+				Engine.Frame();
+				if (states.Count == 0 || states[states.Count - 1] != Stage.m_eState)
+					states.Add(Stage.m_eState);
+
+				bFought |= InBattle();
+				// a request out: the server's reply comes on the socket's time
+				if (Stage.m_bWaitRecvStartExploreRes || bFought && !InBattle())
+					System.Threading.Thread.Sleep(5);
+			}
+
+			Assert.True(bFought);
+			Assert.Equal("Explore,Prologue,MeetEnemy,Battle,Reward", string.Join(",", states));
+			Assert.True(AllDead(eUnitType.Enemy));
+			Assert.False(AllDead(eUnitType.Ally));
+			Assert.Equal((byte)1, Stage.m_Result.byWin);
+			// the server's reward: the stage's money and its mob group's exp
+			Assert.Equal(nMoney + stage.nRewardMoney, User.data.nMoney);
+			Assert.Equal(nExp + stage.aMobInfo[0].nExp, User.data.nExp);
 		}
-
-		Assert.True(bFought);
-		Assert.Equal("Explore,Prologue,MeetEnemy,Battle,Reward", string.Join(",", states));
-		Assert.True(AllDead(eUnitType.Enemy));
-		Assert.False(AllDead(eUnitType.Ally));
-		Assert.Equal((byte)1, Stage.m_Result.byWin);
-		// the server's reward: the stage's money and its mob group's exp
-		Assert.Equal(nMoney + stage.nRewardMoney, User.data.nMoney);
-		Assert.Equal(nExp + stage.aMobInfo[0].nExp, User.data.nExp);
+		finally
+		{
+			if (bMine)
+				NETWORK.Net.m_Net[(int)NETWORK.LINE.GAME].Disconnect();
+		}
 	}
 
 	// ---- the rules, on units made as the stage makes its enemies
