@@ -7,11 +7,13 @@ using Xunit;
 // is built once in the test process and the tests of the "Game" collection share it.
 public static class GameStart
 {
-	// The Player's scene (once), then frames until the login screen is up.
+	// The Player's scene (once), then frames until the login screen is up; a game already past it logs out the way the game does.
 	public static void ToLoginScreen()
 	{
 		if (Main.Instance == null)
 			Player.BuildScene();
+		else if (LogIn.m_This == null)
+			LogIn.ProcLogOut();
 		RunUntil(() => LogIn.m_This != null, 900);
 	}
 

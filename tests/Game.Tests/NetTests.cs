@@ -252,18 +252,11 @@ public class LoginTests
 		}
 	}
 
-	// The first scene as the Player builds it (once for the process), frames until the login screen is up; a game
-	// already past it logs out the way the game does.
+	// The login screen, its line connected.
 	static void ToLoginScreen()
 	{
-		if (Main.Instance == null)
-			Player.BuildScene();
-		else if (UIMgr.CurUIState != eUI.LogIn && LogIn.m_This == null)
-		{
-			LogIn.ProcLogOut();
-		}
-
-		GameStart.RunUntil(() => LogIn.m_This != null && NETWORK.Net.m_Net[(int)LINE.LOGIN].m_eConnectState == CONNECT_STATE.CONNECT);
+		GameStart.ToLoginScreen();
+		GameStart.RunUntil(() => NETWORK.Net.m_Net[(int)LINE.LOGIN].m_eConnectState == CONNECT_STATE.CONNECT);
 		if (MsgBox.bShow)
 			Press(eCmd.CloseMsgBox, 0, null);
 		Frames(30);

@@ -45,4 +45,32 @@ public class ScreenTests
 		Assert.Contains("alice", labels);
 		Assert.Contains("1 / 20", labels);
 	}
+
+	// On the party screen, a slot with no member that is dragged and dropped springs back to its place
+	// (CpSpringPanel), and the spring's end puts it back on the slots' layer (z -10) at the slot scale.
+	[Fact]
+	public void EmptyPartySlotDroppedSpringsBackToItsPlace()
+	{
+		GameStart.ToLoginScreen();
+		User.Init();
+
+		UIMgr.Show(eUI.Party);
+		Engine.RunFrames(2);
+		CpUI_PartyEx ui = Party.m_CpUI_Party;
+		Assert.NotNull(ui);
+
+		CpDrag drag = ui.m_aSlot[1].GetComponent<CpDrag>();
+		Transform slot = drag.transform;
+		ui.m_aSlotPos[1].transform.localPosition = new Vector3(100f, 50f, 0f);
+
+		ui.onPartyMemberDragStart(drag);
+		slot.localPosition = new Vector3(300f, 200f, slot.localPosition.z);
+		ui.onPartyMemberDragFinished(drag);
+		Engine.RunFrames(5);
+		Assert.True(slot.localPosition.x > 100f && slot.localPosition.x < 300f);
+
+		Engine.RunFrames(60);
+		Assert.Equal(new Vector3(100f, 50f, -10f), slot.localPosition);
+		Assert.Equal(new Vector3(0.85f, 0.85f, 0.85f), slot.localScale);
+	}
 }
