@@ -235,6 +235,24 @@ public class StandInServer : IDisposable
 				replies.Add(Network.MakePacket((MSGT)nType, 7, list, ePacketVersion, 0, 0));
 			}
 		}
+
+		// a cleared stage opens the stages that require it: one ADD_STAGE (USER 125) each, new
+		Type addType;
+		if (type == typeof(BATTLE_REWARD_RES_S_TO_C) && m_aOpened != null && m_Reply.TryGetValue(Key(nLine, (int)MSGT.USER, 125), out addType))
+		{
+			foreach (ushort wIdx in m_aOpened)
+			{
+				object add = Blank(addType);
+				STAGE_DATA_S data = new STAGE_DATA_S();
+				data.wIdx = wIdx;
+				data.byState = (byte)CStage.eType.New;
+				Set(add, "byType", (int)eDefeatType.Normal);
+				Set(add, "Stage", data);
+				Log("[server] " + (LINE)nLine + " USER 125 " + addType.Name + " stage " + wIdx);
+				replies.Add(Network.MakePacket(MSGT.USER, 125, add, ePacketVersion, 0, 0));
+			}
+			m_aOpened = null;
+		}
 		return replies;
 	}
 
@@ -433,6 +451,7 @@ public class StandInServer : IDisposable
 					Set(res, "nRewardExp", stage.aMobInfo[0].nExp);
 					User.nMoney += stage.nRewardMoney;
 					User.nExp += stage.aMobInfo[0].nExp;
+					m_aOpened = NextStages(stage.Code);
 				}
 				User.nProcCnt = 0;
 				Set(res, "nUserSpMax", User.nSpMax);
@@ -455,6 +474,21 @@ public class StandInServer : IDisposable
 				break;
 			}
 		}
+	}
+
+	List<ushort> m_aOpened;		// the stages the last battle reward opened
+
+	// The stages whose required stage (strReqStage) is this one.
+	static List<ushort> NextStages(string strCode)
+	{
+		List<ushort> aNext = new List<ushort>();
+		for (int i = 0; i <= ushort.MaxValue; ++i)
+		{
+			CStageData data = StageTbl.GetData((ushort)i);
+			if (data != null && data.strReqStage == strCode)
+				aNext.Add((ushort)i);
+		}
+		return aNext;
 	}
 
 	// The tutorial stage's team by party position, level 70, as Stage.ProcCreateTutorialTeam makes it.
