@@ -181,6 +181,8 @@ public class Main : MonoBehaviour
 		InvenSort.Init();
 		CpUILabelCtrl.Init();
 		Stage.Init();
+		CUnit.Initialize();
+		CSoulScroll.Initialize();
 		Party.Init();
 		Store.Init();
 		RewardSys.Init();

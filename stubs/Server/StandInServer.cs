@@ -405,6 +405,19 @@ public class StandInServer : IDisposable
 			{
 				User.wStageIdx = (ushort)Get(req, "wStageIdx");
 				User.nProcCnt = 0;
+				// the user's party (positions as in the user info's aParty_0_0) at full health
+				MOB_GEN_INFO_S[] aGen = (MOB_GEN_INFO_S[])Get(res, "aAllyGenInfo");
+				SERVER_UNIT_INFO_S[] aInfo = (SERVER_UNIT_INFO_S[])Get(res, "aAllyInfo");
+				for (int i = 0; i < User.aUnitIdx.Length && i < aGen.Length; ++i)
+				{
+					aInfo[i].unit.wIdx = User.aUnitIdx[i];
+					aInfo[i].unit.Serial = UnitSerial(i);
+					aInfo[i].unit.byLevel = 1;
+					aInfo[i].aAbility = Ability(aInfo[i].unit);
+					aGen[i].m_byLv = 1;
+					aGen[i].m_wIdx = User.aUnitIdx[i];
+					aGen[i].m_nHp = aGen[i].m_nHp_Max = (int)aInfo[i].aAbility[(int)eAbility.Health_Max];
+				}
 				break;
 			}
 			case "EXPLORE_EVENT_RES_S_TO_C":
