@@ -110,6 +110,15 @@ STRINGS = [
     ("STR_CONNECT_REWARD_00", "접속 보상", "Login reward"),
     ("STR_MINUTE", "{0}분", "{0} min"),
     ("STR_SOUL00", "소울 스크롤", "Soul scroll"),
+    # the defeat guide (DefeatGuideData's Title and Desc)
+    ("STR_DEFEATGUIDE_T0", "유닛 등급업", "Upgrade a hero"), ("STR_DEFEATGUIDE_D0", "영웅의 등급을 올려 보세요", "Raise a hero's grade"),
+    ("STR_DEFEATGUIDE_T1", "아이템 장착", "Equip an item"), ("STR_DEFEATGUIDE_D1", "영웅에게 장비를 입혀 보세요", "Give your heroes equipment"),
+    ("STR_DEFEATGUIDE_T2", "아이템 교체", "Change an item"), ("STR_DEFEATGUIDE_D2", "더 좋은 장비로 바꿔 보세요", "Change to better equipment"),
+    ("STR_DEFEATGUIDE_T3", "스킬 강화", "Upgrade a skill"), ("STR_DEFEATGUIDE_D3", "스킬을 강화해 보세요", "Upgrade your skills"),
+    ("STR_DEFEATGUIDE_T4", "퀘스트 보상", "Quest rewards"), ("STR_DEFEATGUIDE_D4", "퀘스트 보상을 받아 보세요", "Collect quest rewards"),
+    ("STR_DEFEATGUIDE_T5", "선물 수령", "Receive gifts"), ("STR_DEFEATGUIDE_D5", "받은 선물을 확인해 보세요", "Check your gifts"),
+    ("STR_DEFEATGUIDE_T6", "보상 없음", "No reward"), ("STR_DEFEATGUIDE_D6", "다시 도전해 보세요", "Try again"),
+    ("STR_DEFEATGUIDE_T7", "유닛 보급", "New heroes"), ("STR_DEFEATGUIDE_D7", "새 영웅을 받았습니다", "You received new heroes"),
 ]
 write_spec = cols(("code", "s"), ("aText", "s", L13))
 rows = [{"code": c, "aText": lang(kr, en)} for c, kr, en in STRINGS]
@@ -316,11 +325,22 @@ def main():
               [dict(nIdx=1, strBanner="false", strFloating="false", strWebview="false", strPartytrack="false",
                     strEventIcon="false", strEventDungeon="false", nChannelCnt=1)])
 
+    # ---- defeat guide (DefeatGuideTbl.Load): one row a guide type (eDefeat), wIdx = the type, as the reward screen reads it
+    guides = [("유닛 등급업", "Upgrade a hero"), ("아이템 장착", "Equip an item"), ("아이템 교체", "Change an item"),
+              ("스킬 강화", "Upgrade a skill"), ("퀘스트 보상", "Quest rewards"), ("선물 수령", "Receive gifts"),
+              ("보상 없음", "No reward"), ("유닛 보급", "New heroes")]
+    write_bin("_bin_DefeatGuideData", cols(("wIdx", "u2"), ("code", "s"), ("Name", "s"), ("eDefeatType", "i"), ("nRate", "i"),
+                                           ("nGoldReward", "i"), ("AddReward0", "s"), ("nProbability0", "i"), ("AddReward1", "s"),
+                                           ("nProbability1", "i"), ("AddReward2", "s"), ("nProbability2", "i"), ("Title", "s"),
+                                           ("Desc", "s")),
+              [dict(wIdx=n, code="Defeat%d" % n, Name=en, eDefeatType=n, nRate=100, Title="STR_DEFEATGUIDE_T%d" % n,
+                    Desc="STR_DEFEATGUIDE_D%d" % n) for n, (kr, en) in enumerate(guides)])
+
     # ---- tables the start path loads but no job reads yet: no rows
     for name in ("_bin_TutorialStrData", "_bin_QuestStrData", "_bin_StoryStrData", "_bin_SlangData", "_bin_ItemOptionData",
                  "_bin_SetItemData", "_bin_ItemMakeData", "_bin_EquipUpgradeData", "_bin_EquipUpgradeRateData",
                  "_bin_EvolutionData", "_bin_ChainData", "_bin_GradeData", "_bin_GuildExpData",
-                 "_bin_MobRegenData", "_bin_EndlessDungeonData", "_bin_DefenseDungeonData", "_bin_DefeatGuideData",
+                 "_bin_MobRegenData", "_bin_EndlessDungeonData", "_bin_DefenseDungeonData",
                  "_bin_StoryData", "_bin_TutorialData", "_bin_WantedData", "_bin_RaidRewData",
                  "_bin_RealRaidRewData", "_bin_EndRewData", "_bin_GWarRewData", "_bin_BArenaData", "_bin_BArenaDailyData",
                  "_bin_AttendanceData", "_bin_GCRateData", "_bin_RefreshStoreData", "_bin_PackageData",

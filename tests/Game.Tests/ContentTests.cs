@@ -21,4 +21,29 @@ public class ContentTests
 		Assert.Equal("TowerN049", TrialTower.m_TrialNormalList[49].m_aTrialTowerData.Code);
 		Assert.Equal(StageTbl.GetData("TowerN000").Name[(int)Main.m_eLanguage], TrialTower.m_CpUI_TrialTower.m_ulStageName.text);
 	}
+
+	// A hero enters a world map stage (after the tutorial) with the user's soul scroll of that stage type: the unit
+	// is made with its scroll's effects, on the set-item tables the game's start sets up.
+	[Fact]
+	public void HeroOfAWorldMapStageIsMadeWithItsSoulScroll()
+	{
+		GameStart.ToLoginScreen();
+		User.Init();
+		Stage.m_Stage = new CStage();
+		Stage.m_Stage.tbl = StageTbl.GetData("Stage1000");
+		Stage.m_Stage.code = "Stage1000";
+		User.aSoulScroll[0].m_Data.byType = (byte)eStageType.Normal;	// the user's scroll for normal stages
+
+		CUnitInfo info = new CUnitInfo();
+		info.tbl = UnitTbl.GetData("Lire0");
+		info.data.wIdx = info.tbl.wIdx;
+		info.data.byLevel = 1;
+		info.UpdateData(info.data);
+		CUnit unit = UnitMgr.CreateUnit(info, eUnitType.Ally, ePartyPos.FrontLeft, -1, -1, false, false);
+
+		Assert.NotNull(unit);
+		Assert.True(unit.m_nCurHealth > 0);
+		UnitMgr.ProcDestroyAlly();
+		User.Init();
+	}
 }
