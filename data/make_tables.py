@@ -261,12 +261,14 @@ def main():
                            strReqStage="StageTut0" if n == 0 else "Stage%d" % (999 + n), nCostSP=5, nStepCnt=3,
                            Mob0_nBaseLv=n + 1, Mob0_aMobCode0="Slime0", Mob0_aMobCode1="Slime0", Mob0_nExp=20 + 5 * n,
                            nRewardMoney=200 + 50 * n, ResCode="Map_0"))
-    # the trial tower's floors (TrialTower.TrialNormalData / TrialHardData): TowerN000 / TowerH000 and the 49 indices after each
+    # the trial tower's floors (TrialTower.TrialNormalData / TrialHardData): TowerN000 / TowerH000 and the 49 indices after each;
+    # aEventRate 0-5 are the entry conditions (TrialTower.TrialEnterCheck)
     for lv, base in (("N", 2000), ("H", 2100)):
         for n in range(50):
             stages.append(dict(wIdx=base + n, Code="Tower%s%03d" % (lv, n), Name=lang("시련의 탑 %d층" % (n + 1), "Trial tower floor %d" % (n + 1)),
                                StageType=5, nStepCnt=1, Mob0_nBaseLv=n + 1, Mob0_aMobCode0="Slime0", Mob0_nExp=30 + n,
-                               nRewardMoney=300 + 10 * n, aItemIcon=["ApPotion0"], ResCode="Map_0"))
+                               nRewardMoney=300 + 10 * n, aItemIcon=["ApPotion0"], ResCode="Map_0",
+                               aEventRate=[-1] * 6 + [1, 0]))  # no entry conditions (0-5, -1 = none); 6: the reward's count
     write_bin("_bin_StageData", stage, stages)
 
     # ---- areas (AreaTbl.Load): the first area's stages, codes of nine letters

@@ -29,6 +29,7 @@ public class StandInUser
 	public ushort[] aItemIdx = { 1, 2 };
 	public int nSp = 30, nSpMax = 30;
 	public int nAp = 10, nApMax = 10;
+	public byte byTrialNCnt = 3, byTrialHCnt = 3;	// the trial tower's entries left today (normal, hard)
 	public ushort wStageIdx;		// the stage entered last (ENTER_STAGE), and its explores since
 	public int nProcCnt;
 }
@@ -367,6 +368,8 @@ public class StandInServer : IDisposable
 				Set(u, "nSpMax", User.nSpMax);
 				Set(u, "nAp", User.nAp);
 				Set(u, "nApMax", User.nApMax);
+				Set(u, "byTrialtower_NCnt", User.byTrialNCnt);
+				Set(u, "byTrialtower_HCnt", User.byTrialHCnt);
 				Set(u, "nVipGrade", 1);			// the first grade (shown as VIP 0)
 				Set(u, "nTutorialQuater", 4);	// every tutorial quarter (eTutoQuater) done
 				Set(u, "byTutorialClear", 1);
