@@ -194,6 +194,7 @@ public class Main : MonoBehaviour
 		TooltipUnit.Init();
 		TooltipItem.Init();
 		TooltipSoulScroll.Init();
+		CSoulScroll.Initialize();
 		CpUI_Select_Option.Init();
 		CpUI_Reward_QuickBattle.Init();
 
