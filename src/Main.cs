@@ -197,6 +197,7 @@ public class Main : MonoBehaviour
 		CSoulScroll.Initialize();
 		CpUI_Select_Option.Init();
 		CpUI_Reward_QuickBattle.Init();
+		CpUI_Reward_ExtractUnit.Init();
 
 		// 네트워크
 		Net.Init();

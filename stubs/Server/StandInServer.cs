@@ -450,8 +450,30 @@ public class StandInServer : IDisposable
 					aItem[i].wIdx = User.aItemIdx[i];
 					aItem[i].Serial = 2001 + i;
 					aItem[i].nCount = 1;
+					for (int o = 0; o < aItem[i].aOptionType.Length; ++o)
+						aItem[i].aOptionType[o] = 0xff;		// no extra option
 				}
 				Set(res, "wCount", User.aItemIdx.Length);
+				break;
+			}
+			case "ITEM_RESET_OPTION_RES_S_TO_C":
+			{
+				// the user's item of that serial, its options reset to none
+				long serial = (long)Get(req, "ItemSerial");
+				int i = (int)(serial - 2001);
+				if (i < 0 || i >= User.aItemIdx.Length)
+				{
+					Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+					break;
+				}
+				ITEM_DATA_S item = new ITEM_DATA_S(true);
+				item.wIdx = User.aItemIdx[i];
+				item.Serial = serial;
+				item.nCount = 1;
+				for (int o = 0; o < item.aOptionType.Length; ++o)
+					item.aOptionType[o] = 0xff;
+				Set(res, "ItemData", item);
+				Set(res, "nMoney", User.nMoney);
 				break;
 			}
 		}

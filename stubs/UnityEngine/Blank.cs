@@ -1,7 +1,7 @@
 // Stands in for the Unity engine: blank placeholders for the prefabs and art that data/ does not hold.
 // A blank GameObject answers GetComponent<T>() for a component it lacks by adding it, with the component's null
-// inspector fields (public or [SerializeField], of GameObject, component or asset types, arrays too) filled with
-// blank children named after their fields (a null array of plain values becomes empty); Transform.Find on it answers with a blank child of that name.
+// inspector fields (public or [SerializeField], of GameObject, component or asset types, arrays too, and those inside the
+// game's [Serializable] classes) filled with blank children named after their fields (a null array of plain values becomes empty); Transform.Find on it answers with a blank child of that name.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -11,7 +11,7 @@ namespace UnityEngine
 	internal static class Blank
 	{
 		// length of a null inspector array of components on a blank placeholder
-		const int NULL_ARRAY_LENGTH = 10;
+		const int NULL_ARRAY_LENGTH = 16;
 
 		internal static GameObject MakePrefab(string name)
 		{
@@ -81,7 +81,7 @@ namespace UnityEngine
 				return;
 			try
 			{
-				FillFieldsOf(c);
+				FillFieldsOf(c, c.transform, "");
 			}
 			finally
 			{
@@ -89,20 +89,21 @@ namespace UnityEngine
 			}
 		}
 
-		static void FillFieldsOf(Component c)
+		// o is the component, or a [Serializable] class of the game's held in one of its fields (named by prefix)
+		static void FillFieldsOf(object o, Transform tr, string prefix)
 		{
-			foreach (FieldInfo f in Cloner.SerializedFields(c.GetType()))
+			foreach (FieldInfo f in Cloner.SerializedFields(o.GetType()))
 			{
 				if (!IsProjectType(f.DeclaringType))
 					continue;
 				Type ft = f.FieldType;
 				if (s_filling.Contains(ft.IsArray ? ft.GetElementType() : ft))
 					continue;
-				object v = f.GetValue(c);
+				object v = f.GetValue(o);
 				if (v == null && ft.IsArray && ft.GetArrayRank() == 1 && !typeof(Object).IsAssignableFrom(ft.GetElementType()))
 				{
 					// as Unity's serializer: an array of plain values is empty, not null
-					f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+					f.SetValue(o, Array.CreateInstance(ft.GetElementType(), 0));
 				}
 				else if (ft.IsArray && ft.GetArrayRank() == 1 && typeof(Object).IsAssignableFrom(ft.GetElementType()))
 				{
@@ -113,18 +114,56 @@ namespace UnityEngine
 					if (a == null)
 					{
 						a = Array.CreateInstance(et, NULL_ARRAY_LENGTH);
-						f.SetValue(c, a);
+						f.SetValue(o, a);
 					}
 					for (int i = 0; i < a.Length; i++)
 					{
 						if (a.GetValue(i) == null)
-							a.SetValue(Make(c.transform, f.Name + "[" + i + "]", et), i);
+							a.SetValue(Make(tr, prefix + f.Name + "[" + i + "]", et), i);
 					}
 				}
 				else if (v == null && typeof(Object).IsAssignableFrom(ft) && CanMake(ft))
 				{
-					f.SetValue(c, Make(c.transform, f.Name, ft));
+					f.SetValue(o, Make(tr, prefix + f.Name, ft));
 				}
+				else if (ft.IsArray && IsPlainClass(ft.GetElementType()))
+				{
+					// as Unity's serializer: each entry of an array of [Serializable] classes is there, its fields filled
+					Array a = (Array)v;
+					for (int i = 0; i < a.Length; i++)
+					{
+						if (a.GetValue(i) == null)
+							a.SetValue(Activator.CreateInstance(ft.GetElementType()), i);
+						FillPlain(a.GetValue(i), tr, prefix + f.Name + "[" + i + "].");
+					}
+				}
+				else if (IsPlainClass(ft))
+				{
+					if (v == null)
+						f.SetValue(o, v = Activator.CreateInstance(ft));
+					FillPlain(v, tr, prefix + f.Name + ".");
+				}
+			}
+		}
+
+		// a [Serializable] class of the game's (not an engine object), as Unity stores one in a field
+		static bool IsPlainClass(Type t)
+		{
+			return t.IsClass && !typeof(Object).IsAssignableFrom(t) && t != typeof(string) && IsProjectType(t)
+				&& t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(Type.EmptyTypes) != null;
+		}
+
+		static void FillPlain(object o, Transform tr, string prefix)
+		{
+			if (!s_filling.Add(o.GetType()))
+				return;
+			try
+			{
+				FillFieldsOf(o, tr, prefix);
+			}
+			finally
+			{
+				s_filling.Remove(o.GetType());
 			}
 		}
 
