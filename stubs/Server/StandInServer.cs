@@ -456,6 +456,16 @@ public class StandInServer : IDisposable
 				Set(res, "wCount", User.aItemIdx.Length);
 				break;
 			}
+			case "DISMANTLE_ITEM_RES_S_TO_C":
+			{
+				// the items asked for are gone (no reward: that is the real server's table)
+				long[] aSerial = (long[])Get(req, "aSerial");
+				long[] aRemove = (long[])Get(res, "aRemoveItem");
+				int nCnt = Math.Min((ushort)Get(req, "wCnt"), aRemove.Length);
+				Array.Copy(aSerial, aRemove, nCnt);
+				Set(res, "wRemoveCnt", nCnt);
+				break;
+			}
 			case "ITEM_RESET_OPTION_RES_S_TO_C":
 			{
 				// the user's item of that serial, its options reset to none

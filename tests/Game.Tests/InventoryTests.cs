@@ -1,0 +1,85 @@
+using System;
+using NETWORK;
+using UnityEngine;
+using Xunit;
+
+// The inventory jobs from the lobby, as the Player does them: logged in, buttons pressed as CpCmd commands, frames run.
+[Collection("Game")]
+public class InventoryTests
+{
+	// a button press, one after another at once (past the tap delay)
+	static void Press(eCmd cmd, int nValue = 0, MonoBehaviour component = null)
+	{
+		CpCmd.ProcessCmd(cmd, new int[] { nValue, 0, 0, 0, 0 }, "Default", component, true);
+	}
+
+	// Logged in as the server stand-in's user, in the lobby; then the job; then logged out as the game does.
+	static void InLobby(Action job)
+	{
+		Assert.True(ServerFixture.Server != null, "the server stand-in could not listen");
+		GameStart.ToLoginScreen();
+		GameStart.RunUntil(() => NETWORK.Net.m_Net[(int)LINE.LOGIN].m_eConnectState == CONNECT_STATE.CONNECT);
+		if (MsgBox.bShow)
+			Press(eCmd.CloseMsgBox);
+		for (int i = 0; i < 30; ++i)
+			Engine.Frame();
+		foreach (UIInput input in UnityEngine.Object.FindObjectsOfType<UIInput>())
+		{
+			if (!input.gameObject.activeInHierarchy)
+				continue;
+			if (input.gameObject.name == "m_LogInID")
+				input.text = "alice";
+			else if (input.gameObject.name == "m_LogInPW")
+				input.text = "secret";
+		}
+		Press(eCmd.LI_LogIn);
+		try
+		{
+			GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Lobby && UIMgr.CurUIState == eUI.Lobby);
+			job();
+		}
+		finally
+		{
+			LogIn.ProcLogOut();
+			GameStart.RunUntil(() => LogIn.m_This != null);
+		}
+	}
+
+	[Fact]
+	public void Soul_scroll_opens_from_the_lobby()
+	{
+		InLobby(() =>
+		{
+			Press(eCmd.SS_OpenSoulScroll);
+			Assert.Equal(eUI.SoulScroll, UIMgr.CurUIState);
+			Assert.True(SoulScroll.IsShow());
+		});
+	}
+
+	// In the item inventory's dismantle mode: the item picked, the button and its confirmation pressed; the server's
+	// answer takes the item out of the inventory and shows the dismantle reward.
+	[Fact]
+	public void Dismantled_item_leaves_the_inventory_and_the_reward_shows()
+	{
+		InLobby(() =>
+		{
+			long serial = 2001;		// the stand-in user's first item
+			GameStart.RunUntil(() => User.GetItem(serial, eFromType.Inven) != null);
+			Press(eCmd.OpenInven_Item, (int)InvenItem.eUISubState.Dismantle_Item);
+			for (int i = 0; i < 30; ++i)
+				Engine.Frame();
+			for (int i = 0; i < 10 && InvenItem.m_SelectList_Item.Count == 0; ++i)
+			{
+				if (InvenItem.m_CpUI_InvenItem.m_CpUIList_Item.GetDataIdx(i) >= 0 && InvenItem.m_CpUI_InvenItem.m_CpUIList_Item.GetDataIdx(i) < User.Item.Count
+					&& User.Item[InvenItem.m_CpUI_InvenItem.m_CpUIList_Item.GetDataIdx(i)].m_Data.Serial == serial)
+					Press(eCmd.ClickItemSlot, i);
+			}
+			Assert.Single(InvenItem.m_SelectList_Item);
+			Press(eCmd.II_DismantleItem);
+			Assert.True(MsgBox.bShow);
+			Press(eCmd.II_DismantleItem);
+			GameStart.RunUntil(() => CpUI_Reward_ExtractUnit.m_This != null);
+			Assert.Null(User.GetItem(serial, eFromType.Inven));
+		});
+	}
+}
