@@ -110,6 +110,90 @@ STRINGS = [
     ("STR_CONNECT_REWARD_00", "접속 보상", "Login reward"),
     ("STR_MINUTE", "{0}분", "{0} min"),
     ("STR_SOUL00", "소울 스크롤", "Soul scroll"),
+    # store, refresh store, quests, friends, chat, guild, connect reward, option, profile (the screens' labels)
+    ("STR_TITLE_17", "친구", "Friends"),
+    ("STR_TITLE_18", "퀘스트", "Quests"),
+    ("STR_MENU_STORE_00", "뽑기", "Draw"),
+    ("STR_MENU_STORE_01", "물약", "Potions"),
+    ("STR_MENU_STORE_02", "젬", "Gems"),
+    ("STR_PACKAGE00", "패키지", "Packages"),
+    ("STR_SUBSCRIBE", "정기 상품", "Subscription"),
+    ("STR_MESSAGE_27_16", "구매하시겠습니까?", "Buy this?"),
+    ("STR_MESSAGE_27_17", "구매했습니다", "Bought"),
+    ("STR_MESSAGE_27_6", "젬이 부족합니다", "Not enough gems"),
+    ("HT_FRIEND_7_24", "골드가 부족합니다", "Not enough gold"),
+    ("STR_REFRESHSTORE_00", "일반", "Normal"),
+    ("STR_REFRESHSTORE_01", "장비", "Equipment"),
+    ("STR_REFRESHSTORE_02", "재료", "Materials"),
+    ("STR_REFRESHSTORE_05", "갱신까지", "Refresh in"),
+    ("STR_REFRESHSTORE_06", "갱신", "Refresh"),
+    ("STR_REFRESHSTORE_07", "카드", "Cards"),
+    ("STR_REFRESHSTORE_08", "특별", "Special"),
+    ("STR_COMING_24_1", "준비 중입니다", "Coming soon"),
+    ("STR_QUEST_03", "일일", "Daily"),
+    ("STR_WeeklyQuest00", "주간", "Weekly"),
+    ("STR_MonthlyQuest00", "월간", "Monthly"),
+    ("STR_QUEST_04", "전투", "Battle"),
+    ("STR_QUEST_05", "수집", "Collect"),
+    ("STR_QUEST_06", "소비", "Spend"),
+    ("HT_FRIEND_7_4", "친구 상태", "Friend state"),
+    ("HT_FRIEND_7_7", "친구 수", "Friends"),
+    ("HT_FRIEND_7_8", "친구 찾기", "Find friends"),
+    ("HT_FRIEND_7_13", "이름을 입력해 주세요", "Enter a name"),
+    ("STR_FRIEND_31_2", "친구를 찾아 보세요", "Look for friends"),
+    ("STR_FRIEND_31_16", "친구 목록", "Friend list"),
+    ("STR_FRIEND_31_17", "대기 목록", "Waiting list"),
+    ("STR_FRIEND_31_18", "친구 신청", "Friend request"),
+    ("STR_FRIEND_ADD00", "친구 추가", "Add friend"),
+    ("STR_REFRESH_00", "새로 고침", "Refresh"),
+    ("STR_FIND_00", "찾기", "Find"),
+    ("STR_SENDNOTE", "쪽지 보내기", "Send note"),
+    ("STR_CHATTING00", "채팅", "Chat"),
+    ("STR_CHATTING01", "길드 채팅", "Guild chat"),
+    ("STR_CHAT_CHANGECHANNEL", "채널 변경", "Change channel"),
+    ("STR_CHAT_CHANNEL", "채널", "Channel"),
+    ("STR_CHAT_ENTERMESSAGE", "메시지를 입력하세요", "Enter a message"),
+    ("STR_GUILD07", "길드 만들기", "Create guild"),
+    ("STR_GUILD34", "길드 찾기", "Find guild"),
+    ("STR_GUILD39", "길드 목록", "Guild list"),
+    ("STR_MSG_CONNECTINGREWARD01", "접속 보상을 받았습니다", "Login reward received"),
+    ("STR_MSG_CONNECTINGREWARD02", "아직 받을 수 없습니다", "Not yet available"),
+    ("SRT_INSTANTBUY", "구매", "Buy"),
+    ("STR_CANCLE", "취소", "Cancel"),
+    ("STR_MESSAGE_27_38", "결제 후 지급됩니다", "Given after payment"),
+    ("HT_MESSAGE_8_1", "쪽지 내용을 입력하세요", "Write your note"),
+    ("STR_FRIEND_31_14", "받은 친구 신청이 없습니다", "No friend requests"),
+    ("STR_FRIEND_31_15", "보낸 친구 신청이 없습니다", "No sent requests"),
+    ("STR_NVIP01", "VIP 정보", "VIP info"),
+    ("STR_TITLE_21", "돌아가기", "Back"),
+    ("HT_OPTION_9_1", "옵션", "Options"),
+    ("HT_OPTION_9_2", "배경음", "Music"),
+    ("HT_OPTION_9_36", "효과음", "Sound effects"),
+    ("HT_OPTION_9_6", "레벨 알림", "Level alerts"),
+    ("HT_OPTION_9_5", "길드 알림", "Guild alerts"),
+    ("HT_OPTION_9_3", "절전 모드", "Power saving"),
+    ("HT_OPTION_9_4", "날씨 효과", "Weather"),
+    ("HT_OPTION_9_20", "스킬 효과", "Skill effects"),
+    ("HT_OPTION_9_21", "새 영웅 알림", "New hero alerts"),
+    ("HT_OPTION_9_22", "채팅 진영 선택", "Chat side"),
+    ("HT_OPTION_9_15", "그래픽", "Graphics"),
+    ("HT_OPTION_9_16", "낮음", "Low"),
+    ("HT_OPTION_9_17", "중간", "Medium"),
+    ("HT_OPTION_9_18", "높음", "High"),
+    ("HT_OPTION_9_19", "언어", "Language"),
+    ("HT_OPTION_9_23", "초기화", "Reset"),
+    ("HT_OPTION_9_24", "게임", "Game"),
+    ("HT_OPTION_9_30", "카페", "Community"),
+    ("HT_OPTION_9_31", "만든 사람들", "Credits"),
+    ("HT_OPTION_9_32", "고객 센터", "Support"),
+    ("HT_OPTION_9_33", "오프닝 보기", "Opening"),
+    ("HT_OPTION_9_34", "로그아웃", "Log out"),
+    ("STR_ETC", "기타", "Other"),
+    ("STR_OPTION00", "프레임", "Frame rate"),
+    ("STR_OPTION01", "채팅 필터", "Chat filter"),
+    ("STR_OPTION02", "푸시 알림", "Push alerts"),
+    ("STR_MENU_36_1", "수정", "Edit"),
+    ("STR_LANGUAGE_0", "한국어", "Korean"),
 ]
 write_spec = cols(("code", "s"), ("aText", "s", L13))
 rows = [{"code": c, "aText": lang(kr, en)} for c, kr, en in STRINGS]
@@ -252,6 +336,12 @@ def main():
                            strReqStage="StageTut0" if n == 0 else "Stage%d" % (999 + n), nCostSP=5, nStepCnt=3,
                            Mob0_nBaseLv=n + 1, Mob0_aMobCode0="Slime0", Mob0_aMobCode1="Slime0", Mob0_nExp=20 + 5 * n,
                            nRewardMoney=200 + 50 * n, ResCode="Map_0"))
+    # the trial tower's floors (TrialTower.TrialNormalData / TrialHardData): TowerN000 / TowerH000 and the 49 indices after each
+    for lv, base in (("N", 2000), ("H", 2100)):
+        for n in range(50):
+            stages.append(dict(wIdx=base + n, Code="Tower%s%03d" % (lv, n), Name=lang("시련의 탑 %d층" % (n + 1), "Trial tower floor %d" % (n + 1)),
+                               StageType=5, nStepCnt=1, Mob0_nBaseLv=n + 1, Mob0_aMobCode0="Slime0", Mob0_nExp=30 + n,
+                               nRewardMoney=300 + 10 * n, aItemIcon=["ApPotion0"], ResCode="Map_0"))
     write_bin("_bin_StageData", stage, stages)
 
     # ---- areas (AreaTbl.Load): the first area's stages, codes of nine letters
@@ -280,7 +370,14 @@ def main():
                 ("PaStore11", "전설 패키지", "Legend package"), ("PeStore08", "스페셜 오퍼", "Special offer")]
     write_bin("_bin_StoreData", store, [
         dict(nIdx=100 + n, Code=c, ProductID=c.lower(), Name=lang(kr, en), estore=5, emoney=3, fCost=1.99, nHCoin=100,
-             IconCode=c, Desc=lang(kr, en)) for n, (c, kr, en) in enumerate(packages)])
+             IconCode=c, Desc=lang(kr, en)) for n, (c, kr, en) in enumerate(packages)] + [
+        # the potion tab (gold), the gold tab (gems), the gem tab (cash: the billing stand-in answers unpaid)
+        dict(nIdx=10, Code="PoStore00", Name=lang("AP 물약", "AP potion"), estore=1, emoney=0, fCost=100, itemType=1,
+             GachaCode="ApPotion0", fValue=1, IconCode="ApPotion0", Desc=lang("AP를 회복한다", "Restores AP")),
+        dict(nIdx=20, Code="GoStore00", Name=lang("골드 1000", "1000 gold"), estore=3, emoney=2, fCost=10, itemType=3,
+             fValue=1000, IconCode="Gold0", Desc=lang("골드 1000", "1000 gold")),
+        dict(nIdx=30, Code="GeStore00", ProductID="gestore00", Name=lang("젬 100", "100 gems"), estore=4, emoney=3,
+             fCost=0.99, itemType=5, fValue=100, IconCode="Gem0", Desc=lang("젬 100", "100 gems"))])
 
     # ---- quests (QuestTbl.Load): the two event quests of slots 6 and 7 (daily event slots, read at step 0), which the
     # end of the login's note info reads
