@@ -143,7 +143,7 @@ STRINGS = [
     ("STR_FRIEND_31_2", "친구를 찾아 보세요", "Look for friends"),
     ("STR_FRIEND_31_16", "친구 목록", "Friend list"),
     ("STR_FRIEND_31_17", "대기 목록", "Waiting list"),
-    ("STR_FRIEND_31_18", "친구 신청", "Friend request"),
+    ("STR_FRIEND_31_18", "정보", "Info"),
     ("STR_FRIEND_ADD00", "친구 추가", "Add friend"),
     ("STR_REFRESH_00", "새로 고침", "Refresh"),
     ("STR_FIND_00", "찾기", "Find"),
@@ -153,11 +153,12 @@ STRINGS = [
     ("STR_CHAT_CHANGECHANNEL", "채널 변경", "Change channel"),
     ("STR_CHAT_CHANNEL", "채널", "Channel"),
     ("STR_CHAT_ENTERMESSAGE", "메시지를 입력하세요", "Enter a message"),
-    ("STR_GUILD07", "길드 만들기", "Create guild"),
-    ("STR_GUILD34", "길드 찾기", "Find guild"),
-    ("STR_GUILD39", "길드 목록", "Guild list"),
-    ("STR_MSG_CONNECTINGREWARD01", "접속 보상을 받았습니다", "Login reward received"),
-    ("STR_MSG_CONNECTINGREWARD02", "아직 받을 수 없습니다", "Not yet available"),
+    ("STR_GUILD07", "길드", "Guild"),
+    ("STR_GUILD34", "길드 채널", "Guild channel"),
+    ("STR_GUILD39", "일반", "General"),
+    ("STR_MSG_CONNECTINGREWARD01", "골드 나무", "Gold tree"),
+    ("STR_MSG_CONNECTINGREWARD02", "{0} 골드를 수확했습니다", "Harvested {0} gold"),
+    ("STR_MSG_CONNECTINGREWARD00", "아직 수확할 수 없습니다", "Nothing to harvest yet"),
     ("SRT_INSTANTBUY", "구매", "Buy"),
     ("STR_CANCLE", "취소", "Cancel"),
     ("STR_MESSAGE_27_38", "결제 후 지급됩니다", "Given after payment"),
@@ -310,6 +311,9 @@ def main():
              nOverlap=1, nBuyPrice=100, nSellPrice=10, iconResCode="Sword0", desc=lang("연습용 검", "A practice sword")),
         dict(wIdx=2, code="ApPotion0", aName=lang("AP 물약", "AP potion"), itemType=10, nGrade=0, nBook=-1,
              nOverlap=99, nBuyPrice=20, nSellPrice=2, iconResCode="ApPotion0", desc=lang("AP를 회복한다", "Restores AP")),
+        # the gold the gold tree's harvest box shows
+        dict(wIdx=3, code="IGold0000", aName=lang("골드", "Gold"), itemType=11, nGrade=0, nBook=-1, nOverlap=1,
+             iconResCode="Icon_IGold0000", desc=lang("골드", "Gold")),
     ])
 
     # ---- stages (StageTbl.Load)

@@ -29,6 +29,7 @@ public class StandInUser
 	public ushort[] aItemIdx = { 1, 2 };
 	public int nSp = 30, nSpMax = 30;
 	public int nAp = 10, nApMax = 10;
+	public long tLastGoldTree;		// when the gold tree was last harvested (unix seconds)
 	public ushort wStageIdx;		// the stage entered last (ENTER_STAGE), and its explores since
 	public int nProcCnt;
 }
@@ -340,6 +341,7 @@ public class StandInServer : IDisposable
 				Set(u, "nMoney", User.nMoney);
 				Set(u, "nGem", User.nGem);
 				Set(u, "nHCoin", User.nHCoin);
+				Set(u, "tLastGoldTree", User.tLastGoldTree);
 				Set(u, "byUnitSlotCnt", 50);
 				Set(u, "byItemSlotCnt", 50);
 				Set(u, "byCardSlotCnt", 50);
@@ -440,6 +442,18 @@ public class StandInServer : IDisposable
 				Set(res, "nUserApMax", User.nApMax);
 				Set(res, "nUserAp", User.nAp);
 				Set(res, "byUserFriendMax", 20);
+				break;
+			}
+			case "GOLDTREE_TAKE_RES_S_TO_C":
+			{
+				// the tree grows a gold a minute since the last harvest, full after the four hours the lobby shows
+				long tNow = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+				int nGrown = (int)Math.Min((tNow - User.tLastGoldTree) / 60, 4 * 60);
+				User.tLastGoldTree = tNow;
+				User.nMoney += nGrown;
+				Set(res, "nMoney", nGrown);
+				Set(res, "tCurServerTime", tNow);
+				Set(res, "nTotalMoney", User.nMoney);
 				break;
 			}
 			case "ITEMINVEN_RES_S_TO_C":
