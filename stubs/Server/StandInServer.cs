@@ -30,6 +30,8 @@ public class StandInUser
 	public int nSp = 30, nSpMax = 30;
 	public int nAp = 10, nApMax = 10;
 	public long tLastGoldTree;		// when the gold tree was last harvested (unix seconds)
+	public long tLastConnectReward;	// when the last connect reward was taken, and how many were taken
+	public int nConnectRewardCnt;
 	public ushort wStageIdx;		// the stage entered last (ENTER_STAGE), and its explores since
 	public int nProcCnt;
 }
@@ -342,6 +344,8 @@ public class StandInServer : IDisposable
 				Set(u, "nGem", User.nGem);
 				Set(u, "nHCoin", User.nHCoin);
 				Set(u, "tLastGoldTree", User.tLastGoldTree);
+				Set(u, "tLastConnectReward", User.tLastConnectReward);
+				Set(u, "nConnectRewardCnt", User.nConnectRewardCnt);
 				Set(u, "byUnitSlotCnt", 50);
 				Set(u, "byItemSlotCnt", 50);
 				Set(u, "byCardSlotCnt", 50);
@@ -442,6 +446,25 @@ public class StandInServer : IDisposable
 				Set(res, "nUserApMax", User.nApMax);
 				Set(res, "nUserAp", User.nAp);
 				Set(res, "byUserFriendMax", 20);
+				break;
+			}
+			case "CONNECTREWARD_TAKE_RES_S_TO_C":
+			{
+				// one reward an hour, five in all; the reward is the first potion of data/'s ItemData
+				long tNow = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+				if (User.nConnectRewardCnt >= 5)
+					Set(res, "nResult", (int)NET_RESULT.RES_CONNECTREWARD_RECEIVE_MAX);
+				else if (tNow - User.tLastConnectReward < 60 * 60)
+					Set(res, "nResult", (int)NET_RESULT.RES_CONNECTREWARD_TIME_FAILED);
+				else
+				{
+					User.tLastConnectReward = tNow;
+					User.nConnectRewardCnt++;
+				}
+				Set(res, "tLastConnectRewardTime", User.tLastConnectReward);
+				Set(res, "nCoinnectRewardCnt", User.nConnectRewardCnt);
+				Set(res, "szRewardCode", "ApPotion0");
+				Set(res, "nRewardCnt", 1);
 				break;
 			}
 			case "GOLDTREE_TAKE_RES_S_TO_C":
