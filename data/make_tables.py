@@ -180,6 +180,17 @@ STRINGS = [
     ("STR_MSG_GUILD02", "길드 소개를 입력하세요", "Enter the guild's intro"),
     ("STR_MSG_GUILD03", "길드를 만들려면", "To create a guild you need"),
     ("STR_MSG_GUILD04", "레벨 {0} 이상, {1} 골드", "level {0} and {1} gold"),
+    ("STR_NVIP02", "VIP {0}", "VIP {0}"),
+    ("STR_NVIP03", "다음 등급까지", "To the next grade"),
+    ("STR_NVIP04", "{0} 더 모으면 VIP {1}", "{0} more for VIP {1}"),
+    ("STR_NVIP05", "보상 받기", "Take reward"),
+    ("STR_NVIP06", "VIP {0} 혜택", "VIP {0} benefits"),
+    ("STR_NVIP07", "VIP {0} 보상", "VIP {0} reward"),
+    ("STR_NVIP27", "VIP 경험치", "VIP exp"),
+    ("STR_NVIP11", "받음", "Taken"),
+    ("HT_BATTLE_5_6", "받기", "Take"),
+    ("STR_NVIP_DESC0", "VIP 0 등급입니다", "The first VIP grade"),
+    ("STR_NVIP_DESC1", "AP 물약을 받습니다", "Gives an AP potion"),
     ("SRT_INSTANTBUY", "구매", "Buy"),
     ("STR_CANCLE", "취소", "Cancel"),
     ("STR_MESSAGE_27_38", "결제 후 지급됩니다", "Given after payment"),
@@ -427,6 +438,20 @@ def main():
                     strEventIcon="false", strEventDungeon="false", nChannelCnt=1)])
 
     # ---- tables the start path loads but no job reads yet: no rows
+    # ---- VIP grades (VipTbl.Load): grade 1 is VIP 0, the users' first
+    vip = cols(("wIdx", "h"), ("Code", "s"), ("aName", "s", L13), ("nVipExp", "i"))
+    for i in range(3):
+        vip += cols(("Gift%d_nKind" % i, "i"), ("Gift%d_Code" % i, "s"), ("Gift%d_nCount" % i, "i"))
+    for i in range(3):
+        vip += cols(("Benefit%d_nKind" % i, "i"), ("Benefit%d_nType" % i, "i"), ("Benefit%d_fValue" % i, "f"))
+    vip += cols(("aBuff", "s", 3), ("DescCode", "s"))
+    write_bin("_bin_VIPData", vip, [
+        dict(wIdx=1, Code="VIP00", aName=lang("VIP 0", "VIP 0"), nVipExp=0, Gift0_nKind=-1, Gift1_nKind=-1,
+             Gift2_nKind=-1, Benefit0_nKind=-1, Benefit1_nKind=-1, Benefit2_nKind=-1, DescCode="STR_NVIP_DESC0"),
+        dict(wIdx=2, Code="VIP01", aName=lang("VIP 1", "VIP 1"), nVipExp=100, Gift0_nKind=1, Gift0_Code="ApPotion0",
+             Gift0_nCount=1, Gift1_nKind=-1, Gift2_nKind=-1, Benefit0_nKind=-1, Benefit1_nKind=-1, Benefit2_nKind=-1,
+             DescCode="STR_NVIP_DESC1")])
+
     for name in ("_bin_TutorialStrData", "_bin_QuestStrData", "_bin_StoryStrData", "_bin_SlangData", "_bin_ItemOptionData",
                  "_bin_SetItemData", "_bin_ItemMakeData", "_bin_EquipUpgradeData", "_bin_EquipUpgradeRateData",
                  "_bin_EvolutionData", "_bin_ChainData", "_bin_GradeData", "_bin_GuildExpData",
@@ -434,7 +459,7 @@ def main():
                  "_bin_StoryData", "_bin_TutorialData", "_bin_WantedData", "_bin_RaidRewData",
                  "_bin_RealRaidRewData", "_bin_EndRewData", "_bin_GWarRewData", "_bin_BArenaData", "_bin_BArenaDailyData",
                  "_bin_AttendanceData", "_bin_GCRateData", "_bin_RefreshStoreData", "_bin_PackageData",
-                 "_bin_RandBoxData", "_bin_VIPData"):
+                 "_bin_RandBoxData"):
         write_bin(name, [], [])
     for name in ("ItemDismantleData", "EquipOptionData", "CardMixGroupData", "CardMixRateData", "CardMixRewardData",
                  "RandBossData", "LoadingCharData", "KwRewData", "KwarData", "BnWRewardData", "VIPData"):
