@@ -191,6 +191,11 @@ STRINGS = [
     ("HT_BATTLE_5_6", "받기", "Take"),
     ("STR_NVIP_DESC0", "VIP 0 등급입니다", "The first VIP grade"),
     ("STR_NVIP_DESC1", "AP 물약을 받습니다", "Gives an AP potion"),
+    ("STR_EVENT_ATTENDANCE08", "출석 체크", "Attendance"),
+    ("STR_ATTENDANCE01", "출석 보상", "Attendance reward"),
+    ("STR_ATTENDANCE02", "28일 연속 출석", "28 days in a row"),
+    ("STR_MSG_ATTENDANCE00", "첫 출석 때 바로 보상을 드립니다", "The first day's reward comes at once"),
+    ("STR_MSG_ATTENDANCENEW04", "매일 보상을 받으러 오세요", "Come back for a reward every day"),
     ("SRT_INSTANTBUY", "구매", "Buy"),
     ("STR_CANCLE", "취소", "Cancel"),
     ("STR_MESSAGE_27_38", "결제 후 지급됩니다", "Given after payment"),
@@ -438,6 +443,13 @@ def main():
                     strEventIcon="false", strEventDungeon="false", nChannelCnt=1)])
 
     # ---- tables the start path loads but no job reads yet: no rows
+    # ---- attendance (AttendanceTbl.Load): the regular calendar's 28 days (ids 1-28), gold each day
+    att = cols(("nIdx", "i"), ("Code", "s"), ("Name", "s", L13), ("AttendanceType", "b"), ("rewardType", "i"),
+               ("RewardCode", "s"), ("nRewardValue", "i"), ("Icon", "s"), ("Desc", "s", L13))
+    write_bin("_bin_AttendanceData", att, [
+        dict(nIdx=d, Code="Att%02d" % d, Name=lang("%d일" % d, "Day %d" % d), rewardType=3, RewardCode="IGold0000",
+             nRewardValue=100 * d, Icon="Icon_IGold0000", Desc=lang("골드", "Gold")) for d in range(1, 29)])
+
     # ---- VIP grades (VipTbl.Load): grade 1 is VIP 0, the users' first
     vip = cols(("wIdx", "h"), ("Code", "s"), ("aName", "s", L13), ("nVipExp", "i"))
     for i in range(3):
@@ -458,7 +470,7 @@ def main():
                  "_bin_MobRegenData", "_bin_EndlessDungeonData", "_bin_DefenseDungeonData", "_bin_DefeatGuideData",
                  "_bin_StoryData", "_bin_TutorialData", "_bin_WantedData", "_bin_RaidRewData",
                  "_bin_RealRaidRewData", "_bin_EndRewData", "_bin_GWarRewData", "_bin_BArenaData", "_bin_BArenaDailyData",
-                 "_bin_AttendanceData", "_bin_GCRateData", "_bin_RefreshStoreData", "_bin_PackageData",
+                 "_bin_GCRateData", "_bin_RefreshStoreData", "_bin_PackageData",
                  "_bin_RandBoxData"):
         write_bin(name, [], [])
     for name in ("ItemDismantleData", "EquipOptionData", "CardMixGroupData", "CardMixRateData", "CardMixRewardData",

@@ -344,6 +344,8 @@ public class StandInServer : IDisposable
 				Set(u, "nGem", User.nGem);
 				Set(u, "nHCoin", User.nHCoin);
 				Set(u, "tLastGoldTree", User.tLastGoldTree);
+				Set(u, "byAttendanceCnt", 1);		// the user's first day: this login is its attendance, its reward due
+				Set(u, "byAttendanceState", 1);
 				Set(u, "tLastConnectReward", User.tLastConnectReward);
 				Set(u, "nConnectRewardCnt", User.nConnectRewardCnt);
 				Set(u, "byUnitSlotCnt", 50);
