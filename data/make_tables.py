@@ -136,6 +136,7 @@ STRINGS = [
     ("STR_QUEST_04", "전투", "Battle"),
     ("STR_QUEST_05", "수집", "Collect"),
     ("STR_QUEST_06", "소비", "Spend"),
+    ("STR_QUEST_02", "바로 가기", "Go"),
     ("HT_FRIEND_7_4", "친구 상태", "Friend state"),
     ("HT_FRIEND_7_7", "친구 수", "Friends"),
     ("HT_FRIEND_7_8", "친구 찾기", "Find friends"),
@@ -428,6 +429,10 @@ def main():
                           ("%s%d_nPos" % (part, i), "i"))
     quest += cols(("EventTitle", "s"), ("EventDesc", "s"))
     write_bin("_bin_QuestData", quest, [
+        # the daily quest of slot 0, at step 0: three stages cleared, for gold
+        dict(nIdx=0, Code="Daily0_0", Name=lang("일일 탐험", "Daily explore"), eType=0, nType_Slot=0, ePurpose=2,
+             nTargetValue=3, eNaviType=1, Reward0_nType=3, Reward0_Code="IGold0000", Reward0_nCnt=500,
+             Purpose=lang("스테이지 3회 클리어", "Clear 3 stages")),
         dict(nIdx=6, Code="Event0_0", Name=lang("이벤트 스테이지", "Event stage"), eType=6, nType_Slot=6, ePurpose=2,
              nTargetValue=1, eNaviType=1,
              Purpose=lang("스테이지 1회 클리어", "Clear a stage once")),
