@@ -227,6 +227,22 @@ public class StandInServer : IDisposable
 		Log("[server] " + (LINE)nLine + " " + (MSGT)nType + " " + nMsg + " -> " + nRes + " " + type.Name);
 		replies.Add(Network.MakePacket((MSGT)nType, (byte)nRes, res, ePacketVersion, 0, 0));
 
+		// a purchase is followed by the user's new balances
+		if (type == typeof(USE_STORE_RES_S_TO_C))
+		{
+			Type updType;
+			if (m_Reply.TryGetValue(Key(nLine, (int)MSGT.USER, 126), out updType))
+			{
+				object upd = Blank(updType);
+				Set(upd, "nSp", User.nSp);
+				Set(upd, "nAp", User.nAp);
+				Set(upd, "nMoney", User.nMoney);
+				Set(upd, "nHCoin", User.nHCoin);
+				Set(upd, "nGem", User.nGem);
+				replies.Add(Network.MakePacket(MSGT.USER, 126, upd, ePacketVersion, 0, 0));
+			}
+		}
+
 		if (type == typeof(LOGIN_RES_S_TO_C) && nLoginResult == 0)
 		{
 			Type listType;
@@ -469,6 +485,22 @@ public class StandInServer : IDisposable
 				Set(res, "nRewardCnt", 1);
 				break;
 			}
+			case "USE_STORE_RES_S_TO_C":
+			{
+				// the store row's price comes off its money; a gold row pays its gold
+				CStoreData store = Tables() ? StoreTbl.GetData((int)(ushort)Get(req, "wStoreIdx")) : null;
+				if (store == null)
+					break;
+				if (store.emoney == eMoneyType.Gold)
+					User.nMoney -= (int)store.fCost;
+				else if (store.emoney == eMoneyType.Gem)
+					User.nGem -= (int)store.fCost;
+				else if (store.emoney == eMoneyType.HeroCoin)
+					User.nHCoin -= (int)store.fCost;
+				if (store.itemType == eRewardType.Gold)
+					User.nMoney += (int)store.fValue;
+				break;
+			}
 			case "GOLDTREE_TAKE_RES_S_TO_C":
 			{
 				// the tree grows a gold a minute since the last harvest, full after the four hours the lobby shows
@@ -516,6 +548,7 @@ public class StandInServer : IDisposable
 			UnitTbl.Load("CharData");
 			SkillTbl.Load("SkillData");
 			StageTbl.Load();
+			StoreTbl.Load();
 		}
 		return UnitTbl.GetData((ushort)1) != null;
 	}

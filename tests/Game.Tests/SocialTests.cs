@@ -1,5 +1,6 @@
 using System.Threading;
 using NETWORK;
+using NETWORK.Protocol;
 using Xunit;
 
 // The lobby's own rewards, logged in to the server stand-in as a player does.
@@ -33,21 +34,75 @@ public class SocialTests
 		Assert.Fail("no active input " + name);
 	}
 
+	static void Frames(int n)
+	{
+		for (int i = 0; i < n; ++i)
+		{
+			UnityEngine.Engine.Frame();
+			Thread.Sleep(1);
+		}
+	}
+
 	static void ToLobby()
 	{
 		GameStart.ToLoginScreen();
 		GameStart.RunUntil(() => Net.m_Net[(int)LINE.LOGIN].m_eConnectState == CONNECT_STATE.CONNECT);
 		if (MsgBox.bShow)
 			Press(eCmd.CloseMsgBox, 0);
-		for (int i = 0; i < 30; ++i)
-		{
-			UnityEngine.Engine.Frame();
-			Thread.Sleep(1);
-		}
+		Frames(30);
 		Type("m_LogInID", "alice");
 		Type("m_LogInPW", "secret");
 		Press(eCmd.LI_LogIn, 0);
 		GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Lobby && UIMgr.CurUIState == eUI.Lobby);
+	}
+
+	// a player's next tap: the game drops taps within 0.3 s of the last
+	static void Press(eCmd cmd, int nValue0, int nValue1)
+	{
+		float fNext = UnityEngine.Time.realtimeSinceStartup + 0.35f;
+		GameStart.RunUntil(() => UnityEngine.Time.realtimeSinceStartup >= fNext);
+		CpCmd.ProcessCmd(cmd, new int[] { nValue0, nValue1, 0, 0, 0 }, "Default", null);
+	}
+
+	// A potion bought for gold in the store costs its price, as the server charges it; the gem pack's cash
+	// purchase goes to the billing stand-in, which leaves it unpaid: no gems and no store request.
+	[Fact]
+	public void Store_buys_for_gold_and_leaves_a_cash_purchase_unpaid()
+	{
+		Assert.NotNull(Server);
+		ToLobby();
+		try
+		{
+			int nMoney = User.data.nMoney;
+			Press(eCmd.OpenStore, (int)eStore.Potion, 0);
+			Frames(30);
+			Press(eCmd.SelectStore, 2, 0);			// the list's first row (two lines of margin above it)
+			Assert.True(MsgBox.bShow);
+			Press(eCmd.UseStore, 0, 0);
+			GameStart.RunUntil(() => User.data.nMoney != nMoney);
+			Assert.Equal(nMoney - 100, User.data.nMoney);
+			Assert.Equal(Server.User.nMoney, User.data.nMoney);
+			Press(eCmd.CloseMsgBox, 0, 0);
+			GameStart.RunUntil(() => !MsgBox.bShow);
+
+			int nGem = User.data.nGem;
+			int nStoreReqs = Server.Received(MSGT.STORE, 1);
+			Press(eCmd.OpenStore, (int)eStore.Gem, 0);
+			Frames(30);
+			Press(eCmd.SelectStore, 2, 0);
+			Press(eCmd.UseStore, 0, 0);
+			Frames(60);
+			Assert.Equal(nGem, User.data.nGem);
+			Assert.Equal(nStoreReqs, Server.Received(MSGT.STORE, 1));
+		}
+		finally
+		{
+			if (MsgBox.bShow)
+				Press(eCmd.CloseMsgBox, 0);
+			Press(eCmd.CloseStore, 0);
+			LogIn.ProcLogOut();
+			GameStart.RunUntil(() => LogIn.m_This != null);
+		}
 	}
 
 	// The gold tree's harvest adds the grown gold to the user's money, as the server counts it.
