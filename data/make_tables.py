@@ -136,6 +136,7 @@ STRINGS = [
     ("STR_QUEST_04", "전투", "Battle"),
     ("STR_QUEST_05", "수집", "Collect"),
     ("STR_QUEST_06", "소비", "Spend"),
+    ("STR_QUEST_02", "바로 가기", "Go"),
     ("HT_FRIEND_7_4", "친구 상태", "Friend state"),
     ("HT_FRIEND_7_7", "친구 수", "Friends"),
     ("HT_FRIEND_7_8", "친구 찾기", "Find friends"),
@@ -143,7 +144,7 @@ STRINGS = [
     ("STR_FRIEND_31_2", "친구를 찾아 보세요", "Look for friends"),
     ("STR_FRIEND_31_16", "친구 목록", "Friend list"),
     ("STR_FRIEND_31_17", "대기 목록", "Waiting list"),
-    ("STR_FRIEND_31_18", "친구 신청", "Friend request"),
+    ("STR_FRIEND_31_18", "정보", "Info"),
     ("STR_FRIEND_ADD00", "친구 추가", "Add friend"),
     ("STR_REFRESH_00", "새로 고침", "Refresh"),
     ("STR_FIND_00", "찾기", "Find"),
@@ -153,11 +154,49 @@ STRINGS = [
     ("STR_CHAT_CHANGECHANNEL", "채널 변경", "Change channel"),
     ("STR_CHAT_CHANNEL", "채널", "Channel"),
     ("STR_CHAT_ENTERMESSAGE", "메시지를 입력하세요", "Enter a message"),
-    ("STR_GUILD07", "길드 만들기", "Create guild"),
-    ("STR_GUILD34", "길드 찾기", "Find guild"),
-    ("STR_GUILD39", "길드 목록", "Guild list"),
-    ("STR_MSG_CONNECTINGREWARD01", "접속 보상을 받았습니다", "Login reward received"),
-    ("STR_MSG_CONNECTINGREWARD02", "아직 받을 수 없습니다", "Not yet available"),
+    ("STR_GUILD07", "길드", "Guild"),
+    ("STR_GUILD34", "길드 채널", "Guild channel"),
+    ("STR_GUILD39", "일반", "General"),
+    ("STR_MSG_CONNECTINGREWARD01", "골드 나무", "Gold tree"),
+    ("STR_MSG_CONNECTINGREWARD02", "{0} 골드를 수확했습니다", "Harvested {0} gold"),
+    ("STR_MSG_CONNECTINGREWARD00", "아직 수확할 수 없습니다", "Nothing to harvest yet"),
+    ("STR_CONNECT_REWARD_01", "{0}분 {1}초 후에 받을 수 있습니다 ({2}/{3}) {4}", "Next in {0} min {1} s ({2}/{3}) {4}"),
+    ("STR_CONNECT_REWARD_02", "{0}초 후에 받을 수 있습니다 ({1}/{2}) {3}", "Next in {0} s ({1}/{2}) {3}"),
+    ("STR_CONNECT_REWARD_03", "{0} {1}개를 받았습니다", "Received {1} {0}"),
+    ("STR_CONNECT_REWARD_04", "오늘의 접속 보상을 모두 받았습니다", "All of today's login rewards taken"),
+    ("STR_GIFT_00", "선물", "Gifts"),
+    ("STR_TITLE_20", "쪽지", "Notes"),
+    ("STR_MSG_GIFT_01", "모두 받기", "Take all"),
+    ("HT_PRESENT_8_10", "받은 선물을 확인하세요", "Your gifts"),
+    ("HT_MESSAGE_8_4", "받은 쪽지를 확인하세요", "Your notes"),
+    ("STR_INFORMATION", "정보", "Info"),
+    ("STR_GUILD01", "길드 찾기", "Find guild"),
+    ("STR_GUILD02", "길드 소개", "Guild intro"),
+    ("STR_GUILD03", " 소개", " intro"),
+    ("STR_GUILD04", "가입 신청", "Ask to join"),
+    ("STR_GUILD05", "길드 만들기", "Create guild"),
+    ("STR_GUILD06", " 이름", " name"),
+    ("STR_GUILD13", "길드장", "Guild master"),
+    ("STR_MSG_GUILD01", "길드 이름을 입력하세요", "Enter the guild's name"),
+    ("STR_MSG_GUILD02", "길드 소개를 입력하세요", "Enter the guild's intro"),
+    ("STR_MSG_GUILD03", "길드를 만들려면", "To create a guild you need"),
+    ("STR_MSG_GUILD04", "레벨 {0} 이상, {1} 골드", "level {0} and {1} gold"),
+    ("STR_NVIP02", "VIP {0}", "VIP {0}"),
+    ("STR_NVIP03", "다음 등급까지", "To the next grade"),
+    ("STR_NVIP04", "{0} 더 모으면 VIP {1}", "{0} more for VIP {1}"),
+    ("STR_NVIP05", "보상 받기", "Take reward"),
+    ("STR_NVIP06", "VIP {0} 혜택", "VIP {0} benefits"),
+    ("STR_NVIP07", "VIP {0} 보상", "VIP {0} reward"),
+    ("STR_NVIP27", "VIP 경험치", "VIP exp"),
+    ("STR_NVIP11", "받음", "Taken"),
+    ("HT_BATTLE_5_6", "받기", "Take"),
+    ("STR_NVIP_DESC0", "VIP 0 등급입니다", "The first VIP grade"),
+    ("STR_NVIP_DESC1", "AP 물약을 받습니다", "Gives an AP potion"),
+    ("STR_EVENT_ATTENDANCE08", "출석 체크", "Attendance"),
+    ("STR_ATTENDANCE01", "출석 보상", "Attendance reward"),
+    ("STR_ATTENDANCE02", "28일 연속 출석", "28 days in a row"),
+    ("STR_MSG_ATTENDANCE00", "첫 출석 때 바로 보상을 드립니다", "The first day's reward comes at once"),
+    ("STR_MSG_ATTENDANCENEW04", "매일 보상을 받으러 오세요", "Come back for a reward every day"),
     ("SRT_INSTANTBUY", "구매", "Buy"),
     ("STR_CANCLE", "취소", "Cancel"),
     ("STR_MESSAGE_27_38", "결제 후 지급됩니다", "Given after payment"),
@@ -310,6 +349,9 @@ def main():
              nOverlap=1, nBuyPrice=100, nSellPrice=10, iconResCode="Sword0", desc=lang("연습용 검", "A practice sword")),
         dict(wIdx=2, code="ApPotion0", aName=lang("AP 물약", "AP potion"), itemType=10, nGrade=0, nBook=-1,
              nOverlap=99, nBuyPrice=20, nSellPrice=2, iconResCode="ApPotion0", desc=lang("AP를 회복한다", "Restores AP")),
+        # the gold the gold tree's harvest box shows
+        dict(wIdx=3, code="IGold0000", aName=lang("골드", "Gold"), itemType=11, nGrade=0, nBook=-1, nOverlap=1,
+             iconResCode="Icon_IGold0000", desc=lang("골드", "Gold")),
     ])
 
     # ---- stages (StageTbl.Load)
@@ -393,6 +435,10 @@ def main():
                           ("%s%d_nPos" % (part, i), "i"))
     quest += cols(("EventTitle", "s"), ("EventDesc", "s"))
     write_bin("_bin_QuestData", quest, [
+        # the daily quest of slot 0, at step 0: three stages cleared, for gold
+        dict(nIdx=0, Code="Daily0_0", Name=lang("일일 탐험", "Daily explore"), eType=0, nType_Slot=0, ePurpose=2,
+             nTargetValue=3, eNaviType=1, Reward0_nType=3, Reward0_Code="IGold0000", Reward0_nCnt=500,
+             Purpose=lang("스테이지 3회 클리어", "Clear 3 stages")),
         dict(nIdx=6, Code="Event0_0", Name=lang("이벤트 스테이지", "Event stage"), eType=6, nType_Slot=6, ePurpose=2,
              nTargetValue=1, eNaviType=1,
              Purpose=lang("스테이지 1회 클리어", "Clear a stage once")),
@@ -408,14 +454,35 @@ def main():
                     strEventIcon="false", strEventDungeon="false", nChannelCnt=1)])
 
     # ---- tables the start path loads but no job reads yet: no rows
+    # ---- attendance (AttendanceTbl.Load): the regular calendar's 28 days (ids 1-28), gold each day
+    att = cols(("nIdx", "i"), ("Code", "s"), ("Name", "s", L13), ("AttendanceType", "b"), ("rewardType", "i"),
+               ("RewardCode", "s"), ("nRewardValue", "i"), ("Icon", "s"), ("Desc", "s", L13))
+    write_bin("_bin_AttendanceData", att, [
+        dict(nIdx=d, Code="Att%02d" % d, Name=lang("%d일" % d, "Day %d" % d), rewardType=3, RewardCode="IGold0000",
+             nRewardValue=100 * d, Icon="Icon_IGold0000", Desc=lang("골드", "Gold")) for d in range(1, 29)])
+
+    # ---- VIP grades (VipTbl.Load): grade 1 is VIP 0, the users' first
+    vip = cols(("wIdx", "h"), ("Code", "s"), ("aName", "s", L13), ("nVipExp", "i"))
+    for i in range(3):
+        vip += cols(("Gift%d_nKind" % i, "i"), ("Gift%d_Code" % i, "s"), ("Gift%d_nCount" % i, "i"))
+    for i in range(3):
+        vip += cols(("Benefit%d_nKind" % i, "i"), ("Benefit%d_nType" % i, "i"), ("Benefit%d_fValue" % i, "f"))
+    vip += cols(("aBuff", "s", 3), ("DescCode", "s"))
+    write_bin("_bin_VIPData", vip, [
+        dict(wIdx=1, Code="VIP00", aName=lang("VIP 0", "VIP 0"), nVipExp=0, Gift0_nKind=-1, Gift1_nKind=-1,
+             Gift2_nKind=-1, Benefit0_nKind=-1, Benefit1_nKind=-1, Benefit2_nKind=-1, DescCode="STR_NVIP_DESC0"),
+        dict(wIdx=2, Code="VIP01", aName=lang("VIP 1", "VIP 1"), nVipExp=100, Gift0_nKind=1, Gift0_Code="ApPotion0",
+             Gift0_nCount=1, Gift1_nKind=-1, Gift2_nKind=-1, Benefit0_nKind=-1, Benefit1_nKind=-1, Benefit2_nKind=-1,
+             DescCode="STR_NVIP_DESC1")])
+
     for name in ("_bin_TutorialStrData", "_bin_QuestStrData", "_bin_StoryStrData", "_bin_SlangData", "_bin_ItemOptionData",
                  "_bin_SetItemData", "_bin_ItemMakeData", "_bin_EquipUpgradeData", "_bin_EquipUpgradeRateData",
                  "_bin_EvolutionData", "_bin_ChainData", "_bin_GradeData", "_bin_GuildExpData",
                  "_bin_MobRegenData", "_bin_EndlessDungeonData", "_bin_DefenseDungeonData", "_bin_DefeatGuideData",
                  "_bin_StoryData", "_bin_TutorialData", "_bin_WantedData", "_bin_RaidRewData",
                  "_bin_RealRaidRewData", "_bin_EndRewData", "_bin_GWarRewData", "_bin_BArenaData", "_bin_BArenaDailyData",
-                 "_bin_AttendanceData", "_bin_GCRateData", "_bin_RefreshStoreData", "_bin_PackageData",
-                 "_bin_RandBoxData", "_bin_VIPData"):
+                 "_bin_GCRateData", "_bin_RefreshStoreData", "_bin_PackageData",
+                 "_bin_RandBoxData"):
         write_bin(name, [], [])
     for name in ("ItemDismantleData", "EquipOptionData", "CardMixGroupData", "CardMixRateData", "CardMixRewardData",
                  "RandBossData", "LoadingCharData", "KwRewData", "KwarData", "BnWRewardData", "VIPData"):

@@ -29,6 +29,9 @@ public class StandInUser
 	public ushort[] aItemIdx = { 1, 2 };
 	public int nSp = 30, nSpMax = 30;
 	public int nAp = 10, nApMax = 10;
+	public long tLastGoldTree;		// when the gold tree was last harvested (unix seconds)
+	public long tLastConnectReward;	// when the last connect reward was taken, and how many were taken
+	public int nConnectRewardCnt;
 	public ushort wStageIdx;		// the stage entered last (ENTER_STAGE), and its explores since
 	public int nProcCnt;
 }
@@ -224,6 +227,22 @@ public class StandInServer : IDisposable
 		Log("[server] " + (LINE)nLine + " " + (MSGT)nType + " " + nMsg + " -> " + nRes + " " + type.Name);
 		replies.Add(Network.MakePacket((MSGT)nType, (byte)nRes, res, ePacketVersion, 0, 0));
 
+		// a purchase is followed by the user's new balances
+		if (type == typeof(USE_STORE_RES_S_TO_C))
+		{
+			Type updType;
+			if (m_Reply.TryGetValue(Key(nLine, (int)MSGT.USER, 126), out updType))
+			{
+				object upd = Blank(updType);
+				Set(upd, "nSp", User.nSp);
+				Set(upd, "nAp", User.nAp);
+				Set(upd, "nMoney", User.nMoney);
+				Set(upd, "nHCoin", User.nHCoin);
+				Set(upd, "nGem", User.nGem);
+				replies.Add(Network.MakePacket(MSGT.USER, 126, upd, ePacketVersion, 0, 0));
+			}
+		}
+
 		if (type == typeof(LOGIN_RES_S_TO_C) && nLoginResult == 0)
 		{
 			Type listType;
@@ -358,6 +377,11 @@ public class StandInServer : IDisposable
 				Set(u, "nMoney", User.nMoney);
 				Set(u, "nGem", User.nGem);
 				Set(u, "nHCoin", User.nHCoin);
+				Set(u, "tLastGoldTree", User.tLastGoldTree);
+				Set(u, "byAttendanceCnt", 1);		// the user's first day: this login is its attendance, its reward due
+				Set(u, "byAttendanceState", 1);
+				Set(u, "tLastConnectReward", User.tLastConnectReward);
+				Set(u, "nConnectRewardCnt", User.nConnectRewardCnt);
 				Set(u, "byUnitSlotCnt", 50);
 				Set(u, "byItemSlotCnt", 50);
 				Set(u, "byCardSlotCnt", 50);
@@ -461,6 +485,53 @@ public class StandInServer : IDisposable
 				Set(res, "byUserFriendMax", 20);
 				break;
 			}
+			case "CONNECTREWARD_TAKE_RES_S_TO_C":
+			{
+				// one reward an hour, five in all; the reward is the first potion of data/'s ItemData
+				long tNow = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+				if (User.nConnectRewardCnt >= 5)
+					Set(res, "nResult", (int)NET_RESULT.RES_CONNECTREWARD_RECEIVE_MAX);
+				else if (tNow - User.tLastConnectReward < 60 * 60)
+					Set(res, "nResult", (int)NET_RESULT.RES_CONNECTREWARD_TIME_FAILED);
+				else
+				{
+					User.tLastConnectReward = tNow;
+					User.nConnectRewardCnt++;
+				}
+				Set(res, "tLastConnectRewardTime", User.tLastConnectReward);
+				Set(res, "nCoinnectRewardCnt", User.nConnectRewardCnt);
+				Set(res, "szRewardCode", "ApPotion0");
+				Set(res, "nRewardCnt", 1);
+				break;
+			}
+			case "USE_STORE_RES_S_TO_C":
+			{
+				// the store row's price comes off its money; a gold row pays its gold
+				CStoreData store = Tables() ? StoreTbl.GetData((int)(ushort)Get(req, "wStoreIdx")) : null;
+				if (store == null)
+					break;
+				if (store.emoney == eMoneyType.Gold)
+					User.nMoney -= (int)store.fCost;
+				else if (store.emoney == eMoneyType.Gem)
+					User.nGem -= (int)store.fCost;
+				else if (store.emoney == eMoneyType.HeroCoin)
+					User.nHCoin -= (int)store.fCost;
+				if (store.itemType == eRewardType.Gold)
+					User.nMoney += (int)store.fValue;
+				break;
+			}
+			case "GOLDTREE_TAKE_RES_S_TO_C":
+			{
+				// the tree grows a gold a minute since the last harvest, full after the four hours the lobby shows
+				long tNow = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+				int nGrown = (int)Math.Min((tNow - User.tLastGoldTree) / 60, 4 * 60);
+				User.tLastGoldTree = tNow;
+				User.nMoney += nGrown;
+				Set(res, "nMoney", nGrown);
+				Set(res, "tCurServerTime", tNow);
+				Set(res, "nTotalMoney", User.nMoney);
+				break;
+			}
 			case "ITEMINVEN_RES_S_TO_C":
 			{
 				ITEM_DATA_S[] aItem = (ITEM_DATA_S[])Get(res, "aItem");
@@ -543,6 +614,7 @@ public class StandInServer : IDisposable
 			UnitTbl.Load("CharData");
 			SkillTbl.Load("SkillData");
 			StageTbl.Load();
+			StoreTbl.Load();
 		}
 		return UnitTbl.GetData((ushort)1) != null;
 	}
