@@ -119,6 +119,129 @@ STRINGS = [
     ("STR_DEFEATGUIDE_T5", "선물 수령", "Receive gifts"), ("STR_DEFEATGUIDE_D5", "받은 선물을 확인해 보세요", "Check your gifts"),
     ("STR_DEFEATGUIDE_T6", "보상 없음", "No reward"), ("STR_DEFEATGUIDE_D6", "다시 도전해 보세요", "Try again"),
     ("STR_DEFEATGUIDE_T7", "유닛 보급", "New heroes"), ("STR_DEFEATGUIDE_D7", "새 영웅을 받았습니다", "You received new heroes"),
+    # store, refresh store, quests, friends, chat, guild, connect reward, option, profile (the screens' labels)
+    ("STR_TITLE_17", "친구", "Friends"),
+    ("STR_TITLE_18", "퀘스트", "Quests"),
+    ("STR_MENU_STORE_00", "뽑기", "Draw"),
+    ("STR_MENU_STORE_01", "물약", "Potions"),
+    ("STR_MENU_STORE_02", "젬", "Gems"),
+    ("STR_PACKAGE00", "패키지", "Packages"),
+    ("STR_SUBSCRIBE", "정기 상품", "Subscription"),
+    ("STR_MESSAGE_27_16", "구매하시겠습니까?", "Buy this?"),
+    ("STR_MESSAGE_27_17", "구매했습니다", "Bought"),
+    ("STR_MESSAGE_27_6", "젬이 부족합니다", "Not enough gems"),
+    ("HT_FRIEND_7_24", "골드가 부족합니다", "Not enough gold"),
+    ("STR_REFRESHSTORE_00", "일반", "Normal"),
+    ("STR_REFRESHSTORE_01", "장비", "Equipment"),
+    ("STR_REFRESHSTORE_02", "재료", "Materials"),
+    ("STR_REFRESHSTORE_05", "갱신까지", "Refresh in"),
+    ("STR_REFRESHSTORE_06", "갱신", "Refresh"),
+    ("STR_REFRESHSTORE_07", "카드", "Cards"),
+    ("STR_REFRESHSTORE_08", "특별", "Special"),
+    ("STR_COMING_24_1", "준비 중입니다", "Coming soon"),
+    ("STR_QUEST_03", "일일", "Daily"),
+    ("STR_WeeklyQuest00", "주간", "Weekly"),
+    ("STR_MonthlyQuest00", "월간", "Monthly"),
+    ("STR_QUEST_04", "전투", "Battle"),
+    ("STR_QUEST_05", "수집", "Collect"),
+    ("STR_QUEST_06", "소비", "Spend"),
+    ("STR_QUEST_02", "바로 가기", "Go"),
+    ("HT_FRIEND_7_4", "친구 상태", "Friend state"),
+    ("HT_FRIEND_7_7", "친구 수", "Friends"),
+    ("HT_FRIEND_7_8", "친구 찾기", "Find friends"),
+    ("HT_FRIEND_7_13", "이름을 입력해 주세요", "Enter a name"),
+    ("STR_FRIEND_31_2", "친구를 찾아 보세요", "Look for friends"),
+    ("STR_FRIEND_31_16", "친구 목록", "Friend list"),
+    ("STR_FRIEND_31_17", "대기 목록", "Waiting list"),
+    ("STR_FRIEND_31_18", "정보", "Info"),
+    ("STR_FRIEND_ADD00", "친구 추가", "Add friend"),
+    ("STR_REFRESH_00", "새로 고침", "Refresh"),
+    ("STR_FIND_00", "찾기", "Find"),
+    ("STR_SENDNOTE", "쪽지 보내기", "Send note"),
+    ("STR_CHATTING00", "채팅", "Chat"),
+    ("STR_CHATTING01", "길드 채팅", "Guild chat"),
+    ("STR_CHAT_CHANGECHANNEL", "채널 변경", "Change channel"),
+    ("STR_CHAT_CHANNEL", "채널", "Channel"),
+    ("STR_CHAT_ENTERMESSAGE", "메시지를 입력하세요", "Enter a message"),
+    ("STR_GUILD07", "길드", "Guild"),
+    ("STR_GUILD34", "길드 채널", "Guild channel"),
+    ("STR_GUILD39", "일반", "General"),
+    ("STR_MSG_CONNECTINGREWARD01", "골드 나무", "Gold tree"),
+    ("STR_MSG_CONNECTINGREWARD02", "{0} 골드를 수확했습니다", "Harvested {0} gold"),
+    ("STR_MSG_CONNECTINGREWARD00", "아직 수확할 수 없습니다", "Nothing to harvest yet"),
+    ("STR_CONNECT_REWARD_01", "{0}분 {1}초 후에 받을 수 있습니다 ({2}/{3}) {4}", "Next in {0} min {1} s ({2}/{3}) {4}"),
+    ("STR_CONNECT_REWARD_02", "{0}초 후에 받을 수 있습니다 ({1}/{2}) {3}", "Next in {0} s ({1}/{2}) {3}"),
+    ("STR_CONNECT_REWARD_03", "{0} {1}개를 받았습니다", "Received {1} {0}"),
+    ("STR_CONNECT_REWARD_04", "오늘의 접속 보상을 모두 받았습니다", "All of today's login rewards taken"),
+    ("STR_GIFT_00", "선물", "Gifts"),
+    ("STR_TITLE_20", "쪽지", "Notes"),
+    ("STR_MSG_GIFT_01", "모두 받기", "Take all"),
+    ("HT_PRESENT_8_10", "받은 선물을 확인하세요", "Your gifts"),
+    ("HT_MESSAGE_8_4", "받은 쪽지를 확인하세요", "Your notes"),
+    ("STR_INFORMATION", "정보", "Info"),
+    ("STR_GUILD01", "길드 찾기", "Find guild"),
+    ("STR_GUILD02", "길드 소개", "Guild intro"),
+    ("STR_GUILD03", " 소개", " intro"),
+    ("STR_GUILD04", "가입 신청", "Ask to join"),
+    ("STR_GUILD05", "길드 만들기", "Create guild"),
+    ("STR_GUILD06", " 이름", " name"),
+    ("STR_GUILD13", "길드장", "Guild master"),
+    ("STR_MSG_GUILD01", "길드 이름을 입력하세요", "Enter the guild's name"),
+    ("STR_MSG_GUILD02", "길드 소개를 입력하세요", "Enter the guild's intro"),
+    ("STR_MSG_GUILD03", "길드를 만들려면", "To create a guild you need"),
+    ("STR_MSG_GUILD04", "레벨 {0} 이상, {1} 골드", "level {0} and {1} gold"),
+    ("STR_NVIP02", "VIP {0}", "VIP {0}"),
+    ("STR_NVIP03", "다음 등급까지", "To the next grade"),
+    ("STR_NVIP04", "{0} 더 모으면 VIP {1}", "{0} more for VIP {1}"),
+    ("STR_NVIP05", "보상 받기", "Take reward"),
+    ("STR_NVIP06", "VIP {0} 혜택", "VIP {0} benefits"),
+    ("STR_NVIP07", "VIP {0} 보상", "VIP {0} reward"),
+    ("STR_NVIP27", "VIP 경험치", "VIP exp"),
+    ("STR_NVIP11", "받음", "Taken"),
+    ("HT_BATTLE_5_6", "받기", "Take"),
+    ("STR_NVIP_DESC0", "VIP 0 등급입니다", "The first VIP grade"),
+    ("STR_NVIP_DESC1", "AP 물약을 받습니다", "Gives an AP potion"),
+    ("STR_EVENT_ATTENDANCE08", "출석 체크", "Attendance"),
+    ("STR_ATTENDANCE01", "출석 보상", "Attendance reward"),
+    ("STR_ATTENDANCE02", "28일 연속 출석", "28 days in a row"),
+    ("STR_MSG_ATTENDANCE00", "첫 출석 때 바로 보상을 드립니다", "The first day's reward comes at once"),
+    ("STR_MSG_ATTENDANCENEW04", "매일 보상을 받으러 오세요", "Come back for a reward every day"),
+    ("SRT_INSTANTBUY", "구매", "Buy"),
+    ("STR_CANCLE", "취소", "Cancel"),
+    ("STR_MESSAGE_27_38", "결제 후 지급됩니다", "Given after payment"),
+    ("HT_MESSAGE_8_1", "쪽지 내용을 입력하세요", "Write your note"),
+    ("STR_FRIEND_31_14", "받은 친구 신청이 없습니다", "No friend requests"),
+    ("STR_FRIEND_31_15", "보낸 친구 신청이 없습니다", "No sent requests"),
+    ("STR_NVIP01", "VIP 정보", "VIP info"),
+    ("STR_TITLE_21", "돌아가기", "Back"),
+    ("HT_OPTION_9_1", "옵션", "Options"),
+    ("HT_OPTION_9_2", "배경음", "Music"),
+    ("HT_OPTION_9_36", "효과음", "Sound effects"),
+    ("HT_OPTION_9_6", "레벨 알림", "Level alerts"),
+    ("HT_OPTION_9_5", "길드 알림", "Guild alerts"),
+    ("HT_OPTION_9_3", "절전 모드", "Power saving"),
+    ("HT_OPTION_9_4", "날씨 효과", "Weather"),
+    ("HT_OPTION_9_20", "스킬 효과", "Skill effects"),
+    ("HT_OPTION_9_21", "새 영웅 알림", "New hero alerts"),
+    ("HT_OPTION_9_22", "채팅 진영 선택", "Chat side"),
+    ("HT_OPTION_9_15", "그래픽", "Graphics"),
+    ("HT_OPTION_9_16", "낮음", "Low"),
+    ("HT_OPTION_9_17", "중간", "Medium"),
+    ("HT_OPTION_9_18", "높음", "High"),
+    ("HT_OPTION_9_19", "언어", "Language"),
+    ("HT_OPTION_9_23", "초기화", "Reset"),
+    ("HT_OPTION_9_24", "게임", "Game"),
+    ("HT_OPTION_9_30", "카페", "Community"),
+    ("HT_OPTION_9_31", "만든 사람들", "Credits"),
+    ("HT_OPTION_9_32", "고객 센터", "Support"),
+    ("HT_OPTION_9_33", "오프닝 보기", "Opening"),
+    ("HT_OPTION_9_34", "로그아웃", "Log out"),
+    ("STR_ETC", "기타", "Other"),
+    ("STR_OPTION00", "프레임", "Frame rate"),
+    ("STR_OPTION01", "채팅 필터", "Chat filter"),
+    ("STR_OPTION02", "푸시 알림", "Push alerts"),
+    ("STR_MENU_36_1", "수정", "Edit"),
+    ("STR_LANGUAGE_0", "한국어", "Korean"),
 ]
 write_spec = cols(("code", "s"), ("aText", "s", L13))
 rows = [{"code": c, "aText": lang(kr, en)} for c, kr, en in STRINGS]
@@ -235,6 +358,9 @@ def main():
              nOverlap=1, nBuyPrice=100, nSellPrice=10, iconResCode="Sword0", desc=lang("연습용 검", "A practice sword")),
         dict(wIdx=2, code="ApPotion0", aName=lang("AP 물약", "AP potion"), itemType=10, nGrade=0, nBook=-1,
              nOverlap=99, nBuyPrice=20, nSellPrice=2, iconResCode="ApPotion0", desc=lang("AP를 회복한다", "Restores AP")),
+        # the gold the gold tree's harvest box shows
+        dict(wIdx=3, code="IGold0000", aName=lang("골드", "Gold"), itemType=11, nGrade=0, nBook=-1, nOverlap=1,
+             iconResCode="Icon_IGold0000", desc=lang("골드", "Gold")),
     ])
 
     # ---- stages (StageTbl.Load)
@@ -297,7 +423,14 @@ def main():
                 ("PaStore11", "전설 패키지", "Legend package"), ("PeStore08", "스페셜 오퍼", "Special offer")]
     write_bin("_bin_StoreData", store, [
         dict(nIdx=100 + n, Code=c, ProductID=c.lower(), Name=lang(kr, en), estore=5, emoney=3, fCost=1.99, nHCoin=100,
-             IconCode=c, Desc=lang(kr, en)) for n, (c, kr, en) in enumerate(packages)])
+             IconCode=c, Desc=lang(kr, en)) for n, (c, kr, en) in enumerate(packages)] + [
+        # the potion tab (gold), the gold tab (gems), the gem tab (cash: the billing stand-in answers unpaid)
+        dict(nIdx=10, Code="PoStore00", Name=lang("AP 물약", "AP potion"), estore=1, emoney=0, fCost=100, itemType=1,
+             GachaCode="ApPotion0", fValue=1, IconCode="ApPotion0", Desc=lang("AP를 회복한다", "Restores AP")),
+        dict(nIdx=20, Code="GoStore00", Name=lang("골드 1000", "1000 gold"), estore=3, emoney=2, fCost=10, itemType=3,
+             fValue=1000, IconCode="Gold0", Desc=lang("골드 1000", "1000 gold")),
+        dict(nIdx=30, Code="GeStore00", ProductID="gestore00", Name=lang("젬 100", "100 gems"), estore=4, emoney=3,
+             fCost=0.99, itemType=5, fValue=100, IconCode="Gem0", Desc=lang("젬 100", "100 gems"))])
 
     # ---- quests (QuestTbl.Load): the two event quests of slots 6 and 7 (daily event slots, read at step 0), which the
     # end of the login's note info reads
@@ -313,6 +446,10 @@ def main():
                           ("%s%d_nPos" % (part, i), "i"))
     quest += cols(("EventTitle", "s"), ("EventDesc", "s"))
     write_bin("_bin_QuestData", quest, [
+        # the daily quest of slot 0, at step 0: three stages cleared, for gold
+        dict(nIdx=0, Code="Daily0_0", Name=lang("일일 탐험", "Daily explore"), eType=0, nType_Slot=0, ePurpose=2,
+             nTargetValue=3, eNaviType=1, Reward0_nType=3, Reward0_Code="IGold0000", Reward0_nCnt=500,
+             Purpose=lang("스테이지 3회 클리어", "Clear 3 stages")),
         dict(nIdx=6, Code="Event0_0", Name=lang("이벤트 스테이지", "Event stage"), eType=6, nType_Slot=6, ePurpose=2,
              nTargetValue=1, eNaviType=1,
              Purpose=lang("스테이지 1회 클리어", "Clear a stage once")),
@@ -339,14 +476,35 @@ def main():
                     Desc="STR_DEFEATGUIDE_D%d" % n) for n, (kr, en) in enumerate(guides)])
 
     # ---- tables the start path loads but no job reads yet: no rows
+    # ---- attendance (AttendanceTbl.Load): the regular calendar's 28 days (ids 1-28), gold each day
+    att = cols(("nIdx", "i"), ("Code", "s"), ("Name", "s", L13), ("AttendanceType", "b"), ("rewardType", "i"),
+               ("RewardCode", "s"), ("nRewardValue", "i"), ("Icon", "s"), ("Desc", "s", L13))
+    write_bin("_bin_AttendanceData", att, [
+        dict(nIdx=d, Code="Att%02d" % d, Name=lang("%d일" % d, "Day %d" % d), rewardType=3, RewardCode="IGold0000",
+             nRewardValue=100 * d, Icon="Icon_IGold0000", Desc=lang("골드", "Gold")) for d in range(1, 29)])
+
+    # ---- VIP grades (VipTbl.Load): grade 1 is VIP 0, the users' first
+    vip = cols(("wIdx", "h"), ("Code", "s"), ("aName", "s", L13), ("nVipExp", "i"))
+    for i in range(3):
+        vip += cols(("Gift%d_nKind" % i, "i"), ("Gift%d_Code" % i, "s"), ("Gift%d_nCount" % i, "i"))
+    for i in range(3):
+        vip += cols(("Benefit%d_nKind" % i, "i"), ("Benefit%d_nType" % i, "i"), ("Benefit%d_fValue" % i, "f"))
+    vip += cols(("aBuff", "s", 3), ("DescCode", "s"))
+    write_bin("_bin_VIPData", vip, [
+        dict(wIdx=1, Code="VIP00", aName=lang("VIP 0", "VIP 0"), nVipExp=0, Gift0_nKind=-1, Gift1_nKind=-1,
+             Gift2_nKind=-1, Benefit0_nKind=-1, Benefit1_nKind=-1, Benefit2_nKind=-1, DescCode="STR_NVIP_DESC0"),
+        dict(wIdx=2, Code="VIP01", aName=lang("VIP 1", "VIP 1"), nVipExp=100, Gift0_nKind=1, Gift0_Code="ApPotion0",
+             Gift0_nCount=1, Gift1_nKind=-1, Gift2_nKind=-1, Benefit0_nKind=-1, Benefit1_nKind=-1, Benefit2_nKind=-1,
+             DescCode="STR_NVIP_DESC1")])
+
     for name in ("_bin_TutorialStrData", "_bin_QuestStrData", "_bin_StoryStrData", "_bin_SlangData", "_bin_ItemOptionData",
                  "_bin_SetItemData", "_bin_ItemMakeData", "_bin_EquipUpgradeData", "_bin_EquipUpgradeRateData",
                  "_bin_EvolutionData", "_bin_ChainData", "_bin_GradeData", "_bin_GuildExpData",
                  "_bin_MobRegenData", "_bin_EndlessDungeonData", "_bin_DefenseDungeonData",
                  "_bin_StoryData", "_bin_TutorialData", "_bin_WantedData", "_bin_RaidRewData",
                  "_bin_RealRaidRewData", "_bin_EndRewData", "_bin_GWarRewData", "_bin_BArenaData", "_bin_BArenaDailyData",
-                 "_bin_AttendanceData", "_bin_GCRateData", "_bin_RefreshStoreData", "_bin_PackageData",
-                 "_bin_RandBoxData", "_bin_VIPData"):
+                 "_bin_GCRateData", "_bin_RefreshStoreData", "_bin_PackageData",
+                 "_bin_RandBoxData"):
         write_bin(name, [], [])
     for name in ("ItemDismantleData", "EquipOptionData", "CardMixGroupData", "CardMixRateData", "CardMixRewardData",
                  "RandBossData", "LoadingCharData", "KwRewData", "KwarData", "BnWRewardData", "VIPData"):

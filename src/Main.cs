@@ -196,8 +196,10 @@ public class Main : MonoBehaviour
 		TooltipUnit.Init();
 		TooltipItem.Init();
 		TooltipSoulScroll.Init();
+		CSoulScroll.Initialize();
 		CpUI_Select_Option.Init();
 		CpUI_Reward_QuickBattle.Init();
+		CpUI_Reward_ExtractUnit.Init();
 
 		// 네트워크
 		Net.Init();

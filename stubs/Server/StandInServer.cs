@@ -30,6 +30,9 @@ public class StandInUser
 	public int nSp = 30, nSpMax = 30;
 	public int nAp = 10, nApMax = 10;
 	public byte byTrialNCnt = 3, byTrialHCnt = 3;	// the trial tower's entries left today (normal, hard)
+	public long tLastGoldTree;		// when the gold tree was last harvested (unix seconds)
+	public long tLastConnectReward;	// when the last connect reward was taken, and how many were taken
+	public int nConnectRewardCnt;
 	public ushort wStageIdx;		// the stage entered last (ENTER_STAGE), and its explores since
 	public int nProcCnt;
 }
@@ -225,6 +228,22 @@ public class StandInServer : IDisposable
 		Log("[server] " + (LINE)nLine + " " + (MSGT)nType + " " + nMsg + " -> " + nRes + " " + type.Name);
 		replies.Add(Network.MakePacket((MSGT)nType, (byte)nRes, res, ePacketVersion, 0, 0));
 
+		// a purchase is followed by the user's new balances
+		if (type == typeof(USE_STORE_RES_S_TO_C))
+		{
+			Type updType;
+			if (m_Reply.TryGetValue(Key(nLine, (int)MSGT.USER, 126), out updType))
+			{
+				object upd = Blank(updType);
+				Set(upd, "nSp", User.nSp);
+				Set(upd, "nAp", User.nAp);
+				Set(upd, "nMoney", User.nMoney);
+				Set(upd, "nHCoin", User.nHCoin);
+				Set(upd, "nGem", User.nGem);
+				replies.Add(Network.MakePacket(MSGT.USER, 126, upd, ePacketVersion, 0, 0));
+			}
+		}
+
 		if (type == typeof(LOGIN_RES_S_TO_C) && nLoginResult == 0)
 		{
 			Type listType;
@@ -359,6 +378,11 @@ public class StandInServer : IDisposable
 				Set(u, "nMoney", User.nMoney);
 				Set(u, "nGem", User.nGem);
 				Set(u, "nHCoin", User.nHCoin);
+				Set(u, "tLastGoldTree", User.tLastGoldTree);
+				Set(u, "byAttendanceCnt", 1);		// the user's first day: this login is its attendance, its reward due
+				Set(u, "byAttendanceState", 1);
+				Set(u, "tLastConnectReward", User.tLastConnectReward);
+				Set(u, "nConnectRewardCnt", User.nConnectRewardCnt);
 				Set(u, "byUnitSlotCnt", 50);
 				Set(u, "byItemSlotCnt", 50);
 				Set(u, "byCardSlotCnt", 50);
@@ -477,6 +501,53 @@ public class StandInServer : IDisposable
 				Set(res, "byUserFriendMax", 20);
 				break;
 			}
+			case "CONNECTREWARD_TAKE_RES_S_TO_C":
+			{
+				// one reward an hour, five in all; the reward is the first potion of data/'s ItemData
+				long tNow = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+				if (User.nConnectRewardCnt >= 5)
+					Set(res, "nResult", (int)NET_RESULT.RES_CONNECTREWARD_RECEIVE_MAX);
+				else if (tNow - User.tLastConnectReward < 60 * 60)
+					Set(res, "nResult", (int)NET_RESULT.RES_CONNECTREWARD_TIME_FAILED);
+				else
+				{
+					User.tLastConnectReward = tNow;
+					User.nConnectRewardCnt++;
+				}
+				Set(res, "tLastConnectRewardTime", User.tLastConnectReward);
+				Set(res, "nCoinnectRewardCnt", User.nConnectRewardCnt);
+				Set(res, "szRewardCode", "ApPotion0");
+				Set(res, "nRewardCnt", 1);
+				break;
+			}
+			case "USE_STORE_RES_S_TO_C":
+			{
+				// the store row's price comes off its money; a gold row pays its gold
+				CStoreData store = Tables() ? StoreTbl.GetData((int)(ushort)Get(req, "wStoreIdx")) : null;
+				if (store == null)
+					break;
+				if (store.emoney == eMoneyType.Gold)
+					User.nMoney -= (int)store.fCost;
+				else if (store.emoney == eMoneyType.Gem)
+					User.nGem -= (int)store.fCost;
+				else if (store.emoney == eMoneyType.HeroCoin)
+					User.nHCoin -= (int)store.fCost;
+				if (store.itemType == eRewardType.Gold)
+					User.nMoney += (int)store.fValue;
+				break;
+			}
+			case "GOLDTREE_TAKE_RES_S_TO_C":
+			{
+				// the tree grows a gold a minute since the last harvest, full after the four hours the lobby shows
+				long tNow = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+				int nGrown = (int)Math.Min((tNow - User.tLastGoldTree) / 60, 4 * 60);
+				User.tLastGoldTree = tNow;
+				User.nMoney += nGrown;
+				Set(res, "nMoney", nGrown);
+				Set(res, "tCurServerTime", tNow);
+				Set(res, "nTotalMoney", User.nMoney);
+				break;
+			}
 			case "ITEMINVEN_RES_S_TO_C":
 			{
 				ITEM_DATA_S[] aItem = (ITEM_DATA_S[])Get(res, "aItem");
@@ -485,8 +556,40 @@ public class StandInServer : IDisposable
 					aItem[i].wIdx = User.aItemIdx[i];
 					aItem[i].Serial = 2001 + i;
 					aItem[i].nCount = 1;
+					for (int o = 0; o < aItem[i].aOptionType.Length; ++o)
+						aItem[i].aOptionType[o] = 0xff;		// no extra option
 				}
 				Set(res, "wCount", User.aItemIdx.Length);
+				break;
+			}
+			case "DISMANTLE_ITEM_RES_S_TO_C":
+			{
+				// the items asked for are gone (no reward: that is the real server's table)
+				long[] aSerial = (long[])Get(req, "aSerial");
+				long[] aRemove = (long[])Get(res, "aRemoveItem");
+				int nCnt = Math.Min((ushort)Get(req, "wCnt"), aRemove.Length);
+				Array.Copy(aSerial, aRemove, nCnt);
+				Set(res, "wRemoveCnt", nCnt);
+				break;
+			}
+			case "ITEM_RESET_OPTION_RES_S_TO_C":
+			{
+				// the user's item of that serial, its options reset to none
+				long serial = (long)Get(req, "ItemSerial");
+				int i = (int)(serial - 2001);
+				if (i < 0 || i >= User.aItemIdx.Length)
+				{
+					Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+					break;
+				}
+				ITEM_DATA_S item = new ITEM_DATA_S(true);
+				item.wIdx = User.aItemIdx[i];
+				item.Serial = serial;
+				item.nCount = 1;
+				for (int o = 0; o < item.aOptionType.Length; ++o)
+					item.aOptionType[o] = 0xff;
+				Set(res, "ItemData", item);
+				Set(res, "nMoney", User.nMoney);
 				break;
 			}
 		}
@@ -527,6 +630,7 @@ public class StandInServer : IDisposable
 			UnitTbl.Load("CharData");
 			SkillTbl.Load("SkillData");
 			StageTbl.Load();
+			StoreTbl.Load();
 		}
 		return UnitTbl.GetData((ushort)1) != null;
 	}
