@@ -196,7 +196,6 @@ public class Main : MonoBehaviour
 		TooltipUnit.Init();
 		TooltipItem.Init();
 		TooltipSoulScroll.Init();
-		CSoulScroll.Initialize();
 		CpUI_Select_Option.Init();
 		CpUI_Reward_QuickBattle.Init();
 		CpUI_Reward_ExtractUnit.Init();
