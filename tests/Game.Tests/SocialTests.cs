@@ -64,10 +64,9 @@ public class SocialTests
 		CpCmd.ProcessCmd(cmd, new int[] { nValue0, nValue1, 0, 0, 0 }, "Default", null);
 	}
 
-	// A potion bought for gold in the store costs its price, as the server charges it; the gem pack's cash
-	// purchase goes to the billing stand-in, which leaves it unpaid: no gems and no store request.
+	// A potion bought for gold in the store costs its price, as the server charges it (the cash path: SdkTests).
 	[Fact]
-	public void Store_buys_for_gold_and_leaves_a_cash_purchase_unpaid()
+	public void Store_buys_a_potion_for_gold()
 	{
 		Assert.NotNull(Server);
 		ToLobby();
@@ -84,16 +83,6 @@ public class SocialTests
 			Assert.Equal(Server.User.nMoney, User.data.nMoney);
 			Press(eCmd.CloseMsgBox, 0, 0);
 			GameStart.RunUntil(() => !MsgBox.bShow);
-
-			int nGem = User.data.nGem;
-			int nStoreReqs = Server.Received(MSGT.STORE, 1);
-			Press(eCmd.OpenStore, (int)eStore.Gem, 0);
-			Frames(30);
-			Press(eCmd.SelectStore, 2, 0);
-			Press(eCmd.UseStore, 0, 0);
-			Frames(60);
-			Assert.Equal(nGem, User.data.nGem);
-			Assert.Equal(nStoreReqs, Server.Received(MSGT.STORE, 1));
 		}
 		finally
 		{
