@@ -1,5 +1,6 @@
 using System;
 using System.Threading;
+using NETWORK;
 using UnityEngine;
 using Xunit;
 
@@ -26,5 +27,41 @@ public static class GameStart
 			Thread.Sleep(1);
 		}
 		Assert.True(done(), "not reached in " + nMaxFrames + " frames");
+	}
+
+	// Frames with a little time between them, for the network lines' threads.
+	public static void Frames(int n)
+	{
+		for (int i = 0; i < n; ++i)
+		{
+			Engine.Frame();
+			Thread.Sleep(1);
+		}
+	}
+
+	// as the Player's "input NAME TEXT"
+	public static void Type(string name, string text)
+	{
+		Assert.True(Player.Input(name, text), "no active input " + name);
+	}
+
+	// The login screen, its line connected to the server stand-in, a message on it closed.
+	public static void ToLoginLine()
+	{
+		ToLoginScreen();
+		RunUntil(() => Net.m_Net[(int)LINE.LOGIN].m_eConnectState == CONNECT_STATE.CONNECT);
+		if (MsgBox.bShow)
+			CpCmd.ProcessCmd(eCmd.CloseMsgBox, new int[5], "Default", null);
+		Frames(30);
+	}
+
+	// Logged in as the Player does it (ID and password typed, LI_LogIn), frames until the lobby is up.
+	public static void ToLobby()
+	{
+		ToLoginLine();
+		Type("m_LogInID", "alice");
+		Type("m_LogInPW", "secret");
+		CpCmd.ProcessCmd(eCmd.LI_LogIn, new int[5], "Default", null);
+		RunUntil(() => SceneMgr.CurScene == eScene.Lobby && UIMgr.CurUIState == eUI.Lobby);
 	}
 }

@@ -17,25 +17,9 @@ public class InventoryTests
 	static void InLobby(Action job)
 	{
 		Assert.True(ServerFixture.Server != null, "the server stand-in could not listen");
-		GameStart.ToLoginScreen();
-		GameStart.RunUntil(() => NETWORK.Net.m_Net[(int)LINE.LOGIN].m_eConnectState == CONNECT_STATE.CONNECT);
-		if (MsgBox.bShow)
-			Press(eCmd.CloseMsgBox);
-		for (int i = 0; i < 30; ++i)
-			Engine.Frame();
-		foreach (UIInput input in UnityEngine.Object.FindObjectsOfType<UIInput>())
-		{
-			if (!input.gameObject.activeInHierarchy)
-				continue;
-			if (input.gameObject.name == "m_LogInID")
-				input.text = "alice";
-			else if (input.gameObject.name == "m_LogInPW")
-				input.text = "secret";
-		}
-		Press(eCmd.LI_LogIn);
+		GameStart.ToLobby();
 		try
 		{
-			GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Lobby && UIMgr.CurUIState == eUI.Lobby);
 			job();
 		}
 		finally

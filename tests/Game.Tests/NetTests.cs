@@ -252,39 +252,6 @@ public class LoginTests
 		}
 	}
 
-	// The login screen, its line connected.
-	static void ToLoginScreen()
-	{
-		GameStart.ToLoginScreen();
-		GameStart.RunUntil(() => NETWORK.Net.m_Net[(int)LINE.LOGIN].m_eConnectState == CONNECT_STATE.CONNECT);
-		if (MsgBox.bShow)
-			Press(eCmd.CloseMsgBox, 0, null);
-		Frames(30);
-	}
-
-	static void Frames(int n)
-	{
-		for (int i = 0; i < n; ++i)
-		{
-			UnityEngine.Engine.Frame();
-			Thread.Sleep(1);
-		}
-	}
-
-	// as the Player's "input NAME TEXT"
-	static void Type(string name, string text)
-	{
-		foreach (UIInput input in UnityEngine.Object.FindObjectsOfType<UIInput>())
-		{
-			if (input.gameObject.name == name && input.gameObject.activeInHierarchy)
-			{
-				input.text = text;
-				return;
-			}
-		}
-		Assert.Fail("no active input " + name);
-	}
-
 	// as the Player's "CMD v0 [@Component]"
 	static void Press(eCmd cmd, int nValue, UnityEngine.MonoBehaviour component)
 	{
@@ -304,14 +271,9 @@ public class LoginTests
 	public void Login_with_typed_id_and_password_reaches_the_lobby_with_the_servers_user()
 	{
 		Assert.NotNull(Server);
-		ToLoginScreen();
-
-		Type("m_LogInID", "alice");
-		Type("m_LogInPW", "secret");
-		Press(eCmd.LI_LogIn, 0, null);
+		GameStart.ToLobby();
 		try
 		{
-			GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Lobby && UIMgr.CurUIState == eUI.Lobby);
 			Assert.Equal("alice", User.data.chName);
 			Assert.Equal(Server.User.nMoney, User.data.nMoney);
 			Assert.Equal(Server.User.byLevel, User.data.byLevel);
@@ -335,40 +297,40 @@ public class LoginTests
 	[Fact]
 	public void Register_checks_stay_on_the_client_and_a_blocked_user_stays_out()
 	{
-		ToLoginScreen();
+		GameStart.ToLoginLine();
 		int nRegist = Server.Received(MSGT.LOGIN, (int)MSGT_LOGIN.REGIST_REQ);
 
-		Type("m_AccountID", "");
-		Type("m_AccountPW", "secret1");
-		Type("m_AccountPW_DoubleCheck", "secret1");
+		GameStart.Type("m_AccountID", "");
+		GameStart.Type("m_AccountPW", "secret1");
+		GameStart.Type("m_AccountPW_DoubleCheck", "secret1");
 		Press(eCmd.LI_RegistAccount, 0, null);
 		Assert.Equal(KW.Get("STR_MSG_NICKNAME_04"), MsgBoxText());
 		Press(eCmd.CloseMsgBox, 0, null);
-		Frames(30);
+		GameStart.Frames(30);
 
-		Type("m_AccountID", "bobby");
-		Type("m_AccountPW", "secret1");
-		Type("m_AccountPW_DoubleCheck", "secret2");
+		GameStart.Type("m_AccountID", "bobby");
+		GameStart.Type("m_AccountPW", "secret1");
+		GameStart.Type("m_AccountPW_DoubleCheck", "secret2");
 		Press(eCmd.LI_RegistAccount, 0, null);
 		Assert.Equal(KW.Get("HT_LOGIN_0_3"), MsgBoxText());
 		Press(eCmd.CloseMsgBox, 0, null);
-		Frames(30);
+		GameStart.Frames(30);
 		Assert.Equal(nRegist, Server.Received(MSGT.LOGIN, (int)MSGT_LOGIN.REGIST_REQ));
 
 		int nLogin = Server.Received(MSGT.LOGIN, (int)MSGT_LOGIN.ME_REQ_OLD);
 		Server.nLoginResult = (int)NET_RESULT.RES_BLOCK_USER;
 		try
 		{
-			Type("m_LogInID", "mallory");
-			Type("m_LogInPW", "secret");
+			GameStart.Type("m_LogInID", "mallory");
+			GameStart.Type("m_LogInPW", "secret");
 			Press(eCmd.LI_LogIn, 0, null);
 			GameStart.RunUntil(() => MsgBoxText() == KW.Get("STR_MSG_LOGIN00"));
 			Assert.Equal(nLogin + 1, Server.Received(MSGT.LOGIN, (int)MSGT_LOGIN.ME_REQ_OLD));
-			Frames(30);
+			GameStart.Frames(30);
 			Assert.NotEqual("mallory", User.data.chName);
 			Assert.Equal(eUI.LogIn, UIMgr.CurUIState);
 			Press(eCmd.CloseMsgBox, 0, null);
-		Frames(30);
+		GameStart.Frames(30);
 		}
 		finally
 		{

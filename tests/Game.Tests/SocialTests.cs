@@ -21,41 +21,6 @@ public class SocialTests
 		CpCmd.ProcessCmd(cmd, new int[] { nValue, 0, 0, 0, 0 }, "Default", null);
 	}
 
-	static void Type(string name, string text)
-	{
-		foreach (UIInput input in UnityEngine.Object.FindObjectsOfType<UIInput>())
-		{
-			if (input.gameObject.name == name && input.gameObject.activeInHierarchy)
-			{
-				input.text = text;
-				return;
-			}
-		}
-		Assert.Fail("no active input " + name);
-	}
-
-	static void Frames(int n)
-	{
-		for (int i = 0; i < n; ++i)
-		{
-			UnityEngine.Engine.Frame();
-			Thread.Sleep(1);
-		}
-	}
-
-	static void ToLobby()
-	{
-		GameStart.ToLoginScreen();
-		GameStart.RunUntil(() => Net.m_Net[(int)LINE.LOGIN].m_eConnectState == CONNECT_STATE.CONNECT);
-		if (MsgBox.bShow)
-			Press(eCmd.CloseMsgBox, 0);
-		Frames(30);
-		Type("m_LogInID", "alice");
-		Type("m_LogInPW", "secret");
-		Press(eCmd.LI_LogIn, 0);
-		GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Lobby && UIMgr.CurUIState == eUI.Lobby);
-	}
-
 	// a player's next tap: the game drops taps within 0.3 s of the last
 	static void Press(eCmd cmd, int nValue0, int nValue1)
 	{
@@ -69,12 +34,12 @@ public class SocialTests
 	public void Store_buys_a_potion_for_gold()
 	{
 		Assert.NotNull(Server);
-		ToLobby();
+		GameStart.ToLobby();
 		try
 		{
 			int nMoney = User.data.nMoney;
 			Press(eCmd.OpenStore, (int)eStore.Potion, 0);
-			Frames(30);
+			GameStart.Frames(30);
 			Press(eCmd.SelectStore, 2, 0);			// the list's first row (two lines of margin above it)
 			Assert.True(MsgBox.bShow);
 			Press(eCmd.UseStore, 0, 0);
@@ -99,7 +64,7 @@ public class SocialTests
 	public void Gold_tree_harvest_adds_the_grown_gold_to_the_money()
 	{
 		Assert.NotNull(Server);
-		ToLobby();
+		GameStart.ToLobby();
 		try
 		{
 			int nBefore = User.data.nMoney;
