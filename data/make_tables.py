@@ -41,7 +41,10 @@ def bstr(s):
 
 PACK = {"i": "<i", "u2": "<H", "h": "<h", "f": "<f", "b": "<B", "l": "<q"}
 
+WRITTEN = set()  # the tables written so far; the empty ones at the end skip them
+
 def write_bin(name, spec, rows):
+    WRITTEN.add(name)
     data = bytearray()
     for r in rows:
         for c, t in spec:
@@ -50,6 +53,7 @@ def write_bin(name, spec, rows):
     open(os.path.join(OUT, name + ".bytes"), "wb").write(bytes(data))
 
 def write_csv(name, spec, rows):
+    WRITTEN.add(name)
     lines = ["\t".join(c for c, t in spec)]
     for r in rows:
         lines.append("\t".join(str(cell(r, c, t)) for c, t in spec))
@@ -505,9 +509,11 @@ def main():
                  "_bin_RealRaidRewData", "_bin_EndRewData", "_bin_GWarRewData", "_bin_BArenaData", "_bin_BArenaDailyData",
                  "_bin_GCRateData", "_bin_RefreshStoreData", "_bin_PackageData",
                  "_bin_RandBoxData"):
-        write_bin(name, [], [])
+        if name not in WRITTEN:
+            write_bin(name, [], [])
     for name in ("ItemDismantleData", "EquipOptionData", "CardMixGroupData", "CardMixRateData", "CardMixRewardData",
                  "RandBossData", "LoadingCharData", "KwRewData", "KwarData", "BnWRewardData", "VIPData"):
-        write_csv(name, [("header", "s")], [])
+        if name not in WRITTEN:
+            write_csv(name, [("header", "s")], [])
 
 main()

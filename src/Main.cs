@@ -96,19 +96,16 @@ public class Main : MonoBehaviour
 	}
 
 	//--------------------------------------------------------------------
-	// 데이터 테이블, 시스템 초기화, 네트워크 시작 (한 번)
+	// 데이터 테이블 (서버 스탠드인도 같은 표를 읽는다)
 	//--------------------------------------------------------------------
-	static IEnumerator LoadData()
+	public static void LoadTables()
 	{
-		CpUI_Patch.Show(true, (int)CpUI_Patch.eUIState.LoadData);
-
 		// 문자열
 		KW.Load();
 		T_KW.Load();
 		Q_KW.Load();
 		S_KW.Load();
 		SlangTbl.Load();
-		yield return null;
 
 		// 유닛, 스킬, 아이템
 		UnitTbl.Load("CharData");
@@ -128,14 +125,12 @@ public class Main : MonoBehaviour
 		CardMixGroupTbl.Load("CardMixGroupData");
 		CardMixRateTbl.Load("CardMixRateData");
 		CardMixRewardTbl.Load("CardMixRewardData");
-		yield return null;
 
 		// 경험치
 		UserExpTbl.Load();
 		UnitExpTbl.Load();
 		UnitMedalExpTbl.Load();
 		GuildExpTbl.Load();
-		yield return null;
 
 		// 스테이지, 지역
 		StageTbl.Load();
@@ -149,7 +144,6 @@ public class Main : MonoBehaviour
 		WantedTbl.Load();
 		RandBossTbl.Load("RandBossData");
 		LoadingCharTbl.Load("LoadingCharData");
-		yield return null;
 
 		// 보상, 상점
 		QuestTbl.Load();
@@ -171,6 +165,16 @@ public class Main : MonoBehaviour
 		VipTbl.Load();
 		VIPTbl.Load("VIPData");
 		ControlTbl.Load("ControlData");
+	}
+
+	//--------------------------------------------------------------------
+	// 데이터 테이블, 시스템 초기화, 네트워크 시작 (한 번)
+	//--------------------------------------------------------------------
+	static IEnumerator LoadData()
+	{
+		CpUI_Patch.Show(true, (int)CpUI_Patch.eUIState.LoadData);
+
+		LoadTables();
 		CpDebug.Log("[DATA TABLE LOADED]");
 		yield return null;
 

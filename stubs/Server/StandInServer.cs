@@ -15,7 +15,7 @@ using NETWORK.Util;
 /// The one user the stand-in holds: what the login, user info and inventory replies carry.
 /// Unit and item indexes are rows of data/'s CharData and ItemData tables.
 /// </summary>
-public class StandInUser
+public partial class StandInUser
 {
 	public string strName = "Hero";
 	public byte byLevel = 3;
@@ -25,8 +25,8 @@ public class StandInUser
 	public int nGem = 100;
 	public int nHCoin = 10;
 	public ulong nSessionKey = 0x5EED;
-	public ushort[] aUnitIdx = { 1, 2 };
-	public ushort[] aItemIdx = { 1, 2 };
+	public List<UNIT_DATA_S> aUnit = new List<UNIT_DATA_S>();	// the units it owns (serials from 1001) and its items (from 2001)
+	public List<ITEM_DATA_S> aItem = new List<ITEM_DATA_S>();
 	public int nSp = 30, nSpMax = 30;
 	public int nAp = 10, nApMax = 10;
 	public byte byTrialNCnt = 3, byTrialHCnt = 3;	// the trial tower's entries left today (normal, hard)
@@ -35,9 +35,54 @@ public class StandInUser
 	public int nConnectRewardCnt;
 	public ushort wStageIdx;		// the stage entered last (ENTER_STAGE), and its explores since
 	public int nProcCnt;
+
+	public StandInUser()
+	{
+		AddUnit(1);
+		AddUnit(2);
+		AddItem(1, 1);
+		AddItem(2, 1);
+	}
+
+	// A new unit of that CharData row, level 1.
+	public UNIT_DATA_S AddUnit(ushort wIdx)
+	{
+		UNIT_DATA_S unit = new UNIT_DATA_S(true);
+		unit.wIdx = wIdx;
+		unit.Serial = 1001 + aUnit.Count;
+		while (aUnit.Exists(u => u.Serial == unit.Serial))
+			++unit.Serial;
+		unit.byLevel = 1;
+		aUnit.Add(unit);
+		return unit;
+	}
+
+	// nCount of that ItemData row: onto the one it owns already where the row stacks (nOverlap > 1), else a new one.
+	public ITEM_DATA_S AddItem(ushort wIdx, int nCount)
+	{
+		CItemData data = ItemTbl.GetData(wIdx);
+		int i = data != null && data.nOverlap > 1 ? aItem.FindIndex(it => it.wIdx == wIdx) : -1;
+		if (i >= 0)
+		{
+			ITEM_DATA_S had = aItem[i];
+			had.nCount += nCount;
+			aItem[i] = had;
+			return had;
+		}
+		ITEM_DATA_S item = new ITEM_DATA_S(true);
+		item.wIdx = wIdx;
+		item.Serial = 2001 + aItem.Count;
+		while (aItem.Exists(it => it.Serial == item.Serial))
+			++item.Serial;
+		item.nCount = nCount;
+		for (int o = 0; o < item.aOptionType.Length; ++o)
+			item.aOptionType[o] = 0xff;		// no extra option
+		aItem.Add(item);
+		return item;
+	}
 }
 
-public class StandInServer : IDisposable
+public partial class StandInServer : IDisposable
 {
 	public const int LOGIN_PORT = 10000;	// where LogIn dials
 	public const string ADDR = "127.0.0.1";
@@ -54,6 +99,10 @@ public class StandInServer : IDisposable
 	readonly List<TcpClient> m_Clients = new List<TcpClient>();
 	readonly Assembly m_Game = typeof(Net).Assembly;
 	readonly List<string> m_Requests = new List<string>();
+	readonly Dictionary<int, MethodInfo> m_Handles = new Dictionary<int, MethodInfo>();
+	readonly Dictionary<string, List<MethodInfo>> m_Fills = new Dictionary<string, List<MethodInfo>>();
+	[ThreadStatic] static int t_nLine;				// the request being answered: its line, and the replies so far
+	[ThreadStatic] static List<byte[]> t_Replies;
 	volatile bool m_bStop;
 
 	public StandInServer(int nLoginPort = LOGIN_PORT, int nGamePort = LOGIN_PORT + 1, int nChatPort = LOGIN_PORT + 2, int nBattlePort = LOGIN_PORT + 3)
@@ -80,6 +129,17 @@ public class StandInServer : IDisposable
 	{
 		if (Net.m_Net == null)
 			Net.Init();
+		foreach (MethodInfo m in typeof(StandInServer).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public))
+		{
+			foreach (HandlesAttribute h in m.GetCustomAttributes<HandlesAttribute>())
+				m_Handles[((int)h.eType << 8) | h.nMsg] = m;
+			foreach (FillsAttribute f in m.GetCustomAttributes<FillsAttribute>())
+			{
+				if (!m_Fills.ContainsKey(f.strName))
+					m_Fills[f.strName] = new List<MethodInfo>();
+				m_Fills[f.strName].Add(m);
+			}
+		}
 		for (int l = 0; l < (int)LINE.MAX; ++l)
 		{
 			Network.Callback[,] table = Net.m_Net[l].netHandler;
@@ -204,6 +264,15 @@ public class StandInServer : IDisposable
 		List<byte[]> replies = new List<byte[]>();
 		lock (m_Requests)
 			m_Requests.Add((MSGT)nType + " " + nMsg);
+		t_nLine = nLine;
+		t_Replies = replies;
+
+		MethodInfo handle;
+		if (m_Handles.TryGetValue((nType << 8) | nMsg, out handle) && (bool)handle.Invoke(this, new object[] { p }))
+		{
+			Log("[server] " + (LINE)nLine + " " + (MSGT)nType + " " + nMsg + " (" + handle.Name + ")");
+			return replies;
+		}
 
 		Type type;
 		int nRes = ReplyMsg(nType, nMsg);
@@ -402,22 +471,18 @@ public class StandInServer : IDisposable
 
 				long[] aParty = (long[])Get(res, "aParty_0_0");
 				long[] aLeader = (long[])Get(res, "aLeader_0");
-				for (int i = 0; i < User.aUnitIdx.Length && i < aParty.Length; ++i)
-					aParty[i] = UnitSerial(i);
-				aLeader[0] = UnitSerial(0);
+				for (int i = 0; i < 2 && i < User.aUnit.Count; ++i)
+					aParty[i] = User.aUnit[i].Serial;
+				aLeader[0] = User.aUnit[0].Serial;
 				Set(res, "tCurSeverTime", DateTimeOffset.UtcNow.ToUnixTimeSeconds());
 				break;
 			}
 			case "UNITINVEN_RES_S_TO_C":
 			{
 				UNIT_DATA_S[] aUnit = (UNIT_DATA_S[])Get(res, "aUnit");
-				for (int i = 0; i < User.aUnitIdx.Length; ++i)
-				{
-					aUnit[i].wIdx = User.aUnitIdx[i];
-					aUnit[i].Serial = UnitSerial(i);
-					aUnit[i].byLevel = 1;
-				}
-				Set(res, "wCount", User.aUnitIdx.Length);
+				int nUnit = Math.Min(User.aUnit.Count, aUnit.Length);
+				User.aUnit.CopyTo(0, aUnit, 0, nUnit);
+				Set(res, "wCount", nUnit);
 				break;
 			}
 			case "QUESTINFO_RES_S_TO_C":
@@ -435,14 +500,12 @@ public class StandInServer : IDisposable
 				// the user's party (positions as in the user info's aParty_0_0) at full health
 				MOB_GEN_INFO_S[] aGen = (MOB_GEN_INFO_S[])Get(res, "aAllyGenInfo");
 				SERVER_UNIT_INFO_S[] aInfo = (SERVER_UNIT_INFO_S[])Get(res, "aAllyInfo");
-				for (int i = 0; i < User.aUnitIdx.Length && i < aGen.Length; ++i)
+				for (int i = 0; i < 2 && i < User.aUnit.Count && i < aGen.Length; ++i)
 				{
-					aInfo[i].unit.wIdx = User.aUnitIdx[i];
-					aInfo[i].unit.Serial = UnitSerial(i);
-					aInfo[i].unit.byLevel = 1;
+					aInfo[i].unit = User.aUnit[i];
 					aInfo[i].aAbility = Ability(aInfo[i].unit);
-					aGen[i].m_byLv = 1;
-					aGen[i].m_wIdx = User.aUnitIdx[i];
+					aGen[i].m_byLv = User.aUnit[i].byLevel;
+					aGen[i].m_wIdx = User.aUnit[i].wIdx;
 					aGen[i].m_nHp = aGen[i].m_nHp_Max = (int)aInfo[i].aAbility[(int)eAbility.Health_Max];
 				}
 				break;
@@ -463,12 +526,8 @@ public class StandInServer : IDisposable
 						aAlly[i].unit.wIdx = UnitTbl.GetData(TUTORIAL_TEAM[i]).wIdx;
 						aAlly[i].unit.byLevel = 70;
 					}
-					else if (!bTutorial && i < User.aUnitIdx.Length)
-					{
-						aAlly[i].unit.wIdx = User.aUnitIdx[i];
-						aAlly[i].unit.Serial = UnitSerial(i);
-						aAlly[i].unit.byLevel = 1;
-					}
+					else if (!bTutorial && i < 2 && i < User.aUnit.Count)
+						aAlly[i].unit = User.aUnit[i];
 					else
 						continue;
 					aAlly[i].aAbility = Ability(aAlly[i].unit);
@@ -551,15 +610,9 @@ public class StandInServer : IDisposable
 			case "ITEMINVEN_RES_S_TO_C":
 			{
 				ITEM_DATA_S[] aItem = (ITEM_DATA_S[])Get(res, "aItem");
-				for (int i = 0; i < User.aItemIdx.Length; ++i)
-				{
-					aItem[i].wIdx = User.aItemIdx[i];
-					aItem[i].Serial = 2001 + i;
-					aItem[i].nCount = 1;
-					for (int o = 0; o < aItem[i].aOptionType.Length; ++o)
-						aItem[i].aOptionType[o] = 0xff;		// no extra option
-				}
-				Set(res, "wCount", User.aItemIdx.Length);
+				int nItem = Math.Min(User.aItem.Count, aItem.Length);
+				User.aItem.CopyTo(0, aItem, 0, nItem);
+				Set(res, "wCount", nItem);
 				break;
 			}
 			case "DISMANTLE_ITEM_RES_S_TO_C":
@@ -576,23 +629,47 @@ public class StandInServer : IDisposable
 			{
 				// the user's item of that serial, its options reset to none
 				long serial = (long)Get(req, "ItemSerial");
-				int i = (int)(serial - 2001);
-				if (i < 0 || i >= User.aItemIdx.Length)
+				int i = User.aItem.FindIndex(it => it.Serial == serial);
+				if (i < 0)
 				{
 					Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
 					break;
 				}
-				ITEM_DATA_S item = new ITEM_DATA_S(true);
-				item.wIdx = User.aItemIdx[i];
-				item.Serial = serial;
-				item.nCount = 1;
+				ITEM_DATA_S item = User.aItem[i];
 				for (int o = 0; o < item.aOptionType.Length; ++o)
 					item.aOptionType[o] = 0xff;
+				User.aItem[i] = item;
 				Set(res, "ItemData", item);
 				Set(res, "nMoney", User.nMoney);
 				break;
 			}
 		}
+		List<MethodInfo> fills;
+		if (m_Fills.TryGetValue(name, out fills))
+			foreach (MethodInfo m in fills)
+				m.Invoke(this, new object[] { req, res });
+	}
+
+	// A reply of the struct that the client registers for that id on the request's line, every field zero.
+	public object NewReply(MSGT eType, int nMsg)
+	{
+		Type type;
+		if (!m_Reply.TryGetValue(Key(t_nLine, (int)eType, nMsg), out type))
+			throw new InvalidOperationException("no handler for " + eType + " " + nMsg + " on " + (LINE)t_nLine);
+		return Blank(type);
+	}
+
+	// Sends one more reply to the request being answered.
+	public void Push(MSGT eType, int nMsg, object res)
+	{
+		Log("[server] " + (LINE)t_nLine + " " + eType + " " + nMsg + " -> " + res.GetType().Name);
+		t_Replies.Add(Network.MakePacket(eType, (byte)nMsg, res, ePacketVersion, 0, 0));
+	}
+
+	// The request's struct, as the client sent it.
+	public static T Request<T>(PACKET p)
+	{
+		return (T)NetUtil.ByteToObject(p.byData, typeof(T));
 	}
 
 	List<ushort> m_aOpened;		// the stages the last battle reward opened
@@ -627,10 +704,7 @@ public class StandInServer : IDisposable
 		if (UnitTbl.GetData((ushort)1) == null)
 		{
 			ResourceMgr.AddBundle("datatable", new UnityEngine.WWW("And/datatable.unity3d").assetBundle);
-			UnitTbl.Load("CharData");
-			SkillTbl.Load("SkillData");
-			StageTbl.Load();
-			StoreTbl.Load();
+			Main.LoadTables();
 		}
 		return UnitTbl.GetData((ushort)1) != null;
 	}
@@ -655,5 +729,31 @@ public class StandInServer : IDisposable
 	public static long UnitSerial(int i)
 	{
 		return 1001 + i;
+	}
+}
+
+// A part's own answer to a request of that type and id: a method bool M(PACKET p) of StandInServer that Pushes its
+// replies and returns true, or returns false to leave the request to the generic answer.
+[AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+public class HandlesAttribute : Attribute
+{
+	public readonly MSGT eType;
+	public readonly int nMsg;
+	public HandlesAttribute(MSGT eType, int nMsg)
+	{
+		this.eType = eType;
+		this.nMsg = nMsg;
+	}
+}
+
+// A part's filling of a reply struct of that name, after the generic answer's: a method void M(object req, object res)
+// of StandInServer (req is null where the reply answers no request).
+[AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+public class FillsAttribute : Attribute
+{
+	public readonly string strName;
+	public FillsAttribute(string strName)
+	{
+		this.strName = strName;
 	}
 }

@@ -279,7 +279,7 @@ public class LoginTests
 			Assert.Equal(Server.User.byLevel, User.data.byLevel);
 			CUnitInfo unit = User.GetUnit(StandInServer.UnitSerial(0));
 			Assert.NotNull(unit);
-			Assert.Equal(Server.User.aUnitIdx[0], unit.data.wIdx);
+			Assert.Equal(Server.User.aUnit[0].wIdx, unit.data.wIdx);
 			// what the lobby's user tray shows of them
 			Assert.EndsWith("alice", CpUI_TrayUserInfo.m_This.m_ulName.text);
 			Assert.Equal(Server.User.nMoney.ToString("n0"), CpUI_TrayUserInfo.m_This.m_ulMoney.text);
