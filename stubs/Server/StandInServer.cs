@@ -86,6 +86,7 @@ public partial class StandInServer : IDisposable
 {
 	public const int LOGIN_PORT = 10000;	// where LogIn dials
 	public const string ADDR = "127.0.0.1";
+	public static readonly string Addr = Environment.GetEnvironmentVariable("SERVER_ADDR") ?? ADDR;	// a setting may move it on the loopback
 
 	public readonly int[] aPort;			// by LINE
 	public readonly StandInUser User = new StandInUser();
@@ -155,14 +156,14 @@ public partial class StandInServer : IDisposable
 
 		for (int l = 0; l < (int)LINE.MAX; ++l)
 		{
-			TcpListener listener = new TcpListener(IPAddress.Parse(ADDR), aPort[l]);
+			TcpListener listener = new TcpListener(IPAddress.Parse(Addr), aPort[l]);
 			listener.Start();
 			m_Listeners.Add(listener);
 			int nLine = l;
 			Thread thread = new Thread(() => Accept(listener, nLine));
 			thread.IsBackground = true;
 			thread.Start();
-			Log("[server] " + (LINE)l + " line on " + ADDR + ":" + aPort[l]);
+			Log("[server] " + (LINE)l + " line on " + Addr + ":" + aPort[l]);
 		}
 	}
 
@@ -426,7 +427,7 @@ public partial class StandInServer : IDisposable
 					SERVER_DATA d = aData[l - 1];
 					d.wIndex = (ushort)l;
 					d.byType = 1;
-					d.szAddr = ADDR;
+					d.szAddr = Addr;
 					d.szDomainName = string.Empty;
 					d.wPort = (ushort)aPort[l];
 					d.wChatPort = (ushort)aPort[(int)LINE.CHAT];

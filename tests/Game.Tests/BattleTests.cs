@@ -22,7 +22,7 @@ public class BattleTests
 	static bool ConnectGameLine()
 	{
 		Assert.True(ServerFixture.Server != null, "the server stand-in could not listen on 127.0.0.1:" + StandInServer.LOGIN_PORT);
-		bool bMine = NETWORK.Net.Connect(NETWORK.LINE.GAME, "", StandInServer.ADDR, ServerFixture.Server.aPort[(int)NETWORK.LINE.GAME], (b, l, a) => { });
+		bool bMine = NETWORK.Net.Connect(NETWORK.LINE.GAME, "", StandInServer.Addr, ServerFixture.Server.aPort[(int)NETWORK.LINE.GAME], (b, l, a) => { });
 		GameStart.RunUntil(() => NETWORK.Net.m_Net[(int)NETWORK.LINE.GAME].m_eConnectState == NETWORK.CONNECT_STATE.CONNECT, 300);
 		return bMine;
 	}

@@ -28,7 +28,7 @@ public class StartTests
 
 		Assert.NotNull(LogIn.m_This);
 		Assert.Equal(eScene.Lobby, SceneMgr.CurScene);
-		Assert.Equal("127.0.0.1", User.strLogInIp);
+		Assert.Equal(StandInServer.Addr, User.strLogInIp);
 		Assert.Equal("Lire0", UnitTbl.GetData((ushort)1).Code);
 		Assert.Equal("Sword0", ItemTbl.GetData("Sword0").code);
 		Assert.Equal("Slime0", StageTbl.GetData("StageTut0").aMobInfo[0].aMobCode[0]);
