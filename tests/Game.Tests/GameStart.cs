@@ -64,4 +64,28 @@ public static class GameStart
 		CpCmd.ProcessCmd(eCmd.LI_LogIn, new int[5], "Default", null);
 		RunUntil(() => SceneMgr.CurScene == eScene.Lobby && UIMgr.CurUIState == eUI.Lobby);
 	}
+
+	// A button press as the Player's "CMD v0 v1 ...", past the tap delay.
+	public static void Press(eCmd cmd, params int[] aValue)
+	{
+		int[] aCmd = new int[5];
+		Array.Copy(aValue, aCmd, Math.Min(aValue.Length, aCmd.Length));
+		CpCmd.ProcessCmd(cmd, aCmd, "Default", null, true);
+	}
+
+	// Logged in as the server stand-in's user, in the lobby; then the job; then logged out as the game does.
+	public static void InLobby(Action job)
+	{
+		Assert.True(ServerFixture.Server != null, "the server stand-in could not listen");
+		ToLobby();
+		try
+		{
+			job();
+		}
+		finally
+		{
+			LogIn.ProcLogOut();
+			RunUntil(() => LogIn.m_This != null);
+		}
+	}
 }

@@ -2,33 +2,12 @@ using System;
 using NETWORK;
 using UnityEngine;
 using Xunit;
+using static GameStart;
 
 // The inventory jobs from the lobby, as the Player does them: logged in, buttons pressed as CpCmd commands, frames run.
 [Collection("Game")]
 public class InventoryTests
 {
-	// a button press, one after another at once (past the tap delay)
-	static void Press(eCmd cmd, int nValue = 0, MonoBehaviour component = null)
-	{
-		CpCmd.ProcessCmd(cmd, new int[] { nValue, 0, 0, 0, 0 }, "Default", component, true);
-	}
-
-	// Logged in as the server stand-in's user, in the lobby; then the job; then logged out as the game does.
-	static void InLobby(Action job)
-	{
-		Assert.True(ServerFixture.Server != null, "the server stand-in could not listen");
-		GameStart.ToLobby();
-		try
-		{
-			job();
-		}
-		finally
-		{
-			LogIn.ProcLogOut();
-			GameStart.RunUntil(() => LogIn.m_This != null);
-		}
-	}
-
 	[Fact]
 	public void Soul_scroll_opens_from_the_lobby()
 	{
