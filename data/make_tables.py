@@ -250,6 +250,74 @@ STRINGS = [
 write_spec = cols(("code", "s"), ("aText", "s", L13))
 rows = [{"code": c, "aText": lang(kr, en)} for c, kr, en in STRINGS]
 
+def tables_storebook():
+    # ---- store (StoreTbl.Load): the packages the game looks up by code, the tabs' rows
+    store = cols(("nIdx", "i"), ("Code", "s"), ("ProductID", "s"), ("Name", "s", L13), ("estore", "i"), ("emoney", "i"),
+                 ("fCost", "f"), ("nVipExp", "i"), ("bPresent", "b"), ("itemType", "i"), ("GachaCode", "s"), ("fValue", "f"),
+                 ("EventGachaCode1", "s"), ("EventGachaCode2", "s"), ("nGuildPoint", "i"), ("nTimeType", "i"),
+                 ("tCoolTime", "l"), ("FreeCode", "s"), ("EventFreeCode1", "s"), ("EventFreeCode2", "s"), ("nHCoin", "i"),
+                 ("IconCode", "s"), ("strKWCode", "s"), ("Desc", "s", L13))
+    # the packages' popup rows (PackageData, by GachaCode): PaStore00 the start, PaStore01 the first level up, PaStore09 the special
+    # offer (with PaStore10 and PaStore11 beside it)
+    packages = [("PaStore00", "초보자 패키지", "Beginner package", "PkStart0"), ("PaStore01", "성장 패키지", "Growth package", "PkLevel0"),
+                ("PaStore09", "보너스 패키지", "Bonus package", "PkSpecial0"), ("PaStore10", "영웅 패키지", "Hero package", None),
+                ("PaStore11", "전설 패키지", "Legend package", None), ("PeStore08", "스페셜 오퍼", "Special offer", None)]
+    write_bin("_bin_StoreData", store, [
+        dict(nIdx=100 + n, Code=c, ProductID=c.lower(), Name=lang(kr, en), estore=5, emoney=3, fCost=1.99, GachaCode=g,
+             nHCoin=100, IconCode=c, Desc=lang(kr, en)) for n, (c, kr, en, g) in enumerate(packages)] + [
+        # the potion tab (gold), the gold tab (gems), the gem tab (cash: the billing stand-in answers unpaid)
+        dict(nIdx=10, Code="PoStore00", Name=lang("AP 물약", "AP potion"), estore=1, emoney=0, fCost=100, itemType=1,
+             GachaCode="ApPotion0", fValue=1, IconCode="ApPotion0", Desc=lang("AP를 회복한다", "Restores AP")),
+        dict(nIdx=20, Code="GoStore00", Name=lang("골드 1000", "1000 gold"), estore=3, emoney=2, fCost=10, itemType=3,
+             fValue=1000, IconCode="Gold0", Desc=lang("골드 1000", "1000 gold")),
+        dict(nIdx=30, Code="GeStore00", ProductID="gestore00", Name=lang("젬 100", "100 gems"), estore=4, emoney=3,
+             fCost=0.99, itemType=5, fValue=100, IconCode="Gem0", Desc=lang("젬 100", "100 gems"))] + [
+        # gacha (itemType 7 one roll, 8 eleven, GachaCode: the GCRateData row), gem priced: the draw tab (estore 0) rolls the
+        # item box; the hero tab (estore 7) lists the hero summon, whose second button buys the row after it (nIdx + 1), the
+        # eleven summon, listed on no tab (estore 13)
+        dict(nIdx=2, Code="GaStore02", Name=lang("영웅 소환", "Hero summon"), estore=7, emoney=2, fCost=10, itemType=7,
+             GachaCode="GcHero0", IconCode="GaStore02", Desc=lang("영웅 1명을 소환한다", "Summons a hero")),
+        dict(nIdx=3, Code="GaStore03", Name=lang("영웅 11회 소환", "Hero summon x11"), estore=13, emoney=2, fCost=90,
+             itemType=8, GachaCode="GcHero0", IconCode="GaStore03", Desc=lang("영웅 11명을 소환한다", "Summons 11 heroes")),
+        dict(nIdx=5, Code="GaStore05", Name=lang("아이템 뽑기", "Item draw"), estore=0, emoney=2, fCost=5, itemType=7,
+             GachaCode="GcItem0", IconCode="GaStore05", Desc=lang("아이템 1개를 뽑는다", "Draws an item")),
+        dict(nIdx=6, Code="GaStore06", Name=lang("아이템 11회 뽑기", "Item draw x11"), estore=0, emoney=2, fCost=50,
+             itemType=8, GachaCode="GcItem0", IconCode="GaStore06", Desc=lang("아이템 11개를 뽑는다", "Draws 11 items")),
+        # the refresh store's wares (estore 12), named by RefreshStoreData's rows
+        dict(nIdx=40, Code="ReStore00", Name=lang("AP 물약", "AP potion"), estore=12, emoney=0, fCost=50, itemType=1,
+             GachaCode="ApPotion0", fValue=1, IconCode="ApPotion0", Desc=lang("AP를 회복한다", "Restores AP")),
+        dict(nIdx=41, Code="ReStore01", Name=lang("나무 검", "Wooden sword"), estore=12, emoney=2, fCost=5, itemType=1,
+             GachaCode="Sword0", fValue=1, IconCode="Sword0", Desc=lang("연습용 검", "A practice sword")),
+        dict(nIdx=42, Code="ReStore02", Name=lang("AP 물약 5개", "5 AP potions"), estore=12, emoney=1, fCost=5, itemType=1,
+             GachaCode="ApPotion0", fValue=5, IconCode="ApPotion0", Desc=lang("AP를 회복한다", "Restores AP"))])
+
+    # ---- gacha (GachaTbl.Load): a box's random boxes (RandBoxData) and their rates
+    gc = cols(("nIdx", "i"), ("Code", "s"), ("Name", "s", L13)) + [("%s%d" % (f, i), t) for i in range(15)
+                                                                 for f, t in (("aCode", "s"), ("aRate", "i"))]
+    write_bin("_bin_GCRateData", gc, [
+        dict(nIdx=1, Code="GcHero0", Name=lang("영웅 소환", "Hero summon"), aCode=["RbHero0"], aRate=[100]),
+        dict(nIdx=2, Code="GcItem0", Name=lang("아이템 뽑기", "Item draw"), aCode=["RbItem0", "RbItem1"], aRate=[80, 20])])
+    # ---- random boxes (RandBoxTbl.Load): rewards (rewardType 0 unit, 1 item; CharData / ItemData codes), counts, rates
+    rb = cols(("nIdx", "i"), ("Code", "s"), ("Name", "s")) + [("%s%d" % (f, i), t) for i in range(20)
+                                                             for f, t in (("aType", "i"), ("aCode", "s"), ("aCnt", "i"), ("aRate", "i"))]
+    write_bin("_bin_RandBoxData", rb, [
+        dict(nIdx=1, Code="RbHero0", Name="영웅", aType=[0, 0], aCode=["Lire0", "Mari0"], aCnt=[1, 1], aRate=[50, 50]),
+        dict(nIdx=2, Code="RbItem0", Name="물약", aType=[1], aCode=["ApPotion0"], aCnt=[1], aRate=[100]),
+        dict(nIdx=3, Code="RbItem1", Name="장비", aType=[1], aCode=["Sword0"], aCnt=[1], aRate=[100])])
+
+    # ---- refresh store (RefreshStoreTbl.Load): ware lists (StoreData codes) of tabs 0 and 1; a refresh draws one of its tab's
+    write_bin("_bin_RefreshStoreData", cols(("wIdx", "h"), ("code", "s"), ("eType", "i"), ("strCode", "s", 20)), [
+        dict(wIdx=1, code="Refresh00", eType=0, strCode=["ReStore00", "ReStore01"]),
+        dict(wIdx=2, code="Refresh01", eType=0, strCode=["ReStore01", "ReStore02"]),
+        dict(wIdx=3, code="Refresh10", eType=1, strCode=["ReStore02", "ReStore00"])])
+
+    # ---- packages (PackageTbl.Load): the popups of the package rows (Type 0 start, 1 first level up, 2 special)
+    write_bin("_bin_PackageData", cols(("nIdx", "i"), ("szCode", "s"), ("szName", "s"), ("Type", "i"), ("nLvMin", "i"),
+                                       ("nLvMax", "i"), ("nBuyCount", "i"), ("nCoolTime", "i"), ("szImage", "s"), ("nCount", "i")), [
+        dict(nIdx=1, szCode="PkStart0", szName="초보자 패키지", Type=0, nLvMin=1, nLvMax=100, nBuyCount=1, szImage="Package00"),
+        dict(nIdx=2, szCode="PkLevel0", szName="성장 패키지", Type=1, nLvMin=1, nLvMax=100, nBuyCount=1, szImage="Package01"),
+        dict(nIdx=3, szCode="PkSpecial0", szName="보너스 패키지", Type=2, nBuyCount=1, szImage="Package09")])
+
 def main():
     os.makedirs(OUT, exist_ok=True)
     write_bin("_bin_StringData", write_spec, rows)
@@ -416,26 +484,6 @@ def main():
     write_bin("_bin_CharExpData", cols(("nLv", "i"), ("aPrevNeedTotalExp", "i", 6), ("aNeedTotalExp", "i", 6)),
               [dict(nLv=l, aPrevNeedTotalExp=[(l - 1) * 50] * 6, aNeedTotalExp=[l * 50] * 6) for l in (1, 2, 3)])
 
-    # ---- store (StoreTbl.Load): the packages the game looks up by code
-    store = cols(("nIdx", "i"), ("Code", "s"), ("ProductID", "s"), ("Name", "s", L13), ("estore", "i"), ("emoney", "i"),
-                 ("fCost", "f"), ("nVipExp", "i"), ("bPresent", "b"), ("itemType", "i"), ("GachaCode", "s"), ("fValue", "f"),
-                 ("EventGachaCode1", "s"), ("EventGachaCode2", "s"), ("nGuildPoint", "i"), ("nTimeType", "i"),
-                 ("tCoolTime", "l"), ("FreeCode", "s"), ("EventFreeCode1", "s"), ("EventFreeCode2", "s"), ("nHCoin", "i"),
-                 ("IconCode", "s"), ("strKWCode", "s"), ("Desc", "s", L13))
-    packages = [("PaStore00", "초보자 패키지", "Beginner package"), ("PaStore01", "성장 패키지", "Growth package"),
-                ("PaStore09", "보너스 패키지", "Bonus package"), ("PaStore10", "영웅 패키지", "Hero package"),
-                ("PaStore11", "전설 패키지", "Legend package"), ("PeStore08", "스페셜 오퍼", "Special offer")]
-    write_bin("_bin_StoreData", store, [
-        dict(nIdx=100 + n, Code=c, ProductID=c.lower(), Name=lang(kr, en), estore=5, emoney=3, fCost=1.99, nHCoin=100,
-             IconCode=c, Desc=lang(kr, en)) for n, (c, kr, en) in enumerate(packages)] + [
-        # the potion tab (gold), the gold tab (gems), the gem tab (cash: the billing stand-in answers unpaid)
-        dict(nIdx=10, Code="PoStore00", Name=lang("AP 물약", "AP potion"), estore=1, emoney=0, fCost=100, itemType=1,
-             GachaCode="ApPotion0", fValue=1, IconCode="ApPotion0", Desc=lang("AP를 회복한다", "Restores AP")),
-        dict(nIdx=20, Code="GoStore00", Name=lang("골드 1000", "1000 gold"), estore=3, emoney=2, fCost=10, itemType=3,
-             fValue=1000, IconCode="Gold0", Desc=lang("골드 1000", "1000 gold")),
-        dict(nIdx=30, Code="GeStore00", ProductID="gestore00", Name=lang("젬 100", "100 gems"), estore=4, emoney=3,
-             fCost=0.99, itemType=5, fValue=100, IconCode="Gem0", Desc=lang("젬 100", "100 gems"))])
-
     # ---- quests (QuestTbl.Load): the two event quests of slots 6 and 7 (daily event slots, read at step 0), which the
     # end of the login's note info reads
     quest = cols(("nIdx", "i"), ("Code", "s"), ("Name", "s", L13), ("eType", "i"), ("nType_Slot", "i"), ("nType_lv", "i"),
@@ -500,6 +548,8 @@ def main():
         dict(wIdx=2, Code="VIP01", aName=lang("VIP 1", "VIP 1"), nVipExp=100, Gift0_nKind=1, Gift0_Code="ApPotion0",
              Gift0_nCount=1, Gift1_nKind=-1, Gift2_nKind=-1, Benefit0_nKind=-1, Benefit1_nKind=-1, Benefit2_nKind=-1,
              DescCode="STR_NVIP_DESC1")])
+
+    tables_storebook()
 
     for name in ("_bin_TutorialStrData", "_bin_QuestStrData", "_bin_StoryStrData", "_bin_SlangData", "_bin_ItemOptionData",
                  "_bin_SetItemData", "_bin_ItemMakeData", "_bin_EquipUpgradeData", "_bin_EquipUpgradeRateData",

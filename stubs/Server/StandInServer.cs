@@ -300,19 +300,7 @@ public partial class StandInServer : IDisposable
 
 		// a purchase is followed by the user's new balances
 		if (type == typeof(USE_STORE_RES_S_TO_C))
-		{
-			Type updType;
-			if (m_Reply.TryGetValue(Key(nLine, (int)MSGT.USER, 126), out updType))
-			{
-				object upd = Blank(updType);
-				Set(upd, "nSp", User.nSp);
-				Set(upd, "nAp", User.nAp);
-				Set(upd, "nMoney", User.nMoney);
-				Set(upd, "nHCoin", User.nHCoin);
-				Set(upd, "nGem", User.nGem);
-				replies.Add(Network.MakePacket(MSGT.USER, 126, upd, ePacketVersion, 0, 0));
-			}
-		}
+			PushBalances();
 
 		if (type == typeof(LOGIN_RES_S_TO_C) && nLoginResult == 0)
 		{
@@ -658,6 +646,21 @@ public partial class StandInServer : IDisposable
 		if (!m_Reply.TryGetValue(Key(t_nLine, (int)eType, nMsg), out type))
 			throw new InvalidOperationException("no handler for " + eType + " " + nMsg + " on " + (LINE)t_nLine);
 		return Blank(type);
+	}
+
+	// The user's balances (USER_DATA_UPDATE), which the client shows.
+	public void PushBalances()
+	{
+		Type updType;
+		if (!m_Reply.TryGetValue(Key(t_nLine, (int)MSGT.USER, 126), out updType))
+			return;
+		object upd = Blank(updType);
+		Set(upd, "nSp", User.nSp);
+		Set(upd, "nAp", User.nAp);
+		Set(upd, "nMoney", User.nMoney);
+		Set(upd, "nHCoin", User.nHCoin);
+		Set(upd, "nGem", User.nGem);
+		Push(MSGT.USER, 126, upd);
 	}
 
 	// Sends one more reply to the request being answered.

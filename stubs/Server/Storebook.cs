@@ -1,0 +1,309 @@
+// Stands in for the game server's store: gacha drawn by the rate rows, the refresh store, bought items granted, the VIP reward; billing unpaid.
+using System;
+using System.Collections.Generic;
+using NETWORK;
+using NETWORK.Protocol;
+
+public partial class StandInUser
+{
+	public int nVipGrade = 2;			// VIPData's grade 2 (shown as VIP 1), reached with its experience
+	public float fVipExp = 100;
+	public long dVipGift;				// bit n: grade n's reward taken
+	public REFRESH_STORE_S[] aRefreshStore = new REFRESH_STORE_S[5];	// the refresh store's tabs: wares (RefreshStoreData row), bought (bits), drawn when
+	public byte[] aRefreshCnt = new byte[5];
+}
+
+public partial class StandInServer
+{
+	static readonly Random s_Rand = new Random();
+
+	// The user's money of that kind, by reference; null for a kind it does not hold.
+	int? Money(eMoneyType eMoney, int nAdd = 0)
+	{
+		switch (eMoney)
+		{
+			case eMoneyType.Gold: return User.nMoney += nAdd;
+			case eMoneyType.Gem: return User.nGem += nAdd;
+			case eMoneyType.HeroCoin: return User.nHCoin += nAdd;
+		}
+		return null;
+	}
+
+	// Why the user cannot buy the row: a cash row is paid only through billing, which answers unpaid; else the money short.
+	NET_RESULT CanBuy(CStoreData store)
+	{
+		if (store.emoney == eMoneyType.Cash)
+			return NET_RESULT.RES_FAILED;
+		int? nHave = Money(store.emoney);
+		if (nHave == null || nHave >= store.fCost)
+			return NET_RESULT.RES_SUCCESS;
+		return store.emoney == eMoneyType.Gold ? NET_RESULT.RES_NEED_MORE_MONEY
+			: store.emoney == eMoneyType.Gem ? NET_RESULT.RES_NEED_MORE_GEM : NET_RESULT.RES_NEED_MORE_HEROCOIN;
+	}
+
+	// USE_STORE: a row the user cannot buy is refused; a gacha row answers its draws (STORE 3, eleven: STORE 4); a refresh
+	// store ware is marked bought (STORE 13); the rest is the generic answer (the price taken) and GrantWare.
+	[Handles(MSGT.STORE, 1)]
+	bool UseStore(PACKET p)
+	{
+		USE_STORE_REQ_C_TO_S req = Request<USE_STORE_REQ_C_TO_S>(p);
+		CStoreData store = Tables() ? StoreTbl.GetData((int)req.wStoreIdx) : null;
+		if (store == null)
+			return false;
+		NET_RESULT eRes = CanBuy(store);
+		if (eRes == NET_RESULT.RES_SUCCESS && store.estore == eStore.Refresh && !BuyWare(req, store))
+			eRes = NET_RESULT.RES_FAILED;
+		if (eRes != NET_RESULT.RES_SUCCESS)
+		{
+			object res = NewReply(MSGT.STORE, 2);
+			Set(res, "nResult", (int)eRes);
+			Push(MSGT.STORE, 2, res);
+			return true;
+		}
+		if (store.itemType != eRewardType.Gacha && store.itemType != eRewardType.Gacha_11)
+			return false;
+
+		bool b11 = store.itemType == eRewardType.Gacha_11;
+		Money(store.emoney, -(int)store.fCost);
+		object gacha = NewReply(MSGT.STORE, b11 ? 4 : 3);
+		REWARD_S[] aGacha = b11 ? (REWARD_S[])Get(gacha, "aGacha") : new REWARD_S[] { (REWARD_S)Get(gacha, "Gacha") };
+		for (int i = 0; i < aGacha.Length; ++i)
+			Draw(GachaTbl.GetData(store.GachaCode), ref aGacha[i]);
+		if (!b11)
+			Set(gacha, "Gacha", aGacha[0]);
+		Set(gacha, "byCostType", (int)store.emoney);
+		Set(gacha, "nCostValue", Money(store.emoney) ?? 0);
+		Push(MSGT.STORE, b11 ? 4 : 3, gacha);
+		return true;
+	}
+
+	// One draw: a random box of the gacha row by their rates, then one of its rewards by theirs, into the user's inventory.
+	void Draw(CGachaData gacha, ref REWARD_S reward)
+	{
+		CRandBoxData box = RandBoxTbl.GetData(gacha.aGacha[Pick(Array.ConvertAll(gacha.aGacha, g => g.nRate))].Code);
+		sRewardInfo info = box.aReward[Pick(Array.ConvertAll(box.aReward, r => r.nRate))];
+		reward.byType = (byte)info.rewardType;
+		reward.tDate = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		if (info.rewardType == eRewardType.Unit)
+		{
+			UNIT_DATA_S unit = User.AddUnit(UnitTbl.GetData(info.Code).wIdx);
+			reward.wIdx = unit.wIdx;
+			reward.Serial = unit.Serial;
+			reward.nCnt = 1;
+		}
+		else
+		{
+			ITEM_DATA_S item = User.AddItem(ItemTbl.GetData(info.Code).wIdx, info.nCnt);
+			reward.wIdx = item.wIdx;
+			reward.Serial = item.Serial;
+			reward.nCnt = item.nCount;
+		}
+	}
+
+	// An index drawn at random, each weighed by its rate.
+	static int Pick(int[] aRate)
+	{
+		int nTotal = 0;
+		foreach (int nRate in aRate)
+			nTotal += Math.Max(nRate, 0);
+		int nDraw;
+		lock (s_Rand)
+			nDraw = s_Rand.Next(nTotal);
+		for (int i = 0; i < aRate.Length; ++i)
+		{
+			nDraw -= Math.Max(aRate[i], 0);
+			if (nDraw < 0)
+				return i;
+		}
+		return 0;
+	}
+
+	// A bought row's item comes to the user, with the item notice (ADD_ITEM) the client adds to its inventory.
+	[Fills("USE_STORE_RES_S_TO_C")]
+	void GrantWare(object req, object res)
+	{
+		CStoreData store = StoreTbl.GetData((int)(ushort)Get(req, "wStoreIdx"));
+		if (store == null || store.itemType != eRewardType.Item)
+			return;
+		REWARD_S reward = (REWARD_S)Get(res, "reward");
+		reward.byType = (byte)eRewardType.Item;
+		reward.wIdx = Grant(eRewardType.Item, store.GachaCode, Math.Max((int)store.fValue, 1));
+		reward.nCnt = (int)store.fValue;
+		Set(res, "reward", reward);
+	}
+
+	// nCount of a unit or item (by its code) or money to the user, with the notice the client takes it in by; the row's index.
+	ushort Grant(eRewardType eType, string strCode, int nCount)
+	{
+		switch (eType)
+		{
+			case eRewardType.Unit:
+			{
+				object add = NewReply(MSGT.USER, 53);
+				UNIT_DATA_S unit = User.AddUnit(UnitTbl.GetData(strCode).wIdx);
+				Set(add, "Unit", unit);
+				Push(MSGT.USER, 53, add);
+				return unit.wIdx;
+			}
+			case eRewardType.Item:
+			case eRewardType.Card:
+			{
+				object add = NewReply(MSGT.USER, 78);
+				ITEM_DATA_S item = User.AddItem(ItemTbl.GetData(strCode).wIdx, nCount);
+				Set(add, "Item", item);
+				Push(MSGT.USER, 78, add);
+				return item.wIdx;
+			}
+			case eRewardType.Gold:
+			case eRewardType.Gem:
+			case eRewardType.HeroCoin:
+				Money(eType == eRewardType.Gold ? eMoneyType.Gold : eType == eRewardType.Gem ? eMoneyType.Gem : eMoneyType.HeroCoin, nCount);
+				PushBalances();
+				break;
+		}
+		return 0;
+	}
+
+	// Billing: every payment and receipt is answered unpaid.
+	[Handles(MSGT.STORE, 5)]
+	[Handles(MSGT.STORE, 7)]
+	bool Unpaid(PACKET p)
+	{
+		int nMsg = p.head.H.m_byMsg + 1;
+		object res = NewReply(MSGT.STORE, nMsg);
+		Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+		Push(MSGT.STORE, nMsg, res);
+		return true;
+	}
+
+	// The refresh store's tabs that are due (aIdx[i] == i) draw one of their ware lists anew, at the stand-in's time.
+	[Handles(MSGT.STORE, (int)STORE.REFRESH_STORE_GACHA_REQ)]
+	bool RefreshStoreGacha(PACKET p)
+	{
+		REFRESH_STORE_GACHA_REQ_C_TO_S req = Request<REFRESH_STORE_GACHA_REQ_C_TO_S>(p);
+		object res = NewReply(MSGT.STORE, 12);
+		byte[] aRefresh = (byte[])Get(res, "aRefresh");
+		for (int i = 0; i < User.aRefreshStore.Length; ++i)
+			if (req.aIdx[i] == i)
+			{
+				DrawWares(i);
+				aRefresh[i] = 1;
+			}
+		Set(res, "refreshStore", User.aRefreshStore.Clone());
+		Push(MSGT.STORE, 12, res);
+		return true;
+	}
+
+	// A renewal draws the tab's wares anew for 20 gems a renewal made (RefreshStore.ProductRenewal).
+	[Handles(MSGT.STORE, (int)STORE.REFRESH_STORE_RENEWAL_REQ)]
+	bool RefreshStoreRenewal(PACKET p)
+	{
+		int nTab = Request<REFRESH_STORE_RENEWAL_REQ_C_TO_S>(p).nStoreIdx;
+		object res = NewReply(MSGT.STORE, 15);
+		int nCost = 20 * (User.aRefreshCnt[nTab] + 1);
+		if (User.nGem < nCost)
+			Set(res, "nResult", (int)NET_RESULT.RES_NEED_MORE_GEM);
+		else
+		{
+			User.nGem -= nCost;
+			++User.aRefreshCnt[nTab];
+			DrawWares(nTab);
+		}
+		Set(res, "nGem", User.nGem);
+		Set(res, "nStoreIdx", nTab);
+		Set(res, "refreshStore", User.aRefreshStore[nTab]);
+		Set(res, "byRefreshCnt", User.aRefreshCnt[nTab]);
+		Push(MSGT.STORE, 15, res);
+		return true;
+	}
+
+	// One of the tab's RefreshStoreData rows at random, none bought, drawn now.
+	void DrawWares(int nTab)
+	{
+		List<int> aRow = new List<int>();
+		for (int w = 1; w <= ushort.MaxValue && Tables(); ++w)
+		{
+			CRefreshStoreData data = RefreshStoreTbl.GetData((ushort)w);
+			if (data != null && (int)data.eType == nTab)
+				aRow.Add(w);
+		}
+		User.aRefreshStore[nTab].nIdx = aRow.Count == 0 ? 0 : aRow[Pick(aRow.ConvertAll(w => 1).ToArray())];
+		User.aRefreshStore[nTab].info = 0;
+		User.aRefreshStore[nTab].tTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+	}
+
+	// The ware of the request's tab and slot (as the client lists them: the row's codes that name a store row) is this
+	// row and not bought yet: it is marked bought, and the tab sent (STORE 13).
+	bool BuyWare(USE_STORE_REQ_C_TO_S req, CStoreData store)
+	{
+		int nTab = req.nRefreshStoreTabIdx, nSlot = req.nRefreshStoreItemIdx;
+		if (nTab < 0 || nTab >= User.aRefreshStore.Length || nSlot < 0 || nSlot >= 64)
+			return false;
+		CRefreshStoreData data = RefreshStoreTbl.GetData((ushort)User.aRefreshStore[nTab].nIdx);
+		List<string> aWare = data == null ? new List<string>() : new List<string>(data.strCode).FindAll(c => StoreTbl.GetData(c) != null);
+		long nBit = 1L << nSlot;
+		if (nSlot >= aWare.Count || aWare[nSlot] != store.Code || (User.aRefreshStore[nTab].info & nBit) != 0)
+			return false;
+		User.aRefreshStore[nTab].info |= nBit;
+		object res = NewReply(MSGT.STORE, 13);
+		Set(res, "nStoreIdx", nTab);
+		Set(res, "refreshStore", User.aRefreshStore[nTab]);
+		Push(MSGT.STORE, 13, res);
+		return true;
+	}
+
+	// The user's own refresh store, VIP grade and rewards taken, in the login's replies.
+	[Fills("REFRESH_STORE_INFO_RES_S_TO_C")]
+	void FillRefreshStore(object req, object res)
+	{
+		object info = Get(res, "refreshStore");
+		Set(info, "refreshInfo", User.aRefreshStore.Clone());
+		Set(info, "byRefreshCnt", User.aRefreshCnt.Clone());
+		Set(res, "refreshStore", info);
+	}
+
+	[Fills("USERINFO_RES_S_TO_C")]
+	void FillVip(object req, object res)
+	{
+		object u = Get(res, "u");
+		Set(u, "nVipGrade", User.nVipGrade);
+		Set(u, "fVipExp", User.fVipExp);
+		Set(u, "dVipGift", User.dVipGift);
+		Set(res, "u", u);
+	}
+
+	// The reward of a VIP grade the user has reached, once: its gifts given, then the user's VIP state (VIP_UPDATE) with the
+	// reward marked taken, its other counts as the user info has them.
+	[Handles(MSGT.USER, 171)]
+	bool VipReward(PACKET p)
+	{
+		int nGrade = Request<VIP_REWARD_REQ_C_TO_S>(p).nIdx;
+		CVipData vip = Tables() ? VipTbl.GetData((ushort)nGrade) : null;
+		object res = NewReply(MSGT.USER, 172);
+		long nBit = 1L << nGrade;
+		if (vip == null || nGrade > User.nVipGrade || (User.dVipGift & nBit) != 0)
+		{
+			Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+			Push(MSGT.USER, 172, res);
+			return true;
+		}
+		User.dVipGift |= nBit;
+		foreach (CVipGift gift in vip.aGift)
+			if (gift.nKind >= 0)
+				Grant((eRewardType)gift.nKind, gift.Code, gift.nCount);
+		Push(MSGT.USER, 172, res);
+
+		object info = NewReply(MSGT.USER, 8);
+		Fill(info.GetType().Name, null, info);
+		object u = Get(info, "u");
+		object upd = NewReply(MSGT.USER, 170);
+		CopySameNamed(u, upd);
+		Set(upd, "byHeroSummonCnt", Get(u, "byHeroStoneRewardCount"));
+		Set(upd, "byTrialNCnt", Get(u, "byTrialtower_NCnt"));
+		Set(upd, "byTrialHCnt", Get(u, "byTrialtower_HCnt"));
+		Set(upd, "lLastBattleArena", Get(u, "tLastBattleArena"));
+		Set(upd, "tRefreshStoreTime", Array.ConvertAll(User.aRefreshStore, r => r.tTime));
+		Push(MSGT.USER, 170, upd);
+		return true;
+	}
+}
