@@ -44,5 +44,7 @@ public class StoreTests
 			Assert.Equal(nSent, Server.Received(MSGT.STORE, 1));
 			GameStart.Press(eCmd.CloseStore);
 		});
+		UnitResMgr.ClearAll();	// the heroes' models cached from the bundles, which a later test's patch loads anew
+
 	}
 }
