@@ -61,7 +61,6 @@ public class CpDebug : MonoBehaviour {
 
 	public static void Log(object message)
 	{
-		Debug.Log(message);
 	}
 
 	public static void LogError(object message)
