@@ -37,13 +37,11 @@ public enum eCapaPoint
 
 /// <summary>
 /// Skill slots as the battle UI names them: slot 0 is the active skill, slot 1 the attack skill.
-/// MaxSkillIdxCnt is the number of slots.
 /// </summary>
 public enum SkillType
 {
 	ActiveSkill		= 0,
 	AttackSkill		= 1,
-	MaxSkillIdxCnt	= 7,
 }
 
 /// <summary>

@@ -1584,7 +1584,6 @@ public enum eSS_SOCKET
 /// </summary>
 public enum eOwner
 {
-    Mine    = 0,
     Other   = 1,
 }
 

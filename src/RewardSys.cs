@@ -22,14 +22,6 @@ public class RewardSys
 
 	public static REWARD[] m_aReward; 
 
-	/// <summary>
-	/// Slots of m_aReward.
-	/// </summary>
-	public enum eStart
-	{
-		MAX = 6,
-	}
-
 	public enum eButton
 	{
 		Explore,

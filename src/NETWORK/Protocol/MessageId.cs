@@ -213,7 +213,6 @@ namespace NETWORK.Protocol
 	public enum RS : int
 	{
 		FALSE = 0,
-		TRUE = 1,
 	}
 
 	// UPGRADE_UNIT_REQ_C_TO_S.byType
