@@ -137,7 +137,7 @@ public class CpUI_UnitSuccession : MonoBehaviour
 				TargetUnit = User.GetPet( UnitSuccession.m_MaterialUnit );
 			break;
 
-			case eUnitDataType.Human :
+			case eUnitDataType.Unit :
 			default :
 				baseUnit = User.GetUnit( UnitSuccession.m_lBaseUnit );
 				TargetUnit = User.GetUnit( UnitSuccession.m_MaterialUnit );
@@ -609,7 +609,7 @@ public class CpUI_UnitSuccession : MonoBehaviour
 
 			m_helpBtn			.localPosition = new Vector3( 83f , 252f, 15 );
 			break;
-		case eUnitDataType.Human:
+		case eUnitDataType.Unit:
 		default:
 			m_tab_Enchant		.SetActive( true );
 

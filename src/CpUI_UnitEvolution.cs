@@ -168,7 +168,7 @@ public class CpUI_UnitEvolution : MonoBehaviour
 				CUnitInfo ui = null;
 				switch ( UnitEvolution.m_eUnit )
 				{
-					case eUnitDataType.Human:
+					case eUnitDataType.Unit:
 						ui = User.GetUnit ( UnitEvolution.m_lBaseUnit );
 						break;
 					case eUnitDataType.Pet:

@@ -127,7 +127,7 @@ public class CpUI_UnitTranscendence : MonoBehaviour
 		// is treated as Unit.
 		switch( UnitTranscendence.m_eUnit )
 		{
-		case eUnitDataType.Human:
+		case eUnitDataType.Unit:
 		default:					baseUnit = User.GetUnit( UnitTranscendence.m_lBaseUnit );
 									materialUnit = User.GetUnit( UnitTranscendence.m_MaterialUnit );
 									break;
@@ -269,7 +269,7 @@ public class CpUI_UnitTranscendence : MonoBehaviour
 	{
 		switch( UnitTranscendence.m_eUnit )
 		{
-		case eUnitDataType.Human:
+		case eUnitDataType.Unit:
 		default:
 			Utility.SetTextWithFont( m_ulSelectHero, KW.Get("STR_MSG_EVOLUTION_00"), true, true );
 			Utility.SetTextWithFont( m_ulMaterialHero, KW.Get("STR_MSG_EVOLUTION_00"), true, true );
@@ -506,7 +506,7 @@ public class CpUI_UnitTranscendence : MonoBehaviour
 	{
 		switch( UnitTranscendence.m_eUnit )
 		{
-		case eUnitDataType.Human:	
+		case eUnitDataType.Unit:	
 		default:
 			m_tab_Enchant.SetActive			( true );		// 강화 탭
 			m_tab_Transcendence.transform.localPosition 	= new Vector3(133f, 247f, 15f);	// 초월 탭
