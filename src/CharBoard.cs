@@ -148,7 +148,7 @@ public class CharBoard
             sendData.tLogTime = m_ContentsList[m_ContentsList.Count - 2].tLogTime;            // 기록 시간
         }
 
-        NETWORK.Net.Send(NETWORK.LINE.GAME, NETWORK.Protocol.MSGT.CHARBOARD, (int)NETWORK.Protocol.MSGT_CHARBOARD._CHARBOARD_INFO_REQ_C_TO_S, (object)sendData);
+        NETWORK.Net.Send(NETWORK.LINE.GAME, NETWORK.Protocol.MSGT.CHARBOARD, (short)MsgBagCharBoard.MSGID.CHARBOARD_INFO_REQ_C_TO_S, (object)sendData);
     }
 
     public static void RecvCharBoardInfoRes(ref CHARBOARD_INFO_RES_S_TO_C recv)
@@ -246,7 +246,7 @@ public class CharBoard
             sendData.byLoadType = (byte)eCharBoardLoadType.eCL_Recommend;
         }
 
-        NETWORK.Net.Send(NETWORK.LINE.GAME, NETWORK.Protocol.MSGT.CHARBOARD, (int)NETWORK.Protocol.MSGT_CHARBOARD._CHARBOARD_WRITE_REQ_C_TO_S, (object)sendData);
+        NETWORK.Net.Send(NETWORK.LINE.GAME, NETWORK.Protocol.MSGT.CHARBOARD, (short)MsgBagCharBoard.MSGID.CHARBOARD_WRITE_REQ_C_TO_S, (object)sendData);
         #endregion
     }
 
@@ -352,7 +352,7 @@ public class CharBoard
             sendData.byLoadType = (byte)eCharBoardLoadType.eCL_Recommend;
         }
 
-        NETWORK.Net.Send(NETWORK.LINE.GAME, NETWORK.Protocol.MSGT.CHARBOARD, (int)NETWORK.Protocol.MSGT_CHARBOARD._CHARBOARD_RECOMMEND_REQ_C_TO_S, (object)sendData);
+        NETWORK.Net.Send(NETWORK.LINE.GAME, NETWORK.Protocol.MSGT.CHARBOARD, (short)MsgBagCharBoard.MSGID.CHARBOARD_RECOMMEND_REQ_C_TO_S, (object)sendData);
         #endregion
     }
 
@@ -449,7 +449,7 @@ public class CharBoard
             sendData.byLoadType = (byte)eCharBoardLoadType.eCL_Recommend;
         }
 
-        NETWORK.Net.Send(NETWORK.LINE.GAME, NETWORK.Protocol.MSGT.CHARBOARD, (int)NETWORK.Protocol.MSGT_CHARBOARD._CHARBOARD_DELETE_REQ_C_TO_S, (object)sendData);
+        NETWORK.Net.Send(NETWORK.LINE.GAME, NETWORK.Protocol.MSGT.CHARBOARD, (short)MsgBagCharBoard.MSGID.CHARBOARD_DELETE_REQ_C_TO_S, (object)sendData);
         #endregion
     }
 

@@ -462,7 +462,7 @@ class CpUI_Exchange_Essence : MonoBehaviour {
 		request.wChangedEssenceCount = (ushort)m_nResultEssenceCount; 
 		request.wChangeIdx = m_SelectEssence.m_Tbl.wIdx;
 		request.wChangedEssenceIdx = m_ChageEssence.m_Tbl.wIdx;
-		NETWORK.Net.Send(NETWORK.LINE.GAME, NETWORK.Protocol.MSGT.USER, (byte)NETWORK.Protocol.CS_USER.EXCHANGE_ESSENCE_REQ, request);
+		NETWORK.Net.Send(NETWORK.LINE.GAME, NETWORK.Protocol.MSGT.USER, (ushort)NETWORK.Protocol.CS_USER.EXCHANGE_ESSENCE_REQ, request);
 	}
 	static public void RecvExchangeEssence() {
 		if (m_This == null) return;

@@ -307,7 +307,7 @@ public class CpUI_ItemMake_Popup : MonoBehaviour {
 		pPct.aSerial[3]	= aSerial[2];
 		pPct.aSerial[4]	= aSerial[3];
 		
-		Net.Send(LINE.GAME, MSGT.USER, (byte)USER.ITEM_MAKE_REQ, pPct);      
+		Net.Send(LINE.GAME, MSGT.USER, (ushort)eGameMsgType.USER_ITEM_MAKE_REQ, pPct);      
         // The grade confirmation is reset after each send so the next craft with a high-grade unit
         // asks again.
         m_bCheckGrade = false;

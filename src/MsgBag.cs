@@ -9,3 +9,17 @@ public class MsgBagUser
 		CONNECTREWARD_TAKE_REQ_C_TO_S = 163,		// 접속 보상 받기 ( 응답 164 )
 	}
 }
+
+/// <summary>
+/// Message ids of the unit comment board (MSGT.CHARBOARD). Each reply comes under the next id.
+/// </summary>
+public class MsgBagCharBoard
+{
+	public enum MSGID : short
+	{
+		CHARBOARD_INFO_REQ_C_TO_S = 1,
+		CHARBOARD_WRITE_REQ_C_TO_S = 3,
+		CHARBOARD_RECOMMEND_REQ_C_TO_S = 5,
+		CHARBOARD_DELETE_REQ_C_TO_S = 7,
+	}
+}

@@ -107,6 +107,11 @@ namespace NETWORK.Protocol
 		MAKE_PIECE_REQ = 165,
 	}
 
+	public enum eGameMsgType : int
+	{
+		USER_ITEM_MAKE_REQ = USER.ITEM_MAKE_REQ,
+	}
+
 	public enum IUSER : int
 	{
 		GOLDTREE_TAKE_REQ = 141,
