@@ -714,7 +714,7 @@ public partial class CUnit
 			return false;
 		}
 		
-		// A MyUnit skill returns true even when the actor is not a valid target and nothing was
+		// A skill targeting Oneself returns true even when the actor is not a valid target and nothing was
 		// added.
 		if (actor != null && tbl.targeting == eSkillTarget.Oneself)
 		{

@@ -283,7 +283,7 @@ public partial class CUnit
 			{
 				unit		= UnitMgr.GetUnitAt(i);
 				// The fallback ignores the skill's targeting rules. It takes any valid unit of a
-				// different unit type that is not a pet and is not under the NoTarget effect.
+				// different unit type that is not a pet and is not under the Hide effect.
 				if (unit == null || !unit.bValid || unit.m_eUnitType == this.m_eUnitType || unit.Tbl.unitDataType == eUnitDataType.Pet || unit.ContEffect[(int)eContEff.Hide].IsActive())
 				{
 					continue;

@@ -91,7 +91,7 @@ public partial class CUnit {
 			// and knockback still apply above.
 			if (!(Stage.m_Stage != null && Stage.m_Stage.tbl != null && Stage.m_Stage.tbl.StageType == eStageType.DefenseDungeon && actResult.target.m_eUnitType==eUnitType.Ally)) {
 				int nRand = UnityEngine.Random.Range( 1, 1001 );
-	            // STRUCK_RATE is read on a 1..1000 scale: a roll of 1..1000 must exceed it, so a
+	            // Tenacity is read on a 1..1000 scale: a roll of 1..1000 must exceed it, so a
 	            // rate of 300 gives a 70% chance to flinch and 1000 or more never flinches.
 	            if (nRand > actResult.target.Ability[(int)eAbility.Tenacity]) {
 	                doStruck = true;

@@ -45,7 +45,7 @@ public partial class CUnit
 					if ( pItem.m_aCard[j].m_Tbl == null )
 						continue;
 
-					// Card option slots are split by the host item's type. None and Ring items
+					// Card option slots are split by the host item's type. Weapon and Ring items
 					// read only slots 0 and 1; every other type reads only slot 2 and up.
 					for ( int k=0; k < Def.ITEM_OPTION_CNT; k++ )
 					{
@@ -116,7 +116,7 @@ public partial class CUnit
 				// 1) 공격력
 				if ( pItem.m_Tbl.itemType == eItemType.Weapon && type == eContEff.AD )
 				{
-					// The flat item value counts toward AD only on None-type items and toward
+					// The flat item value counts toward AD only on Weapon items and toward
 					// ADDef only on Armor. Other item types add nothing flat.
 					fEquipAdd += pItem.m_Data.nValue;
 				}

@@ -108,7 +108,7 @@ class ClientBattleSys
         bool bAction = true;
 
         // When the target cannot be hit the method returns before anything is queued, so no attack
-        // result reaches the stage for this hit; the NoHit result set above is discarded.
+        // result reaches the stage for this hit; the Fail result set above is discarded.
         if (false == CanHit( actor, target ))
         {
             res.DmgInfo.byActionResult = (byte)eActResult.Fail;
@@ -334,7 +334,7 @@ class ClientBattleSys
         var res = new NETWORK.Protocol.ACT_SKILL_HIT_RES_S_TO_C( true );
         res.DmgInfo.byActionResult = (byte)eActResult.Success;
 
-        // Like the normal attack, a NoHit here returns before enqueuing, so the filled res is not
+        // Like the normal attack, a Fail here returns before enqueuing, so the filled res is not
         // sent to the stage.
         if (actor != null && false == CanHit( actor, target ))
         {
@@ -526,7 +526,7 @@ class ClientBattleSys
                 continue;
 
 
-            // A unit that cannot be hit gets a NoHit entry but is not counted in AccuMulateDamage.
+            // A unit that cannot be hit gets a Fail entry but is not counted in AccuMulateDamage.
             if (actor != null && false == CanHit( actor, target ))
             {
                 res.aDmgInfo[i].byActionResult = (byte)eActResult.Fail;

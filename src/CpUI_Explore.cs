@@ -97,7 +97,7 @@ public class CpUI_Explore : MonoBehaviour {
 	public void UpdateUI_KingdomInfo() {
 		if (m_usKingdom == null) return;
 
-		// Any faction other than KINGDOM_KANAVAN gets the second emblem.
+		// Any faction other than Carnavan gets the second emblem.
 		if (User.data.byKingdom == (byte)eKingdom.Carnavan) { 
 			m_usKingdom.spriteName = "Img_Mark_Kanavan";
 		}

@@ -771,7 +771,7 @@ public class Quest
         //
         System.Comparison<CQuest> sortFunc = new System.Comparison<CQuest>(Sort_Quest);
 
-        //  << Story, SubStory 제외 >>
+        //  << Story, Mission_0 제외 >>
         for(int i = 0; i < User.QuestInfo.Length; ++i)
         {
             if (i == (int)eQuestType.Story || i == (int)eQuestType.Mission_0)      continue;

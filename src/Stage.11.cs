@@ -857,7 +857,7 @@ public class PerfectClear
 				Ally = UnitMgr.GetAllyAt(i);
 				if( Ally != null && Ally.Tbl != null && Ally.Tbl.unitDataType != eUnitDataType.Pet  ) 
 				{
-					// When HP_FULL is 0, fChk1 keeps the value from the previous ally, or 0f for
+					// When Health_Max is 0, fChk1 keeps the value from the previous ally, or 0f for
 					// the first one. A later ally can then be judged on another unit's ratio.
 					if( Ally.Ability[ (int)eAbility.Health_Max ] != 0 )
 					{

@@ -449,7 +449,7 @@ public partial class Stage
     }
 
 	/// <summary>
-	/// Elements use half alpha. Neutrality and unknown values get the same opaque grey.
+	/// Elements use half alpha. Any other value gets an opaque grey.
 	/// </summary>
 	public static Color GetShaderColor(eAttribute eAttr)
 	{
