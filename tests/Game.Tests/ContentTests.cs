@@ -33,6 +33,10 @@ public class ContentTests
 		Stage.m_Stage.tbl = StageTbl.GetData("Stage1000");
 		Stage.m_Stage.code = "Stage1000";
 		User.aSoulScroll[0].m_Data.byType = (byte)eStageType.Normal;	// the user's scroll for normal stages
+		CItem scrollItem = User.aSoulScroll[0].m_aEquip[0];				// a sword in its socket, its option adds 50 AD
+		scrollItem.m_Tbl = ItemTbl.GetData("Sword0");
+		scrollItem.m_aOption[0].eEffect = eContEff.AD;
+		scrollItem.m_aOption[0].fAddValue = 50f;
 
 		CUnitInfo info = new CUnitInfo();
 		info.tbl = UnitTbl.GetData("Lire0");
@@ -43,6 +47,7 @@ public class ContentTests
 
 		Assert.NotNull(unit);
 		Assert.True(unit.m_nCurHealth > 0);
+		Assert.Equal(50f, info.aContEffect[(int)eContEff.AD].fAddValue);
 		UnitMgr.ProcDestroyAlly();
 		User.Init();
 	}

@@ -5,7 +5,7 @@ using Xunit;
 public class SdkTests
 {
 	// A cash product bought through the store's own command goes to the Android store, which answers unpaid:
-	// no receipt reaches the server (Net is not even started, so a send would throw) and the user's gems stay.
+	// the purchase ends there with no receipt kept to send to the server, and the user's gems stay.
 	[Fact]
 	public void CashPurchase_StoreAnswersUnpaid_NothingSentNorGranted()
 	{
