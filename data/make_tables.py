@@ -250,6 +250,34 @@ STRINGS = [
 write_spec = cols(("code", "s"), ("aText", "s", L13))
 rows = [{"code": c, "aText": lang(kr, en)} for c, kr, en in STRINGS]
 
+# The stage and area tables' rows: main's, then each part's function adds its own; both are written after them.
+STAGES = []
+AREAS = []
+
+# ---- stages: the content locks (Stage.CheckContentsClear: Stage1005 packages, Stage1009 endless dungeon, Stage2009 battle arena,
+# Stage3009 wanted, Stage4009 hall of heroes, Stage5009 raids, Stage6009 labyrinth) and the two stages after them, all in
+# the first area's StageCode, each requiring the one before; wIdx 1000 + 100 * (series - 1) + n, so that 2000-2999 stays
+# the real-time raids' (StageTbl)
+def tables_stages():
+    prev = "Stage1005"
+    for code in ("Stage1009", "Stage2009", "Stage3009", "Stage4009", "Stage5009", "Stage6009", "Stage7000", "Stage7001"):
+        n = int(code[5:])
+        STAGES.append(dict(wIdx=1000 + 100 * (n // 1000 - 1) + n % 1000, Code=code,
+                           Name=lang("초원 %d-%d" % (n // 1000, n % 1000 + 1), "Meadow %d-%d" % (n // 1000, n % 1000 + 1)),
+                           strReqStage=prev, nCostSP=5, nBattleTicket=1, nStepCnt=3, nLimitLv=3, nDungeonExp=100, nClearProc=1,
+                           Mob0_nBaseLv=n // 1000 + 5, Mob0_aMobCode0="Slime0", Mob0_aMobCode1="Slime0",
+                           Mob0_nExp=40 + n // 1000 * 5, nRewardMoney=400 + n // 1000 * 50, ResCode="Map_0"))
+        AREAS[0]["StageCode"].append(code)
+        prev = code
+    # the trial tower's floors (TrialTower.TrialNormalData / TrialHardData): TowerN000 / TowerH000 and the 49 indices after each,
+    # out of 2000-2999; aEventRate 0-5 are the entry conditions (TrialTower.TrialEnterCheck)
+    for lv, base in (("N", 9000), ("H", 9100)):
+        for n in range(50):
+            STAGES.append(dict(wIdx=base + n, Code="Tower%s%03d" % (lv, n), Name=lang("시련의 탑 %d층" % (n + 1), "Trial tower floor %d" % (n + 1)),
+                               StageType=5, nStepCnt=1, Mob0_nBaseLv=n + 1, Mob0_aMobCode0="Slime0", Mob0_nExp=30 + n,
+                               nRewardMoney=300 + 10 * n, aItemIcon=["ApPotion0"], ResCode="Map_0",
+                               aEventRate=[-1] * 6 + [1, 0]))  # no entry conditions (0-5, -1 = none); 6: the reward's count
+
 def main():
     os.makedirs(OUT, exist_ok=True)
     write_bin("_bin_StringData", write_spec, rows)
@@ -388,26 +416,18 @@ def main():
                    Mob0_aMobCode0="Slime0", Mob0_nExp=10, nRewardMoney=100, ResCode="Map_Tut0")]
     for n in range(6):
         stages.append(dict(wIdx=1000 + n, Code="Stage%d" % (1000 + n), Name=lang("초원 %d" % (n + 1), "Meadow %d" % (n + 1)),
-                           strReqStage="StageTut0" if n == 0 else "Stage%d" % (999 + n), nCostSP=5, nStepCnt=3,
+                           strReqStage="StageTut0" if n == 0 else "Stage%d" % (999 + n), nCostSP=5, nBattleTicket=1, nStepCnt=3,
+                           nLimitLv=3, nDungeonExp=100, nClearProc=1,  # clear condition: every ally survives
                            Mob0_nBaseLv=n + 1, Mob0_aMobCode0="Slime0", Mob0_aMobCode1="Slime0", Mob0_nExp=20 + 5 * n,
                            nRewardMoney=200 + 50 * n, ResCode="Map_0"))
-    # the trial tower's floors (TrialTower.TrialNormalData / TrialHardData): TowerN000 / TowerH000 and the 49 indices after each;
-    # aEventRate 0-5 are the entry conditions (TrialTower.TrialEnterCheck)
-    for lv, base in (("N", 2000), ("H", 2100)):
-        for n in range(50):
-            stages.append(dict(wIdx=base + n, Code="Tower%s%03d" % (lv, n), Name=lang("시련의 탑 %d층" % (n + 1), "Trial tower floor %d" % (n + 1)),
-                               StageType=5, nStepCnt=1, Mob0_nBaseLv=n + 1, Mob0_aMobCode0="Slime0", Mob0_nExp=30 + n,
-                               nRewardMoney=300 + 10 * n, aItemIcon=["ApPotion0"], ResCode="Map_0",
-                               aEventRate=[-1] * 6 + [1, 0]))  # no entry conditions (0-5, -1 = none); 6: the reward's count
-    write_bin("_bin_StageData", stage, stages)
+    STAGES.extend(stages)
 
     # ---- areas (AreaTbl.Load): the first area's stages, codes of nine letters
     area = cols(("nIdx", "i"), ("Code", "s"), ("Name", "s", L13), ("areaType", "i"), ("ClearMission", "s"), ("NextArea", "s"),
                 ("nAreaDebuff", "i"), ("nClearGiftType", "i"), ("strClearGift", "s"), ("nClearGiftNum", "i"), ("AreaBG", "s"),
                 ("StageCode", "s", 15), ("BGM", "s"))
-    write_bin("_bin_AreaStageData", area, [
-        dict(nIdx=0, Code="Area00000", Name=lang("초원", "Meadow"), AreaBG="Area00000",
-             StageCode=["StageTut0"] + ["Stage%d" % (1000 + n) for n in range(6)], BGM="05_Xenia")])
+    AREAS.append(dict(nIdx=0, Code="Area00000", Name=lang("초원", "Meadow"), AreaBG="Area00000",
+                      StageCode=["StageTut0"] + ["Stage%d" % (1000 + n) for n in range(6)], BGM="05_Xenia"))
 
     # ---- experience (UserExpTbl, UnitExpTbl)
     write_bin("_bin_UserExpData", cols(("nLv", "i"), ("nPrevNeedTotalExp", "i"), ("nNeedTotalExp", "i"), ("nSp", "i"),
@@ -478,6 +498,10 @@ def main():
                                            ("Desc", "s")),
               [dict(wIdx=n, code="Defeat%d" % n, Name=en, eDefeatType=n, nRate=100, Title="STR_DEFEATGUIDE_T%d" % n,
                     Desc="STR_DEFEATGUIDE_D%d" % n) for n, (kr, en) in enumerate(guides)])
+
+    tables_stages()
+    write_bin("_bin_StageData", stage, STAGES)
+    write_bin("_bin_AreaStageData", area, AREAS)
 
     # ---- tables the start path loads but no job reads yet: no rows
     # ---- attendance (AttendanceTbl.Load): the regular calendar's 28 days (ids 1-28), gold each day
