@@ -2,9 +2,11 @@
 // A blank GameObject answers GetComponent<T>() for a component it lacks by adding it, with the component's null
 // inspector fields (public or [SerializeField], of GameObject, component or asset types, arrays too, and those inside the
 // game's [Serializable] classes) filled with blank children named after their fields (a null array of plain values becomes empty); Transform.Find on it answers with a blank child of that name.
+// A screen's row arrays stand under the list (CpUIList) that owns them, as in a real prefab (PlaceRows).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Text.RegularExpressions;
 
 namespace UnityEngine
 {
@@ -92,6 +94,7 @@ namespace UnityEngine
 		// o is the component, or a [Serializable] class of the game's held in one of its fields (named by prefix)
 		static void FillFieldsOf(object o, Transform tr, string prefix)
 		{
+			PlaceRows(o, tr, prefix);
 			foreach (FieldInfo f in Cloner.SerializedFields(o.GetType()))
 			{
 				if (!IsProjectType(f.DeclaringType))
@@ -143,6 +146,92 @@ namespace UnityEngine
 						f.SetValue(o, v = Activator.CreateInstance(ft));
 					FillPlain(v, tr, prefix + f.Name + ".");
 				}
+			}
+		}
+
+		// the game's list: it takes its rows from its own children when it wakes
+		const string LIST_TYPE = "CpUIList";
+
+		// what a field's name says it is about: m_CpUIList_BattleArenaReward -> BattleArenaReward, m_ulRankList -> Rank,
+		// m_aItem_BattleArenaReward -> ItemBattleArenaReward, m_aItem -> "" (a row array also drops a trailing Item)
+		static string Key(FieldInfo f, bool bRows)
+		{
+			string s = Regex.Replace(Regex.Replace(f.Name, "^m_|CpUI(List)?|_", ""), "^[a-z]+", "");
+			return Regex.Replace(s, bRows ? "(List|Item)$" : "List$", "");
+		}
+
+		// As a real prefab: a screen's row arrays (of the game's components) are made under the list that owns them, before
+		// the list wakes. A row array goes to the list whose key its own key holds (the longest); else a plain one (m_aItem)
+		// to the plain list (m_CpUIList); else to the first list still without rows.
+		static void PlaceRows(object o, Transform tr, string prefix)
+		{
+			List<FieldInfo> lists = new List<FieldInfo>(), rows = new List<FieldInfo>();
+			foreach (FieldInfo f in Cloner.SerializedFields(o.GetType()))
+			{
+				Type et = f.FieldType.IsArray ? f.FieldType.GetElementType() : null;
+				Array a = f.GetValue(o) as Array;
+				if (f.FieldType.Name == LIST_TYPE && f.GetValue(o) == null)
+					lists.Add(f);
+				else if (et != null && et.Name != LIST_TYPE && IsProjectType(et) && CanAdd(et) && (a == null || a.Length > 0 && a.GetValue(0) == null))
+					rows.Add(f);
+			}
+			Dictionary<FieldInfo, List<FieldInfo>> owned = new Dictionary<FieldInfo, List<FieldInfo>>();
+			foreach (FieldInfo l in lists)
+				owned[l] = new List<FieldInfo>();
+			List<FieldInfo> left = new List<FieldInfo>();
+			foreach (FieldInfo r in rows)
+			{
+				FieldInfo best = null;
+				foreach (FieldInfo l in lists)
+				{
+					if (Key(l, false).Length > 0 && Key(r, true).Contains(Key(l, false)) && (best == null || Key(l, false).Length > Key(best, false).Length))
+						best = l;
+				}
+				if (best != null)
+					owned[best].Add(r);
+				else
+					left.Add(r);
+			}
+			foreach (bool bPlain in new bool[] { true, false })
+			{
+				foreach (FieldInfo r in left)
+				{
+					if ((Key(r, true).Length == 0) != bPlain)
+						continue;
+					FieldInfo to = (bPlain ? lists.Find(l => Key(l, false).Length == 0) : null) ?? lists.Find(l => owned[l].Count == 0);
+					if (to != null)
+						owned[to].Add(r);
+				}
+			}
+			foreach (FieldInfo l in lists)
+			{
+				if (owned[l].Count == 0)
+					continue;
+				GameObject list = MakeChild(tr, prefix + l.Name);
+				foreach (FieldInfo r in owned[l])
+				{
+					Array a = (Array)r.GetValue(o) ?? Array.CreateInstance(r.FieldType.GetElementType(), NULL_ARRAY_LENGTH);
+					r.SetValue(o, a);
+					for (int i = 0; i < a.Length; i++)
+					{
+						a.SetValue(Make(list.transform, prefix + r.Name + "[" + i + "]", a.GetType().GetElementType()), i);
+						((Component)a.GetValue(i)).gameObject.m_bBlankRow = true;
+					}
+				}
+				l.SetValue(o, list.GetComponent(l.FieldType));
+			}
+		}
+
+		// A screen whose code makes its own rows under a list (and runs the list's Init again) had none there in its
+		// prefab: the blank rows go back to the screen's root when the code's first row comes in.
+		internal static void MakeRoom(Transform list)
+		{
+			foreach (Transform t in list.m_children.ToArray())
+			{
+				if (!t.gameObject.m_bBlankRow)
+					continue;
+				t.gameObject.m_bBlankRow = false;
+				t.SetParent(list.m_parent, false);
 			}
 		}
 

@@ -65,6 +65,7 @@ namespace UnityEngine
 			GameObject go = new GameObject(src.name, false);
 			go.m_bActive = src.m_bActive;
 			go.m_bBlank = src.m_bBlank;
+			go.m_bBlankRow = src.m_bBlankRow;
 			go.layer = src.layer;
 			go.tag = src.tag;
 			map[src] = go;

@@ -10,6 +10,7 @@ namespace UnityEngine
 		[NonSerialized] internal bool m_bActive = true;
 		[NonSerialized] internal bool m_bAsset;			// a loaded prefab: outside the scene, no messages
 		[NonSerialized] internal bool m_bBlank;			// a placeholder for a prefab data/ does not hold
+		[NonSerialized] internal bool m_bBlankRow;		// a blank row the placeholder made under a list
 		[NonSerialized] Transform m_transform;
 
 		public int layer;

@@ -44,6 +44,8 @@ namespace UnityEngine
 		{
 			if (p == m_parent)
 				return;
+			if (p != null && p.gameObject.m_bBlank && !gameObject.m_bBlankRow)
+				Blank.MakeRoom(p);
 			Vector3 pos = position;
 			Quaternion rot = rotation;
 			Vector3 scale = lossyScale;
