@@ -247,8 +247,40 @@ STRINGS = [
     ("STR_MENU_36_1", "수정", "Edit"),
     ("STR_LANGUAGE_0", "한국어", "Korean"),
 ]
+# the dungeons' rows' own strings (keys built from their codes)
+STRINGS += [
+    ("STR_DefDg0000", "성문을 지켜라", "Hold the gate"),
+    ("STR_DefDg0001", "다리를 지켜라", "Hold the bridge"),
+]
 write_spec = cols(("code", "s"), ("aText", "s", L13))
 rows = [{"code": c, "aText": lang(kr, en)} for c, kr, en in STRINGS]
+
+# ---- the dungeons: battle arena, wanted, endless dungeon, labyrinth, event and defense dungeons
+def dungeon_stages():
+    mob = dict(nStepCnt=1, Mob0_nBaseLv=1, Mob0_aMobCode0="Slime0", Mob0_nExp=20, nRewardMoney=200, aMobIcon=["Slime0"],
+               ResCode="Map_0")
+    rows = []
+    # the event dungeons (CpUI_EventDungeon.SetEnemyInfoFromStageTbl): EventD<dungeon 1-3><floor 01-03>
+    for d in (1, 2):
+        rows.append(dict(mob, wIdx=8000 + 100 * d + 1, Code="EventD%d01" % d, Name=lang("이벤트 던전 %d" % d, "Event dungeon %d" % d),
+                         StageType=11, nPower=100 * d))
+    # the defense dungeons (DefenseDungeon.DefenseStageTblLoad): DefDg0000...; wIdx 1000 or below show open (CpUI_DefenseDungeon)
+    for n in range(2):
+        rows.append(dict(mob, wIdx=901 + n, Code="DefDg%04d" % n, Name=lang("방어 던전 %d" % (n + 1), "Defense dungeon %d" % (n + 1)),
+                         StageType=12, nPower=100 * (n + 1), Mob0_strMobRegenCode="DefRegen%d" % n))
+    return rows
+
+def tables_dungeons():
+    # the defense dungeons' mob regen points (Stage.2 reads five) and their skills (none)
+    regen = cols(("nIdx", "i"), ("StageCode", "s"), ("strDesc", "s"))
+    for i in range(6):
+        regen += cols(("R%d_fPositionX" % i, "f"), ("R%d_fPositionY" % i, "f"), ("R%d_fPositionZ" % i, "f"),
+                      ("R%d_nRegenCnt" % i, "i"), ("R%d_fCoolTime" % i, "f"))
+    pts = lambda: dict(("R%d_%s" % (i, f), v) for i in range(5) for f, v in
+                       (("fPositionX", 10 + i), ("fPositionZ", 2 * i), ("nRegenCnt", 1), ("fCoolTime", 1)))
+    write_bin("_bin_MobRegenData", regen, [dict(pts(), nIdx=n, StageCode="DefRegen%d" % n, strDesc="DefDg%04d" % n) for n in range(2)])
+    write_bin("_bin_DefenseDungeonData", cols(("nIdx", "i"), ("StageCode", "s"), ("aSkillCode", "s", 10)),
+              [dict(nIdx=n, StageCode="DefDg%04d" % n) for n in range(2)])
 
 def main():
     os.makedirs(OUT, exist_ok=True)
@@ -399,7 +431,7 @@ def main():
                                StageType=5, nStepCnt=1, Mob0_nBaseLv=n + 1, Mob0_aMobCode0="Slime0", Mob0_nExp=30 + n,
                                nRewardMoney=300 + 10 * n, aItemIcon=["ApPotion0"], ResCode="Map_0",
                                aEventRate=[-1] * 6 + [1, 0]))  # no entry conditions (0-5, -1 = none); 6: the reward's count
-    write_bin("_bin_StageData", stage, stages)
+    write_bin("_bin_StageData", stage, stages + dungeon_stages())
 
     # ---- areas (AreaTbl.Load): the first area's stages, codes of nine letters
     area = cols(("nIdx", "i"), ("Code", "s"), ("Name", "s", L13), ("areaType", "i"), ("ClearMission", "s"), ("NextArea", "s"),
@@ -462,11 +494,11 @@ def main():
              Purpose=lang("슬라임 5마리 처치", "Defeat 5 slimes")),
     ])
 
-    # ---- control (ControlTbl.Load): row 1, which the lobby's tray and the channel screen read; no web view, no event dungeon
+    # ---- control (ControlTbl.Load): row 1, which the lobby's tray and the channel screen read; no web view; the event dungeon's button
     write_csv("ControlData", cols(("nIdx", "i"), ("strIp", "s"), ("strBanner", "s"), ("strFloating", "s"), ("strWebview", "s"),
                                   ("strPartytrack", "s"), ("strEventIcon", "s"), ("strEventDungeon", "s"), ("nChannelCnt", "i")),
               [dict(nIdx=1, strBanner="false", strFloating="false", strWebview="false", strPartytrack="false",
-                    strEventIcon="false", strEventDungeon="false", nChannelCnt=1)])
+                    strEventIcon="false", strEventDungeon="true", nChannelCnt=1)])
 
     # ---- defeat guide (DefeatGuideTbl.Load): one row a guide type (eDefeat), wIdx = the type, as the reward screen reads it
     guides = [("유닛 등급업", "Upgrade a hero"), ("아이템 장착", "Equip an item"), ("아이템 교체", "Change an item"),
@@ -501,6 +533,7 @@ def main():
              Gift0_nCount=1, Gift1_nKind=-1, Gift2_nKind=-1, Benefit0_nKind=-1, Benefit1_nKind=-1, Benefit2_nKind=-1,
              DescCode="STR_NVIP_DESC1")])
 
+    tables_dungeons()
     for name in ("_bin_TutorialStrData", "_bin_QuestStrData", "_bin_StoryStrData", "_bin_SlangData", "_bin_ItemOptionData",
                  "_bin_SetItemData", "_bin_ItemMakeData", "_bin_EquipUpgradeData", "_bin_EquipUpgradeRateData",
                  "_bin_EvolutionData", "_bin_ChainData", "_bin_GradeData", "_bin_GuildExpData",
