@@ -412,7 +412,7 @@ def main():
     # ---- experience (UserExpTbl, UnitExpTbl)
     write_bin("_bin_UserExpData", cols(("nLv", "i"), ("nPrevNeedTotalExp", "i"), ("nNeedTotalExp", "i"), ("nSp", "i"),
                                        ("nAp", "i"), ("nFriend", "i")),
-              [dict(nLv=l, nPrevNeedTotalExp=(l - 1) * 100, nNeedTotalExp=l * 100, nSp=30 + l, nAp=10, nFriend=20) for l in (1, 2, 3, 4)])
+              [dict(nLv=l, nPrevNeedTotalExp=(l - 1) * 100, nNeedTotalExp=l * 100, nSp=30 + l, nAp=10, nFriend=20) for l in range(1, 13)])
     write_bin("_bin_CharExpData", cols(("nLv", "i"), ("aPrevNeedTotalExp", "i", 6), ("aNeedTotalExp", "i", 6)),
               [dict(nLv=l, aPrevNeedTotalExp=[(l - 1) * 50] * 6, aNeedTotalExp=[l * 50] * 6) for l in (1, 2, 3)])
 

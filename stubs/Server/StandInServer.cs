@@ -18,10 +18,10 @@ using NETWORK.Util;
 public partial class StandInUser
 {
 	public string strName = "Hero";
-	public byte byLevel = 3;
-	public int nExp = 350;					// half way through level 3 (UserExpData)
+	public byte byLevel = 10;
+	public int nExp = 1050;					// half way through level 10 (UserExpData); the level and gold that creating a guild needs
 	public byte byKingdom = 1;
-	public int nMoney = 12345;
+	public int nMoney = 100000;
 	public int nGem = 100;
 	public int nHCoin = 10;
 	public ulong nSessionKey = 0x5EED;
