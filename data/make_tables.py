@@ -250,6 +250,13 @@ STRINGS = [
 write_spec = cols(("code", "s"), ("aText", "s", L13))
 rows = [{"code": c, "aText": lang(kr, en)} for c, kr, en in STRINGS]
 
+def tables_raidguild():
+    # ---- guild levels (GuildExpTbl, indexed by the level): level l spans (l - 1) * 1000 to l * 1000 guild exp
+    write_bin("_bin_GuildExpData", cols(("nLv", "i"), ("nGuildExp", "i"), ("nPrevGuildExp", "i"), ("nGuildMemberExp", "i"),
+                                        ("nPrevGuildMemberExp", "i")),
+              [dict(nLv=l, nGuildExp=l * 1000, nPrevGuildExp=max(l - 1, 0) * 1000, nGuildMemberExp=l * 100,
+                    nPrevGuildMemberExp=max(l - 1, 0) * 100) for l in range(6)])
+
 def main():
     os.makedirs(OUT, exist_ok=True)
     write_bin("_bin_StringData", write_spec, rows)
@@ -500,6 +507,8 @@ def main():
         dict(wIdx=2, Code="VIP01", aName=lang("VIP 1", "VIP 1"), nVipExp=100, Gift0_nKind=1, Gift0_Code="ApPotion0",
              Gift0_nCount=1, Gift1_nKind=-1, Gift2_nKind=-1, Benefit0_nKind=-1, Benefit1_nKind=-1, Benefit2_nKind=-1,
              DescCode="STR_NVIP_DESC1")])
+
+    tables_raidguild()
 
     for name in ("_bin_TutorialStrData", "_bin_QuestStrData", "_bin_StoryStrData", "_bin_SlangData", "_bin_ItemOptionData",
                  "_bin_SetItemData", "_bin_ItemMakeData", "_bin_EquipUpgradeData", "_bin_EquipUpgradeRateData",
