@@ -256,6 +256,23 @@ def tables_raidguild():
                                         ("nPrevGuildMemberExp", "i")),
               [dict(nLv=l, nGuildExp=l * 1000, nPrevGuildExp=max(l - 1, 0) * 1000, nGuildMemberExp=l * 100,
                     nPrevGuildMemberExp=max(l - 1, 0) * 100) for l in range(6)])
+    # ---- the rank rewards of the real-time raid, the party raid and the kingdom war (RealRaidRewTbl, RaidRewTbl, KwRewTbl):
+    # the 15 tiers the battle info screen's reward tab lists (keys 1-15), AP potions falling with the tier
+    rew = cols(("nIdx", "i"), ("Code", "s"), ("nRange", "i"))
+    for i in range(3):
+        rew += cols(("Reward%d_nType" % i, "i"), ("Reward%d_Code" % i, "s"), ("Reward%d_nValue" % i, "i"))
+    rew += cols(("Descript", "s"))
+    def tiers(prefix):
+        return [dict(nIdx=t, Code="%s%02d" % (prefix, t), nRange=t * 5, Reward0_nType=1, Reward0_Code="ApPotion0",
+                     Reward0_nValue=16 - t, Reward1_nType=-1, Reward2_nType=-1, Descript="상위 %d%%" % (t * 5)) for t in range(1, 16)]
+    write_bin("_bin_RealRaidRewData", rew, tiers("RRRew"))
+    write_bin("_bin_RaidRewData", rew, tiers("RaidRew"))
+    write_csv("KwRewData", rew, tiers("KwRew"))
+    # ---- the kingdom war's areas (KwarTbl): a main and a sub area, their daily hours
+    write_csv("KwarData", cols(("nIdx", "i"), ("AreaCode", "s"), ("nDailyCode", "i"), ("nStart_Hour", "i"), ("nStart_Minute", "i"),
+                               ("nEnd_Hour", "i"), ("nEnd_Minute", "i")),
+              [dict(nIdx=1, AreaCode="KwArea00", nDailyCode=0, nStart_Hour=12, nEnd_Hour=13),
+               dict(nIdx=2, AreaCode="KwArea01", nDailyCode=1, nStart_Hour=20, nEnd_Hour=21)])
 
 def main():
     os.makedirs(OUT, exist_ok=True)

@@ -290,3 +290,267 @@ public partial class StandInServer
 		return true;
 	}
 }
+
+public partial class StandInUser
+{
+	public const byte REAL_RAID_CNT = 5;		// the real-time raid's tries a day (CpUI_RealTimeRaid shows them out of 5)
+	public byte byRealRaidCnt = REAL_RAID_CNT;
+	public byte byRaidCnt = 3;
+	public int nRealRaidScore;					// the points of the real-time raids won (their stages' nClearPoint)
+}
+
+public partial class StandInServer
+{
+	public const int RESET_RAID_GEM = 20;		// what restoring the tries costs (RealTimeRaid.ResetRealRaidCntReq)
+
+	int m_nInDunIdx;							// the raid room last made, and its units' health by their battle index
+	readonly Dictionary<byte, int> m_aRaidHp = new Dictionary<byte, int>();
+
+	[Fills("USERINFO_RES_S_TO_C")]
+	void FillRaidCnt(object req, object res)
+	{
+		object u = Get(res, "u");
+		Set(u, "byRealRaidCnt", User.byRealRaidCnt);
+		Set(u, "byRaidCnt", User.byRaidCnt);
+		Set(res, "u", u);
+	}
+
+	// The tries restored for the gems.
+	[Handles(MSGT.RAID, (int)MSG.INDUN_UPDATE_COUNT_REQ)]
+	bool RaidUpdateCount(PACKET p)
+	{
+		INDUN_UPDATE_COUNT_RES_S_TO_C res = (INDUN_UPDATE_COUNT_RES_S_TO_C)NewReply(MSGT.RAID, 22);
+		if (User.nGem < RESET_RAID_GEM)
+			res.nResult = (int)NET_RESULT.RES_NEED_MORE_GEM;
+		else
+		{
+			User.nGem -= RESET_RAID_GEM;
+			User.byRealRaidCnt = StandInUser.REAL_RAID_CNT;
+		}
+		res.byRealRaidCnt = User.byRealRaidCnt;
+		res.nGem = User.nGem;
+		Push(MSGT.RAID, 22, res);
+		return true;
+	}
+
+	// The waiting room of a real-time raid stage with the user in it as its master; the user alone fills it, so the room is entered at once.
+	[Handles(MSGT.RAID, (int)MSG.INDUN_ENTER_WAIT_REQ)]
+	bool RaidEnterWait(PACKET p)
+	{
+		INDUN_ENTER_WAIT_REQ_C_TO_S req = Request<INDUN_ENTER_WAIT_REQ_C_TO_S>(p);
+		CStageData stage = Tables() ? StageTbl.GetData((ushort)req.nStageIdx) : null;
+		INDUN_ENTER_WAIT_RES_S_TO_C res = (INDUN_ENTER_WAIT_RES_S_TO_C)NewReply(MSGT.RAID, 8);
+		if (stage == null || stage.StageType != eStageType.RealTimeRaid || User.byRealRaidCnt == 0)
+		{
+			res.nResult = (int)INDUN_ENTER_WAIT_RES_S_TO_C.RESULT.FAIL;
+			Push(MSGT.RAID, 8, res);
+			return true;
+		}
+		res.nInDunIdx = ++m_nInDunIdx;
+		res.aMember[0].byMaster = 1;
+		res.aMember[0].szName = User.strName;
+		res.aMember[0].byLevel = User.byLevel;
+		res.aMember[0].unit = User.aUnit[0];
+		Push(MSGT.RAID, 8, res);
+		m_aRaidHp.Clear();
+		Push(MSGT.RAID, 14, NewReply(MSGT.RAID, 14));
+		return true;
+	}
+
+	// Everyone ready (the user): the fight starts.
+	[Handles(MSGT.RAID, (int)eColosseumMsg.READY_COMPLETE)]
+	bool RaidReadyComplete(PACKET p)
+	{
+		Push(MSGT.RAID, 16, NewReply(MSGT.RAID, 16));
+		Push(MSGT.RAID, 18, NewReply(MSGT.RAID, 18));
+		return true;
+	}
+
+	// A unit's moves, actions, bullets and buffs go to the room's other members: the user is alone in it.
+	[Handles(MSGT.BATTLE, 1), Handles(MSGT.BATTLE, 3), Handles(MSGT.BATTLE, 5), Handles(MSGT.BATTLE, 15), Handles(MSGT.BATTLE, 17)]
+	bool RaidRelay(PACKET p)
+	{
+		return true;
+	}
+
+	// A hit: its damage (the actor's attack) comes off the target's health, which the reply carries (the boss's state).
+	[Handles(MSGT.BATTLE, 7)]
+	bool RaidAttackHit(PACKET p)
+	{
+		ACT_ATTACK_HIT_REQ_C_TO_S req = Request<ACT_ATTACK_HIT_REQ_C_TO_S>(p);
+		ACT_ATTACK_HIT_RES_S_TO_C res = (ACT_ATTACK_HIT_RES_S_TO_C)NewReply(MSGT.BATTLE, 8);
+		res.byActorIdx = req.byActorIdx;
+		res.DmgInfo = Hit(req.byActorIdx, req.byTargetIdx, req.byHitCntMax, req.byCurHit);
+		Push(MSGT.BATTLE, 8, res);
+		return true;
+	}
+
+	[Handles(MSGT.BATTLE, 9)]
+	bool RaidSkillHit(PACKET p)
+	{
+		ACT_SKILL_HIT_REQ_C_TO_S req = Request<ACT_SKILL_HIT_REQ_C_TO_S>(p);
+		ACT_SKILL_HIT_RES_S_TO_C res = (ACT_SKILL_HIT_RES_S_TO_C)NewReply(MSGT.BATTLE, 10);
+		res.byActorIdx = req.byActorIdx;
+		res.bySkillIdx = req.bySkillIdx;
+		res.wSkillIdx = req.wSkillIdx;
+		res.DmgInfo = Hit(req.byActorIdx, req.byTargetIdx, req.byHitCntMax, req.byCurHit);
+		Push(MSGT.BATTLE, 10, res);
+		return true;
+	}
+
+	[Handles(MSGT.BATTLE, 11)]
+	bool RaidSkillHitList(PACKET p)
+	{
+		ACT_SKILL_HIT_LIST_REQ_C_TO_S req = Request<ACT_SKILL_HIT_LIST_REQ_C_TO_S>(p);
+		ACT_SKILL_HIT_LIST_RES_S_TO_C res = (ACT_SKILL_HIT_LIST_RES_S_TO_C)NewReply(MSGT.BATTLE, 12);
+		res.nIndunIdx = req.nIndunIdx;
+		res.byActorIdx = req.byActorIdx;
+		res.bySkillIdx = req.bySkillIdx;
+		res.wSkillIdx = req.wSkillIdx;
+		for (int i = 0; i < res.aDmgInfo.Length; ++i)
+			res.aDmgInfo[i] = req.aTargetIdx[i] == byte.MaxValue ? new DMG_INFO(true) : Hit(req.byActorIdx, req.aTargetIdx[i], req.byHitCntMax, req.byCurHit);
+		Push(MSGT.BATTLE, 12, res);
+		return true;
+	}
+
+	// The unit of a battle index in the raid: the user's party by position, then the stage's mobs (ePartyPos.CNT on).
+	UNIT_DATA_S RaidUnit(byte byIdx)
+	{
+		UNIT_DATA_S unit = new UNIT_DATA_S(true);
+		CStageData stage = CurStage();
+		if (byIdx < (int)ePartyPos.CNT)
+			return byIdx < 2 && byIdx < User.aUnit.Count ? User.aUnit[byIdx] : unit;
+		CMobGenInfo mob = stage.aMobInfo[0];
+		CUnitData data = UnitTbl.GetData(mob.aMobCode[0]);
+		unit.wIdx = data == null ? (ushort)0 : data.wIdx;
+		unit.byLevel = (byte)mob.nBaseLv;
+		return unit;
+	}
+
+	DMG_INFO Hit(byte byActor, byte byTarget, byte byHitCntMax, byte byCurHit)
+	{
+		DMG_INFO dmg = new DMG_INFO(true);
+		dmg.byTargetIdx = byTarget;
+		dmg.byActionResult = (byte)eActResult.Success;
+		dmg.byHitCntMax = byHitCntMax;
+		dmg.byCurHit = byCurHit;
+		dmg.byDmgType = (byte)eDmgType.Dmg;
+		if (!m_aRaidHp.ContainsKey(byTarget))
+			m_aRaidHp[byTarget] = (int)Ability(RaidUnit(byTarget))[(int)eAbility.Health_Max];
+		dmg.nDmg = Math.Max(1, (int)Ability(RaidUnit(byActor))[(int)eAbility.AD] / Math.Max(1, (int)byHitCntMax));
+		m_aRaidHp[byTarget] = Math.Max(0, m_aRaidHp[byTarget] - dmg.nDmg);
+		dmg.nTargetHP = m_aRaidHp[byTarget];
+		dmg.nActorHP = -1;
+		return dmg;
+	}
+
+	// A won real-time raid takes one of its tries and adds its points.
+	[Fills("BATTLE_REWARD_RES_S_TO_C")]
+	void FillRaidReward(object req, object res)
+	{
+		CStageData stage = CurStage();
+		if (stage == null || stage.StageType != eStageType.RealTimeRaid)
+			return;
+		if ((byte)Get(req, "byWin") == 1 && User.byRealRaidCnt > 0)
+		{
+			--User.byRealRaidCnt;
+			User.nRealRaidScore += (int)stage.nClearPoint;
+		}
+		Set(res, "byRealRaidCnt", User.byRealRaidCnt);
+	}
+}
+
+public partial class StandInUser
+{
+	public int nKingdomWarScore;				// the user's kingdom war points
+}
+
+public partial class StandInServer
+{
+	// The other players the stand-in holds (the guilds' masters and members) with their points: name, level, kingdom,
+	// party raid, real-time raid and kingdom war points.
+	public class StandInPlayer
+	{
+		public string strName;
+		public byte byLevel, byKingdom;
+		public int nRaidScore, nRealRaidScore, nKingdomWarScore;
+	}
+
+	public readonly List<StandInPlayer> aPlayer = new List<StandInPlayer>
+	{
+		new StandInPlayer { strName = "Arthur", byLevel = 20, byKingdom = 1, nRaidScore = 900, nRealRaidScore = 700, nKingdomWarScore = 1200 },
+		new StandInPlayer { strName = "Lancelot", byLevel = 12, byKingdom = 2, nRaidScore = 400, nRealRaidScore = 300, nKingdomWarScore = 800 },
+		new StandInPlayer { strName = "Sigurd", byLevel = 20, byKingdom = 2, nRaidScore = 650, nRealRaidScore = 500, nKingdomWarScore = 1000 },
+		new StandInPlayer { strName = "Fafnir", byLevel = 12, byKingdom = 3, nRaidScore = 200, nRealRaidScore = 100, nKingdomWarScore = 300 },
+	};
+
+	// The user and the others ranked by those points (the highest first, rank 1).
+	List<StandInPlayer> Ranked(Func<StandInPlayer, int> score)
+	{
+		List<StandInPlayer> aRanked = new List<StandInPlayer>(aPlayer);
+		aRanked.Add(new StandInPlayer { strName = User.strName, byLevel = User.byLevel, byKingdom = User.byKingdom,
+			nRealRaidScore = User.nRealRaidScore, nKingdomWarScore = User.nKingdomWarScore });
+		aRanked.Sort((a, b) => score(b).CompareTo(score(a)));
+		return aRanked;
+	}
+
+	LEADER_UNIT_DATA_S Leader(StandInPlayer player)
+	{
+		LEADER_UNIT_DATA_S leader = new LEADER_UNIT_DATA_S();
+		leader.Equip = new long[4];
+		leader.wIdx = player.strName == User.strName && User.aUnit.Count > 0 ? User.aUnit[0].wIdx : (ushort)1;
+		leader.byLevel = player.byLevel;
+		return leader;
+	}
+
+	// A raid ranking (RAID 2): the friends' (types 0 and 2, RAID 4; the client adds the user) or the whole (1 and 3, RAID 3),
+	// of the party raid (0, 1) or the real-time raid (2, 3).
+	[Handles(MSGT.RAID, 2)]
+	bool RaidRank(PACKET p)
+	{
+		byte byType = Request<RAID_RANK_INFO_REQ_C_TO_S>(p).byRankType;
+		List<StandInPlayer> aRanked = Ranked(pl => byType < 2 ? pl.nRaidScore : pl.nRealRaidScore);
+		bool bFriend = byType % 2 == 0;
+		int nMsg = bFriend ? 4 : 3;
+		object res = NewReply(MSGT.RAID, nMsg);
+		RAID_RANK_DATA_S[] aData = (RAID_RANK_DATA_S[])Get(res, "aRankData");
+		int n = 0;
+		for (int i = 0; i < aRanked.Count && n < aData.Length; ++i)
+		{
+			if (bFriend && aRanked[i].strName == User.strName)
+				continue;
+			aData[n].szUserName = aRanked[i].strName;
+			aData[n].byLevel = aRanked[i].byLevel;
+			aData[n].nRanking = i + 1;
+			aData[n].nScore = byType < 2 ? aRanked[i].nRaidScore : aRanked[i].nRealRaidScore;
+			aData[n].nJoinNum = 1;
+			aData[n].byKingdom = aRanked[i].byKingdom;
+			aData[n].LeaderUnitData = Leader(aRanked[i]);
+			++n;
+		}
+		Set(res, "wCnt", n);
+		Set(res, "byRankType", byType);
+		Push(MSGT.RAID, nMsg, res);
+		return true;
+	}
+
+	// The kingdom war ranking (KINGDOM_WAR 2 -> 3): the user and the others by their points; for the friends' (type 3)
+	// the client adds the user itself.
+	[Fills("KINGDOM_WAR_RANK_INFO_RES_S_TO_C")]
+	void FillKingdomWarRank(object req, object res)
+	{
+		KINGDOM_WAR_RANK_DATA_S[] aData = (KINGDOM_WAR_RANK_DATA_S[])Get(res, "aRankData");
+		List<StandInPlayer> aRanked = Ranked(pl => pl.nKingdomWarScore);
+		if ((byte)Get(req, "byRankType") == (byte)CpUI_BattleInfo.eUIState.Guild_Raid_Member)
+			aRanked.RemoveAll(pl => pl.strName == User.strName);
+		for (int i = 0; i < aRanked.Count && i < aData.Length; ++i)
+		{
+			aData[i].szUserName = aRanked[i].strName;
+			aData[i].byLevel = aRanked[i].byLevel;
+			aData[i].nRanking = i + 1;
+			aData[i].nScore = aRanked[i].nKingdomWarScore;
+			aData[i].nJoinNum = 1;
+			aData[i].LeaderUnitData = Leader(aRanked[i]);
+		}
+	}
+}
