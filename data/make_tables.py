@@ -308,6 +308,29 @@ def tables_dungeons():
     write_bin("_bin_MobRegenData", regen, [dict(pts(), nIdx=n, StageCode="DefRegen%d" % n, strDesc="DefDg%04d" % n) for n in range(2)])
     write_bin("_bin_DefenseDungeonData", cols(("nIdx", "i"), ("StageCode", "s"), ("aSkillCode", "s", 10)),
               [dict(nIdx=n, StageCode="DefDg%04d" % n) for n in range(2)])
+def tables_raidguild():
+    # ---- guild levels (GuildExpTbl, indexed by the level): level l spans (l - 1) * 1000 to l * 1000 guild exp
+    write_bin("_bin_GuildExpData", cols(("nLv", "i"), ("nGuildExp", "i"), ("nPrevGuildExp", "i"), ("nGuildMemberExp", "i"),
+                                        ("nPrevGuildMemberExp", "i")),
+              [dict(nLv=l, nGuildExp=l * 1000, nPrevGuildExp=max(l - 1, 0) * 1000, nGuildMemberExp=l * 100,
+                    nPrevGuildMemberExp=max(l - 1, 0) * 100) for l in range(6)])
+    # ---- the rank rewards of the real-time raid, the party raid and the kingdom war (RealRaidRewTbl, RaidRewTbl, KwRewTbl):
+    # the 15 tiers the battle info screen's reward tab lists (keys 1-15), AP potions falling with the tier
+    rew = cols(("nIdx", "i"), ("Code", "s"), ("nRange", "i"))
+    for i in range(3):
+        rew += cols(("Reward%d_nType" % i, "i"), ("Reward%d_Code" % i, "s"), ("Reward%d_nValue" % i, "i"))
+    rew += cols(("Descript", "s"))
+    def tiers(prefix):
+        return [dict(nIdx=t, Code="%s%02d" % (prefix, t), nRange=t * 5, Reward0_nType=1, Reward0_Code="ApPotion0",
+                     Reward0_nValue=16 - t, Reward1_nType=-1, Reward2_nType=-1, Descript="상위 %d%%" % (t * 5)) for t in range(1, 16)]
+    write_bin("_bin_RealRaidRewData", rew, tiers("RRRew"))
+    write_bin("_bin_RaidRewData", rew, tiers("RaidRew"))
+    write_csv("KwRewData", rew, tiers("KwRew"))
+    # ---- the kingdom war's areas (KwarTbl): a main and a sub area, their daily hours
+    write_csv("KwarData", cols(("nIdx", "i"), ("AreaCode", "s"), ("nDailyCode", "i"), ("nStart_Hour", "i"), ("nStart_Minute", "i"),
+                               ("nEnd_Hour", "i"), ("nEnd_Minute", "i")),
+              [dict(nIdx=1, AreaCode="KwArea00", nDailyCode=0, nStart_Hour=12, nEnd_Hour=13),
+               dict(nIdx=2, AreaCode="KwArea01", nDailyCode=1, nStart_Hour=20, nEnd_Hour=21)])
 
 def main():
     os.makedirs(OUT, exist_ok=True)
@@ -464,7 +487,7 @@ def main():
     # ---- experience (UserExpTbl, UnitExpTbl)
     write_bin("_bin_UserExpData", cols(("nLv", "i"), ("nPrevNeedTotalExp", "i"), ("nNeedTotalExp", "i"), ("nSp", "i"),
                                        ("nAp", "i"), ("nFriend", "i")),
-              [dict(nLv=l, nPrevNeedTotalExp=(l - 1) * 100, nNeedTotalExp=l * 100, nSp=30 + l, nAp=10, nFriend=20) for l in (1, 2, 3, 4)])
+              [dict(nLv=l, nPrevNeedTotalExp=(l - 1) * 100, nNeedTotalExp=l * 100, nSp=30 + l, nAp=10, nFriend=20) for l in range(1, 13)])
     write_bin("_bin_CharExpData", cols(("nLv", "i"), ("aPrevNeedTotalExp", "i", 6), ("aNeedTotalExp", "i", 6)),
               [dict(nLv=l, aPrevNeedTotalExp=[(l - 1) * 50] * 6, aNeedTotalExp=[l * 50] * 6) for l in (1, 2, 3)])
 
@@ -558,6 +581,8 @@ def main():
              DescCode="STR_NVIP_DESC1")])
 
     tables_dungeons()
+    tables_raidguild()
+
     for name in ("_bin_TutorialStrData", "_bin_QuestStrData", "_bin_StoryStrData", "_bin_SlangData", "_bin_ItemOptionData",
                  "_bin_SetItemData", "_bin_ItemMakeData", "_bin_EquipUpgradeData", "_bin_EquipUpgradeRateData",
                  "_bin_EvolutionData", "_bin_ChainData", "_bin_GradeData", "_bin_GuildExpData",
