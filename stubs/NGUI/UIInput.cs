@@ -1,4 +1,4 @@
-// Stands in for NGUI's UIInput: an input field holding the typed text and showing it on its label.
+// Stands in for NGUI's UIInput: an input field holding the typed text and showing it on its label; Enter submits it.
 using UnityEngine;
 
 public class UIInput : MonoBehaviour
@@ -15,9 +15,27 @@ public class UIInput : MonoBehaviour
 		EmailAddress,
 	}
 
+	public delegate void OnSubmit(string inputString);
+
+	/// <summary>
+	/// The current input field that submits its text (set while its receivers are told).
+	/// </summary>
+	static public UIInput current;
+
 	public UILabel label;
 	public int maxChars = 0;
 	public KeyboardType type = KeyboardType.Default;
+
+	/// <summary>
+	/// Event receiver that is sent functionName with the text when Enter is pressed (this object when none is set).
+	/// </summary>
+	public GameObject eventReceiver;
+	public string functionName = "OnSubmit";
+
+	/// <summary>
+	/// Delegate told the text when Enter is pressed.
+	/// </summary>
+	public OnSubmit onSubmit;
 
 	string mText = "";
 	string mDefaultText = "";
@@ -57,5 +75,17 @@ public class UIInput : MonoBehaviour
 			mText = (value != null) ? value : "";
 			if (label != null) label.text = string.IsNullOrEmpty(mText) ? mDefaultText : mText;
 		}
+	}
+
+	/// <summary>
+	/// Enter pressed in the field, as NGUI handles it: the onSubmit delegate, then functionName sent to the event receiver.
+	/// </summary>
+	public void Submit()
+	{
+		current = this;
+		if (onSubmit != null) onSubmit(text);
+		if (eventReceiver == null) eventReceiver = gameObject;
+		eventReceiver.SendMessage(functionName, text, SendMessageOptions.DontRequireReceiver);
+		current = null;
 	}
 }

@@ -2,6 +2,7 @@
 //   CMD v0 v1 ... [text]   a button press: CpCmd.ProcessCmd with the eCmd of that name, its values and string;
 //                          a word @Type names the button's component, the active object of that type (CMD ClickMsgBox 2 @MsgBox)
 //   input NAME TEXT        types TEXT into the active UIInput whose object is named NAME
+//   submit NAME            presses Enter in the active UIInput whose object is named NAME
 //   screen                 prints the text of every active UILabel, by hierarchy path
 //   quit                   ends (so does the end of the input)
 // Frames run all the time, at the engine's frame time; a typed line is carried out between two frames.
@@ -100,6 +101,22 @@ public static class Player
 				if (!Input(words[1], words.Length > 2 ? string.Join(" ", words, 2, words.Length - 2) : string.Empty))
 					Console.WriteLine("no active input " + words[1]);
 				return true;
+			case "submit":
+				UIInput field = words.Length > 1 ? FindInput(words[1]) : null;
+				if (field == null)
+					Console.WriteLine("no active input " + (words.Length > 1 ? words[1] : ""));
+				else
+				{
+					try
+					{
+						field.Submit();
+					}
+					catch (Exception e)
+					{
+						Debug.LogException(e);
+					}
+				}
+				return true;
 		}
 
 		eCmd cmd;
@@ -162,15 +179,21 @@ public static class Player
 
 	public static bool Input(string name, string text)
 	{
+		UIInput input = FindInput(name);
+		if (input == null)
+			return false;
+		input.text = text;
+		return true;
+	}
+
+	static UIInput FindInput(string name)
+	{
 		foreach (UIInput input in UnityEngine.Object.FindObjectsOfType<UIInput>())
 		{
 			if (input.gameObject.name == name && input.gameObject.activeInHierarchy)
-			{
-				input.text = text;
-				return true;
-			}
+				return input;
 		}
-		return false;
+		return null;
 	}
 
 	// "path: text" for every active label, walking the hierarchy from each root

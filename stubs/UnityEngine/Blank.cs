@@ -2,6 +2,7 @@
 // A blank GameObject answers GetComponent<T>() for a component it lacks by adding it, with the component's null
 // inspector fields (public or [SerializeField], of GameObject, component or asset types, arrays too, and those inside the
 // game's [Serializable] classes) filled with blank children named after their fields (a null array of plain values becomes empty); Transform.Find on it answers with a blank child of that name.
+// A widget made so for a screen sends its events to the screen (its unset eventReceiver), as a prefab wires it.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -183,10 +184,19 @@ namespace UnityEngine
 			if (t == typeof(Transform))
 				return MakeChild(parent, name).transform;
 			if (typeof(Component).IsAssignableFrom(t))
-				return MakeChild(parent, name).GetComponent(t);
+				return Wire(MakeChild(parent, name).GetComponent(t), parent.gameObject);
 			Object o = (Object)Activator.CreateInstance(t);
 			o.name = name;
 			return o;
+		}
+
+		// as a prefab wires a screen's widget to it: a widget's unset event receiver (an input's Enter) is the screen's object
+		static Component Wire(Component c, GameObject screen)
+		{
+			FieldInfo f = c.GetType().GetField("eventReceiver");
+			if (f != null && f.FieldType == typeof(GameObject) && f.GetValue(c) == null)
+				f.SetValue(c, screen);
+			return c;
 		}
 	}
 }
