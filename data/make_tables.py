@@ -250,6 +250,25 @@ STRINGS = [
 write_spec = cols(("code", "s"), ("aText", "s", L13))
 rows = [{"code": c, "aText": lang(kr, en)} for c, kr, en in STRINGS]
 
+def quests_social():
+    # the mission screen's rows (QuestData; QuestTbl keeps slots below 16): quest slots 12-15 hold the knight missions
+    # (Mission_0, five steps of a page, a stage clear each), their page (MissionClear_0), and the guild's (Mission_1,
+    # MissionClear_1); each pays an AP potion
+    rows = []
+    for slot, etype, idx, kr, en in ((12, 13, 100, "기사 임무", "Knight mission"), (14, 15, 120, "길드 임무", "Guild mission")):
+        for n in range(5):
+            rows.append(dict(nIdx=idx + n, Code="Mission%d_%d" % (etype - 13, n), Name=lang("%s %d" % (kr, n + 1), "%s %d" % (en, n + 1)),
+                             eType=etype, nType_Slot=slot, nType_lv=n, ePurpose=2, nTargetValue=n + 1, eNaviType=1,
+                             Reward0_nType=1, Reward0_Code="ApPotion0", Reward0_nCnt=1,
+                             Purpose=lang("스테이지 %d회 클리어" % (n + 1), "Clear %d stages" % (n + 1)),
+                             aTip=lang("스테이지를 클리어하세요", "Clear stages")))
+        rows.append(dict(nIdx=idx + 10, Code="MissionC%d_0" % (etype - 13), Name=lang("%s 1장" % kr, "%s page 1" % en),
+                         eType=etype + 1, nType_Slot=slot + 1, nType_lv=0, ePurpose=30, nTargetValue=5, eNaviType=1,
+                         Reward0_nType=1, Reward0_Code="ApPotion0", Reward0_nCnt=2,
+                         Purpose=lang("임무 5개 완료", "Finish 5 missions")))
+    return rows
+
+
 def main():
     os.makedirs(OUT, exist_ok=True)
     write_bin("_bin_StringData", write_spec, rows)
@@ -460,7 +479,7 @@ def main():
         dict(nIdx=7, Code="Event1_0", Name=lang("이벤트 사냥", "Event hunt"), eType=7, nType_Slot=7, ePurpose=0,
              nTargetValue=5, TargetCode="Slime0", eNaviType=1,
              Purpose=lang("슬라임 5마리 처치", "Defeat 5 slimes")),
-    ])
+    ] + quests_social())
 
     # ---- control (ControlTbl.Load): row 1, which the lobby's tray and the channel screen read; no web view, no event dungeon
     write_csv("ControlData", cols(("nIdx", "i"), ("strIp", "s"), ("strBanner", "s"), ("strFloating", "s"), ("strWebview", "s"),

@@ -1,0 +1,425 @@
+// Stands in for the game server's social replies: gifts and notes, friends, quests and missions, attendance, notices and chat.
+using System;
+using System.Collections.Generic;
+using NETWORK;
+using NETWORK.Protocol;
+
+/// <summary>
+/// The user's gift box, notes, friends and requests, and quest progress (by quest slot, the QuestData row's nType_Slot).
+/// </summary>
+public partial class StandInUser
+{
+	public List<GIFT_DATA_S> aGift = new List<GIFT_DATA_S> { NewGift(5001, "ApPotion0", 2, 3, eRewardType.Item), NewGift(5002, "IGold0000", 3, 500, eRewardType.Gold) };
+	public List<NOTE_DATA_S> aNote = new List<NOTE_DATA_S> { NewNote("Bob", "Shall we explore together?") };
+	public List<FRIEND_DATA_S> aFriend = new List<FRIEND_DATA_S> {
+		StandInServer.Player("Bob", FRIEND_DATA.FRIEND_FLAG.NORMAL), StandInServer.Player("Carol", FRIEND_DATA.FRIEND_FLAG.ACCEPT_WAIT) };
+	public Dictionary<int, QUEST_DATA_S> aQuest = new Dictionary<int, QUEST_DATA_S>();
+	public long nAttendanceDay = -1;		// the day (days since 1970) whose attendance was marked and paid
+	public string strNotice = "Welcome to the stand-in server";	// the notice pushed after the login's notes
+
+	static GIFT_DATA_S NewGift(long nSerial, string strCode, ushort wIndex, int nCount, eRewardType eType)
+	{
+		GIFT_DATA_S gift = new GIFT_DATA_S();
+		gift.nSerial = nSerial;
+		gift.szName = strCode;
+		gift.szSender = "GM";
+		gift.szTitle = string.Empty;
+		gift.wIndex = wIndex;
+		gift.nCount = nCount;
+		gift.tDate = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		gift.byGiftType = (byte)eGiftType.Event;
+		gift.nRewardType = (int)eType;
+		gift.tTimeLift = -1;		// no time limit
+		return gift;
+	}
+
+	static NOTE_DATA_S NewNote(string strSender, string strMessage)
+	{
+		NOTE_DATA_S note = new NOTE_DATA_S();
+		note.strName = "alice";
+		note.strSender = strSender;
+		note.strMessage = strMessage;
+		note.time = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		return note;
+	}
+
+	// The user's progress in a quest slot: its first step, under way, until a battle or a reward moves it.
+	public QUEST_DATA_S Quest(int nSlot)
+	{
+		QUEST_DATA_S q;
+		if (!aQuest.TryGetValue(nSlot, out q))
+			q.byType = (byte)nSlot;
+		return q;
+	}
+}
+
+public partial class StandInServer
+{
+	// The other players the stand-in holds (name, level, leader unit): what a find, an invite and the friend list show.
+	static readonly string[] PLAYERS = { "Bob", "Carol", "Dave" };
+	static readonly byte[] PLAYER_LEVEL = { 12, 8, 5 };
+	static readonly ushort[] PLAYER_LEADER = { 1, 2, 1 };
+
+	// The player of that name with its leader unit, flagged as a friend, a request sent or a request received.
+	public static FRIEND_DATA_S Player(string strName, FRIEND_DATA.FRIEND_FLAG eFlag)
+	{
+		int i = Array.IndexOf(PLAYERS, strName);
+		FRIEND_DATA_S data = new FRIEND_DATA_S();
+		data.szFriendName = strName;
+		data.byLevel = PLAYER_LEVEL[i];
+		data.tLastLogin = DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 3600;
+		data.byFlag = (byte)eFlag;
+		data.leaderUnitData = new UNIT_DATA_S(true);
+		data.leaderUnitData.wIdx = PLAYER_LEADER[i];
+		data.leaderUnitData.byLevel = PLAYER_LEVEL[i];
+		data.leaderUnitData.Serial = 9001 + i;
+		return data;
+	}
+
+	static long Now()
+	{
+		return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+	}
+
+	// Pays a reward (eRewardType, ItemData code, count) to the user and, with bTell, tells the client: an item by ADD_ITEM
+	// (USER 78), money by the new balances (USER 126). The reward row shows it (type, item index, count).
+	void Pay(int nType, string strCode, int nCnt, ref REWARD_S reward, bool bTell = true)
+	{
+		CItemData item = Tables() ? ItemTbl.GetData(strCode) : null;
+		reward.byType = (byte)nType;
+		reward.wIdx = item != null ? item.wIdx : (ushort)0;
+		reward.nValue = nCnt;
+		switch ((eRewardType)nType)
+		{
+			case eRewardType.Item:
+			case eRewardType.Card:
+				if (item == null)
+					return;
+				ITEM_DATA_S added = User.AddItem(item.wIdx, nCnt);
+				if (!bTell)
+					return;
+				object add = NewReply(MSGT.USER, 78);
+				Set(add, "Item", added);
+				Push(MSGT.USER, 78, add);
+				return;
+			case eRewardType.Gold:		User.nMoney += nCnt;	break;
+			case eRewardType.Gem:		User.nGem += nCnt;		break;
+			case eRewardType.HeroCoin:	User.nHCoin += nCnt;	break;
+			default:					return;
+		}
+		if (!bTell)
+			return;
+		object upd = NewReply(MSGT.USER, 126);
+		Set(upd, "nSp", User.nSp);
+		Set(upd, "nAp", User.nAp);
+		Set(upd, "nMoney", User.nMoney);
+		Set(upd, "nHCoin", User.nHCoin);
+		Set(upd, "nGem", User.nGem);
+		Push(MSGT.USER, 126, upd);
+	}
+
+	// ---- gifts and notes
+
+	// The gift box as the client reads it (USER 37): at login, and refreshed (RES_REFRESH_GIFT).
+	object GiftInfo(object res)
+	{
+		GIFT_DATA_S[] aGift = (GIFT_DATA_S[])Get(res, "aGift");
+		int nCnt = Math.Min(User.aGift.Count, aGift.Length);
+		User.aGift.CopyTo(0, aGift, 0, nCnt);
+		Set(res, "wCount", nCnt);
+		Set(res, "byEnd", 1);
+		return res;
+	}
+
+	[Fills("GIFTINFO_RES_S_TO_C")]
+	void FillGiftInfo(object req, object res)
+	{
+		GiftInfo(res);
+	}
+
+	[Handles(MSGT.GIFT, (int)MSGT_GIFT.REFRESH_REQ)]
+	bool RefreshGift(PACKET p)
+	{
+		object res = GiftInfo(NewReply(MSGT.USER, 37));
+		Set(res, "nResult", (int)NET_RESULT.RES_REFRESH_GIFT);
+		Push(MSGT.USER, 37, res);
+		return true;
+	}
+
+	// A gift received: paid, and out of the box.
+	bool ReceiveGift(long nSerial)
+	{
+		int i = User.aGift.FindIndex(g => g.nSerial == nSerial);
+		if (i < 0)
+			return false;
+		GIFT_DATA_S gift = User.aGift[i];
+		User.aGift.RemoveAt(i);
+		REWARD_S reward = new REWARD_S();
+		CItemData item = ItemTbl.GetData(gift.wIndex);
+		Pay(gift.nRewardType, item != null ? item.code : string.Empty, gift.nCount, ref reward);
+		return true;
+	}
+
+	[Fills("RECEIVE_GIFT_RES_S_TO_C")]
+	void FillReceiveGift(object req, object res)
+	{
+		if (!Tables() || !ReceiveGift((long)Get(req, "Serial")))
+			Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+	}
+
+	// Receive all: every gift, ten serials a reply, the last one marked.
+	[Handles(MSGT.GIFT, (int)MSGT_GIFT.RECEIVE_ALL)]
+	bool ReceiveAllGifts(PACKET p)
+	{
+		Tables();
+		do
+		{
+			object res = NewReply(MSGT.GIFT, 6);
+			long[] aSerial = (long[])Get(res, "aGift");
+			for (int i = 0; i < aSerial.Length && User.aGift.Count > 0; ++i)
+			{
+				aSerial[i] = User.aGift[0].nSerial;
+				ReceiveGift(aSerial[i]);
+			}
+			Set(res, "tCurServerTime", Now());
+			Set(res, "byEnd", User.aGift.Count == 0 ? 1 : 0);
+			Push(MSGT.GIFT, 6, res);
+		} while (User.aGift.Count > 0);
+		return true;
+	}
+
+	// The notes at login (USER 41), then one notice (SYSTEM 2), which the client shows once the login's data is in.
+	[Handles(MSGT.USER, 40)]
+	bool NoteInfo(PACKET p)
+	{
+		object res = NewReply(MSGT.USER, 41);
+		NOTE_DATA_S[] aNote = (NOTE_DATA_S[])Get(res, "aNote");
+		int nCnt = Math.Min(User.aNote.Count, aNote.Length);
+		User.aNote.CopyTo(0, aNote, 0, nCnt);
+		Set(res, "wCount", nCnt);
+		Set(res, "byEnd", 1);
+		Push(MSGT.USER, 41, res);
+
+		object notice = NewReply(MSGT.SYSTEM, 2);
+		Set(notice, "szMessage", User.strNotice);
+		Push(MSGT.SYSTEM, 2, notice);
+		return true;
+	}
+
+	// A note sent comes back as the user's own (the client lists only others').
+	[Fills("INSERT_NOTE_RES_S_TO_C")]
+	void FillInsertNote(object req, object res)
+	{
+		NOTE_DATA_S note = new NOTE_DATA_S();
+		note.strName = (string)Get(req, "szFriendName");
+		note.strSender = User.strName;
+		note.strMessage = (string)Get(req, "szMsg");
+		note.byNoteType = (byte)Get(req, "byType");
+		note.time = Now();
+		Set(res, "data", note);
+	}
+
+	[Fills("DELETE_NOTE_RES_S_TO_C")]
+	void FillDeleteNote(object req, object res)
+	{
+		long tTime = (long)Get(req, "tTime");
+		int i = User.aNote.FindIndex(n => n.time == tTime);
+		if (i < 0)
+			Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+		else
+			User.aNote.RemoveAt(i);
+		Set(res, "time", tTime);
+	}
+
+	// ---- friends
+
+	[Fills("FRIENDINFO_RES_S_TO_C")]
+	void FillFriendInfo(object req, object res)
+	{
+		FRIEND_DATA_S[] aData = (FRIEND_DATA_S[])Get(res, "aFriendData");
+		int nCnt = Math.Min(User.aFriend.Count, aData.Length);
+		User.aFriend.CopyTo(0, aData, 0, nCnt);
+		Set(res, "wCnt", nCnt);
+	}
+
+	// The player of the request's name, as the stand-in holds it; an unknown name fails.
+	[Fills("FIND_FRIEND_RES_S_TO_C")]
+	void FillFindFriend(object req, object res)
+	{
+		string strName = (string)Get(req, "szFriendName");
+		if (Array.IndexOf(PLAYERS, strName) < 0)
+			Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+		else
+			Set(res, "data", Player(strName, FRIEND_DATA.FRIEND_FLAG.NORMAL));
+	}
+
+	// The friend of that name in the user's list, -1 when there is none.
+	int FriendIdx(object req)
+	{
+		string strName = (string)Get(req, "szFriendName");
+		return User.aFriend.FindIndex(f => f.szFriendName == strName);
+	}
+
+	// An invite waits for the other's answer (REQUEST_WAIT).
+	[Fills("INVITE_FRIEND_RES_S_TO_C")]
+	void FillInviteFriend(object req, object res)
+	{
+		string strName = (string)Get(req, "szFriendName");
+		if (Array.IndexOf(PLAYERS, strName) < 0 || FriendIdx(req) >= 0)
+		{
+			Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+			return;
+		}
+		FRIEND_DATA_S data = Player(strName, FRIEND_DATA.FRIEND_FLAG.REQUEST_WAIT);
+		User.aFriend.Add(data);
+		Set(res, "data", data);
+	}
+
+	[Fills("ACCEPT_FRIEND_RES_S_TO_C")]
+	void FillAcceptFriend(object req, object res)
+	{
+		int i = FriendIdx(req);
+		if (i < 0)
+		{
+			Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+			return;
+		}
+		FRIEND_DATA_S data = User.aFriend[i];
+		data.byFlag = (byte)FRIEND_DATA.FRIEND_FLAG.NORMAL;
+		User.aFriend[i] = data;
+	}
+
+	// A request rejected and a friend deleted leave the list.
+	[Fills("REJECT_FRIEND_RES_S_TO_C")]
+	[Fills("DELETE_FRIEND_RES_S_TO_C")]
+	void FillRemoveFriend(object req, object res)
+	{
+		int i = FriendIdx(req);
+		if (i < 0)
+			Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+		else
+			User.aFriend.RemoveAt(i);
+	}
+
+	// A coin sent to a friend: when, which the friend list shows.
+	[Fills("HCOIN_TO_FRIEND_RES_S_TO_C")]
+	void FillHCoinToFriend(object req, object res)
+	{
+		int i = FriendIdx(req);
+		if (i < 0)
+		{
+			Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+			return;
+		}
+		FRIEND_DATA_S data = User.aFriend[i];
+		data.tHCoin = Now();
+		User.aFriend[i] = data;
+		Set(res, "date", data.tHCoin);
+	}
+
+	// ---- quests and missions
+
+	// The user's progress in each quest slot over the generic first steps.
+	[Fills("QUESTINFO_RES_S_TO_C")]
+	void FillQuestInfo(object req, object res)
+	{
+		QUEST_DATA_S[] aQuest = (QUEST_DATA_S[])Get(res, "aQuest");
+		foreach (KeyValuePair<int, QUEST_DATA_S> q in User.aQuest)
+			aQuest[q.Key] = q.Value;
+	}
+
+	// A cleared stage counts toward the quests under way whose goal is a stage clear (any, or this one); those it moves
+	// are sent (QUEST_UPDATE, QUEST 1), each at its goal waiting for its reward.
+	[Fills("BATTLE_REWARD_RES_S_TO_C")]
+	void FillBattleQuests(object req, object res)
+	{
+		CStageData stage = CurStage();
+		if (stage == null || (byte)Get(req, "byWin") != 1 || (int)Get(res, "nResult") != (int)NET_RESULT.RES_SUCCESS)
+			return;
+		object upd = NewReply(MSGT.QUEST, 1);
+		QUEST_DATA_S[] aQuest = (QUEST_DATA_S[])Get(upd, "aQuest");
+		for (int i = 0; i < aQuest.Length; ++i)
+			aQuest[i].byType = QUEST.eDummy;
+		int nCnt = 0;
+		for (int nSlot = 0; nSlot <= byte.MaxValue && nCnt < aQuest.Length; ++nSlot)
+		{
+			QUEST_DATA_S q = User.Quest(nSlot);
+			CQuestData tbl = QuestTbl.GetData((byte)nSlot, q.byStep);
+			if (tbl == null || q.byState != (byte)eQuestState.Play || !(tbl.ePurpose == eQuestGoal.Stage_Clear
+				|| tbl.ePurpose == eQuestGoal.Stage_Clear_Code && tbl.TargetCode == stage.Code))
+				continue;
+			if (++q.nGoalCnt >= tbl.nTargetValue)
+				q.byState = (byte)eQuestState.Reward;
+			User.aQuest[nSlot] = q;
+			aQuest[nCnt++] = q;
+		}
+		if (nCnt > 0)
+			Push(MSGT.QUEST, 1, upd);
+	}
+
+	// A quest at its goal pays its row's rewards and moves to its next step (cleared after its last).
+	[Fills("QUEST_REWARD_RES_S_TO_C")]
+	void FillQuestReward(object req, object res)
+	{
+		int nSlot = (byte)Get(req, "byQuestType");
+		QUEST_DATA_S q = User.Quest(nSlot);
+		CQuestData tbl = Tables() ? QuestTbl.GetData((byte)nSlot, q.byStep) : null;
+		if (tbl == null || q.byState != (byte)eQuestState.Reward)
+		{
+			Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+			return;
+		}
+		REWARD_S[] aGacha = (REWARD_S[])Get(res, "aGacha");
+		for (int i = 0; i < tbl.aReward.Length && i < aGacha.Length; ++i)
+		{
+			if (tbl.aReward[i].Code.Length == REWARD.CODE_LENGTH)
+				Pay(tbl.aReward[i].nType, tbl.aReward[i].Code, tbl.aReward[i].nCnt, ref aGacha[i]);
+		}
+		q.tClearTime = Now();
+		if (QuestTbl.GetData((byte)nSlot, (byte)(q.byStep + 1)) != null)
+		{
+			q.byStep++;
+			q.nGoalCnt = 0;
+			q.byState = (byte)eQuestState.Play;
+		}
+		else
+			q.byState = (byte)eQuestState.Clear;
+		User.aQuest[nSlot] = q;
+		Set(res, "quest", q);
+	}
+
+	// ---- attendance: the user info marks the day's attendance (byAttendanceCnt); the day's reward is paid once that day
+
+	[Fills("USERINFO_RES_S_TO_C")]
+	void FillAttendance(object req, object res)
+	{
+		object u = Get(res, "u");
+		long nDay = Now() / (24 * 60 * 60);
+		CAttendanceData day = Tables() ? AttendanceTbl.GetData((byte)Get(u, "byAttendanceCnt")) : null;
+		if (day == null || User.nAttendanceDay == nDay)
+			return;
+		User.nAttendanceDay = nDay;
+		REWARD_S reward = new REWARD_S();
+		Pay((int)day.rewardType, day.RewardCode, day.nRewardValue, ref reward, false);	// the user info and inventories carry it
+		Set(u, "nMoney", User.nMoney);
+		Set(u, "nGem", User.nGem);
+		Set(u, "nHCoin", User.nHCoin);
+		Set(res, "u", u);
+	}
+
+	// ---- chat: a message goes back to the channel (CHATTING 7) with its sender, text and type
+
+	[Handles(MSGT.CHATTING, 6)]
+	bool ChatMessage(PACKET p)
+	{
+		MSG_REQ_C_TO_S msg = Request<MSG_REQ_C_TO_S>(p);
+		object res = NewReply(MSGT.CHATTING, 7);
+		Set(res, "byRank", msg.byRank);
+		Set(res, "szSendId", msg.szSendId);
+		Set(res, "szMsg", msg.szMsg);
+		Set(res, "byType", msg.byType);
+		Set(res, "wIdx", msg.wIdx);
+		Push(MSGT.CHATTING, 7, res);
+		return true;
+	}
+}
