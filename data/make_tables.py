@@ -250,6 +250,48 @@ STRINGS = [
 write_spec = cols(("code", "s"), ("aText", "s", L13))
 rows = [{"code": c, "aText": lang(kr, en)} for c, kr, en in STRINGS]
 
+# ---- the inventory part: the user's gear and bags, crafting and unit growth
+def inventory_items():
+    # ItemData rows (wIdx 10-99): gear that fits each unit's class (eEquipType: Lire 1, Mari 3), and a row
+    # for each bag (itemType: 13 card, 14 essence, 23 piece, 24 medal, 25 soul stone) and each craft's material
+    gear = dict(itemType=0, nBook=-1, nOverlap=1, nBuyPrice=500, nSellPrice=50, UpgradeCode="EqUp0", nUpgradeExp=30,
+                dismantleCode="Dis0")
+    rows = [
+        dict(gear, wIdx=10, code="Sword1", aName=lang("기사의 검", "Knight's sword"), nGrade=1, eEquipType=1,
+             nValueMin=15, nValueMax=15, iconResCode="Sword1", desc=lang("기사가 드는 검", "A knight's sword")),
+        dict(gear, wIdx=11, code="Staff1", aName=lang("불꽃 지팡이", "Fire staff"), nGrade=1, eEquipType=3,
+             nValueMin=12, nValueMax=12, iconResCode="Staff1", desc=lang("마법사의 지팡이", "A mage's staff")),
+        dict(wIdx=20, code="Card0", aName=lang("슬라임 카드", "Slime card"), itemType=13, nBook=-1, nOverlap=1,
+             nSellPrice=20, Effect0_eEffect=1, Effect0_fAddValue=5, iconResCode="Card0", desc=lang("슬라임의 힘", "A slime's strength")),
+        dict(wIdx=21, code="Card1", aName=lang("리르 카드", "Lire card"), itemType=13, nGrade=1, nBook=-1, nOverlap=1,
+             nSellPrice=40, Effect0_eEffect=1, Effect0_fAddValue=10, iconResCode="Card1", desc=lang("리르의 힘", "Lire's strength")),
+        dict(wIdx=40, code="Piece0", aName=lang("리르의 조각", "Lire piece"), itemType=23, nBook=-1, nOverlap=99,
+             nSellPrice=3, iconResCode="Piece0", desc=lang("리르의 영혼 조각", "A piece of Lire's soul")),
+        dict(wIdx=41, code="Piece1", aName=lang("마리의 조각", "Mari piece"), itemType=23, nBook=-1, nOverlap=99,
+             nSellPrice=3, iconResCode="Piece1", desc=lang("마리의 영혼 조각", "A piece of Mari's soul")),
+        dict(wIdx=60, code="SoulStone0", aName=lang("힘의 소울스톤", "Soul stone of might"), itemType=25, nSubType=0,
+             nBook=-1, nOverlap=1, nSellPrice=30, Effect0_eEffect=1, Effect0_fAddValue=8, iconResCode="SoulStone0",
+             desc=lang("공격력이 오른다", "Raises attack")),
+        dict(wIdx=61, code="SoulStone1", aName=lang("수호의 소울스톤", "Soul stone of guard"), itemType=25, nSubType=1,
+             nBook=-1, nOverlap=1, nSellPrice=30, iconResCode="SoulStone1", desc=lang("방어력이 오른다", "Raises defence")),
+        dict(wIdx=62, code="SoulStone2", aName=lang("빛의 소울스톤", "Soul stone of light"), itemType=25, nSubType=2,
+             nGrade=1, nBook=-1, nOverlap=1, nSellPrice=60, iconResCode="SoulStone2", desc=lang("합성으로 얻는다", "Made by mixing")),
+        dict(wIdx=70, code="UpStone0", aName=lang("강화석", "Upgrade stone"), itemType=8, nBook=-1, nOverlap=99,
+             nUpgradeExp=40, nSellPrice=5, iconResCode="UpStone0", desc=lang("장비를 강화한다", "Upgrades gear")),
+        dict(wIdx=80, code="Design0", aName=lang("기사의 검 설계도", "Knight's sword design"), itemType=4, nBook=-1,
+             nOverlap=99, makeCode="Make0", nSellPrice=5, iconResCode="Design0", desc=lang("기사의 검을 만든다", "Makes a knight's sword")),
+        dict(wIdx=81, code="Iron0", aName=lang("철광석", "Iron ore"), itemType=7, nBook=-1, nOverlap=99, nSellPrice=2,
+             iconResCode="Iron0", desc=lang("제작 재료", "A crafting material")),
+    ]
+    # the essence and medal tabs' fixed slots (InvenItem.GetEssenceCodeByUIIdx / GetMedalCodeByUIIdx)
+    for n in range(10):
+        rows.append(dict(wIdx=30 + n, code="Essence%02d" % n, aName=lang("정수 %d" % n, "Essence %d" % n), itemType=14,
+                         nBook=-1, nOverlap=999, nSellPrice=5, iconResCode="Essence%02d" % n, desc=lang("장비의 정수", "The essence of gear")))
+        rows.append(dict(wIdx=50 + n, code="Medal%04d" % n, aName=lang("훈장 %d" % n, "Medal %d" % n), itemType=24,
+                         nBook=-1, nOverlap=999, nExp=10, nCost=100, nSellPrice=8, iconResCode="Medal%04d" % n,
+                         desc=lang("유닛의 훈장을 올린다", "Raises a unit's medal")))
+    return rows
+
 def main():
     os.makedirs(OUT, exist_ok=True)
     write_bin("_bin_StringData", write_spec, rows)
@@ -365,7 +407,7 @@ def main():
         # the gold the gold tree's harvest box shows
         dict(wIdx=3, code="IGold0000", aName=lang("골드", "Gold"), itemType=11, nGrade=0, nBook=-1, nOverlap=1,
              iconResCode="Icon_IGold0000", desc=lang("골드", "Gold")),
-    ])
+    ] + inventory_items())
 
     # ---- stages (StageTbl.Load)
     stage = cols(("wIdx", "u2"), ("Code", "s"), ("Name", "s", L13), ("strReqStage", "s"), ("StageType", "i"), ("bossType", "i"),
