@@ -261,7 +261,7 @@ def inventory_items():
              nValueMin=15, nValueMax=15, iconResCode="Sword1", desc=lang("기사가 드는 검", "A knight's sword")),
         dict(gear, wIdx=11, code="Staff1", aName=lang("불꽃 지팡이", "Fire staff"), nGrade=1, eEquipType=3,
              nValueMin=12, nValueMax=12, iconResCode="Staff1", desc=lang("마법사의 지팡이", "A mage's staff")),
-        dict(wIdx=20, code="Card0", aName=lang("슬라임 카드", "Slime card"), itemType=13, nBook=-1, nOverlap=1,
+        dict(wIdx=20, code="Card0", aName=lang("슬라임 카드", "Slime card"), itemType=13, nBook=-1, nOverlap=1, makeCode="Card1",
              nSellPrice=20, Effect0_eEffect=1, Effect0_fAddValue=5, iconResCode="Card0", desc=lang("슬라임의 힘", "A slime's strength")),
         dict(wIdx=21, code="Card1", aName=lang("리르 카드", "Lire card"), itemType=13, nGrade=1, nBook=-1, nOverlap=1,
              nSellPrice=40, Effect0_eEffect=1, Effect0_fAddValue=10, iconResCode="Card1", desc=lang("리르의 힘", "Lire's strength")),
@@ -270,7 +270,7 @@ def inventory_items():
         dict(wIdx=41, code="Piece1", aName=lang("마리의 조각", "Mari piece"), itemType=23, nBook=-1, nOverlap=99,
              nSellPrice=3, iconResCode="Piece1", desc=lang("마리의 영혼 조각", "A piece of Mari's soul")),
         dict(wIdx=60, code="SoulStone0", aName=lang("힘의 소울스톤", "Soul stone of might"), itemType=25, nSubType=0,
-             nBook=-1, nOverlap=1, nSellPrice=30, Effect0_eEffect=1, Effect0_fAddValue=8, iconResCode="SoulStone0",
+             nBook=-1, nOverlap=1, nSellPrice=30, Effect0_eEffect=1, Effect0_fAddValue=8, makeCode="SoulStone2", iconResCode="SoulStone0",
              desc=lang("공격력이 오른다", "Raises attack")),
         dict(wIdx=61, code="SoulStone1", aName=lang("수호의 소울스톤", "Soul stone of guard"), itemType=25, nSubType=1,
              nBook=-1, nOverlap=1, nSellPrice=30, iconResCode="SoulStone1", desc=lang("방어력이 오른다", "Raises defence")),
@@ -291,6 +291,39 @@ def inventory_items():
                          nBook=-1, nOverlap=999, nExp=10, nCost=100, nSellPrice=8, iconResCode="Medal%04d" % n,
                          desc=lang("유닛의 훈장을 올린다", "Raises a unit's medal")))
     return rows
+
+def tables_inventory():
+    # item upgrade (ItemUpgrade, CpUI_ItemUpgrade): the gear's upgrade row, and the exp each level needs; a material's
+    # exp counts between fMin and fMax of its upgrade exp
+    write_bin("_bin_EquipUpgradeData", cols(("nIdx", "i"), ("code", "s"), ("nItemLv", "i"), ("aPlus", "i", 15),
+                                            ("nPriceBase", "i"), ("nPriceAdjust", "i")),
+              [dict(nIdx=1, code="EqUp0", nItemLv=1, aPlus=[2 * (n + 1) for n in range(15)], nPriceBase=100, nPriceAdjust=10)])
+    write_bin("_bin_EquipUpgradeRateData", cols(("nLevel", "i"), ("nNeedAccumExp", "i"), ("fMin", "f"), ("fAverage", "f"),
+                                                ("fMax", "f"), ("nPrevAccumExp", "i")),
+              [dict(nLevel=l, nNeedAccumExp=30 * l, fMin=0.5, fAverage=0.75, fMax=1, nPrevAccumExp=30 * (l - 1)) for l in range(1, 16)])
+    # item make (CpUI_ItemMake_Popup): the design's recipe, three iron ores (nMatType 1: item; -1: no material) and gold
+    mat = [("nMatType", "i"), ("code", "s"), ("nCnt", "i")]
+    write_bin("_bin_ItemMakeData", cols(("nIdx", "i"), ("code", "s"), ("nResultType", "i"), ("resultItem", "s"), ("nMatCount", "i"))
+              + [("M%d_%s" % (i, f), t) for i in range(4) for f, t in mat] + cols(("nGold", "i")),
+              [dict(nIdx=1, code="Make0", nResultType=1, resultItem="Sword1", nMatCount=1, M0_nMatType=1, M0_code="Iron0",
+                    M0_nCnt=3, M1_nMatType=-1, M2_nMatType=-1, M3_nMatType=-1, nGold=200)])
+    # dismantle (ItemDismantleTbl): what a piece of gear gives back, each entry by its rate (percent)
+    write_csv("ItemDismantleData", cols(("nIdx", "i"), ("Code", "s"))
+              + [("D%d_%s" % (i, f), t) for i in range(10) for f, t in (("rewardType", "i"), ("Code", "s"), ("nCnt", "i"), ("nRate", "i"))],
+              [dict(nIdx=1, Code="Dis0", D0_rewardType=1, D0_Code="Iron0", D0_nCnt=2, D0_nRate=100,
+                    D1_rewardType=1, D1_Code="UpStone0", D1_nCnt=1, D1_nRate=50)])
+    # card mix: the rate row whose grade range (nMin-nMax, the materials' grades summed) holds the mix draws a group,
+    # the group a reward row, the reward row a card; each by its nRate out of the row's total
+    write_csv("CardMixRateData", cols(("nIdx", "i"), ("code", "s"), ("nMin", "i"), ("nMax", "i"))
+              + [("C%d_%s" % (i, f), t) for i in range(6) for f, t in (("groupcode", "s"), ("nRate", "i"))],
+              [dict(nIdx=1, code="CMRate0", nMin=0, nMax=6, C0_groupcode="CMGroup0", C0_nRate=100)])
+    write_csv("CardMixGroupData", cols(("nIdx", "i"), ("code", "s"), ("nTotal", "i"))
+              + [("C%d_%s" % (i, f), t) for i in range(10) for f, t in (("kindcode", "s"), ("nRate", "i"))],
+              [dict(nIdx=1, code="CMGroup0", nTotal=100, C0_kindcode="CMReward0", C0_nRate=70, C1_kindcode="CMReward1", C1_nRate=30)])
+    write_csv("CardMixRewardData", cols(("nIdx", "i"), ("code", "s"), ("nTotal", "i"))
+              + [("C%d_%s" % (i, f), t) for i in range(10) for f, t in (("cardcode", "s"), ("nRate", "i"))],
+              [dict(nIdx=1, code="CMReward0", nTotal=100, C0_cardcode="Card1", C0_nRate=100),
+               dict(nIdx=2, code="CMReward1", nTotal=100, C0_cardcode="Card0", C0_nRate=50, C1_cardcode="Card1", C1_nRate=50)])
 
 def main():
     os.makedirs(OUT, exist_ok=True)
@@ -401,6 +434,7 @@ def main():
                ("eNaviType", "i"), ("strArea", "s", 3), ("iconResCode", "s"), ("desc", "s", L13))
     write_csv("ItemData", item, [
         dict(wIdx=1, code="Sword0", aName=lang("나무 검", "Wooden sword"), itemType=0, nGrade=0, nCost=10, nBook=-1,
+             UpgradeCode="EqUp0", nUpgradeExp=20, dismantleCode="Dis0",
              nOverlap=1, nBuyPrice=100, nSellPrice=10, iconResCode="Sword0", desc=lang("연습용 검", "A practice sword")),
         dict(wIdx=2, code="ApPotion0", aName=lang("AP 물약", "AP potion"), itemType=10, nGrade=0, nBook=-1,
              nOverlap=99, nBuyPrice=20, nSellPrice=2, iconResCode="ApPotion0", desc=lang("AP를 회복한다", "Restores AP")),
@@ -520,6 +554,8 @@ def main():
                                            ("Desc", "s")),
               [dict(wIdx=n, code="Defeat%d" % n, Name=en, eDefeatType=n, nRate=100, Title="STR_DEFEATGUIDE_T%d" % n,
                     Desc="STR_DEFEATGUIDE_D%d" % n) for n, (kr, en) in enumerate(guides)])
+
+    tables_inventory()
 
     # ---- tables the start path loads but no job reads yet: no rows
     # ---- attendance (AttendanceTbl.Load): the regular calendar's 28 days (ids 1-28), gold each day

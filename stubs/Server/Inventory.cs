@@ -22,10 +22,9 @@ public partial class StandInServer
 		if (User.bBags || !Tables())
 			return;
 		User.bBags = true;
-		foreach (string code in new string[] { "Sword1", "Staff1", "Card0", "Card1", "Essence01", "Essence06", "Piece0", "Piece1",
-			"Medal0000", "Medal0001", "SoulStone0", "SoulStone1", "UpStone0", "Design0", "Iron0" })
+		foreach (string code in new string[] { "Sword1", "Staff1", "Card0", "Card0", "Card1", "Essence01", "Essence06", "Piece0", "Piece1",
+			"Medal0000", "Medal0001", "SoulStone0", "SoulStone0", "SoulStone0", "SoulStone1", "UpStone0", "Design0", "Iron0" })
 			Give(code, ItemTbl.GetData(code).nOverlap > 1 ? 5 : 1);
-		Give("Card0", 1);
 		User.AddUnit(1);
 		User.AddUnit(2);
 	}
@@ -198,5 +197,209 @@ public partial class StandInServer
 		User.aUnit[u] = unit;
 		Push(MSGT.USER, (int)USER.UNEQUIP_ITEM_REQ + 1, unit);
 		return true;
+	}
+
+	static readonly Random s_Rand = new Random();
+
+	// An entry drawn by its rate among the rates of all (none where they are all 0).
+	static T Draw<T>(T[] a, Func<T, int> rate)
+	{
+		int nTotal = 0;
+		foreach (T t in a)
+			nTotal += Math.Max(0, rate(t));
+		int r = nTotal > 0 ? s_Rand.Next(nTotal) : 0;
+		foreach (T t in a)
+		{
+			if (nTotal > 0 && r < Math.Max(0, rate(t)))
+				return t;
+			r -= Math.Max(0, rate(t));
+		}
+		return default(T);
+	}
+
+	void Failed(object res)
+	{
+		Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+	}
+
+	// Each material's upgrade exp counts between the level's fMin and fMax (its result good from fAverage up); the
+	// item rises through the levels whose exp it reaches; the materials and the cost (CEquipUpgradeData's price for the
+	// next level, per material, as ItemUpgrade.GetUpgradeCost) are taken.
+	[Fills("ITEM_UPGRADE_RES_S_TO_C")]
+	void FillItemUpgrade(object req, object res)
+	{
+		long serial = (long)Get(req, "UpgradeItemSerial");
+		int n = FindItem(serial);
+		CEquipUpgradeData up = n < 0 ? null : EquipUpgradeTbl.GetData(ItemTbl.GetData(User.aItem[n].wIdx).UpgradeCode);
+		if (up == null)
+		{
+			Failed(res);
+			return;
+		}
+		ITEM_DATA_S item = User.aItem[n];
+		int nDest = item.byUpgrade + 1, nMat = 0;
+		long[] aMat = (long[])Get(req, "aMaterialSerial");
+		ITEM_S_S[] aUsed = (ITEM_S_S[])Get(res, "aMaterialItem");
+		int[] aGain = (int[])Get(res, "aGainExp");
+		byte[] aType = (byte[])Get(res, "aResultType");
+		for (int i = 0; i < aMat.Length; ++i)
+		{
+			int m = FindItem(aMat[i]);
+			if (m < 0)
+				continue;
+			CEquipUpgradeRateData rate = EquipUpgradeRateTbl.GetData((ushort)(item.byUpgrade + 1));
+			float f = rate == null ? 1 : rate.fMin + (float)s_Rand.NextDouble() * (rate.fMax - rate.fMin);
+			aGain[i] = (int)(ItemTbl.GetData(User.aItem[m].wIdx).nUpgradeExp * f);
+			aType[i] = (byte)(rate != null && f >= rate.fAverage ? 1 : 0);
+			item.nExp += aGain[i];
+			for (CEquipUpgradeRateData next = rate; next != null && item.nExp >= next.nNeedAccumExp && item.byUpgrade < 15;
+				next = EquipUpgradeRateTbl.GetData((ushort)(item.byUpgrade + 1)))
+				++item.byUpgrade;
+			aUsed[i].Serial = aMat[i];
+			aUsed[i].wCnt = (ushort)TakeItem(aMat[i], 1);
+			++nMat;
+		}
+		User.nMoney -= (up.nPriceBase + nDest * nDest * up.nPriceAdjust) * nMat;
+		User.aItem[FindItem(serial)] = item;
+		Set(res, "Upgrade", item);
+		Set(res, "nMoney", User.nMoney);
+	}
+
+	// The design (aSerial[0]) names its ItemMakeData row: the design, the row's materials and gold are taken, its
+	// result made.
+	[Fills("ITEM_MAKE_RES_S_TO_C")]
+	void FillItemMake(object req, object res)
+	{
+		long[] aSerial = (long[])Get(req, "aSerial");
+		int d = FindItem(aSerial[0]);
+		CItemMakeData make = d < 0 ? null : ItemMakeDataTbl.GetData(ItemTbl.GetData(User.aItem[d].wIdx).makeCode);
+		if (make == null)
+		{
+			Failed(res);
+			return;
+		}
+		ITEM_S_S[] aUsed = (ITEM_S_S[])Get(res, "aItem");
+		aUsed[0].Serial = aSerial[0];
+		aUsed[0].wCnt = (ushort)TakeItem(aSerial[0], 1);
+		int nUsed = 1;
+		for (int i = 0; i < CItemMakeInfo.ITEM_MAKE_MATERIAL_ITEM_CNT; ++i)
+		{
+			CItemMakeInfo.CMaterialInfo.CItemInfo mat = make.aInfo.material.aItem[i];
+			if (mat.nMatType != (int)CpUI_ItemMake_Popup.eMatType.ITEM || FindItem(aSerial[i + 1]) < 0)
+				continue;
+			aUsed[nUsed].Serial = aSerial[i + 1];
+			aUsed[nUsed++].wCnt = (ushort)TakeItem(aSerial[i + 1], mat.nCnt);
+		}
+		User.nMoney -= make.aInfo.material.nGold;
+		Set(res, "Create", Give(make.aInfo.resultItem, 1));
+		Set(res, "nCreateCnt", 1);
+		Set(res, "nResultType", make.aInfo.nResultType);
+		Set(res, "nMoney", User.nMoney);
+	}
+
+	// The items asked for leave the user; each pays its ItemDismantleData row's entries, each by its rate (percent).
+	[Fills("DISMANTLE_ITEM_RES_S_TO_C")]
+	void FillDismantle(object req, object res)
+	{
+		long[] aRemove = (long[])Get(res, "aRemoveItem");
+		REWARD_S[] aReward = (REWARD_S[])Get(res, "aReward");
+		int nReward = 0;
+		for (int i = 0; i < (ushort)Get(res, "wRemoveCnt"); ++i)
+		{
+			int n = FindItem(aRemove[i]);
+			if (n < 0)
+				continue;
+			CItemDismantleData dis = ItemDismantleTbl.GetData(ItemTbl.GetData(User.aItem[n].wIdx).dismantleCode);
+			TakeItem(aRemove[i], -1);
+			if (dis == null)
+				continue;
+			foreach (sItemDismantleInfo e in dis.aDismantle)
+				if (e.rewardType == eRewardType.Item && s_Rand.Next(100) < e.nRate && nReward < aReward.Length)
+					aReward[nReward++] = Reward(Give(e.Code, e.nCnt), e.nCnt);
+		}
+		Set(res, "wRewardCnt", nReward);
+	}
+
+	// An item reward: the stack it went onto (its count now) and the count given.
+	static REWARD_S Reward(ITEM_DATA_S item, int nCnt)
+	{
+		REWARD_S reward = new REWARD_S();
+		reward.byType = (byte)eRewardType.Item;
+		reward.wIdx = item.wIdx;
+		reward.Serial = item.Serial;
+		reward.nCnt = item.nCount;
+		reward.nOverlapedCnt = nCnt;
+		reward.aOptionType = (byte[])item.aOptionType.Clone();
+		reward.aOptionValue = new float[4];
+		reward.byLock = new byte[2];
+		return reward;
+	}
+
+	// A mix's gold by the materials' grades (eGrade Normal to Legend), as CardMix.CalcCardMixCost and
+	// SoulStoneMix.CalcSoulStoneMixCost charge it.
+	static readonly int[] MIX_COST = { 100, 500, 1500, 5000, 10000, 20000 };
+
+	// The three materials of a mix, all the user's: their rows, their grades summed and their cost; null where one is not.
+	List<CItemData> MixMaterials(long[] aSerial, out int nGrade, out int nCost)
+	{
+		nGrade = nCost = 0;
+		List<CItemData> list = new List<CItemData>();
+		foreach (long serial in aSerial)
+		{
+			int n = FindItem(serial);
+			if (n < 0)
+				return null;
+			CItemData tbl = ItemTbl.GetData(User.aItem[n].wIdx);
+			nGrade += tbl.nGrade;
+			nCost += tbl.nGrade < MIX_COST.Length ? MIX_COST[tbl.nGrade] : 0;
+			list.Add(tbl);
+		}
+		return list;
+	}
+
+	// The materials and gold taken; the card drawn from the rate row of their grades, its group row and reward row.
+	[Fills("CARD_MIX_RES_S_TO_C")]
+	void FillCardMix(object req, object res)
+	{
+		long[] aSerial = (long[])Get(req, "aCardSerial");
+		int nGrade, nCost;
+		List<CItemData> aTbl = MixMaterials(aSerial, out nGrade, out nCost);
+		CCardMixRateData rate = null;
+		for (ushort i = 1; aTbl != null && rate == null && CardMixRateTbl.GetData(i) != null; ++i)
+			if (CardMixRateTbl.GetData(i).nMin <= nGrade && nGrade <= CardMixRateTbl.GetData(i).nMax)
+				rate = CardMixRateTbl.GetData(i);
+		CCardMixGroupData group = rate == null ? null : CardMixGroupTbl.GetData(Draw(rate.aCard, c => c.nRate).groupcode);
+		CCardMixRewardData kind = group == null ? null : CardMixRewardTbl.GetData(Draw(group.aCard, c => c.nRate).kindcode);
+		if (kind == null)
+		{
+			Failed(res);
+			return;
+		}
+		foreach (long serial in aSerial)
+			TakeItem(serial, -1);
+		User.nMoney -= nCost;
+		Set(res, "ResultCard", Card(Give(Draw(kind.aCard, c => c.nRate).cardcode, 1)));
+		Set(res, "aRemoveCard", aSerial);
+		Set(res, "nMoney", User.nMoney);
+	}
+
+	// Three stones of one row make the stone its makeCode names; the stones and gold are taken.
+	[Fills("SOUL_STONE_MIX_RES_S_TO_C")]
+	void FillSoulStoneMix(object req, object res)
+	{
+		long[] aSerial = (long[])Get(req, "aSoulStoneSerial");
+		int nGrade, nCost;
+		List<CItemData> aTbl = MixMaterials(aSerial, out nGrade, out nCost);
+		if (aTbl == null || aTbl.Exists(t => t != aTbl[0]) || ItemTbl.GetData(aTbl[0].makeCode) == null)
+		{
+			Failed(res);
+			return;
+		}
+		foreach (long serial in aSerial)
+			TakeItem(serial, -1);
+		User.nMoney -= nCost;
+		Set(res, "ResultSoulStone", Give(aTbl[0].makeCode, 1));
+		Set(res, "aRemoveSoulStone", aSerial);
+		Set(res, "nMoney", User.nMoney);
 	}
 }

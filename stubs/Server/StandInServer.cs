@@ -618,7 +618,7 @@ public partial class StandInServer : IDisposable
 			}
 			case "DISMANTLE_ITEM_RES_S_TO_C":
 			{
-				// the items asked for are gone (no reward: that is the real server's table)
+				// the items asked for are gone (their reward: Inventory.cs)
 				long[] aSerial = (long[])Get(req, "aSerial");
 				long[] aRemove = (long[])Get(res, "aRemoveItem");
 				int nCnt = Math.Min((ushort)Get(req, "wCnt"), aRemove.Length);
