@@ -274,26 +274,62 @@ namespace UnityEngine
 		}
 	}
 
-	// The content host is the data root, on this disk: a bundle that the data root holds is cached, at the one
-	// version the host has.
+	// Unity's cache of downloaded bundles: empty on a first install, a bundle of a version put in by
+	// WWW.LoadFromCacheOrDownload once downloaded, kept between runs in a file (env GAME_CACHE_FILE, one
+	// "version<TAB>url" line a bundle, written on every change). Without the setting the player is an installed one:
+	// every bundle that the data root holds is cached, at any version.
 	public static class Caching
 	{
 		public static long maximumAvailableDiskSpace = long.MaxValue;
+
+		static HashSet<string> s_cached;
+		static string s_strLoadedPath;
 
 		public static bool ready
 		{
 			get { return true; }
 		}
 
+		static string FilePath
+		{
+			get { return Environment.GetEnvironmentVariable("GAME_CACHE_FILE"); }
+		}
+
+		// read again when the setting names another file
+		static HashSet<string> Cached
+		{
+			get
+			{
+				string path = FilePath;
+				if (s_cached == null || s_strLoadedPath != path)
+				{
+					s_cached = new HashSet<string>(File.Exists(path) ? File.ReadAllLines(path, Encoding.UTF8) : new string[0]);
+					s_strLoadedPath = path;
+				}
+				return s_cached;
+			}
+		}
+
 		public static bool IsVersionCached(string url, int version)
 		{
-			string path = DataFiles.MapUrl(url);
-			return path != null && (Directory.Exists(path) || Directory.Exists(Path.Combine(Path.GetDirectoryName(path), Path.GetFileNameWithoutExtension(path))));
+			if (string.IsNullOrEmpty(FilePath))
+				return WWW.BundleDir(url) != null;
+			return Cached.Contains(version + "\t" + url);
 		}
 
 		public static bool MarkAsUsed(string url, int version)
 		{
 			return IsVersionCached(url, version);
+		}
+
+		internal static void Add(string url, int version)
+		{
+			if (string.IsNullOrEmpty(FilePath) || !Cached.Add(version + "\t" + url))
+				return;
+			string dir = Path.GetDirectoryName(FilePath);
+			if (!string.IsNullOrEmpty(dir))
+				Directory.CreateDirectory(dir);
+			File.WriteAllLines(FilePath, Cached, new UTF8Encoding(false));
 		}
 	}
 
@@ -317,33 +353,62 @@ namespace UnityEngine
 		}
 
 		// A bundle url names a bundle folder (with or without the file's extension).
+		internal static string BundleDir(string url)
+		{
+			string path = DataFiles.MapUrl(url);
+			if (path == null)
+				return null;
+			if (Directory.Exists(path))
+				return path;
+			string dir = Path.Combine(Path.GetDirectoryName(path), Path.GetFileNameWithoutExtension(path));
+			return Directory.Exists(dir) ? dir : null;
+		}
+
+		// A bundle not in the cache downloads for DOWNLOAD_SECONDS (engine time), then goes into it.
+		const float DOWNLOAD_SECONDS = 0.5f;
+		float m_fDownloadStart = -1f;
+		string m_strUrl;
+		int m_nVersion;
+
 		public static WWW LoadFromCacheOrDownload(string url, int version)
 		{
 			WWW www = new WWW(url);
-			if (www.m_bundle == null)
+			string dir = BundleDir(url);
+			if (dir != null)
 			{
-				string path = DataFiles.MapUrl(url);
-				string dir = path == null ? null : Path.Combine(Path.GetDirectoryName(path), Path.GetFileNameWithoutExtension(path));
-				if (dir != null && Directory.Exists(dir))
+				www.m_bundle = new AssetBundle(dir, Path.GetFileName(dir));
+				www.m_bytes = null;
+				www.m_strError = null;
+				if (!Caching.IsVersionCached(url, version))
 				{
-					www.m_bundle = new AssetBundle(dir, Path.GetFileName(dir));
-					www.m_bytes = null;
-					www.m_strError = null;
+					www.m_fDownloadStart = Time.realtimeSinceStartup;
+					www.m_strUrl = url;
+					www.m_nVersion = version;
 				}
-				else if (www.m_strError == null)
-					www.m_strError = "not an asset bundle: " + url;
 			}
+			else if (www.m_strError == null)
+				www.m_strError = "not an asset bundle: " + url;
 			return www;
 		}
 
 		public bool isDone
 		{
-			get { return true; }
+			get { return progress >= 1f; }
 		}
 
 		public float progress
 		{
-			get { return 1f; }
+			get
+			{
+				if (m_fDownloadStart < 0f)
+					return 1f;
+				float fDone = (Time.realtimeSinceStartup - m_fDownloadStart) / DOWNLOAD_SECONDS;
+				if (fDone < 1f)
+					return fDone;
+				m_fDownloadStart = -1f;
+				Caching.Add(m_strUrl, m_nVersion);
+				return 1f;
+			}
 		}
 
 		public string error
@@ -358,7 +423,7 @@ namespace UnityEngine
 
 		public AssetBundle assetBundle
 		{
-			get { return m_bundle; }
+			get { return isDone ? m_bundle : null; }
 		}
 
 		public void Dispose()
