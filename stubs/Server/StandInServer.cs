@@ -12,7 +12,7 @@ using NETWORK.Protocol;
 using NETWORK.Util;
 
 /// <summary>
-/// The one user the stand-in holds: what the login, user info and inventory replies carry.
+/// A user the stand-in holds: what the login, user info and inventory replies carry.
 /// Unit and item indexes are rows of data/'s CharData and ItemData tables.
 /// </summary>
 public partial class StandInUser
@@ -89,7 +89,6 @@ public partial class StandInServer : IDisposable
 	public static readonly string Addr = Environment.GetEnvironmentVariable("SERVER_ADDR") ?? ADDR;	// a setting may move it on the loopback
 
 	public readonly int[] aPort;			// by LINE
-	public readonly StandInUser User = new StandInUser();
 	public PACKET_VERSION ePacketVersion = PACKET_VERSION.PV_LOCAL_KEY;
 	public int nLoginResult = (int)NET_RESULT.RES_SUCCESS;	// what the login answers; a test may set another result
 	public Action<string> Log = s => Console.WriteLine(s);
@@ -465,9 +464,10 @@ public partial class StandInServer : IDisposable
 				Set(u, "byTrialtower_NCnt", User.byTrialNCnt);
 				Set(u, "byTrialtower_HCnt", User.byTrialHCnt);
 				Set(u, "nVipGrade", 1);			// the first grade (shown as VIP 0)
-				Set(u, "nTutorialQuater", 4);	// every tutorial quarter (eTutoQuater) done
-				Set(u, "byTutorialClear", 1);
-				Set(u, "nTutorial_IgnoreQuater", -1L);
+				Set(u, "nTutorialQuater", User.nTutorialQuater);
+				Set(u, "nTutorialInfo", User.nTutorialInfo);
+				Set(u, "byTutorialClear", User.byTutorialClear);
+				Set(u, "nTutorial_IgnoreQuater", User.nTutorialIgnore);
 				Set(res, "u", u);
 
 				long[] aParty = (long[])Get(res, "aParty_0_0");
