@@ -15,8 +15,6 @@ public partial class StandInUser
 
 public partial class StandInServer
 {
-	static readonly Random s_Rand = new Random();
-
 	// The user's money of that kind, by reference; null for a kind it does not hold.
 	int? Money(eMoneyType eMoney, int nAdd = 0)
 	{
@@ -68,7 +66,7 @@ public partial class StandInServer
 		object gacha = NewReply(MSGT.STORE, b11 ? 4 : 3);
 		REWARD_S[] aGacha = b11 ? (REWARD_S[])Get(gacha, "aGacha") : new REWARD_S[] { (REWARD_S)Get(gacha, "Gacha") };
 		for (int i = 0; i < aGacha.Length; ++i)
-			Draw(GachaTbl.GetData(store.GachaCode), ref aGacha[i]);
+			aGacha[i] = Roll(GachaTbl.GetData(store.GachaCode));
 		if (!b11)
 			Set(gacha, "Gacha", aGacha[0]);
 		Set(gacha, "byCostType", (int)store.emoney);
@@ -78,44 +76,24 @@ public partial class StandInServer
 	}
 
 	// One draw: a random box of the gacha row by their rates, then one of its rewards by theirs, into the user's inventory.
-	void Draw(CGachaData gacha, ref REWARD_S reward)
+	REWARD_S Roll(CGachaData gacha)
 	{
-		CRandBoxData box = RandBoxTbl.GetData(gacha.aGacha[Pick(Array.ConvertAll(gacha.aGacha, g => g.nRate))].Code);
-		sRewardInfo info = box.aReward[Pick(Array.ConvertAll(box.aReward, r => r.nRate))];
-		reward.byType = (byte)info.rewardType;
-		reward.tDate = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		CRandBoxData box = RandBoxTbl.GetData(Draw(gacha.aGacha, g => g.nRate).Code);
+		sRewardInfo info = Draw(box.aReward, r => r.nRate);
+		REWARD_S reward;
 		if (info.rewardType == eRewardType.Unit)
 		{
 			UNIT_DATA_S unit = User.AddUnit(UnitTbl.GetData(info.Code).wIdx);
+			reward = Reward(new ITEM_DATA_S(true), 1);
+			reward.byType = (byte)eRewardType.Unit;
 			reward.wIdx = unit.wIdx;
 			reward.Serial = unit.Serial;
 			reward.nCnt = 1;
 		}
 		else
-		{
-			ITEM_DATA_S item = User.AddItem(ItemTbl.GetData(info.Code).wIdx, info.nCnt);
-			reward.wIdx = item.wIdx;
-			reward.Serial = item.Serial;
-			reward.nCnt = item.nCount;
-		}
-	}
-
-	// An index drawn at random, each weighed by its rate.
-	static int Pick(int[] aRate)
-	{
-		int nTotal = 0;
-		foreach (int nRate in aRate)
-			nTotal += Math.Max(nRate, 0);
-		int nDraw;
-		lock (s_Rand)
-			nDraw = s_Rand.Next(nTotal);
-		for (int i = 0; i < aRate.Length; ++i)
-		{
-			nDraw -= Math.Max(aRate[i], 0);
-			if (nDraw < 0)
-				return i;
-		}
-		return 0;
+			reward = Reward(Give(info.Code, info.nCnt), info.nCnt);
+		reward.tDate = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		return reward;
 	}
 
 	// A bought row's item comes to the user, with the item notice (ADD_ITEM) the client adds to its inventory.
@@ -149,7 +127,7 @@ public partial class StandInServer
 			case eRewardType.Card:
 			{
 				object add = NewReply(MSGT.USER, 78);
-				ITEM_DATA_S item = User.AddItem(ItemTbl.GetData(strCode).wIdx, nCount);
+				ITEM_DATA_S item = Give(strCode, nCount);
 				Set(add, "Item", item);
 				Push(MSGT.USER, 78, add);
 				return item.wIdx;
@@ -227,7 +205,7 @@ public partial class StandInServer
 			if (data != null && (int)data.eType == nTab)
 				aRow.Add(w);
 		}
-		User.aRefreshStore[nTab].nIdx = aRow.Count == 0 ? 0 : aRow[Pick(aRow.ConvertAll(w => 1).ToArray())];
+		User.aRefreshStore[nTab].nIdx = aRow.Count == 0 ? 0 : Draw(aRow.ToArray(), w => 1);
 		User.aRefreshStore[nTab].info = 0;
 		User.aRefreshStore[nTab].tTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 	}

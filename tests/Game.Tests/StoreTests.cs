@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using NETWORK;
 using NETWORK.Protocol;
 using Xunit;
@@ -46,5 +47,47 @@ public class StoreTests
 		});
 		UnitResMgr.ClearAll();	// the heroes' models cached from the bundles, which a later test's patch loads anew
 
+	}
+
+	// The refresh store draws its wares from its rows, with the stand-in's time to count down to the next refresh; a ware
+	// bought costs its price, comes into the inventory and is sold once.
+	[Fact]
+	public void Refresh_store_shows_its_wares_to_the_next_refresh_and_sells_one_once()
+	{
+		Server.User.aRefreshStore[0] = new REFRESH_STORE_S();
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.ToRefreshStore, 0);
+			GameStart.RunUntil(() => CpUI_RefreshStore.m_This != null && RefreshStore.m_aStoreData[0].Count > 0);
+			REFRESH_STORE_S tab = Server.User.aRefreshStore[0];
+			Assert.Equal(tab.tTime, User.m_RefeshStore.refreshInfo[0].tTime);
+			Assert.Equal(RefreshStoreTbl.GetData((ushort)tab.nIdx).strCode[0], RefreshStore.m_aStoreData[0][0].Code);
+			GameStart.Frames(2);
+			Assert.StartsWith("02:59:", CpUI_RefreshStore.m_This.m_ulRemainTime.text);
+
+			CStoreData ware = RefreshStore.m_aStoreData[0][0];
+			ushort wIdx = ItemTbl.GetData(ware.GachaCode).wIdx;
+			int nMoney = Server.User.nMoney + Server.User.nGem + Server.User.nHCoin;
+			int nHad = Server.User.aItem.FindAll(it => it.wIdx == wIdx).ConvertAll(it => it.nCount).Sum();
+			GameStart.Press(eCmd.RE_Store_SelectSlot, 2);
+			GameStart.Press(eCmd.UseStore, 0);
+			GameStart.RunUntil(() => (User.m_RefeshStore.refreshInfo[0].info & 1) != 0 && MsgBox.bShow);
+			Assert.Equal(nMoney - (int)ware.fCost, Server.User.nMoney + Server.User.nGem + Server.User.nHCoin);
+			ITEM_DATA_S bought = Server.User.aItem.FindLast(it => it.wIdx == wIdx);
+			Assert.Equal(nHad + (int)ware.fValue, Server.User.aItem.FindAll(it => it.wIdx == wIdx).ConvertAll(it => it.nCount).Sum());
+			GameStart.RunUntil(() => User.GetItem(bought.Serial) != null);
+			Assert.Equal(bought.nCount, User.GetItem(bought.Serial).m_Data.nCount);
+
+			GameStart.Press(eCmd.CloseMsgBox);
+			int nSent = Server.Received(MSGT.STORE, 1);
+			GameStart.Press(eCmd.RE_Store_SelectSlot, 2);
+			Assert.False(MsgBox.bShow);
+			GameStart.Press(eCmd.UseStore, 0);		// the bought slot is refused by the stand-in as well
+			GameStart.RunUntil(() => Server.Received(MSGT.STORE, 1) == nSent + 1);
+			GameStart.Frames(30);
+			Assert.Equal(nHad + (int)ware.fValue, Server.User.aItem.FindAll(it => it.wIdx == wIdx).ConvertAll(it => it.nCount).Sum());
+			Assert.Equal(nMoney - (int)ware.fCost, Server.User.nMoney + Server.User.nGem + Server.User.nHCoin);
+			RefreshStore.Show(false);
+		});
 	}
 }
