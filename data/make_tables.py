@@ -406,6 +406,34 @@ def tables_raidguild():
                                ("nEnd_Hour", "i"), ("nEnd_Minute", "i")),
               [dict(nIdx=1, AreaCode="KwArea00", nDailyCode=0, nStart_Hour=12, nEnd_Hour=13),
                dict(nIdx=2, AreaCode="KwArea01", nDailyCode=1, nStart_Hour=20, nEnd_Hour=21)])
+# ---- the storebook part: the book's item, card, pet and soul stone tabs
+def book_items():
+    # ItemData rows (wIdx 100-119) the book lists: gear of grade 5 and up, cards of grade 0 (book numbers to 500 hero cards,
+    # above monster cards), soul stones (nSubType: their grade group)
+    return [
+        dict(wIdx=100, code="Sword5", aName=lang("영웅의 검", "Hero's sword"), itemType=0, nGrade=5, nBook=1, nOverlap=1,
+             eEquipType=1, nValueMin=40, nValueMax=40, nSellPrice=200, iconResCode="Sword5", desc=lang("영웅이 드는 검", "A hero's sword")),
+        dict(wIdx=101, code="Armor5", aName=lang("영웅의 갑옷", "Hero's armor"), itemType=1, nGrade=5, nBook=2, nOverlap=1,
+             eEquipType=1, nValueMin=30, nValueMax=30, nSellPrice=200, iconResCode="Armor5", desc=lang("영웅이 입는 갑옷", "A hero's armor")),
+        dict(wIdx=102, code="BkCard0", aName=lang("리르의 카드", "Card of Lire"), itemType=13, nBook=1, nOverlap=1,
+             Effect0_eEffect=1, Effect0_fAddValue=5, iconResCode="BkCard0", desc=lang("리르의 힘", "Lire's strength")),
+        dict(wIdx=103, code="BkCard1", aName=lang("슬라임의 카드", "Card of the slime"), itemType=13, nBook=501, nOverlap=1,
+             Effect0_eEffect=1, Effect0_fAddValue=3, iconResCode="BkCard1", desc=lang("슬라임의 힘", "A slime's strength")),
+        dict(wIdx=104, code="BkSoul0", aName=lang("용기의 소울스톤", "Soul stone of courage"), itemType=25, nSubType=0, nBook=1,
+             nOverlap=1, Effect0_eEffect=1, Effect0_fAddValue=6, iconResCode="BkSoul0", desc=lang("공격력이 오른다", "Raises attack")),
+        dict(wIdx=105, code="BkSoul1", aName=lang("인내의 소울스톤", "Soul stone of patience"), itemType=25, nSubType=1, nBook=2,
+             nOverlap=1, iconResCode="BkSoul1", desc=lang("방어력이 오른다", "Raises defence")),
+    ]
+
+def book_units(base):
+    # CharData rows of the book's pet tab (unitDataType 3, grade Normal), bought for hero coins, and their rare grades two
+    # indices on (grade 2), whose price the book shows; and their CharStrData rows
+    pets = [(301, "Pet0", "고양이", "Cat", "재빠른 고양이", "A quick cat"), (302, "Pet1", "부엉이", "Owl", "지혜로운 부엉이", "A wise owl"),
+            (303, "Pet0R", "고양이", "Cat", "재빠른 고양이", "A quick cat"), (304, "Pet1R", "부엉이", "Owl", "지혜로운 부엉이", "A wise owl")]
+    return ([dict(base, wIdx=w, Code=c, Name=kr, unitDataType=3, classType=0, grade=0 if w < 303 else 2,
+                  nBook=w if w < 303 else -1, nHeroBuy=5, IconCode=c, ResCode=c) for w, c, kr, en, dkr, den in pets],
+            [dict(wIdx=w, Code=c, aName=lang(kr, en), aDescription=lang(dkr, den)) for w, c, kr, en, dkr, den in pets])
+
 def tables_storebook():
     # ---- store (StoreTbl.Load): the packages the game looks up by code, the tabs' rows
     store = cols(("nIdx", "i"), ("Code", "s"), ("ProductID", "s"), ("Name", "s", L13), ("estore", "i"), ("emoney", "i"),
@@ -546,7 +574,7 @@ def main():
         dict(base, wIdx=203, Code="TUArme001", Name="아르메", unitDataType=0, classType=3, gender=1, strBaseCode="Arme",
              strPartyBaseCode="Arme", fAtkDist=5, Skill0="Mari0_Skill2", CoolTime0=8000, IconCode="TUArme001", ResCode="TUArme001"),
     ]
-    write_csv("CharData", unit, units)
+    write_csv("CharData", unit, units + book_units(base)[0])
     unitstr = cols(("wIdx", "i"), ("Code", "s"), ("aName", "s", L13), ("aBattleStart", "s", L13), ("aStartEvent", "s", L13),
                    ("aStartTarget", "s", L13), ("aDescription", "s", L13), ("aGetWay", "s", L13), ("aExploreStart", "s", L13))
     write_csv("CharStrData", unitstr, [
@@ -559,7 +587,7 @@ def main():
         dict(wIdx=201, Code="TUElesis1", aName=lang("엘리시스", "Elesis"), aDescription=lang("붉은 기사", "The red knight")),
         dict(wIdx=202, Code="TULire001", aName=lang("리르", "Lire"), aDescription=lang("검을 든 기사", "A knight with a sword")),
         dict(wIdx=203, Code="TUArme001", aName=lang("아르메", "Arme"), aDescription=lang("보라색 마법사", "The violet mage")),
-    ])
+    ] + book_units(base)[1])
 
     # ---- skills (SkillTbl.Load / LoadStr)
     eff = lambda p: [("%s%d_%s" % (p, i, f), t) for i in range(3) for f, t in
@@ -608,7 +636,7 @@ def main():
         # the gold the gold tree's harvest box shows
         dict(wIdx=3, code="IGold0000", aName=lang("골드", "Gold"), itemType=11, nGrade=0, nBook=-1, nOverlap=1,
              iconResCode="Icon_IGold0000", desc=lang("골드", "Gold")),
-    ] + inventory_items())
+    ] + inventory_items() + book_items())
 
     # ---- stages (StageTbl.Load)
     stage = cols(("wIdx", "u2"), ("Code", "s"), ("Name", "s", L13), ("strReqStage", "s"), ("StageType", "i"), ("bossType", "i"),

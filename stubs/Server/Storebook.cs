@@ -285,3 +285,125 @@ public partial class StandInServer
 		return true;
 	}
 }
+
+// The book's hero purchase and the units' comment boards.
+public partial class StandInServer
+{
+	// A unit's board post: its writer, text, the writer's level, when it was written (it names the post) and who recommended it.
+	class Post
+	{
+		public string strWriter, strText;
+		public byte byLv;
+		public long tTime;
+		public List<string> aRecommender = new List<string>();
+	}
+
+	readonly Dictionary<string, List<Post>> m_Boards = new Dictionary<string, List<Post>>();	// by the unit's szUnitBaseCode
+
+	// A unit of the book bought for hero coins: refused with RES_NEED_MORE_HEROCOIN while the user has fewer than its
+	// price (CharData nHeroBuy); bought, the coins taken and the unit added (ADD_UNIT).
+	[Handles(MSGT.USER, (int)USER.BUY_UNIT_CAN_REQ)]
+	[Handles(MSGT.USER, (int)USER.BUY_UNIT_REQ)]
+	bool BuyUnit(PACKET p)
+	{
+		int nMsg = p.head.H.m_byMsg + 1;
+		CUnitData unit = Tables() ? UnitTbl.GetData(Request<BUY_UNIT_REQ_C_TO_S>(p).wIdx) : null;
+		object res = NewReply(MSGT.USER, nMsg);
+		NET_RESULT eRes = unit == null || unit.nHeroBuy < 0 ? NET_RESULT.RES_FAILED
+			: User.nHCoin < unit.nHeroBuy ? NET_RESULT.RES_NEED_MORE_HEROCOIN : NET_RESULT.RES_SUCCESS;
+		if (eRes == NET_RESULT.RES_SUCCESS && nMsg == (int)USER.BUY_UNIT_REQ + 1)
+		{
+			User.nHCoin -= unit.nHeroBuy;
+			Grant(eRewardType.Unit, unit.Code, 1);
+		}
+		Set(res, "nResult", (int)eRes);
+		Set(res, "nHCoin", User.nHCoin);
+		Push(MSGT.USER, nMsg, res);
+		return true;
+	}
+
+	// The board of the request's unit: its posts, the most recommended first (eCL_Day and its "more": the newest first),
+	// the first 30 as the reply's rows.
+	void BoardRows(object res, string strUnit, byte byLoadType)
+	{
+		List<Post> aPost;
+		lock (m_Boards)
+			aPost = m_Boards.TryGetValue(strUnit, out aPost) ? new List<Post>(aPost) : new List<Post>();
+		bool bDay = byLoadType == (byte)eCharBoardLoadType.eCL_Day || byLoadType == (byte)eCharBoardLoadType.eCL_More_Day;
+		aPost.Sort((a, b) => bDay || a.aRecommender.Count == b.aRecommender.Count ? b.tTime.CompareTo(a.tTime)
+			: b.aRecommender.Count.CompareTo(a.aRecommender.Count));
+		CHARBOARD_DATA_S[] aRow = (CHARBOARD_DATA_S[])Get(res, "aCharBoardData");
+		for (int i = 0; i < aRow.Length && i < aPost.Count; ++i)
+		{
+			aRow[i].szName = aPost[i].strWriter;
+			aRow[i].szContents = aPost[i].strText;
+			aRow[i].byLv = aPost[i].byLv;
+			aRow[i].nRecommend = aPost[i].aRecommender.Count;
+			aRow[i].tLogTime = aPost[i].tTime;
+		}
+	}
+
+	// The unit's post of that time (and writer), or null.
+	Post FindPost(string strUnit, long tTime, string strWriter)
+	{
+		List<Post> aPost;
+		lock (m_Boards)
+			return m_Boards.TryGetValue(strUnit, out aPost) ? aPost.Find(q => q.tTime == tTime && (strWriter == null || q.strWriter == strWriter)) : null;
+	}
+
+	// A board without posts answers RES_CHARBOARD_NO_EXIST_DATA.
+	[Fills("CHARBOARD_INFO_RES_S_TO_C")]
+	void CharBoardInfo(object req, object res)
+	{
+		string strUnit = (string)Get(req, "szUnitBaseCode");
+		BoardRows(res, strUnit, (byte)Get(req, "byLoadType"));
+		if (((CHARBOARD_DATA_S[])Get(res, "aCharBoardData"))[0].szName == string.Empty)
+			Set(res, "nResult", (int)NET_RESULT.RES_CHARBOARD_NO_EXIST_DATA);
+	}
+
+	// A post written by the user, at the stand-in's time (a second on from the board's newest, so that it names the post).
+	[Fills("CHARBOARD_WRITE_RES_S_TO_C")]
+	void CharBoardWrite(object req, object res)
+	{
+		string strUnit = (string)Get(req, "szUnitBaseCode");
+		Post post = new Post { strWriter = User.strName, strText = (string)Get(req, "szContents"), byLv = User.byLevel };
+		lock (m_Boards)
+		{
+			if (!m_Boards.ContainsKey(strUnit))
+				m_Boards[strUnit] = new List<Post>();
+			post.tTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			foreach (Post q in m_Boards[strUnit])
+				post.tTime = Math.Max(post.tTime, q.tTime + 1);
+			m_Boards[strUnit].Add(post);
+		}
+		BoardRows(res, strUnit, (byte)Get(req, "byLoadType"));
+	}
+
+	// A post recommended once by each user.
+	[Fills("CHARBOARD_RECOMMEND_RES_S_TO_C")]
+	void CharBoardRecommend(object req, object res)
+	{
+		Post post = FindPost((string)Get(req, "szUnitBaseCode"), (long)Get(req, "tLogTime"), (string)Get(req, "szWriter"));
+		if (post == null)
+			Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+		else if (post.aRecommender.Contains(User.strName))
+			Set(res, "nResult", (int)NET_RESULT.RES_CHARBOARD_SAME_RECOMMEND);
+		else
+			post.aRecommender.Add(User.strName);
+		BoardRows(res, (string)Get(req, "szUnitBaseCode"), (byte)Get(req, "byLoadType"));
+	}
+
+	// The user's own post deleted; another's is refused.
+	[Fills("CHARBOARD_DELETE_RES_S_TO_C")]
+	void CharBoardDelete(object req, object res)
+	{
+		string strUnit = (string)Get(req, "szUnitBaseCode");
+		Post post = FindPost(strUnit, (long)Get(req, "tLogTime"), User.strName);
+		if (post == null)
+			Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+		else
+			lock (m_Boards)
+				m_Boards[strUnit].Remove(post);
+		BoardRows(res, strUnit, (byte)Get(req, "byLoadType"));
+	}
+}
