@@ -1,0 +1,114 @@
+using NETWORK;
+using NETWORK.Protocol;
+using Xunit;
+
+// The book's purchases and a unit's comment board, logged in to the server stand-in as a player does.
+[Collection("Game")]
+public class BookTests
+{
+	static StandInServer Server { get { return ServerFixture.Server; } }
+
+	// Lire costs more hero coins than the user has: the stand-in refuses it and nothing is bought. The cat costs fewer:
+	// bought, its coins are taken on both sides and the cat joins the user's pets.
+	[Fact]
+	public void Book_purchase_is_refused_without_the_hero_coins_and_paid_with_them()
+	{
+		Server.User.nHCoin = 10;
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.BK_Open, 0);
+			GameStart.Press(eCmd.BK_Unit, 2);
+			Assert.True(UnitTbl.GetData((ushort)(UnitProfile.m_UnitInfo.tbl.wIdx + 2)).nHeroBuy > 10);
+			int nAsked = Server.Received(MSGT.USER, (int)USER.BUY_UNIT_CAN_REQ);
+			GameStart.Press(eCmd.BK_SendCanBuyUnit);
+			GameStart.RunUntil(() => Server.Received(MSGT.USER, (int)USER.BUY_UNIT_CAN_REQ) == nAsked + 1 && MsgBox.bShow);
+			Assert.DoesNotContain(MsgBox.Btn, b => b.cmd == eCmd.BK_SendBuyUnit);
+			Assert.Equal(10, Server.User.nHCoin);
+			GameStart.Press(eCmd.CloseMsgBox);
+			GameStart.Press(eCmd.BK_Close);
+
+			int nUnit = Server.User.aUnit.Count;
+			GameStart.Press(eCmd.BK_Tap, 1);
+			GameStart.Press(eCmd.BK_Pet, 2);
+			CUnitData pet = UnitProfile.m_UnitInfo.tbl;
+			GameStart.Press(eCmd.BK_SendCanBuyUnit);
+			GameStart.RunUntil(() => MsgBox.bShow && System.Array.Exists(MsgBox.Btn, b => b.cmd == eCmd.BK_SendBuyUnit));
+			GameStart.Press(eCmd.CloseMsgBox);
+			GameStart.Press(eCmd.BK_SendBuyUnit);
+			GameStart.RunUntil(() => User.data.nHCoin == 10 - pet.nHeroBuy);
+			Assert.Equal(User.data.nHCoin, Server.User.nHCoin);
+			Assert.Equal(nUnit + 1, Server.User.aUnit.Count);
+			UNIT_DATA_S bought = Server.User.aUnit[nUnit];
+			Assert.Equal(pet.wIdx, bought.wIdx);
+			GameStart.RunUntil(() => User.GetPet(bought.Serial) != null);
+			GameStart.Press(eCmd.CloseStoreReward);
+			GameStart.Press(eCmd.BK_Close);
+		});
+		UnitResMgr.ClearAll();	// the units' models cached from the bundles, which a later test's patch loads anew
+	}
+
+	// Two posts on Lire's board show with their writer, the recommended one rises to the top with its count and one
+	// is deleted; another's post is not; Mari's board shows only hers; an empty post never leaves the client.
+	[Fact]
+	public void Comment_board_keeps_each_units_posts_with_writer_and_recommendations()
+	{
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.BK_Open, 0);
+			GameStart.Press(eCmd.BK_Unit, 2);
+			string strUnit = UnitProfile.m_UnitInfo.tbl.strBaseCode;
+			GameStart.Press(eCmd.CB_Open);
+			GameStart.RunUntil(() => CharBoard.m_CpUI_CharBoard != null && Server.Received(MSGT.CHARBOARD, 1) > 0);
+			int nBefore = CharBoard.m_ContentsList.Count;
+
+			int nWrite = Server.Received(MSGT.CHARBOARD, 3);
+			GameStart.Press(eCmd.CB_Writing);
+			Assert.True(MsgBox.bShow);
+			GameStart.Press(eCmd.CloseMsgBox);
+			foreach (string strText in new[] { "first post", "second post" })
+			{
+				GameStart.Type("m_InputContents", strText);
+				GameStart.Press(eCmd.CB_Writing);
+				GameStart.RunUntil(() => CharBoard.m_ContentsList.Exists(c => c.szContents == strText));
+			}
+			Assert.Equal(nWrite + 2, Server.Received(MSGT.CHARBOARD, 3));
+			Assert.Equal(nBefore + 2, CharBoard.m_ContentsList.Count);
+			Assert.True(CharBoard.m_ContentsList.TrueForAll(c => c.szName == User.data.chName));
+
+			int nRow = 2 + CharBoard.m_ContentsList.FindIndex(c => c.szContents == "first post");
+			GameStart.Press(eCmd.CB_Recommend, nRow);
+			GameStart.RunUntil(() => CharBoard.m_ContentsList[0].szContents == "first post");
+			Assert.Equal(1, CharBoard.m_ContentsList[0].nRecommend);
+
+			nRow = 2 + CharBoard.m_ContentsList.FindIndex(c => c.szContents == "second post");
+			GameStart.Press(eCmd.CB_ClickDelete, nRow);
+			GameStart.Press(eCmd.CloseMsgBox);
+			GameStart.Press(eCmd.CB_Delete);
+			GameStart.RunUntil(() => !CharBoard.m_ContentsList.Exists(c => c.szContents == "second post"));
+
+			// another's post: the stand-in keeps it whatever the client sends
+			CHARBOARD_DATA first = CharBoard.m_ContentsList[0];
+			Server.User.strName = "bob";
+			CHARBOARD_DELETE_REQ_C_TO_S del = new CHARBOARD_DELETE_REQ_C_TO_S(true);
+			del.szUnitBaseCode = strUnit;
+			del.tLogTime = first.tLogTime;
+			int nDeleted = Server.Received(MSGT.CHARBOARD, 7);
+			Net.Send(LINE.GAME, MSGT.CHARBOARD, 7, del);
+			GameStart.RunUntil(() => Server.Received(MSGT.CHARBOARD, 7) == nDeleted + 1);
+			GameStart.Frames(30);
+			Server.User.strName = User.data.chName;
+			Assert.Contains(CharBoard.m_ContentsList, c => c.tLogTime == first.tLogTime);
+
+			GameStart.Press(eCmd.CB_Close);
+			GameStart.Press(eCmd.BK_Close);
+			GameStart.Press(eCmd.BK_Unit, 3);
+			GameStart.Press(eCmd.CB_Open);
+			GameStart.RunUntil(() => Server.Received(MSGT.CHARBOARD, 1) > 1 && CharBoard.m_CpUI_CharBoard != null);
+			GameStart.Frames(30);
+			Assert.DoesNotContain(CharBoard.m_ContentsList, c => c.szContents == "first post");
+			GameStart.Press(eCmd.CB_Close);
+			GameStart.Press(eCmd.BK_Close);
+		});
+		UnitResMgr.ClearAll();
+	}
+}
