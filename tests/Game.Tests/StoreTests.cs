@@ -75,8 +75,7 @@ public class StoreTests
 			Assert.Equal(nMoney - (int)ware.fCost, Server.User.nMoney + Server.User.nGem + Server.User.nHCoin);
 			ITEM_DATA_S bought = Server.User.aItem.FindLast(it => it.wIdx == wIdx);
 			Assert.Equal(nHad + (int)ware.fValue, Server.User.aItem.FindAll(it => it.wIdx == wIdx).ConvertAll(it => it.nCount).Sum());
-			GameStart.RunUntil(() => User.GetItem(bought.Serial) != null);
-			Assert.Equal(bought.nCount, User.GetItem(bought.Serial).m_Data.nCount);
+			GameStart.RunUntil(() => User.GetItem(bought.Serial) != null && User.GetItem(bought.Serial).m_Data.nCount == bought.nCount);
 
 			GameStart.Press(eCmd.CloseMsgBox);
 			int nSent = Server.Received(MSGT.STORE, 1);
