@@ -60,6 +60,8 @@ public partial class StandInServer
 			user.nTutorialQuater = 0;
 			user.byTutorialClear = 0;
 			user.nTutorialIgnore = 0;
+			user.nVipGrade = 1;			// VIP 0, no experience (Storebook.cs)
+			user.fVipExp = 0;
 			m_Users[strId] = user;
 		}
 	}

@@ -6,7 +6,7 @@ using NETWORK.Protocol;
 
 public partial class StandInUser
 {
-	public int nVipGrade = 2;			// VIPData's grade 2 (shown as VIP 1), reached with its experience
+	public int nVipGrade = 2;			// VIPData's grade 2 (shown as VIP 1), reached with its experience (a registered user starts at grade 1)
 	public float fVipExp = 100;
 	public long dVipGift;				// bit n: grade n's reward taken
 	public REFRESH_STORE_S[] aRefreshStore = new REFRESH_STORE_S[5];	// the refresh store's tabs: wares (RefreshStoreData row), bought (bits), drawn when
