@@ -406,7 +406,7 @@ def tables_raidguild():
                                ("nEnd_Hour", "i"), ("nEnd_Minute", "i")),
               [dict(nIdx=1, AreaCode="KwArea00", nDailyCode=0, nStart_Hour=12, nEnd_Hour=13),
                dict(nIdx=2, AreaCode="KwArea01", nDailyCode=1, nStart_Hour=20, nEnd_Hour=21)])
-# ---- the storebook part: the book's item, card, pet and soul stone tabs
+# ---- the storebook part: the book's item, card, pet and soul stone tabs, the hall of heroes' stones
 def book_items():
     # ItemData rows (wIdx 100-119) the book lists: gear of grade 5 and up, cards of grade 0 (book numbers to 500 hero cards,
     # above monster cards), soul stones (nSubType: their grade group)
@@ -423,6 +423,12 @@ def book_items():
              nOverlap=1, Effect0_eEffect=1, Effect0_fAddValue=6, iconResCode="BkSoul0", desc=lang("공격력이 오른다", "Raises attack")),
         dict(wIdx=105, code="BkSoul1", aName=lang("인내의 소울스톤", "Soul stone of patience"), itemType=25, nSubType=1, nBook=2,
              nOverlap=1, iconResCode="BkSoul1", desc=lang("방어력이 오른다", "Raises defence")),
+        # the hall of heroes' hero stones: each summons its stage's boss (makeCode)
+        dict(wIdx=110, code="HeroStone0", aName=lang("초원의 소환석", "Meadow summon stone"), itemType=6, makeCode="Stage1000",
+             nBook=-1, nOverlap=99, iconResCode="HeroStone0", desc=lang("초원의 보스를 소환한다", "Summons the meadow's boss")),
+        dict(wIdx=111, code="HeroStone1", aName=lang("깊은 초원의 소환석", "Deep meadow summon stone"), itemType=6,
+             makeCode="Stage1001", nBook=-1, nOverlap=99, iconResCode="HeroStone1",
+             desc=lang("깊은 초원의 보스를 소환한다", "Summons the deep meadow's boss")),
     ]
 
 def book_units(base):

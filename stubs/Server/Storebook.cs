@@ -407,3 +407,131 @@ public partial class StandInServer
 		BoardRows(res, strUnit, (byte)Get(req, "byLoadType"));
 	}
 }
+
+// The hall of heroes: the user's battle rooms, its hero stones and summons.
+public partial class StandInUser
+{
+	public ushort wHeroStoneLevel = 1, wHeroStoneExp, wHeroStoneRemaining;	// the summon level, its experience and the summons left
+	public List<BATTLE_ROOM_DATA_S> aRoom = new List<BATTLE_ROOM_DATA_S>();	// its battle rooms (the hall's list)
+	public bool bHeroStones;		// its hero stones and first room given (once, at its first user info)
+}
+
+public partial class StandInServer
+{
+	public const int SUMMON_MAX = 5;		// the summons a reset restores (CpUI_HallOfHeroes_Summon: 5 without a VIP bonus)
+
+	// The user's summon state; at its first user info two hero stones and a room it summoned and cleared before.
+	[Fills("USERINFO_RES_S_TO_C")]
+	void FillHallOfHeroes(object req, object res)
+	{
+		if (!User.bHeroStones && Tables())
+		{
+			User.bHeroStones = true;
+			Give("HeroStone0", 1);
+			Give("HeroStone1", 1);
+			User.aRoom.Add(Room(StageTbl.GetData("Stage1000"), BATTLE_ROOM_STATE.CLEARED, DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 4 * 60 * 60));
+		}
+		object u = Get(res, "u");
+		Set(u, "wHeroStoneLevel", User.wHeroStoneLevel);
+		Set(u, "wHeroStoneExp", User.wHeroStoneExp);
+		Set(u, "wHeroStoneRemainingvalue", User.wHeroStoneRemaining);
+		Set(res, "u", u);
+	}
+
+	// A room of the user on the stage, its boss at the stage's level.
+	BATTLE_ROOM_DATA_S Room(CStageData stage, byte byState, long tCreate)
+	{
+		BATTLE_ROOM_DATA_S room = new BATTLE_ROOM_DATA_S();
+		room.RoomSerial = 3001 + User.aRoom.Count;
+		room.tCreate = tCreate;
+		room.szCreater = User.strName;
+		room.szMvp = byState == BATTLE_ROOM_STATE.CLEARED ? User.strName : string.Empty;
+		room.wStageIdx = stage.wIdx;
+		room.wBaseLv = (ushort)stage.aMobInfo[0].nBaseLv;
+		room.byState = byState;
+		return room;
+	}
+
+	// The hall's list: the user's rooms.
+	[Fills("BATTLE_ROOM_RES_S_TO_C")]
+	void FillBattleRooms(object req, object res)
+	{
+		BATTLE_ROOM_DATA_S[] aRoom = (BATTLE_ROOM_DATA_S[])Get(res, "aBattleRecord");
+		int nRoom = Math.Min(User.aRoom.Count, aRoom.Length);
+		User.aRoom.CopyTo(0, aRoom, 0, nRoom);
+		Set(res, "wCount", nRoom);
+	}
+
+	// A summon uses one of the user's hero stones, a summon left and the level's gold (CanSummonHero), and opens a room on
+	// the stone's stage (its makeCode), its experience one on.
+	[Handles(MSGT.BATTLE, (int)MSGT_BATTLE._SUMMON_HERO_REQ_C_TO_S)]
+	bool SummonHero(PACKET p)
+	{
+		long serial = Request<SUMMON_HERO_REQ_C_TO_S>(p).HeroStoneSerial;
+		int i = User.aItem.FindIndex(it => it.Serial == serial);
+		CItemData stone = i < 0 || !Tables() ? null : ItemTbl.GetData(User.aItem[i].wIdx);
+		object res = NewReply(MSGT.BATTLE, (int)MSGT_BATTLE._SUMMON_HERO_REQ_C_TO_S + 1);
+		NET_RESULT eRes = stone == null || stone.itemType != eItemType.HeroStone || StageTbl.GetData(stone.makeCode) == null ? NET_RESULT.RES_INVALID_ITEM_SERIAL
+			: User.aRoom.Exists(r => r.byState == BATTLE_ROOM_STATE.ONGOING) ? NET_RESULT.RES_ALREADY_HAS_ROOM
+			: User.wHeroStoneRemaining == 0 ? NET_RESULT.RES_FAILED
+			: User.nMoney < User.wHeroStoneLevel * 100 ? NET_RESULT.RES_NEED_MORE_MONEY : NET_RESULT.RES_SUCCESS;
+		Set(res, "nResult", (int)eRes);
+		if (eRes != NET_RESULT.RES_SUCCESS)
+		{
+			Push(MSGT.BATTLE, (int)MSGT_BATTLE._SUMMON_HERO_REQ_C_TO_S + 1, res);
+			return true;
+		}
+		ITEM_DATA_S item = User.aItem[i];
+		--item.nCount;
+		if (item.nCount > 0)
+			User.aItem[i] = item;
+		else
+			User.aItem.RemoveAt(i);
+		User.nMoney -= User.wHeroStoneLevel * 100;
+		--User.wHeroStoneRemaining;
+		++User.wHeroStoneExp;
+		ITEM_S_S left = new ITEM_S_S();
+		left.Serial = serial;
+		left.wCnt = (ushort)Math.Max(item.nCount, 0);
+		Set(res, "HeroStone", left);
+		Push(MSGT.BATTLE, (int)MSGT_BATTLE._SUMMON_HERO_REQ_C_TO_S + 1, res);
+
+		BATTLE_ROOM_DATA_S room = Room(StageTbl.GetData(stone.makeCode), BATTLE_ROOM_STATE.ONGOING, DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+		User.aRoom.Add(room);
+		object create = NewReply(MSGT.BATTLE, (int)MSGT_BATTLE._CREATE_BATTLE_ROOM_RES_S_TO_C);
+		Set(create, "RoomData", room);
+		Push(MSGT.BATTLE, (int)MSGT_BATTLE._CREATE_BATTLE_ROOM_RES_S_TO_C, create);
+		PushHeroSummon();
+		PushBalances();
+		return true;
+	}
+
+	// A reset of the summon count: 10 gems (CanSummonHero's box) for the summons restored.
+	[Handles(MSGT.BATTLE, (int)MSGT_BATTLE._RESET_SUMMON_COUNT_REQ_C_TO_S)]
+	bool ResetSummonCount(PACKET p)
+	{
+		object res = NewReply(MSGT.BATTLE, (int)MSGT_BATTLE._RESET_SUMMON_COUNT_REQ_C_TO_S + 1);
+		if (User.nGem < 10)
+			Set(res, "nResult", (int)NET_RESULT.RES_NEED_MORE_GEM);
+		else
+		{
+			User.nGem -= 10;
+			User.wHeroStoneRemaining = SUMMON_MAX;
+		}
+		Push(MSGT.BATTLE, (int)MSGT_BATTLE._RESET_SUMMON_COUNT_REQ_C_TO_S + 1, res);
+		PushHeroSummon();
+		PushBalances();
+		return true;
+	}
+
+	// The user's summon state (USER_HERO_SUMMON_UPDATE), which the hall shows.
+	void PushHeroSummon()
+	{
+		object upd = NewReply(MSGT.USER, 127);
+		Set(upd, "wHeroStoneLevel", User.wHeroStoneLevel);
+		Set(upd, "wHeroStoneExp", User.wHeroStoneExp);
+		Set(upd, "wHeroStoneRemainingvalue", User.wHeroStoneRemaining);
+		Set(upd, "tCurServerTime", DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+		Push(MSGT.USER, 127, upd);
+	}
+}

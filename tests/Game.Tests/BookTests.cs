@@ -112,3 +112,49 @@ public class BookTests
 		UnitResMgr.ClearAll();
 	}
 }
+
+// The hall of heroes, logged in to the server stand-in as a player does.
+[Collection("Game")]
+public class HallOfHeroesTests
+{
+	static StandInServer Server { get { return ServerFixture.Server; } }
+
+	// The hall lists the user's rooms; with no summons left a summon is refused by the client, the reset (10 gems)
+	// restores the count, and a summon then uses a hero stone and opens a room on the stone's stage.
+	[Fact]
+	public void Summon_needs_a_summon_left_the_reset_restores_the_count_and_a_stone_opens_a_room()
+	{
+		Server.User.nGem = 100;
+		Server.User.wHeroStoneRemaining = 0;
+		Server.User.aRoom.RemoveAll(r => r.byState == BATTLE_ROOM_STATE.ONGOING);
+		GameStart.InLobby(() =>
+		{
+			GameStart.RunUntil(() => User.BattleRoomList.Count == Server.User.aRoom.Count);	// the login's list
+			GameStart.Press(eCmd.BR_OpenBattleRecord);
+			GameStart.RunUntil(() => User.BattleRoomList.Count == Server.User.aRoom.Count && CpUI_HallOfHeroes.IsShow());
+			Assert.True(User.BattleRoomList.TrueForAll(r => r.m_BattleRoomData.szCreater == User.data.chName && r.m_BossTbl != null));
+
+			GameStart.Press(eCmd.BR_OpenSummonInfo);
+			GameStart.Press(eCmd.BR_ClickHero, 2);
+			CItem stone = BattleRecord.m_CurSelectedHeroStone;
+			int nSent = Server.Received(MSGT.BATTLE, (int)TYPE.SUMMON_HERO_REQ_C_TO_S);
+			GameStart.Press(eCmd.BR_SummonHero);
+			Assert.Contains(MsgBox.Btn, b => b.cmd == eCmd.BR_ResetSummonCount);
+			Assert.Equal(nSent, Server.Received(MSGT.BATTLE, (int)TYPE.SUMMON_HERO_REQ_C_TO_S));
+			GameStart.Press(eCmd.CloseMsgBox);
+			GameStart.Press(eCmd.BR_ResetSummonCount);
+			GameStart.RunUntil(() => User.data.wHeroStoneRemainingvalue == StandInServer.SUMMON_MAX && User.data.nGem == 90);
+
+			int nStones = stone.m_Data.nCount, nRooms = Server.User.aRoom.Count, nExplorer = Server.Received(MSGT.FRIEND, (int)FRIEND.EXPLORER_INFO_REQ);
+			ushort wStage = StageTbl.GetData(stone.m_Tbl.makeCode).wIdx;
+			GameStart.Press(eCmd.BR_SummonHero);
+			GameStart.RunUntil(() => User.BattleRoomList.Count == nRooms + 1);
+			Assert.Equal(wStage, User.BattleRoomList[nRooms].m_BattleRoomData.wStageIdx);
+			Assert.Equal(BATTLE_ROOM_STATE.ONGOING, Server.User.aRoom[nRooms].byState);
+			Assert.Equal(StandInServer.SUMMON_MAX - 1, User.data.wHeroStoneRemainingvalue);
+			Assert.True(nStones == 1 ? !stone.IsValid() : stone.m_Data.nCount == nStones - 1);
+			GameStart.RunUntil(() => Server.Received(MSGT.FRIEND, (int)FRIEND.EXPLORER_INFO_REQ) > nExplorer);	// the room's party screen
+			GameStart.Frames(30);
+		});
+	}
+}
