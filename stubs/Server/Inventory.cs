@@ -199,7 +199,6 @@ public partial class StandInServer
 		return true;
 	}
 
-	static readonly Random s_Rand = new Random();
 
 	// An entry drawn by its rate among the rates of all (none where they are all 0).
 	static T Draw<T>(T[] a, Func<T, int> rate)

@@ -101,6 +101,7 @@ public partial class StandInServer : IDisposable
 	readonly List<string> m_Requests = new List<string>();
 	readonly Dictionary<int, MethodInfo> m_Handles = new Dictionary<int, MethodInfo>();
 	readonly Dictionary<string, List<MethodInfo>> m_Fills = new Dictionary<string, List<MethodInfo>>();
+	static readonly Random s_Rand = new Random();	// the draws of every part (gacha, crafting, ...)
 	[ThreadStatic] static int t_nLine;				// the request being answered: its line, and the replies so far
 	[ThreadStatic] static List<byte[]> t_Replies;
 	volatile bool m_bStop;

@@ -15,7 +15,6 @@ public partial class StandInUser
 
 public partial class StandInServer
 {
-	static readonly Random s_Rand = new Random();
 
 	// The user's money of that kind, by reference; null for a kind it does not hold.
 	int? Money(eMoneyType eMoney, int nAdd = 0)
