@@ -19,6 +19,12 @@ public class StartTests
 		for (int i = 0; i < 120 && LogIn.m_This == null; ++i)
 			Engine.Frame();
 		Engine.RunFrames(10);		// the patch check ends a frame after the game it started
+		// The check unloads the bundles it finds loaded, with their assets; only a started game has it run again,
+		// so the caches of those assets are emptied as a new start has them.
+		UnitResMgr.ClearAll();
+		EffectMgr.ClearAll();
+		IconResMgr.ClearAll();
+		SoundMgr.ClearAll();
 	}
 
 	[Fact]
