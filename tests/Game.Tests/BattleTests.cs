@@ -51,7 +51,9 @@ public class BattleTests
 		bool bMine = ConnectGameLine();
 		try
 		{
-			// as CpUI_Openning's second intro enters it
+			// as CpUI_Openning's second intro enters it, for a user that has entered no stage yet (the stand-in's
+			// stage under way, which other tests' fights leave set)
+			ServerFixture.Server.User.wStageIdx = 0;
 			CStageData stage = StageTbl.GetData("StageTut0");
 			Stage.m_Stage = new CStage();
 			Stage.m_Stage.tbl = stage;
