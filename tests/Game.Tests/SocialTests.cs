@@ -68,7 +68,7 @@ public class SocialTests
 		try
 		{
 			int nBefore = User.data.nMoney;
-			Press(eCmd.GT_GoldTreeTake, 0);
+			Press(eCmd.GT_GoldTreeTake, 0, 0);		// a tap after the login's, past the tap delay
 			GameStart.RunUntil(() => MsgBox.bShow && User.data.nMoney != nBefore);
 			Assert.True(User.data.nMoney > nBefore);
 			Assert.Equal(Server.User.nMoney, User.data.nMoney);
