@@ -17,7 +17,7 @@ public partial class StandInUser
 	public long nAttendanceDay = -1;		// the day (days since 1970) whose attendance was marked and paid
 	public string strNotice = "Welcome to the stand-in server";	// the notice pushed after the login's notes
 
-	static GIFT_DATA_S NewGift(long nSerial, string strCode, ushort wIndex, int nCount, eRewardType eType)
+	public static GIFT_DATA_S NewGift(long nSerial, string strCode, ushort wIndex, int nCount, eRewardType eType)
 	{
 		GIFT_DATA_S gift = new GIFT_DATA_S();
 		gift.nSerial = nSerial;
@@ -89,6 +89,7 @@ public partial class StandInServer
 		reward.byType = (byte)nType;
 		reward.wIdx = item != null ? item.wIdx : (ushort)0;
 		reward.nValue = nCnt;
+		reward.nCnt = nCnt;
 		switch ((eRewardType)nType)
 		{
 			case eRewardType.Item:
@@ -96,6 +97,8 @@ public partial class StandInServer
 				if (item == null)
 					return;
 				ITEM_DATA_S added = User.AddItem(item.wIdx, nCnt);
+				reward.Serial = added.Serial;
+				reward.nOverlapedCnt = nCnt;
 				if (!bTell)
 					return;
 				object add = NewReply(MSGT.USER, 78);

@@ -1,0 +1,100 @@
+using System.Linq;
+using NETWORK.Protocol;
+using Xunit;
+
+// The social jobs as a player does them, logged in to the server stand-in: a gift received, a friend invited and
+// accepted, a quest's reward, a chat message.
+[Collection("Game")]
+public class SocialJobTests
+{
+	static StandInServer Server
+	{
+		get { return ServerFixture.Server; }
+	}
+
+	// A potion gift received from the box is paid into the inventory and leaves the box, on both sides.
+	[Fact]
+	public void Gift_received_is_paid_and_leaves_the_box()
+	{
+		Assert.NotNull(Server);
+		Server.User.aGift.Clear();
+		Server.User.aGift.Add(StandInUser.NewGift(5101, "ApPotion0", 2, 3, eRewardType.Item));
+		GameStart.InLobby(() =>
+		{
+			Assert.Single(User.GiftList);
+			int nBefore = Server.User.aItem.Where(it => it.wIdx == 2).Sum(it => it.nCount);
+			GameStart.Press(eCmd.GN_Open, 0);
+			GameStart.Press(eCmd.GI_ReceiveGift, 2);		// the list's first row
+			GameStart.RunUntil(() => User.GiftList.Count == 0);
+			ITEM_DATA_S potion = Server.User.aItem.Single(it => it.wIdx == 2);
+			Assert.Equal(nBefore + 3, potion.nCount);
+			GameStart.RunUntil(() => User.GetItem(potion.Serial) != null && User.GetItem(potion.Serial).m_Data.nCount == potion.nCount);
+			Assert.Empty(Server.User.aGift);
+		});
+	}
+
+	// A player found by name is invited (a request waiting), and a request received is accepted into the friends.
+	[Fact]
+	public void Friend_invited_and_accepted()
+	{
+		Assert.NotNull(Server);
+		Server.User.aFriend.RemoveAll(f => f.szFriendName != "Bob");
+		Server.User.aFriend.Add(StandInServer.Player("Carol", FRIEND_DATA.FRIEND_FLAG.ACCEPT_WAIT));
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.FR_OpenFriend, 3);
+			GameStart.Type("m_InputFindFriend", "Dave");
+			GameStart.Press(eCmd.FR_FindFriend, 0);
+			GameStart.RunUntil(() => Friend.m_FindExplorer.Count == 1 && Friend.m_FindExplorer[0].data.szFriendName == "Dave");
+			GameStart.Press(eCmd.FR_InviteFriend, 2);
+			GameStart.RunUntil(() => User.FriendInviteList.Exists(f => f.data.szFriendName == "Dave"));
+			Assert.DoesNotContain(User.FriendList, f => f.data.szFriendName == "Dave");
+			GameStart.Press(eCmd.CloseMsgBox);
+
+			GameStart.Press(eCmd.FR_OpenFriend, 1);
+			Assert.Equal("Carol", User.FriendAcceptList[0].data.szFriendName);
+			GameStart.Press(eCmd.FR_AcceptFriend, 2);
+			GameStart.RunUntil(() => User.FriendList.Exists(f => f.data.szFriendName == "Carol"));
+			Assert.Empty(User.FriendAcceptList);
+			Assert.Equal((byte)FRIEND_DATA.FRIEND_FLAG.NORMAL, Server.User.aFriend.Single(f => f.szFriendName == "Carol").byFlag);
+		});
+	}
+
+	// The daily quest at its goal: its reward (the QuestData row's 500 gold) is paid and the quest is done.
+	[Fact]
+	public void Quest_reward_pays_its_row()
+	{
+		Assert.NotNull(Server);
+		QUEST_DATA_S q = new QUEST_DATA_S();
+		q.byState = (byte)eQuestState.Reward;
+		q.nGoalCnt = 3;
+		Server.User.aQuest[0] = q;
+		GameStart.InLobby(() =>
+		{
+			int nMoney = User.data.nMoney;
+			GameStart.Press(eCmd.QU_OpenQuest, 0);
+			GameStart.Press(eCmd.QU_ProcReward, 2);			// the daily list's first row
+			GameStart.RunUntil(() => User.QuestInfo[(int)eQuestType.Daily][0].m_Data.byState == (int)eQuestState.Clear);
+			Assert.Equal(nMoney + 500, User.data.nMoney);
+			Assert.Equal(Server.User.nMoney, User.data.nMoney);
+			Assert.Equal((byte)eQuestState.Clear, Server.User.Quest(0).byState);
+		});
+	}
+
+	// A line typed in the chat and submitted (Enter) comes back from the channel with the sender's name.
+	[Fact]
+	public void Chat_message_comes_back_with_its_sender()
+	{
+		Assert.NotNull(Server);
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.ShowChatting, 1);
+			GameStart.RunUntil(() => CpUI_Chatting.IsShow() && Chatting.m_ChatList.Count > 0);
+			Assert.True(Player.Execute("input m_InputMsg hello all"));
+			Assert.True(Player.Execute("submit m_InputMsg"));
+			GameStart.RunUntil(() => Chatting.m_ChatList.Exists(c => c.m_strMsg == "hello all" && c.m_strID == User.ID));
+			Assert.Equal(string.Empty, CpUI_Chatting.m_This.m_InputMsg.text);
+			GameStart.Press(eCmd.ShowChatting, 0);
+		});
+	}
+}
