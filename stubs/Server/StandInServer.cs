@@ -12,16 +12,16 @@ using NETWORK.Protocol;
 using NETWORK.Util;
 
 /// <summary>
-/// The one user the stand-in holds: what the login, user info and inventory replies carry.
+/// A user the stand-in holds: what the login, user info and inventory replies carry.
 /// Unit and item indexes are rows of data/'s CharData and ItemData tables.
 /// </summary>
 public partial class StandInUser
 {
 	public string strName = "Hero";
-	public byte byLevel = 3;
-	public int nExp = 350;					// half way through level 3 (UserExpData)
+	public byte byLevel = 10;
+	public int nExp = 1050;					// half way through level 10 (UserExpData); the level and gold that creating a guild needs
 	public byte byKingdom = 1;
-	public int nMoney = 12345;
+	public int nMoney = 100000;
 	public int nGem = 100;
 	public int nHCoin = 10;
 	public ulong nSessionKey = 0x5EED;
@@ -89,7 +89,6 @@ public partial class StandInServer : IDisposable
 	public static readonly string Addr = Environment.GetEnvironmentVariable("SERVER_ADDR") ?? ADDR;	// a setting may move it on the loopback
 
 	public readonly int[] aPort;			// by LINE
-	public readonly StandInUser User = new StandInUser();
 	public PACKET_VERSION ePacketVersion = PACKET_VERSION.PV_LOCAL_KEY;
 	public int nLoginResult = (int)NET_RESULT.RES_SUCCESS;	// what the login answers; a test may set another result
 	public Action<string> Log = s => Console.WriteLine(s);
@@ -300,19 +299,7 @@ public partial class StandInServer : IDisposable
 
 		// a purchase is followed by the user's new balances
 		if (type == typeof(USE_STORE_RES_S_TO_C))
-		{
-			Type updType;
-			if (m_Reply.TryGetValue(Key(nLine, (int)MSGT.USER, 126), out updType))
-			{
-				object upd = Blank(updType);
-				Set(upd, "nSp", User.nSp);
-				Set(upd, "nAp", User.nAp);
-				Set(upd, "nMoney", User.nMoney);
-				Set(upd, "nHCoin", User.nHCoin);
-				Set(upd, "nGem", User.nGem);
-				replies.Add(Network.MakePacket(MSGT.USER, 126, upd, ePacketVersion, 0, 0));
-			}
-		}
+			PushBalances();
 
 		if (type == typeof(LOGIN_RES_S_TO_C) && nLoginResult == 0)
 		{
@@ -465,9 +452,10 @@ public partial class StandInServer : IDisposable
 				Set(u, "byTrialtower_NCnt", User.byTrialNCnt);
 				Set(u, "byTrialtower_HCnt", User.byTrialHCnt);
 				Set(u, "nVipGrade", 1);			// the first grade (shown as VIP 0)
-				Set(u, "nTutorialQuater", 4);	// every tutorial quarter (eTutoQuater) done
-				Set(u, "byTutorialClear", 1);
-				Set(u, "nTutorial_IgnoreQuater", -1L);
+				Set(u, "nTutorialQuater", User.nTutorialQuater);
+				Set(u, "nTutorialInfo", User.nTutorialInfo);
+				Set(u, "byTutorialClear", User.byTutorialClear);
+				Set(u, "nTutorial_IgnoreQuater", User.nTutorialIgnore);
 				Set(res, "u", u);
 
 				long[] aParty = (long[])Get(res, "aParty_0_0");
@@ -618,7 +606,7 @@ public partial class StandInServer : IDisposable
 			}
 			case "DISMANTLE_ITEM_RES_S_TO_C":
 			{
-				// the items asked for are gone (no reward: that is the real server's table)
+				// the items asked for are gone (their reward: Inventory.cs)
 				long[] aSerial = (long[])Get(req, "aSerial");
 				long[] aRemove = (long[])Get(res, "aRemoveItem");
 				int nCnt = Math.Min((ushort)Get(req, "wCnt"), aRemove.Length);
@@ -658,6 +646,21 @@ public partial class StandInServer : IDisposable
 		if (!m_Reply.TryGetValue(Key(t_nLine, (int)eType, nMsg), out type))
 			throw new InvalidOperationException("no handler for " + eType + " " + nMsg + " on " + (LINE)t_nLine);
 		return Blank(type);
+	}
+
+	// The user's balances (USER_DATA_UPDATE), which the client shows.
+	public void PushBalances()
+	{
+		Type updType;
+		if (!m_Reply.TryGetValue(Key(t_nLine, (int)MSGT.USER, 126), out updType))
+			return;
+		object upd = Blank(updType);
+		Set(upd, "nSp", User.nSp);
+		Set(upd, "nAp", User.nAp);
+		Set(upd, "nMoney", User.nMoney);
+		Set(upd, "nHCoin", User.nHCoin);
+		Set(upd, "nGem", User.nGem);
+		Push(MSGT.USER, 126, upd);
 	}
 
 	// Sends one more reply to the request being answered.

@@ -107,6 +107,11 @@ namespace NETWORK.Protocol
 		MAKE_PIECE_REQ = 165,
 	}
 
+	public enum eGameMsgType : int
+	{
+		USER_ITEM_MAKE_REQ = USER.ITEM_MAKE_REQ,
+	}
+
 	public enum IUSER : int
 	{
 		GOLDTREE_TAKE_REQ = 141,
@@ -213,7 +218,6 @@ namespace NETWORK.Protocol
 	public enum RS : int
 	{
 		FALSE = 0,
-		TRUE = 1,
 	}
 
 	// UPGRADE_UNIT_REQ_C_TO_S.byType
