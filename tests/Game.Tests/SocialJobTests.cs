@@ -1,4 +1,5 @@
 using System.Linq;
+using NETWORK;
 using NETWORK.Protocol;
 using Xunit;
 
@@ -95,6 +96,53 @@ public class SocialJobTests
 			GameStart.RunUntil(() => Chatting.m_ChatList.Exists(c => c.m_strMsg == "hello all" && c.m_strID == User.ID));
 			Assert.Equal(string.Empty, CpUI_Chatting.m_This.m_InputMsg.text);
 			GameStart.Press(eCmd.ShowChatting, 0);
+		});
+	}
+}
+
+// The client's own checks the social jobs rest on: what it refuses before asking the server, and a refusal it shows.
+[Collection("Game")]
+public class SocialCheckTests
+{
+	// One's own name and an empty name are refused without a request; an unknown name is asked and answered not found.
+	[Fact]
+	public void Friend_find_refuses_own_and_empty_names_and_unknown_is_not_found()
+	{
+		Assert.NotNull(ServerFixture.Server);
+		GameStart.InLobby(() =>
+		{
+			int nSent = ServerFixture.Server.Received(MSGT.FRIEND, 2);
+			GameStart.Press(eCmd.FR_OpenFriend, 3);
+			foreach (string strName in new string[] { User.data.chName, string.Empty })
+			{
+				GameStart.Type("m_InputFindFriend", strName);
+				GameStart.Press(eCmd.FR_FindFriend, 0);
+				Assert.True(MsgBox.bShow);
+				GameStart.Press(eCmd.CloseMsgBox);
+			}
+			Assert.Equal(nSent, ServerFixture.Server.Received(MSGT.FRIEND, 2));
+
+			GameStart.Type("m_InputFindFriend", "Zed");
+			GameStart.Press(eCmd.FR_FindFriend, 0);
+			GameStart.RunUntil(() => MsgBox.bShow);
+			Assert.Equal(nSent + 1, ServerFixture.Server.Received(MSGT.FRIEND, 2));
+			GameStart.Press(eCmd.CloseMsgBox);
+		});
+	}
+
+	// A quest under way (short of its goal) asks for no reward.
+	[Fact]
+	public void Quest_reward_before_the_goal_is_not_asked()
+	{
+		Assert.NotNull(ServerFixture.Server);
+		ServerFixture.Server.User.aQuest[0] = new QUEST_DATA_S();
+		GameStart.InLobby(() =>
+		{
+			int nSent = ServerFixture.Server.Received(MSGT.QUEST, 2);
+			GameStart.Press(eCmd.QU_OpenQuest, 0);
+			GameStart.Press(eCmd.QU_ProcReward, 2);
+			GameStart.Frames(30);
+			Assert.Equal(nSent, ServerFixture.Server.Received(MSGT.QUEST, 2));
 		});
 	}
 }
