@@ -254,20 +254,23 @@ rows = [{"code": c, "aText": lang(kr, en)} for c, kr, en in STRINGS]
 STAGES = []
 AREAS = []
 
-# ---- stages: the content locks (Stage.CheckContentsClear: Stage1005 packages, Stage1009 endless dungeon, Stage2009 battle arena,
-# Stage3009 wanted, Stage4009 hall of heroes, Stage5009 raids, Stage6009 labyrinth) and the two stages after them, all in
-# the first area's StageCode, each requiring the one before; wIdx 1000 + 100 * (series - 1) + n, so that 2000-2999 stays
-# the real-time raids' (StageTbl)
+# ---- stages: the content locks (Stage.CheckContentsClear: Stage1005 packages, Stage1009 endless dungeon, Stage2009 battle
+# arena, Stage3009 wanted, Stage4009 hall of heroes, Stage5009 raids, Stage6009 labyrinth) and the two stages after them,
+# each requiring the one before; the world map has ten stage slots an area, so the first area takes them up to Stage3009
+# and a second area the rest. wIdx 1000 + 100 * (series - 1) + n, so that 2000-2999 stays the real-time raids' (StageTbl)
 def tables_stages():
+    AREAS.append(dict(nIdx=1, Code="Area00001", Name=lang("숲", "Forest"), AreaBG="Area00001", StageCode=[], BGM="05_Xenia"))
     prev = "Stage1005"
     for code in ("Stage1009", "Stage2009", "Stage3009", "Stage4009", "Stage5009", "Stage6009", "Stage7000", "Stage7001"):
         n = int(code[5:])
-        STAGES.append(dict(wIdx=1000 + 100 * (n // 1000 - 1) + n % 1000, Code=code,
-                           Name=lang("초원 %d-%d" % (n // 1000, n % 1000 + 1), "Meadow %d-%d" % (n // 1000, n % 1000 + 1)),
-                           strReqStage=prev, nCostSP=5, nBattleTicket=1, nStepCnt=3, nLimitLv=3, nDungeonExp=100, nClearProc=1,
-                           Mob0_nBaseLv=n // 1000 + 5, Mob0_aMobCode0="Slime0", Mob0_aMobCode1="Slime0",
-                           Mob0_nExp=40 + n // 1000 * 5, nRewardMoney=400 + n // 1000 * 50, ResCode="Map_0"))
-        AREAS[0]["StageCode"].append(code)
+        area = AREAS[0] if len(AREAS[0]["StageCode"]) < 10 else AREAS[1]
+        kr, en = ("초원", "Meadow") if area is AREAS[0] else ("숲", "Forest")
+        area["StageCode"].append(code)
+        nth = len(area["StageCode"]) - (1 if area is AREAS[0] else 0)
+        STAGES.append(dict(wIdx=1000 + 100 * (n // 1000 - 1) + n % 1000, Code=code, Name=lang("%s %d" % (kr, nth), "%s %d" % (en, nth)),
+                           strReqStage=prev, nCostSP=5, nBattleTicket=1, nStepCnt=1, nLimitLv=3, nDungeonExp=100, nClearProc=1,
+                           Mob0_nBaseLv=1, Mob0_aMobCode0="Slime0", Mob0_aMobCode1="Slime0", Mob0_nExp=20 + 5 * nth,
+                           nRewardMoney=200 + 50 * nth, ResCode="Map_0"))
         prev = code
     # the trial tower's floors (TrialTower.TrialNormalData / TrialHardData): TowerN000 / TowerH000 and the 49 indices after each,
     # out of 2000-2999; aEventRate 0-5 are the entry conditions (TrialTower.TrialEnterCheck)
