@@ -258,6 +258,11 @@ AREAS = []
 # arena, Stage3009 wanted, Stage4009 hall of heroes, Stage5009 raids, Stage6009 labyrinth) and the two stages after them,
 # each requiring the one before; the world map has ten stage slots an area, so the first area takes them up to Stage3009
 # and a second area the rest. wIdx 1000 + 100 * (series - 1) + n, so that 2000-2999 stays the real-time raids' (StageTbl)
+# ItemData rows (wIdx 100-109): the quick battle's ticket (CpUI_WorldMap.ProcUseQuickBattle)
+def stages_items():
+    return [dict(wIdx=100, code="RaidTick0", aName=lang("빠른 전투 티켓", "Quick battle ticket"), itemType=12, nGrade=0, nBook=-1,
+                 nOverlap=99, nBuyPrice=10, nSellPrice=1, iconResCode="RaidTick0", desc=lang("빠른 전투에 쓴다", "Used for a quick battle"))]
+
 def tables_stages():
     AREAS.append(dict(nIdx=1, Code="Area00001", Name=lang("숲", "Forest"), AreaBG="Area00001", StageCode=[], BGM="05_Xenia"))
     prev = "Stage1005"
@@ -396,7 +401,7 @@ def main():
         # the gold the gold tree's harvest box shows
         dict(wIdx=3, code="IGold0000", aName=lang("골드", "Gold"), itemType=11, nGrade=0, nBook=-1, nOverlap=1,
              iconResCode="Icon_IGold0000", desc=lang("골드", "Gold")),
-    ])
+    ] + stages_items())
 
     # ---- stages (StageTbl.Load)
     stage = cols(("wIdx", "u2"), ("Code", "s"), ("Name", "s", L13), ("strReqStage", "s"), ("StageType", "i"), ("bossType", "i"),

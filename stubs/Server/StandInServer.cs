@@ -42,6 +42,7 @@ public partial class StandInUser
 		AddUnit(2);
 		AddItem(1, 1);
 		AddItem(2, 1);
+		AddItem(100, 3);	// quick battle tickets (RaidTick0)
 	}
 
 	// A new unit of that CharData row, level 1.
