@@ -471,11 +471,6 @@ public partial class StandInServer : IDisposable
 				Set(u, "nTutorial_IgnoreQuater", -1L);
 				Set(res, "u", u);
 
-				long[] aParty = (long[])Get(res, "aParty_0_0");
-				long[] aLeader = (long[])Get(res, "aLeader_0");
-				for (int i = 0; i < 2 && i < User.aUnit.Count; ++i)
-					aParty[i] = User.aUnit[i].Serial;
-				aLeader[0] = User.aUnit[0].Serial;
 				Set(res, "tCurSeverTime", DateTimeOffset.UtcNow.ToUnixTimeSeconds());
 				break;
 			}
@@ -502,12 +497,14 @@ public partial class StandInServer : IDisposable
 				// the user's party (positions as in the user info's aParty_0_0) at full health
 				MOB_GEN_INFO_S[] aGen = (MOB_GEN_INFO_S[])Get(res, "aAllyGenInfo");
 				SERVER_UNIT_INFO_S[] aInfo = (SERVER_UNIT_INFO_S[])Get(res, "aAllyInfo");
-				for (int i = 0; i < 2 && i < User.aUnit.Count && i < aGen.Length; ++i)
+				for (int i = 0; i < aGen.Length; ++i)
 				{
-					aInfo[i].unit = User.aUnit[i];
+					if (User.PartyUnit(i) == null)
+						continue;
+					aInfo[i].unit = User.PartyUnit(i).Value;
 					aInfo[i].aAbility = Ability(aInfo[i].unit);
-					aGen[i].m_byLv = User.aUnit[i].byLevel;
-					aGen[i].m_wIdx = User.aUnit[i].wIdx;
+					aGen[i].m_byLv = aInfo[i].unit.byLevel;
+					aGen[i].m_wIdx = aInfo[i].unit.wIdx;
 					aGen[i].m_nHp = aGen[i].m_nHp_Max = (int)aInfo[i].aAbility[(int)eAbility.Health_Max];
 				}
 				break;
@@ -528,8 +525,8 @@ public partial class StandInServer : IDisposable
 						aAlly[i].unit.wIdx = UnitTbl.GetData(TUTORIAL_TEAM[i]).wIdx;
 						aAlly[i].unit.byLevel = 70;
 					}
-					else if (!bTutorial && i < 2 && i < User.aUnit.Count)
-						aAlly[i].unit = User.aUnit[i];
+					else if (!bTutorial && User.PartyUnit(i) != null)
+						aAlly[i].unit = User.PartyUnit(i).Value;
 					else
 						continue;
 					aAlly[i].aAbility = Ability(aAlly[i].unit);
