@@ -9,6 +9,109 @@ public class StagesTests
 {
 	static StandInServer Server { get { return ServerFixture.Server; } }
 
+	// The area's stage of that code, as the client holds it.
+	static CStage ClientStage(string strCode)
+	{
+		foreach (CArea area in User.aArea)
+			foreach (CStage stage in area.aStage)
+				if (stage.code == strCode)
+					return stage;
+		return null;
+	}
+
+	// From the world map's stage info: the party screen, the battle, frames until the stage shows its result.
+	static void Fight()
+	{
+		GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Party);
+		GameStart.Press(eCmd.AM_StartExplore);
+		GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Battle);
+		GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
+		Assert.Equal((byte)1, Stage.m_Result.byWin);
+	}
+
+	// The forest's fourth stage (Stage7000, open for alice after the content locks) won: the stage after it opens, with
+	// the won one's exp and rank, and is open again at the next login.
+	[Fact]
+	public void Adventure_stage_won_opens_the_next_for_good()
+	{
+		GameStart.InLobby(() =>
+		{
+			Assert.False(ClientStage("Stage7001").bUnlock);
+			CpCmd.ProcessCmd(eCmd.ToArea, new int[5], "Area00001", null, true);
+			GameStart.Press(eCmd.EnterMission, 3, 0);
+			Assert.Equal("Stage7000", Stage.m_Stage.code);
+			GameStart.Press(eCmd.AM_ClickMission, 0);
+			Fight();
+			Assert.True(ClientStage("Stage7001").bUnlock);
+			Assert.True(ClientStage("Stage7000").Exp > 0);
+			Assert.InRange(ClientStage("Stage7000").m_Data.byRank, 1, 3);
+		});
+		GameStart.InLobby(() =>
+		{
+			Assert.True(ClientStage("Stage7001").bUnlock);
+			Assert.True(Stage.CheckStageClear("Stage7000"));
+		});
+	}
+
+	// A quick battle of a cleared three-star stage pays its money and takes a ticket, on both sides; with the tickets
+	// gone the client's own check refuses it and sends nothing.
+	[Fact]
+	public void Quick_battle_pays_and_takes_a_ticket_until_none_is_left()
+	{
+		GameStart.InLobby(() =>
+		{
+			CpCmd.ProcessCmd(eCmd.ToArea, new int[5], "Area00000", null, true);
+			GameStart.Press(eCmd.EnterMission, 1, 0);
+			Assert.Equal("Stage1000", Stage.m_Stage.code);
+			while (User.GetItemCnt("RaidTick0") > 0)
+			{
+				int nTicket = User.GetItemCnt("RaidTick0"), nMoney = User.data.nMoney;
+				GameStart.Press(eCmd.AM_UseQuickBattle);
+				GameStart.RunUntil(() => User.GetItemCnt("RaidTick0") == nTicket - 1);
+				Assert.Equal(nMoney + Stage.m_Stage.tbl.nRewardMoney, User.data.nMoney);
+				Assert.Equal(nMoney + Stage.m_Stage.tbl.nRewardMoney, Server.User.nMoney);
+				GameStart.Press(eCmd.AM_CloseQuickBattleReward);
+			}
+			Assert.DoesNotContain(Server.User.aItem, it => it.wIdx == ItemTbl.GetData("RaidTick0").wIdx);
+			int nSent = Server.Received(MSGT.BATTLE, (int)MSGT_BATTLE._QUICKBATTLE_REQ_C_TO_S);
+			GameStart.Press(eCmd.AM_UseQuickBattle);
+			Assert.True(MsgBox.bShow);
+			GameStart.Press(eCmd.CloseMsgBox);
+			GameStart.Frames(30);
+			Assert.Equal(nSent, Server.Received(MSGT.BATTLE, (int)MSGT_BATTLE._QUICKBATTLE_REQ_C_TO_S));
+		});
+	}
+
+	// The trial tower's next floor won: one try fewer and the floor after it open; a floor above that is still refused
+	// by the client before it asks for the floor.
+	[Fact]
+	public void Trial_tower_floor_won_takes_a_try_and_opens_the_next()
+	{
+		GameStart.InLobby(() =>
+		{
+			int nFloor = User.data.wTrialtower_normal, nTry = User.data.byTrialtower_NCnt;
+			GameStart.Press(eCmd.ToTrialTower);
+			GameStart.Press(eCmd.TrialTowerSelect, nFloor);
+			GameStart.Press(eCmd.PT_OpenTrialTower);
+			Fight();
+			Assert.Equal(nFloor + 1, User.data.wTrialtower_normal);
+			Assert.Equal(nTry - 1, User.data.byTrialtower_NCnt);
+
+			GameStart.Press(eCmd.ToLobby);
+			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Lobby);
+			GameStart.Press(eCmd.ToTrialTower);
+			int nAsked = Server.Received(MSGT.FRIEND, 17);
+			GameStart.Press(eCmd.TrialTowerSelect, nFloor + 2);
+			GameStart.Press(eCmd.PT_OpenTrialTower);
+			Assert.True(MsgBox.bShow);
+			GameStart.Press(eCmd.CloseMsgBox);
+			GameStart.Press(eCmd.TrialTowerSelect, nFloor + 1);
+			GameStart.Press(eCmd.PT_OpenTrialTower);
+			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Party);
+			Assert.Equal(nAsked + 1, Server.Received(MSGT.FRIEND, 17));
+		});
+	}
+
 	// The party edited (its leader taken out: the next member leads) is kept by the stand-in and is the party of the next
 	// login.
 	[Fact]
