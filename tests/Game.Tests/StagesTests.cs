@@ -19,13 +19,15 @@ public class StagesTests
 		return null;
 	}
 
-	// From the world map's stage info: the party screen, the battle, frames until the stage shows its result.
+	// From the party screen: the battle, frames until the stage shows its result; then the stand-in's stage entered last
+	// is none again (the opening's tutorial, which BattleTests fights without entering it).
 	static void Fight()
 	{
 		GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Party);
 		GameStart.Press(eCmd.AM_StartExplore);
 		GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Battle);
 		GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
+		Server.User.wStageIdx = 0;
 		Assert.Equal((byte)1, Stage.m_Result.byWin);
 	}
 
