@@ -366,6 +366,10 @@ def dungeon_stages():
     for d in (1, 2):
         rows.append(dict(mob, wIdx=8000 + 100 * d + 1, Code="EventD%d01" % d, Name=lang("이벤트 던전 %d" % d, "Event dungeon %d" % d),
                          StageType=11, nPower=100 * d))
+    # the wanted posters' stages (WantedData strStage)
+    for n in range(2):
+        rows.append(dict(mob, wIdx=8301 + n, Code="Wanted%02d" % n, Name=lang("현상 수배 %d" % (n + 1), "Wanted %d" % (n + 1)),
+                         StageType=3, nPower=150 * (n + 1)))
     # the defense dungeons (DefenseDungeon.DefenseStageTblLoad): DefDg0000...; wIdx 1000 or below show open (CpUI_DefenseDungeon)
     for n in range(2):
         rows.append(dict(mob, wIdx=901 + n, Code="DefDg%04d" % n, Name=lang("방어 던전 %d" % (n + 1), "Defense dungeon %d" % (n + 1)),
@@ -373,6 +377,14 @@ def dungeon_stages():
     return rows
 
 def tables_dungeons():
+    # the wanted posters: the same two on each day of the week (WantedTbl.GetDataList), open all day (-1)
+    wanted = [("도적 두목", "Bandit chief"), ("슬라임 왕", "Slime king")]
+    write_bin("_bin_WantedData", cols(("nIdx", "i"), ("Code", "s"), ("nDayOfWeek", "i"), ("nGrade", "i"), ("nStartHour", "i"),
+                                      ("nStartMinute", "i"), ("nEndHour", "i"), ("nEndMinute", "i"), ("nPower", "i"),
+                                      ("strStage", "s"), ("strIcon", "s"), ("strDesc", "s"), ("aName", "s", L13)),
+              [dict(nIdx=10 * d + n, Code="Wanted%d%d" % (d, n), nDayOfWeek=d, nGrade=n + 1, nStartHour=-1, nStartMinute=-1,
+                    nEndHour=-1, nEndMinute=-1, nPower=150 * (n + 1), strStage="Wanted%02d" % n, strIcon="Slime0",
+                    aName=lang(kr, en)) for d in range(7) for n, (kr, en) in enumerate(wanted)])
     # the defense dungeons' mob regen points (Stage.2 reads five) and their skills (none)
     regen = cols(("nIdx", "i"), ("StageCode", "s"), ("strDesc", "s"))
     for i in range(6):

@@ -8,6 +8,8 @@ public partial class StandInUser
 {
 	public int nDefenseClear;					// the defense dungeon open next (one past the last cleared)
 	public byte[] byEventDungeon = new byte[5];	// each event dungeon's floors cleared
+	public byte byWantedCnt = WANTED_MAX, byWantedResetCnt;	// the wanted tries left today, and the resets bought
+	public const byte WANTED_MAX = 2;			// the tries of a day (CpUI_Wanted's byMax)
 }
 
 public partial class StandInServer
@@ -18,6 +20,8 @@ public partial class StandInServer
 		object u = Get(res, "u");
 		Set(u, "nDefenseClear", User.nDefenseClear);
 		Set(u, "byEventDungeon", User.byEventDungeon.Clone());
+		Set(u, "byWantedCnt", User.byWantedCnt);
+		Set(u, "byWantedResetCnt", User.byWantedResetCnt);
 		Set(res, "u", u);
 	}
 
@@ -40,5 +44,34 @@ public partial class StandInServer
 		Set(res, "nDefenseClear", User.nDefenseClear);
 		for (int i = 0; i < User.byEventDungeon.Length; ++i)
 			Set(res, "byEventDungeon_" + i, User.byEventDungeon[i]);
+	}
+
+	// the stand-in's time: the client reads the wanted posters of its day of the week
+	[Fills("WANTEDINFO_RES_S_TO_C")]
+	void FillWantedInfo(object req, object res)
+	{
+		Set(res, "tTime", DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+	}
+
+	// the day's tries again, for 100 gems times the resets so far plus one (the price the client shows)
+	[Fills("WANTED_COUNT_RESET_RES_S_TO_C")]
+	void FillWantedReset(object req, object res)
+	{
+		User.nGem -= 100 * (User.byWantedResetCnt + 1);
+		User.byWantedResetCnt++;
+		User.byWantedCnt = StandInUser.WANTED_MAX;
+		Set(res, "byWantedCnt", User.byWantedCnt);
+		Set(res, "byWantedResetCnt", User.byWantedResetCnt);
+		Set(res, "nGem", User.nGem);
+	}
+
+	// a wanted poster's stage uses a try; every entry carries the tries left
+	[Fills("ENTER_STAGE_RES_S_TO_C")]
+	void FillWantedEnter(object req, object res)
+	{
+		CStageData stage = CurStage();
+		if (stage != null && stage.StageType == eStageType.Wanted && User.byWantedCnt > 0)
+			User.byWantedCnt--;
+		Set(res, "byWantedCnt", User.byWantedCnt);
 	}
 }

@@ -44,4 +44,33 @@ public class DungeonTests
 			Assert.Equal(1, User.data.byEventDungeon[0]);
 		});
 	}
+
+	[Fact]
+	public void WantedPosterIsFoughtWithATryAndTheTriesAreBoughtAgain()
+	{
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.ToWanted);
+			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Wanted);
+			Assert.Equal(2, WantedSys.GetValidWantedCount());
+			// the second poster, a try a fight, until none is left
+			while (User.data.byWantedCnt > 0)
+			{
+				int nTries = User.data.byWantedCnt;
+				GameStart.Press(eCmd.WT_EnterWanted, 3);
+				Assert.Equal("Wanted01", Stage.m_Stage.code);
+				FightFromTheParty();
+				Assert.Equal(nTries - 1, User.data.byWantedCnt);
+				GameStart.Press(eCmd.ToWanted);		// the reward screen's way back
+				GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Wanted);
+			}
+			// with none, a poster offers the reset, which restores the tries for its gems
+			GameStart.Press(eCmd.WT_EnterWanted, 3);
+			Assert.True(MsgBox.bShow);
+			int nGem = User.data.nGem, nPrice = 100 * (User.data.byWantedResetCnt + 1);
+			GameStart.Press(eCmd.WT_InitRemainCnt);
+			GameStart.RunUntil(() => User.data.byWantedCnt == 2);
+			Assert.Equal(nGem - nPrice, User.data.nGem);
+		});
+	}
 }
