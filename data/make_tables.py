@@ -366,6 +366,8 @@ def dungeon_stages():
     for d in (1, 2):
         rows.append(dict(mob, wIdx=8000 + 100 * d + 1, Code="EventD%d01" % d, Name=lang("이벤트 던전 %d" % d, "Event dungeon %d" % d),
                          StageType=11, nPower=100 * d))
+    # the battle arena's stage (BattleArena.SendBattleArena); its enemies are the rival's party
+    rows.append(dict(wIdx=8001, Code="StageBa00", Name=lang("배틀 아레나", "Battle arena"), StageType=4, nStepCnt=1, ResCode="Map_0"))
     # the wanted posters' stages (WantedData strStage)
     for n in range(2):
         rows.append(dict(mob, wIdx=8301 + n, Code="Wanted%02d" % n, Name=lang("현상 수배 %d" % (n + 1), "Wanted %d" % (n + 1)),
@@ -377,6 +379,20 @@ def dungeon_stages():
     return rows
 
 def tables_dungeons():
+    # the arena's 22 grades (eBA_Class: 1 grand ... 22 bronze 3), one a rank (the last the ranks after), world 0; the grade's
+    # reward is gold
+    grades = [("그랜드", "Grand")] + [(kr + " %d" % n, en + " %d" % n) for kr, en in
+              (("챌린저", "Challenger"), ("마스터", "Master"), ("다이아", "Diamond"), ("플래티넘", "Platinum"), ("골드", "Gold"),
+               ("실버", "Silver"), ("브론즈", "Bronze")) for n in (1, 2, 3)]
+    arena = cols(("nIdx", "i"), ("Code", "s"), ("Name", "s", L13), ("nType", "i"), ("nBase", "i"), ("nLimit", "i"),
+                 ("nStart_Rank", "i"), ("nEnd_Rank", "i")) \
+        + [("Effect%d_%s" % (i, f), t) for i in range(3) for f, t in (("eEffect", "i"), ("fAddValue", "f"), ("fMultiValue", "f"), ("fFunc", "f"))] \
+        + [("Reward%d_%s" % (i, f), t) for i in range(3) for f, t in (("nType", "i"), ("Code", "s"), ("nValue", "i"))] + [("Icon", "s")]
+    write_bin("_bin_BArenaData", arena, [
+        dict(nIdx=c, Code="BArena%02d" % c, Name=lang(kr, en), nStart_Rank=c, nEnd_Rank=c if c < 22 else 999999,
+             Effect0_eEffect=-1, Effect1_eEffect=-1, Effect2_eEffect=-1, Reward0_nType=3, Reward0_Code="IGold0000",
+             Reward0_nValue=100 * (23 - c), Reward1_nType=-1, Reward2_nType=-1, Icon="Icon_BArena%02d" % c)
+        for c, (kr, en) in enumerate(grades, 1)])
     # the wanted posters: the same two on each day of the week (WantedTbl.GetDataList), open all day (-1)
     wanted = [("도적 두목", "Bandit chief"), ("슬라임 왕", "Slime king")]
     write_bin("_bin_WantedData", cols(("nIdx", "i"), ("Code", "s"), ("nDayOfWeek", "i"), ("nGrade", "i"), ("nStartHour", "i"),

@@ -10,6 +10,11 @@ public partial class StandInUser
 	public byte[] byEventDungeon = new byte[5];	// each event dungeon's floors cleared
 	public byte byWantedCnt = WANTED_MAX, byWantedResetCnt;	// the wanted tries left today, and the resets bought
 	public const byte WANTED_MAX = 2;			// the tries of a day (CpUI_Wanted's byMax)
+	public int nArenaRank = 20, nArenaMaxRank = 20;	// the arena: rank (and best), tries left and the resets bought
+	public byte byArenaCnt = ARENA_MAX, byArenaCountInit, byArenaTimeInit;
+	public int nArenaTodayCnt;
+	public const byte ARENA_MAX = 5;			// the tries of a day (CpUI_BattleArena's cap)
+	public List<BATTLE_ARENA_RECORD_LIST_DATA> aArenaRecord = new List<BATTLE_ARENA_RECORD_LIST_DATA>();	// its fights, latest first
 }
 
 public partial class StandInServer
@@ -22,6 +27,11 @@ public partial class StandInServer
 		Set(u, "byEventDungeon", User.byEventDungeon.Clone());
 		Set(u, "byWantedCnt", User.byWantedCnt);
 		Set(u, "byWantedResetCnt", User.byWantedResetCnt);
+		Set(u, "byBattleArenaCnt", User.byArenaCnt);
+		Set(u, "byBattleArena_CountInit_Cnt", User.byArenaCountInit);
+		Set(u, "byBattleArena_TimeInit_Cnt", User.byArenaTimeInit);
+		Set(u, "nBattleArena_MaxRanking", User.nArenaMaxRank);
+		Set(u, "byBattleArena_Class", ArenaClass(User.nArenaRank));
 		Set(res, "u", u);
 	}
 
@@ -65,13 +75,166 @@ public partial class StandInServer
 		Set(res, "nGem", User.nGem);
 	}
 
-	// a wanted poster's stage uses a try; every entry carries the tries left
+	// a wanted poster's or the arena's stage uses a try; every entry carries the wanted tries left
 	[Fills("ENTER_STAGE_RES_S_TO_C")]
-	void FillWantedEnter(object req, object res)
+	void FillDungeonEnter(object req, object res)
 	{
 		CStageData stage = CurStage();
 		if (stage != null && stage.StageType == eStageType.Wanted && User.byWantedCnt > 0)
 			User.byWantedCnt--;
+		if (stage != null && stage.StageType == eStageType.BattleArena && User.byArenaCnt > 0)
+		{
+			User.byArenaCnt--;
+			User.nArenaTodayCnt++;
+		}
 		Set(res, "byWantedCnt", User.byWantedCnt);
+	}
+
+	// ---- the battle arena: the user and one rival, ranked; a won fight takes the rival's rank when it is better
+
+	const string ARENA_RIVAL = "Ruby";
+	int m_nRivalRank = 19;
+	static readonly UNIT_DATA_S RIVAL_LEADER = new UNIT_DATA_S(true) { wIdx = 1, Serial = 9001, byLevel = 1 };	// Lire0
+
+	// the grade of a rank: the BArenaData row holding it, its nIdx mod 22 (0 is 22), as BattleArena.GetArenaClass reads it
+	static byte ArenaClass(int nRank)
+	{
+		for (int i = 0; Tables() && i < BArenaTbl.GetCount(); ++i)
+		{
+			CBArenaData row = BArenaTbl.GetData(i);
+			if (nRank >= row.nStart_Rank && nRank <= row.nEnd_Rank)
+				return (byte)(row.nIdx % 22 == 0 ? 22 : row.nIdx % 22);
+		}
+		return 0;
+	}
+
+	[Fills("ARENA_USER_RANK_RES_S_TO_C")]
+	void FillArenaUserRank(object req, object res)
+	{
+		Set(res, "nRank", User.nArenaRank);
+		Set(res, "nMaxRank", User.nArenaMaxRank);
+		Set(res, "byClass", ArenaClass(User.nArenaRank));
+	}
+
+	// the rivals found: the one rival first (byState 0 clears the client's list), then the end of the list (byState 2)
+	[Handles(MSGT.BATTLEARENA, 14)]
+	bool FindArenaRival(PACKET p)
+	{
+		object rival = NewReply(MSGT.BATTLEARENA, 15);
+		Set(rival, "nRank", m_nRivalRank);
+		Set(rival, "szName", ARENA_RIVAL);
+		Set(rival, "byClass", ArenaClass(m_nRivalRank));
+		Set(rival, "wUserLv", 3);
+		((UNIT_DATA_S[])Get(rival, "aParty_0_Unit"))[0] = RIVAL_LEADER;
+		Push(MSGT.BATTLEARENA, 15, rival);
+		object end = NewReply(MSGT.BATTLEARENA, 15);
+		Set(end, "byState", 2);
+		Push(MSGT.BATTLEARENA, 15, end);
+		return true;
+	}
+
+	// the tries: a challenge (byType 2) is answered with the counts, which the client goes on from; a reset of the cooldown (0)
+	// or of the tries (1) costs 10 gems
+	[Fills("ARENA_UPDATE_COUNT_RES_S_TO_C")]
+	void FillArenaCount(object req, object res)
+	{
+		byte byType = (byte)Get(req, "byType");
+		if (byType == 2)
+			Set(res, "nResult", (int)NET_RESULT.RES_UPDATE_BATTLE_ARENA_INFO);
+		else
+		{
+			User.nGem -= 10;
+			if (byType == 1)
+			{
+				User.byArenaCnt = StandInUser.ARENA_MAX;
+				User.byArenaCountInit++;
+			}
+			else
+				User.byArenaTimeInit++;
+		}
+		long tNow = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		Set(res, "nRemainCnt", User.byArenaCnt);
+		Set(res, "nInitRemainCnt", User.byArenaCountInit);
+		Set(res, "nInitCooltimeCnt", User.byArenaTimeInit);
+		Set(res, "lLastBattleArena", tNow);		// no cooldown
+		Set(res, "lCurrServerTime", tNow);
+		Set(res, "nGem", User.nGem);
+		Set(res, "nArenaTodayCnt", User.nArenaTodayCnt);
+	}
+
+	// the arena's one set: its result, the ranks after it, and a record of it
+	[Fills("BATTLE_REWARD_RES_S_TO_C")]
+	void FillArenaReward(object req, object res)
+	{
+		CStageData stage = CurStage();
+		if (stage == null || stage.StageType != eStageType.BattleArena)
+			return;
+		bool bWin = (byte)Get(req, "byWin") == 1;
+		if (bWin && m_nRivalRank < User.nArenaRank)
+		{
+			int nRank = User.nArenaRank;
+			User.nArenaRank = m_nRivalRank;
+			m_nRivalRank = nRank;
+			User.nArenaMaxRank = Math.Min(User.nArenaMaxRank, User.nArenaRank);
+		}
+		BATTLE_ARENA_RECORD_LIST_DATA record = new BATTLE_ARENA_RECORD_LIST_DATA();
+		record.szUserName = User.strName;
+		record.szTargetName = ARENA_RIVAL;
+		record.wLv = 3;
+		record.nRank = User.nArenaRank;
+		record.wUnitIdx = RIVAL_LEADER.wIdx;
+		record.wUnitLv = RIVAL_LEADER.byLevel;
+		record.tBattleTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		record.byResut = (byte)(bWin ? 1 : 0);
+		User.aArenaRecord.Insert(0, record);
+		Set(res, "nBattleArenaRank", User.nArenaRank);
+		Set(res, "nBattleArenaMaxRank", User.nArenaMaxRank);
+		Set(res, "byBattleArenaClass", ArenaClass(User.nArenaRank));
+	}
+
+	// the rank list: the user and the rival, by rank
+	[Fills("ARENA_RANK_LIST_RES_S_TO_C")]
+	void FillArenaRankList(object req, object res)
+	{
+		BATTLE_ARENA_RANK_LIST_DATA[] aRank = (BATTLE_ARENA_RANK_LIST_DATA[])Get(res, "aRankData");
+		BATTLE_ARENA_RANK_LIST_DATA user = aRank[0], rival = aRank[1];
+		user.szUserName = User.strName;
+		user.nLv = User.byLevel;
+		user.nRank = User.nArenaRank;
+		user.nUnitIdx = User.aUnit[0].wIdx;
+		user.nUnitLv = User.aUnit[0].byLevel;
+		rival.szUserName = ARENA_RIVAL;
+		rival.nLv = 3;
+		rival.nRank = m_nRivalRank;
+		rival.nUnitIdx = RIVAL_LEADER.wIdx;
+		rival.nUnitLv = RIVAL_LEADER.byLevel;
+		aRank[0] = User.nArenaRank < m_nRivalRank ? user : rival;
+		aRank[1] = User.nArenaRank < m_nRivalRank ? rival : user;
+	}
+
+	[Fills("ARENA_BATTLE_RECORD_RES_S_TO_C")]
+	void FillArenaRecord(object req, object res)
+	{
+		BATTLE_ARENA_RECORD_LIST_DATA[] aRecord = (BATTLE_ARENA_RECORD_LIST_DATA[])Get(res, "aRecordData");
+		for (int i = 0; i < aRecord.Length && i < User.aArenaRecord.Count; ++i)
+			aRecord[i] = User.aArenaRecord[i];
+	}
+
+	// the reward of the user's grade (its BArenaData row's rewards: gold)
+	[Fills("RECEIVE_BATTLE_ARENA_REWARD_RES_S_TO_C")]
+	void FillArenaGradeReward(object req, object res)
+	{
+		CBArenaData row = BArenaTbl.GetData(ArenaClass(User.nArenaRank) - 1);
+		REWARD_S[] aGacha = (REWARD_S[])Get(res, "aGacha");
+		for (int i = 0; row != null && i < row.aReward.Length && i < aGacha.Length; ++i)
+		{
+			if ((eRewardType)row.aReward[i].nType != eRewardType.Gold)
+				continue;
+			User.nMoney += row.aReward[i].nValue;
+			aGacha[i].byType = (byte)eRewardType.Gold;
+			aGacha[i].wIdx = ItemTbl.GetData(row.aReward[i].Code).wIdx;
+			aGacha[i].nValue = row.aReward[i].nValue;
+			aGacha[i].nCnt = User.nMoney;		// the client takes a gold reward's count as the user's money
+		}
 	}
 }

@@ -73,4 +73,54 @@ public class DungeonTests
 			Assert.Equal(nGem - nPrice, User.data.nGem);
 		});
 	}
+
+	// the arena screen, from the lobby or the reward screen (its rank request is dropped within 2 s of the last)
+	static void ToBattleArena()
+	{
+		System.Threading.Thread.Sleep(System.Math.Max(0, 2100 - (int)(System.DateTime.Now - BattleArena.dtRefresh).TotalMilliseconds));
+		GameStart.Press(eCmd.ToBattleArena);
+		GameStart.RunUntil(() => UIMgr.CurUIState == eUI.BattleArena);
+	}
+
+	[Fact]
+	public void ArenaRivalIsFoughtUntilNoTryIsLeftRankedRecordedAndTheGradesRewardPaid()
+	{
+		GameStart.InLobby(() =>
+		{
+			ToBattleArena();
+			Assert.Equal("Ruby", BattleArena.m_aEnemy[0].strName);
+			int nFights = 0;
+			for (; User.data.byBattleArenaCnt > 0; ++nFights)
+			{
+				int nTries = User.data.byBattleArenaCnt;
+				GameStart.Press(eCmd.EnterBattleArena);
+				GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Battle);
+				GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
+				Assert.Equal((byte)1, Stage.m_Result.byWin);
+				ToBattleArena();
+				GameStart.RunUntil(() => User.data.byBattleArenaCnt == nTries - 1);
+			}
+			// no try left: refused with the client's box, no battle
+			GameStart.Press(eCmd.EnterBattleArena);
+			GameStart.RunUntil(() => MsgBox.bShow);
+			Assert.Equal(eScene.Lobby, SceneMgr.CurScene);
+			GameStart.Press(eCmd.CloseMsgBox);
+
+			// the won fight took the rival's rank: both in the rank list, the fights in the record
+			Assert.Equal(19, User.BattleArenaData.nRanking);
+			GameStart.Press(eCmd.BA_Show_Ranking);
+			GameStart.RunUntil(() => BattleArena.m_aRankData.Count == 2);
+			Assert.Equal(new[] { "alice", "Ruby" }, BattleArena.m_aRankData.ConvertAll(r => r.szUserName).ToArray());
+			GameStart.Press(eCmd.BA_Show_Record);
+			GameStart.RunUntil(() => BattleArena.m_aRecordData.Count >= nFights && nFights > 0);
+			Assert.Equal("Ruby", BattleArena.m_aRecordData[0].szTargetName);
+			Assert.Equal((byte)1, BattleArena.m_aRecordData[0].byResut);
+
+			// the grade's reward (silver 3: 400 gold)
+			int nMoney = User.data.nMoney;
+			GameStart.Press(eCmd.BA_Receive);
+			GameStart.RunUntil(() => User.data.nMoney != nMoney);
+			Assert.Equal(nMoney + 400, User.data.nMoney);
+		});
+	}
 }
