@@ -1547,7 +1547,21 @@ def dungeon_stages():
                          StageType=12, nPower=100 * (n + 1), Mob0_strMobRegenCode="DefRegen%d" % n))
     return rows
 
-def tables_dungeons():
+def tables_dungeons(stage):
+    # the endless dungeon's floors (EndlessDungeonTbl: the stage table's columns less the clear and icon ones): Edg000000 is
+    # wIdx 1 (Stage.EnterEndlessDungeon), the next floor wIdx + 1, the last a boss floor (its win ends the run); and its two
+    # reward tiers (EndRewData, by rank percent)
+    endless = [c for c in stage if c[0] not in ("nClearProc", "fClearProc", "strStageIcon", "nClearPoint", "tLimitTime")]
+    write_bin("_bin_EndlessDungeonData", endless, [
+        dict(wIdx=n + 1, Code="Edg%06d" % n, Name=lang("무한의 전당 %d층" % (n + 1), "Endless dungeon floor %d" % (n + 1)),
+             StageType=10, bossType=n, nCostSP=1, nStepCnt=1, Mob0_nBaseLv=n + 1, Mob0_aMobCode0="Slime0", Mob0_nExp=20, nRewardMoney=100,
+             aMobIcon=["Slime0"], ResCode="Map_0") for n in range(2)])
+    write_bin("_bin_EndRewData", cols(("nIdx", "i"), ("Code", "s"), ("nRange", "i"),
+                                      *[c for i in range(3) for c in (("Reward%d_nType" % i, "i"), ("Reward%d_Code" % i, "s"),
+                                                                       ("Reward%d_nValue" % i, "i"))], ("Descript", "s")),
+              [dict(nIdx=n + 1, Code="EndRew%02d" % (n + 1), nRange=r, Reward0_nType=3, Reward0_Code="IGold0000", Reward0_nValue=v,
+                    Reward1_nType=-1, Reward2_nType=-1, Descript="STR_ENDREW%02d" % (n + 1))
+               for n, (r, v) in enumerate(((10, 1000), (100, 500)))])
     # the arena's 22 grades (eBA_Class: 1 grand ... 22 bronze 3), one a rank (the last the ranks after), world 0; the grade's
     # reward is gold
     grades = [("그랜드", "Grand")] + [(kr + " %d" % n, en + " %d" % n) for kr, en in
@@ -1920,7 +1934,7 @@ def main():
              Gift0_nCount=1, Gift1_nKind=-1, Gift2_nKind=-1, Benefit0_nKind=-1, Benefit1_nKind=-1, Benefit2_nKind=-1,
              DescCode="STR_NVIP_DESC1")])
 
-    tables_dungeons()
+    tables_dungeons(stage)
     tables_raidguild()
     tables_storebook()
 

@@ -715,7 +715,7 @@ public partial class CpCmd : IgnoreTimeScale
     /// <summary> 무한던전 시작을 위해 파티를 선택 </summary>
     public static void Cmd_ED_ShowSelectParty()
     {
-        UIMgr.Show(eUI.Battle, 5, true);
+        Party.OpenForBattleReady((int)CpUI_PartyEx.eState.EnterEndlessDungeon, (int)eParty.EndlessDungeon);
     }
 
     /// <summary> 무한던전에서 나가기  </summary>

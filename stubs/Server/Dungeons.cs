@@ -14,6 +14,9 @@ public partial class StandInUser
 	public byte byArenaCnt = ARENA_MAX, byArenaCountInit, byArenaTimeInit;
 	public int nArenaTodayCnt;
 	public const byte ARENA_MAX = 5;			// the tries of a day (CpUI_BattleArena's cap)
+	public int nEndlessFloor, nEndlessBestFloor;	// the endless dungeon: floors cleared today and at best, their times (ms)
+	public long nEndlessTime, nEndlessBestTime;
+	public byte byEndlessReward;				// 1: the reward of the record is due
 	public List<BATTLE_ARENA_RECORD_LIST_DATA> aArenaRecord = new List<BATTLE_ARENA_RECORD_LIST_DATA>();	// its fights, latest first
 }
 
@@ -225,16 +228,110 @@ public partial class StandInServer
 	void FillArenaGradeReward(object req, object res)
 	{
 		CBArenaData row = BArenaTbl.GetData(ArenaClass(User.nArenaRank) - 1);
-		REWARD_S[] aGacha = (REWARD_S[])Get(res, "aGacha");
-		for (int i = 0; row != null && i < row.aReward.Length && i < aGacha.Length; ++i)
+		for (int i = 0; row != null && i < row.aReward.Length; ++i)
+			if ((eRewardType)row.aReward[i].nType == eRewardType.Gold)
+				PayGold(row.aReward[i].Code, row.aReward[i].nValue, (REWARD_S[])Get(res, "aGacha"), i);
+	}
+
+	// a gold reward (the item row of that code) paid into the reply's slot i
+	void PayGold(string strCode, int nGold, REWARD_S[] aGacha, int i)
+	{
+		if (strCode == null)
+			return;
+		User.nMoney += nGold;
+		aGacha[i].byType = (byte)eRewardType.Gold;
+		aGacha[i].wIdx = ItemTbl.GetData(strCode).wIdx;
+		aGacha[i].nValue = nGold;
+		aGacha[i].nCnt = User.nMoney;		// the client takes a gold reward's count as the user's money
+	}
+
+	// ---- the endless dungeon: the user's record, its rank (the user alone), the reward of its tier
+
+	ENDLESS_DUNGEON_DATA_S EndlessData()
+	{
+		ENDLESS_DUNGEON_DATA_S data = new ENDLESS_DUNGEON_DATA_S();
+		data.szUserName = User.strName;
+		data.nRanking = data.nJoinNum = User.nEndlessBestFloor > 0 ? 1 : 0;
+		data.byPercent = data.byOldPercent = (byte)(data.nRanking * 100);
+		data.byRewardState = User.byEndlessReward;
+		data.nToday_Record_Floor = User.nEndlessFloor;
+		data.nToday_Record_Time = User.nEndlessTime;
+		data.nTotal_Record_Floor = User.nEndlessBestFloor;
+		data.nTotal_Record_Time = User.nEndlessBestTime;
+		return data;
+	}
+
+	// the client's data of the user's record, sent with what changes it
+	void PushEndlessData()
+	{
+		object info = NewReply(MSGT.ENDLESS_DUNGEON, 1);
+		Set(info, "EndlessDungeonData", EndlessData());
+		Push(MSGT.ENDLESS_DUNGEON, 1, info);
+	}
+
+	// a won floor is the run's record (floors and time) and makes its reward due
+	[Fills("BATTLE_REWARD_RES_S_TO_C")]
+	void FillEndlessReward(object req, object res)
+	{
+		CStageData stage = CurStage();
+		if (stage == null || stage.StageType != eStageType.EndlessDungeon || (byte)Get(req, "byWin") != 1)
+			return;
+		User.nEndlessFloor = Math.Max(User.nEndlessFloor, stage.wIdx);
+		User.nEndlessTime = (long)Get(req, "nPlaytime");
+		if (User.nEndlessFloor > User.nEndlessBestFloor)
 		{
-			if ((eRewardType)row.aReward[i].nType != eRewardType.Gold)
-				continue;
-			User.nMoney += row.aReward[i].nValue;
-			aGacha[i].byType = (byte)eRewardType.Gold;
-			aGacha[i].wIdx = ItemTbl.GetData(row.aReward[i].Code).wIdx;
-			aGacha[i].nValue = row.aReward[i].nValue;
-			aGacha[i].nCnt = User.nMoney;		// the client takes a gold reward's count as the user's money
+			User.nEndlessBestFloor = User.nEndlessFloor;
+			User.nEndlessBestTime = User.nEndlessTime;
 		}
+		User.byEndlessReward = 1;
+		PushEndlessData();
+	}
+
+	// a won floor goes on to the next (the client's next row of EndlessDungeonData)
+	[Fills("ENTER_NEXT_FLOOR_RES_S_TO_C")]
+	void FillEndlessNextFloor(object req, object res)
+	{
+		User.wStageIdx++;
+		User.nProcCnt = 0;
+		Set(res, "wStageIdx", User.wStageIdx);
+	}
+
+	// the rank request: the user's data, then the list of the kind asked for (0 all, 1 friends) with the user in it
+	[Handles(MSGT.ENDLESS_DUNGEON, 2)]
+	bool EndlessRank(PACKET p)
+	{
+		PushEndlessData();
+		int nMsg = Request<ENDLESS_DUNGEON_RANK_INFO_REQ_C_TO_S>(p).byRankType == 0 ? 3 : 4;
+		object res = NewReply(MSGT.ENDLESS_DUNGEON, nMsg);
+		ENDLESS_DUNGEON_RANK_DATA_S[] aRank = (ENDLESS_DUNGEON_RANK_DATA_S[])Get(res, "aRankData");
+		aRank[0].szUserName = User.strName;
+		aRank[0].byLevel = User.byLevel;
+		aRank[0].nRanking = EndlessData().nRanking;
+		aRank[0].nFloor = User.nEndlessBestFloor;
+		aRank[0].nTime = User.nEndlessBestTime;
+		aRank[0].nJoinNum = EndlessData().nJoinNum;
+		aRank[0].byKingdom = User.byKingdom;
+		aRank[0].LeaderUnitData.wIdx = User.aUnit[0].wIdx;
+		aRank[0].LeaderUnitData.byLevel = User.aUnit[0].byLevel;
+		Set(res, "wCnt", 1);
+		Push(MSGT.ENDLESS_DUNGEON, nMsg, res);
+		return true;
+	}
+
+	// the reward due: the gold of the first EndRewData tier whose range (a rank percent) holds the user's
+	[Fills("RECEIVE_ENDLESS_DUNGEON_REWARD_RES_S_TO_C")]
+	void FillEndlessGradeReward(object req, object res)
+	{
+		if (User.byEndlessReward != 1)
+		{
+			Set(res, "nResult", (int)NET_RESULT.RES_ALREADY_RECEIVED_REWARD);
+			return;
+		}
+		User.byEndlessReward = 0;
+		CEndRewData tier = null;
+		for (int i = 1; EndRewTbl.GetData(i) != null && tier == null; ++i)
+			if (EndRewTbl.GetData(i).nRange >= EndlessData().byPercent)
+				tier = EndRewTbl.GetData(i);
+		PayGold(tier == null ? null : tier.aReward[0].Code, tier == null ? 0 : tier.aReward[0].nValue, (REWARD_S[])Get(res, "aGacha"), 0);
 	}
 }

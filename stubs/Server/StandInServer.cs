@@ -33,7 +33,8 @@ public partial class StandInUser
 	public long tLastGoldTree;		// when the gold tree was last harvested (unix seconds)
 	public long tLastConnectReward;	// when the last connect reward was taken, and how many were taken
 	public int nConnectRewardCnt;
-	public ushort wStageIdx;		// the stage entered last (ENTER_STAGE), and its explores since
+	public ushort wStageIdx;		// the stage entered last (ENTER_STAGE), its type, and its explores since
+	public byte byStageType;
 	public int nProcCnt;
 
 	public StandInUser()
@@ -486,6 +487,7 @@ public partial class StandInServer : IDisposable
 			case "ENTER_STAGE_RES_S_TO_C":
 			{
 				User.wStageIdx = (ushort)Get(req, "wStageIdx");
+				User.byStageType = (byte)Get(req, "byStageType");
 				User.nProcCnt = 0;
 				// the user's party (positions as in the user info's aParty_0_0) at full health
 				MOB_GEN_INFO_S[] aGen = (MOB_GEN_INFO_S[])Get(res, "aAllyGenInfo");
@@ -695,12 +697,14 @@ public partial class StandInServer : IDisposable
 	// The tutorial stage's team by party position, level 70, as Stage.ProcCreateTutorialTeam makes it.
 	static readonly string[] TUTORIAL_TEAM = { null, "TUElesis1", "TULire001", null, "TUArme001", null };
 
-	// The stage entered last; until one is, the opening's tutorial, which CpUI_Openning starts without entering.
+	// The stage entered last (an endless dungeon's floor from its own table); until one is, the opening's tutorial, which
+	// CpUI_Openning starts without entering.
 	CStageData CurStage()
 	{
 		if (!Tables())
 			return null;
-		return StageTbl.GetData(User.wStageIdx) ?? StageTbl.GetData("StageTut0");
+		CStageData stage = User.byStageType == (byte)eStageType.EndlessDungeon ? EndlessDungeonTbl.GetData(User.wStageIdx) : StageTbl.GetData(User.wStageIdx);
+		return stage ?? StageTbl.GetData("StageTut0");
 	}
 
 	// The game's tables from data/ (as the client loads them), once; in the client's own process they are there already.

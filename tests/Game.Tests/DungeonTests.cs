@@ -123,4 +123,33 @@ public class DungeonTests
 			Assert.Equal(nMoney + 400, User.data.nMoney);
 		});
 	}
+
+	[Fact]
+	public void EndlessDungeonRunIsFoughtAndItsRecordAndRewardUpdate()
+	{
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.ED_OpenEndlessDungeonInfo, 0);
+			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.EndlessDungeon && User.EndlessDungeon.szUserName == "alice");
+			GameStart.Press(eCmd.ED_ShowSelectParty);
+			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Party);
+			Assert.Equal(CpUI_PartyEx.eState.EnterEndlessDungeon, CpUI_PartyEx.UIState);
+			GameStart.Press(eCmd.PT_SimpleAutoParty);
+			GameStart.Press(eCmd.PT_EnterEndlessDungeon);
+			GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Battle);
+			// the first floor won goes on to the next, the boss floor, whose win ends the run
+			GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
+			Assert.Equal("Edg000001", Stage.m_Stage.tbl.Code);
+
+			// the info screen shows the run as the best record (floor 1, stage 2), its reward due
+			GameStart.Press(eCmd.ED_Leave);
+			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.EndlessDungeon);
+			Assert.Equal("1-2", EndlessDungeon.m_CpUI_EndlessDungeon.m_Label_MyInfo_Best_Record_Floor.text);
+			Assert.Equal(1, User.EndlessDungeon.byRewardState);
+			int nMoney = User.data.nMoney;
+			GameStart.Press(eCmd.ED_ReceiveReward);
+			GameStart.RunUntil(() => User.EndlessDungeon.byRewardState == 0);
+			Assert.Equal(nMoney + 500, User.data.nMoney);		// the tier of the whole (100%)
+		});
+	}
 }
