@@ -1543,13 +1543,55 @@ def dungeon_stages():
     for d in (1, 2):
         rows.append(dict(mob, wIdx=8000 + 100 * d + 1, Code="EventD%d01" % d, Name=lang("이벤트 던전 %d" % d, "Event dungeon %d" % d),
                          StageType=11, nPower=100 * d))
+    # the battle arena's stage (BattleArena.SendBattleArena); its enemies are the rival's party
+    rows.append(dict(wIdx=8001, Code="StageBa00", Name=lang("배틀 아레나", "Battle arena"), StageType=4, nStepCnt=1, ResCode="Map_0"))
+    # the wanted posters' stages (WantedData strStage)
+    for n in range(2):
+        rows.append(dict(mob, wIdx=8301 + n, Code="Wanted%02d" % n, Name=lang("현상 수배 %d" % (n + 1), "Wanted %d" % (n + 1)),
+                         StageType=3, nPower=150 * (n + 1)))
     # the defense dungeons (DefenseDungeon.DefenseStageTblLoad): DefDg0000...; wIdx 1000 or below show open (CpUI_DefenseDungeon)
     for n in range(2):
         rows.append(dict(mob, wIdx=901 + n, Code="DefDg%04d" % n, Name=lang("방어 던전 %d" % (n + 1), "Defense dungeon %d" % (n + 1)),
                          StageType=12, nPower=100 * (n + 1), Mob0_strMobRegenCode="DefRegen%d" % n))
     return rows
 
-def tables_dungeons():
+def tables_dungeons(stage):
+    # the endless dungeon's floors (EndlessDungeonTbl: the stage table's columns less the clear and icon ones): Edg000000 is
+    # wIdx 1 (Stage.EnterEndlessDungeon), the next floor wIdx + 1, the last a boss floor (its win ends the run); and its two
+    # reward tiers (EndRewData, by rank percent)
+    endless = [c for c in stage if c[0] not in ("nClearProc", "fClearProc", "strStageIcon", "nClearPoint", "tLimitTime")]
+    write_bin("_bin_EndlessDungeonData", endless, [
+        dict(wIdx=n + 1, Code="Edg%06d" % n, Name=lang("무한의 전당 %d층" % (n + 1), "Endless dungeon floor %d" % (n + 1)),
+             StageType=10, bossType=n, nCostSP=1, nStepCnt=1, Mob0_nBaseLv=n + 1, Mob0_aMobCode0="Slime0", Mob0_nExp=20, nRewardMoney=100,
+             aMobIcon=["Slime0"], ResCode="Map_0") for n in range(2)])
+    write_bin("_bin_EndRewData", cols(("nIdx", "i"), ("Code", "s"), ("nRange", "i"),
+                                      *[c for i in range(3) for c in (("Reward%d_nType" % i, "i"), ("Reward%d_Code" % i, "s"),
+                                                                       ("Reward%d_nValue" % i, "i"))], ("Descript", "s")),
+              [dict(nIdx=n + 1, Code="EndRew%02d" % (n + 1), nRange=r, Reward0_nType=3, Reward0_Code="IGold0000", Reward0_nValue=v,
+                    Reward1_nType=-1, Reward2_nType=-1, Descript="STR_ENDREW%02d" % (n + 1))
+               for n, (r, v) in enumerate(((10, 1000), (100, 500)))])
+    # the arena's 22 grades (eBA_Class: 1 grand ... 22 bronze 3), one a rank (the last the ranks after), world 0; the grade's
+    # reward is gold
+    grades = [("그랜드", "Grand")] + [(kr + " %d" % n, en + " %d" % n) for kr, en in
+              (("챌린저", "Challenger"), ("마스터", "Master"), ("다이아", "Diamond"), ("플래티넘", "Platinum"), ("골드", "Gold"),
+               ("실버", "Silver"), ("브론즈", "Bronze")) for n in (1, 2, 3)]
+    arena = cols(("nIdx", "i"), ("Code", "s"), ("Name", "s", L13), ("nType", "i"), ("nBase", "i"), ("nLimit", "i"),
+                 ("nStart_Rank", "i"), ("nEnd_Rank", "i")) \
+        + [("Effect%d_%s" % (i, f), t) for i in range(3) for f, t in (("eEffect", "i"), ("fAddValue", "f"), ("fMultiValue", "f"), ("fFunc", "f"))] \
+        + [("Reward%d_%s" % (i, f), t) for i in range(3) for f, t in (("nType", "i"), ("Code", "s"), ("nValue", "i"))] + [("Icon", "s")]
+    write_bin("_bin_BArenaData", arena, [
+        dict(nIdx=c, Code="BArena%02d" % c, Name=lang(kr, en), nStart_Rank=c, nEnd_Rank=c if c < 22 else 999999,
+             Effect0_eEffect=-1, Effect1_eEffect=-1, Effect2_eEffect=-1, Reward0_nType=3, Reward0_Code="IGold0000",
+             Reward0_nValue=100 * (23 - c), Reward1_nType=-1, Reward2_nType=-1, Icon="Icon_BArena%02d" % c)
+        for c, (kr, en) in enumerate(grades, 1)])
+    # the wanted posters: the same two on each day of the week (WantedTbl.GetDataList), open all day (-1)
+    wanted = [("도적 두목", "Bandit chief"), ("슬라임 왕", "Slime king")]
+    write_bin("_bin_WantedData", cols(("nIdx", "i"), ("Code", "s"), ("nDayOfWeek", "i"), ("nGrade", "i"), ("nStartHour", "i"),
+                                      ("nStartMinute", "i"), ("nEndHour", "i"), ("nEndMinute", "i"), ("nPower", "i"),
+                                      ("strStage", "s"), ("strIcon", "s"), ("strDesc", "s"), ("aName", "s", L13)),
+              [dict(nIdx=10 * d + n, Code="Wanted%d%d" % (d, n), nDayOfWeek=d, nGrade=n + 1, nStartHour=-1, nStartMinute=-1,
+                    nEndHour=-1, nEndMinute=-1, nPower=150 * (n + 1), strStage="Wanted%02d" % n, strIcon="Slime0",
+                    aName=lang(kr, en)) for d in range(7) for n, (kr, en) in enumerate(wanted)])
     # the defense dungeons' mob regen points (Stage.2 reads five) and their skills (none)
     regen = cols(("nIdx", "i"), ("StageCode", "s"), ("strDesc", "s"))
     for i in range(6):
@@ -1900,7 +1942,7 @@ def main():
              Gift0_nCount=1, Gift1_nKind=-1, Gift2_nKind=-1, Benefit0_nKind=-1, Benefit1_nKind=-1, Benefit2_nKind=-1,
              DescCode="STR_NVIP_DESC1")])
 
-    tables_dungeons()
+    tables_dungeons(stage)
     tables_raidguild()
     tables_storebook()
 

@@ -44,4 +44,112 @@ public class DungeonTests
 			Assert.Equal(1, User.data.byEventDungeon[0]);
 		});
 	}
+
+	[Fact]
+	public void WantedPosterIsFoughtWithATryAndTheTriesAreBoughtAgain()
+	{
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.ToWanted);
+			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Wanted);
+			Assert.Equal(2, WantedSys.GetValidWantedCount());
+			// the second poster, a try a fight, until none is left
+			while (User.data.byWantedCnt > 0)
+			{
+				int nTries = User.data.byWantedCnt;
+				GameStart.Press(eCmd.WT_EnterWanted, 3);
+				Assert.Equal("Wanted01", Stage.m_Stage.code);
+				FightFromTheParty();
+				Assert.Equal(nTries - 1, User.data.byWantedCnt);
+				GameStart.Press(eCmd.ToWanted);		// the reward screen's way back
+				GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Wanted);
+			}
+			// with none, a poster offers the reset, which restores the tries for its gems
+			GameStart.Press(eCmd.WT_EnterWanted, 3);
+			Assert.True(MsgBox.bShow);
+			int nGem = User.data.nGem, nPrice = 100 * (User.data.byWantedResetCnt + 1);
+			GameStart.Press(eCmd.WT_InitRemainCnt);
+			GameStart.RunUntil(() => User.data.byWantedCnt == 2);
+			Assert.Equal(nGem - nPrice, User.data.nGem);
+		});
+	}
+
+	// the arena screen, from the lobby or the reward screen (its rank request is dropped within 2 s of the last)
+	static void ToBattleArena()
+	{
+		System.Threading.Thread.Sleep(System.Math.Max(0, 2100 - (int)(System.DateTime.Now - BattleArena.dtRefresh).TotalMilliseconds));
+		GameStart.Press(eCmd.ToBattleArena);
+		GameStart.RunUntil(() => UIMgr.CurUIState == eUI.BattleArena);
+	}
+
+	[Fact]
+	public void ArenaRivalIsFoughtUntilNoTryIsLeftRankedRecordedAndTheGradesRewardPaid()
+	{
+		GameStart.InLobby(() =>
+		{
+			ToBattleArena();
+			Assert.Equal("Ruby", BattleArena.m_aEnemy[0].strName);
+			int nFights = 0;
+			for (; User.data.byBattleArenaCnt > 0; ++nFights)
+			{
+				int nTries = User.data.byBattleArenaCnt;
+				GameStart.Press(eCmd.EnterBattleArena);
+				GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Battle);
+				GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
+				Assert.Equal((byte)1, Stage.m_Result.byWin);
+				ToBattleArena();
+				GameStart.RunUntil(() => User.data.byBattleArenaCnt == nTries - 1);
+			}
+			// no try left: refused with the client's box, no battle
+			GameStart.Press(eCmd.EnterBattleArena);
+			GameStart.RunUntil(() => MsgBox.bShow);
+			Assert.Equal(eScene.Lobby, SceneMgr.CurScene);
+			GameStart.Press(eCmd.CloseMsgBox);
+
+			// the won fight took the rival's rank: both in the rank list, the fights in the record
+			Assert.Equal(19, User.BattleArenaData.nRanking);
+			GameStart.Press(eCmd.BA_Show_Ranking);
+			GameStart.RunUntil(() => BattleArena.m_aRankData.Count == 2);
+			Assert.Equal(new[] { "alice", "Ruby" }, BattleArena.m_aRankData.ConvertAll(r => r.szUserName).ToArray());
+			GameStart.Press(eCmd.BA_Show_Record);
+			GameStart.RunUntil(() => BattleArena.m_aRecordData.Count >= nFights && nFights > 0);
+			Assert.Equal("Ruby", BattleArena.m_aRecordData[0].szTargetName);
+			Assert.Equal((byte)1, BattleArena.m_aRecordData[0].byResut);
+
+			// the grade's reward (silver 3: 400 gold)
+			int nMoney = User.data.nMoney;
+			GameStart.Press(eCmd.BA_Receive);
+			GameStart.RunUntil(() => User.data.nMoney != nMoney);
+			Assert.Equal(nMoney + 400, User.data.nMoney);
+		});
+	}
+
+	[Fact]
+	public void EndlessDungeonRunIsFoughtAndItsRecordAndRewardUpdate()
+	{
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.ED_OpenEndlessDungeonInfo, 0);
+			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.EndlessDungeon && User.EndlessDungeon.szUserName == "alice");
+			GameStart.Press(eCmd.ED_ShowSelectParty);
+			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Party);
+			Assert.Equal(CpUI_PartyEx.eState.EnterEndlessDungeon, CpUI_PartyEx.UIState);
+			GameStart.Press(eCmd.PT_SimpleAutoParty);
+			GameStart.Press(eCmd.PT_EnterEndlessDungeon);
+			GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Battle);
+			// the first floor won goes on to the next, the boss floor, whose win ends the run
+			GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
+			Assert.Equal("Edg000001", Stage.m_Stage.tbl.Code);
+
+			// the info screen shows the run as the best record (floor 1, stage 2), its reward due
+			GameStart.Press(eCmd.ED_Leave);
+			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.EndlessDungeon);
+			Assert.Equal("1-2", EndlessDungeon.m_CpUI_EndlessDungeon.m_Label_MyInfo_Best_Record_Floor.text);
+			Assert.Equal(1, User.EndlessDungeon.byRewardState);
+			int nMoney = User.data.nMoney;
+			GameStart.Press(eCmd.ED_ReceiveReward);
+			GameStart.RunUntil(() => User.EndlessDungeon.byRewardState == 0);
+			Assert.Equal(nMoney + 500, User.data.nMoney);		// the tier of the whole (100%)
+		});
+	}
 }
