@@ -247,8 +247,76 @@ STRINGS = [
     ("STR_MENU_36_1", "수정", "Edit"),
     ("STR_LANGUAGE_0", "한국어", "Korean"),
 ]
+# the dungeons' rows' own strings (keys built from their codes)
+STRINGS += [
+    ("STR_DefDg0000", "성문을 지켜라", "Hold the gate"),
+    ("STR_DefDg0001", "다리를 지켜라", "Hold the bridge"),
+]
 write_spec = cols(("code", "s"), ("aText", "s", L13))
 rows = [{"code": c, "aText": lang(kr, en)} for c, kr, en in STRINGS]
+
+# The stage and area tables' rows: main's, then each part's function adds its own; both are written after them.
+STAGES = []
+AREAS = []
+
+# ---- stages: the content locks (Stage.CheckContentsClear: Stage1005 packages, Stage1009 endless dungeon, Stage2009 battle arena,
+# Stage3009 wanted, Stage4009 hall of heroes, Stage5009 raids, Stage6009 labyrinth) and the two stages after them, all in
+# the first area's StageCode, each requiring the one before; wIdx 1000 + 100 * (series - 1) + n, so that 2000-2999 stays
+# the real-time raids' (StageTbl)
+def tables_stages():
+    prev = "Stage1005"
+    for code in ("Stage1009", "Stage2009", "Stage3009", "Stage4009", "Stage5009", "Stage6009", "Stage7000", "Stage7001"):
+        n = int(code[5:])
+        STAGES.append(dict(wIdx=1000 + 100 * (n // 1000 - 1) + n % 1000, Code=code,
+                           Name=lang("초원 %d-%d" % (n // 1000, n % 1000 + 1), "Meadow %d-%d" % (n // 1000, n % 1000 + 1)),
+                           strReqStage=prev, nCostSP=5, nBattleTicket=1, nStepCnt=3, nLimitLv=3, nDungeonExp=100, nClearProc=1,
+                           Mob0_nBaseLv=n // 1000 + 5, Mob0_aMobCode0="Slime0", Mob0_aMobCode1="Slime0",
+                           Mob0_nExp=40 + n // 1000 * 5, nRewardMoney=400 + n // 1000 * 50, ResCode="Map_0"))
+        AREAS[0]["StageCode"].append(code)
+        prev = code
+    # the trial tower's floors (TrialTower.TrialNormalData / TrialHardData): TowerN000 / TowerH000 and the 49 indices after each,
+    # out of 2000-2999; aEventRate 0-5 are the entry conditions (TrialTower.TrialEnterCheck)
+    for lv, base in (("N", 9000), ("H", 9100)):
+        for n in range(50):
+            STAGES.append(dict(wIdx=base + n, Code="Tower%s%03d" % (lv, n), Name=lang("시련의 탑 %d층" % (n + 1), "Trial tower floor %d" % (n + 1)),
+                               StageType=5, nStepCnt=1, Mob0_nBaseLv=n + 1, Mob0_aMobCode0="Slime0", Mob0_nExp=30 + n,
+                               nRewardMoney=300 + 10 * n, aItemIcon=["ApPotion0"], ResCode="Map_0",
+                               aEventRate=[-1] * 6 + [1, 0]))  # no entry conditions (0-5, -1 = none); 6: the reward's count
+# ---- the dungeons: battle arena, wanted, endless dungeon, labyrinth, event and defense dungeons
+def dungeon_stages():
+    mob = dict(nStepCnt=1, Mob0_nBaseLv=1, Mob0_aMobCode0="Slime0", Mob0_nExp=20, nRewardMoney=200, aMobIcon=["Slime0"],
+               ResCode="Map_0")
+    rows = []
+    # the event dungeons (CpUI_EventDungeon.SetEnemyInfoFromStageTbl): EventD<dungeon 1-3><floor 01-03>
+    for d in (1, 2):
+        rows.append(dict(mob, wIdx=8000 + 100 * d + 1, Code="EventD%d01" % d, Name=lang("이벤트 던전 %d" % d, "Event dungeon %d" % d),
+                         StageType=11, nPower=100 * d))
+    # the defense dungeons (DefenseDungeon.DefenseStageTblLoad): DefDg0000...; wIdx 1000 or below show open (CpUI_DefenseDungeon)
+    for n in range(2):
+        rows.append(dict(mob, wIdx=901 + n, Code="DefDg%04d" % n, Name=lang("방어 던전 %d" % (n + 1), "Defense dungeon %d" % (n + 1)),
+                         StageType=12, nPower=100 * (n + 1), Mob0_strMobRegenCode="DefRegen%d" % n))
+    return rows
+
+def tables_dungeons():
+    # the defense dungeons' mob regen points (Stage.2 reads five) and their skills (none)
+    regen = cols(("nIdx", "i"), ("StageCode", "s"), ("strDesc", "s"))
+    for i in range(6):
+        regen += cols(("R%d_fPositionX" % i, "f"), ("R%d_fPositionY" % i, "f"), ("R%d_fPositionZ" % i, "f"),
+                      ("R%d_nRegenCnt" % i, "i"), ("R%d_fCoolTime" % i, "f"))
+    pts = lambda: dict(("R%d_%s" % (i, f), v) for i in range(5) for f, v in
+                       (("fPositionX", 10 + i), ("fPositionZ", 2 * i), ("nRegenCnt", 1), ("fCoolTime", 1)))
+    write_bin("_bin_MobRegenData", regen, [dict(pts(), nIdx=n, StageCode="DefRegen%d" % n, strDesc="DefDg%04d" % n) for n in range(2)])
+    write_bin("_bin_DefenseDungeonData", cols(("nIdx", "i"), ("StageCode", "s"), ("aSkillCode", "s", 10)),
+              [dict(nIdx=n, StageCode="DefDg%04d" % n) for n in range(2)])
+
+# ---- the real-time raids (StageTbl lists 2000-2999 as theirs, StageType 13): the boss alone in the first mob group; a win
+# adds nClearPoint to the user's raid points
+def raid_stages():
+    raids = [("슬라임 왕", "Slime king", 5), ("거대 슬라임", "Giant slime", 10)]
+    return [dict(wIdx=2000 + n, Code="RRaid%04d" % n, Name=lang(kr, en), StageType=13, nStepCnt=1, Mob0_nBaseLv=lv,
+                 Mob0_aMobCode0="Slime1", Mob0_nExp=50 + 10 * n, nRewardMoney=1000 + 500 * n, nClearPoint=100 * (n + 1),
+                 aMobIcon=["Slime1"], aItemIcon=["ApPotion0"], strStageIcon="RRaid%04d" % n, ResCode="Map_0")
+            for n, (kr, en, lv) in enumerate(raids)]
 
 def tables_raidguild():
     # ---- guild levels (GuildExpTbl, indexed by the level): level l spans (l - 1) * 1000 to l * 1000 guild exp
@@ -412,26 +480,20 @@ def main():
                    Mob0_aMobCode0="Slime0", Mob0_nExp=10, nRewardMoney=100, ResCode="Map_Tut0")]
     for n in range(6):
         stages.append(dict(wIdx=1000 + n, Code="Stage%d" % (1000 + n), Name=lang("초원 %d" % (n + 1), "Meadow %d" % (n + 1)),
-                           strReqStage="StageTut0" if n == 0 else "Stage%d" % (999 + n), nCostSP=5, nStepCnt=3,
+                           strReqStage="StageTut0" if n == 0 else "Stage%d" % (999 + n), nCostSP=5, nBattleTicket=1, nStepCnt=3,
+                           nLimitLv=3, nDungeonExp=100, nClearProc=1,  # clear condition: every ally survives
                            Mob0_nBaseLv=n + 1, Mob0_aMobCode0="Slime0", Mob0_aMobCode1="Slime0", Mob0_nExp=20 + 5 * n,
                            nRewardMoney=200 + 50 * n, ResCode="Map_0"))
-    # the trial tower's floors (TrialTower.TrialNormalData / TrialHardData): TowerN000 / TowerH000 and the 49 indices after each;
-    # aEventRate 0-5 are the entry conditions (TrialTower.TrialEnterCheck)
-    for lv, base in (("N", 2000), ("H", 2100)):
-        for n in range(50):
-            stages.append(dict(wIdx=base + n, Code="Tower%s%03d" % (lv, n), Name=lang("시련의 탑 %d층" % (n + 1), "Trial tower floor %d" % (n + 1)),
-                               StageType=5, nStepCnt=1, Mob0_nBaseLv=n + 1, Mob0_aMobCode0="Slime0", Mob0_nExp=30 + n,
-                               nRewardMoney=300 + 10 * n, aItemIcon=["ApPotion0"], ResCode="Map_0",
-                               aEventRate=[-1] * 6 + [1, 0]))  # no entry conditions (0-5, -1 = none); 6: the reward's count
-    write_bin("_bin_StageData", stage, stages)
+    STAGES.extend(stages)
+    STAGES.extend(dungeon_stages())
+    STAGES.extend(raid_stages())
 
     # ---- areas (AreaTbl.Load): the first area's stages, codes of nine letters
     area = cols(("nIdx", "i"), ("Code", "s"), ("Name", "s", L13), ("areaType", "i"), ("ClearMission", "s"), ("NextArea", "s"),
                 ("nAreaDebuff", "i"), ("nClearGiftType", "i"), ("strClearGift", "s"), ("nClearGiftNum", "i"), ("AreaBG", "s"),
                 ("StageCode", "s", 15), ("BGM", "s"))
-    write_bin("_bin_AreaStageData", area, [
-        dict(nIdx=0, Code="Area00000", Name=lang("초원", "Meadow"), AreaBG="Area00000",
-             StageCode=["StageTut0"] + ["Stage%d" % (1000 + n) for n in range(6)], BGM="05_Xenia")])
+    AREAS.append(dict(nIdx=0, Code="Area00000", Name=lang("초원", "Meadow"), AreaBG="Area00000",
+                      StageCode=["StageTut0"] + ["Stage%d" % (1000 + n) for n in range(6)], BGM="05_Xenia"))
 
     # ---- experience (UserExpTbl, UnitExpTbl)
     write_bin("_bin_UserExpData", cols(("nLv", "i"), ("nPrevNeedTotalExp", "i"), ("nNeedTotalExp", "i"), ("nSp", "i"),
@@ -486,11 +548,11 @@ def main():
              Purpose=lang("슬라임 5마리 처치", "Defeat 5 slimes")),
     ])
 
-    # ---- control (ControlTbl.Load): row 1, which the lobby's tray and the channel screen read; no web view, no event dungeon
+    # ---- control (ControlTbl.Load): row 1, which the lobby's tray and the channel screen read; no web view; the event dungeon's button
     write_csv("ControlData", cols(("nIdx", "i"), ("strIp", "s"), ("strBanner", "s"), ("strFloating", "s"), ("strWebview", "s"),
                                   ("strPartytrack", "s"), ("strEventIcon", "s"), ("strEventDungeon", "s"), ("nChannelCnt", "i")),
               [dict(nIdx=1, strBanner="false", strFloating="false", strWebview="false", strPartytrack="false",
-                    strEventIcon="false", strEventDungeon="false", nChannelCnt=1)])
+                    strEventIcon="false", strEventDungeon="true", nChannelCnt=1)])
 
     # ---- defeat guide (DefeatGuideTbl.Load): one row a guide type (eDefeat), wIdx = the type, as the reward screen reads it
     guides = [("유닛 등급업", "Upgrade a hero"), ("아이템 장착", "Equip an item"), ("아이템 교체", "Change an item"),
@@ -502,6 +564,10 @@ def main():
                                            ("Desc", "s")),
               [dict(wIdx=n, code="Defeat%d" % n, Name=en, eDefeatType=n, nRate=100, Title="STR_DEFEATGUIDE_T%d" % n,
                     Desc="STR_DEFEATGUIDE_D%d" % n) for n, (kr, en) in enumerate(guides)])
+
+    tables_stages()
+    write_bin("_bin_StageData", stage, STAGES)
+    write_bin("_bin_AreaStageData", area, AREAS)
 
     # ---- tables the start path loads but no job reads yet: no rows
     # ---- attendance (AttendanceTbl.Load): the regular calendar's 28 days (ids 1-28), gold each day
@@ -525,8 +591,8 @@ def main():
              Gift0_nCount=1, Gift1_nKind=-1, Gift2_nKind=-1, Benefit0_nKind=-1, Benefit1_nKind=-1, Benefit2_nKind=-1,
              DescCode="STR_NVIP_DESC1")])
 
+    tables_dungeons()
     tables_raidguild()
-
     for name in ("_bin_TutorialStrData", "_bin_QuestStrData", "_bin_StoryStrData", "_bin_SlangData", "_bin_ItemOptionData",
                  "_bin_SetItemData", "_bin_ItemMakeData", "_bin_EquipUpgradeData", "_bin_EquipUpgradeRateData",
                  "_bin_EvolutionData", "_bin_ChainData", "_bin_GradeData", "_bin_GuildExpData",
