@@ -312,11 +312,11 @@ def tables_dungeons():
 # ---- the real-time raids (StageTbl lists 2000-2999 as theirs, StageType 13): the boss alone in the first mob group; a win
 # adds nClearPoint to the user's raid points
 def raid_stages():
-    raids = [("슬라임 왕", "Slime king", 5), ("거대 슬라임", "Giant slime", 10)]
-    return [dict(wIdx=2000 + n, Code="RRaid%04d" % n, Name=lang(kr, en), StageType=13, nStepCnt=1, Mob0_nBaseLv=lv,
-                 Mob0_aMobCode0="Slime1", Mob0_nExp=50 + 10 * n, nRewardMoney=1000 + 500 * n, nClearPoint=100 * (n + 1),
-                 aMobIcon=["Slime1"], aItemIcon=["ApPotion0"], strStageIcon="RRaid%04d" % n, ResCode="Map_0")
-            for n, (kr, en, lv) in enumerate(raids)]
+    raids = [("슬라임 왕", "Slime king", "Slime0"), ("거대 슬라임", "Giant slime", "Slime1")]
+    return [dict(wIdx=2000 + n, Code="RRaid%04d" % n, Name=lang(kr, en), StageType=13, nStepCnt=1, Mob0_nBaseLv=1,
+                 Mob0_aMobCode0=boss, Mob0_nExp=50 + 10 * n, nRewardMoney=1000 + 500 * n, nClearPoint=100 * (n + 1),
+                 aMobIcon=[boss], aItemIcon=["ApPotion0"], strStageIcon="RRaid%04d" % n, ResCode="Map_0")
+            for n, (kr, en, boss) in enumerate(raids)]
 
 def tables_raidguild():
     # ---- guild levels (GuildExpTbl, indexed by the level): level l spans (l - 1) * 1000 to l * 1000 guild exp

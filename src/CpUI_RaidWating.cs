@@ -17,6 +17,10 @@ public class CpUI_RaidWating : MonoBehaviour
         if (bShow == false)
         {
             if (m_This == null) { return null; }
+            // The members' preview units go with the room (CpUI_TooltipUnitEvolution.Init).
+            foreach (CpUI_TooltipUnitEvolution unit in m_This.m_Unit)
+                if (unit != null)
+                    unit.Init();
             GameObject.Destroy(m_This.gameObject);
             m_This = null;
             return null;

@@ -562,7 +562,8 @@ public partial class Stage
         allyAt.Active_Select(false);
     }
     Stage.m_eSelectUnit = Stage.eSelectUnit.One;
-    Stage.m_CpUI_Battle.UpdateUI_AllSelect();
+    if ((Object) Stage.m_CpUI_Battle != (Object) null)
+      Stage.m_CpUI_Battle.UpdateUI_AllSelect();
     Stage.m_SelectUnit = unit1;
     if (Stage.m_SelectUnit == null)
       return;

@@ -47,6 +47,7 @@ public partial class StandInServer
 		member.byLv = (byte)nLv;
 		member.nGrade = (int)eGrade;
 		member.leaderUnitData.wIdx = 1;
+		member.leaderUnitData.byLevel = (byte)nLv;
 		member.nLastLogin = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 		member.nGuildPoint = 100;
 		member.byRaidCnt = 3;
@@ -92,16 +93,6 @@ public partial class StandInServer
 		if (User.aUnit.Count > 0)
 			member.leaderUnitData = User.aUnit[0];
 		return member;
-	}
-
-	[Fills("USERINFO_RES_S_TO_C")]
-	void FillGuildOfUser(object req, object res)
-	{
-		StandInGuild guild = FindGuild(User.strGuild);
-		object u = Get(res, "u");
-		Set(u, "m_dwGuildChannel", guild == null ? 0L : guild.data.nSeq);
-		Set(u, "m_szGuildName", guild == null ? string.Empty : guild.data.szName);
-		Set(res, "u", u);
 	}
 
 	[Handles(MSGT.GUILD, (int)eGuildLogic.CreateReq)]
@@ -306,12 +297,17 @@ public partial class StandInServer
 	int m_nInDunIdx;							// the raid room last made, and its units' health by their battle index
 	readonly Dictionary<byte, int> m_aRaidHp = new Dictionary<byte, int>();
 
+	// The user's guild, raid tries and leader unit (the party's, aLeader_0) in the user info.
 	[Fills("USERINFO_RES_S_TO_C")]
-	void FillRaidCnt(object req, object res)
+	void FillGuildAndRaids(object req, object res)
 	{
+		StandInGuild guild = FindGuild(User.strGuild);
 		object u = Get(res, "u");
+		Set(u, "m_dwGuildChannel", guild == null ? 0L : guild.data.nSeq);
+		Set(u, "m_szGuildName", guild == null ? string.Empty : guild.data.szName);
 		Set(u, "byRealRaidCnt", User.byRealRaidCnt);
 		Set(u, "byRaidCnt", User.byRaidCnt);
+		Set(u, "m_nLeaderUnitSerial", ((long[])Get(res, "aLeader_0"))[0]);
 		Set(res, "u", u);
 	}
 
@@ -333,7 +329,8 @@ public partial class StandInServer
 		return true;
 	}
 
-	// The waiting room of a real-time raid stage with the user in it as its master; the user alone fills it, so the room is entered at once.
+	// The waiting room of a real-time raid stage with the user in it as its master, its party's units (as in the user info's
+	// aParty_0_0) in the first slots; the user alone fills it, so the room is entered at once.
 	[Handles(MSGT.RAID, (int)MSG.INDUN_ENTER_WAIT_REQ)]
 	bool RaidEnterWait(PACKET p)
 	{
@@ -347,10 +344,13 @@ public partial class StandInServer
 			return true;
 		}
 		res.nInDunIdx = ++m_nInDunIdx;
-		res.aMember[0].byMaster = 1;
-		res.aMember[0].szName = User.strName;
-		res.aMember[0].byLevel = User.byLevel;
-		res.aMember[0].unit = User.aUnit[0];
+		for (int i = 0; i < 2 && i < User.aUnit.Count; ++i)
+		{
+			res.aMember[i].byMaster = (byte)(i == 0 ? 1 : 0);
+			res.aMember[i].szName = User.strName;
+			res.aMember[i].byLevel = User.byLevel;
+			res.aMember[i].unit = User.aUnit[i];
+		}
 		Push(MSGT.RAID, 8, res);
 		m_aRaidHp.Clear();
 		Push(MSGT.RAID, 14, NewReply(MSGT.RAID, 14));
@@ -435,12 +435,20 @@ public partial class StandInServer
 		dmg.byHitCntMax = byHitCntMax;
 		dmg.byCurHit = byCurHit;
 		dmg.byDmgType = (byte)eDmgType.Dmg;
+		// the actor's attack a hit, less the target's defence as the game reckons it (ClientBattleSys.ApplyDamage_Server)
+		UNIT_DATA_S target = RaidUnit(byTarget);
 		if (!m_aRaidHp.ContainsKey(byTarget))
-			m_aRaidHp[byTarget] = (int)Ability(RaidUnit(byTarget))[(int)eAbility.Health_Max];
-		dmg.nDmg = Math.Max(1, (int)Ability(RaidUnit(byActor))[(int)eAbility.AD] / Math.Max(1, (int)byHitCntMax));
+			m_aRaidHp[byTarget] = (int)Ability(target)[(int)eAbility.Health_Max];
+		float fDmg = Ability(RaidUnit(byActor))[(int)eAbility.AD] / Math.Max(1, (int)byHitCntMax);
+		float fDef = Ability(target)[(int)eAbility.ADDef];
+		int nLv = Math.Min((int)target.byLevel, 70);
+		if (fDef + 700f - nLv != 0f)
+			fDmg -= fDmg * fDef * (100 - nLv) / (fDef + 700f - nLv) / 100f;
+		dmg.nDmg = Math.Max(1, (int)fDmg);
 		m_aRaidHp[byTarget] = Math.Max(0, m_aRaidHp[byTarget] - dmg.nDmg);
 		dmg.nTargetHP = m_aRaidHp[byTarget];
 		dmg.nActorHP = -1;
+		Log("[server] raid hit " + byActor + " -> " + byTarget + ": " + dmg.nDmg + ", health left " + dmg.nTargetHP);
 		return dmg;
 	}
 
