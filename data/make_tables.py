@@ -1562,6 +1562,18 @@ def raid_stages():
                  aMobIcon=[boss], aItemIcon=["ApPotion0"], strStageIcon="RRaid%04d" % n, ResCode="Map_0")
             for n, (kr, en, boss) in enumerate(raids)]
 
+# ---- the guild store's wares (StoreTbl gives Guild its rows of estore 11): gem priced, for a member with the guild honour
+# (nGuildPoint) asked
+GUILD_STORE = [
+    dict(nIdx=50 + n, Code="GdStore%02d" % n, Name=lang("AP 물약 %d개" % c, "%d AP potions" % c), estore=11, emoney=2,
+         fCost=5 * c, itemType=1, GachaCode="ApPotion0", fValue=c, nGuildPoint=50 * c, IconCode="ApPotion0",
+         Desc=lang("AP를 회복한다", "Restores AP")) for n, c in enumerate((1, 3))]
+
+# ---- the guild skills (Guild.GuildSkillLoad: GuildS000-GuildS014, those of nContents -1 left out): what raising one costs
+GUILD_SKILLS = [
+    (dict(nIdx=100 + n, code="GuildS%03d" % n, nContents=0, nSkillUpGold=1000, fSkillUpGoldAdjust=250, icon="GuildS%03d" % n,
+          desc="-1"), kr, en) for n, (kr, en) in enumerate([("길드 공격력", "Guild attack"), ("길드 체력", "Guild health")])]
+
 def tables_raidguild():
     # ---- guild levels (GuildExpTbl, indexed by the level): level l spans (l - 1) * 1000 to l * 1000 guild exp
     write_bin("_bin_GuildExpData", cols(("nLv", "i"), ("nGuildExp", "i"), ("nPrevGuildExp", "i"), ("nGuildMemberExp", "i"),
@@ -1624,7 +1636,7 @@ def tables_storebook():
         dict(nIdx=41, Code="ReStore01", Name=lang("나무 검", "Wooden sword"), estore=12, emoney=2, fCost=5, itemType=1,
              GachaCode="Sword0", fValue=1, IconCode="Sword0", Desc=lang("연습용 검", "A practice sword")),
         dict(nIdx=42, Code="ReStore02", Name=lang("AP 물약 5개", "5 AP potions"), estore=12, emoney=1, fCost=5, itemType=1,
-             GachaCode="ApPotion0", fValue=5, IconCode="ApPotion0", Desc=lang("AP를 회복한다", "Restores AP"))])
+             GachaCode="ApPotion0", fValue=5, IconCode="ApPotion0", Desc=lang("AP를 회복한다", "Restores AP"))] + GUILD_STORE)
 
     # ---- gacha (GachaTbl.Load): a box's random boxes (RandBoxData) and their rates
     gc = cols(("nIdx", "i"), ("Code", "s"), ("Name", "s", L13)) + [("%s%d" % (f, i), t) for i in range(15)
@@ -1760,12 +1772,12 @@ def main():
              Act0_fMultiValue=1.5, icon="Lire0_Skill1", desc="-1"),
         dict(nIdx=2, code="Mari0_Skill2", Name="화염구", fSkillSize=2, fSkillDist=5, fCooltime=8000, Act0_fAddValue=50,
              Act0_fMultiValue=2, icon="Mari0_Skill2", desc="-1"),
-    ])
+    ] + [dict(sk, Name=kr) for sk, kr, en in GUILD_SKILLS])
     skillstr = cols(("nIdx", "i"), ("code", "s"), ("aName", "s", L13), ("aLine", "s", L13), ("aDesc", "s", L13))
     write_csv("SkillStrData", skillstr, [
         dict(nIdx=1, code="Lire0_Skill1", aName=lang("베기", "Slash"), aDesc=lang("앞의 적을 벤다", "Slashes the enemy in front")),
         dict(nIdx=2, code="Mari0_Skill2", aName=lang("화염구", "Fireball"), aDesc=lang("불꽃을 던진다", "Throws a ball of fire")),
-    ])
+    ] + [dict(nIdx=sk["nIdx"], code=sk["code"], aName=lang(kr, en), aDesc=lang(kr, en)) for sk, kr, en in GUILD_SKILLS])
 
     # ---- items (ItemTbl.Load)
     item = cols(("wIdx", "i"), ("code", "s"), ("aName", "s", L13), ("UpgradeCode", "s"), ("itemType", "i"), ("nSubType", "i"),

@@ -21,11 +21,13 @@ public partial class StandInServer
 
 	public readonly List<StandInGuild> aGuild = new List<StandInGuild>
 	{
-		NewGuild(1, "Knights", "Arthur", eGuildState.eGDS_Auto, 1500, "Lancelot"),
-		NewGuild(2, "Dragons", "Sigurd", eGuildState.eGDS_NotAuto, 2500, "Fafnir"),
+		NewGuild(1, "Knights", "Arthur", eGuildState.eGDS_Auto, 1500, 500, 300, "Lancelot"),
+		NewGuild(2, "Dragons", "Sigurd", eGuildState.eGDS_NotAuto, 2500, 200, 450, "Fafnir"),
 	};
 
-	static StandInGuild NewGuild(long nSeq, string strName, string strMaster, eGuildState eState, long nExp, params string[] aMember)
+	// A guild of that exp, raid and war points; the skills learned with them (the first two, GuildS000/1), one point left.
+	static StandInGuild NewGuild(long nSeq, string strName, string strMaster, eGuildState eState, long nExp, int nRaidPoint, int nWarPoint,
+		params string[] aMember)
 	{
 		StandInGuild guild = new StandInGuild();
 		guild.data.nSeq = nSeq;
@@ -34,6 +36,11 @@ public partial class StandInServer
 		guild.data.byMasterLv = 20;
 		guild.data.byType = (byte)eState;
 		guild.data.nExp = nExp;
+		guild.data.nRaidPoint = nRaidPoint;
+		guild.data.nWarPoint = nWarPoint;
+		guild.data.aSkill[0] = (byte)(nExp / 1000);
+		guild.data.aSkill[1] = (byte)(nExp / 2000);
+		guild.data.bySkillPoint = 1;
 		guild.aMember.Add(Member(strMaster, 20, eGuildGrade.eGD_Master));
 		foreach (string strMember in aMember)
 			guild.aMember.Add(Member(strMember, 12, eGuildGrade.eGD_NewMember));
@@ -50,7 +57,7 @@ public partial class StandInServer
 		member.leaderUnitData.byLevel = (byte)nLv;
 		member.nLastLogin = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 		member.nGuildPoint = 100;
-		member.byRaidCnt = 3;
+		member.byRaidCnt = 2;
 		member.byWarCnt = 3;
 		return member;
 	}
@@ -110,7 +117,7 @@ public partial class StandInServer
 			return true;
 		}
 		User.nMoney -= 100000;
-		StandInGuild guild = NewGuild(aGuild.Count + 1, req.szGuildName, User.strName, eGuildState.eGDS_NotAuto, 0);
+		StandInGuild guild = NewGuild(aGuild.Count + 1, req.szGuildName, User.strName, eGuildState.eGDS_NotAuto, 0, 0, 0);
 		guild.data.szIntroduce = req.szIntroduce;
 		guild.data.byMasterLv = User.byLevel;
 		guild.aMember[0] = UserMember(eGuildGrade.eGD_Master);
@@ -249,6 +256,38 @@ public partial class StandInServer
 		}
 		Push(MSGT.GUILD, 18, res);
 		return true;
+	}
+
+	// The guilds ranked by their war points (GUILD 48 -> 49) or raid points (GUILD 59 -> 60), the user's guild apart.
+	[Fills("GUILD_RANK_RES_S_TO_C")]
+	void FillGuildWarRank(object req, object res)
+	{
+		FillGuildRank(res, NET_RESULT.RES_GUILD_RANK_DATA_SUCCESS, g => g.data.nWarPoint);
+	}
+
+	[Fills("GUILD_RAID_RANK_RES_S_TO_C")]
+	void FillGuildRaidRank(object req, object res)
+	{
+		FillGuildRank(res, NET_RESULT.RES_GUILD_RAID_RANK_DATA_SUCCESS, g => g.data.nRaidPoint);
+	}
+
+	void FillGuildRank(object res, NET_RESULT eResult, Func<StandInGuild, int> point)
+	{
+		Set(res, "nResult", (int)eResult);
+		List<StandInGuild> aRanked = new List<StandInGuild>(aGuild);
+		aRanked.Sort((a, b) => point(b).CompareTo(point(a)));
+		GUILD_RANK_DATA_S[] aData = (GUILD_RANK_DATA_S[])Get(res, "aRankData");
+		for (int i = 0; i < aRanked.Count && i < aData.Length; ++i)
+		{
+			StandInGuild guild = FindGuild(aRanked[i].data.szName);
+			aData[i].nRanking = i + 1;
+			aData[i].szGuildName = guild.data.szName;
+			aData[i].nLv = guild.data.nLv;
+			aData[i].nPoint = point(guild);
+			aData[i].nLastRank = aRanked.Count;
+			if (guild.data.szName == User.strGuild)
+				Set(res, "myRankData", aData[i]);
+		}
 	}
 
 	// The master sets a member's grade; handing over the mastership makes the master a new member.
@@ -475,7 +514,7 @@ public partial class StandInUser
 
 public partial class StandInServer
 {
-	// The other players the stand-in holds (the guilds' masters and members) with their points: name, level, kingdom,
+	// The other players the stand-in holds (the guilds' masters and members, the one asking to join a new guild) with their points: name, level, kingdom,
 	// party raid, real-time raid and kingdom war points.
 	public class StandInPlayer
 	{
@@ -490,6 +529,7 @@ public partial class StandInServer
 		new StandInPlayer { strName = "Lancelot", byLevel = 12, byKingdom = 2, nRaidScore = 400, nRealRaidScore = 300, nKingdomWarScore = 800 },
 		new StandInPlayer { strName = "Sigurd", byLevel = 20, byKingdom = 2, nRaidScore = 650, nRealRaidScore = 500, nKingdomWarScore = 1000 },
 		new StandInPlayer { strName = "Fafnir", byLevel = 12, byKingdom = 3, nRaidScore = 200, nRealRaidScore = 100, nKingdomWarScore = 300 },
+		new StandInPlayer { strName = "Percival", byLevel = 11, byKingdom = 1, nRaidScore = 50, nRealRaidScore = 50, nKingdomWarScore = 100 },
 	};
 
 	// The user and the others ranked by those points (the highest first, rank 1).
