@@ -23,23 +23,27 @@ public class InventoryJobTests
 		Frames(20);
 	}
 
-	// The item inventory open, the user's item of that code clicked (its row in the list).
+	// The row of a list showing these items that shows the one of that code.
+	static int Row(CpUIList list, System.Collections.Generic.List<CItem> aItem, string code)
+	{
+		for (int i = 0; i < 30; ++i)
+		{
+			int n = list.GetDataIdx(i);
+			if (n >= 0 && n < aItem.Count && aItem[n].IsValid() && aItem[n].m_Tbl.code == code)
+				return i;
+		}
+		throw new Exception("no " + code + " in the list");
+	}
+
+	// The item inventory open, the user's item of that code clicked.
 	static CItem ClickItem(string code)
 	{
 		Press(eCmd.OpenInven_Item, (int)InvenItem.eUISubState.Item);
 		Frames(30);
-		CpUIList list = InvenItem.m_CpUI_InvenItem.m_CpUIList_Item;
-		for (int i = 0; i < 20; ++i)
-		{
-			int n = list.GetDataIdx(i);
-			if (n >= 0 && n < User.Item.Count && User.Item[n].IsValid() && User.Item[n].m_Tbl.code == code)
-			{
-				Press(eCmd.ClickItemSlot, i);
-				Frames(20);
-				return User.Item[n];
-			}
-		}
-		throw new Exception("no " + code + " in the item list");
+		int nRow = Row(InvenItem.m_CpUI_InvenItem.m_CpUIList_Item, User.Item, code);
+		Press(eCmd.ClickItemSlot, nRow);
+		Frames(20);
+		return User.Item[InvenItem.m_CpUI_InvenItem.m_CpUIList_Item.GetDataIdx(nRow)];
 	}
 
 	static UNIT_DATA_S ServerUnit(long serial)
@@ -90,6 +94,74 @@ public class InventoryJobTests
 			Assert.Equal(nMoney + nCount * nPrice, User.data.nMoney);
 			Assert.Equal(ServerFixture.Server.User.nMoney, User.data.nMoney);
 			Assert.False(essence.IsValid());
+		});
+	}
+
+	static ITEM_DATA_S ServerItem(long serial)
+	{
+		return ServerFixture.Server.User.aItem.Find(it => it.Serial == serial);
+	}
+
+	// The knight's staff upgraded with an upgrade stone from the upgrade screen's item list: the stand-in's answer has
+	// the staff's new exp, the stone used and the balance less the cost.
+	[Fact]
+	public void Item_upgrade_takes_a_stone_and_raises_the_items_exp()
+	{
+		InLobby(() =>
+		{
+			CItem staff = ClickItem("Staff1");
+			int nExp = ServerItem(staff.m_Data.Serial).nExp, nStones = User.GetItemCnt("UpStone0"), nMoney = User.data.nMoney;
+			PressOn<TooltipItem>(eCmd.TI_ItemUpgrade);
+			CpUI_InvenItemPopUp popup = UnityEngine.Object.FindObjectOfType<CpUI_InvenItemPopUp>();
+			Press(eCmd.IIP_ClickItemSlot, Row(popup.m_CpUIList_Item, CpUI_InvenItemPopUp.m_aInvenItem, "UpStone0"));
+			Frames(20);
+			Press(eCmd.IU_SendUpgradeItem);
+			RunUntil(() => User.data.nMoney != nMoney);
+			Assert.True(ServerItem(staff.m_Data.Serial).nExp > nExp);
+			Assert.Equal(nStones - 1, User.GetItemCnt("UpStone0"));
+			Assert.Equal(ServerFixture.Server.User.nMoney, User.data.nMoney);
+		});
+	}
+
+	// The design's make: its recipe's three iron ores and gold go, a knight's sword comes.
+	[Fact]
+	public void Item_make_uses_the_designs_materials_and_makes_its_item()
+	{
+		InLobby(() =>
+		{
+			ClickItem("Design0");
+			int nIron = User.GetItemCnt("Iron0"), nSwords = User.GetItemCnt("Sword1"), nMoney = User.data.nMoney;
+			Press(eCmd.TI_MakeItem);
+			RunUntil(() => User.GetItemCnt("Sword1") == nSwords + 1);
+			Assert.Equal(nIron - 3, User.GetItemCnt("Iron0"));
+			Assert.Equal(nMoney - ItemMakeDataTbl.GetData("Make0").aInfo.material.nGold, User.data.nMoney);
+		});
+	}
+
+	// Three cards mixed: they leave, one card drawn from the rate rows comes; three of a soul stone make the stone
+	// its row names.
+	[Fact]
+	public void Card_and_soul_stone_mixes_turn_three_into_one()
+	{
+		InLobby(() =>
+		{
+			Press(eCmd.OpenInven_Item, (int)InvenItem.eUISubState.Card);
+			Frames(30);
+			Press(eCmd.II_ShowMixMenu);
+			for (int i = 0; i < 3; ++i)
+				Press(eCmd.ICP_ClickCardSlot, 2);
+			int nCards = ServerFixture.Server.User.aItem.FindAll(it => ItemTbl.GetData(it.wIdx).itemType == eItemType.Card).Count;
+			Press(eCmd.CM_ProcCardMix);
+			RunUntil(() => CpUI_Store_Reward.m_This != null);
+			Assert.Equal(nCards - 2, ServerFixture.Server.User.aItem.FindAll(it => ItemTbl.GetData(it.wIdx).itemType == eItemType.Card).Count);
+
+			Press(eCmd.OpenInven_Item, (int)InvenItem.eUISubState.SoulStone);
+			Frames(30);
+			Press(eCmd.II_ShowMixMenu);
+			for (int i = 0; i < 3; ++i)
+				Press(eCmd.IIP_ClickItemSlot, 2);
+			Press(eCmd.SSM_ProcSoulStoneMix);
+			RunUntil(() => User.SoulStone.Exists(s => s.IsValid() && s.m_Tbl.code == "SoulStone2"));
 		});
 	}
 }

@@ -20,7 +20,7 @@ public class InventoryTests
 	}
 
 	// In the item inventory's dismantle mode: the item picked, the button and its confirmation pressed; the server's
-	// answer takes the item out of the inventory and shows the dismantle reward.
+	// answer takes the item out of the inventory and pays and shows the dismantle reward (its row's iron ores).
 	[Fact]
 	public void Dismantled_item_leaves_the_inventory_and_the_reward_shows()
 	{
@@ -38,11 +38,14 @@ public class InventoryTests
 					Press(eCmd.ClickItemSlot, i);
 			}
 			Assert.Single(InvenItem.m_SelectList_Item);
+			int nIron = User.GetItemCnt("Iron0");
 			Press(eCmd.II_DismantleItem);
 			Assert.True(MsgBox.bShow);
 			Press(eCmd.II_DismantleItem);
 			GameStart.RunUntil(() => CpUI_Reward_ExtractUnit.m_This != null);
 			Assert.Null(User.GetItem(serial, eFromType.Inven));
+			Assert.Equal(nIron + 2, User.GetItemCnt("Iron0"));
+			Assert.True(CpUI_Reward_ExtractUnit.m_nRewardCnt >= 1);
 		});
 	}
 }
