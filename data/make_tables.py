@@ -297,6 +297,12 @@ def inventory_items():
                          desc=lang("유닛의 훈장을 올린다", "Raises a unit's medal")))
     return rows
 
+def inventory_units(base):
+    # CharData: the legendary Lire (grade 5, level 70 when owned), whose upgrade exp lifts a new unit to its grade's top
+    return [dict(base, wIdx=11, Code="Lire5", Name="리르", grade=5, unitDataType=0, classType=1, gender=1, strBaseCode="Lire",
+                 strPartyBaseCode="Lire", nUpgradeExp=1000, strEnchantMaterial="Piece0", Skill0="Lire0_Skill1",
+                 CoolTime0=5000, IconCode="Lire5", ResCode="Lire5")]
+
 def tables_inventory():
     # item upgrade (ItemUpgrade, CpUI_ItemUpgrade): the gear's upgrade row, and the exp each level needs; a material's
     # exp counts between fMin and fMax of its upgrade exp
@@ -317,6 +323,19 @@ def tables_inventory():
               + [("D%d_%s" % (i, f), t) for i in range(10) for f, t in (("rewardType", "i"), ("Code", "s"), ("nCnt", "i"), ("nRate", "i"))],
               [dict(nIdx=1, Code="Dis0", D0_rewardType=1, D0_Code="Iron0", D0_nCnt=2, D0_nRate=100,
                     D1_rewardType=1, D1_Code="UpStone0", D1_nCnt=1, D1_nRate=50)])
+    # evolution (UnitEvolution): Lire at its grade's top level becomes Lire1 for two sword essences and gold
+    evo = cols(("nIdx", "i"), ("code", "s"))
+    for i in range(2):
+        evo += cols(("E%d_nActive" % i, "i"), ("E%d_resultUnit" % i, "s"), ("E%d_unit" % i, "s"))
+        for j in range(3):
+            evo += cols(("E%d_code%d" % (i, j), "s"), ("E%d_nCnt%d" % (i, j), "i"))
+        evo += cols(("E%d_nGold" % i, "i"))
+    write_bin("_bin_EvolutionData", evo, [dict(nIdx=1, code="EvoLire0", E0_nActive=1, E0_resultUnit="Lire1", E0_code0="Essence01",
+                                               E0_nCnt0=2, E0_nGold=1000)])
+    # medal grades (UnitMedalExpTbl, _bin_GradeData): the medal exp each level needs
+    write_bin("_bin_GradeData", cols(("nLv", "i"), ("aNeedTotalExp", "i"), ("strGrade", "s"), ("strIcon", "s")),
+              [dict(nLv=l, aNeedTotalExp=[0, 20, 50, 100, 200][l - 1], strGrade="Medal%d" % l, strIcon="Icon_Medal%d" % l)
+               for l in range(1, 6)])
     # card mix: the rate row whose grade range (nMin-nMax, the materials' grades summed) holds the mix draws a group,
     # the group a reward row, the reward row a card; each by its nRate out of the row's total
     write_csv("CardMixRateData", cols(("nIdx", "i"), ("code", "s"), ("nMin", "i"), ("nMax", "i"))
@@ -418,8 +437,10 @@ def main():
                 nUpgradeCost=100, nUpgradeExp=10)
     units = [
         dict(base, wIdx=1, Code="Lire0", Name="리르", unitDataType=0, classType=1, gender=1, strBaseCode="Lire",
+             strEnchantMaterial="Piece0", EvolutionCode="EvoLire0",
              strPartyBaseCode="Lire", nBook=1, Skill0="Lire0_Skill1", CoolTime0=5000, IconCode="Lire0", ResCode="Lire0"),
         dict(base, wIdx=2, Code="Mari0", Name="마리", unitDataType=0, classType=3, gender=1, strBaseCode="Mari",
+             strEnchantMaterial="Piece1",
              strPartyBaseCode="Mari", nBook=2, fAtkDist=5, Skill0="Mari0_Skill2", CoolTime0=8000, IconCode="Mari0", ResCode="Mari0"),
         dict(base, wIdx=101, Code="Slime0", Name="슬라임", unitDataType=1, classType=0, fHealth=100, nBook=101,
              IconCode="Slime0", ResCode="Slime0"),
@@ -438,7 +459,7 @@ def main():
         dict(base, wIdx=203, Code="TUArme001", Name="아르메", unitDataType=0, classType=3, gender=1, strBaseCode="Arme",
              strPartyBaseCode="Arme", fAtkDist=5, Skill0="Mari0_Skill2", CoolTime0=8000, IconCode="TUArme001", ResCode="TUArme001"),
     ]
-    write_csv("CharData", unit, units)
+    write_csv("CharData", unit, units + inventory_units(base))
     unitstr = cols(("wIdx", "i"), ("Code", "s"), ("aName", "s", L13), ("aBattleStart", "s", L13), ("aStartEvent", "s", L13),
                    ("aStartTarget", "s", L13), ("aDescription", "s", L13), ("aGetWay", "s", L13), ("aExploreStart", "s", L13))
     write_csv("CharStrData", unitstr, [
@@ -447,6 +468,7 @@ def main():
         dict(wIdx=101, Code="Slime0", aName=lang("슬라임", "Slime"), aDescription=lang("약한 몬스터", "A weak monster")),
         dict(wIdx=3, Code="Lire1", aName=lang("리르", "Lire"), aDescription=lang("검을 든 기사", "A knight with a sword")),
         dict(wIdx=4, Code="Mari1", aName=lang("마리", "Mari"), aDescription=lang("불꽃 마법사", "A fire mage")),
+        dict(wIdx=11, Code="Lire5", aName=lang("전설의 리르", "Legendary Lire"), aDescription=lang("전설이 된 기사", "The knight of legend")),
         dict(wIdx=103, Code="Slime1", aName=lang("슬라임", "Slime"), aDescription=lang("약한 몬스터", "A weak monster")),
         dict(wIdx=201, Code="TUElesis1", aName=lang("엘리시스", "Elesis"), aDescription=lang("붉은 기사", "The red knight")),
         dict(wIdx=202, Code="TULire001", aName=lang("리르", "Lire"), aDescription=lang("검을 든 기사", "A knight with a sword")),
@@ -469,8 +491,10 @@ def main():
                ("hitSound", "s"), ("LastHitSound", "s"), ("desc", "s"))
     write_csv("SkillData", skill, [
         dict(nIdx=1, code="Lire0_Skill1", Name="베기", fSkillSize=1, fSkillDist=1.5, fCooltime=5000, Act0_fAddValue=30,
+             nSkillUpLvAdjust=1, nSkillUpGold=100, fSkillUpGoldAdjust=10,
              Act0_fMultiValue=1.5, icon="Lire0_Skill1", desc="-1"),
         dict(nIdx=2, code="Mari0_Skill2", Name="화염구", fSkillSize=2, fSkillDist=5, fCooltime=8000, Act0_fAddValue=50,
+             nSkillUpLvAdjust=1, nSkillUpGold=100, fSkillUpGoldAdjust=10,
              Act0_fMultiValue=2, icon="Mari0_Skill2", desc="-1"),
     ])
     skillstr = cols(("nIdx", "i"), ("code", "s"), ("aName", "s", L13), ("aLine", "s", L13), ("aDesc", "s", L13))
@@ -542,7 +566,7 @@ def main():
                                        ("nAp", "i"), ("nFriend", "i")),
               [dict(nLv=l, nPrevNeedTotalExp=(l - 1) * 100, nNeedTotalExp=l * 100, nSp=30 + l, nAp=10, nFriend=20) for l in (1, 2, 3, 4)])
     write_bin("_bin_CharExpData", cols(("nLv", "i"), ("aPrevNeedTotalExp", "i", 6), ("aNeedTotalExp", "i", 6)),
-              [dict(nLv=l, aPrevNeedTotalExp=[(l - 1) * 50] * 6, aNeedTotalExp=[l * 50] * 6) for l in (1, 2, 3)])
+              [dict(nLv=l, aPrevNeedTotalExp=[(l - 1) * 50] * 6, aNeedTotalExp=[l * 50] * 6) for l in range(1, 71)])
 
     # ---- store (StoreTbl.Load): the packages the game looks up by code
     store = cols(("nIdx", "i"), ("Code", "s"), ("ProductID", "s"), ("Name", "s", L13), ("estore", "i"), ("emoney", "i"),

@@ -25,8 +25,19 @@ public partial class StandInServer
 		foreach (string code in new string[] { "Sword1", "Staff1", "Card0", "Card0", "Card1", "Essence01", "Essence06", "Piece0", "Piece1",
 			"Medal0000", "Medal0001", "SoulStone0", "SoulStone0", "SoulStone0", "SoulStone1", "UpStone0", "Design0", "Iron0" })
 			Give(code, ItemTbl.GetData(code).nOverlap > 1 ? 5 : 1);
-		User.AddUnit(1);
-		User.AddUnit(2);
+		GiveUnit("Lire5", 70);
+		GiveUnit("Lire5", 70);
+	}
+
+	// A unit of that CharData row at that level, its skills at level 1.
+	UNIT_DATA_S GiveUnit(string code, byte byLevel)
+	{
+		UNIT_DATA_S unit = User.AddUnit(UnitTbl.GetData(code).wIdx);
+		unit.byLevel = byLevel;
+		for (int i = 0; i < unit.aSkillLevel.Length; ++i)
+			unit.aSkillLevel[i] = 1;
+		User.aUnit[FindUnit(unit.Serial)] = unit;
+		return unit;
 	}
 
 	// nCount of the ItemData row of that code; gear carries its row's value.
@@ -400,6 +411,209 @@ public partial class StandInServer
 		User.nMoney -= nCost;
 		Set(res, "ResultSoulStone", Give(aTbl[0].makeCode, 1));
 		Set(res, "aRemoveSoulStone", aSerial);
+		Set(res, "nMoney", User.nMoney);
+	}
+
+	// The top level of a unit's grade, as CUnitInfo.CheckLvMax reads it.
+	static int MaxLevel(UNIT_DATA_S unit)
+	{
+		eGrade grade = UnitTbl.GetData(unit.wIdx).grade;
+		return grade == eGrade.Legend ? 70 + unit.byUpgrade * 2 : 20 + 10 * (int)grade;
+	}
+
+	// The user's unit of that serial, changed by change; the materials' serials given leave the user.
+	UNIT_DATA_S ChangeUnit(long serial, Func<UNIT_DATA_S, UNIT_DATA_S> change, params long[] aMaterial)
+	{
+		foreach (long mat in aMaterial)
+			if (mat != serial && FindUnit(mat) >= 0)
+				User.aUnit.RemoveAt(FindUnit(mat));
+		int u = FindUnit(serial);
+		User.aUnit[u] = change(User.aUnit[u]);
+		return User.aUnit[u];
+	}
+
+	// The material units' upgrade exp raises the unit through the levels of its grade (CharExpData); their cost taken.
+	[Fills("UPGRADE_UNIT_RES_S_TO_C")]
+	void FillUpgradeUnit(object req, object res)
+	{
+		long serial = (long)Get(req, "UnitSerial");
+		long[] aMat = (long[])Get(req, "aMaterial");
+		if (FindUnit(serial) < 0)
+		{
+			Failed(res);
+			return;
+		}
+		int nExp = 0;
+		foreach (long mat in aMat)
+		{
+			int m = FindUnit(mat);
+			if (m < 0 || mat == serial)
+				continue;
+			CUnitData tbl = UnitTbl.GetData(User.aUnit[m].wIdx);
+			nExp += tbl.nUpgradeExp;
+			User.nMoney -= (int)(tbl.nUpgradeCost + tbl.nUpgradeCost * User.aUnit[m].byLevel * 0.1f);
+		}
+		UNIT_DATA_S unit = ChangeUnit(serial, u =>
+		{
+			u.nExp += nExp;
+			int grade = (int)UnitTbl.GetData(u.wIdx).grade;
+			while (u.byLevel < MaxLevel(u) && UnitExpTbl.GetData(u.byLevel + 1) != null && UnitExpTbl.GetData(u.byLevel + 1).aNeedTotalExp[grade] <= u.nExp)
+				++u.byLevel;
+			return u;
+		}, aMat);
+		Set(res, "UpSerial", serial);
+		Set(res, "nUpExp", unit.nExp);
+		Set(res, "byLevel", unit.byLevel);
+		Set(res, "nMoney", User.nMoney);
+	}
+
+	// The unit takes the material's higher level, grade (its row) and skill levels; of one grade, unupgraded, it goes to
+	// the grade's top level; its exp that level's (as CpUI_UnitSuccession shows the result). UnitSuccession.SuccessionCost.
+	[Fills("SUCCESSION_UNIT_RES_S_TO_C")]
+	void FillSuccessionUnit(object req, object res)
+	{
+		long serial = (long)Get(req, "SuccessionUnit"), mat = (long)Get(req, "MaterialUnit");
+		if (FindUnit(serial) < 0 || FindUnit(mat) < 0)
+		{
+			Failed(res);
+			return;
+		}
+		UNIT_DATA_S m = User.aUnit[FindUnit(mat)];
+		CUnitData matTbl = UnitTbl.GetData(m.wIdx);
+		CUnitData baseTbl = UnitTbl.GetData(User.aUnit[FindUnit(serial)].wIdx);
+		User.nMoney -= UnitSuccession.SuccessionCost((int)baseTbl.grade + 1, (int)matTbl.grade + 1);
+		Set(res, "SuccessionUnit", ChangeUnit(serial, u =>
+		{
+			u.byLevel = Math.Max(u.byLevel, m.byLevel);
+			if (baseTbl.grade < matTbl.grade)
+				u.wIdx = m.wIdx;
+			else if (baseTbl.grade == matTbl.grade && u.byUpgrade == 0 && m.byUpgrade == 0)
+				u.byLevel = (byte)MaxLevel(u);
+			CUnitExpData exp = UnitExpTbl.GetData(u.byLevel);
+			if (exp != null)
+				u.nExp = exp.aNeedTotalExp[(int)UnitTbl.GetData(u.wIdx).grade];
+			for (int i = 0; i < 7; ++i)
+				u.aSkillLevel[i] = Math.Max(u.aSkillLevel[i], m.aSkillLevel[i]);
+			return u;
+		}, mat));
+		Set(res, "nMoney", User.nMoney);
+	}
+
+	// The unit's transcendence one higher, for 50000 gold a level (as UnitTranscendence asks); the material goes.
+	[Fills("TRANSCENDENCE_UNIT_RES_S_TO_C")]
+	void FillTranscendenceUnit(object req, object res)
+	{
+		long serial = (long)Get(req, "TransUnit"), mat = (long)Get(req, "MaterialUnit");
+		if (FindUnit(serial) < 0 || FindUnit(mat) < 0)
+		{
+			Failed(res);
+			return;
+		}
+		User.nMoney -= 50000 * (User.aUnit[FindUnit(serial)].byUpgrade + 1);
+		Set(res, "TransUnit", ChangeUnit(serial, u => { ++u.byUpgrade; return u; }, mat));
+		Set(res, "nMoney", User.nMoney);
+	}
+
+	// The unit's enchant one higher: its row's enchant pieces and gold, as UnitEnchant counts them.
+	[Fills("UNIT_ENCHANT_RES_S_TO_C")]
+	void FillUnitEnchant(object req, object res)
+	{
+		long serial = (long)Get(req, "EnchantUnit");
+		int u = FindUnit(serial);
+		CItemData piece = u < 0 ? null : ItemTbl.GetData(UnitTbl.GetData(User.aUnit[u].wIdx).strEnchantMaterial);
+		int p = piece == null ? -1 : User.aItem.FindIndex(it => it.wIdx == piece.wIdx);
+		if (p < 0)
+		{
+			Failed(res);
+			return;
+		}
+		int nEnchant = User.aUnit[u].byEnchant + 1;
+		User.nMoney -= UnitEnchant.GetEnchantNeedGoldCost(nEnchant);
+		ITEM_S_S[] aMat = (ITEM_S_S[])Get(res, "aMatItem");
+		aMat[0].Serial = User.aItem[p].Serial;
+		aMat[0].wCnt = (ushort)TakeItem(aMat[0].Serial, UnitEnchant.GetEnchantNeedMaterialCount(nEnchant));
+		Set(res, "EnchantUnit", ChangeUnit(serial, un => { un.byEnchant = (byte)nEnchant; return un; }));
+		Set(res, "nMoney", User.nMoney);
+	}
+
+	// The unit becomes its EvolutionData row's result: the row's items and gold taken (and a material unit).
+	[Fills("EVOLUTION_UNIT_RES_S_TO_C")]
+	void FillEvolutionUnit(object req, object res)
+	{
+		long serial = (long)Get(req, "EvoUnit"), mat = (long)Get(req, "MatUnit");
+		int u = FindUnit(serial);
+		CEvolutionData evo = u < 0 ? null : EvolutionDataTbl.GetData(UnitTbl.GetData(User.aUnit[u].wIdx).EvolutionCode);
+		CEvolutionInfo info = evo == null ? null : evo.aInfo[Math.Min((byte)Get(req, "byIdx"), (byte)1)];
+		if (info == null || UnitTbl.GetData(info.resultUnit) == null)
+		{
+			Failed(res);
+			return;
+		}
+		ITEM_S_S[] aMat = (ITEM_S_S[])Get(res, "aMatItem");
+		int nMat = 0;
+		foreach (CEvolutionMaterialInfo.CMaterialItemInfo it in info.material.aItem)
+		{
+			CItemData tbl = ItemTbl.GetData(it.code);
+			int n = tbl == null ? -1 : User.aItem.FindIndex(i => i.wIdx == tbl.wIdx);
+			if (n < 0 || nMat >= aMat.Length)
+				continue;
+			aMat[nMat].Serial = User.aItem[n].Serial;
+			aMat[nMat].wCnt = (ushort)TakeItem(aMat[nMat++].Serial, it.nCnt);
+		}
+		User.nMoney -= info.material.nGold;
+		Set(res, "EvoUnit", ChangeUnit(serial, un => { un.wIdx = UnitTbl.GetData(info.resultUnit).wIdx; return un; }, mat));
+		Set(res, "nMoney", User.nMoney);
+	}
+
+	// The skill one level higher, for its SkillData row's gold (as UnitProfile.SendSkillLvUp reckons it).
+	[Fills("UNIT_SKILL_LV_UP_RES_S_TO_C")]
+	void FillUnitSkillLvUp(object req, object res)
+	{
+		long serial = (long)Get(req, "UnitSerial");
+		int nSkill = (byte)Get(req, "bySkillIdx");
+		int u = FindUnit(serial);
+		CSkillData skill = u < 0 || nSkill >= 7 ? null : SkillTbl.GetData(UnitTbl.GetData(User.aUnit[u].wIdx).aSkill[nSkill]);
+		if (skill == null)
+		{
+			Failed(res);
+			return;
+		}
+		User.nMoney -= skill.nSkillUpGold + (int)(User.aUnit[u].aSkillLevel[nSkill] * skill.nSkillUpLvAdjust * skill.fSkillUpGoldAdjust);
+		UNIT_DATA_S unit = ChangeUnit(serial, un => { ++un.aSkillLevel[nSkill]; return un; });
+		Set(res, "bySkillLv", unit.aSkillLevel[nSkill]);
+		Set(res, "nGold", User.nMoney);
+	}
+
+	// The medals' exp (ItemData nExp a medal) raises the unit's medal through the GradeData levels; their cost taken.
+	[Fills("MEDAL_UPGRADE_RES_S_TO_C")]
+	void FillMedalUpgrade(object req, object res)
+	{
+		MEDAL_S_S[] aItem = (MEDAL_S_S[])Get(res, "aItem");
+		if (FindUnit(aItem[0].Serial) < 0)
+		{
+			Failed(res);
+			return;
+		}
+		int nExp = 0;
+		for (int i = 1; i < aItem.Length; ++i)
+		{
+			int n = FindItem(aItem[i].Serial);
+			if (n < 0)
+				continue;
+			CItemData tbl = ItemTbl.GetData(User.aItem[n].wIdx);
+			nExp += tbl.nExp * aItem[i].nCnt;
+			User.nMoney -= tbl.nCost * aItem[i].nCnt;
+			TakeItem(aItem[i].Serial, aItem[i].nCnt);
+		}
+		UNIT_DATA_S unit = ChangeUnit(aItem[0].Serial, un =>
+		{
+			un.nMedalExp += nExp;
+			while (UnitMedalExpTbl.GetData(un.wMedalLevel + 1) != null && UnitMedalExpTbl.GetData(un.wMedalLevel + 1).aNeedTotalExp <= un.nMedalExp)
+				++un.wMedalLevel;
+			return un;
+		});
+		Set(res, "wLv", unit.wMedalLevel);
+		Set(res, "nExp", unit.nMedalExp);
 		Set(res, "nMoney", User.nMoney);
 	}
 }
