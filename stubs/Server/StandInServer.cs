@@ -379,7 +379,9 @@ public partial class StandInServer : IDisposable
 		foreach (FieldInfo f in from.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 		{
 			FieldInfo t = to.GetType().GetField(f.Name, BindingFlags.Instance | BindingFlags.Public);
-			if (t != null && t.FieldType == f.FieldType && t.Name != "nResult")
+			// an array of another length (the request's 8 materials, the reply's 10) would not marshal
+			if (t != null && t.FieldType == f.FieldType && t.Name != "nResult"
+				&& !(f.FieldType.IsArray && ((Array)f.GetValue(from)).Length != ((Array)t.GetValue(to)).Length))
 				t.SetValue(to, f.GetValue(from));
 		}
 	}

@@ -164,4 +164,45 @@ public class InventoryJobTests
 			RunUntil(() => User.SoulStone.Exists(s => s.IsValid() && s.m_Tbl.code == "SoulStone2"));
 		});
 	}
+
+	// The unit tooltip of the user's first unit (as the item inventory shows it for a piece of gear), then the unit of
+	// that list row in it.
+	static CUnitInfo TooltipUnitAt(int nRow)
+	{
+		ClickItem("Sword1");
+		Press(eCmd.TU_ClickUnitSlot, nRow);
+		Frames(20);
+		return TooltipUnit.m_UnitInfo;
+	}
+
+	// The row of a unit list showing these units that shows the one of that serial.
+	static int UnitRow(CpUIList list, System.Collections.Generic.List<CUnitInfo> aUnit, long serial)
+	{
+		for (int i = 0; i < 30; ++i)
+			if (list.GetDataIdx(i) >= 0 && list.GetDataIdx(i) < aUnit.Count && aUnit[list.GetDataIdx(i)].data.Serial == serial)
+				return i;
+		throw new Exception("no unit " + serial + " in the list");
+	}
+
+	// A level 1 Lire upgraded with a legendary Lire (its own, added to the stand-in's user): the material leaves, the
+	// unit reaches its grade's top level.
+	[Fact]
+	public void Unit_upgrade_feeds_a_unit_to_another()
+	{
+		ToLoginScreen();
+		long mat = ServerFixture.Server.User.AddUnit(UnitTbl.GetData("Lire5").wIdx).Serial;
+		InLobby(() =>
+		{
+			CUnitInfo unit = TooltipUnitAt(2);
+			int nMoney = User.data.nMoney;
+			Press(eCmd.OpenUnitUpgrade, 1);
+			Frames(30);
+			Press(eCmd.UU_SelectUnit, UnitRow(UnitUpgrade.m_CpUI_UnitUpgrade.m_CpUIList_Unit, UnitUpgrade.m_InvenUnit, mat));
+			Press(eCmd.UpgradeUnit);
+			Press(eCmd.UpgradeUnit);
+			RunUntil(() => User.data.nMoney != nMoney);
+			Assert.Equal(20, unit.data.byLevel);
+			Assert.Null(User.GetUnit(mat));
+		});
+	}
 }
