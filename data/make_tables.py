@@ -250,6 +250,118 @@ STRINGS = [
 write_spec = cols(("code", "s"), ("aText", "s", L13))
 rows = [{"code": c, "aText": lang(kr, en)} for c, kr, en in STRINGS]
 
+# ---- a new player's first run (issue 20): the opening's texts, the story battle's steps (tutorial quarter 2, run by
+# Tutorial.TutorialStoryUpdate in the stage Tuto00001), the first quarter's steps (eTutorial_0: the lobby's first steps
+# lead into the first stage, the others say a line), their texts (TutorialStrData, T_KW: name and line keys), the story
+# battle's enemy and its lines (StoryStrData, S_KW)
+OPENING = [
+    ("오래전, 세상은 빛과 어둠으로 나뉘어 있었다.", "Long ago, the world was split into light and darkness."),
+    ("왕국은 평화로웠다.", "The kingdom was at peace."),
+    ("그러나", "But"),
+    ("어둠이 깨어났다.", "the darkness awoke."),
+    ("몬스터들이 마을을 덮쳤다.", "Monsters fell upon the villages."),
+    ("기사단은 싸웠지만", "The knights fought on,"),
+    ("하나둘 쓰러져 갔다.", "but fell one by one."),
+    ("마지막 희망은 젊은 영웅들이었다.", "The last hope lay with young heroes."),
+    ("붉은 기사 엘리시스,", "Elesis, the red knight,"),
+    ("숲의 궁수 리르,", "Lire, the archer of the woods,"),
+    ("보라색 마법사 아르메.", "and Arme, the violet mage."),
+    ("그들은 모였다.", "They came together."),
+    ("어둠을 몰아내기 위해.", "To drive the darkness back."),
+    ("이제 당신의 차례다.", "Now it is your turn."),
+    ("모험이 시작된다.", "The adventure begins."),
+    ("마을 앞에 몬스터가 나타났다.", "Monsters stand before the village."),
+    ("모두 준비됐지?", "Is everyone ready?"),
+    ("언제든지!", "Any time!"),
+    ("가자!", "Let's go!"),
+    ("(사용하지 않음)", "(unused)"),
+    ("그리고 전설이 시작되었다.", "And so the legend began."),
+    ("끝나지 않은 싸움이었다.", "It was a fight without end."),
+]
+TUTO_NAMES = [("TUTO_NAME_ELESIS", "엘리시스", "Elesis", "TUElesis1"), ("TUTO_NAME_LIRE", "리르", "Lire", "TULire001"),
+              ("TUTO_NAME_ARME", "아르메", "Arme", "TUArme001")]
+# the story battle's steps 1-15: who speaks (TUTO_NAMES index) and what
+STORY_STEPS = [
+    (0, "몬스터다! 모두 전투 준비!", "Monsters! Everyone, get ready!"),
+    (1, "내가 먼저 화살을 쏠게!", "I'll shoot first!"),
+    (2, "저 몬스터가 스킬을 준비하고 있어!", "That monster is casting a skill!"),
+    (0, "내 힘이 차오르는 게 느껴져.", "I can feel my strength rising."),
+    (0, "필살기를 쓸 때야!", "Time for my special!"),
+    (1, "좋아, 이대로 밀어붙이자!", "Good, keep pushing!"),
+    (2, "적을 모두 쓰러뜨려!", "Defeat every enemy!"),
+    (0, "또 온다! 조심해!", "More are coming! Watch out!"),
+    (2, "강한 공격이 온다! 버텨!", "A strong attack is coming! Hold on!"),
+    (1, "이번엔 내 차례야!", "Now it's my turn!"),
+    (0, "우리 셋의 힘을 모으자.", "Let's join our strength."),
+    (2, "필살기 게이지가 가득 찼어!", "Our special gauges are full!"),
+    (1, "함께 공격하자!", "Attack together!"),
+    (0, "마지막 한 마리야!", "Just one left!"),
+    (0, "해냈어! 이제 마을로 돌아가자.", "We did it! Let's head back to town."),
+]
+# the first quarter's steps (eTutorial_0, bit i), by group: the lobby's first steps go on into the first stage
+TUTO0_GROUPS = [
+    ("Enter_Stage_0_", 4, "첫 스테이지로 가 봅시다.", "Let's go to the first stage."),
+    ("Use_Battle_Skill", 1, "스킬 버튼으로 스킬을 써 보세요.", "Use a skill with its button."),
+    ("Skill_Upgrade_", 6, "스킬을 강화해 봅시다.", "Let's upgrade a skill."),
+    ("Enter_Stage_1_", 3, "다음 스테이지로 가 봅시다.", "Let's go to the next stage."),
+    ("Equip_Item_", 12, "장비를 장착해 봅시다.", "Let's equip an item."),
+    ("Use_AutoButton", 1, "자동 전투를 켜 보세요.", "Turn on auto battle."),
+    ("Gacha_Unit_", 4, "새 영웅을 뽑아 봅시다.", "Let's draw a new hero."),
+    ("Edit_Party_", 6, "파티를 편성해 봅시다.", "Let's set up your party."),
+    ("Upgrade_Unit_", 10, "영웅을 강화해 봅시다.", "Let's upgrade a hero."),
+    ("Extract_Essence_", 7, "정수를 추출해 봅시다.", "Let's extract an essence."),
+    ("Quest_Reward_", 4, "퀘스트 보상을 받아 봅시다.", "Let's take a quest reward."),
+    ("Lose_Tutorial", 2, "졌을 때는 영웅을 강하게 만들어 보세요.", "After a defeat, make your heroes stronger."),
+    ("Beginner_Package", 3, "초보자 패키지를 확인해 보세요.", "Have a look at the beginner package."),
+]
+# the lobby's first steps and the presses they end in (the touch's command, as the Player's line)
+ENTER_STAGE_0 = [
+    ("월드맵으로 나가 봅시다.", "Let's go out to the world map.", "ToArea", 0),
+    ("첫 스테이지를 골라 보세요.", "Pick the first stage.", "EnterMission", 0),
+    ("스테이지에 들어가 봅시다.", "Let's enter the stage.", "AM_ClickMission", 0),
+    ("탐험을 시작하세요!", "Start exploring!", "AM_StartExplore", 0),
+]
+
+# the story battle's stage (Tutorial.TutorialStoryStart): two waves of two goblins
+TUTO_STAGE = dict(wIdx=3, Code="Tuto00001", Name=lang("튜토리얼", "Tutorial"), StageType=7, nStepCnt=2, Mob0_nBaseLv=1,
+                  Mob0_aMobCode=["TUMob0001", "TUMob0001"], Mob0_nExp=0, Mob1_nBaseLv=1, Mob1_aMobCode=["TUMob0001", "TUMob0001"],
+                  ResCode="Map_Tut0")
+
+def tables_newplayer():
+    tuto = cols(("nIdx", "l"), ("nQuater", "i"), ("Code", "s"), ("nMsgBox", "i"), ("nDir", "i"), ("nX", "i"), ("nY", "i"),
+                ("nWidth", "i"), ("nHeight", "i"), ("cmd", "s"), ("nCmdVal", "i"), ("HelpMsg", "s"))
+    for i in range(10):
+        tuto += cols(("L%d_name" % i, "s"), ("L%d_line" % i, "s"), ("L%d_image" % i, "s"), ("L%d_nPos" % i, "i"))
+    tuto += cols(("EventTitle", "s"), ("EventDesc", "s"))
+    texts = [("opening%02d" % n, 0, kr, en) for n, (kr, en) in enumerate(OPENING)]
+    texts += [(key, 0, kr, en) for key, kr, en, img in TUTO_NAMES]
+    rows = []
+    def step(quater, bit, code, who, kr, en, **touch):
+        key = "TUTO_%d_%s" % (quater, code)
+        texts.append((key, 0, kr, en))
+        name, _, _, img = TUTO_NAMES[who]
+        rows.append(dict(touch, nIdx=1 << bit, nQuater=quater, Code=code, nDir=touch.get("nDir", -1),
+                         L0_name=name, L0_line=key, L0_image=img, L0_nPos=who % 2))
+    for n, (who, kr, en) in enumerate(STORY_STEPS):
+        step(2, n, "TutorialStory_%d" % (n + 1), who, kr, en)
+    bit = 0
+    for group, cnt, kr, en in TUTO0_GROUPS:
+        for i in range(cnt):
+            code = group + (str(i) if group.endswith("_") else str(i) if cnt > 1 else "")
+            if group == "Enter_Stage_0_":
+                kr0, en0, cmd, val = ENTER_STAGE_0[i]
+                step(0, bit, code, 0, kr0, en0, nDir=0, nX=0, nY=0, nWidth=-1, nHeight=-1, cmd=cmd, nCmdVal=val)
+            else:
+                step(0, bit, code, bit % 3, kr, en)
+            bit += 1
+    write_bin("_bin_TutorialData", tuto, rows)
+    write_bin("_bin_TutorialStrData", cols(("Keyword", "s"), ("nType", "i"), ("aText", "s", L13)),
+              [dict(Keyword=k, nType=t, aText=lang(kr, en)) for k, t, kr, en in texts])
+    # the story battle's enemy lines (CharData StageFirstLine of TUMob0001)
+    write_bin("_bin_StoryStrData", cols(("Keyword", "s"), ("aText", "s", L13)),
+              [dict(Keyword="STORY_TUMob0001_0", aText=lang("인간들이다! 쓸어버려라!", "Humans! Sweep them away!")),
+               dict(Keyword="STORY_TUMob0001_1", aText=lang("이 마을은 우리 것이다!", "This village is ours!"))])
+
 def main():
     os.makedirs(OUT, exist_ok=True)
     write_bin("_bin_StringData", write_spec, rows)
@@ -303,6 +415,10 @@ def main():
              strPartyBaseCode="Lire", Skill0="Lire0_Skill1", CoolTime0=5000, IconCode="TULire001", ResCode="TULire001"),
         dict(base, wIdx=203, Code="TUArme001", Name="아르메", unitDataType=0, classType=3, gender=1, strBaseCode="Arme",
              strPartyBaseCode="Arme", fAtkDist=5, Skill0="Mari0_Skill2", CoolTime0=8000, IconCode="TUArme001", ResCode="TUArme001"),
+        # the story battle's enemy (Tuto00001): a skill (0) and a special (6) that Tutorial.TutorialStoryUpdate casts, its lines
+        dict(base, wIdx=204, Code="TUMob0001", Name="고블린", unitDataType=1, classType=0, fHealth=3000, fHealthInc=300, Skill0="Lire0_Skill1",
+             CoolTime0=5000, Skill6="Mari0_Skill2", CoolTime6=8000, IconCode="Slime0", ResCode="Slime0",
+             StageFirstLine0="STORY_TUMob0001_0", StageFirstCool0=3000, StageFirstLine1="STORY_TUMob0001_1", StageFirstCool1=3000),
     ]
     write_csv("CharData", unit, units)
     unitstr = cols(("wIdx", "i"), ("Code", "s"), ("aName", "s", L13), ("aBattleStart", "s", L13), ("aStartEvent", "s", L13),
@@ -317,6 +433,7 @@ def main():
         dict(wIdx=201, Code="TUElesis1", aName=lang("엘리시스", "Elesis"), aDescription=lang("붉은 기사", "The red knight")),
         dict(wIdx=202, Code="TULire001", aName=lang("리르", "Lire"), aDescription=lang("검을 든 기사", "A knight with a sword")),
         dict(wIdx=203, Code="TUArme001", aName=lang("아르메", "Arme"), aDescription=lang("보라색 마법사", "The violet mage")),
+        dict(wIdx=204, Code="TUMob0001", aName=lang("고블린", "Goblin"), aDescription=lang("마을을 노리는 몬스터", "A monster after the village")),
     ])
 
     # ---- skills (SkillTbl.Load / LoadStr)
@@ -386,6 +503,7 @@ def main():
                   ("strStageIcon", "s"), ("nClearPoint", "l"), ("tLimitTime", "l"))
     stages = [dict(wIdx=1, Code="StageTut0", Name=lang("튜토리얼", "Tutorial"), StageType=7, nStepCnt=1, Mob0_nBaseLv=1,
                    Mob0_aMobCode0="Slime0", Mob0_nExp=10, nRewardMoney=100, ResCode="Map_Tut0")]
+    stages.append(TUTO_STAGE)  # TEMP
     for n in range(6):
         stages.append(dict(wIdx=1000 + n, Code="Stage%d" % (1000 + n), Name=lang("초원 %d" % (n + 1), "Meadow %d" % (n + 1)),
                            strReqStage="StageTut0" if n == 0 else "Stage%d" % (999 + n), nCostSP=5, nStepCnt=3,
@@ -478,6 +596,8 @@ def main():
                                            ("Desc", "s")),
               [dict(wIdx=n, code="Defeat%d" % n, Name=en, eDefeatType=n, nRate=100, Title="STR_DEFEATGUIDE_T%d" % n,
                     Desc="STR_DEFEATGUIDE_D%d" % n) for n, (kr, en) in enumerate(guides)])
+
+    tables_newplayer()
 
     # ---- tables the start path loads but no job reads yet: no rows
     # ---- attendance (AttendanceTbl.Load): the regular calendar's 28 days (ids 1-28), gold each day

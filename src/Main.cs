@@ -45,6 +45,7 @@ public class Main : MonoBehaviour
 			Net.Update();
 
 		Stage.Update();
+		Tutorial.TutorialStoryUpdate();
 	}
 
 	//--------------------------------------------------------------------

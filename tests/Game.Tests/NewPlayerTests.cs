@@ -1,0 +1,48 @@
+using NETWORK.Protocol;
+using Xunit;
+
+// A new player's first run: registering, the opening, the tutorial's story battle, the lobby's first tutorial step.
+[Collection("Game")]
+public class NewPlayerTests
+{
+	static int s_nNewUser;
+
+	[Fact]
+	public void A_new_users_tutorial_battle_ends_in_the_lobby_at_the_first_lobby_step()
+	{
+		Assert.True(ServerFixture.Server != null, "the server stand-in could not listen");
+		GameStart.ToLoginLine();
+		string strId = "newbie" + ++s_nNewUser;
+		GameStart.Press(eCmd.LI_OpenLogIn, (int)LogIn.eUISubState.CreateAccount);
+		GameStart.Type("m_AccountID", strId);
+		GameStart.Type("m_AccountPW", "secret1");
+		GameStart.Type("m_AccountPW_DoubleCheck", "secret1");
+		GameStart.Press(eCmd.LI_RegistAccount);
+		GameStart.RunUntil(() => CpUI_Openning.m_This != null);
+		try
+		{
+			GameStart.Press(eCmd.SkipOpening);
+			GameStart.RunUntil(() => Tutorial.m_bStoryTutorial && CpUI_QuestMent.m_This != null);
+			Assert.Equal(eScene.Battle, SceneMgr.CurScene);
+
+			// the story's lines, a touch each, until the lobby
+			GameStart.RunUntil(() =>
+			{
+				if (CpUI_QuestMent.m_This != null && SceneMgr.CurScene == eScene.Battle)
+					GameStart.Press(eCmd.ProcTutorial);
+				return SceneMgr.CurScene == eScene.Lobby && UIMgr.CurUIState == eUI.Lobby && CpUI_Attendance.m_This != null;
+			}, 20000);
+			// the day's attendance first, then the lobby's first step
+			GameStart.Press(eCmd.AC_CloseAttendance, (int)eAttendanceType.eAT_NORMAL);
+			GameStart.RunUntil(() => CpUI_QuestMent.m_This != null);
+			Assert.True(Tutorial.IsTutorialIng(eTutorial_0.Enter_Stage_0_0));
+			GameStart.RunUntil(() => ServerFixture.Server.User.nTutorialInfo == (long)eTutorial_0.Enter_Stage_0_0);
+			Assert.Equal(strId, User.data.chName);
+		}
+		finally
+		{
+			LogIn.ProcLogOut();
+			GameStart.RunUntil(() => LogIn.m_This != null);
+		}
+	}
+}
