@@ -247,6 +247,11 @@ STRINGS = [
     ("STR_MENU_36_1", "수정", "Edit"),
     ("STR_LANGUAGE_0", "한국어", "Korean"),
 ]
+# the dungeons' rows' own strings (keys built from their codes)
+STRINGS += [
+    ("STR_DefDg0000", "성문을 지켜라", "Hold the gate"),
+    ("STR_DefDg0001", "다리를 지켜라", "Hold the bridge"),
+]
 write_spec = cols(("code", "s"), ("aText", "s", L13))
 rows = [{"code": c, "aText": lang(kr, en)} for c, kr, en in STRINGS]
 
@@ -328,6 +333,7 @@ TUTO_STAGE = dict(wIdx=3, Code="Tuto00001", Name=lang("튜토리얼", "Tutorial"
                   ResCode="Map_Tut0")
 
 def tables_newplayer():
+    STAGES.append(TUTO_STAGE)
     tuto = cols(("nIdx", "l"), ("nQuater", "i"), ("Code", "s"), ("nMsgBox", "i"), ("nDir", "i"), ("nX", "i"), ("nY", "i"),
                 ("nWidth", "i"), ("nHeight", "i"), ("cmd", "s"), ("nCmdVal", "i"), ("HelpMsg", "s"))
     for i in range(10):
@@ -361,6 +367,243 @@ def tables_newplayer():
     write_bin("_bin_StoryStrData", cols(("Keyword", "s"), ("aText", "s", L13)),
               [dict(Keyword="STORY_TUMob0001_0", aText=lang("인간들이다! 쓸어버려라!", "Humans! Sweep them away!")),
                dict(Keyword="STORY_TUMob0001_1", aText=lang("이 마을은 우리 것이다!", "This village is ours!"))])
+
+# ---- the inventory part: the user's gear and bags, crafting and unit growth
+def inventory_items():
+    # ItemData rows (wIdx 10-99): gear that fits each unit's class (eEquipType: Lire 1, Mari 3), and a row
+    # for each bag (itemType: 13 card, 14 essence, 23 piece, 24 medal, 25 soul stone) and each craft's material
+    gear = dict(itemType=0, nBook=-1, nOverlap=1, nBuyPrice=500, nSellPrice=50, UpgradeCode="EqUp0", nUpgradeExp=30,
+                dismantleCode="Dis0")
+    rows = [
+        dict(gear, wIdx=10, code="Sword1", aName=lang("기사의 검", "Knight's sword"), nGrade=1, eEquipType=1,
+             nValueMin=15, nValueMax=15, iconResCode="Sword1", desc=lang("기사가 드는 검", "A knight's sword")),
+        dict(gear, wIdx=11, code="Staff1", aName=lang("불꽃 지팡이", "Fire staff"), nGrade=1, eEquipType=3,
+             nValueMin=12, nValueMax=12, iconResCode="Staff1", desc=lang("마법사의 지팡이", "A mage's staff")),
+        dict(wIdx=20, code="Card0", aName=lang("슬라임 카드", "Slime card"), itemType=13, nBook=-1, nOverlap=1, makeCode="Card1",
+             nSellPrice=20, Effect0_eEffect=1, Effect0_fAddValue=5, iconResCode="Card0", desc=lang("슬라임의 힘", "A slime's strength")),
+        dict(wIdx=21, code="Card1", aName=lang("리르 카드", "Lire card"), itemType=13, nGrade=1, nBook=-1, nOverlap=1,
+             nSellPrice=40, Effect0_eEffect=1, Effect0_fAddValue=10, iconResCode="Card1", desc=lang("리르의 힘", "Lire's strength")),
+        dict(wIdx=40, code="Piece0", aName=lang("리르의 조각", "Lire piece"), itemType=23, nBook=-1, nOverlap=99,
+             nSellPrice=3, iconResCode="Piece0", desc=lang("리르의 영혼 조각", "A piece of Lire's soul")),
+        dict(wIdx=41, code="Piece1", aName=lang("마리의 조각", "Mari piece"), itemType=23, nBook=-1, nOverlap=99,
+             nSellPrice=3, iconResCode="Piece1", desc=lang("마리의 영혼 조각", "A piece of Mari's soul")),
+        dict(wIdx=60, code="SoulStone0", aName=lang("힘의 소울스톤", "Soul stone of might"), itemType=25, nSubType=0,
+             nBook=-1, nOverlap=1, nSellPrice=30, Effect0_eEffect=1, Effect0_fAddValue=8, makeCode="SoulStone2", iconResCode="SoulStone0",
+             desc=lang("공격력이 오른다", "Raises attack")),
+        dict(wIdx=61, code="SoulStone1", aName=lang("수호의 소울스톤", "Soul stone of guard"), itemType=25, nSubType=1,
+             nBook=-1, nOverlap=1, nSellPrice=30, iconResCode="SoulStone1", desc=lang("방어력이 오른다", "Raises defence")),
+        dict(wIdx=62, code="SoulStone2", aName=lang("빛의 소울스톤", "Soul stone of light"), itemType=25, nSubType=2,
+             nGrade=1, nBook=-1, nOverlap=1, nSellPrice=60, iconResCode="SoulStone2", desc=lang("합성으로 얻는다", "Made by mixing")),
+        dict(wIdx=70, code="UpStone0", aName=lang("강화석", "Upgrade stone"), itemType=8, nBook=-1, nOverlap=99,
+             nUpgradeExp=40, nSellPrice=5, iconResCode="UpStone0", desc=lang("장비를 강화한다", "Upgrades gear")),
+        dict(wIdx=80, code="Design0", aName=lang("기사의 검 설계도", "Knight's sword design"), itemType=4, nBook=-1,
+             nOverlap=99, makeCode="Make0", nSellPrice=5, iconResCode="Design0", desc=lang("기사의 검을 만든다", "Makes a knight's sword")),
+        dict(wIdx=81, code="Iron0", aName=lang("철광석", "Iron ore"), itemType=7, nBook=-1, nOverlap=99, nSellPrice=2,
+             iconResCode="Iron0", desc=lang("제작 재료", "A crafting material")),
+    ]
+    # the essence and medal tabs' fixed slots (InvenItem.GetEssenceCodeByUIIdx / GetMedalCodeByUIIdx)
+    for n in range(10):
+        rows.append(dict(wIdx=30 + n, code="Essence%02d" % n, aName=lang("정수 %d" % n, "Essence %d" % n), itemType=14,
+                         nBook=-1, nOverlap=999, nSellPrice=5, iconResCode="Essence%02d" % n, desc=lang("장비의 정수", "The essence of gear")))
+        rows.append(dict(wIdx=50 + n, code="Medal%04d" % n, aName=lang("훈장 %d" % n, "Medal %d" % n), itemType=24,
+                         nBook=-1, nOverlap=999, nExp=10, nCost=100, nSellPrice=8, iconResCode="Medal%04d" % n,
+                         desc=lang("유닛의 훈장을 올린다", "Raises a unit's medal")))
+    return rows
+
+def tables_inventory():
+    # item upgrade (ItemUpgrade, CpUI_ItemUpgrade): the gear's upgrade row, and the exp each level needs; a material's
+    # exp counts between fMin and fMax of its upgrade exp
+    write_bin("_bin_EquipUpgradeData", cols(("nIdx", "i"), ("code", "s"), ("nItemLv", "i"), ("aPlus", "i", 15),
+                                            ("nPriceBase", "i"), ("nPriceAdjust", "i")),
+              [dict(nIdx=1, code="EqUp0", nItemLv=1, aPlus=[2 * (n + 1) for n in range(15)], nPriceBase=100, nPriceAdjust=10)])
+    write_bin("_bin_EquipUpgradeRateData", cols(("nLevel", "i"), ("nNeedAccumExp", "i"), ("fMin", "f"), ("fAverage", "f"),
+                                                ("fMax", "f"), ("nPrevAccumExp", "i")),
+              [dict(nLevel=l, nNeedAccumExp=30 * l, fMin=0.5, fAverage=0.75, fMax=1, nPrevAccumExp=30 * (l - 1)) for l in range(1, 16)])
+    # item make (CpUI_ItemMake_Popup): the design's recipe, three iron ores (nMatType 1: item; -1: no material) and gold
+    mat = [("nMatType", "i"), ("code", "s"), ("nCnt", "i")]
+    write_bin("_bin_ItemMakeData", cols(("nIdx", "i"), ("code", "s"), ("nResultType", "i"), ("resultItem", "s"), ("nMatCount", "i"))
+              + [("M%d_%s" % (i, f), t) for i in range(4) for f, t in mat] + cols(("nGold", "i")),
+              [dict(nIdx=1, code="Make0", nResultType=1, resultItem="Sword1", nMatCount=1, M0_nMatType=1, M0_code="Iron0",
+                    M0_nCnt=3, M1_nMatType=-1, M2_nMatType=-1, M3_nMatType=-1, nGold=200)])
+    # dismantle (ItemDismantleTbl): what a piece of gear gives back, each entry by its rate (percent)
+    write_csv("ItemDismantleData", cols(("nIdx", "i"), ("Code", "s"))
+              + [("D%d_%s" % (i, f), t) for i in range(10) for f, t in (("rewardType", "i"), ("Code", "s"), ("nCnt", "i"), ("nRate", "i"))],
+              [dict(nIdx=1, Code="Dis0", D0_rewardType=1, D0_Code="Iron0", D0_nCnt=2, D0_nRate=100,
+                    D1_rewardType=1, D1_Code="UpStone0", D1_nCnt=1, D1_nRate=50)])
+    # card mix: the rate row whose grade range (nMin-nMax, the materials' grades summed) holds the mix draws a group,
+    # the group a reward row, the reward row a card; each by its nRate out of the row's total
+    write_csv("CardMixRateData", cols(("nIdx", "i"), ("code", "s"), ("nMin", "i"), ("nMax", "i"))
+              + [("C%d_%s" % (i, f), t) for i in range(6) for f, t in (("groupcode", "s"), ("nRate", "i"))],
+              [dict(nIdx=1, code="CMRate0", nMin=0, nMax=6, C0_groupcode="CMGroup0", C0_nRate=100)])
+    write_csv("CardMixGroupData", cols(("nIdx", "i"), ("code", "s"), ("nTotal", "i"))
+              + [("C%d_%s" % (i, f), t) for i in range(10) for f, t in (("kindcode", "s"), ("nRate", "i"))],
+              [dict(nIdx=1, code="CMGroup0", nTotal=100, C0_kindcode="CMReward0", C0_nRate=70, C1_kindcode="CMReward1", C1_nRate=30)])
+    write_csv("CardMixRewardData", cols(("nIdx", "i"), ("code", "s"), ("nTotal", "i"))
+              + [("C%d_%s" % (i, f), t) for i in range(10) for f, t in (("cardcode", "s"), ("nRate", "i"))],
+              [dict(nIdx=1, code="CMReward0", nTotal=100, C0_cardcode="Card1", C0_nRate=100),
+               dict(nIdx=2, code="CMReward1", nTotal=100, C0_cardcode="Card0", C0_nRate=50, C1_cardcode="Card1", C1_nRate=50)])
+
+# The stage and area tables' rows: main's, then each part's function adds its own; both are written after them.
+STAGES = []
+AREAS = []
+
+# ---- stages: the content locks (Stage.CheckContentsClear: Stage1005 packages, Stage1009 endless dungeon, Stage2009 battle arena,
+# Stage3009 wanted, Stage4009 hall of heroes, Stage5009 raids, Stage6009 labyrinth) and the two stages after them, all in
+# the first area's StageCode, each requiring the one before; wIdx 1000 + 100 * (series - 1) + n, so that 2000-2999 stays
+# the real-time raids' (StageTbl)
+def tables_stages():
+    prev = "Stage1005"
+    for code in ("Stage1009", "Stage2009", "Stage3009", "Stage4009", "Stage5009", "Stage6009", "Stage7000", "Stage7001"):
+        n = int(code[5:])
+        STAGES.append(dict(wIdx=1000 + 100 * (n // 1000 - 1) + n % 1000, Code=code,
+                           Name=lang("초원 %d-%d" % (n // 1000, n % 1000 + 1), "Meadow %d-%d" % (n // 1000, n % 1000 + 1)),
+                           strReqStage=prev, nCostSP=5, nBattleTicket=1, nStepCnt=3, nLimitLv=3, nDungeonExp=100, nClearProc=1,
+                           Mob0_nBaseLv=n // 1000 + 5, Mob0_aMobCode0="Slime0", Mob0_aMobCode1="Slime0",
+                           Mob0_nExp=40 + n // 1000 * 5, nRewardMoney=400 + n // 1000 * 50, ResCode="Map_0"))
+        AREAS[0]["StageCode"].append(code)
+        prev = code
+    # the trial tower's floors (TrialTower.TrialNormalData / TrialHardData): TowerN000 / TowerH000 and the 49 indices after each,
+    # out of 2000-2999; aEventRate 0-5 are the entry conditions (TrialTower.TrialEnterCheck)
+    for lv, base in (("N", 9000), ("H", 9100)):
+        for n in range(50):
+            STAGES.append(dict(wIdx=base + n, Code="Tower%s%03d" % (lv, n), Name=lang("시련의 탑 %d층" % (n + 1), "Trial tower floor %d" % (n + 1)),
+                               StageType=5, nStepCnt=1, Mob0_nBaseLv=n + 1, Mob0_aMobCode0="Slime0", Mob0_nExp=30 + n,
+                               nRewardMoney=300 + 10 * n, aItemIcon=["ApPotion0"], ResCode="Map_0",
+                               aEventRate=[-1] * 6 + [1, 0]))  # no entry conditions (0-5, -1 = none); 6: the reward's count
+# ---- the dungeons: battle arena, wanted, endless dungeon, labyrinth, event and defense dungeons
+def dungeon_stages():
+    mob = dict(nStepCnt=1, Mob0_nBaseLv=1, Mob0_aMobCode0="Slime0", Mob0_nExp=20, nRewardMoney=200, aMobIcon=["Slime0"],
+               ResCode="Map_0")
+    rows = []
+    # the event dungeons (CpUI_EventDungeon.SetEnemyInfoFromStageTbl): EventD<dungeon 1-3><floor 01-03>
+    for d in (1, 2):
+        rows.append(dict(mob, wIdx=8000 + 100 * d + 1, Code="EventD%d01" % d, Name=lang("이벤트 던전 %d" % d, "Event dungeon %d" % d),
+                         StageType=11, nPower=100 * d))
+    # the defense dungeons (DefenseDungeon.DefenseStageTblLoad): DefDg0000...; wIdx 1000 or below show open (CpUI_DefenseDungeon)
+    for n in range(2):
+        rows.append(dict(mob, wIdx=901 + n, Code="DefDg%04d" % n, Name=lang("방어 던전 %d" % (n + 1), "Defense dungeon %d" % (n + 1)),
+                         StageType=12, nPower=100 * (n + 1), Mob0_strMobRegenCode="DefRegen%d" % n))
+    return rows
+
+def tables_dungeons():
+    # the defense dungeons' mob regen points (Stage.2 reads five) and their skills (none)
+    regen = cols(("nIdx", "i"), ("StageCode", "s"), ("strDesc", "s"))
+    for i in range(6):
+        regen += cols(("R%d_fPositionX" % i, "f"), ("R%d_fPositionY" % i, "f"), ("R%d_fPositionZ" % i, "f"),
+                      ("R%d_nRegenCnt" % i, "i"), ("R%d_fCoolTime" % i, "f"))
+    pts = lambda: dict(("R%d_%s" % (i, f), v) for i in range(5) for f, v in
+                       (("fPositionX", 10 + i), ("fPositionZ", 2 * i), ("nRegenCnt", 1), ("fCoolTime", 1)))
+    write_bin("_bin_MobRegenData", regen, [dict(pts(), nIdx=n, StageCode="DefRegen%d" % n, strDesc="DefDg%04d" % n) for n in range(2)])
+    write_bin("_bin_DefenseDungeonData", cols(("nIdx", "i"), ("StageCode", "s"), ("aSkillCode", "s", 10)),
+              [dict(nIdx=n, StageCode="DefDg%04d" % n) for n in range(2)])
+def tables_raidguild():
+    # ---- guild levels (GuildExpTbl, indexed by the level): level l spans (l - 1) * 1000 to l * 1000 guild exp
+    write_bin("_bin_GuildExpData", cols(("nLv", "i"), ("nGuildExp", "i"), ("nPrevGuildExp", "i"), ("nGuildMemberExp", "i"),
+                                        ("nPrevGuildMemberExp", "i")),
+              [dict(nLv=l, nGuildExp=l * 1000, nPrevGuildExp=max(l - 1, 0) * 1000, nGuildMemberExp=l * 100,
+                    nPrevGuildMemberExp=max(l - 1, 0) * 100) for l in range(6)])
+    # ---- the rank rewards of the real-time raid, the party raid and the kingdom war (RealRaidRewTbl, RaidRewTbl, KwRewTbl):
+    # the 15 tiers the battle info screen's reward tab lists (keys 1-15), AP potions falling with the tier
+    rew = cols(("nIdx", "i"), ("Code", "s"), ("nRange", "i"))
+    for i in range(3):
+        rew += cols(("Reward%d_nType" % i, "i"), ("Reward%d_Code" % i, "s"), ("Reward%d_nValue" % i, "i"))
+    rew += cols(("Descript", "s"))
+    def tiers(prefix):
+        return [dict(nIdx=t, Code="%s%02d" % (prefix, t), nRange=t * 5, Reward0_nType=1, Reward0_Code="ApPotion0",
+                     Reward0_nValue=16 - t, Reward1_nType=-1, Reward2_nType=-1, Descript="상위 %d%%" % (t * 5)) for t in range(1, 16)]
+    write_bin("_bin_RealRaidRewData", rew, tiers("RRRew"))
+    write_bin("_bin_RaidRewData", rew, tiers("RaidRew"))
+    write_csv("KwRewData", rew, tiers("KwRew"))
+    # ---- the kingdom war's areas (KwarTbl): a main and a sub area, their daily hours
+    write_csv("KwarData", cols(("nIdx", "i"), ("AreaCode", "s"), ("nDailyCode", "i"), ("nStart_Hour", "i"), ("nStart_Minute", "i"),
+                               ("nEnd_Hour", "i"), ("nEnd_Minute", "i")),
+              [dict(nIdx=1, AreaCode="KwArea00", nDailyCode=0, nStart_Hour=12, nEnd_Hour=13),
+               dict(nIdx=2, AreaCode="KwArea01", nDailyCode=1, nStart_Hour=20, nEnd_Hour=21)])
+def tables_storebook():
+    # ---- store (StoreTbl.Load): the packages the game looks up by code, the tabs' rows
+    store = cols(("nIdx", "i"), ("Code", "s"), ("ProductID", "s"), ("Name", "s", L13), ("estore", "i"), ("emoney", "i"),
+                 ("fCost", "f"), ("nVipExp", "i"), ("bPresent", "b"), ("itemType", "i"), ("GachaCode", "s"), ("fValue", "f"),
+                 ("EventGachaCode1", "s"), ("EventGachaCode2", "s"), ("nGuildPoint", "i"), ("nTimeType", "i"),
+                 ("tCoolTime", "l"), ("FreeCode", "s"), ("EventFreeCode1", "s"), ("EventFreeCode2", "s"), ("nHCoin", "i"),
+                 ("IconCode", "s"), ("strKWCode", "s"), ("Desc", "s", L13))
+    # the packages' popup rows (PackageData, by GachaCode): PaStore00 the start, PaStore01 the first level up, PaStore09 the special
+    # offer (with PaStore10 and PaStore11 beside it)
+    packages = [("PaStore00", "초보자 패키지", "Beginner package", "PkStart0"), ("PaStore01", "성장 패키지", "Growth package", "PkLevel0"),
+                ("PaStore09", "보너스 패키지", "Bonus package", "PkSpecial0"), ("PaStore10", "영웅 패키지", "Hero package", None),
+                ("PaStore11", "전설 패키지", "Legend package", None), ("PeStore08", "스페셜 오퍼", "Special offer", None)]
+    write_bin("_bin_StoreData", store, [
+        dict(nIdx=100 + n, Code=c, ProductID=c.lower(), Name=lang(kr, en), estore=5, emoney=3, fCost=1.99, GachaCode=g,
+             nHCoin=100, IconCode=c, Desc=lang(kr, en)) for n, (c, kr, en, g) in enumerate(packages)] + [
+        # the potion tab (gold), the gold tab (gems), the gem tab (cash: the billing stand-in answers unpaid)
+        dict(nIdx=10, Code="PoStore00", Name=lang("AP 물약", "AP potion"), estore=1, emoney=0, fCost=100, itemType=1,
+             GachaCode="ApPotion0", fValue=1, IconCode="ApPotion0", Desc=lang("AP를 회복한다", "Restores AP")),
+        dict(nIdx=20, Code="GoStore00", Name=lang("골드 1000", "1000 gold"), estore=3, emoney=2, fCost=10, itemType=3,
+             fValue=1000, IconCode="Gold0", Desc=lang("골드 1000", "1000 gold")),
+        dict(nIdx=30, Code="GeStore00", ProductID="gestore00", Name=lang("젬 100", "100 gems"), estore=4, emoney=3,
+             fCost=0.99, itemType=5, fValue=100, IconCode="Gem0", Desc=lang("젬 100", "100 gems"))] + [
+        # gacha (itemType 7 one roll, 8 eleven, GachaCode: the GCRateData row), gem priced: the draw tab (estore 0) rolls the
+        # item box; the hero tab (estore 7) lists the hero summon, whose second button buys the row after it (nIdx + 1), the
+        # eleven summon, listed on no tab (estore 13)
+        dict(nIdx=2, Code="GaStore02", Name=lang("영웅 소환", "Hero summon"), estore=7, emoney=2, fCost=10, itemType=7,
+             GachaCode="GcHero0", IconCode="GaStore02", Desc=lang("영웅 1명을 소환한다", "Summons a hero")),
+        dict(nIdx=3, Code="GaStore03", Name=lang("영웅 11회 소환", "Hero summon x11"), estore=13, emoney=2, fCost=90,
+             itemType=8, GachaCode="GcHero0", IconCode="GaStore03", Desc=lang("영웅 11명을 소환한다", "Summons 11 heroes")),
+        dict(nIdx=5, Code="GaStore05", Name=lang("아이템 뽑기", "Item draw"), estore=0, emoney=2, fCost=5, itemType=7,
+             GachaCode="GcItem0", IconCode="GaStore05", Desc=lang("아이템 1개를 뽑는다", "Draws an item")),
+        dict(nIdx=6, Code="GaStore06", Name=lang("아이템 11회 뽑기", "Item draw x11"), estore=0, emoney=2, fCost=50,
+             itemType=8, GachaCode="GcItem0", IconCode="GaStore06", Desc=lang("아이템 11개를 뽑는다", "Draws 11 items")),
+        # the refresh store's wares (estore 12), named by RefreshStoreData's rows
+        dict(nIdx=40, Code="ReStore00", Name=lang("AP 물약", "AP potion"), estore=12, emoney=0, fCost=50, itemType=1,
+             GachaCode="ApPotion0", fValue=1, IconCode="ApPotion0", Desc=lang("AP를 회복한다", "Restores AP")),
+        dict(nIdx=41, Code="ReStore01", Name=lang("나무 검", "Wooden sword"), estore=12, emoney=2, fCost=5, itemType=1,
+             GachaCode="Sword0", fValue=1, IconCode="Sword0", Desc=lang("연습용 검", "A practice sword")),
+        dict(nIdx=42, Code="ReStore02", Name=lang("AP 물약 5개", "5 AP potions"), estore=12, emoney=1, fCost=5, itemType=1,
+             GachaCode="ApPotion0", fValue=5, IconCode="ApPotion0", Desc=lang("AP를 회복한다", "Restores AP"))])
+
+    # ---- gacha (GachaTbl.Load): a box's random boxes (RandBoxData) and their rates
+    gc = cols(("nIdx", "i"), ("Code", "s"), ("Name", "s", L13)) + [("%s%d" % (f, i), t) for i in range(15)
+                                                                 for f, t in (("aCode", "s"), ("aRate", "i"))]
+    write_bin("_bin_GCRateData", gc, [
+        dict(nIdx=1, Code="GcHero0", Name=lang("영웅 소환", "Hero summon"), aCode=["RbHero0"], aRate=[100]),
+        dict(nIdx=2, Code="GcItem0", Name=lang("아이템 뽑기", "Item draw"), aCode=["RbItem0", "RbItem1"], aRate=[80, 20])])
+    # ---- random boxes (RandBoxTbl.Load): rewards (rewardType 0 unit, 1 item; CharData / ItemData codes), counts, rates
+    rb = cols(("nIdx", "i"), ("Code", "s"), ("Name", "s")) + [("%s%d" % (f, i), t) for i in range(20)
+                                                             for f, t in (("aType", "i"), ("aCode", "s"), ("aCnt", "i"), ("aRate", "i"))]
+    write_bin("_bin_RandBoxData", rb, [
+        dict(nIdx=1, Code="RbHero0", Name="영웅", aType=[0, 0], aCode=["Lire0", "Mari0"], aCnt=[1, 1], aRate=[50, 50]),
+        dict(nIdx=2, Code="RbItem0", Name="물약", aType=[1], aCode=["ApPotion0"], aCnt=[1], aRate=[100]),
+        dict(nIdx=3, Code="RbItem1", Name="장비", aType=[1], aCode=["Sword0"], aCnt=[1], aRate=[100])])
+
+    # ---- refresh store (RefreshStoreTbl.Load): ware lists (StoreData codes) of tabs 0 and 1; a refresh draws one of its tab's
+    write_bin("_bin_RefreshStoreData", cols(("wIdx", "h"), ("code", "s"), ("eType", "i"), ("strCode", "s", 20)), [
+        dict(wIdx=1, code="Refresh00", eType=0, strCode=["ReStore00", "ReStore01"]),
+        dict(wIdx=2, code="Refresh01", eType=0, strCode=["ReStore01", "ReStore02"]),
+        dict(wIdx=3, code="Refresh10", eType=1, strCode=["ReStore02", "ReStore00"])])
+
+    # ---- packages (PackageTbl.Load): the popups of the package rows (Type 0 start, 1 first level up, 2 special)
+    write_bin("_bin_PackageData", cols(("nIdx", "i"), ("szCode", "s"), ("szName", "s"), ("Type", "i"), ("nLvMin", "i"),
+                                       ("nLvMax", "i"), ("nBuyCount", "i"), ("nCoolTime", "i"), ("szImage", "s"), ("nCount", "i")), [
+        dict(nIdx=1, szCode="PkStart0", szName="초보자 패키지", Type=0, nLvMin=1, nLvMax=100, nBuyCount=1, szImage="Package00"),
+        dict(nIdx=2, szCode="PkLevel0", szName="성장 패키지", Type=1, nLvMin=1, nLvMax=100, nBuyCount=1, szImage="Package01"),
+        dict(nIdx=3, szCode="PkSpecial0", szName="보너스 패키지", Type=2, nBuyCount=1, szImage="Package09")])
+def quests_social():
+    # the mission screen's rows (QuestData; QuestTbl keeps slots below 16): quest slots 12-15 hold the knight missions
+    # (Mission_0, five steps of a page, a stage clear each), their page (MissionClear_0), and the guild's (Mission_1,
+    # MissionClear_1); each pays an AP potion
+    rows = []
+    for slot, etype, idx, kr, en in ((12, 13, 100, "기사 임무", "Knight mission"), (14, 15, 120, "길드 임무", "Guild mission")):
+        for n in range(5):
+            rows.append(dict(nIdx=idx + n, Code="Mission%d_%d" % (etype - 13, n), Name=lang("%s %d" % (kr, n + 1), "%s %d" % (en, n + 1)),
+                             eType=etype, nType_Slot=slot, nType_lv=n, ePurpose=2, nTargetValue=n + 1, eNaviType=1,
+                             Reward0_nType=1, Reward0_Code="ApPotion0", Reward0_nCnt=1,
+                             Purpose=lang("스테이지 %d회 클리어" % (n + 1), "Clear %d stages" % (n + 1)),
+                             aTip=lang("스테이지를 클리어하세요", "Clear stages")))
+        rows.append(dict(nIdx=idx + 10, Code="MissionC%d_0" % (etype - 13), Name=lang("%s 1장" % kr, "%s page 1" % en),
+                         eType=etype + 1, nType_Slot=slot + 1, nType_lv=0, ePurpose=30, nTargetValue=5, eNaviType=1,
+                         Reward0_nType=1, Reward0_Code="ApPotion0", Reward0_nCnt=2,
+                         Purpose=lang("임무 5개 완료", "Finish 5 missions")))
+    return rows
+
 
 def main():
     os.makedirs(OUT, exist_ok=True)
@@ -476,13 +719,14 @@ def main():
                ("eNaviType", "i"), ("strArea", "s", 3), ("iconResCode", "s"), ("desc", "s", L13))
     write_csv("ItemData", item, [
         dict(wIdx=1, code="Sword0", aName=lang("나무 검", "Wooden sword"), itemType=0, nGrade=0, nCost=10, nBook=-1,
+             UpgradeCode="EqUp0", nUpgradeExp=20, dismantleCode="Dis0",
              nOverlap=1, nBuyPrice=100, nSellPrice=10, iconResCode="Sword0", desc=lang("연습용 검", "A practice sword")),
         dict(wIdx=2, code="ApPotion0", aName=lang("AP 물약", "AP potion"), itemType=10, nGrade=0, nBook=-1,
              nOverlap=99, nBuyPrice=20, nSellPrice=2, iconResCode="ApPotion0", desc=lang("AP를 회복한다", "Restores AP")),
         # the gold the gold tree's harvest box shows
         dict(wIdx=3, code="IGold0000", aName=lang("골드", "Gold"), itemType=11, nGrade=0, nBook=-1, nOverlap=1,
              iconResCode="Icon_IGold0000", desc=lang("골드", "Gold")),
-    ])
+    ] + inventory_items())
 
     # ---- stages (StageTbl.Load)
     stage = cols(("wIdx", "u2"), ("Code", "s"), ("Name", "s", L13), ("strReqStage", "s"), ("StageType", "i"), ("bossType", "i"),
@@ -503,56 +747,28 @@ def main():
                   ("strStageIcon", "s"), ("nClearPoint", "l"), ("tLimitTime", "l"))
     stages = [dict(wIdx=1, Code="StageTut0", Name=lang("튜토리얼", "Tutorial"), StageType=7, nStepCnt=1, Mob0_nBaseLv=1,
                    Mob0_aMobCode0="Slime0", Mob0_nExp=10, nRewardMoney=100, ResCode="Map_Tut0")]
-    stages.append(TUTO_STAGE)  # TEMP
     for n in range(6):
         stages.append(dict(wIdx=1000 + n, Code="Stage%d" % (1000 + n), Name=lang("초원 %d" % (n + 1), "Meadow %d" % (n + 1)),
-                           strReqStage="StageTut0" if n == 0 else "Stage%d" % (999 + n), nCostSP=5, nStepCnt=3,
+                           strReqStage="StageTut0" if n == 0 else "Stage%d" % (999 + n), nCostSP=5, nBattleTicket=1, nStepCnt=3,
+                           nLimitLv=3, nDungeonExp=100, nClearProc=1,  # clear condition: every ally survives
                            Mob0_nBaseLv=n + 1, Mob0_aMobCode0="Slime0", Mob0_aMobCode1="Slime0", Mob0_nExp=20 + 5 * n,
                            nRewardMoney=200 + 50 * n, ResCode="Map_0"))
-    # the trial tower's floors (TrialTower.TrialNormalData / TrialHardData): TowerN000 / TowerH000 and the 49 indices after each;
-    # aEventRate 0-5 are the entry conditions (TrialTower.TrialEnterCheck)
-    for lv, base in (("N", 2000), ("H", 2100)):
-        for n in range(50):
-            stages.append(dict(wIdx=base + n, Code="Tower%s%03d" % (lv, n), Name=lang("시련의 탑 %d층" % (n + 1), "Trial tower floor %d" % (n + 1)),
-                               StageType=5, nStepCnt=1, Mob0_nBaseLv=n + 1, Mob0_aMobCode0="Slime0", Mob0_nExp=30 + n,
-                               nRewardMoney=300 + 10 * n, aItemIcon=["ApPotion0"], ResCode="Map_0",
-                               aEventRate=[-1] * 6 + [1, 0]))  # no entry conditions (0-5, -1 = none); 6: the reward's count
-    write_bin("_bin_StageData", stage, stages)
+    STAGES.extend(stages)
+    STAGES.extend(dungeon_stages())
 
     # ---- areas (AreaTbl.Load): the first area's stages, codes of nine letters
     area = cols(("nIdx", "i"), ("Code", "s"), ("Name", "s", L13), ("areaType", "i"), ("ClearMission", "s"), ("NextArea", "s"),
                 ("nAreaDebuff", "i"), ("nClearGiftType", "i"), ("strClearGift", "s"), ("nClearGiftNum", "i"), ("AreaBG", "s"),
                 ("StageCode", "s", 15), ("BGM", "s"))
-    write_bin("_bin_AreaStageData", area, [
-        dict(nIdx=0, Code="Area00000", Name=lang("초원", "Meadow"), AreaBG="Area00000",
-             StageCode=["StageTut0"] + ["Stage%d" % (1000 + n) for n in range(6)], BGM="05_Xenia")])
+    AREAS.append(dict(nIdx=0, Code="Area00000", Name=lang("초원", "Meadow"), AreaBG="Area00000",
+                      StageCode=["StageTut0"] + ["Stage%d" % (1000 + n) for n in range(6)], BGM="05_Xenia"))
 
     # ---- experience (UserExpTbl, UnitExpTbl)
     write_bin("_bin_UserExpData", cols(("nLv", "i"), ("nPrevNeedTotalExp", "i"), ("nNeedTotalExp", "i"), ("nSp", "i"),
                                        ("nAp", "i"), ("nFriend", "i")),
-              [dict(nLv=l, nPrevNeedTotalExp=(l - 1) * 100, nNeedTotalExp=l * 100, nSp=30 + l, nAp=10, nFriend=20) for l in (1, 2, 3, 4)])
+              [dict(nLv=l, nPrevNeedTotalExp=(l - 1) * 100, nNeedTotalExp=l * 100, nSp=30 + l, nAp=10, nFriend=20) for l in range(1, 13)])
     write_bin("_bin_CharExpData", cols(("nLv", "i"), ("aPrevNeedTotalExp", "i", 6), ("aNeedTotalExp", "i", 6)),
               [dict(nLv=l, aPrevNeedTotalExp=[(l - 1) * 50] * 6, aNeedTotalExp=[l * 50] * 6) for l in (1, 2, 3)])
-
-    # ---- store (StoreTbl.Load): the packages the game looks up by code
-    store = cols(("nIdx", "i"), ("Code", "s"), ("ProductID", "s"), ("Name", "s", L13), ("estore", "i"), ("emoney", "i"),
-                 ("fCost", "f"), ("nVipExp", "i"), ("bPresent", "b"), ("itemType", "i"), ("GachaCode", "s"), ("fValue", "f"),
-                 ("EventGachaCode1", "s"), ("EventGachaCode2", "s"), ("nGuildPoint", "i"), ("nTimeType", "i"),
-                 ("tCoolTime", "l"), ("FreeCode", "s"), ("EventFreeCode1", "s"), ("EventFreeCode2", "s"), ("nHCoin", "i"),
-                 ("IconCode", "s"), ("strKWCode", "s"), ("Desc", "s", L13))
-    packages = [("PaStore00", "초보자 패키지", "Beginner package"), ("PaStore01", "성장 패키지", "Growth package"),
-                ("PaStore09", "보너스 패키지", "Bonus package"), ("PaStore10", "영웅 패키지", "Hero package"),
-                ("PaStore11", "전설 패키지", "Legend package"), ("PeStore08", "스페셜 오퍼", "Special offer")]
-    write_bin("_bin_StoreData", store, [
-        dict(nIdx=100 + n, Code=c, ProductID=c.lower(), Name=lang(kr, en), estore=5, emoney=3, fCost=1.99, nHCoin=100,
-             IconCode=c, Desc=lang(kr, en)) for n, (c, kr, en) in enumerate(packages)] + [
-        # the potion tab (gold), the gold tab (gems), the gem tab (cash: the billing stand-in answers unpaid)
-        dict(nIdx=10, Code="PoStore00", Name=lang("AP 물약", "AP potion"), estore=1, emoney=0, fCost=100, itemType=1,
-             GachaCode="ApPotion0", fValue=1, IconCode="ApPotion0", Desc=lang("AP를 회복한다", "Restores AP")),
-        dict(nIdx=20, Code="GoStore00", Name=lang("골드 1000", "1000 gold"), estore=3, emoney=2, fCost=10, itemType=3,
-             fValue=1000, IconCode="Gold0", Desc=lang("골드 1000", "1000 gold")),
-        dict(nIdx=30, Code="GeStore00", ProductID="gestore00", Name=lang("젬 100", "100 gems"), estore=4, emoney=3,
-             fCost=0.99, itemType=5, fValue=100, IconCode="Gem0", Desc=lang("젬 100", "100 gems"))])
 
     # ---- quests (QuestTbl.Load): the two event quests of slots 6 and 7 (daily event slots, read at step 0), which the
     # end of the login's note info reads
@@ -578,13 +794,13 @@ def main():
         dict(nIdx=7, Code="Event1_0", Name=lang("이벤트 사냥", "Event hunt"), eType=7, nType_Slot=7, ePurpose=0,
              nTargetValue=5, TargetCode="Slime0", eNaviType=1,
              Purpose=lang("슬라임 5마리 처치", "Defeat 5 slimes")),
-    ])
+    ] + quests_social())
 
-    # ---- control (ControlTbl.Load): row 1, which the lobby's tray and the channel screen read; no web view, no event dungeon
+    # ---- control (ControlTbl.Load): row 1, which the lobby's tray and the channel screen read; no web view; the event dungeon's button
     write_csv("ControlData", cols(("nIdx", "i"), ("strIp", "s"), ("strBanner", "s"), ("strFloating", "s"), ("strWebview", "s"),
                                   ("strPartytrack", "s"), ("strEventIcon", "s"), ("strEventDungeon", "s"), ("nChannelCnt", "i")),
               [dict(nIdx=1, strBanner="false", strFloating="false", strWebview="false", strPartytrack="false",
-                    strEventIcon="false", strEventDungeon="false", nChannelCnt=1)])
+                    strEventIcon="false", strEventDungeon="true", nChannelCnt=1)])
 
     # ---- defeat guide (DefeatGuideTbl.Load): one row a guide type (eDefeat), wIdx = the type, as the reward screen reads it
     guides = [("유닛 등급업", "Upgrade a hero"), ("아이템 장착", "Equip an item"), ("아이템 교체", "Change an item"),
@@ -598,6 +814,10 @@ def main():
                     Desc="STR_DEFEATGUIDE_D%d" % n) for n, (kr, en) in enumerate(guides)])
 
     tables_newplayer()
+    tables_stages()
+    write_bin("_bin_StageData", stage, STAGES)
+    write_bin("_bin_AreaStageData", area, AREAS)
+    tables_inventory()
 
     # ---- tables the start path loads but no job reads yet: no rows
     # ---- attendance (AttendanceTbl.Load): the regular calendar's 28 days (ids 1-28), gold each day
@@ -620,6 +840,10 @@ def main():
         dict(wIdx=2, Code="VIP01", aName=lang("VIP 1", "VIP 1"), nVipExp=100, Gift0_nKind=1, Gift0_Code="ApPotion0",
              Gift0_nCount=1, Gift1_nKind=-1, Gift2_nKind=-1, Benefit0_nKind=-1, Benefit1_nKind=-1, Benefit2_nKind=-1,
              DescCode="STR_NVIP_DESC1")])
+
+    tables_dungeons()
+    tables_raidguild()
+    tables_storebook()
 
     for name in ("_bin_TutorialStrData", "_bin_QuestStrData", "_bin_StoryStrData", "_bin_SlangData", "_bin_ItemOptionData",
                  "_bin_SetItemData", "_bin_ItemMakeData", "_bin_EquipUpgradeData", "_bin_EquipUpgradeRateData",

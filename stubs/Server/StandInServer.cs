@@ -18,10 +18,10 @@ using NETWORK.Util;
 public partial class StandInUser
 {
 	public string strName = "Hero";
-	public byte byLevel = 3;
-	public int nExp = 350;					// half way through level 3 (UserExpData)
+	public byte byLevel = 10;
+	public int nExp = 1050;					// half way through level 10 (UserExpData); the level and gold that creating a guild needs
 	public byte byKingdom = 1;
-	public int nMoney = 12345;
+	public int nMoney = 100000;
 	public int nGem = 100;
 	public int nHCoin = 10;
 	public ulong nSessionKey = 0x5EED;
@@ -299,19 +299,7 @@ public partial class StandInServer : IDisposable
 
 		// a purchase is followed by the user's new balances
 		if (type == typeof(USE_STORE_RES_S_TO_C))
-		{
-			Type updType;
-			if (m_Reply.TryGetValue(Key(nLine, (int)MSGT.USER, 126), out updType))
-			{
-				object upd = Blank(updType);
-				Set(upd, "nSp", User.nSp);
-				Set(upd, "nAp", User.nAp);
-				Set(upd, "nMoney", User.nMoney);
-				Set(upd, "nHCoin", User.nHCoin);
-				Set(upd, "nGem", User.nGem);
-				replies.Add(Network.MakePacket(MSGT.USER, 126, upd, ePacketVersion, 0, 0));
-			}
-		}
+			PushBalances();
 
 		if (type == typeof(LOGIN_RES_S_TO_C) && nLoginResult == 0)
 		{
@@ -618,7 +606,7 @@ public partial class StandInServer : IDisposable
 			}
 			case "DISMANTLE_ITEM_RES_S_TO_C":
 			{
-				// the items asked for are gone (no reward: that is the real server's table)
+				// the items asked for are gone (their reward: Inventory.cs)
 				long[] aSerial = (long[])Get(req, "aSerial");
 				long[] aRemove = (long[])Get(res, "aRemoveItem");
 				int nCnt = Math.Min((ushort)Get(req, "wCnt"), aRemove.Length);
@@ -658,6 +646,21 @@ public partial class StandInServer : IDisposable
 		if (!m_Reply.TryGetValue(Key(t_nLine, (int)eType, nMsg), out type))
 			throw new InvalidOperationException("no handler for " + eType + " " + nMsg + " on " + (LINE)t_nLine);
 		return Blank(type);
+	}
+
+	// The user's balances (USER_DATA_UPDATE), which the client shows.
+	public void PushBalances()
+	{
+		Type updType;
+		if (!m_Reply.TryGetValue(Key(t_nLine, (int)MSGT.USER, 126), out updType))
+			return;
+		object upd = Blank(updType);
+		Set(upd, "nSp", User.nSp);
+		Set(upd, "nAp", User.nAp);
+		Set(upd, "nMoney", User.nMoney);
+		Set(upd, "nHCoin", User.nHCoin);
+		Set(upd, "nGem", User.nGem);
+		Push(MSGT.USER, 126, upd);
 	}
 
 	// Sends one more reply to the request being answered.
