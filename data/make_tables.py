@@ -330,37 +330,51 @@ ENTER_STAGE_0 = [
 # the story battle's stage (Tutorial.TutorialStoryStart): two waves of two goblins
 TUTO_STAGE = dict(wIdx=3, Code="Tuto00001", Name=lang("튜토리얼", "Tutorial"), StageType=7, nStepCnt=2, Mob0_nBaseLv=1,
                   Mob0_aMobCode=["TUMob0001", "TUMob0001"], Mob0_nExp=0, Mob1_nBaseLv=1, Mob1_aMobCode=["TUMob0001", "TUMob0001"],
-                  ResCode="Map_Tut0")
+                  ResCode="Map_Tut0", strStartEvent="StoryTuto00001")
+# the story its first explore tells (StoryData, Tutorial.StartStageTutorial): who speaks and what
+STORY_TUTO00001 = [
+    (0, "마을 근처에 몬스터가 나타났대.", "They say monsters have turned up near the village."),
+    (1, "우리가 막아야 해!", "We have to stop them!"),
+    (2, "내 마법이면 문제없어.", "My magic will take care of it."),
+]
+
+# a dialogue's ten lines (CTutorialData / CStoryData aLineInfo: name and line keys of TutorialStrData, portrait, side)
+LINES = [c for i in range(10) for c in (("L%d_name" % i, "s"), ("L%d_line" % i, "s"), ("L%d_image" % i, "s"), ("L%d_nPos" % i, "i"))]
 
 def tables_newplayer():
     STAGES.append(TUTO_STAGE)
-    tuto = cols(("nIdx", "l"), ("nQuater", "i"), ("Code", "s"), ("nMsgBox", "i"), ("nDir", "i"), ("nX", "i"), ("nY", "i"),
-                ("nWidth", "i"), ("nHeight", "i"), ("cmd", "s"), ("nCmdVal", "i"), ("HelpMsg", "s"))
-    for i in range(10):
-        tuto += cols(("L%d_name" % i, "s"), ("L%d_line" % i, "s"), ("L%d_image" % i, "s"), ("L%d_nPos" % i, "i"))
-    tuto += cols(("EventTitle", "s"), ("EventDesc", "s"))
     texts = [("opening%02d" % n, 0, kr, en) for n, (kr, en) in enumerate(OPENING)]
     texts += [(key, 0, kr, en) for key, kr, en, img in TUTO_NAMES]
-    rows = []
-    def step(quater, bit, code, who, kr, en, **touch):
-        key = "TUTO_%d_%s" % (quater, code)
+    # line i of a row, said by TUTO_NAMES[who], its text under key
+    def say(row, i, who, key, kr, en):
         texts.append((key, 0, kr, en))
         name, _, _, img = TUTO_NAMES[who]
-        rows.append(dict(touch, nIdx=1 << bit, nQuater=quater, Code=code, nDir=touch.get("nDir", -1),
-                         L0_name=name, L0_line=key, L0_image=img, L0_nPos=who % 2))
+        row.update({"L%d_name" % i: name, "L%d_line" % i: key, "L%d_image" % i: img, "L%d_nPos" % i: who % 2})
+        return row
+    rows = []
+    def step(quater, bit, code, who, kr, en, **touch):
+        rows.append(say(dict(touch, nIdx=1 << bit, nQuater=quater, Code=code, nDir=touch.get("nDir", -1)), 0, who,
+                        "TUTO_%d_%s" % (quater, code), kr, en))
     for n, (who, kr, en) in enumerate(STORY_STEPS):
         step(2, n, "TutorialStory_%d" % (n + 1), who, kr, en)
     bit = 0
     for group, cnt, kr, en in TUTO0_GROUPS:
         for i in range(cnt):
-            code = group + (str(i) if group.endswith("_") else str(i) if cnt > 1 else "")
+            code = group + (str(i) if cnt > 1 or group.endswith("_") else "")
             if group == "Enter_Stage_0_":
                 kr0, en0, cmd, val = ENTER_STAGE_0[i]
-                step(0, bit, code, 0, kr0, en0, nDir=0, nX=0, nY=0, nWidth=-1, nHeight=-1, cmd=cmd, nCmdVal=val)
+                step(0, bit, code, 0, kr0, en0, nDir=0, nWidth=-1, nHeight=-1, cmd=cmd, nCmdVal=val)
             else:
                 step(0, bit, code, bit % 3, kr, en)
             bit += 1
-    write_bin("_bin_TutorialData", tuto, rows)
+    write_bin("_bin_TutorialData", cols(("nIdx", "l"), ("nQuater", "i"), ("Code", "s"), ("nMsgBox", "i"), ("nDir", "i"),
+                                        ("nX", "i"), ("nY", "i"), ("nWidth", "i"), ("nHeight", "i"), ("cmd", "s"),
+                                        ("nCmdVal", "i"), ("HelpMsg", "s")) + LINES + cols(("EventTitle", "s"), ("EventDesc", "s")),
+              rows)
+    story = dict(nIdx=1, Code="StoryTuto00001", nToLobby=0)
+    for i, (who, kr, en) in enumerate(STORY_TUTO00001):
+        say(story, i, who, "TUTO_STORY_Tuto00001_%d" % i, kr, en)
+    write_bin("_bin_StoryData", cols(("nIdx", "l"), ("Code", "s")) + LINES + cols(("nToLobby", "i")), [story])
     write_bin("_bin_TutorialStrData", cols(("Keyword", "s"), ("nType", "i"), ("aText", "s", L13)),
               [dict(Keyword=k, nType=t, aText=lang(kr, en)) for k, t, kr, en in texts])
     # the story battle's enemy lines (CharData StageFirstLine of TUMob0001)
