@@ -38,7 +38,7 @@ public partial class StandInServer
 		return false;
 	}
 
-	// A new ID gets a user of its own, at the start of the tutorial; an ID registered already is refused.
+	// A new ID gets a user of its own, at the start of the tutorial with no stage cleared; an ID registered already is refused.
 	[Fills("REGIST_RES_S_TO_C")]
 	void Regist(object req, object res)
 	{
@@ -62,6 +62,7 @@ public partial class StandInServer
 			user.nTutorialIgnore = 0;
 			user.nVipGrade = 1;			// VIP 0, no experience (Storebook.cs)
 			user.fVipExp = 0;
+			user.strClearedTo = null;		// no stage cleared
 			m_Users[strId] = user;
 		}
 	}

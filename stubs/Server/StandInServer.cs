@@ -33,7 +33,8 @@ public partial class StandInUser
 	public long tLastGoldTree;		// when the gold tree was last harvested (unix seconds)
 	public long tLastConnectReward;	// when the last connect reward was taken, and how many were taken
 	public int nConnectRewardCnt;
-	public ushort wStageIdx;		// the stage entered last (ENTER_STAGE), and its explores since
+	public ushort wStageIdx;		// the stage entered last (ENTER_STAGE), its type, and its explores since
+	public byte byStageType;
 	public int nProcCnt;
 
 	public StandInUser()
@@ -42,6 +43,7 @@ public partial class StandInUser
 		AddUnit(2);
 		AddItem(1, 1);
 		AddItem(2, 1);
+		AddItem(100, 3);	// quick battle tickets (RaidTick0)
 	}
 
 	// A new unit of that CharData row, level 1.
@@ -101,6 +103,7 @@ public partial class StandInServer : IDisposable
 	readonly List<string> m_Requests = new List<string>();
 	readonly Dictionary<int, MethodInfo> m_Handles = new Dictionary<int, MethodInfo>();
 	readonly Dictionary<string, List<MethodInfo>> m_Fills = new Dictionary<string, List<MethodInfo>>();
+	static readonly Random s_Rand = new Random();	// the draws of every part (gacha, crafting, ...)
 	[ThreadStatic] static int t_nLine;				// the request being answered: its line, and the replies so far
 	[ThreadStatic] static List<byte[]> t_Replies;
 	volatile bool m_bStop;
@@ -366,7 +369,9 @@ public partial class StandInServer : IDisposable
 		foreach (FieldInfo f in from.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 		{
 			FieldInfo t = to.GetType().GetField(f.Name, BindingFlags.Instance | BindingFlags.Public);
-			if (t != null && t.FieldType == f.FieldType && t.Name != "nResult")
+			// an array of another length (the request's 8 materials, the reply's 10) would not marshal
+			if (t != null && t.FieldType == f.FieldType && t.Name != "nResult"
+				&& !(f.FieldType.IsArray && ((Array)f.GetValue(from)).Length != ((Array)t.GetValue(to)).Length))
 				t.SetValue(to, f.GetValue(from));
 		}
 	}
@@ -458,11 +463,6 @@ public partial class StandInServer : IDisposable
 				Set(u, "nTutorial_IgnoreQuater", User.nTutorialIgnore);
 				Set(res, "u", u);
 
-				long[] aParty = (long[])Get(res, "aParty_0_0");
-				long[] aLeader = (long[])Get(res, "aLeader_0");
-				for (int i = 0; i < 2 && i < User.aUnit.Count; ++i)
-					aParty[i] = User.aUnit[i].Serial;
-				aLeader[0] = User.aUnit[0].Serial;
 				Set(res, "tCurSeverTime", DateTimeOffset.UtcNow.ToUnixTimeSeconds());
 				break;
 			}
@@ -485,16 +485,19 @@ public partial class StandInServer : IDisposable
 			case "ENTER_STAGE_RES_S_TO_C":
 			{
 				User.wStageIdx = (ushort)Get(req, "wStageIdx");
+				User.byStageType = (byte)Get(req, "byStageType");
 				User.nProcCnt = 0;
 				// the user's party (positions as in the user info's aParty_0_0) at full health
 				MOB_GEN_INFO_S[] aGen = (MOB_GEN_INFO_S[])Get(res, "aAllyGenInfo");
 				SERVER_UNIT_INFO_S[] aInfo = (SERVER_UNIT_INFO_S[])Get(res, "aAllyInfo");
-				for (int i = 0; i < 2 && i < User.aUnit.Count && i < aGen.Length; ++i)
+				for (int i = 0; i < aGen.Length; ++i)
 				{
-					aInfo[i].unit = User.aUnit[i];
+					if (User.PartyUnit(i) == null)
+						continue;
+					aInfo[i].unit = User.PartyUnit(i).Value;
 					aInfo[i].aAbility = Ability(aInfo[i].unit);
-					aGen[i].m_byLv = User.aUnit[i].byLevel;
-					aGen[i].m_wIdx = User.aUnit[i].wIdx;
+					aGen[i].m_byLv = aInfo[i].unit.byLevel;
+					aGen[i].m_wIdx = aInfo[i].unit.wIdx;
 					aGen[i].m_nHp = aGen[i].m_nHp_Max = (int)aInfo[i].aAbility[(int)eAbility.Health_Max];
 				}
 				break;
@@ -515,8 +518,8 @@ public partial class StandInServer : IDisposable
 						aAlly[i].unit.wIdx = UnitTbl.GetData(TUTORIAL_TEAM[i]).wIdx;
 						aAlly[i].unit.byLevel = 70;
 					}
-					else if (!bTutorial && i < 2 && i < User.aUnit.Count)
-						aAlly[i].unit = User.aUnit[i];
+					else if (!bTutorial && User.PartyUnit(i) != null)
+						aAlly[i].unit = User.PartyUnit(i).Value;
 					else
 						continue;
 					aAlly[i].aAbility = Ability(aAlly[i].unit);
@@ -694,12 +697,14 @@ public partial class StandInServer : IDisposable
 	// The tutorial stage's team by party position, level 70, as Stage.ProcCreateTutorialTeam makes it.
 	static readonly string[] TUTORIAL_TEAM = { null, "TUElesis1", "TULire001", null, "TUArme001", null };
 
-	// The stage entered last; until one is, the opening's tutorial, which CpUI_Openning starts without entering.
+	// The stage entered last (an endless dungeon's floor from its own table); until one is, the opening's tutorial, which
+	// CpUI_Openning starts without entering.
 	CStageData CurStage()
 	{
 		if (!Tables())
 			return null;
-		return StageTbl.GetData(User.wStageIdx) ?? StageTbl.GetData("StageTut0");
+		CStageData stage = User.byStageType == (byte)eStageType.EndlessDungeon ? EndlessDungeonTbl.GetData(User.wStageIdx) : StageTbl.GetData(User.wStageIdx);
+		return stage ?? StageTbl.GetData("StageTut0");
 	}
 
 	// The game's tables from data/ (as the client loads them), once; in the client's own process they are there already.
