@@ -1810,10 +1810,10 @@ def book_items():
              nOverlap=1, Effect0_eEffect=1, Effect0_fAddValue=6, iconResCode="BkSoul0", desc=lang("공격력이 오른다", "Raises attack")),
         dict(wIdx=115, code="BkSoul1", aName=lang("인내의 소울스톤", "Soul stone of patience"), itemType=25, nSubType=1, nBook=2,
              nOverlap=1, iconResCode="BkSoul1", desc=lang("방어력이 오른다", "Raises defence")),
-        # the hall of heroes' hero stones: each summons its stage's boss (makeCode)
-        dict(wIdx=110, code="HeroStone0", aName=lang("초원의 소환석", "Meadow summon stone"), itemType=6, makeCode="Stage1000",
+        # the hall of heroes' hero stones (wIdx 120-129): each summons its stage's boss (makeCode)
+        dict(wIdx=120, code="HeroStone0", aName=lang("초원의 소환석", "Meadow summon stone"), itemType=6, makeCode="Stage1000",
              nBook=-1, nOverlap=99, iconResCode="HeroStone0", desc=lang("초원의 보스를 소환한다", "Summons the meadow's boss")),
-        dict(wIdx=111, code="HeroStone1", aName=lang("깊은 초원의 소환석", "Deep meadow summon stone"), itemType=6,
+        dict(wIdx=121, code="HeroStone1", aName=lang("깊은 초원의 소환석", "Deep meadow summon stone"), itemType=6,
              makeCode="Stage1001", nBook=-1, nOverlap=99, iconResCode="HeroStone1",
              desc=lang("깊은 초원의 보스를 소환한다", "Summons the deep meadow's boss")),
     ]
