@@ -13,9 +13,11 @@ public class BookTests
 	[Fact]
 	public void Book_purchase_is_refused_without_the_hero_coins_and_paid_with_them()
 	{
+		int nHCoinWas = Server.User.nHCoin, nUnit = -1;
 		Server.User.nHCoin = 10;
 		GameStart.InLobby(() =>
 		{
+			nUnit = Server.User.aUnit.Count;
 			GameStart.Press(eCmd.BK_Open, 0);
 			GameStart.Press(eCmd.BK_Unit, 2);
 			Assert.True(UnitTbl.GetData((ushort)(UnitProfile.m_UnitInfo.tbl.wIdx + 2)).nHeroBuy > 10);
@@ -27,7 +29,6 @@ public class BookTests
 			GameStart.Press(eCmd.CloseMsgBox);
 			GameStart.Press(eCmd.BK_Close);
 
-			int nUnit = Server.User.aUnit.Count;
 			GameStart.Press(eCmd.BK_Tap, 1);
 			GameStart.Press(eCmd.BK_Pet, 2);
 			CUnitData pet = UnitProfile.m_UnitInfo.tbl;
@@ -45,6 +46,9 @@ public class BookTests
 			GameStart.Press(eCmd.BK_Close);
 		});
 		UnitResMgr.ClearAll();	// the units' models cached from the bundles, which a later test's patch loads anew
+		if (nUnit >= 0)
+			Server.User.aUnit.RemoveRange(nUnit, Server.User.aUnit.Count - nUnit);	// the user's units and coins as the other tests find them
+		Server.User.nHCoin = nHCoinWas;
 	}
 
 	// Two posts on Lire's board show with their writer, the recommended one rises to the top with its count and one
@@ -124,6 +128,7 @@ public class HallOfHeroesTests
 	[Fact]
 	public void Summon_needs_a_summon_left_the_reset_restores_the_count_and_a_stone_opens_a_room()
 	{
+		int nGemWas = Server.User.nGem;
 		Server.User.nGem = 100;
 		Server.User.wHeroStoneRemaining = 0;
 		Server.User.aRoom.RemoveAll(r => r.byState == BATTLE_ROOM_STATE.ONGOING);
@@ -156,5 +161,6 @@ public class HallOfHeroesTests
 			GameStart.RunUntil(() => Server.Received(MSGT.FRIEND, (int)FRIEND.EXPLORER_INFO_REQ) > nExplorer);	// the room's party screen
 			GameStart.Frames(30);
 		});
+		Server.User.nGem = nGemWas;
 	}
 }

@@ -15,10 +15,11 @@ public class StoreTests
 	[Fact]
 	public void Gacha_rolls_bring_the_drawn_heroes_and_take_the_gems()
 	{
+		int nGemWas = Server.User.nGem, nUnit = -1;
 		Server.User.nGem = 100;
 		GameStart.InLobby(() =>
 		{
-			int nUnit = Server.User.aUnit.Count;
+			nUnit = Server.User.aUnit.Count;
 			GameStart.Press(eCmd.OpenStore, (int)eStore.GHero);
 			GameStart.Press(eCmd.SelectStore, 2, 0);
 			GameStart.Press(eCmd.UseStore, 0);
@@ -46,6 +47,9 @@ public class StoreTests
 			GameStart.Press(eCmd.CloseStore);
 		});
 		UnitResMgr.ClearAll();	// the heroes' models cached from the bundles, which a later test's patch loads anew
+		if (nUnit >= 0)
+			Server.User.aUnit.RemoveRange(nUnit, Server.User.aUnit.Count - nUnit);	// the user's units and gems as the other tests find them
+		Server.User.nGem = nGemWas;
 
 	}
 
@@ -55,6 +59,7 @@ public class StoreTests
 	public void Refresh_store_shows_its_wares_to_the_next_refresh_and_sells_one_once()
 	{
 		Server.User.aRefreshStore[0] = new REFRESH_STORE_S();
+		int nMoneyWas = Server.User.nMoney, nGemWas = Server.User.nGem, nHCoinWas = Server.User.nHCoin;
 		GameStart.InLobby(() =>
 		{
 			GameStart.Press(eCmd.ToRefreshStore, 0);
@@ -88,5 +93,8 @@ public class StoreTests
 			Assert.Equal(nMoney - (int)ware.fCost, Server.User.nMoney + Server.User.nGem + Server.User.nHCoin);
 			RefreshStore.Show(false);
 		});
+		Server.User.nMoney = nMoneyWas;		// the user's balances as the other tests find them
+		Server.User.nGem = nGemWas;
+		Server.User.nHCoin = nHCoinWas;
 	}
 }
