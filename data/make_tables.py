@@ -1541,11 +1541,23 @@ def dungeon_stages():
     for n in range(2):
         rows.append(dict(mob, wIdx=8301 + n, Code="Wanted%02d" % n, Name=lang("현상 수배 %d" % (n + 1), "Wanted %d" % (n + 1)),
                          StageType=3, nPower=150 * (n + 1)))
+    # the labyrinth's first dungeon, two floors (its area's StageCode, floor n its n-th stage)
+    for n in range(2):
+        rows.append(dict(mob, wIdx=8401 + n, Code="Laby%05d" % n, Name=lang("미궁 %d층" % (n + 1), "Labyrinth floor %d" % (n + 1)),
+                         StageType=1, nPower=100 * (n + 1)))
     # the defense dungeons (DefenseDungeon.DefenseStageTblLoad): DefDg0000...; wIdx 1000 or below show open (CpUI_DefenseDungeon)
     for n in range(2):
         rows.append(dict(mob, wIdx=901 + n, Code="DefDg%04d" % n, Name=lang("방어 던전 %d" % (n + 1), "Defense dungeon %d" % (n + 1)),
                          StageType=12, nPower=100 * (n + 1), Mob0_strMobRegenCode="DefRegen%d" % n))
     return rows
+
+# the labyrinth's area: CpUI_Labyrinth reads area position 26 + the dungeon type (0 here); the positions before it that no
+# part fills hold areas without stages
+def dungeon_areas():
+    while len(AREAS) < 26:
+        AREAS.append(dict(nIdx=len(AREAS), Code="AreaPad%02d" % len(AREAS), Name=lang("빈 지역", "Empty area"), StageCode=[]))
+    AREAS.append(dict(nIdx=26, Code="Area00026", Name=lang("미궁", "Labyrinth"), AreaBG="Area00026",
+                      StageCode=["Laby%05d" % n for n in range(2)], BGM="05_Xenia"))
 
 def tables_dungeons(stage):
     # the endless dungeon's floors (EndlessDungeonTbl: the stage table's columns less the clear and icon ones): Edg000000 is
@@ -1909,6 +1921,7 @@ def main():
 
     tables_stages()
     write_bin("_bin_StageData", stage, STAGES)
+    dungeon_areas()
     write_bin("_bin_AreaStageData", area, AREAS)
     tables_inventory()
 

@@ -17,6 +17,8 @@ public partial class StandInUser
 	public int nEndlessFloor, nEndlessBestFloor;	// the endless dungeon: floors cleared today and at best, their times (ms)
 	public long nEndlessTime, nEndlessBestTime;
 	public byte byEndlessReward;				// 1: the reward of the record is due
+	public ushort[] aLabyrinthClear = new ushort[5];	// each labyrinth dungeon's next floor open (floors cleared)
+	public byte byLabyrinthArea, byLabyrinthFloor;	// the labyrinth floor entered last
 	public List<BATTLE_ARENA_RECORD_LIST_DATA> aArenaRecord = new List<BATTLE_ARENA_RECORD_LIST_DATA>();	// its fights, latest first
 }
 
@@ -29,6 +31,7 @@ public partial class StandInServer
 		Set(u, "nDefenseClear", User.nDefenseClear);
 		Set(u, "byEventDungeon", User.byEventDungeon.Clone());
 		Set(u, "byWantedCnt", User.byWantedCnt);
+		Set(u, "labyrinth_clear_data", User.aLabyrinthClear.Clone());
 		Set(u, "byWantedResetCnt", User.byWantedResetCnt);
 		Set(u, "byBattleArenaCnt", User.byArenaCnt);
 		Set(u, "byBattleArena_CountInit_Cnt", User.byArenaCountInit);
@@ -38,7 +41,7 @@ public partial class StandInServer
 		Set(res, "u", u);
 	}
 
-	// A won dungeon stage is the user's progress there; the reply carries it (the client takes it from every reward).
+	// A won dungeon stage is the user's progress there (defense, labyrinth, event dungeons); the reply carries it (the client takes it from every reward).
 	[Fills("BATTLE_REWARD_RES_S_TO_C")]
 	void FillDungeonReward(object req, object res)
 	{
@@ -47,6 +50,8 @@ public partial class StandInServer
 		{
 			if (stage.StageType == eStageType.DefenseDungeon)
 				User.nDefenseClear = Math.Max(User.nDefenseClear, stage.wIdx + 1);
+			else if (stage.StageType == eStageType.Labyrinth && User.byLabyrinthArea < User.aLabyrinthClear.Length)
+				User.aLabyrinthClear[User.byLabyrinthArea] = (ushort)Math.Max(User.aLabyrinthClear[User.byLabyrinthArea], User.byLabyrinthFloor + 1);
 			else if (stage.StageType == eStageType.EventDungeon)
 			{
 				// EventD<dungeon 1-3><floor 01-03>
@@ -57,6 +62,13 @@ public partial class StandInServer
 		Set(res, "nDefenseClear", User.nDefenseClear);
 		for (int i = 0; i < User.byEventDungeon.Length; ++i)
 			Set(res, "byEventDungeon_" + i, User.byEventDungeon[i]);
+	}
+
+	// the labyrinth's floors cleared, which the client asks for after a won floor
+	[Fills("LABYRINTH_DUNGEON_DATA_S_TO_C")]
+	void FillLabyrinthData(object req, object res)
+	{
+		Set(res, "nDungeonClearData", User.aLabyrinthClear.Clone());
 	}
 
 	// the stand-in's time: the client reads the wanted posters of its day of the week
@@ -91,6 +103,8 @@ public partial class StandInServer
 			User.nArenaTodayCnt++;
 		}
 		Set(res, "byWantedCnt", User.byWantedCnt);
+		User.byLabyrinthArea = (byte)Get(req, "byLabyrinthArea");
+		User.byLabyrinthFloor = (byte)Get(req, "byLabyrinthFloor");
 	}
 
 	// ---- the battle arena: the user and one rival, ranked; a won fight takes the rival's rank when it is better

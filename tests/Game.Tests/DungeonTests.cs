@@ -152,4 +152,30 @@ public class DungeonTests
 			Assert.Equal(nMoney + 500, User.data.nMoney);		// the tier of the whole (100%)
 		});
 	}
+
+	[Fact]
+	public void LabyrinthFloorIsWonAndTheNextFloorOpens()
+	{
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.ToLabyrinth);
+			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Labyrinth);
+			int nFloor = Labyrinth.m_nCurFloor;
+			Assert.Equal(nFloor, User.data.labyrinth_clear_data[0]);		// the first dungeon, at its next floor
+			Assert.Equal("Laby" + nFloor.ToString("D5"), User.aArea[Labyrinth.m_nAreaIdx].aStage[nFloor].code);
+			GameStart.Press(eCmd.PT_OpenLabyrinth);
+			FightFromTheParty();
+			GameStart.RunUntil(() => User.data.labyrinth_clear_data[0] == nFloor + 1);
+
+			// back on the reward screen's way; the screen's next floor button; that floor is entered now
+			GameStart.Press(eCmd.ToLabyrinth);
+			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Labyrinth);
+			GameStart.Frames(30);
+			CpUI_Labyrinth.m_This.BtnDownNextFloor();
+			Assert.Equal(nFloor + 1, Labyrinth.m_nCurFloor);
+			GameStart.Press(eCmd.PT_OpenLabyrinth);
+			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Party);
+			Assert.Equal("Laby" + (nFloor + 1).ToString("D5"), Stage.m_Stage.code);
+		});
+	}
 }
