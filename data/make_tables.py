@@ -1503,20 +1503,28 @@ def tables_inventory():
 STAGES = []
 AREAS = []
 
-# ---- stages: the content locks (Stage.CheckContentsClear: Stage1005 packages, Stage1009 endless dungeon, Stage2009 battle arena,
-# Stage3009 wanted, Stage4009 hall of heroes, Stage5009 raids, Stage6009 labyrinth) and the two stages after them, all in
-# the first area's StageCode, each requiring the one before; wIdx 1000 + 100 * (series - 1) + n, so that 2000-2999 stays
-# the real-time raids' (StageTbl)
+# ---- stages: the content locks (Stage.CheckContentsClear: Stage1005 packages, Stage1009 endless dungeon, Stage2009 battle
+# arena, Stage3009 wanted, Stage4009 hall of heroes, Stage5009 raids, Stage6009 labyrinth) and the two stages after them,
+# each requiring the one before; the world map has ten stage slots an area, so the first area takes them up to Stage3009
+# and a second area the rest. wIdx 1000 + 100 * (series - 1) + n, so that 2000-2999 stays the real-time raids' (StageTbl)
+# ItemData rows (wIdx 100-109): the quick battle's ticket (CpUI_WorldMap.ProcUseQuickBattle)
+def stages_items():
+    return [dict(wIdx=100, code="RaidTick0", aName=lang("빠른 전투 티켓", "Quick battle ticket"), itemType=12, nGrade=0, nBook=-1,
+                 nOverlap=99, nBuyPrice=10, nSellPrice=1, iconResCode="RaidTick0", desc=lang("빠른 전투에 쓴다", "Used for a quick battle"))]
+
 def tables_stages():
+    AREAS.append(dict(nIdx=1, Code="Area00001", Name=lang("숲", "Forest"), AreaBG="Area00001", StageCode=[], BGM="05_Xenia"))
     prev = "Stage1005"
     for code in ("Stage1009", "Stage2009", "Stage3009", "Stage4009", "Stage5009", "Stage6009", "Stage7000", "Stage7001"):
         n = int(code[5:])
-        STAGES.append(dict(wIdx=1000 + 100 * (n // 1000 - 1) + n % 1000, Code=code,
-                           Name=lang("초원 %d-%d" % (n // 1000, n % 1000 + 1), "Meadow %d-%d" % (n // 1000, n % 1000 + 1)),
-                           strReqStage=prev, nCostSP=5, nBattleTicket=1, nStepCnt=3, nLimitLv=3, nDungeonExp=100, nClearProc=1,
-                           Mob0_nBaseLv=n // 1000 + 5, Mob0_aMobCode0="Slime0", Mob0_aMobCode1="Slime0",
-                           Mob0_nExp=40 + n // 1000 * 5, nRewardMoney=400 + n // 1000 * 50, ResCode="Map_0"))
-        AREAS[0]["StageCode"].append(code)
+        area = AREAS[0] if len(AREAS[0]["StageCode"]) < 10 else AREAS[1]
+        kr, en = ("초원", "Meadow") if area is AREAS[0] else ("숲", "Forest")
+        area["StageCode"].append(code)
+        nth = len(area["StageCode"]) - (1 if area is AREAS[0] else 0)
+        STAGES.append(dict(wIdx=1000 + 100 * (n // 1000 - 1) + n % 1000, Code=code, Name=lang("%s %d" % (kr, nth), "%s %d" % (en, nth)),
+                           strReqStage=prev, nCostSP=5, nBattleTicket=1, nStepCnt=1, nLimitLv=3, nDungeonExp=100, nClearProc=1,
+                           Mob0_nBaseLv=1, Mob0_aMobCode0="Slime0", Mob0_aMobCode1="Slime0", Mob0_nExp=20 + 5 * nth,
+                           nRewardMoney=200 + 50 * nth, ResCode="Map_0"))
         prev = code
     # the trial tower's floors (TrialTower.TrialNormalData / TrialHardData): TowerN000 / TowerH000 and the 49 indices after each,
     # out of 2000-2999; aEventRate 0-5 are the entry conditions (TrialTower.TrialEnterCheck)
@@ -1606,6 +1614,28 @@ def tables_dungeons(stage):
     write_bin("_bin_MobRegenData", regen, [dict(pts(), nIdx=n, StageCode="DefRegen%d" % n, strDesc="DefDg%04d" % n) for n in range(2)])
     write_bin("_bin_DefenseDungeonData", cols(("nIdx", "i"), ("StageCode", "s"), ("aSkillCode", "s", 10)),
               [dict(nIdx=n, StageCode="DefDg%04d" % n) for n in range(2)])
+
+# ---- the real-time raids (StageTbl lists 2000-2999 as theirs, StageType 13): the boss alone in the first mob group; a win
+# adds nClearPoint to the user's raid points
+def raid_stages():
+    raids = [("슬라임 왕", "Slime king", "Slime0"), ("거대 슬라임", "Giant slime", "Slime1")]
+    return [dict(wIdx=2000 + n, Code="RRaid%04d" % n, Name=lang(kr, en), StageType=13, nStepCnt=1, Mob0_nBaseLv=1,
+                 Mob0_aMobCode0=boss, Mob0_nExp=50 + 10 * n, nRewardMoney=1000 + 500 * n, nClearPoint=100 * (n + 1),
+                 aMobIcon=[boss], aItemIcon=["ApPotion0"], strStageIcon="RRaid%04d" % n, ResCode="Map_0")
+            for n, (kr, en, boss) in enumerate(raids)]
+
+# ---- the guild store's wares (StoreTbl gives Guild its rows of estore 11): gem priced, for a member with the guild honour
+# (nGuildPoint) asked
+GUILD_STORE = [
+    dict(nIdx=50 + n, Code="GdStore%02d" % n, Name=lang("AP 물약 %d개" % c, "%d AP potions" % c), estore=11, emoney=2,
+         fCost=5 * c, itemType=1, GachaCode="ApPotion0", fValue=c, nGuildPoint=50 * c, IconCode="ApPotion0",
+         Desc=lang("AP를 회복한다", "Restores AP")) for n, c in enumerate((1, 3))]
+
+# ---- the guild skills (Guild.GuildSkillLoad: GuildS000-GuildS014, those of nContents -1 left out): what raising one costs
+GUILD_SKILLS = [
+    (dict(nIdx=100 + n, code="GuildS%03d" % n, nContents=0, nSkillUpGold=1000, fSkillUpGoldAdjust=250, icon="GuildS%03d" % n,
+          desc="-1"), kr, en) for n, (kr, en) in enumerate([("길드 공격력", "Guild attack"), ("길드 체력", "Guild health")])]
+
 def tables_raidguild():
     # ---- guild levels (GuildExpTbl, indexed by the level): level l spans (l - 1) * 1000 to l * 1000 guild exp
     write_bin("_bin_GuildExpData", cols(("nLv", "i"), ("nGuildExp", "i"), ("nPrevGuildExp", "i"), ("nGuildMemberExp", "i"),
@@ -1668,7 +1698,7 @@ def tables_storebook():
         dict(nIdx=41, Code="ReStore01", Name=lang("나무 검", "Wooden sword"), estore=12, emoney=2, fCost=5, itemType=1,
              GachaCode="Sword0", fValue=1, IconCode="Sword0", Desc=lang("연습용 검", "A practice sword")),
         dict(nIdx=42, Code="ReStore02", Name=lang("AP 물약 5개", "5 AP potions"), estore=12, emoney=1, fCost=5, itemType=1,
-             GachaCode="ApPotion0", fValue=5, IconCode="ApPotion0", Desc=lang("AP를 회복한다", "Restores AP"))])
+             GachaCode="ApPotion0", fValue=5, IconCode="ApPotion0", Desc=lang("AP를 회복한다", "Restores AP"))] + GUILD_STORE)
 
     # ---- gacha (GachaTbl.Load): a box's random boxes (RandBoxData) and their rates
     gc = cols(("nIdx", "i"), ("Code", "s"), ("Name", "s", L13)) + [("%s%d" % (f, i), t) for i in range(15)
@@ -1804,12 +1834,12 @@ def main():
              Act0_fMultiValue=1.5, icon="Lire0_Skill1", desc="-1"),
         dict(nIdx=2, code="Mari0_Skill2", Name="화염구", fSkillSize=2, fSkillDist=5, fCooltime=8000, Act0_fAddValue=50,
              Act0_fMultiValue=2, icon="Mari0_Skill2", desc="-1"),
-    ])
+    ] + [dict(sk, Name=kr) for sk, kr, en in GUILD_SKILLS])
     skillstr = cols(("nIdx", "i"), ("code", "s"), ("aName", "s", L13), ("aLine", "s", L13), ("aDesc", "s", L13))
     write_csv("SkillStrData", skillstr, [
         dict(nIdx=1, code="Lire0_Skill1", aName=lang("베기", "Slash"), aDesc=lang("앞의 적을 벤다", "Slashes the enemy in front")),
         dict(nIdx=2, code="Mari0_Skill2", aName=lang("화염구", "Fireball"), aDesc=lang("불꽃을 던진다", "Throws a ball of fire")),
-    ])
+    ] + [dict(nIdx=sk["nIdx"], code=sk["code"], aName=lang(kr, en), aDesc=lang(kr, en)) for sk, kr, en in GUILD_SKILLS])
 
     # ---- items (ItemTbl.Load)
     item = cols(("wIdx", "i"), ("code", "s"), ("aName", "s", L13), ("UpgradeCode", "s"), ("itemType", "i"), ("nSubType", "i"),
@@ -1832,7 +1862,7 @@ def main():
         # the gold the gold tree's harvest box shows
         dict(wIdx=3, code="IGold0000", aName=lang("골드", "Gold"), itemType=11, nGrade=0, nBook=-1, nOverlap=1,
              iconResCode="Icon_IGold0000", desc=lang("골드", "Gold")),
-    ] + inventory_items())
+    ] + inventory_items() + stages_items())
 
     # ---- stages (StageTbl.Load)
     stage = cols(("wIdx", "u2"), ("Code", "s"), ("Name", "s", L13), ("strReqStage", "s"), ("StageType", "i"), ("bossType", "i"),
@@ -1861,6 +1891,7 @@ def main():
                            nRewardMoney=200 + 50 * n, ResCode="Map_0"))
     STAGES.extend(stages)
     STAGES.extend(dungeon_stages())
+    STAGES.extend(raid_stages())
 
     # ---- areas (AreaTbl.Load): the first area's stages, codes of nine letters
     area = cols(("nIdx", "i"), ("Code", "s"), ("Name", "s", L13), ("areaType", "i"), ("ClearMission", "s"), ("NextArea", "s"),

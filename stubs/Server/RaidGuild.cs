@@ -21,11 +21,13 @@ public partial class StandInServer
 
 	public readonly List<StandInGuild> aGuild = new List<StandInGuild>
 	{
-		NewGuild(1, "Knights", "Arthur", eGuildState.eGDS_Auto, 1500, "Lancelot"),
-		NewGuild(2, "Dragons", "Sigurd", eGuildState.eGDS_NotAuto, 2500, "Fafnir"),
+		NewGuild(1, "Knights", "Arthur", eGuildState.eGDS_Auto, 1500, 500, 300, "Lancelot"),
+		NewGuild(2, "Dragons", "Sigurd", eGuildState.eGDS_NotAuto, 2500, 200, 450, "Fafnir"),
 	};
 
-	static StandInGuild NewGuild(long nSeq, string strName, string strMaster, eGuildState eState, long nExp, params string[] aMember)
+	// A guild of that exp, raid and war points; the skills learned with them (the first two, GuildS000/1), one point left.
+	static StandInGuild NewGuild(long nSeq, string strName, string strMaster, eGuildState eState, long nExp, int nRaidPoint, int nWarPoint,
+		params string[] aMember)
 	{
 		StandInGuild guild = new StandInGuild();
 		guild.data.nSeq = nSeq;
@@ -34,6 +36,11 @@ public partial class StandInServer
 		guild.data.byMasterLv = 20;
 		guild.data.byType = (byte)eState;
 		guild.data.nExp = nExp;
+		guild.data.nRaidPoint = nRaidPoint;
+		guild.data.nWarPoint = nWarPoint;
+		guild.data.aSkill[0] = (byte)(nExp / 1000);
+		guild.data.aSkill[1] = (byte)(nExp / 2000);
+		guild.data.bySkillPoint = 1;
 		guild.aMember.Add(Member(strMaster, 20, eGuildGrade.eGD_Master));
 		foreach (string strMember in aMember)
 			guild.aMember.Add(Member(strMember, 12, eGuildGrade.eGD_NewMember));
@@ -47,9 +54,10 @@ public partial class StandInServer
 		member.byLv = (byte)nLv;
 		member.nGrade = (int)eGrade;
 		member.leaderUnitData.wIdx = 1;
+		member.leaderUnitData.byLevel = (byte)nLv;
 		member.nLastLogin = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 		member.nGuildPoint = 100;
-		member.byRaidCnt = 3;
+		member.byRaidCnt = 2;
 		member.byWarCnt = 3;
 		return member;
 	}
@@ -94,16 +102,6 @@ public partial class StandInServer
 		return member;
 	}
 
-	[Fills("USERINFO_RES_S_TO_C")]
-	void FillGuildOfUser(object req, object res)
-	{
-		StandInGuild guild = FindGuild(User.strGuild);
-		object u = Get(res, "u");
-		Set(u, "m_dwGuildChannel", guild == null ? 0L : guild.data.nSeq);
-		Set(u, "m_szGuildName", guild == null ? string.Empty : guild.data.szName);
-		Set(res, "u", u);
-	}
-
 	[Handles(MSGT.GUILD, (int)eGuildLogic.CreateReq)]
 	bool GuildCreate(PACKET p)
 	{
@@ -119,7 +117,7 @@ public partial class StandInServer
 			return true;
 		}
 		User.nMoney -= 100000;
-		StandInGuild guild = NewGuild(aGuild.Count + 1, req.szGuildName, User.strName, eGuildState.eGDS_NotAuto, 0);
+		StandInGuild guild = NewGuild(aGuild.Count + 1, req.szGuildName, User.strName, eGuildState.eGDS_NotAuto, 0, 0, 0);
 		guild.data.szIntroduce = req.szIntroduce;
 		guild.data.byMasterLv = User.byLevel;
 		guild.aMember[0] = UserMember(eGuildGrade.eGD_Master);
@@ -260,6 +258,38 @@ public partial class StandInServer
 		return true;
 	}
 
+	// The guilds ranked by their war points (GUILD 48 -> 49) or raid points (GUILD 59 -> 60), the user's guild apart.
+	[Fills("GUILD_RANK_RES_S_TO_C")]
+	void FillGuildWarRank(object req, object res)
+	{
+		FillGuildRank(res, NET_RESULT.RES_GUILD_RANK_DATA_SUCCESS, g => g.data.nWarPoint);
+	}
+
+	[Fills("GUILD_RAID_RANK_RES_S_TO_C")]
+	void FillGuildRaidRank(object req, object res)
+	{
+		FillGuildRank(res, NET_RESULT.RES_GUILD_RAID_RANK_DATA_SUCCESS, g => g.data.nRaidPoint);
+	}
+
+	void FillGuildRank(object res, NET_RESULT eResult, Func<StandInGuild, int> point)
+	{
+		Set(res, "nResult", (int)eResult);
+		List<StandInGuild> aRanked = new List<StandInGuild>(aGuild);
+		aRanked.Sort((a, b) => point(b).CompareTo(point(a)));
+		GUILD_RANK_DATA_S[] aData = (GUILD_RANK_DATA_S[])Get(res, "aRankData");
+		for (int i = 0; i < aRanked.Count && i < aData.Length; ++i)
+		{
+			StandInGuild guild = FindGuild(aRanked[i].data.szName);
+			aData[i].nRanking = i + 1;
+			aData[i].szGuildName = guild.data.szName;
+			aData[i].nLv = guild.data.nLv;
+			aData[i].nPoint = point(guild);
+			aData[i].nLastRank = aRanked.Count;
+			if (guild.data.szName == User.strGuild)
+				Set(res, "myRankData", aData[i]);
+		}
+	}
+
 	// The master sets a member's grade; handing over the mastership makes the master a new member.
 	[Handles(MSGT.GUILD, (int)eGuildLogic.GradeChange)]
 	bool GuildGradeChange(PACKET p)
@@ -306,12 +336,17 @@ public partial class StandInServer
 	int m_nInDunIdx;							// the raid room last made, and its units' health by their battle index
 	readonly Dictionary<byte, int> m_aRaidHp = new Dictionary<byte, int>();
 
+	// The user's guild, raid tries and leader unit (the party's, aLeader_0) in the user info.
 	[Fills("USERINFO_RES_S_TO_C")]
-	void FillRaidCnt(object req, object res)
+	void FillGuildAndRaids(object req, object res)
 	{
+		StandInGuild guild = FindGuild(User.strGuild);
 		object u = Get(res, "u");
+		Set(u, "m_dwGuildChannel", guild == null ? 0L : guild.data.nSeq);
+		Set(u, "m_szGuildName", guild == null ? string.Empty : guild.data.szName);
 		Set(u, "byRealRaidCnt", User.byRealRaidCnt);
 		Set(u, "byRaidCnt", User.byRaidCnt);
+		Set(u, "m_nLeaderUnitSerial", ((long[])Get(res, "aLeader_0"))[0]);
 		Set(res, "u", u);
 	}
 
@@ -333,7 +368,8 @@ public partial class StandInServer
 		return true;
 	}
 
-	// The waiting room of a real-time raid stage with the user in it as its master; the user alone fills it, so the room is entered at once.
+	// The waiting room of a real-time raid stage with the user in it as its master, its party's units (as in the user info's
+	// aParty_0_0) in the first slots; the user alone fills it, so the room is entered at once.
 	[Handles(MSGT.RAID, (int)MSG.INDUN_ENTER_WAIT_REQ)]
 	bool RaidEnterWait(PACKET p)
 	{
@@ -347,10 +383,13 @@ public partial class StandInServer
 			return true;
 		}
 		res.nInDunIdx = ++m_nInDunIdx;
-		res.aMember[0].byMaster = 1;
-		res.aMember[0].szName = User.strName;
-		res.aMember[0].byLevel = User.byLevel;
-		res.aMember[0].unit = User.aUnit[0];
+		for (int i = 0; i < 2 && i < User.aUnit.Count; ++i)
+		{
+			res.aMember[i].byMaster = (byte)(i == 0 ? 1 : 0);
+			res.aMember[i].szName = User.strName;
+			res.aMember[i].byLevel = User.byLevel;
+			res.aMember[i].unit = User.aUnit[i];
+		}
 		Push(MSGT.RAID, 8, res);
 		m_aRaidHp.Clear();
 		Push(MSGT.RAID, 14, NewReply(MSGT.RAID, 14));
@@ -435,12 +474,20 @@ public partial class StandInServer
 		dmg.byHitCntMax = byHitCntMax;
 		dmg.byCurHit = byCurHit;
 		dmg.byDmgType = (byte)eDmgType.Dmg;
+		// the actor's attack a hit, less the target's defence as the game reckons it (ClientBattleSys.ApplyDamage_Server)
+		UNIT_DATA_S target = RaidUnit(byTarget);
 		if (!m_aRaidHp.ContainsKey(byTarget))
-			m_aRaidHp[byTarget] = (int)Ability(RaidUnit(byTarget))[(int)eAbility.Health_Max];
-		dmg.nDmg = Math.Max(1, (int)Ability(RaidUnit(byActor))[(int)eAbility.AD] / Math.Max(1, (int)byHitCntMax));
+			m_aRaidHp[byTarget] = (int)Ability(target)[(int)eAbility.Health_Max];
+		float fDmg = Ability(RaidUnit(byActor))[(int)eAbility.AD] / Math.Max(1, (int)byHitCntMax);
+		float fDef = Ability(target)[(int)eAbility.ADDef];
+		int nLv = Math.Min((int)target.byLevel, 70);
+		if (fDef + 700f - nLv != 0f)
+			fDmg -= fDmg * fDef * (100 - nLv) / (fDef + 700f - nLv) / 100f;
+		dmg.nDmg = Math.Max(1, (int)fDmg);
 		m_aRaidHp[byTarget] = Math.Max(0, m_aRaidHp[byTarget] - dmg.nDmg);
 		dmg.nTargetHP = m_aRaidHp[byTarget];
 		dmg.nActorHP = -1;
+		Log("[server] raid hit " + byActor + " -> " + byTarget + ": " + dmg.nDmg + ", health left " + dmg.nTargetHP);
 		return dmg;
 	}
 
@@ -467,7 +514,7 @@ public partial class StandInUser
 
 public partial class StandInServer
 {
-	// The other players the stand-in holds (the guilds' masters and members) with their points: name, level, kingdom,
+	// The other players the stand-in holds (the guilds' masters and members, the one asking to join a new guild) with their points: name, level, kingdom,
 	// party raid, real-time raid and kingdom war points.
 	public class StandInPlayer
 	{
@@ -482,6 +529,7 @@ public partial class StandInServer
 		new StandInPlayer { strName = "Lancelot", byLevel = 12, byKingdom = 2, nRaidScore = 400, nRealRaidScore = 300, nKingdomWarScore = 800 },
 		new StandInPlayer { strName = "Sigurd", byLevel = 20, byKingdom = 2, nRaidScore = 650, nRealRaidScore = 500, nKingdomWarScore = 1000 },
 		new StandInPlayer { strName = "Fafnir", byLevel = 12, byKingdom = 3, nRaidScore = 200, nRealRaidScore = 100, nKingdomWarScore = 300 },
+		new StandInPlayer { strName = "Percival", byLevel = 11, byKingdom = 1, nRaidScore = 50, nRealRaidScore = 50, nKingdomWarScore = 100 },
 	};
 
 	// The user and the others ranked by those points (the highest first, rank 1).
