@@ -48,6 +48,8 @@ public class DungeonTests
 	[Fact]
 	public void WantedPosterIsFoughtWithATryAndTheTriesAreBoughtAgain()
 	{
+		StandInUser user = ServerFixture.Server.User;
+		user.nGem = System.Math.Max(user.nGem, 100 * (user.byWantedResetCnt + 1));		// the reset's price, whatever the tests before spent
 		GameStart.InLobby(() =>
 		{
 			GameStart.Press(eCmd.ToWanted);
