@@ -1580,7 +1580,7 @@ def tables_dungeons(stage):
                                       *[c for i in range(3) for c in (("Reward%d_nType" % i, "i"), ("Reward%d_Code" % i, "s"),
                                                                        ("Reward%d_nValue" % i, "i"))], ("Descript", "s")),
               [dict(nIdx=n + 1, Code="EndRew%02d" % (n + 1), nRange=r, Reward0_nType=3, Reward0_Code="IGold0000", Reward0_nValue=v,
-                    Reward1_nType=-1, Reward2_nType=-1, Descript="STR_ENDREW%02d" % (n + 1))
+                    Reward1_nType=-1, Reward2_nType=-1, Descript="상위 %d%%" % r)
                for n, (r, v) in enumerate(((10, 1000), (100, 500)))])
     # the arena's 22 grades (eBA_Class: 1 grand ... 22 bronze 3), one a rank (the last the ranks after), world 0; the grade's
     # reward is gold
