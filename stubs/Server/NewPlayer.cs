@@ -53,7 +53,7 @@ public partial class StandInServer
 			StandInUser user = new StandInUser();
 			user.strName = strId;
 			user.byLevel = 1;
-			user.nExp = 0;
+			user.nExp = Tables() && UserExpTbl.GetData(2) != null ? UserExpTbl.GetData(2).nPrevNeedTotalExp : 0;	// level 1's start (UserExpData)
 			user.nMoney = START_MONEY;
 			user.nGem = START_GEM;
 			user.nHCoin = 0;

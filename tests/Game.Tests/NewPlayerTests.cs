@@ -1,4 +1,4 @@
-using NETWORK.Protocol;
+using NETWORK;
 using Xunit;
 
 // A new player's first run: registering, the opening, the tutorial's story battle, the lobby's first tutorial step.
@@ -38,6 +38,16 @@ public class NewPlayerTests
 			Assert.True(Tutorial.IsTutorialIng(eTutorial_0.Enter_Stage_0_0));
 			GameStart.RunUntil(() => ServerFixture.Server.User.nTutorialInfo == (long)eTutorial_0.Enter_Stage_0_0);
 			Assert.Equal(strId, User.data.chName);
+
+			// the next login goes on from that step: no story battle, the step kept by the server
+			LogIn.ProcLogOut();
+			GameStart.RunUntil(() => LogIn.m_This != null && Net.m_Net[(int)LINE.LOGIN].m_eConnectState == CONNECT_STATE.CONNECT);
+			GameStart.Type("m_LogInID", strId);
+			GameStart.Type("m_LogInPW", "secret1");
+			GameStart.Press(eCmd.LI_LogIn);
+			GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Lobby && UIMgr.CurUIState == eUI.Lobby);
+			Assert.False(Tutorial.m_bStoryTutorial);
+			Assert.True(Tutorial.CheckTutorial(eTutorial_0.Enter_Stage_0_0));
 		}
 		finally
 		{
