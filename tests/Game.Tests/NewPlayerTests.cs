@@ -54,5 +54,12 @@ public class NewPlayerTests
 			LogIn.ProcLogOut();
 			GameStart.RunUntil(() => LogIn.m_This != null);
 		}
+
+		// alice still has every tutorial done (and is the server stand-in's user again for the tests after this one)
+		GameStart.InLobby(() =>
+		{
+			Assert.Equal(4, User.data.nTutorialQuater);		// past the last quarter (eTutoQuater)
+			Assert.False(Tutorial.m_bStoryTutorial);
+		});
 	}
 }
