@@ -1593,6 +1593,12 @@ def inventory_items():
                          desc=lang("유닛의 훈장을 올린다", "Raises a unit's medal")))
     return rows
 
+def inventory_units(base):
+    # CharData: the legendary Lire (grade 5, level 70 when owned), whose upgrade exp lifts a new unit to its grade's top
+    return [dict(base, wIdx=11, Code="Lire5", Name="리르", grade=5, unitDataType=0, classType=1, gender=1, strBaseCode="Lire",
+                 strPartyBaseCode="Lire", nUpgradeExp=1000, strEnchantMaterial="Piece0", Skill0="Lire0_Skill1",
+                 CoolTime0=5000, IconCode="Lire5", ResCode="Lire5")]
+
 def tables_inventory():
     # item upgrade (ItemUpgrade, CpUI_ItemUpgrade): the gear's upgrade row, and the exp each level needs; a material's
     # exp counts between fMin and fMax of its upgrade exp
@@ -1613,6 +1619,19 @@ def tables_inventory():
               + [("D%d_%s" % (i, f), t) for i in range(10) for f, t in (("rewardType", "i"), ("Code", "s"), ("nCnt", "i"), ("nRate", "i"))],
               [dict(nIdx=1, Code="Dis0", D0_rewardType=1, D0_Code="Iron0", D0_nCnt=2, D0_nRate=100,
                     D1_rewardType=1, D1_Code="UpStone0", D1_nCnt=1, D1_nRate=50)])
+    # evolution (UnitEvolution): Lire at its grade's top level becomes Lire1 for two sword essences and gold
+    evo = cols(("nIdx", "i"), ("code", "s"))
+    for i in range(2):
+        evo += cols(("E%d_nActive" % i, "i"), ("E%d_resultUnit" % i, "s"), ("E%d_unit" % i, "s"))
+        for j in range(3):
+            evo += cols(("E%d_code%d" % (i, j), "s"), ("E%d_nCnt%d" % (i, j), "i"))
+        evo += cols(("E%d_nGold" % i, "i"))
+    write_bin("_bin_EvolutionData", evo, [dict(nIdx=1, code="EvoLire0", E0_nActive=1, E0_resultUnit="Lire1", E0_code0="Essence01",
+                                               E0_nCnt0=2, E0_nGold=1000)])
+    # medal grades (UnitMedalExpTbl, _bin_GradeData): the medal exp each level needs
+    write_bin("_bin_GradeData", cols(("nLv", "i"), ("aNeedTotalExp", "i"), ("strGrade", "s"), ("strIcon", "s")),
+              [dict(nLv=l, aNeedTotalExp=[0, 20, 50, 100, 200][l - 1], strGrade="Medal%d" % l, strIcon="Icon_Medal%d" % l)
+               for l in range(1, 6)])
     # card mix: the rate row whose grade range (nMin-nMax, the materials' grades summed) holds the mix draws a group,
     # the group a reward row, the reward row a card; each by its nRate out of the row's total
     write_csv("CardMixRateData", cols(("nIdx", "i"), ("code", "s"), ("nMin", "i"), ("nMax", "i"))
@@ -1630,20 +1649,28 @@ def tables_inventory():
 STAGES = []
 AREAS = []
 
-# ---- stages: the content locks (Stage.CheckContentsClear: Stage1005 packages, Stage1009 endless dungeon, Stage2009 battle arena,
-# Stage3009 wanted, Stage4009 hall of heroes, Stage5009 raids, Stage6009 labyrinth) and the two stages after them, all in
-# the first area's StageCode, each requiring the one before; wIdx 1000 + 100 * (series - 1) + n, so that 2000-2999 stays
-# the real-time raids' (StageTbl)
+# ---- stages: the content locks (Stage.CheckContentsClear: Stage1005 packages, Stage1009 endless dungeon, Stage2009 battle
+# arena, Stage3009 wanted, Stage4009 hall of heroes, Stage5009 raids, Stage6009 labyrinth) and the two stages after them,
+# each requiring the one before; the world map has ten stage slots an area, so the first area takes them up to Stage3009
+# and a second area the rest. wIdx 1000 + 100 * (series - 1) + n, so that 2000-2999 stays the real-time raids' (StageTbl)
+# ItemData rows (wIdx 100-109): the quick battle's ticket (CpUI_WorldMap.ProcUseQuickBattle)
+def stages_items():
+    return [dict(wIdx=100, code="RaidTick0", aName=lang("빠른 전투 티켓", "Quick battle ticket"), itemType=12, nGrade=0, nBook=-1,
+                 nOverlap=99, nBuyPrice=10, nSellPrice=1, iconResCode="RaidTick0", desc=lang("빠른 전투에 쓴다", "Used for a quick battle"))]
+
 def tables_stages():
+    AREAS.append(dict(nIdx=1, Code="Area00001", Name=lang("숲", "Forest"), AreaBG="Area00001", StageCode=[], BGM="05_Xenia"))
     prev = "Stage1005"
     for code in ("Stage1009", "Stage2009", "Stage3009", "Stage4009", "Stage5009", "Stage6009", "Stage7000", "Stage7001"):
         n = int(code[5:])
-        STAGES.append(dict(wIdx=1000 + 100 * (n // 1000 - 1) + n % 1000, Code=code,
-                           Name=lang("초원 %d-%d" % (n // 1000, n % 1000 + 1), "Meadow %d-%d" % (n // 1000, n % 1000 + 1)),
-                           strReqStage=prev, nCostSP=5, nBattleTicket=1, nStepCnt=3, nLimitLv=3, nDungeonExp=100, nClearProc=1,
-                           Mob0_nBaseLv=n // 1000 + 5, Mob0_aMobCode0="Slime0", Mob0_aMobCode1="Slime0",
-                           Mob0_nExp=40 + n // 1000 * 5, nRewardMoney=400 + n // 1000 * 50, ResCode="Map_0"))
-        AREAS[0]["StageCode"].append(code)
+        area = AREAS[0] if len(AREAS[0]["StageCode"]) < 10 else AREAS[1]
+        kr, en = ("초원", "Meadow") if area is AREAS[0] else ("숲", "Forest")
+        area["StageCode"].append(code)
+        nth = len(area["StageCode"]) - (1 if area is AREAS[0] else 0)
+        STAGES.append(dict(wIdx=1000 + 100 * (n // 1000 - 1) + n % 1000, Code=code, Name=lang("%s %d" % (kr, nth), "%s %d" % (en, nth)),
+                           strReqStage=prev, nCostSP=5, nBattleTicket=1, nStepCnt=1, nLimitLv=3, nDungeonExp=100, nClearProc=1,
+                           Mob0_nBaseLv=1, Mob0_aMobCode0="Slime0", Mob0_aMobCode1="Slime0", Mob0_nExp=20 + 5 * nth,
+                           nRewardMoney=200 + 50 * nth, ResCode="Map_0"))
         prev = code
     # the trial tower's floors (TrialTower.TrialNormalData / TrialHardData): TowerN000 / TowerH000 and the 49 indices after each,
     # out of 2000-2999; aEventRate 0-5 are the entry conditions (TrialTower.TrialEnterCheck)
@@ -1662,13 +1689,55 @@ def dungeon_stages():
     for d in (1, 2):
         rows.append(dict(mob, wIdx=8000 + 100 * d + 1, Code="EventD%d01" % d, Name=lang("이벤트 던전 %d" % d, "Event dungeon %d" % d),
                          StageType=11, nPower=100 * d))
+    # the battle arena's stage (BattleArena.SendBattleArena); its enemies are the rival's party
+    rows.append(dict(wIdx=8001, Code="StageBa00", Name=lang("배틀 아레나", "Battle arena"), StageType=4, nStepCnt=1, ResCode="Map_0"))
+    # the wanted posters' stages (WantedData strStage)
+    for n in range(2):
+        rows.append(dict(mob, wIdx=8301 + n, Code="Wanted%02d" % n, Name=lang("현상 수배 %d" % (n + 1), "Wanted %d" % (n + 1)),
+                         StageType=3, nPower=150 * (n + 1)))
     # the defense dungeons (DefenseDungeon.DefenseStageTblLoad): DefDg0000...; wIdx 1000 or below show open (CpUI_DefenseDungeon)
     for n in range(2):
         rows.append(dict(mob, wIdx=901 + n, Code="DefDg%04d" % n, Name=lang("방어 던전 %d" % (n + 1), "Defense dungeon %d" % (n + 1)),
                          StageType=12, nPower=100 * (n + 1), Mob0_strMobRegenCode="DefRegen%d" % n))
     return rows
 
-def tables_dungeons():
+def tables_dungeons(stage):
+    # the endless dungeon's floors (EndlessDungeonTbl: the stage table's columns less the clear and icon ones): Edg000000 is
+    # wIdx 1 (Stage.EnterEndlessDungeon), the next floor wIdx + 1, the last a boss floor (its win ends the run); and its two
+    # reward tiers (EndRewData, by rank percent)
+    endless = [c for c in stage if c[0] not in ("nClearProc", "fClearProc", "strStageIcon", "nClearPoint", "tLimitTime")]
+    write_bin("_bin_EndlessDungeonData", endless, [
+        dict(wIdx=n + 1, Code="Edg%06d" % n, Name=lang("무한의 전당 %d층" % (n + 1), "Endless dungeon floor %d" % (n + 1)),
+             StageType=10, bossType=n, nCostSP=1, nStepCnt=1, Mob0_nBaseLv=n + 1, Mob0_aMobCode0="Slime0", Mob0_nExp=20, nRewardMoney=100,
+             aMobIcon=["Slime0"], ResCode="Map_0") for n in range(2)])
+    write_bin("_bin_EndRewData", cols(("nIdx", "i"), ("Code", "s"), ("nRange", "i"),
+                                      *[c for i in range(3) for c in (("Reward%d_nType" % i, "i"), ("Reward%d_Code" % i, "s"),
+                                                                       ("Reward%d_nValue" % i, "i"))], ("Descript", "s")),
+              [dict(nIdx=n + 1, Code="EndRew%02d" % (n + 1), nRange=r, Reward0_nType=3, Reward0_Code="IGold0000", Reward0_nValue=v,
+                    Reward1_nType=-1, Reward2_nType=-1, Descript="STR_ENDREW%02d" % (n + 1))
+               for n, (r, v) in enumerate(((10, 1000), (100, 500)))])
+    # the arena's 22 grades (eBA_Class: 1 grand ... 22 bronze 3), one a rank (the last the ranks after), world 0; the grade's
+    # reward is gold
+    grades = [("그랜드", "Grand")] + [(kr + " %d" % n, en + " %d" % n) for kr, en in
+              (("챌린저", "Challenger"), ("마스터", "Master"), ("다이아", "Diamond"), ("플래티넘", "Platinum"), ("골드", "Gold"),
+               ("실버", "Silver"), ("브론즈", "Bronze")) for n in (1, 2, 3)]
+    arena = cols(("nIdx", "i"), ("Code", "s"), ("Name", "s", L13), ("nType", "i"), ("nBase", "i"), ("nLimit", "i"),
+                 ("nStart_Rank", "i"), ("nEnd_Rank", "i")) \
+        + [("Effect%d_%s" % (i, f), t) for i in range(3) for f, t in (("eEffect", "i"), ("fAddValue", "f"), ("fMultiValue", "f"), ("fFunc", "f"))] \
+        + [("Reward%d_%s" % (i, f), t) for i in range(3) for f, t in (("nType", "i"), ("Code", "s"), ("nValue", "i"))] + [("Icon", "s")]
+    write_bin("_bin_BArenaData", arena, [
+        dict(nIdx=c, Code="BArena%02d" % c, Name=lang(kr, en), nStart_Rank=c, nEnd_Rank=c if c < 22 else 999999,
+             Effect0_eEffect=-1, Effect1_eEffect=-1, Effect2_eEffect=-1, Reward0_nType=3, Reward0_Code="IGold0000",
+             Reward0_nValue=100 * (23 - c), Reward1_nType=-1, Reward2_nType=-1, Icon="Icon_BArena%02d" % c)
+        for c, (kr, en) in enumerate(grades, 1)])
+    # the wanted posters: the same two on each day of the week (WantedTbl.GetDataList), open all day (-1)
+    wanted = [("도적 두목", "Bandit chief"), ("슬라임 왕", "Slime king")]
+    write_bin("_bin_WantedData", cols(("nIdx", "i"), ("Code", "s"), ("nDayOfWeek", "i"), ("nGrade", "i"), ("nStartHour", "i"),
+                                      ("nStartMinute", "i"), ("nEndHour", "i"), ("nEndMinute", "i"), ("nPower", "i"),
+                                      ("strStage", "s"), ("strIcon", "s"), ("strDesc", "s"), ("aName", "s", L13)),
+              [dict(nIdx=10 * d + n, Code="Wanted%d%d" % (d, n), nDayOfWeek=d, nGrade=n + 1, nStartHour=-1, nStartMinute=-1,
+                    nEndHour=-1, nEndMinute=-1, nPower=150 * (n + 1), strStage="Wanted%02d" % n, strIcon="Slime0",
+                    aName=lang(kr, en)) for d in range(7) for n, (kr, en) in enumerate(wanted)])
     # the defense dungeons' mob regen points (Stage.2 reads five) and their skills (none)
     regen = cols(("nIdx", "i"), ("StageCode", "s"), ("strDesc", "s"))
     for i in range(6):
@@ -1679,6 +1748,28 @@ def tables_dungeons():
     write_bin("_bin_MobRegenData", regen, [dict(pts(), nIdx=n, StageCode="DefRegen%d" % n, strDesc="DefDg%04d" % n) for n in range(2)])
     write_bin("_bin_DefenseDungeonData", cols(("nIdx", "i"), ("StageCode", "s"), ("aSkillCode", "s", 10)),
               [dict(nIdx=n, StageCode="DefDg%04d" % n) for n in range(2)])
+
+# ---- the real-time raids (StageTbl lists 2000-2999 as theirs, StageType 13): the boss alone in the first mob group; a win
+# adds nClearPoint to the user's raid points
+def raid_stages():
+    raids = [("슬라임 왕", "Slime king", "Slime0"), ("거대 슬라임", "Giant slime", "Slime1")]
+    return [dict(wIdx=2000 + n, Code="RRaid%04d" % n, Name=lang(kr, en), StageType=13, nStepCnt=1, Mob0_nBaseLv=1,
+                 Mob0_aMobCode0=boss, Mob0_nExp=50 + 10 * n, nRewardMoney=1000 + 500 * n, nClearPoint=100 * (n + 1),
+                 aMobIcon=[boss], aItemIcon=["ApPotion0"], strStageIcon="RRaid%04d" % n, ResCode="Map_0")
+            for n, (kr, en, boss) in enumerate(raids)]
+
+# ---- the guild store's wares (StoreTbl gives Guild its rows of estore 11): gem priced, for a member with the guild honour
+# (nGuildPoint) asked
+GUILD_STORE = [
+    dict(nIdx=50 + n, Code="GdStore%02d" % n, Name=lang("AP 물약 %d개" % c, "%d AP potions" % c), estore=11, emoney=2,
+         fCost=5 * c, itemType=1, GachaCode="ApPotion0", fValue=c, nGuildPoint=50 * c, IconCode="ApPotion0",
+         Desc=lang("AP를 회복한다", "Restores AP")) for n, c in enumerate((1, 3))]
+
+# ---- the guild skills (Guild.GuildSkillLoad: GuildS000-GuildS014, those of nContents -1 left out): what raising one costs
+GUILD_SKILLS = [
+    (dict(nIdx=100 + n, code="GuildS%03d" % n, nContents=0, nSkillUpGold=1000, fSkillUpGoldAdjust=250, icon="GuildS%03d" % n,
+          desc="-1"), kr, en) for n, (kr, en) in enumerate([("길드 공격력", "Guild attack"), ("길드 체력", "Guild health")])]
+
 def tables_raidguild():
     # ---- guild levels (GuildExpTbl, indexed by the level): level l spans (l - 1) * 1000 to l * 1000 guild exp
     write_bin("_bin_GuildExpData", cols(("nLv", "i"), ("nGuildExp", "i"), ("nPrevGuildExp", "i"), ("nGuildMemberExp", "i"),
@@ -1702,6 +1793,34 @@ def tables_raidguild():
                                ("nEnd_Hour", "i"), ("nEnd_Minute", "i")),
               [dict(nIdx=1, AreaCode="KwArea00", nDailyCode=0, nStart_Hour=12, nEnd_Hour=13),
                dict(nIdx=2, AreaCode="KwArea01", nDailyCode=1, nStart_Hour=20, nEnd_Hour=21)])
+# ---- the storebook part: the book's item, card, pet and soul stone tabs
+def book_items():
+    # ItemData rows (wIdx 110-119) the book lists: gear of grade 5 and up, cards of grade 0 (book numbers to 500 hero cards,
+    # above monster cards), soul stones (nSubType: their grade group)
+    return [
+        dict(wIdx=110, code="Sword5", aName=lang("영웅의 검", "Hero's sword"), itemType=0, nGrade=5, nBook=1, nOverlap=1,
+             eEquipType=1, nValueMin=40, nValueMax=40, nSellPrice=200, iconResCode="Sword5", desc=lang("영웅이 드는 검", "A hero's sword")),
+        dict(wIdx=111, code="Armor5", aName=lang("영웅의 갑옷", "Hero's armor"), itemType=1, nGrade=5, nBook=2, nOverlap=1,
+             eEquipType=1, nValueMin=30, nValueMax=30, nSellPrice=200, iconResCode="Armor5", desc=lang("영웅이 입는 갑옷", "A hero's armor")),
+        dict(wIdx=112, code="BkCard0", aName=lang("리르의 카드", "Card of Lire"), itemType=13, nBook=1, nOverlap=1,
+             Effect0_eEffect=1, Effect0_fAddValue=5, iconResCode="BkCard0", desc=lang("리르의 힘", "Lire's strength")),
+        dict(wIdx=113, code="BkCard1", aName=lang("슬라임의 카드", "Card of the slime"), itemType=13, nBook=501, nOverlap=1,
+             Effect0_eEffect=1, Effect0_fAddValue=3, iconResCode="BkCard1", desc=lang("슬라임의 힘", "A slime's strength")),
+        dict(wIdx=114, code="BkSoul0", aName=lang("용기의 소울스톤", "Soul stone of courage"), itemType=25, nSubType=0, nBook=1,
+             nOverlap=1, Effect0_eEffect=1, Effect0_fAddValue=6, iconResCode="BkSoul0", desc=lang("공격력이 오른다", "Raises attack")),
+        dict(wIdx=115, code="BkSoul1", aName=lang("인내의 소울스톤", "Soul stone of patience"), itemType=25, nSubType=1, nBook=2,
+             nOverlap=1, iconResCode="BkSoul1", desc=lang("방어력이 오른다", "Raises defence")),
+    ]
+
+def book_units(base):
+    # CharData rows of the book's pet tab (unitDataType 3, grade Normal), bought for hero coins, and their rare grades two
+    # indices on (grade 2), whose price the book shows; and their CharStrData rows
+    pets = [(301, "Pet0", "고양이", "Cat", "재빠른 고양이", "A quick cat"), (302, "Pet1", "부엉이", "Owl", "지혜로운 부엉이", "A wise owl"),
+            (303, "Pet0R", "고양이", "Cat", "재빠른 고양이", "A quick cat"), (304, "Pet1R", "부엉이", "Owl", "지혜로운 부엉이", "A wise owl")]
+    return ([dict(base, wIdx=w, Code=c, Name=kr, unitDataType=3, classType=0, grade=0 if w < 303 else 2,
+                  nBook=w if w < 303 else -1, nHeroBuy=5, IconCode=c, ResCode=c) for w, c, kr, en, dkr, den in pets],
+            [dict(wIdx=w, Code=c, aName=lang(kr, en), aDescription=lang(dkr, den)) for w, c, kr, en, dkr, den in pets])
+
 def tables_storebook():
     # ---- store (StoreTbl.Load): the packages the game looks up by code, the tabs' rows
     store = cols(("nIdx", "i"), ("Code", "s"), ("ProductID", "s"), ("Name", "s", L13), ("estore", "i"), ("emoney", "i"),
@@ -1741,7 +1860,7 @@ def tables_storebook():
         dict(nIdx=41, Code="ReStore01", Name=lang("나무 검", "Wooden sword"), estore=12, emoney=2, fCost=5, itemType=1,
              GachaCode="Sword0", fValue=1, IconCode="Sword0", Desc=lang("연습용 검", "A practice sword")),
         dict(nIdx=42, Code="ReStore02", Name=lang("AP 물약 5개", "5 AP potions"), estore=12, emoney=1, fCost=5, itemType=1,
-             GachaCode="ApPotion0", fValue=5, IconCode="ApPotion0", Desc=lang("AP를 회복한다", "Restores AP"))])
+             GachaCode="ApPotion0", fValue=5, IconCode="ApPotion0", Desc=lang("AP를 회복한다", "Restores AP"))] + GUILD_STORE)
 
     # ---- gacha (GachaTbl.Load): a box's random boxes (RandBoxData) and their rates
     gc = cols(("nIdx", "i"), ("Code", "s"), ("Name", "s", L13)) + [("%s%d" % (f, i), t) for i in range(15)
@@ -1823,8 +1942,10 @@ def main():
                 nUpgradeCost=100, nUpgradeExp=10)
     units = [
         dict(base, wIdx=1, Code="Lire0", Name="리르", unitDataType=0, classType=1, gender=1, strBaseCode="Lire",
+             strEnchantMaterial="Piece0", EvolutionCode="EvoLire0",
              strPartyBaseCode="Lire", nBook=1, Skill0="Lire0_Skill1", CoolTime0=5000, IconCode="Lire0", ResCode="Lire0"),
         dict(base, wIdx=2, Code="Mari0", Name="마리", unitDataType=0, classType=3, gender=1, strBaseCode="Mari",
+             strEnchantMaterial="Piece1",
              strPartyBaseCode="Mari", nBook=2, fAtkDist=5, Skill0="Mari0_Skill2", CoolTime0=8000, IconCode="Mari0", ResCode="Mari0"),
         dict(base, wIdx=101, Code="Slime0", Name="슬라임", unitDataType=1, classType=0, fHealth=100, nBook=101,
              IconCode="Slime0", ResCode="Slime0"),
@@ -1847,7 +1968,7 @@ def main():
              CoolTime0=5000, Skill6="Mari0_Skill2", CoolTime6=8000, IconCode="Slime0", ResCode="Slime0",
              StageFirstLine0="STORY_TUMob0001_0", StageFirstCool0=3000, StageFirstLine1="STORY_TUMob0001_1", StageFirstCool1=3000),
     ]
-    write_csv("CharData", unit, units)
+    write_csv("CharData", unit, units + book_units(base)[0] + inventory_units(base))
     unitstr = cols(("wIdx", "i"), ("Code", "s"), ("aName", "s", L13), ("aBattleStart", "s", L13), ("aStartEvent", "s", L13),
                    ("aStartTarget", "s", L13), ("aDescription", "s", L13), ("aGetWay", "s", L13), ("aExploreStart", "s", L13))
     write_csv("CharStrData", unitstr, [
@@ -1856,12 +1977,13 @@ def main():
         dict(wIdx=101, Code="Slime0", aName=lang("슬라임", "Slime"), aDescription=lang("약한 몬스터", "A weak monster")),
         dict(wIdx=3, Code="Lire1", aName=lang("리르", "Lire"), aDescription=lang("검을 든 기사", "A knight with a sword")),
         dict(wIdx=4, Code="Mari1", aName=lang("마리", "Mari"), aDescription=lang("불꽃 마법사", "A fire mage")),
+        dict(wIdx=11, Code="Lire5", aName=lang("전설의 리르", "Legendary Lire"), aDescription=lang("전설이 된 기사", "The knight of legend")),
         dict(wIdx=103, Code="Slime1", aName=lang("슬라임", "Slime"), aDescription=lang("약한 몬스터", "A weak monster")),
         dict(wIdx=201, Code="TUElesis1", aName=lang("엘리시스", "Elesis"), aDescription=lang("붉은 기사", "The red knight")),
         dict(wIdx=202, Code="TULire001", aName=lang("리르", "Lire"), aDescription=lang("검을 든 기사", "A knight with a sword")),
         dict(wIdx=203, Code="TUArme001", aName=lang("아르메", "Arme"), aDescription=lang("보라색 마법사", "The violet mage")),
         dict(wIdx=204, Code="TUMob0001", aName=lang("고블린", "Goblin"), aDescription=lang("마을을 노리는 몬스터", "A monster after the village")),
-    ])
+    ] + book_units(base)[1])
 
     # ---- skills (SkillTbl.Load / LoadStr)
     eff = lambda p: [("%s%d_%s" % (p, i, f), t) for i in range(3) for f, t in
@@ -1879,15 +2001,17 @@ def main():
                ("hitSound", "s"), ("LastHitSound", "s"), ("desc", "s"))
     write_csv("SkillData", skill, [
         dict(nIdx=1, code="Lire0_Skill1", Name="베기", fSkillSize=1, fSkillDist=1.5, fCooltime=5000, Act0_fAddValue=30,
+             nSkillUpLvAdjust=1, nSkillUpGold=100, fSkillUpGoldAdjust=10,
              Act0_fMultiValue=1.5, icon="Lire0_Skill1", desc="-1"),
         dict(nIdx=2, code="Mari0_Skill2", Name="화염구", fSkillSize=2, fSkillDist=5, fCooltime=8000, Act0_fAddValue=50,
+             nSkillUpLvAdjust=1, nSkillUpGold=100, fSkillUpGoldAdjust=10,
              Act0_fMultiValue=2, icon="Mari0_Skill2", desc="-1"),
-    ])
+    ] + [dict(sk, Name=kr) for sk, kr, en in GUILD_SKILLS])
     skillstr = cols(("nIdx", "i"), ("code", "s"), ("aName", "s", L13), ("aLine", "s", L13), ("aDesc", "s", L13))
     write_csv("SkillStrData", skillstr, [
         dict(nIdx=1, code="Lire0_Skill1", aName=lang("베기", "Slash"), aDesc=lang("앞의 적을 벤다", "Slashes the enemy in front")),
         dict(nIdx=2, code="Mari0_Skill2", aName=lang("화염구", "Fireball"), aDesc=lang("불꽃을 던진다", "Throws a ball of fire")),
-    ])
+    ] + [dict(nIdx=sk["nIdx"], code=sk["code"], aName=lang(kr, en), aDesc=lang(kr, en)) for sk, kr, en in GUILD_SKILLS])
 
     # ---- items (ItemTbl.Load)
     item = cols(("wIdx", "i"), ("code", "s"), ("aName", "s", L13), ("UpgradeCode", "s"), ("itemType", "i"), ("nSubType", "i"),
@@ -1910,7 +2034,7 @@ def main():
         # the gold the gold tree's harvest box shows
         dict(wIdx=3, code="IGold0000", aName=lang("골드", "Gold"), itemType=11, nGrade=0, nBook=-1, nOverlap=1,
              iconResCode="Icon_IGold0000", desc=lang("골드", "Gold")),
-    ] + inventory_items())
+    ] + inventory_items() + stages_items() + book_items())
 
     # ---- stages (StageTbl.Load)
     stage = cols(("wIdx", "u2"), ("Code", "s"), ("Name", "s", L13), ("strReqStage", "s"), ("StageType", "i"), ("bossType", "i"),
@@ -1939,6 +2063,7 @@ def main():
                            nRewardMoney=200 + 50 * n, ResCode="Map_0"))
     STAGES.extend(stages)
     STAGES.extend(dungeon_stages())
+    STAGES.extend(raid_stages())
 
     # ---- areas (AreaTbl.Load): the first area's stages, codes of nine letters
     area = cols(("nIdx", "i"), ("Code", "s"), ("Name", "s", L13), ("areaType", "i"), ("ClearMission", "s"), ("NextArea", "s"),
@@ -1952,7 +2077,7 @@ def main():
                                        ("nAp", "i"), ("nFriend", "i")),
               [dict(nLv=l, nPrevNeedTotalExp=(l - 1) * 100, nNeedTotalExp=l * 100, nSp=30 + l, nAp=10, nFriend=20) for l in range(1, 13)])
     write_bin("_bin_CharExpData", cols(("nLv", "i"), ("aPrevNeedTotalExp", "i", 6), ("aNeedTotalExp", "i", 6)),
-              [dict(nLv=l, aPrevNeedTotalExp=[(l - 1) * 50] * 6, aNeedTotalExp=[l * 50] * 6) for l in (1, 2, 3)])
+              [dict(nLv=l, aPrevNeedTotalExp=[(l - 1) * 50] * 6, aNeedTotalExp=[l * 50] * 6) for l in range(1, 71)])
 
     # ---- quests (QuestTbl.Load): the two event quests of slots 6 and 7 (daily event slots, read at step 0), which the
     # end of the login's note info reads
@@ -2025,7 +2150,7 @@ def main():
              Gift0_nCount=1, Gift1_nKind=-1, Gift2_nKind=-1, Benefit0_nKind=-1, Benefit1_nKind=-1, Benefit2_nKind=-1,
              DescCode="STR_NVIP_DESC1")])
 
-    tables_dungeons()
+    tables_dungeons(stage)
     tables_raidguild()
     tables_storebook()
 

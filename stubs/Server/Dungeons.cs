@@ -8,6 +8,16 @@ public partial class StandInUser
 {
 	public int nDefenseClear;					// the defense dungeon open next (one past the last cleared)
 	public byte[] byEventDungeon = new byte[5];	// each event dungeon's floors cleared
+	public byte byWantedCnt = WANTED_MAX, byWantedResetCnt;	// the wanted tries left today, and the resets bought
+	public const byte WANTED_MAX = 2;			// the tries of a day (CpUI_Wanted's byMax)
+	public int nArenaRank = 20, nArenaMaxRank = 20;	// the arena: rank (and best), tries left and the resets bought
+	public byte byArenaCnt = ARENA_MAX, byArenaCountInit, byArenaTimeInit;
+	public int nArenaTodayCnt;
+	public const byte ARENA_MAX = 5;			// the tries of a day (CpUI_BattleArena's cap)
+	public int nEndlessFloor, nEndlessBestFloor;	// the endless dungeon: floors cleared today and at best, their times (ms)
+	public long nEndlessTime, nEndlessBestTime;
+	public byte byEndlessReward;				// 1: the reward of the record is due
+	public List<BATTLE_ARENA_RECORD_LIST_DATA> aArenaRecord = new List<BATTLE_ARENA_RECORD_LIST_DATA>();	// its fights, latest first
 }
 
 public partial class StandInServer
@@ -18,6 +28,13 @@ public partial class StandInServer
 		object u = Get(res, "u");
 		Set(u, "nDefenseClear", User.nDefenseClear);
 		Set(u, "byEventDungeon", User.byEventDungeon.Clone());
+		Set(u, "byWantedCnt", User.byWantedCnt);
+		Set(u, "byWantedResetCnt", User.byWantedResetCnt);
+		Set(u, "byBattleArenaCnt", User.byArenaCnt);
+		Set(u, "byBattleArena_CountInit_Cnt", User.byArenaCountInit);
+		Set(u, "byBattleArena_TimeInit_Cnt", User.byArenaTimeInit);
+		Set(u, "nBattleArena_MaxRanking", User.nArenaMaxRank);
+		Set(u, "byBattleArena_Class", ArenaClass(User.nArenaRank));
 		Set(res, "u", u);
 	}
 
@@ -40,5 +57,281 @@ public partial class StandInServer
 		Set(res, "nDefenseClear", User.nDefenseClear);
 		for (int i = 0; i < User.byEventDungeon.Length; ++i)
 			Set(res, "byEventDungeon_" + i, User.byEventDungeon[i]);
+	}
+
+	// the stand-in's time: the client reads the wanted posters of its day of the week
+	[Fills("WANTEDINFO_RES_S_TO_C")]
+	void FillWantedInfo(object req, object res)
+	{
+		Set(res, "tTime", DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+	}
+
+	// the day's tries again, for 100 gems times the resets so far plus one (the price the client shows)
+	[Fills("WANTED_COUNT_RESET_RES_S_TO_C")]
+	void FillWantedReset(object req, object res)
+	{
+		User.nGem -= 100 * (User.byWantedResetCnt + 1);
+		User.byWantedResetCnt++;
+		User.byWantedCnt = StandInUser.WANTED_MAX;
+		Set(res, "byWantedCnt", User.byWantedCnt);
+		Set(res, "byWantedResetCnt", User.byWantedResetCnt);
+		Set(res, "nGem", User.nGem);
+	}
+
+	// a wanted poster's or the arena's stage uses a try; every entry carries the wanted tries left
+	[Fills("ENTER_STAGE_RES_S_TO_C")]
+	void FillDungeonEnter(object req, object res)
+	{
+		CStageData stage = CurStage();
+		if (stage != null && stage.StageType == eStageType.Wanted && User.byWantedCnt > 0)
+			User.byWantedCnt--;
+		if (stage != null && stage.StageType == eStageType.BattleArena && User.byArenaCnt > 0)
+		{
+			User.byArenaCnt--;
+			User.nArenaTodayCnt++;
+		}
+		Set(res, "byWantedCnt", User.byWantedCnt);
+	}
+
+	// ---- the battle arena: the user and one rival, ranked; a won fight takes the rival's rank when it is better
+
+	const string ARENA_RIVAL = "Ruby";
+	int m_nRivalRank = 19;
+	static readonly UNIT_DATA_S RIVAL_LEADER = new UNIT_DATA_S(true) { wIdx = 1, Serial = 9001, byLevel = 1 };	// Lire0
+
+	// the grade of a rank: the BArenaData row holding it, its nIdx mod 22 (0 is 22), as BattleArena.GetArenaClass reads it
+	static byte ArenaClass(int nRank)
+	{
+		for (int i = 0; Tables() && i < BArenaTbl.GetCount(); ++i)
+		{
+			CBArenaData row = BArenaTbl.GetData(i);
+			if (nRank >= row.nStart_Rank && nRank <= row.nEnd_Rank)
+				return (byte)(row.nIdx % 22 == 0 ? 22 : row.nIdx % 22);
+		}
+		return 0;
+	}
+
+	[Fills("ARENA_USER_RANK_RES_S_TO_C")]
+	void FillArenaUserRank(object req, object res)
+	{
+		Set(res, "nRank", User.nArenaRank);
+		Set(res, "nMaxRank", User.nArenaMaxRank);
+		Set(res, "byClass", ArenaClass(User.nArenaRank));
+	}
+
+	// the rivals found: the one rival first (byState 0 clears the client's list), then the end of the list (byState 2)
+	[Handles(MSGT.BATTLEARENA, 14)]
+	bool FindArenaRival(PACKET p)
+	{
+		object rival = NewReply(MSGT.BATTLEARENA, 15);
+		Set(rival, "nRank", m_nRivalRank);
+		Set(rival, "szName", ARENA_RIVAL);
+		Set(rival, "byClass", ArenaClass(m_nRivalRank));
+		Set(rival, "wUserLv", 3);
+		((UNIT_DATA_S[])Get(rival, "aParty_0_Unit"))[0] = RIVAL_LEADER;
+		Push(MSGT.BATTLEARENA, 15, rival);
+		object end = NewReply(MSGT.BATTLEARENA, 15);
+		Set(end, "byState", 2);
+		Push(MSGT.BATTLEARENA, 15, end);
+		return true;
+	}
+
+	// the tries: a challenge (byType 2) is answered with the counts, which the client goes on from; a reset of the cooldown (0)
+	// or of the tries (1) costs 10 gems
+	[Fills("ARENA_UPDATE_COUNT_RES_S_TO_C")]
+	void FillArenaCount(object req, object res)
+	{
+		byte byType = (byte)Get(req, "byType");
+		if (byType == 2)
+			Set(res, "nResult", (int)NET_RESULT.RES_UPDATE_BATTLE_ARENA_INFO);
+		else
+		{
+			User.nGem -= 10;
+			if (byType == 1)
+			{
+				User.byArenaCnt = StandInUser.ARENA_MAX;
+				User.byArenaCountInit++;
+			}
+			else
+				User.byArenaTimeInit++;
+		}
+		long tNow = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		Set(res, "nRemainCnt", User.byArenaCnt);
+		Set(res, "nInitRemainCnt", User.byArenaCountInit);
+		Set(res, "nInitCooltimeCnt", User.byArenaTimeInit);
+		Set(res, "lLastBattleArena", tNow);		// no cooldown
+		Set(res, "lCurrServerTime", tNow);
+		Set(res, "nGem", User.nGem);
+		Set(res, "nArenaTodayCnt", User.nArenaTodayCnt);
+	}
+
+	// the arena's one set: its result, the ranks after it, and a record of it
+	[Fills("BATTLE_REWARD_RES_S_TO_C")]
+	void FillArenaReward(object req, object res)
+	{
+		CStageData stage = CurStage();
+		if (stage == null || stage.StageType != eStageType.BattleArena)
+			return;
+		bool bWin = (byte)Get(req, "byWin") == 1;
+		if (bWin && m_nRivalRank < User.nArenaRank)
+		{
+			int nRank = User.nArenaRank;
+			User.nArenaRank = m_nRivalRank;
+			m_nRivalRank = nRank;
+			User.nArenaMaxRank = Math.Min(User.nArenaMaxRank, User.nArenaRank);
+		}
+		BATTLE_ARENA_RECORD_LIST_DATA record = new BATTLE_ARENA_RECORD_LIST_DATA();
+		record.szUserName = User.strName;
+		record.szTargetName = ARENA_RIVAL;
+		record.wLv = 3;
+		record.nRank = User.nArenaRank;
+		record.wUnitIdx = RIVAL_LEADER.wIdx;
+		record.wUnitLv = RIVAL_LEADER.byLevel;
+		record.tBattleTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		record.byResut = (byte)(bWin ? 1 : 0);
+		User.aArenaRecord.Insert(0, record);
+		Set(res, "nBattleArenaRank", User.nArenaRank);
+		Set(res, "nBattleArenaMaxRank", User.nArenaMaxRank);
+		Set(res, "byBattleArenaClass", ArenaClass(User.nArenaRank));
+	}
+
+	// the rank list: the user and the rival, by rank
+	[Fills("ARENA_RANK_LIST_RES_S_TO_C")]
+	void FillArenaRankList(object req, object res)
+	{
+		BATTLE_ARENA_RANK_LIST_DATA[] aRank = (BATTLE_ARENA_RANK_LIST_DATA[])Get(res, "aRankData");
+		BATTLE_ARENA_RANK_LIST_DATA user = aRank[0], rival = aRank[1];
+		user.szUserName = User.strName;
+		user.nLv = User.byLevel;
+		user.nRank = User.nArenaRank;
+		user.nUnitIdx = User.aUnit[0].wIdx;
+		user.nUnitLv = User.aUnit[0].byLevel;
+		rival.szUserName = ARENA_RIVAL;
+		rival.nLv = 3;
+		rival.nRank = m_nRivalRank;
+		rival.nUnitIdx = RIVAL_LEADER.wIdx;
+		rival.nUnitLv = RIVAL_LEADER.byLevel;
+		aRank[0] = User.nArenaRank < m_nRivalRank ? user : rival;
+		aRank[1] = User.nArenaRank < m_nRivalRank ? rival : user;
+	}
+
+	[Fills("ARENA_BATTLE_RECORD_RES_S_TO_C")]
+	void FillArenaRecord(object req, object res)
+	{
+		BATTLE_ARENA_RECORD_LIST_DATA[] aRecord = (BATTLE_ARENA_RECORD_LIST_DATA[])Get(res, "aRecordData");
+		for (int i = 0; i < aRecord.Length && i < User.aArenaRecord.Count; ++i)
+			aRecord[i] = User.aArenaRecord[i];
+	}
+
+	// the reward of the user's grade (its BArenaData row's rewards: gold)
+	[Fills("RECEIVE_BATTLE_ARENA_REWARD_RES_S_TO_C")]
+	void FillArenaGradeReward(object req, object res)
+	{
+		CBArenaData row = BArenaTbl.GetData(ArenaClass(User.nArenaRank) - 1);
+		for (int i = 0; row != null && i < row.aReward.Length; ++i)
+			if ((eRewardType)row.aReward[i].nType == eRewardType.Gold)
+				PayGold(row.aReward[i].Code, row.aReward[i].nValue, (REWARD_S[])Get(res, "aGacha"), i);
+	}
+
+	// a gold reward (the item row of that code) paid into the reply's slot i
+	void PayGold(string strCode, int nGold, REWARD_S[] aGacha, int i)
+	{
+		if (strCode == null)
+			return;
+		User.nMoney += nGold;
+		aGacha[i].byType = (byte)eRewardType.Gold;
+		aGacha[i].wIdx = ItemTbl.GetData(strCode).wIdx;
+		aGacha[i].nValue = nGold;
+		aGacha[i].nCnt = User.nMoney;		// the client takes a gold reward's count as the user's money
+	}
+
+	// ---- the endless dungeon: the user's record, its rank (the user alone), the reward of its tier
+
+	ENDLESS_DUNGEON_DATA_S EndlessData()
+	{
+		ENDLESS_DUNGEON_DATA_S data = new ENDLESS_DUNGEON_DATA_S();
+		data.szUserName = User.strName;
+		data.nRanking = data.nJoinNum = User.nEndlessBestFloor > 0 ? 1 : 0;
+		data.byPercent = data.byOldPercent = (byte)(data.nRanking * 100);
+		data.byRewardState = User.byEndlessReward;
+		data.nToday_Record_Floor = User.nEndlessFloor;
+		data.nToday_Record_Time = User.nEndlessTime;
+		data.nTotal_Record_Floor = User.nEndlessBestFloor;
+		data.nTotal_Record_Time = User.nEndlessBestTime;
+		return data;
+	}
+
+	// the client's data of the user's record, sent with what changes it
+	void PushEndlessData()
+	{
+		object info = NewReply(MSGT.ENDLESS_DUNGEON, 1);
+		Set(info, "EndlessDungeonData", EndlessData());
+		Push(MSGT.ENDLESS_DUNGEON, 1, info);
+	}
+
+	// a won floor is the run's record (floors and time) and makes its reward due
+	[Fills("BATTLE_REWARD_RES_S_TO_C")]
+	void FillEndlessReward(object req, object res)
+	{
+		CStageData stage = CurStage();
+		if (stage == null || stage.StageType != eStageType.EndlessDungeon || (byte)Get(req, "byWin") != 1)
+			return;
+		User.nEndlessFloor = Math.Max(User.nEndlessFloor, stage.wIdx);
+		User.nEndlessTime = (long)Get(req, "nPlaytime");
+		if (User.nEndlessFloor > User.nEndlessBestFloor)
+		{
+			User.nEndlessBestFloor = User.nEndlessFloor;
+			User.nEndlessBestTime = User.nEndlessTime;
+		}
+		User.byEndlessReward = 1;
+		PushEndlessData();
+	}
+
+	// a won floor goes on to the next (the client's next row of EndlessDungeonData)
+	[Fills("ENTER_NEXT_FLOOR_RES_S_TO_C")]
+	void FillEndlessNextFloor(object req, object res)
+	{
+		User.wStageIdx++;
+		User.nProcCnt = 0;
+		Set(res, "wStageIdx", User.wStageIdx);
+	}
+
+	// the rank request: the user's data, then the list of the kind asked for (0 all, 1 friends) with the user in it
+	[Handles(MSGT.ENDLESS_DUNGEON, 2)]
+	bool EndlessRank(PACKET p)
+	{
+		PushEndlessData();
+		int nMsg = Request<ENDLESS_DUNGEON_RANK_INFO_REQ_C_TO_S>(p).byRankType == 0 ? 3 : 4;
+		object res = NewReply(MSGT.ENDLESS_DUNGEON, nMsg);
+		ENDLESS_DUNGEON_RANK_DATA_S[] aRank = (ENDLESS_DUNGEON_RANK_DATA_S[])Get(res, "aRankData");
+		aRank[0].szUserName = User.strName;
+		aRank[0].byLevel = User.byLevel;
+		aRank[0].nRanking = EndlessData().nRanking;
+		aRank[0].nFloor = User.nEndlessBestFloor;
+		aRank[0].nTime = User.nEndlessBestTime;
+		aRank[0].nJoinNum = EndlessData().nJoinNum;
+		aRank[0].byKingdom = User.byKingdom;
+		aRank[0].LeaderUnitData.wIdx = User.aUnit[0].wIdx;
+		aRank[0].LeaderUnitData.byLevel = User.aUnit[0].byLevel;
+		Set(res, "wCnt", 1);
+		Push(MSGT.ENDLESS_DUNGEON, nMsg, res);
+		return true;
+	}
+
+	// the reward due: the gold of the first EndRewData tier whose range (a rank percent) holds the user's
+	[Fills("RECEIVE_ENDLESS_DUNGEON_REWARD_RES_S_TO_C")]
+	void FillEndlessGradeReward(object req, object res)
+	{
+		if (User.byEndlessReward != 1)
+		{
+			Set(res, "nResult", (int)NET_RESULT.RES_ALREADY_RECEIVED_REWARD);
+			return;
+		}
+		User.byEndlessReward = 0;
+		CEndRewData tier = null;
+		for (int i = 1; EndRewTbl.GetData(i) != null && tier == null; ++i)
+			if (EndRewTbl.GetData(i).nRange >= EndlessData().byPercent)
+				tier = EndRewTbl.GetData(i);
+		PayGold(tier == null ? null : tier.aReward[0].Code, tier == null ? 0 : tier.aReward[0].nValue, (REWARD_S[])Get(res, "aGacha"), 0);
 	}
 }
