@@ -48,6 +48,7 @@ public class DungeonTests
 	[Fact]
 	public void WantedPosterIsFoughtWithATryAndTheTriesAreBoughtAgain()
 	{
+		ServerFixture.Server.User.nGem = 1000;		// the reset's gems, whatever other tests spent
 		GameStart.InLobby(() =>
 		{
 			GameStart.Press(eCmd.ToWanted);
