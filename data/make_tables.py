@@ -1410,6 +1410,133 @@ STRINGS += [
 write_spec = cols(("code", "s"), ("aText", "s", L13))
 rows = [{"code": c, "aText": lang(kr, en)} for c, kr, en in STRINGS]
 
+# ---- a new player's first run (issue 20): the opening's texts, the story battle's steps (tutorial quarter 2, run by
+# Tutorial.TutorialStoryUpdate in the stage Tuto00001), the first quarter's steps (eTutorial_0: the lobby's first steps
+# lead into the first stage, the others say a line), their texts (TutorialStrData, T_KW: name and line keys), the story
+# battle's enemy and its lines (StoryStrData, S_KW)
+OPENING = [
+    ("오래전, 세상은 빛과 어둠으로 나뉘어 있었다.", "Long ago, the world was split into light and darkness."),
+    ("왕국은 평화로웠다.", "The kingdom was at peace."),
+    ("그러나", "But"),
+    ("어둠이 깨어났다.", "the darkness awoke."),
+    ("몬스터들이 마을을 덮쳤다.", "Monsters fell upon the villages."),
+    ("기사단은 싸웠지만", "The knights fought on,"),
+    ("하나둘 쓰러져 갔다.", "but fell one by one."),
+    ("마지막 희망은 젊은 영웅들이었다.", "The last hope lay with young heroes."),
+    ("붉은 기사 엘리시스,", "Elesis, the red knight,"),
+    ("숲의 궁수 리르,", "Lire, the archer of the woods,"),
+    ("보라색 마법사 아르메.", "and Arme, the violet mage."),
+    ("그들은 모였다.", "They came together."),
+    ("어둠을 몰아내기 위해.", "To drive the darkness back."),
+    ("이제 당신의 차례다.", "Now it is your turn."),
+    ("모험이 시작된다.", "The adventure begins."),
+    ("마을 앞에 몬스터가 나타났다.", "Monsters stand before the village."),
+    ("모두 준비됐지?", "Is everyone ready?"),
+    ("언제든지!", "Any time!"),
+    ("가자!", "Let's go!"),
+    ("(사용하지 않음)", "(unused)"),
+    ("그리고 전설이 시작되었다.", "And so the legend began."),
+    ("끝나지 않은 싸움이었다.", "It was a fight without end."),
+]
+TUTO_NAMES = [("TUTO_NAME_ELESIS", "엘리시스", "Elesis", "TUElesis1"), ("TUTO_NAME_LIRE", "리르", "Lire", "TULire001"),
+              ("TUTO_NAME_ARME", "아르메", "Arme", "TUArme001")]
+# the story battle's steps 1-15: who speaks (TUTO_NAMES index) and what
+STORY_STEPS = [
+    (0, "몬스터다! 모두 전투 준비!", "Monsters! Everyone, get ready!"),
+    (1, "내가 먼저 화살을 쏠게!", "I'll shoot first!"),
+    (2, "저 몬스터가 스킬을 준비하고 있어!", "That monster is casting a skill!"),
+    (0, "내 힘이 차오르는 게 느껴져.", "I can feel my strength rising."),
+    (0, "필살기를 쓸 때야!", "Time for my special!"),
+    (1, "좋아, 이대로 밀어붙이자!", "Good, keep pushing!"),
+    (2, "적을 모두 쓰러뜨려!", "Defeat every enemy!"),
+    (0, "또 온다! 조심해!", "More are coming! Watch out!"),
+    (2, "강한 공격이 온다! 버텨!", "A strong attack is coming! Hold on!"),
+    (1, "이번엔 내 차례야!", "Now it's my turn!"),
+    (0, "우리 셋의 힘을 모으자.", "Let's join our strength."),
+    (2, "필살기 게이지가 가득 찼어!", "Our special gauges are full!"),
+    (1, "함께 공격하자!", "Attack together!"),
+    (0, "마지막 한 마리야!", "Just one left!"),
+    (0, "해냈어! 이제 마을로 돌아가자.", "We did it! Let's head back to town."),
+]
+# the first quarter's steps (eTutorial_0, bit i), by group: the lobby's first steps go on into the first stage
+TUTO0_GROUPS = [
+    ("Enter_Stage_0_", 4, "첫 스테이지로 가 봅시다.", "Let's go to the first stage."),
+    ("Use_Battle_Skill", 1, "스킬 버튼으로 스킬을 써 보세요.", "Use a skill with its button."),
+    ("Skill_Upgrade_", 6, "스킬을 강화해 봅시다.", "Let's upgrade a skill."),
+    ("Enter_Stage_1_", 3, "다음 스테이지로 가 봅시다.", "Let's go to the next stage."),
+    ("Equip_Item_", 12, "장비를 장착해 봅시다.", "Let's equip an item."),
+    ("Use_AutoButton", 1, "자동 전투를 켜 보세요.", "Turn on auto battle."),
+    ("Gacha_Unit_", 4, "새 영웅을 뽑아 봅시다.", "Let's draw a new hero."),
+    ("Edit_Party_", 6, "파티를 편성해 봅시다.", "Let's set up your party."),
+    ("Upgrade_Unit_", 10, "영웅을 강화해 봅시다.", "Let's upgrade a hero."),
+    ("Extract_Essence_", 7, "정수를 추출해 봅시다.", "Let's extract an essence."),
+    ("Quest_Reward_", 4, "퀘스트 보상을 받아 봅시다.", "Let's take a quest reward."),
+    ("Lose_Tutorial", 2, "졌을 때는 영웅을 강하게 만들어 보세요.", "After a defeat, make your heroes stronger."),
+    ("Beginner_Package", 3, "초보자 패키지를 확인해 보세요.", "Have a look at the beginner package."),
+]
+# the lobby's first steps and the presses they end in (the touch's command, as the Player's line)
+ENTER_STAGE_0 = [
+    ("월드맵으로 나가 봅시다.", "Let's go out to the world map.", "ToArea", 0),
+    ("첫 스테이지를 골라 보세요.", "Pick the first stage.", "EnterMission", 0),
+    ("스테이지에 들어가 봅시다.", "Let's enter the stage.", "AM_ClickMission", 0),
+    ("탐험을 시작하세요!", "Start exploring!", "AM_StartExplore", 0),
+]
+
+# the story battle's stage (Tutorial.TutorialStoryStart): two waves of two goblins
+TUTO_STAGE = dict(wIdx=3, Code="Tuto00001", Name=lang("튜토리얼", "Tutorial"), StageType=7, nStepCnt=2, Mob0_nBaseLv=1,
+                  Mob0_aMobCode=["TUMob0001", "TUMob0001"], Mob0_nExp=0, Mob1_nBaseLv=1, Mob1_aMobCode=["TUMob0001", "TUMob0001"],
+                  ResCode="Map_Tut0", strStartEvent="StoryTuto00001")
+# the story its first explore tells (StoryData, Tutorial.StartStageTutorial): who speaks and what
+STORY_TUTO00001 = [
+    (0, "마을 근처에 몬스터가 나타났대.", "They say monsters have turned up near the village."),
+    (1, "우리가 막아야 해!", "We have to stop them!"),
+    (2, "내 마법이면 문제없어.", "My magic will take care of it."),
+]
+
+# a dialogue's ten lines (CTutorialData / CStoryData aLineInfo: name and line keys of TutorialStrData, portrait, side)
+LINES = [c for i in range(10) for c in (("L%d_name" % i, "s"), ("L%d_line" % i, "s"), ("L%d_image" % i, "s"), ("L%d_nPos" % i, "i"))]
+
+def tables_newplayer():
+    STAGES.append(TUTO_STAGE)
+    texts = [("opening%02d" % n, 0, kr, en) for n, (kr, en) in enumerate(OPENING)]
+    texts += [(key, 0, kr, en) for key, kr, en, img in TUTO_NAMES]
+    # line i of a row, said by TUTO_NAMES[who], its text under key
+    def say(row, i, who, key, kr, en):
+        texts.append((key, 0, kr, en))
+        name, _, _, img = TUTO_NAMES[who]
+        row.update({"L%d_name" % i: name, "L%d_line" % i: key, "L%d_image" % i: img, "L%d_nPos" % i: who % 2})
+        return row
+    rows = []
+    def step(quater, bit, code, who, kr, en, **touch):
+        rows.append(say(dict(touch, nIdx=1 << bit, nQuater=quater, Code=code, nDir=touch.get("nDir", -1)), 0, who,
+                        "TUTO_%d_%s" % (quater, code), kr, en))
+    for n, (who, kr, en) in enumerate(STORY_STEPS):
+        step(2, n, "TutorialStory_%d" % (n + 1), who, kr, en)
+    bit = 0
+    for group, cnt, kr, en in TUTO0_GROUPS:
+        for i in range(cnt):
+            code = group + (str(i) if cnt > 1 or group.endswith("_") else "")
+            if group == "Enter_Stage_0_":
+                kr0, en0, cmd, val = ENTER_STAGE_0[i]
+                step(0, bit, code, 0, kr0, en0, nDir=0, nWidth=-1, nHeight=-1, cmd=cmd, nCmdVal=val)
+            else:
+                step(0, bit, code, bit % 3, kr, en)
+            bit += 1
+    write_bin("_bin_TutorialData", cols(("nIdx", "l"), ("nQuater", "i"), ("Code", "s"), ("nMsgBox", "i"), ("nDir", "i"),
+                                        ("nX", "i"), ("nY", "i"), ("nWidth", "i"), ("nHeight", "i"), ("cmd", "s"),
+                                        ("nCmdVal", "i"), ("HelpMsg", "s")) + LINES + cols(("EventTitle", "s"), ("EventDesc", "s")),
+              rows)
+    story = dict(nIdx=1, Code="StoryTuto00001", nToLobby=0)
+    for i, (who, kr, en) in enumerate(STORY_TUTO00001):
+        say(story, i, who, "TUTO_STORY_Tuto00001_%d" % i, kr, en)
+    write_bin("_bin_StoryData", cols(("nIdx", "l"), ("Code", "s")) + LINES + cols(("nToLobby", "i")), [story])
+    write_bin("_bin_TutorialStrData", cols(("Keyword", "s"), ("nType", "i"), ("aText", "s", L13)),
+              [dict(Keyword=k, nType=t, aText=lang(kr, en)) for k, t, kr, en in texts])
+    # the story battle's enemy lines (CharData StageFirstLine of TUMob0001)
+    write_bin("_bin_StoryStrData", cols(("Keyword", "s"), ("aText", "s", L13)),
+              [dict(Keyword="STORY_TUMob0001_0", aText=lang("인간들이다! 쓸어버려라!", "Humans! Sweep them away!")),
+               dict(Keyword="STORY_TUMob0001_1", aText=lang("이 마을은 우리 것이다!", "This village is ours!"))])
+
 def check_strings():
     # Prints every key that a line of src/ passes to KW.Get literally and that has no row, and every key with two rows
     # (KW.Load adds each row to a dictionary, so a second row of a key stops the load).
@@ -1466,6 +1593,12 @@ def inventory_items():
                          desc=lang("유닛의 훈장을 올린다", "Raises a unit's medal")))
     return rows
 
+def inventory_units(base):
+    # CharData: the legendary Lire (grade 5, level 70 when owned), whose upgrade exp lifts a new unit to its grade's top
+    return [dict(base, wIdx=11, Code="Lire5", Name="리르", grade=5, unitDataType=0, classType=1, gender=1, strBaseCode="Lire",
+                 strPartyBaseCode="Lire", nUpgradeExp=1000, strEnchantMaterial="Piece0", Skill0="Lire0_Skill1",
+                 CoolTime0=5000, IconCode="Lire5", ResCode="Lire5")]
+
 def tables_inventory():
     # item upgrade (ItemUpgrade, CpUI_ItemUpgrade): the gear's upgrade row, and the exp each level needs; a material's
     # exp counts between fMin and fMax of its upgrade exp
@@ -1486,6 +1619,19 @@ def tables_inventory():
               + [("D%d_%s" % (i, f), t) for i in range(10) for f, t in (("rewardType", "i"), ("Code", "s"), ("nCnt", "i"), ("nRate", "i"))],
               [dict(nIdx=1, Code="Dis0", D0_rewardType=1, D0_Code="Iron0", D0_nCnt=2, D0_nRate=100,
                     D1_rewardType=1, D1_Code="UpStone0", D1_nCnt=1, D1_nRate=50)])
+    # evolution (UnitEvolution): Lire at its grade's top level becomes Lire1 for two sword essences and gold
+    evo = cols(("nIdx", "i"), ("code", "s"))
+    for i in range(2):
+        evo += cols(("E%d_nActive" % i, "i"), ("E%d_resultUnit" % i, "s"), ("E%d_unit" % i, "s"))
+        for j in range(3):
+            evo += cols(("E%d_code%d" % (i, j), "s"), ("E%d_nCnt%d" % (i, j), "i"))
+        evo += cols(("E%d_nGold" % i, "i"))
+    write_bin("_bin_EvolutionData", evo, [dict(nIdx=1, code="EvoLire0", E0_nActive=1, E0_resultUnit="Lire1", E0_code0="Essence01",
+                                               E0_nCnt0=2, E0_nGold=1000)])
+    # medal grades (UnitMedalExpTbl, _bin_GradeData): the medal exp each level needs
+    write_bin("_bin_GradeData", cols(("nLv", "i"), ("aNeedTotalExp", "i"), ("strGrade", "s"), ("strIcon", "s")),
+              [dict(nLv=l, aNeedTotalExp=[0, 20, 50, 100, 200][l - 1], strGrade="Medal%d" % l, strIcon="Icon_Medal%d" % l)
+               for l in range(1, 6)])
     # card mix: the rate row whose grade range (nMin-nMax, the materials' grades summed) holds the mix draws a group,
     # the group a reward row, the reward row a card; each by its nRate out of the row's total
     write_csv("CardMixRateData", cols(("nIdx", "i"), ("code", "s"), ("nMin", "i"), ("nMax", "i"))
@@ -1647,6 +1793,34 @@ def tables_raidguild():
                                ("nEnd_Hour", "i"), ("nEnd_Minute", "i")),
               [dict(nIdx=1, AreaCode="KwArea00", nDailyCode=0, nStart_Hour=12, nEnd_Hour=13),
                dict(nIdx=2, AreaCode="KwArea01", nDailyCode=1, nStart_Hour=20, nEnd_Hour=21)])
+# ---- the storebook part: the book's item, card, pet and soul stone tabs
+def book_items():
+    # ItemData rows (wIdx 110-119) the book lists: gear of grade 5 and up, cards of grade 0 (book numbers to 500 hero cards,
+    # above monster cards), soul stones (nSubType: their grade group)
+    return [
+        dict(wIdx=110, code="Sword5", aName=lang("영웅의 검", "Hero's sword"), itemType=0, nGrade=5, nBook=1, nOverlap=1,
+             eEquipType=1, nValueMin=40, nValueMax=40, nSellPrice=200, iconResCode="Sword5", desc=lang("영웅이 드는 검", "A hero's sword")),
+        dict(wIdx=111, code="Armor5", aName=lang("영웅의 갑옷", "Hero's armor"), itemType=1, nGrade=5, nBook=2, nOverlap=1,
+             eEquipType=1, nValueMin=30, nValueMax=30, nSellPrice=200, iconResCode="Armor5", desc=lang("영웅이 입는 갑옷", "A hero's armor")),
+        dict(wIdx=112, code="BkCard0", aName=lang("리르의 카드", "Card of Lire"), itemType=13, nBook=1, nOverlap=1,
+             Effect0_eEffect=1, Effect0_fAddValue=5, iconResCode="BkCard0", desc=lang("리르의 힘", "Lire's strength")),
+        dict(wIdx=113, code="BkCard1", aName=lang("슬라임의 카드", "Card of the slime"), itemType=13, nBook=501, nOverlap=1,
+             Effect0_eEffect=1, Effect0_fAddValue=3, iconResCode="BkCard1", desc=lang("슬라임의 힘", "A slime's strength")),
+        dict(wIdx=114, code="BkSoul0", aName=lang("용기의 소울스톤", "Soul stone of courage"), itemType=25, nSubType=0, nBook=1,
+             nOverlap=1, Effect0_eEffect=1, Effect0_fAddValue=6, iconResCode="BkSoul0", desc=lang("공격력이 오른다", "Raises attack")),
+        dict(wIdx=115, code="BkSoul1", aName=lang("인내의 소울스톤", "Soul stone of patience"), itemType=25, nSubType=1, nBook=2,
+             nOverlap=1, iconResCode="BkSoul1", desc=lang("방어력이 오른다", "Raises defence")),
+    ]
+
+def book_units(base):
+    # CharData rows of the book's pet tab (unitDataType 3, grade Normal), bought for hero coins, and their rare grades two
+    # indices on (grade 2), whose price the book shows; and their CharStrData rows
+    pets = [(301, "Pet0", "고양이", "Cat", "재빠른 고양이", "A quick cat"), (302, "Pet1", "부엉이", "Owl", "지혜로운 부엉이", "A wise owl"),
+            (303, "Pet0R", "고양이", "Cat", "재빠른 고양이", "A quick cat"), (304, "Pet1R", "부엉이", "Owl", "지혜로운 부엉이", "A wise owl")]
+    return ([dict(base, wIdx=w, Code=c, Name=kr, unitDataType=3, classType=0, grade=0 if w < 303 else 2,
+                  nBook=w if w < 303 else -1, nHeroBuy=5, IconCode=c, ResCode=c) for w, c, kr, en, dkr, den in pets],
+            [dict(wIdx=w, Code=c, aName=lang(kr, en), aDescription=lang(dkr, den)) for w, c, kr, en, dkr, den in pets])
+
 def tables_storebook():
     # ---- store (StoreTbl.Load): the packages the game looks up by code, the tabs' rows
     store = cols(("nIdx", "i"), ("Code", "s"), ("ProductID", "s"), ("Name", "s", L13), ("estore", "i"), ("emoney", "i"),
@@ -1768,8 +1942,10 @@ def main():
                 nUpgradeCost=100, nUpgradeExp=10)
     units = [
         dict(base, wIdx=1, Code="Lire0", Name="리르", unitDataType=0, classType=1, gender=1, strBaseCode="Lire",
+             strEnchantMaterial="Piece0", EvolutionCode="EvoLire0",
              strPartyBaseCode="Lire", nBook=1, Skill0="Lire0_Skill1", CoolTime0=5000, IconCode="Lire0", ResCode="Lire0"),
         dict(base, wIdx=2, Code="Mari0", Name="마리", unitDataType=0, classType=3, gender=1, strBaseCode="Mari",
+             strEnchantMaterial="Piece1",
              strPartyBaseCode="Mari", nBook=2, fAtkDist=5, Skill0="Mari0_Skill2", CoolTime0=8000, IconCode="Mari0", ResCode="Mari0"),
         dict(base, wIdx=101, Code="Slime0", Name="슬라임", unitDataType=1, classType=0, fHealth=100, nBook=101,
              IconCode="Slime0", ResCode="Slime0"),
@@ -1787,8 +1963,12 @@ def main():
              strPartyBaseCode="Lire", Skill0="Lire0_Skill1", CoolTime0=5000, IconCode="TULire001", ResCode="TULire001"),
         dict(base, wIdx=203, Code="TUArme001", Name="아르메", unitDataType=0, classType=3, gender=1, strBaseCode="Arme",
              strPartyBaseCode="Arme", fAtkDist=5, Skill0="Mari0_Skill2", CoolTime0=8000, IconCode="TUArme001", ResCode="TUArme001"),
+        # the story battle's enemy (Tuto00001): a skill (0) and a special (6) that Tutorial.TutorialStoryUpdate casts, its lines
+        dict(base, wIdx=204, Code="TUMob0001", Name="고블린", unitDataType=1, classType=0, fHealth=3000, fHealthInc=300, Skill0="Lire0_Skill1",
+             CoolTime0=5000, Skill6="Mari0_Skill2", CoolTime6=8000, IconCode="Slime0", ResCode="Slime0",
+             StageFirstLine0="STORY_TUMob0001_0", StageFirstCool0=3000, StageFirstLine1="STORY_TUMob0001_1", StageFirstCool1=3000),
     ]
-    write_csv("CharData", unit, units)
+    write_csv("CharData", unit, units + book_units(base)[0] + inventory_units(base))
     unitstr = cols(("wIdx", "i"), ("Code", "s"), ("aName", "s", L13), ("aBattleStart", "s", L13), ("aStartEvent", "s", L13),
                    ("aStartTarget", "s", L13), ("aDescription", "s", L13), ("aGetWay", "s", L13), ("aExploreStart", "s", L13))
     write_csv("CharStrData", unitstr, [
@@ -1797,11 +1977,13 @@ def main():
         dict(wIdx=101, Code="Slime0", aName=lang("슬라임", "Slime"), aDescription=lang("약한 몬스터", "A weak monster")),
         dict(wIdx=3, Code="Lire1", aName=lang("리르", "Lire"), aDescription=lang("검을 든 기사", "A knight with a sword")),
         dict(wIdx=4, Code="Mari1", aName=lang("마리", "Mari"), aDescription=lang("불꽃 마법사", "A fire mage")),
+        dict(wIdx=11, Code="Lire5", aName=lang("전설의 리르", "Legendary Lire"), aDescription=lang("전설이 된 기사", "The knight of legend")),
         dict(wIdx=103, Code="Slime1", aName=lang("슬라임", "Slime"), aDescription=lang("약한 몬스터", "A weak monster")),
         dict(wIdx=201, Code="TUElesis1", aName=lang("엘리시스", "Elesis"), aDescription=lang("붉은 기사", "The red knight")),
         dict(wIdx=202, Code="TULire001", aName=lang("리르", "Lire"), aDescription=lang("검을 든 기사", "A knight with a sword")),
         dict(wIdx=203, Code="TUArme001", aName=lang("아르메", "Arme"), aDescription=lang("보라색 마법사", "The violet mage")),
-    ])
+        dict(wIdx=204, Code="TUMob0001", aName=lang("고블린", "Goblin"), aDescription=lang("마을을 노리는 몬스터", "A monster after the village")),
+    ] + book_units(base)[1])
 
     # ---- skills (SkillTbl.Load / LoadStr)
     eff = lambda p: [("%s%d_%s" % (p, i, f), t) for i in range(3) for f, t in
@@ -1819,8 +2001,10 @@ def main():
                ("hitSound", "s"), ("LastHitSound", "s"), ("desc", "s"))
     write_csv("SkillData", skill, [
         dict(nIdx=1, code="Lire0_Skill1", Name="베기", fSkillSize=1, fSkillDist=1.5, fCooltime=5000, Act0_fAddValue=30,
+             nSkillUpLvAdjust=1, nSkillUpGold=100, fSkillUpGoldAdjust=10,
              Act0_fMultiValue=1.5, icon="Lire0_Skill1", desc="-1"),
         dict(nIdx=2, code="Mari0_Skill2", Name="화염구", fSkillSize=2, fSkillDist=5, fCooltime=8000, Act0_fAddValue=50,
+             nSkillUpLvAdjust=1, nSkillUpGold=100, fSkillUpGoldAdjust=10,
              Act0_fMultiValue=2, icon="Mari0_Skill2", desc="-1"),
     ] + [dict(sk, Name=kr) for sk, kr, en in GUILD_SKILLS])
     skillstr = cols(("nIdx", "i"), ("code", "s"), ("aName", "s", L13), ("aLine", "s", L13), ("aDesc", "s", L13))
@@ -1850,7 +2034,7 @@ def main():
         # the gold the gold tree's harvest box shows
         dict(wIdx=3, code="IGold0000", aName=lang("골드", "Gold"), itemType=11, nGrade=0, nBook=-1, nOverlap=1,
              iconResCode="Icon_IGold0000", desc=lang("골드", "Gold")),
-    ] + inventory_items() + stages_items())
+    ] + inventory_items() + stages_items() + book_items())
 
     # ---- stages (StageTbl.Load)
     stage = cols(("wIdx", "u2"), ("Code", "s"), ("Name", "s", L13), ("strReqStage", "s"), ("StageType", "i"), ("bossType", "i"),
@@ -1893,7 +2077,7 @@ def main():
                                        ("nAp", "i"), ("nFriend", "i")),
               [dict(nLv=l, nPrevNeedTotalExp=(l - 1) * 100, nNeedTotalExp=l * 100, nSp=30 + l, nAp=10, nFriend=20) for l in range(1, 13)])
     write_bin("_bin_CharExpData", cols(("nLv", "i"), ("aPrevNeedTotalExp", "i", 6), ("aNeedTotalExp", "i", 6)),
-              [dict(nLv=l, aPrevNeedTotalExp=[(l - 1) * 50] * 6, aNeedTotalExp=[l * 50] * 6) for l in (1, 2, 3)])
+              [dict(nLv=l, aPrevNeedTotalExp=[(l - 1) * 50] * 6, aNeedTotalExp=[l * 50] * 6) for l in range(1, 71)])
 
     # ---- quests (QuestTbl.Load): the two event quests of slots 6 and 7 (daily event slots, read at step 0), which the
     # end of the login's note info reads
@@ -1938,6 +2122,7 @@ def main():
               [dict(wIdx=n, code="Defeat%d" % n, Name=en, eDefeatType=n, nRate=100, Title="STR_DEFEATGUIDE_T%d" % n,
                     Desc="STR_DEFEATGUIDE_D%d" % n) for n, (kr, en) in enumerate(guides)])
 
+    tables_newplayer()
     tables_stages()
     write_bin("_bin_StageData", stage, STAGES)
     write_bin("_bin_AreaStageData", area, AREAS)
