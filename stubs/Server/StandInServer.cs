@@ -468,10 +468,13 @@ public partial class StandInServer : IDisposable
 			}
 			case "UNITINVEN_RES_S_TO_C":
 			{
+				// the units of the request's page (byStep), as many as a reply holds; the last page ends the list
 				UNIT_DATA_S[] aUnit = (UNIT_DATA_S[])Get(res, "aUnit");
-				int nUnit = Math.Min(User.aUnit.Count, aUnit.Length);
-				User.aUnit.CopyTo(0, aUnit, 0, nUnit);
+				int nFirst = Math.Min((byte)Get(req, "byStep") * aUnit.Length, User.aUnit.Count);
+				int nUnit = Math.Min(User.aUnit.Count - nFirst, aUnit.Length);
+				User.aUnit.CopyTo(nFirst, aUnit, 0, nUnit);
 				Set(res, "wCount", nUnit);
+				Set(res, "byEnd", nFirst + nUnit == User.aUnit.Count ? 1 : 0);
 				break;
 			}
 			case "QUESTINFO_RES_S_TO_C":
