@@ -175,12 +175,18 @@ public class InventoryJobTests
 		return TooltipUnit.m_UnitInfo;
 	}
 
-	// The row of a unit list showing these units that shows the one of that serial.
+	// The row of a unit list showing these units that shows the one of that serial; the list dragged on a line at a
+	// time, as a player scrolls it, while its rows show others.
 	static int UnitRow(CpUIList list, System.Collections.Generic.List<CUnitInfo> aUnit, long serial)
 	{
-		for (int i = 0; i < 30; ++i)
-			if (list.GetDataIdx(i) >= 0 && list.GetDataIdx(i) < aUnit.Count && aUnit[list.GetDataIdx(i)].data.Serial == serial)
-				return i;
+		for (int nLine = 0; nLine <= aUnit.Count; ++nLine)
+		{
+			for (int i = 0; i < 30; ++i)
+				if (list.GetDataIdx(i) >= 0 && list.GetDataIdx(i) < aUnit.Count && aUnit[list.GetDataIdx(i)].data.Serial == serial)
+					return i;
+			NGUITools.FindInParents<UIDraggablePanel>(list.gameObject).transform.localPosition += new Vector3(0f, list.cellHeight, 0f);
+			Frames(2);
+		}
 		throw new Exception("no unit " + serial + " in the list");
 	}
 
