@@ -38,7 +38,7 @@ public partial class StandInServer
 		return false;
 	}
 
-	// A new ID gets a user of its own, at the start of the tutorial; an ID registered already is refused.
+	// A new ID gets a user of its own, at the start of the tutorial with no stage cleared; an ID registered already is refused.
 	[Fills("REGIST_RES_S_TO_C")]
 	void Regist(object req, object res)
 	{
@@ -53,13 +53,16 @@ public partial class StandInServer
 			StandInUser user = new StandInUser();
 			user.strName = strId;
 			user.byLevel = 1;
-			user.nExp = 0;
+			user.nExp = Tables() && UserExpTbl.GetData(2) != null ? UserExpTbl.GetData(2).nPrevNeedTotalExp : 0;	// level 1's start (UserExpData)
 			user.nMoney = START_MONEY;
 			user.nGem = START_GEM;
 			user.nHCoin = 0;
 			user.nTutorialQuater = 0;
 			user.byTutorialClear = 0;
 			user.nTutorialIgnore = 0;
+			user.nVipGrade = 1;			// VIP 0, no experience (Storebook.cs)
+			user.fVipExp = 0;
+			user.strClearedTo = null;		// no stage cleared
 			m_Users[strId] = user;
 		}
 	}

@@ -369,7 +369,9 @@ public partial class StandInServer : IDisposable
 		foreach (FieldInfo f in from.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 		{
 			FieldInfo t = to.GetType().GetField(f.Name, BindingFlags.Instance | BindingFlags.Public);
-			if (t != null && t.FieldType == f.FieldType && t.Name != "nResult")
+			// an array of another length (the request's 8 materials, the reply's 10) would not marshal
+			if (t != null && t.FieldType == f.FieldType && t.Name != "nResult"
+				&& !(f.FieldType.IsArray && ((Array)f.GetValue(from)).Length != ((Array)t.GetValue(to)).Length))
 				t.SetValue(to, f.GetValue(from));
 		}
 	}
@@ -466,10 +468,13 @@ public partial class StandInServer : IDisposable
 			}
 			case "UNITINVEN_RES_S_TO_C":
 			{
+				// the units of the request's page (byStep), as many as a reply holds; the last page ends the list
 				UNIT_DATA_S[] aUnit = (UNIT_DATA_S[])Get(res, "aUnit");
-				int nUnit = Math.Min(User.aUnit.Count, aUnit.Length);
-				User.aUnit.CopyTo(0, aUnit, 0, nUnit);
+				int nFirst = Math.Min((byte)Get(req, "byStep") * aUnit.Length, User.aUnit.Count);
+				int nUnit = Math.Min(User.aUnit.Count - nFirst, aUnit.Length);
+				User.aUnit.CopyTo(nFirst, aUnit, 0, nUnit);
 				Set(res, "wCount", nUnit);
+				Set(res, "byEnd", nFirst + nUnit == User.aUnit.Count ? 1 : 0);
 				break;
 			}
 			case "QUESTINFO_RES_S_TO_C":

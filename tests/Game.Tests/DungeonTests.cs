@@ -48,8 +48,7 @@ public class DungeonTests
 	[Fact]
 	public void WantedPosterIsFoughtWithATryAndTheTriesAreBoughtAgain()
 	{
-		StandInUser user = ServerFixture.Server.User;
-		user.nGem = System.Math.Max(user.nGem, 100 * (user.byWantedResetCnt + 1));		// the reset's price, whatever the tests before spent
+		ServerFixture.Server.User.nGem = 1000;		// the reset's gems, whatever other tests spent
 		GameStart.InLobby(() =>
 		{
 			GameStart.Press(eCmd.ToWanted);
