@@ -1,4 +1,3 @@
-using UnityEngine;
 using Xunit;
 
 // The dungeons from the lobby, as the Player presses them, each fought on the server stand-in to its result.
@@ -37,6 +36,7 @@ public class DungeonTests
 	{
 		GameStart.InLobby(() =>
 		{
+			Assert.True(CpUI_TrayUserInfo.m_This.m_goEventDungeon.activeSelf);		// the lobby's event button (ControlData)
 			GameStart.Press(eCmd.ToEventDungeon);
 			Assert.Equal("EventD101", EventDungeonMgr.tbl.Code);
 			GameStart.Press(eCmd.PT_OpenEventDungeon);
