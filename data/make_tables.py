@@ -2026,14 +2026,19 @@ def main():
                ("nSellPrice", "i"), ("timelift", "l"), ("strMaterial_token", "s"), ("nMaterial_pos", "i"),
                ("eNaviType", "i"), ("strArea", "s", 3), ("iconResCode", "s"), ("desc", "s", L13))
     write_csv("ItemData", item, [
-        dict(wIdx=1, code="Sword0", aName=lang("나무 검", "Wooden sword"), itemType=0, nGrade=0, nCost=10, nBook=-1,
+        # the money rows a reward of its type shows by row (CpUI_RewardSlot, CpUI_Reward: gold 1, hero coin 2, gem 3), by the
+        # codes the gift box reads (Gift.Set_GiftMsg); they stack so that a reward slot shows its count
+        dict(wIdx=1, code="IGold0000", aName=lang("골드", "Gold"), itemType=11, nGrade=0, nBook=-1, nOverlap=999999999,
+             iconResCode="Icon_IGold0000", desc=lang("골드", "Gold")),
+        dict(wIdx=2, code="IHCoin000", aName=lang("영웅 코인", "Hero coin"), itemType=11, nGrade=0, nBook=-1, nOverlap=999999999,
+             iconResCode="Icon_IHCoin000", desc=lang("영웅 코인", "Hero coin")),
+        dict(wIdx=3, code="IGem00000", aName=lang("젬", "Gem"), itemType=11, nGrade=0, nBook=-1, nOverlap=999999999,
+             iconResCode="Icon_IGem00000", desc=lang("젬", "Gem")),
+        dict(wIdx=5, code="Sword0", aName=lang("나무 검", "Wooden sword"), itemType=0, nGrade=0, nCost=10, nBook=-1,
              UpgradeCode="EqUp0", nUpgradeExp=20, dismantleCode="Dis0",
              nOverlap=1, nBuyPrice=100, nSellPrice=10, iconResCode="Sword0", desc=lang("연습용 검", "A practice sword")),
-        dict(wIdx=2, code="ApPotion0", aName=lang("AP 물약", "AP potion"), itemType=10, nGrade=0, nBook=-1,
+        dict(wIdx=6, code="ApPotion0", aName=lang("AP 물약", "AP potion"), itemType=10, nGrade=0, nBook=-1,
              nOverlap=99, nBuyPrice=20, nSellPrice=2, iconResCode="ApPotion0", desc=lang("AP를 회복한다", "Restores AP")),
-        # the gold the gold tree's harvest box shows
-        dict(wIdx=3, code="IGold0000", aName=lang("골드", "Gold"), itemType=11, nGrade=0, nBook=-1, nOverlap=1,
-             iconResCode="Icon_IGold0000", desc=lang("골드", "Gold")),
     ] + inventory_items() + stages_items() + book_items())
 
     # ---- stages (StageTbl.Load)

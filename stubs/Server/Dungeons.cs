@@ -241,7 +241,7 @@ public partial class StandInServer
 		User.nMoney += nGold;
 		aGacha[i].byType = (byte)eRewardType.Gold;
 		aGacha[i].wIdx = ItemTbl.GetData(strCode).wIdx;
-		aGacha[i].nValue = nGold;
+		aGacha[i].nValue = aGacha[i].nOverlapedCnt = nGold;		// the count its reward slot shows
 		aGacha[i].nCnt = User.nMoney;		// the client takes a gold reward's count as the user's money
 	}
 

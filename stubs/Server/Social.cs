@@ -9,7 +9,7 @@ using NETWORK.Protocol;
 /// </summary>
 public partial class StandInUser
 {
-	public List<GIFT_DATA_S> aGift = new List<GIFT_DATA_S> { NewGift(5001, "ApPotion0", 2, 3, eRewardType.Item), NewGift(5002, "IGold0000", 3, 500, eRewardType.Gold) };
+	public List<GIFT_DATA_S> aGift = new List<GIFT_DATA_S> { NewGift(5001, "ApPotion0", 6, 3, eRewardType.Item), NewGift(5002, "IGold0000", 1, 500, eRewardType.Gold) };
 	public List<NOTE_DATA_S> aNote = new List<NOTE_DATA_S> { NewNote("Bob", "Shall we explore together?") };
 	public List<FRIEND_DATA_S> aFriend = new List<FRIEND_DATA_S> {
 		StandInServer.Player("Bob", FRIEND_DATA.FRIEND_FLAG.NORMAL), StandInServer.Player("Carol", FRIEND_DATA.FRIEND_FLAG.ACCEPT_WAIT) };
@@ -90,6 +90,7 @@ public partial class StandInServer
 		reward.wIdx = item != null ? item.wIdx : (ushort)0;
 		reward.nValue = nCnt;
 		reward.nCnt = nCnt;
+		reward.nOverlapedCnt = nCnt;		// the count a reward slot shows
 		switch ((eRewardType)nType)
 		{
 			case eRewardType.Item:
@@ -98,7 +99,6 @@ public partial class StandInServer
 					return;
 				ITEM_DATA_S added = User.AddItem(item.wIdx, nCnt);
 				reward.Serial = added.Serial;
-				reward.nOverlapedCnt = nCnt;
 				if (!bTell)
 					return;
 				object add = NewReply(MSGT.USER, 78);

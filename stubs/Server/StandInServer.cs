@@ -41,8 +41,8 @@ public partial class StandInUser
 	{
 		AddUnit(1);
 		AddUnit(2);
-		AddItem(1, 1);
-		AddItem(2, 1);
+		AddItem(5, 1);		// a wooden sword (Sword0)
+		AddItem(6, 1);		// an AP potion (ApPotion0)
 		AddItem(100, 3);	// quick battle tickets (RaidTick0)
 	}
 

@@ -19,15 +19,15 @@ public class SocialJobTests
 	{
 		Assert.NotNull(Server);
 		Server.User.aGift.Clear();
-		Server.User.aGift.Add(StandInUser.NewGift(5101, "ApPotion0", 2, 3, eRewardType.Item));
+		Server.User.aGift.Add(StandInUser.NewGift(5101, "ApPotion0", 6, 3, eRewardType.Item));
 		GameStart.InLobby(() =>
 		{
 			Assert.Single(User.GiftList);
-			int nBefore = Server.User.aItem.Where(it => it.wIdx == 2).Sum(it => it.nCount);
+			int nBefore = Server.User.aItem.Where(it => it.wIdx == 6).Sum(it => it.nCount);
 			GameStart.Press(eCmd.GN_Open, 0);
 			GameStart.Press(eCmd.GI_ReceiveGift, 2);		// the list's first row
 			GameStart.RunUntil(() => User.GiftList.Count == 0);
-			ITEM_DATA_S potion = Server.User.aItem.Single(it => it.wIdx == 2);
+			ITEM_DATA_S potion = Server.User.aItem.Single(it => it.wIdx == 6);
 			Assert.Equal(nBefore + 3, potion.nCount);
 			GameStart.RunUntil(() => User.GetItem(potion.Serial) != null && User.GetItem(potion.Serial).m_Data.nCount == potion.nCount);
 			Assert.Empty(Server.User.aGift);
