@@ -61,7 +61,7 @@ public class SocialJobTests
 		});
 	}
 
-	// The daily quest at its goal: its reward (the QuestData row's 500 gold) is paid and the quest is done.
+	// The daily quest at its goal: its reward (the QuestData row's 500 gold) is paid, shown as gold, and the quest is done.
 	[Fact]
 	public void Quest_reward_pays_its_row()
 	{
@@ -78,6 +78,9 @@ public class SocialJobTests
 			GameStart.RunUntil(() => User.QuestInfo[(int)eQuestType.Daily][0].m_Data.byState == (int)eQuestState.Clear);
 			Assert.Equal(nMoney + 500, User.data.nMoney);
 			Assert.Equal(Server.User.nMoney, User.data.nMoney);
+			CpUI_RewardSlot slot = CpUI_Reward_Quest.m_This.m_cpReward[0];
+			Assert.Equal(ItemTbl.GetData("IGold0000").aName[(int)Main.m_eLanguage], slot.m_ulName.text);
+			Assert.Equal("500", slot.m_cpItem.m_Count.text);
 			Assert.Equal((byte)eQuestState.Clear, Server.User.Quest(0).byState);
 		});
 	}
