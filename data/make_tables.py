@@ -1045,7 +1045,7 @@ STRINGS = [
     ("STR_FRIEND_31_1", "{0}님을 친구에서 삭제하시겠습니까?", "Delete {0} from your friends?"),
     ("STR_MESSAGE_10", "이미 신청했습니다", "Already requested"),
     ("STR_MESSAGE_1", "{0}을(를) 받았습니다", "Received {0}"),
-    ("STR_MSG_GIFT_00", "영웅을 받았습니다", "You received a hero"),
+    ("STR_MSG_GIFT_00", "선물을 받았습니다", "You received a gift"),
     ("STR_MSG_ERRUCARD", "카드 슬롯이 부족합니다", "Not enough card slots"),
     ("STR_PIECE_03", "조각 보관함이 가득 찼습니다", "The piece bag is full"),
     ("STR_MSG_TIMEGIFT00", "기간이 지난 선물입니다", "The gift has expired"),
