@@ -1695,11 +1695,23 @@ def dungeon_stages():
     for n in range(2):
         rows.append(dict(mob, wIdx=8301 + n, Code="Wanted%02d" % n, Name=lang("현상 수배 %d" % (n + 1), "Wanted %d" % (n + 1)),
                          StageType=3, nPower=150 * (n + 1)))
+    # the labyrinth's first dungeon, two floors (its area's StageCode, floor n its n-th stage)
+    for n in range(2):
+        rows.append(dict(mob, wIdx=8401 + n, Code="Laby%05d" % n, Name=lang("미궁 %d층" % (n + 1), "Labyrinth floor %d" % (n + 1)),
+                         StageType=1, nPower=100 * (n + 1)))
     # the defense dungeons (DefenseDungeon.DefenseStageTblLoad): DefDg0000...; wIdx 1000 or below show open (CpUI_DefenseDungeon)
     for n in range(2):
         rows.append(dict(mob, wIdx=901 + n, Code="DefDg%04d" % n, Name=lang("방어 던전 %d" % (n + 1), "Defense dungeon %d" % (n + 1)),
                          StageType=12, nPower=100 * (n + 1), Mob0_strMobRegenCode="DefRegen%d" % n))
     return rows
+
+# the labyrinth's area: CpUI_Labyrinth reads area position 26 + the dungeon type (0 here); the positions before it that no
+# part fills hold areas without stages
+def dungeon_areas():
+    while len(AREAS) < 26:
+        AREAS.append(dict(nIdx=len(AREAS), Code="AreaPad%02d" % len(AREAS), Name=lang("빈 지역", "Empty area"), StageCode=[]))
+    AREAS.append(dict(nIdx=26, Code="Area00026", Name=lang("미궁", "Labyrinth"), AreaBG="Area00026",
+                      StageCode=["Laby%05d" % n for n in range(2)], BGM="05_Xenia"))
 
 def tables_dungeons(stage):
     # the endless dungeon's floors (EndlessDungeonTbl: the stage table's columns less the clear and icon ones): Edg000000 is
@@ -1714,7 +1726,7 @@ def tables_dungeons(stage):
                                       *[c for i in range(3) for c in (("Reward%d_nType" % i, "i"), ("Reward%d_Code" % i, "s"),
                                                                        ("Reward%d_nValue" % i, "i"))], ("Descript", "s")),
               [dict(nIdx=n + 1, Code="EndRew%02d" % (n + 1), nRange=r, Reward0_nType=3, Reward0_Code="IGold0000", Reward0_nValue=v,
-                    Reward1_nType=-1, Reward2_nType=-1, Descript="STR_ENDREW%02d" % (n + 1))
+                    Reward1_nType=-1, Reward2_nType=-1, Descript="상위 %d%%" % r)
                for n, (r, v) in enumerate(((10, 1000), (100, 500)))])
     # the arena's 22 grades (eBA_Class: 1 grand ... 22 bronze 3), one a rank (the last the ranks after), world 0; the grade's
     # reward is gold
@@ -2130,6 +2142,7 @@ def main():
     tables_newplayer()
     tables_stages()
     write_bin("_bin_StageData", stage, STAGES)
+    dungeon_areas()
     write_bin("_bin_AreaStageData", area, AREAS)
     tables_inventory()
 
