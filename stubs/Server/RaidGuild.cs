@@ -302,7 +302,7 @@ public partial class StandInServer
 		res.szTargetName = req.szTargetName;
 		res.nTargetGrade = req.nTargetGrade;
 		res.nResult = (int)NET_RESULT.RES_GUILD_GRADE_CHANGE_FAILED;
-		if (i >= 0 && me >= 0 && guild.aMember[me].nGrade == (int)eGuildGrade.eGD_Master && req.nTargetGrade < (int)eGuildGrade.eGD_CNT)
+		if (i >= 0 && me >= 0 && i != me && guild.aMember[me].nGrade == (int)eGuildGrade.eGD_Master && req.nTargetGrade < (int)eGuildGrade.eGD_CNT)
 		{
 			GUILD_MEMBER_DATA_S target = guild.aMember[i];
 			target.nGrade = req.nTargetGrade;
