@@ -1,0 +1,142 @@
+using Xunit;
+
+// The real-time raid on the battle line, the kingdom war's ranking and the guild, from the lobby as the Player presses
+// them, answered by the server stand-in.
+[Collection("Game")]
+public class RaidGuildTests
+{
+	static StandInServer Server
+	{
+		get
+		{
+			Assert.True(ServerFixture.Server != null, "the server stand-in could not listen");
+			return ServerFixture.Server;
+		}
+	}
+
+	// A raid chosen from the battle info screen's real-time raid tab: its room on the battle line, the fight to the win,
+	// the stage's money paid and one try taken.
+	[Fact]
+	public void RealTimeRaidIsEnteredFromItsRoomAndWonForATry()
+	{
+		GameStart.InLobby(() =>
+		{
+			byte byTries = User.data.byRealRaidCnt;
+			Assert.True(byTries > 0);
+			GameStart.Press(eCmd.OpenRaidInfo, (int)CpUI_BattleInfo.eUIState.Real_Raid_Rank_Total);
+			GameStart.Press(eCmd.RD_OpenPartyRaid);
+			Assert.Equal(eUI.RealTimeRaid, UIMgr.CurUIState);
+			GameStart.Press(eCmd.RD_SelectRTimeRaid_Stage, 2);		// the list's first row
+			CStageData stage = RealTimeRaid.m_SeletedStage;
+			Assert.Equal(eStageType.RealTimeRaid, stage.StageType);
+			int nMoney = User.data.nMoney;
+
+			GameStart.Press(eCmd.RD_EnterWait);						// connects the battle line, which asks for the room
+			GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Battle);
+			Assert.Equal(User.data.chName, RealTimeRaid.m_aMember[0].m_Data.szName);
+			Assert.True(RealTimeRaid.m_bMaster);
+			GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
+
+			Assert.Equal((byte)1, Stage.m_Result.byWin);
+			Assert.Equal(nMoney + stage.nRewardMoney, User.data.nMoney);
+			Assert.Equal(byTries - 1, User.data.byRealRaidCnt);
+			Assert.Equal(Server.User.byRealRaidCnt, User.data.byRealRaidCnt);
+		});
+	}
+
+	// With no tries left the room is not asked for: the reset is offered, and confirmed it takes its gems.
+	[Fact]
+	public void RaidWithoutTriesOffersTheResetForGems()
+	{
+		Server.User.byRealRaidCnt = 0;
+		Server.User.nGem = System.Math.Max(Server.User.nGem, StandInServer.RESET_RAID_GEM);	// what the reset costs, whatever was spent before
+		GameStart.InLobby(() =>
+		{
+			Assert.Equal(0, User.data.byRealRaidCnt);
+			int nGem = User.data.nGem;
+			int nAsked = Server.Received(NETWORK.Protocol.MSGT.RAID, 7);
+			GameStart.Press(eCmd.OpenRaidInfo, (int)CpUI_BattleInfo.eUIState.Real_Raid_Rank_Total);
+			GameStart.Press(eCmd.RD_OpenPartyRaid);
+			GameStart.Press(eCmd.RD_EnterWait);
+			Assert.True(MsgBox.bShow);
+			GameStart.Press(eCmd.RD_ResetRealRaidCnt);				// the box's confirm
+			GameStart.RunUntil(() => User.data.byRealRaidCnt > 0);
+
+			Assert.Equal(StandInUser.REAL_RAID_CNT, User.data.byRealRaidCnt);
+			Assert.Equal(nGem - StandInServer.RESET_RAID_GEM, User.data.nGem);
+			Assert.Equal(Server.User.nGem, User.data.nGem);
+			Assert.Equal(nAsked, Server.Received(NETWORK.Protocol.MSGT.RAID, 7));
+		});
+	}
+
+	// The kingdom war's rank tab: the user and the stand-in's players ranked by their points; its reward tab the tiers.
+	[Fact]
+	public void KingdomWarRankTabListsTheUserByItsPoints()
+	{
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.OpenRaidInfo, (int)CpUI_BattleInfo.eUIState.KingdomWar_Rank_Total);
+			GameStart.RunUntil(() => BattleInfo.KingdomWar_Total_RankList != null
+				&& BattleInfo.KingdomWar_Total_RankList.Exists(r => r.szUserName == User.data.chName));
+
+			var ranks = BattleInfo.KingdomWar_Total_RankList.FindAll(r => r.nRanking > 0);
+			Assert.Equal(Server.aPlayer.Count + 1, ranks.Count);
+			for (int i = 0; i < ranks.Count; ++i)
+			{
+				Assert.Equal(i + 1, ranks[i].nRanking);
+				if (i > 0)
+					Assert.True(ranks[i - 1].nScore >= ranks[i].nScore);
+			}
+			Assert.Equal(Server.User.nKingdomWarScore, ranks.Find(r => r.szUserName == User.data.chName).nScore);
+
+			GameStart.Press(eCmd.OpenRaidInfo, (int)CpUI_BattleInfo.eUIState.KingdomWar_Reward);
+			CKwRewData tier = KwRewTbl.GetData(1);							// the first tier, in the list's first row
+			Assert.StartsWith(ItemTbl.GetData(tier.aReward[0].Code).aName[(int)Main.m_eLanguage] + " " + tier.aReward[0].nValue,
+				BattleInfo.m_CpUI_BattleInfo.m_aItem_Reward[2].m_aReward[0].text);
+		});
+	}
+
+	// A guild found by name and joined: it takes members by itself, so the user is one, and its info lists the user.
+	[Fact]
+	public void GuildFoundByNameIsJoined()
+	{
+		GameStart.InLobby(() =>
+		{
+			Assert.False(Guild.IsGuild());
+			GameStart.Press(eCmd.GD_Open, (int)Guild.eUIGuild.Find);
+			GameStart.RunUntil(() => Guild.m_RecommendList.Count >= 2);
+			GameStart.Type("m_InputFindGuild", "Knights");
+			GameStart.Press(eCmd.GD_Find);
+			GameStart.RunUntil(() => Guild.m_RecommendList.Count == 1);
+			Assert.Equal("Knights", Guild.m_RecommendList[0].szName);
+
+			GameStart.Press(eCmd.GD_Join, 2);						// the list's first row
+			GameStart.RunUntil(() => Guild.IsGuild());
+			Assert.Equal("Knights", User.data.m_szGuildName);
+			Assert.Equal("Knights", Server.User.strGuild);
+
+			GameStart.Press(eCmd.GD_Open, (int)Guild.eUIGuild.Find);
+			GameStart.RunUntil(() => Guild.m_MemberList.Count > 0);
+			Assert.Equal(eGuildGrade.eGD_NewMember, Guild.GetGuildGrade());
+			Assert.Equal("Arthur", Guild.m_Guild.szMaster);
+			Assert.Equal(Server.aGuild.Find(g => g.data.szName == "Knights").aMember.Count, Guild.m_MemberList.Count);
+		});
+	}
+
+	// A guild with an empty name is refused by the client's check, before the server is asked.
+	[Fact]
+	public void GuildWithAnEmptyNameIsNotCreated()
+	{
+		GameStart.InLobby(() =>
+		{
+			int nAsked = Server.Received(NETWORK.Protocol.MSGT.GUILD, (int)eGuildLogic.CreateReq);
+			GameStart.Press(eCmd.GD_Open, (int)Guild.eUIGuild.Create);
+			GameStart.RunUntil(() => Guild.m_CpUI_Guild != null);
+			GameStart.Press(eCmd.GD_Create);
+			Assert.True(MsgBox.bShow);
+			GameStart.Frames(30);
+			Assert.Equal(nAsked, Server.Received(NETWORK.Protocol.MSGT.GUILD, (int)eGuildLogic.CreateReq));
+			GameStart.Press(eCmd.CloseMsgBox);
+		});
+	}
+}
