@@ -169,7 +169,7 @@ public partial class StandInServer
 		return true;
 	}
 
-	// A join asks the guild; a guild that takes members by itself (eGDS_Auto) accepts at once (GUILD 27).
+	// A join asks the guild; a guild that takes members by itself (eGDS_Auto) accepts at once (GUILD 27) and sends its info.
 	[Handles(MSGT.GUILD, (int)eGuildLogic.JoinReq)]
 	bool GuildJoin(PACKET p)
 	{
@@ -196,6 +196,7 @@ public partial class StandInServer
 			notice.nResult = (int)NET_RESULT.RES_GUILD_SERVER_JOIN_ACCEPT;
 			notice.GuildData = FindGuild(User.strGuild).data;
 			Push(MSGT.GUILD, 27, notice);
+			PushGuildInfo(NET_RESULT.RES_GUILD_JOIN_INFO_SUCESS, FindGuild(User.strGuild));
 		}
 		return true;
 	}
