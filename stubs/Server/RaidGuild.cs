@@ -169,7 +169,7 @@ public partial class StandInServer
 		return true;
 	}
 
-	// A join asks the guild; a guild that takes members by itself (eGDS_Auto) accepts at once (GUILD 27).
+	// A join asks the guild; a guild that takes members by itself (eGDS_Auto) accepts at once (GUILD 27) and sends its info.
 	[Handles(MSGT.GUILD, (int)eGuildLogic.JoinReq)]
 	bool GuildJoin(PACKET p)
 	{
@@ -196,6 +196,7 @@ public partial class StandInServer
 			notice.nResult = (int)NET_RESULT.RES_GUILD_SERVER_JOIN_ACCEPT;
 			notice.GuildData = FindGuild(User.strGuild).data;
 			Push(MSGT.GUILD, 27, notice);
+			PushGuildInfo(NET_RESULT.RES_GUILD_JOIN_INFO_SUCESS, FindGuild(User.strGuild));
 		}
 		return true;
 	}
@@ -302,7 +303,7 @@ public partial class StandInServer
 		res.szTargetName = req.szTargetName;
 		res.nTargetGrade = req.nTargetGrade;
 		res.nResult = (int)NET_RESULT.RES_GUILD_GRADE_CHANGE_FAILED;
-		if (i >= 0 && me >= 0 && guild.aMember[me].nGrade == (int)eGuildGrade.eGD_Master && req.nTargetGrade < (int)eGuildGrade.eGD_CNT)
+		if (i >= 0 && me >= 0 && i != me && guild.aMember[me].nGrade == (int)eGuildGrade.eGD_Master && req.nTargetGrade < (int)eGuildGrade.eGD_CNT)
 		{
 			GUILD_MEMBER_DATA_S target = guild.aMember[i];
 			target.nGrade = req.nTargetGrade;
