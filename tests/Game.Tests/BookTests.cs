@@ -13,9 +13,11 @@ public class BookTests
 	[Fact]
 	public void Book_purchase_is_refused_without_the_hero_coins_and_paid_with_them()
 	{
+		int nHCoinWas = Server.User.nHCoin, nUnit = -1;
 		Server.User.nHCoin = 10;
 		GameStart.InLobby(() =>
 		{
+			nUnit = Server.User.aUnit.Count;
 			GameStart.Press(eCmd.BK_Open, 0);
 			GameStart.Press(eCmd.BK_Unit, 2);
 			Assert.True(UnitTbl.GetData((ushort)(UnitProfile.m_UnitInfo.tbl.wIdx + 2)).nHeroBuy > 10);
@@ -27,7 +29,6 @@ public class BookTests
 			GameStart.Press(eCmd.CloseMsgBox);
 			GameStart.Press(eCmd.BK_Close);
 
-			int nUnit = Server.User.aUnit.Count;
 			GameStart.Press(eCmd.BK_Tap, 1);
 			GameStart.Press(eCmd.BK_Pet, 2);
 			CUnitData pet = UnitProfile.m_UnitInfo.tbl;
@@ -45,6 +46,9 @@ public class BookTests
 			GameStart.Press(eCmd.BK_Close);
 		});
 		UnitResMgr.ClearAll();	// the units' models cached from the bundles, which a later test's patch loads anew
+		if (nUnit >= 0)
+			Server.User.aUnit.RemoveRange(nUnit, Server.User.aUnit.Count - nUnit);	// the user's units and coins as the other tests find them
+		Server.User.nHCoin = nHCoinWas;
 	}
 
 	// Two posts on Lire's board show with their writer, the recommended one rises to the top with its count and one
@@ -110,5 +114,53 @@ public class BookTests
 			GameStart.Press(eCmd.BK_Close);
 		});
 		UnitResMgr.ClearAll();
+	}
+}
+
+// The hall of heroes, logged in to the server stand-in as a player does.
+[Collection("Game")]
+public class HallOfHeroesTests
+{
+	static StandInServer Server { get { return ServerFixture.Server; } }
+
+	// The hall lists the user's rooms; with no summons left a summon is refused by the client, the reset (10 gems)
+	// restores the count, and a summon then uses a hero stone and opens a room on the stone's stage.
+	[Fact]
+	public void Summon_needs_a_summon_left_the_reset_restores_the_count_and_a_stone_opens_a_room()
+	{
+		int nGemWas = Server.User.nGem;
+		Server.User.nGem = 100;
+		Server.User.wHeroStoneRemaining = 0;
+		Server.User.aRoom.RemoveAll(r => r.byState == BATTLE_ROOM_STATE.ONGOING);
+		GameStart.InLobby(() =>
+		{
+			GameStart.RunUntil(() => User.BattleRoomList.Count == Server.User.aRoom.Count);	// the login's list
+			GameStart.Press(eCmd.BR_OpenBattleRecord);
+			GameStart.RunUntil(() => User.BattleRoomList.Count == Server.User.aRoom.Count && CpUI_HallOfHeroes.IsShow());
+			Assert.True(User.BattleRoomList.TrueForAll(r => r.m_BattleRoomData.szCreater == User.data.chName && r.m_BossTbl != null));
+
+			GameStart.Press(eCmd.BR_OpenSummonInfo);
+			GameStart.Press(eCmd.BR_ClickHero, 2);
+			CItem stone = BattleRecord.m_CurSelectedHeroStone;
+			int nSent = Server.Received(MSGT.BATTLE, (int)TYPE.SUMMON_HERO_REQ_C_TO_S);
+			GameStart.Press(eCmd.BR_SummonHero);
+			Assert.Contains(MsgBox.Btn, b => b.cmd == eCmd.BR_ResetSummonCount);
+			Assert.Equal(nSent, Server.Received(MSGT.BATTLE, (int)TYPE.SUMMON_HERO_REQ_C_TO_S));
+			GameStart.Press(eCmd.CloseMsgBox);
+			GameStart.Press(eCmd.BR_ResetSummonCount);
+			GameStart.RunUntil(() => User.data.wHeroStoneRemainingvalue == StandInServer.SUMMON_MAX && User.data.nGem == 90);
+
+			int nStones = stone.m_Data.nCount, nRooms = Server.User.aRoom.Count, nExplorer = Server.Received(MSGT.FRIEND, (int)FRIEND.EXPLORER_INFO_REQ);
+			ushort wStage = StageTbl.GetData(stone.m_Tbl.makeCode).wIdx;
+			GameStart.Press(eCmd.BR_SummonHero);
+			GameStart.RunUntil(() => User.BattleRoomList.Count == nRooms + 1);
+			Assert.Equal(wStage, User.BattleRoomList[nRooms].m_BattleRoomData.wStageIdx);
+			Assert.Equal(BATTLE_ROOM_STATE.ONGOING, Server.User.aRoom[nRooms].byState);
+			Assert.Equal(StandInServer.SUMMON_MAX - 1, User.data.wHeroStoneRemainingvalue);
+			Assert.True(nStones == 1 ? !stone.IsValid() : stone.m_Data.nCount == nStones - 1);
+			GameStart.RunUntil(() => Server.Received(MSGT.FRIEND, (int)FRIEND.EXPLORER_INFO_REQ) > nExplorer);	// the room's party screen
+			GameStart.Frames(30);
+		});
+		Server.User.nGem = nGemWas;
 	}
 }
