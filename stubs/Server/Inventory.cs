@@ -14,12 +14,12 @@ public partial class StandInServer
 	// The bag of each item type (the ItemData row's itemType): the reply that lists it
 	static readonly eItemType[] BAGS = { eItemType.Card, eItemType.Essence, eItemType.Piece, eItemType.Medal, eItemType.SoulStone };
 
-	// The user's things beyond its first two units and items: gear that fits each unit, two of each bag's kind,
-	// the crafting materials, and two more units (one of them the same hero as the first).
+	// The first user's things beyond its first two units and items: gear that fits each unit, two of each bag's kind,
+	// the crafting materials, and two more units (the same hero as the first).
 	[Fills("USERINFO_RES_S_TO_C")]
 	void FillBags(object req, object res)
 	{
-		if (User.bBags || !Tables())
+		if (User.bBags || User != m_FirstUser || !Tables())
 			return;
 		User.bBags = true;
 		foreach (string code in new string[] { "Sword1", "Staff1", "Card0", "Card0", "Card1", "Essence01", "Essence06", "Piece0", "Piece1",

@@ -38,6 +38,8 @@ public class InventoryJobTests
 	// The item inventory open, the user's item of that code clicked.
 	static CItem ClickItem(string code)
 	{
+		// a test that runs the patcher again replaces the unit bundle, whose unloaded prefabs UnitResMgr still keeps
+		UnitResMgr.ClearAll();
 		Press(eCmd.OpenInven_Item, (int)InvenItem.eUISubState.Item);
 		Frames(30);
 		int nRow = Row(InvenItem.m_CpUI_InvenItem.m_CpUIList_Item, User.Item, code);
@@ -165,6 +167,13 @@ public class InventoryJobTests
 		});
 	}
 
+	// The stand-in's user that the tests log in as (once logged in, so that a unit given to it comes with the next login).
+	static StandInUser Alice()
+	{
+		InLobby(() => { });
+		return ServerFixture.Server.User;
+	}
+
 	// The unit tooltip of the user's first unit (as the item inventory shows it for a piece of gear), then the unit of
 	// that list row in it.
 	static CUnitInfo TooltipUnitAt(int nRow)
@@ -175,29 +184,30 @@ public class InventoryJobTests
 		return TooltipUnit.m_UnitInfo;
 	}
 
-	// The row of a unit list showing these units that shows the one of that serial.
-	static int UnitRow(CpUIList list, System.Collections.Generic.List<CUnitInfo> aUnit, long serial)
+	// A row of a unit list showing these units that shows one of that CharData row.
+	static int UnitRow(CpUIList list, System.Collections.Generic.List<CUnitInfo> aUnit, string code)
 	{
 		for (int i = 0; i < 30; ++i)
-			if (list.GetDataIdx(i) >= 0 && list.GetDataIdx(i) < aUnit.Count && aUnit[list.GetDataIdx(i)].data.Serial == serial)
+			if (list.GetDataIdx(i) >= 0 && list.GetDataIdx(i) < aUnit.Count && aUnit[list.GetDataIdx(i)].tbl.Code == code)
 				return i;
-		throw new Exception("no unit " + serial + " in the list");
+		throw new Exception("no " + code + " in the list");
 	}
 
-	// A level 1 Lire upgraded with a legendary Lire (its own, added to the stand-in's user): the material leaves, the
-	// unit reaches its grade's top level.
+	// The first Lire (level 1) upgraded with a legendary Lire (one more given to the stand-in's user first): the material
+	// leaves, the unit reaches its grade's top level.
 	[Fact]
 	public void Unit_upgrade_feeds_a_unit_to_another()
 	{
-		ToLoginScreen();
-		long mat = ServerFixture.Server.User.AddUnit(UnitTbl.GetData("Lire5").wIdx).Serial;
+		Alice().AddUnit(UnitTbl.GetData("Lire5").wIdx);
 		InLobby(() =>
 		{
 			CUnitInfo unit = TooltipUnitAt(2);
 			int nMoney = User.data.nMoney;
 			Press(eCmd.OpenUnitUpgrade, 1);
 			Frames(30);
-			Press(eCmd.UU_SelectUnit, UnitRow(UnitUpgrade.m_CpUI_UnitUpgrade.m_CpUIList_Unit, UnitUpgrade.m_InvenUnit, mat));
+			int nRow = UnitRow(UnitUpgrade.m_CpUI_UnitUpgrade.m_CpUIList_Unit, UnitUpgrade.m_InvenUnit, "Lire5");
+			long mat = UnitUpgrade.m_InvenUnit[UnitUpgrade.m_CpUI_UnitUpgrade.m_CpUIList_Unit.GetDataIdx(nRow)].data.Serial;
+			Press(eCmd.UU_SelectUnit, nRow);
 			Press(eCmd.UpgradeUnit);
 			Press(eCmd.UpgradeUnit);
 			RunUntil(() => User.data.nMoney != nMoney);
