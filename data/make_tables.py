@@ -1440,8 +1440,10 @@ def inventory_items():
         dict(wIdx=21, code="Card1", aName=lang("리르 카드", "Lire card"), itemType=13, nGrade=1, nBook=-1, nOverlap=1,
              nSellPrice=40, Effect0_eEffect=1, Effect0_fAddValue=10, iconResCode="Card1", desc=lang("리르의 힘", "Lire's strength")),
         dict(wIdx=40, code="Piece0", aName=lang("리르의 조각", "Lire piece"), itemType=23, nBook=-1, nOverlap=99,
+             Effect0_eEffect=0, Effect0_fAddValue=5,
              nSellPrice=3, iconResCode="Piece0", desc=lang("리르의 영혼 조각", "A piece of Lire's soul")),
         dict(wIdx=41, code="Piece1", aName=lang("마리의 조각", "Mari piece"), itemType=23, nBook=-1, nOverlap=99,
+             Effect0_eEffect=1, Effect0_fAddValue=5,
              nSellPrice=3, iconResCode="Piece1", desc=lang("마리의 영혼 조각", "A piece of Mari's soul")),
         dict(wIdx=60, code="SoulStone0", aName=lang("힘의 소울스톤", "Soul stone of might"), itemType=25, nSubType=0,
              nBook=-1, nOverlap=1, nSellPrice=30, Effect0_eEffect=1, Effect0_fAddValue=8, makeCode="SoulStone2", iconResCode="SoulStone0",
@@ -1501,6 +1503,11 @@ def tables_inventory():
         evo += cols(("E%d_nGold" % i, "i"))
     write_bin("_bin_EvolutionData", evo, [dict(nIdx=1, code="EvoLire0", E0_nActive=1, E0_resultUnit="Lire1", E0_code0="Essence01",
                                                E0_nCnt0=2, E0_nGold=1000)])
+    # chains (ChainTbl, CUnit.ApplyChain): Lire and Mari together raise each other's attack
+    write_bin("_bin_ChainData", cols(("nIdx", "i"), ("Code", "s"), ("aName", "s", L13), ("nHeroCount", "i"), ("HeroCode", "s", 5),
+                                     ("eEffect", "i"), ("fAddValue", "f"), ("fMultiValue", "f"), ("fFunc", "i"), ("strFunction", "s")),
+              [dict(nIdx=1, Code="Chain0", aName=lang("기사와 마법사", "Knight and mage"), nHeroCount=2, HeroCode=["Lire", "Mari"],
+                    eEffect=0, fAddValue=10)])
     # medal grades (UnitMedalExpTbl, _bin_GradeData): the medal exp each level needs
     write_bin("_bin_GradeData", cols(("nLv", "i"), ("aNeedTotalExp", "i"), ("strGrade", "s"), ("strIcon", "s")),
               [dict(nLv=l, aNeedTotalExp=[0, 20, 50, 100, 200][l - 1], strGrade="Medal%d" % l, strIcon="Icon_Medal%d" % l)
@@ -1715,10 +1722,10 @@ def main():
                 nUpgradeCost=100, nUpgradeExp=10)
     units = [
         dict(base, wIdx=1, Code="Lire0", Name="리르", unitDataType=0, classType=1, gender=1, strBaseCode="Lire",
-             strEnchantMaterial="Piece0", EvolutionCode="EvoLire0",
+             strEnchantMaterial="Piece0", EvolutionCode="EvoLire0", strChainCode=["Chain0"],
              strPartyBaseCode="Lire", nBook=1, Skill0="Lire0_Skill1", CoolTime0=5000, IconCode="Lire0", ResCode="Lire0"),
         dict(base, wIdx=2, Code="Mari0", Name="마리", unitDataType=0, classType=3, gender=1, strBaseCode="Mari",
-             strEnchantMaterial="Piece1",
+             strEnchantMaterial="Piece1", strChainCode=["Chain0"],
              strPartyBaseCode="Mari", nBook=2, fAtkDist=5, Skill0="Mari0_Skill2", CoolTime0=8000, IconCode="Mari0", ResCode="Mari0"),
         dict(base, wIdx=101, Code="Slime0", Name="슬라임", unitDataType=1, classType=0, fHealth=100, nBook=101,
              IconCode="Slime0", ResCode="Slime0"),

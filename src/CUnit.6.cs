@@ -1114,8 +1114,9 @@ public partial class CUnit
 
 	//_____________________________________________________________________________________
 	/// <summary>
-	/// Adds the effects of the passive skills in the unit's slots, each at its skill level. Given
-	/// the battle unit, its passive slots (m_aPassive) are filled with those skills as well.
+	/// Adds the effects of the passive skills in the unit's slots, each at its skill level raised by
+	/// nValue (the unit's rarity where the item tooltip passes it, else 0). Given the battle unit,
+	/// its passive slots (m_aPassive) are filled with those skills as well.
 	/// </summary>
 	public static void ApplyPassive( CUnitInfo info, int nValue, CUnit unit = null )
 	{
@@ -1127,7 +1128,7 @@ public partial class CUnit
 			if ( !info.aSkill[ i ].IsValid() || info.aSkill[ i ].tbl.type != eSkillType.Passive )
 				continue;
 
-			int nSkillLv = info.GetSkillLevel( i );
+			int nSkillLv = info.GetSkillLevel( i ) + nValue;
 			for ( int j=0; j < SkillTbl.CONT_EFFECT_CNT; j++ )
 			{
 				ApplyContEffect( info, nSkillLv, info.aSkill[ i ].tbl.aContEffect[ j ] );
@@ -1140,22 +1141,60 @@ public partial class CUnit
 	}
 
 	//_____________________________________________________________________________________
-	// The medal level, the enchant, the transcendence and the chain give no effect of their own
-	// in this client: no table here holds a bonus for them, so these add nothing to the effects.
+	// The medal grade (GradeData: the exp and icon of each level) and the transcendence (the
+	// higher level cap of CUnitInfo.GetMaxLevel) have no effect rows of their own: nothing to add.
 	public static void ApplyMedal( CUnitInfo info, int nValue = 0 )
 	{
 	}
 
+	/// <summary>
+	/// Adds the effects of the unit's enchant material (its ItemData row, strEnchantMaterial)
+	/// once for each enchant level, nValue levels more.
+	/// </summary>
 	public static void ApplyEnchant( CUnitInfo info, int nValue = 0 )
 	{
+		int nEnchant = info.data.byEnchant + nValue;
+		CItemData material = info.tbl == null ? null : ItemTbl.GetData( info.tbl.strEnchantMaterial );
+		if ( material == null || nEnchant <= 0 )
+			return;
+
+		for ( int i=0; i < material.aEffect.Length; i++ )
+		{
+			CONT_EFFECT eff = material.aEffect[ i ];
+			eff.fAddValue	*= nEnchant;
+			eff.fMultiValue	*= nEnchant;
+			ApplyContEffect( info, 0, eff );
+		}
 	}
 
 	public static void ApplyTranscendence( CUnitInfo info, int nValue = 0 )
 	{
 	}
 
+	/// <summary>
+	/// Adds the effect (EffData) of each of the unit's chains (ChainData, strChainCode) whose
+	/// heroes the user all owns (User.CheckChainUnit), as the unit profile shows them active.
+	/// </summary>
 	public static void ApplyChain( CUnitInfo info )
 	{
+		if ( info.tbl == null )
+			return;
+
+		for ( int i=0; i < info.tbl.strChainCode.Length; i++ )
+		{
+			CChainData chain = ChainTbl.GetData( info.tbl.strChainCode[ i ] );
+			if ( chain == null )
+				continue;
+
+			bool bActive = true;
+			for ( int j=0; j < chain.HeroCode.Length; j++ )
+			{
+				if ( !string.IsNullOrEmpty( chain.HeroCode[ j ] ) && chain.HeroCode[ j ] != "-1" && !User.CheckChainUnit( chain.HeroCode[ j ] ) )
+					bActive = false;
+			}
+			if ( bActive )
+				ApplyContEffect( info, 0, chain.EffData );
+		}
 	}
 
 	//_____________________________________________________________________________________
