@@ -1045,7 +1045,7 @@ STRINGS = [
     ("STR_FRIEND_31_1", "{0}님을 친구에서 삭제하시겠습니까?", "Delete {0} from your friends?"),
     ("STR_MESSAGE_10", "이미 신청했습니다", "Already requested"),
     ("STR_MESSAGE_1", "{0}을(를) 받았습니다", "Received {0}"),
-    ("STR_MSG_GIFT_00", "영웅을 받았습니다", "You received a hero"),
+    ("STR_MSG_GIFT_00", "선물을 받았습니다", "You received a gift"),
     ("STR_MSG_ERRUCARD", "카드 슬롯이 부족합니다", "Not enough card slots"),
     ("STR_PIECE_03", "조각 보관함이 가득 찼습니다", "The piece bag is full"),
     ("STR_MSG_TIMEGIFT00", "기간이 지난 선물입니다", "The gift has expired"),
@@ -1567,8 +1567,10 @@ def inventory_items():
         dict(wIdx=21, code="Card1", aName=lang("리르 카드", "Lire card"), itemType=13, nGrade=1, nBook=-1, nOverlap=1,
              nSellPrice=40, Effect0_eEffect=1, Effect0_fAddValue=10, iconResCode="Card1", desc=lang("리르의 힘", "Lire's strength")),
         dict(wIdx=40, code="Piece0", aName=lang("리르의 조각", "Lire piece"), itemType=23, nBook=-1, nOverlap=99,
+             Effect0_eEffect=0, Effect0_fAddValue=5,
              nSellPrice=3, iconResCode="Piece0", desc=lang("리르의 영혼 조각", "A piece of Lire's soul")),
         dict(wIdx=41, code="Piece1", aName=lang("마리의 조각", "Mari piece"), itemType=23, nBook=-1, nOverlap=99,
+             Effect0_eEffect=1, Effect0_fAddValue=5,
              nSellPrice=3, iconResCode="Piece1", desc=lang("마리의 영혼 조각", "A piece of Mari's soul")),
         dict(wIdx=60, code="SoulStone0", aName=lang("힘의 소울스톤", "Soul stone of might"), itemType=25, nSubType=0,
              nBook=-1, nOverlap=1, nSellPrice=30, Effect0_eEffect=1, Effect0_fAddValue=8, makeCode="SoulStone2", iconResCode="SoulStone0",
@@ -1628,6 +1630,11 @@ def tables_inventory():
         evo += cols(("E%d_nGold" % i, "i"))
     write_bin("_bin_EvolutionData", evo, [dict(nIdx=1, code="EvoLire0", E0_nActive=1, E0_resultUnit="Lire1", E0_code0="Essence01",
                                                E0_nCnt0=2, E0_nGold=1000)])
+    # chains (ChainTbl, CUnit.ApplyChain): Lire and Mari together raise each other's attack
+    write_bin("_bin_ChainData", cols(("nIdx", "i"), ("Code", "s"), ("aName", "s", L13), ("nHeroCount", "i"), ("HeroCode", "s", 5),
+                                     ("eEffect", "i"), ("fAddValue", "f"), ("fMultiValue", "f"), ("fFunc", "i"), ("strFunction", "s")),
+              [dict(nIdx=1, Code="Chain0", aName=lang("기사와 마법사", "Knight and mage"), nHeroCount=2, HeroCode=["Lire", "Mari"],
+                    eEffect=0, fAddValue=10)])
     # medal grades (UnitMedalExpTbl, _bin_GradeData): the medal exp each level needs
     write_bin("_bin_GradeData", cols(("nLv", "i"), ("aNeedTotalExp", "i"), ("strGrade", "s"), ("strIcon", "s")),
               [dict(nLv=l, aNeedTotalExp=[0, 20, 50, 100, 200][l - 1], strGrade="Medal%d" % l, strIcon="Icon_Medal%d" % l)
@@ -1805,7 +1812,7 @@ def tables_raidguild():
                                ("nEnd_Hour", "i"), ("nEnd_Minute", "i")),
               [dict(nIdx=1, AreaCode="KwArea00", nDailyCode=0, nStart_Hour=12, nEnd_Hour=13),
                dict(nIdx=2, AreaCode="KwArea01", nDailyCode=1, nStart_Hour=20, nEnd_Hour=21)])
-# ---- the storebook part: the book's item, card, pet and soul stone tabs
+# ---- the storebook part: the book's item, card, pet and soul stone tabs, the hall of heroes' stones
 def book_items():
     # ItemData rows (wIdx 110-119) the book lists: gear of grade 5 and up, cards of grade 0 (book numbers to 500 hero cards,
     # above monster cards), soul stones (nSubType: their grade group)
@@ -1822,6 +1829,12 @@ def book_items():
              nOverlap=1, Effect0_eEffect=1, Effect0_fAddValue=6, iconResCode="BkSoul0", desc=lang("공격력이 오른다", "Raises attack")),
         dict(wIdx=115, code="BkSoul1", aName=lang("인내의 소울스톤", "Soul stone of patience"), itemType=25, nSubType=1, nBook=2,
              nOverlap=1, iconResCode="BkSoul1", desc=lang("방어력이 오른다", "Raises defence")),
+        # the hall of heroes' hero stones (wIdx 120-129): each summons its stage's boss (makeCode)
+        dict(wIdx=120, code="HeroStone0", aName=lang("초원의 소환석", "Meadow summon stone"), itemType=6, makeCode="Stage1000",
+             nBook=-1, nOverlap=99, iconResCode="HeroStone0", desc=lang("초원의 보스를 소환한다", "Summons the meadow's boss")),
+        dict(wIdx=121, code="HeroStone1", aName=lang("깊은 초원의 소환석", "Deep meadow summon stone"), itemType=6,
+             makeCode="Stage1001", nBook=-1, nOverlap=99, iconResCode="HeroStone1",
+             desc=lang("깊은 초원의 보스를 소환한다", "Summons the deep meadow's boss")),
     ]
 
 def book_units(base):
@@ -1954,10 +1967,10 @@ def main():
                 nUpgradeCost=100, nUpgradeExp=10)
     units = [
         dict(base, wIdx=1, Code="Lire0", Name="리르", unitDataType=0, classType=1, gender=1, strBaseCode="Lire",
-             strEnchantMaterial="Piece0", EvolutionCode="EvoLire0",
+             strEnchantMaterial="Piece0", EvolutionCode="EvoLire0", strChainCode=["Chain0"],
              strPartyBaseCode="Lire", nBook=1, Skill0="Lire0_Skill1", CoolTime0=5000, IconCode="Lire0", ResCode="Lire0"),
         dict(base, wIdx=2, Code="Mari0", Name="마리", unitDataType=0, classType=3, gender=1, strBaseCode="Mari",
-             strEnchantMaterial="Piece1",
+             strEnchantMaterial="Piece1", strChainCode=["Chain0"],
              strPartyBaseCode="Mari", nBook=2, fAtkDist=5, Skill0="Mari0_Skill2", CoolTime0=8000, IconCode="Mari0", ResCode="Mari0"),
         dict(base, wIdx=101, Code="Slime0", Name="슬라임", unitDataType=1, classType=0, fHealth=100, nBook=101,
              IconCode="Slime0", ResCode="Slime0"),
@@ -2038,14 +2051,19 @@ def main():
                ("nSellPrice", "i"), ("timelift", "l"), ("strMaterial_token", "s"), ("nMaterial_pos", "i"),
                ("eNaviType", "i"), ("strArea", "s", 3), ("iconResCode", "s"), ("desc", "s", L13))
     write_csv("ItemData", item, [
-        dict(wIdx=1, code="Sword0", aName=lang("나무 검", "Wooden sword"), itemType=0, nGrade=0, nCost=10, nBook=-1,
+        # the money rows a reward of its type shows by row (CpUI_RewardSlot, CpUI_Reward: gold 1, hero coin 2, gem 3), by the
+        # codes the gift box reads (Gift.Set_GiftMsg); they stack so that a reward slot shows its count
+        dict(wIdx=1, code="IGold0000", aName=lang("골드", "Gold"), itemType=11, nGrade=0, nBook=-1, nOverlap=999999999,
+             iconResCode="Icon_IGold0000", desc=lang("골드", "Gold")),
+        dict(wIdx=2, code="IHCoin000", aName=lang("영웅 코인", "Hero coin"), itemType=11, nGrade=0, nBook=-1, nOverlap=999999999,
+             iconResCode="Icon_IHCoin000", desc=lang("영웅 코인", "Hero coin")),
+        dict(wIdx=3, code="IGem00000", aName=lang("젬", "Gem"), itemType=11, nGrade=0, nBook=-1, nOverlap=999999999,
+             iconResCode="Icon_IGem00000", desc=lang("젬", "Gem")),
+        dict(wIdx=5, code="Sword0", aName=lang("나무 검", "Wooden sword"), itemType=0, nGrade=0, nCost=10, nBook=-1,
              UpgradeCode="EqUp0", nUpgradeExp=20, dismantleCode="Dis0",
              nOverlap=1, nBuyPrice=100, nSellPrice=10, iconResCode="Sword0", desc=lang("연습용 검", "A practice sword")),
-        dict(wIdx=2, code="ApPotion0", aName=lang("AP 물약", "AP potion"), itemType=10, nGrade=0, nBook=-1,
+        dict(wIdx=6, code="ApPotion0", aName=lang("AP 물약", "AP potion"), itemType=10, nGrade=0, nBook=-1,
              nOverlap=99, nBuyPrice=20, nSellPrice=2, iconResCode="ApPotion0", desc=lang("AP를 회복한다", "Restores AP")),
-        # the gold the gold tree's harvest box shows
-        dict(wIdx=3, code="IGold0000", aName=lang("골드", "Gold"), itemType=11, nGrade=0, nBook=-1, nOverlap=1,
-             iconResCode="Icon_IGold0000", desc=lang("골드", "Gold")),
     ] + inventory_items() + stages_items() + book_items())
 
     # ---- stages (StageTbl.Load)
