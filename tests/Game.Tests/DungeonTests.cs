@@ -148,7 +148,13 @@ public class DungeonTests
 			Assert.Equal("1-2", EndlessDungeon.m_CpUI_EndlessDungeon.m_Label_MyInfo_Best_Record_Floor.text);
 			Assert.Equal(1, User.EndlessDungeon.byRewardState);
 			int nMoney = User.data.nMoney;
+			System.DateTime cur = new System.DateTime(1970, 1, 1, 9, 0, 0).AddSeconds(User.m_tCurServerTime);
 			GameStart.Press(eCmd.ED_ReceiveReward);
+			if (cur.Hour == 0 && cur.Minute < 30)
+			{
+				Assert.True(MsgBox.bShow);		// the client pauses the claims for the half hour after its midnight
+				return;
+			}
 			GameStart.RunUntil(() => User.EndlessDungeon.byRewardState == 0);
 			Assert.Equal(nMoney + 500, User.data.nMoney);		// the tier of the whole (100%)
 		});
