@@ -1018,7 +1018,7 @@ STRINGS = [
     ("STR_MSG_WANTED02", "권장 전투력 {0}", "Recommended power {0}"),
     ("STR_WANTED_CHALLENGE", "도전하기", "Challenge"),
     ("STR_WANTED_AROUSAL", "각성", "Awaken"),
-    ("STR_MSG_STAGEINFO_00", "이전 스테이지를 먼저 클리어하세요", "Clear the previous stage first"),
+    ("STR_MSG_STAGEINFO_00", "빠른 전투 티켓이 부족합니다", "Not enough quick battle tickets"),
     ("STR_MSG_STAGEINFO_01", "아직 갈 수 없는 스테이지입니다", "You cannot go to this stage yet"),
     ("STR_Area00000", "나무 속성 강화 지역", "Tree heroes are stronger here"),
     ("STR_Area00001", "불 속성 강화 지역", "Fire heroes are stronger here"),
@@ -1045,7 +1045,7 @@ STRINGS = [
     ("STR_FRIEND_31_1", "{0}님을 친구에서 삭제하시겠습니까?", "Delete {0} from your friends?"),
     ("STR_MESSAGE_10", "이미 신청했습니다", "Already requested"),
     ("STR_MESSAGE_1", "{0}을(를) 받았습니다", "Received {0}"),
-    ("STR_MSG_GIFT_00", "영웅을 받았습니다", "You received a hero"),
+    ("STR_MSG_GIFT_00", "선물을 받았습니다", "You received a gift"),
     ("STR_MSG_ERRUCARD", "카드 슬롯이 부족합니다", "Not enough card slots"),
     ("STR_PIECE_03", "조각 보관함이 가득 찼습니다", "The piece bag is full"),
     ("STR_MSG_TIMEGIFT00", "기간이 지난 선물입니다", "The gift has expired"),
@@ -1182,7 +1182,7 @@ STRINGS = [
     ("STR_REFRESHSTORE_12", "오늘은 더 갱신할 수 없습니다", "No more restocks today"),
     ("STR_MSG_PARTY04", "파티에 영웅이 없습니다", "The party has no heroes"),
     ("STR_MSG_ERRUNENUM", "영웅 수가 맞지 않습니다", "Wrong number of heroes"),
-    ("STR_MSG_PARTY02", "리더를 정하세요", "Choose a leader"),
+    ("STR_MSG_PARTY02", "같은 영웅이 이미 파티에 있습니다", "The same hero is in the party already"),
     ("STR_GUILDWAR_MSG12", "길드전 파티를 편성하세요", "Set up a guild war party"),
     ("STR_MSG_PARTY03", "같은 영웅을 두 번 넣을 수 없습니다", "The same hero cannot go in twice"),
     ("STR_MSG_PARTY01", "파티를 저장했습니다", "Party saved"),
@@ -1567,8 +1567,10 @@ def inventory_items():
         dict(wIdx=21, code="Card1", aName=lang("리르 카드", "Lire card"), itemType=13, nGrade=1, nBook=-1, nOverlap=1,
              nSellPrice=40, Effect0_eEffect=1, Effect0_fAddValue=10, iconResCode="Card1", desc=lang("리르의 힘", "Lire's strength")),
         dict(wIdx=40, code="Piece0", aName=lang("리르의 조각", "Lire piece"), itemType=23, nBook=-1, nOverlap=99,
+             Effect0_eEffect=0, Effect0_fAddValue=5,
              nSellPrice=3, iconResCode="Piece0", desc=lang("리르의 영혼 조각", "A piece of Lire's soul")),
         dict(wIdx=41, code="Piece1", aName=lang("마리의 조각", "Mari piece"), itemType=23, nBook=-1, nOverlap=99,
+             Effect0_eEffect=1, Effect0_fAddValue=5,
              nSellPrice=3, iconResCode="Piece1", desc=lang("마리의 영혼 조각", "A piece of Mari's soul")),
         dict(wIdx=60, code="SoulStone0", aName=lang("힘의 소울스톤", "Soul stone of might"), itemType=25, nSubType=0,
              nBook=-1, nOverlap=1, nSellPrice=30, Effect0_eEffect=1, Effect0_fAddValue=8, makeCode="SoulStone2", iconResCode="SoulStone0",
@@ -1628,6 +1630,11 @@ def tables_inventory():
         evo += cols(("E%d_nGold" % i, "i"))
     write_bin("_bin_EvolutionData", evo, [dict(nIdx=1, code="EvoLire0", E0_nActive=1, E0_resultUnit="Lire1", E0_code0="Essence01",
                                                E0_nCnt0=2, E0_nGold=1000)])
+    # chains (ChainTbl, CUnit.ApplyChain): Lire and Mari together raise each other's attack
+    write_bin("_bin_ChainData", cols(("nIdx", "i"), ("Code", "s"), ("aName", "s", L13), ("nHeroCount", "i"), ("HeroCode", "s", 5),
+                                     ("eEffect", "i"), ("fAddValue", "f"), ("fMultiValue", "f"), ("fFunc", "i"), ("strFunction", "s")),
+              [dict(nIdx=1, Code="Chain0", aName=lang("기사와 마법사", "Knight and mage"), nHeroCount=2, HeroCode=["Lire", "Mari"],
+                    eEffect=0, fAddValue=10)])
     # medal grades (UnitMedalExpTbl, _bin_GradeData): the medal exp each level needs
     write_bin("_bin_GradeData", cols(("nLv", "i"), ("aNeedTotalExp", "i"), ("strGrade", "s"), ("strIcon", "s")),
               [dict(nLv=l, aNeedTotalExp=[0, 20, 50, 100, 200][l - 1], strGrade="Medal%d" % l, strIcon="Icon_Medal%d" % l)
@@ -1695,11 +1702,23 @@ def dungeon_stages():
     for n in range(2):
         rows.append(dict(mob, wIdx=8301 + n, Code="Wanted%02d" % n, Name=lang("현상 수배 %d" % (n + 1), "Wanted %d" % (n + 1)),
                          StageType=3, nPower=150 * (n + 1)))
+    # the labyrinth's first dungeon, two floors (its area's StageCode, floor n its n-th stage)
+    for n in range(2):
+        rows.append(dict(mob, wIdx=8401 + n, Code="Laby%05d" % n, Name=lang("미궁 %d층" % (n + 1), "Labyrinth floor %d" % (n + 1)),
+                         StageType=1, nPower=100 * (n + 1)))
     # the defense dungeons (DefenseDungeon.DefenseStageTblLoad): DefDg0000...; wIdx 1000 or below show open (CpUI_DefenseDungeon)
     for n in range(2):
         rows.append(dict(mob, wIdx=901 + n, Code="DefDg%04d" % n, Name=lang("방어 던전 %d" % (n + 1), "Defense dungeon %d" % (n + 1)),
                          StageType=12, nPower=100 * (n + 1), Mob0_strMobRegenCode="DefRegen%d" % n))
     return rows
+
+# the labyrinth's area: CpUI_Labyrinth reads area position 26 + the dungeon type (0 here); the positions before it that no
+# part fills hold areas without stages
+def dungeon_areas():
+    while len(AREAS) < 26:
+        AREAS.append(dict(nIdx=len(AREAS), Code="AreaPad%02d" % len(AREAS), Name=lang("빈 지역", "Empty area"), StageCode=[]))
+    AREAS.append(dict(nIdx=26, Code="Area00026", Name=lang("미궁", "Labyrinth"), AreaBG="Area00026",
+                      StageCode=["Laby%05d" % n for n in range(2)], BGM="05_Xenia"))
 
 def tables_dungeons(stage):
     # the endless dungeon's floors (EndlessDungeonTbl: the stage table's columns less the clear and icon ones): Edg000000 is
@@ -1714,7 +1733,7 @@ def tables_dungeons(stage):
                                       *[c for i in range(3) for c in (("Reward%d_nType" % i, "i"), ("Reward%d_Code" % i, "s"),
                                                                        ("Reward%d_nValue" % i, "i"))], ("Descript", "s")),
               [dict(nIdx=n + 1, Code="EndRew%02d" % (n + 1), nRange=r, Reward0_nType=3, Reward0_Code="IGold0000", Reward0_nValue=v,
-                    Reward1_nType=-1, Reward2_nType=-1, Descript="STR_ENDREW%02d" % (n + 1))
+                    Reward1_nType=-1, Reward2_nType=-1, Descript="상위 %d%%" % r)
                for n, (r, v) in enumerate(((10, 1000), (100, 500)))])
     # the arena's 22 grades (eBA_Class: 1 grand ... 22 bronze 3), one a rank (the last the ranks after), world 0; the grade's
     # reward is gold
@@ -1948,10 +1967,10 @@ def main():
                 nUpgradeCost=100, nUpgradeExp=10)
     units = [
         dict(base, wIdx=1, Code="Lire0", Name="리르", unitDataType=0, classType=1, gender=1, strBaseCode="Lire",
-             strEnchantMaterial="Piece0", EvolutionCode="EvoLire0",
+             strEnchantMaterial="Piece0", EvolutionCode="EvoLire0", strChainCode=["Chain0"],
              strPartyBaseCode="Lire", nBook=1, Skill0="Lire0_Skill1", CoolTime0=5000, IconCode="Lire0", ResCode="Lire0"),
         dict(base, wIdx=2, Code="Mari0", Name="마리", unitDataType=0, classType=3, gender=1, strBaseCode="Mari",
-             strEnchantMaterial="Piece1",
+             strEnchantMaterial="Piece1", strChainCode=["Chain0"],
              strPartyBaseCode="Mari", nBook=2, fAtkDist=5, Skill0="Mari0_Skill2", CoolTime0=8000, IconCode="Mari0", ResCode="Mari0"),
         dict(base, wIdx=101, Code="Slime0", Name="슬라임", unitDataType=1, classType=0, fHealth=100, nBook=101,
              IconCode="Slime0", ResCode="Slime0"),
@@ -2032,14 +2051,19 @@ def main():
                ("nSellPrice", "i"), ("timelift", "l"), ("strMaterial_token", "s"), ("nMaterial_pos", "i"),
                ("eNaviType", "i"), ("strArea", "s", 3), ("iconResCode", "s"), ("desc", "s", L13))
     write_csv("ItemData", item, [
-        dict(wIdx=1, code="Sword0", aName=lang("나무 검", "Wooden sword"), itemType=0, nGrade=0, nCost=10, nBook=-1,
+        # the money rows a reward of its type shows by row (CpUI_RewardSlot, CpUI_Reward: gold 1, hero coin 2, gem 3), by the
+        # codes the gift box reads (Gift.Set_GiftMsg); they stack so that a reward slot shows its count
+        dict(wIdx=1, code="IGold0000", aName=lang("골드", "Gold"), itemType=11, nGrade=0, nBook=-1, nOverlap=999999999,
+             iconResCode="Icon_IGold0000", desc=lang("골드", "Gold")),
+        dict(wIdx=2, code="IHCoin000", aName=lang("영웅 코인", "Hero coin"), itemType=11, nGrade=0, nBook=-1, nOverlap=999999999,
+             iconResCode="Icon_IHCoin000", desc=lang("영웅 코인", "Hero coin")),
+        dict(wIdx=3, code="IGem00000", aName=lang("젬", "Gem"), itemType=11, nGrade=0, nBook=-1, nOverlap=999999999,
+             iconResCode="Icon_IGem00000", desc=lang("젬", "Gem")),
+        dict(wIdx=5, code="Sword0", aName=lang("나무 검", "Wooden sword"), itemType=0, nGrade=0, nCost=10, nBook=-1,
              UpgradeCode="EqUp0", nUpgradeExp=20, dismantleCode="Dis0",
              nOverlap=1, nBuyPrice=100, nSellPrice=10, iconResCode="Sword0", desc=lang("연습용 검", "A practice sword")),
-        dict(wIdx=2, code="ApPotion0", aName=lang("AP 물약", "AP potion"), itemType=10, nGrade=0, nBook=-1,
+        dict(wIdx=6, code="ApPotion0", aName=lang("AP 물약", "AP potion"), itemType=10, nGrade=0, nBook=-1,
              nOverlap=99, nBuyPrice=20, nSellPrice=2, iconResCode="ApPotion0", desc=lang("AP를 회복한다", "Restores AP")),
-        # the gold the gold tree's harvest box shows
-        dict(wIdx=3, code="IGold0000", aName=lang("골드", "Gold"), itemType=11, nGrade=0, nBook=-1, nOverlap=1,
-             iconResCode="Icon_IGold0000", desc=lang("골드", "Gold")),
     ] + inventory_items() + stages_items() + book_items())
 
     # ---- stages (StageTbl.Load)
@@ -2131,6 +2155,7 @@ def main():
     tables_newplayer()
     tables_stages()
     write_bin("_bin_StageData", stage, STAGES)
+    dungeon_areas()
     write_bin("_bin_AreaStageData", area, AREAS)
     tables_inventory()
 

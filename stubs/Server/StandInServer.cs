@@ -41,8 +41,8 @@ public partial class StandInUser
 	{
 		AddUnit(1);
 		AddUnit(2);
-		AddItem(1, 1);
-		AddItem(2, 1);
+		AddItem(5, 1);		// a wooden sword (Sword0)
+		AddItem(6, 1);		// an AP potion (ApPotion0)
 		AddItem(100, 3);	// quick battle tickets (RaidTick0)
 	}
 
@@ -468,10 +468,13 @@ public partial class StandInServer : IDisposable
 			}
 			case "UNITINVEN_RES_S_TO_C":
 			{
+				// the units of the request's page (byStep), as many as a reply holds; the last page ends the list
 				UNIT_DATA_S[] aUnit = (UNIT_DATA_S[])Get(res, "aUnit");
-				int nUnit = Math.Min(User.aUnit.Count, aUnit.Length);
-				User.aUnit.CopyTo(0, aUnit, 0, nUnit);
+				int nFirst = Math.Min((byte)Get(req, "byStep") * aUnit.Length, User.aUnit.Count);
+				int nUnit = Math.Min(User.aUnit.Count - nFirst, aUnit.Length);
+				User.aUnit.CopyTo(nFirst, aUnit, 0, nUnit);
 				Set(res, "wCount", nUnit);
+				Set(res, "byEnd", nFirst + nUnit == User.aUnit.Count ? 1 : 0);
 				break;
 			}
 			case "QUESTINFO_RES_S_TO_C":

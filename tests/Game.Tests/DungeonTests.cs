@@ -1,4 +1,3 @@
-using UnityEngine;
 using Xunit;
 
 // The dungeons from the lobby, as the Player presses them, each fought on the server stand-in to its result.
@@ -37,6 +36,7 @@ public class DungeonTests
 	{
 		GameStart.InLobby(() =>
 		{
+			Assert.True(CpUI_TrayUserInfo.m_This.m_goEventDungeon.activeSelf);		// the lobby's event button (ControlData)
 			GameStart.Press(eCmd.ToEventDungeon);
 			Assert.Equal("EventD101", EventDungeonMgr.tbl.Code);
 			GameStart.Press(eCmd.PT_OpenEventDungeon);
@@ -48,6 +48,7 @@ public class DungeonTests
 	[Fact]
 	public void WantedPosterIsFoughtWithATryAndTheTriesAreBoughtAgain()
 	{
+		ServerFixture.Server.User.nGem = 1000;		// the reset's gems, whatever other tests spent
 		GameStart.InLobby(() =>
 		{
 			GameStart.Press(eCmd.ToWanted);
@@ -147,9 +148,41 @@ public class DungeonTests
 			Assert.Equal("1-2", EndlessDungeon.m_CpUI_EndlessDungeon.m_Label_MyInfo_Best_Record_Floor.text);
 			Assert.Equal(1, User.EndlessDungeon.byRewardState);
 			int nMoney = User.data.nMoney;
+			System.DateTime cur = new System.DateTime(1970, 1, 1, 9, 0, 0).AddSeconds(User.m_tCurServerTime);
 			GameStart.Press(eCmd.ED_ReceiveReward);
+			if (cur.Hour == 0 && cur.Minute < 30)
+			{
+				Assert.True(MsgBox.bShow);		// the client pauses the claims for the half hour after its midnight
+				return;
+			}
 			GameStart.RunUntil(() => User.EndlessDungeon.byRewardState == 0);
 			Assert.Equal(nMoney + 500, User.data.nMoney);		// the tier of the whole (100%)
+		});
+	}
+
+	[Fact]
+	public void LabyrinthFloorIsWonAndTheNextFloorOpens()
+	{
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.ToLabyrinth);
+			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Labyrinth);
+			int nFloor = Labyrinth.m_nCurFloor;
+			Assert.Equal(nFloor, User.data.labyrinth_clear_data[0]);		// the first dungeon, at its next floor
+			Assert.Equal("Laby" + nFloor.ToString("D5"), User.aArea[Labyrinth.m_nAreaIdx].aStage[nFloor].code);
+			GameStart.Press(eCmd.PT_OpenLabyrinth);
+			FightFromTheParty();
+			GameStart.RunUntil(() => User.data.labyrinth_clear_data[0] == nFloor + 1);
+
+			// back on the reward screen's way; the screen's next floor button; that floor is entered now
+			GameStart.Press(eCmd.ToLabyrinth);
+			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Labyrinth);
+			GameStart.Frames(30);
+			CpUI_Labyrinth.m_This.BtnDownNextFloor();
+			Assert.Equal(nFloor + 1, Labyrinth.m_nCurFloor);
+			GameStart.Press(eCmd.PT_OpenLabyrinth);
+			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Party);
+			Assert.Equal("Laby" + (nFloor + 1).ToString("D5"), Stage.m_Stage.code);
 		});
 	}
 }

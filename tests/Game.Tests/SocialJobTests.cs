@@ -19,15 +19,15 @@ public class SocialJobTests
 	{
 		Assert.NotNull(Server);
 		Server.User.aGift.Clear();
-		Server.User.aGift.Add(StandInUser.NewGift(5101, "ApPotion0", 2, 3, eRewardType.Item));
+		Server.User.aGift.Add(StandInUser.NewGift(5101, "ApPotion0", 6, 3, eRewardType.Item));
 		GameStart.InLobby(() =>
 		{
 			Assert.Single(User.GiftList);
-			int nBefore = Server.User.aItem.Where(it => it.wIdx == 2).Sum(it => it.nCount);
+			int nBefore = Server.User.aItem.Where(it => it.wIdx == 6).Sum(it => it.nCount);
 			GameStart.Press(eCmd.GN_Open, 0);
 			GameStart.Press(eCmd.GI_ReceiveGift, 2);		// the list's first row
 			GameStart.RunUntil(() => User.GiftList.Count == 0);
-			ITEM_DATA_S potion = Server.User.aItem.Single(it => it.wIdx == 2);
+			ITEM_DATA_S potion = Server.User.aItem.Single(it => it.wIdx == 6);
 			Assert.Equal(nBefore + 3, potion.nCount);
 			GameStart.RunUntil(() => User.GetItem(potion.Serial) != null && User.GetItem(potion.Serial).m_Data.nCount == potion.nCount);
 			Assert.Empty(Server.User.aGift);
@@ -61,7 +61,7 @@ public class SocialJobTests
 		});
 	}
 
-	// The daily quest at its goal: its reward (the QuestData row's 500 gold) is paid and the quest is done.
+	// The daily quest at its goal: its reward (the QuestData row's 500 gold) is paid, shown as gold, and the quest is done.
 	[Fact]
 	public void Quest_reward_pays_its_row()
 	{
@@ -78,6 +78,9 @@ public class SocialJobTests
 			GameStart.RunUntil(() => User.QuestInfo[(int)eQuestType.Daily][0].m_Data.byState == (int)eQuestState.Clear);
 			Assert.Equal(nMoney + 500, User.data.nMoney);
 			Assert.Equal(Server.User.nMoney, User.data.nMoney);
+			CpUI_RewardSlot slot = CpUI_Reward_Quest.m_This.m_cpReward[0];
+			Assert.Equal(ItemTbl.GetData("IGold0000").aName[(int)Main.m_eLanguage], slot.m_ulName.text);
+			Assert.Equal("500", slot.m_cpItem.m_Count.text);
 			Assert.Equal((byte)eQuestState.Clear, Server.User.Quest(0).byState);
 		});
 	}
