@@ -1469,8 +1469,9 @@ def inventory_items():
     return rows
 
 def inventory_units(base):
-    # CharData: the legendary Lire (grade 5, level 70 when owned), whose upgrade exp lifts a new unit to its grade's top
-    return [dict(base, wIdx=11, Code="Lire5", Name="리르", grade=5, unitDataType=0, classType=1, gender=1, strBaseCode="Lire",
+    # CharData: the legendary Lire (grade 5, level 70 when owned), whose upgrade exp lifts a new unit to its grade's top;
+    # wIdx 6, three before it the row whose price the unit tooltip reads for a legend (TooltipUnit.UpdateUI_Book)
+    return [dict(base, wIdx=6, Code="Lire5", Name="리르", grade=5, unitDataType=0, classType=1, gender=1, strBaseCode="Lire",
                  strPartyBaseCode="Lire", nUpgradeExp=1000, strEnchantMaterial="Piece0", Skill0="Lire0_Skill1",
                  CoolTime0=5000, IconCode="Lire5", ResCode="Lire5")]
 
@@ -1753,7 +1754,7 @@ def main():
         dict(wIdx=101, Code="Slime0", aName=lang("슬라임", "Slime"), aDescription=lang("약한 몬스터", "A weak monster")),
         dict(wIdx=3, Code="Lire1", aName=lang("리르", "Lire"), aDescription=lang("검을 든 기사", "A knight with a sword")),
         dict(wIdx=4, Code="Mari1", aName=lang("마리", "Mari"), aDescription=lang("불꽃 마법사", "A fire mage")),
-        dict(wIdx=11, Code="Lire5", aName=lang("전설의 리르", "Legendary Lire"), aDescription=lang("전설이 된 기사", "The knight of legend")),
+        dict(wIdx=6, Code="Lire5", aName=lang("전설의 리르", "Legendary Lire"), aDescription=lang("전설이 된 기사", "The knight of legend")),
         dict(wIdx=103, Code="Slime1", aName=lang("슬라임", "Slime"), aDescription=lang("약한 몬스터", "A weak monster")),
         dict(wIdx=201, Code="TUElesis1", aName=lang("엘리시스", "Elesis"), aDescription=lang("붉은 기사", "The red knight")),
         dict(wIdx=202, Code="TULire001", aName=lang("리르", "Lire"), aDescription=lang("검을 든 기사", "A knight with a sword")),
