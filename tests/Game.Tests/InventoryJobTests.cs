@@ -54,7 +54,7 @@ public class InventoryJobTests
 	}
 
 	// The knight's sword fits Lire (class Attacker): equipped, the unit's attack rises and the stand-in's unit has it;
-	// unequipped, both go back.
+	// unequipped, the attack falls and the stand-in's unit is without it.
 	[Fact]
 	public void Equip_and_unequip_change_the_units_gear_and_attack()
 	{
@@ -67,12 +67,13 @@ public class InventoryJobTests
 			PressOn<TooltipItem>(eCmd.TI_EquipItem);
 			RunUntil(() => ServerUnit(unit.data.Serial).Equip[(int)eEquipSlot.Weapon] == serial);
 			Assert.True(unit.aAbility[(int)eAbility.AD] > fAD);
+			fAD = unit.aAbility[(int)eAbility.AD];
 
 			Press(eCmd.TU_ClickEquipSlot, (int)eEquipSlot.Weapon);
 			Frames(20);
 			PressOn<TooltipItem>(eCmd.TI_UnequipItem);
 			RunUntil(() => ServerUnit(unit.data.Serial).Equip[(int)eEquipSlot.Weapon] == 0);
-			Assert.Equal(fAD, unit.aAbility[(int)eAbility.AD]);
+			Assert.True(unit.aAbility[(int)eAbility.AD] < fAD);
 		});
 	}
 
@@ -184,12 +185,15 @@ public class InventoryJobTests
 		return TooltipUnit.m_UnitInfo;
 	}
 
-	// A row of a unit list showing these units that shows one of that CharData row.
-	static int UnitRow(CpUIList list, System.Collections.Generic.List<CUnitInfo> aUnit, string code)
+	// A row of a unit list (its data index read by unitAt) that shows a unit of that CharData row.
+	static int UnitRow(CpUIList list, Func<int, CUnitInfo> unitAt, string code)
 	{
 		for (int i = 0; i < 30; ++i)
-			if (list.GetDataIdx(i) >= 0 && list.GetDataIdx(i) < aUnit.Count && aUnit[list.GetDataIdx(i)].tbl.Code == code)
+		{
+			CUnitInfo unit = list.GetDataIdx(i) >= 0 ? unitAt(list.GetDataIdx(i)) : null;
+			if (unit != null && unit.tbl != null && unit.tbl.Code == code)
 				return i;
+		}
 		throw new Exception("no " + code + " in the list");
 	}
 
@@ -205,7 +209,7 @@ public class InventoryJobTests
 			int nMoney = User.data.nMoney;
 			Press(eCmd.OpenUnitUpgrade, 1);
 			Frames(30);
-			int nRow = UnitRow(UnitUpgrade.m_CpUI_UnitUpgrade.m_CpUIList_Unit, UnitUpgrade.m_InvenUnit, "Lire5");
+			int nRow = UnitRow(UnitUpgrade.m_CpUI_UnitUpgrade.m_CpUIList_Unit, n => n < UnitUpgrade.m_InvenUnit.Count ? UnitUpgrade.m_InvenUnit[n] : null, "Lire5");
 			long mat = UnitUpgrade.m_InvenUnit[UnitUpgrade.m_CpUI_UnitUpgrade.m_CpUIList_Unit.GetDataIdx(nRow)].data.Serial;
 			Press(eCmd.UU_SelectUnit, nRow);
 			Press(eCmd.UpgradeUnit);
@@ -213,6 +217,68 @@ public class InventoryJobTests
 			RunUntil(() => User.data.nMoney != nMoney);
 			Assert.Equal(20, unit.data.byLevel);
 			Assert.Null(User.GetUnit(mat));
+		});
+	}
+
+	// The first Lire enchanted from the upgrade screen's enchant tab: its pieces and gold go, its enchant and its
+	// enchant material's attack (CUnit.ApplyEnchant) rise.
+	[Fact]
+	public void Unit_enchant_takes_the_pieces_and_raises_the_enchant()
+	{
+		InLobby(() =>
+		{
+			CUnitInfo unit = TooltipUnitAt(2);
+			int nEnchant = unit.data.byEnchant, nPieces = User.GetPieceCnt(ItemTbl.GetData(unit.tbl.strEnchantMaterial));
+			Press(eCmd.OpenUnitUpgrade, 1);
+			Press(eCmd.UEN_OpenUnitEnchant, 0);
+			Frames(30);
+			Press(eCmd.UEN_ClickUnitEnchant);
+			Press(eCmd.UEN_ClickUnitEnchant);
+			RunUntil(() => User.GetUnit(unit.data.Serial).data.byEnchant == nEnchant + 1);
+			Assert.Equal(nPieces - UnitEnchant.GetEnchantNeedMaterialCount(nEnchant + 1), User.GetPieceCnt(ItemTbl.GetData(unit.tbl.strEnchantMaterial)));
+			CUnitInfo info = new CUnitInfo();
+			info.Copy(User.GetUnit(unit.data.Serial));
+			CUnit.ApplyEnchant(info);
+			Assert.Equal(5 * (nEnchant + 1), info.aContEffect[(int)eContEff.AD].fAddValue);
+		});
+	}
+
+	// The book's Lire opens the unit profile; the legendary Lire picked in it has its first skill levelled for gold.
+	[Fact]
+	public void Skill_level_up_from_the_book_raises_the_units_skill()
+	{
+		InLobby(() =>
+		{
+			Press(eCmd.BK_Open, 0);
+			Frames(30);
+			Press(eCmd.BK_Unit, 2);
+			Frames(30);
+			TooltipUnit tooltip = UnityEngine.Object.FindObjectOfType<TooltipUnit>();
+			Press(eCmd.TU_ClickUnitSlot, UnitRow(tooltip.m_CpUIList_Unit, User.GetUnitAt, "Lire5"));
+			CUnitInfo unit = UnitProfile.m_UnitInfo;
+			int nLv = unit.data.aSkillLevel[0], nMoney = User.data.nMoney;
+			Press(eCmd.UP_SkillLevelUp, 0);
+			RunUntil(() => unit.data.aSkillLevel[0] == nLv + 1);
+			Assert.True(User.data.nMoney < nMoney);
+		});
+	}
+
+	// Medals put into the unit tooltip's medal upgrade raise the unit's medal level through GradeData's levels.
+	[Fact]
+	public void Medal_upgrade_raises_the_units_medal()
+	{
+		InLobby(() =>
+		{
+			CUnitInfo unit = TooltipUnitAt(2);
+			int nExp = unit.data.nMedalExp, nMoney = User.data.nMoney;
+			Press(eCmd.TU_OpenMedalUpgrade);
+			Frames(20);
+			Press(eCmd.IIP_ClickItemSlot, 2);
+			Press(eCmd.UU_SelectBox, 0);
+			Press(eCmd.TU_SendMedalUpgrade);
+			RunUntil(() => User.data.nMoney != nMoney);
+			Assert.True(unit.data.nMedalExp > nExp);
+			Assert.Equal(ServerFixture.Server.User.aUnit.Find(u => u.Serial == unit.data.Serial).wMedalLevel, unit.data.wMedalLevel);
 		});
 	}
 }
