@@ -9,7 +9,7 @@ using NETWORK.Protocol;
 /// </summary>
 public partial class StandInUser
 {
-	public List<GIFT_DATA_S> aGift = new List<GIFT_DATA_S> { NewGift(5001, "ApPotion0", 2, 3, eRewardType.Item), NewGift(5002, "IGold0000", 3, 500, eRewardType.Gold) };
+	public List<GIFT_DATA_S> aGift = new List<GIFT_DATA_S> { NewGift(5001, "ApPotion0", 6, 3, eRewardType.Item), NewGift(5002, "IGold0000", 1, 500, eRewardType.Gold) };
 	public List<NOTE_DATA_S> aNote = new List<NOTE_DATA_S> { NewNote("Bob", "Shall we explore together?") };
 	public List<FRIEND_DATA_S> aFriend = new List<FRIEND_DATA_S> {
 		StandInServer.Player("Bob", FRIEND_DATA.FRIEND_FLAG.NORMAL), StandInServer.Player("Carol", FRIEND_DATA.FRIEND_FLAG.ACCEPT_WAIT) };
@@ -17,7 +17,7 @@ public partial class StandInUser
 	public long nAttendanceDay = -1;		// the day (days since 1970) whose attendance was marked and paid
 	public string strNotice = "Welcome to the stand-in server";	// the notice pushed after the login's notes
 
-	static GIFT_DATA_S NewGift(long nSerial, string strCode, ushort wIndex, int nCount, eRewardType eType)
+	public static GIFT_DATA_S NewGift(long nSerial, string strCode, ushort wIndex, int nCount, eRewardType eType)
 	{
 		GIFT_DATA_S gift = new GIFT_DATA_S();
 		gift.nSerial = nSerial;
@@ -89,6 +89,8 @@ public partial class StandInServer
 		reward.byType = (byte)nType;
 		reward.wIdx = item != null ? item.wIdx : (ushort)0;
 		reward.nValue = nCnt;
+		reward.nCnt = nCnt;
+		reward.nOverlapedCnt = nCnt;		// the count a reward slot shows
 		switch ((eRewardType)nType)
 		{
 			case eRewardType.Item:
@@ -96,6 +98,7 @@ public partial class StandInServer
 				if (item == null)
 					return;
 				ITEM_DATA_S added = User.AddItem(item.wIdx, nCnt);
+				reward.Serial = added.Serial;
 				if (!bTell)
 					return;
 				object add = NewReply(MSGT.USER, 78);

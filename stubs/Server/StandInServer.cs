@@ -33,15 +33,17 @@ public partial class StandInUser
 	public long tLastGoldTree;		// when the gold tree was last harvested (unix seconds)
 	public long tLastConnectReward;	// when the last connect reward was taken, and how many were taken
 	public int nConnectRewardCnt;
-	public ushort wStageIdx;		// the stage entered last (ENTER_STAGE), and its explores since
+	public ushort wStageIdx;		// the stage entered last (ENTER_STAGE), its type, and its explores since
+	public byte byStageType;
 	public int nProcCnt;
 
 	public StandInUser()
 	{
 		AddUnit(1);
 		AddUnit(2);
-		AddItem(1, 1);
-		AddItem(2, 1);
+		AddItem(5, 1);		// a wooden sword (Sword0)
+		AddItem(6, 1);		// an AP potion (ApPotion0)
+		AddItem(100, 3);	// quick battle tickets (RaidTick0)
 	}
 
 	// A new unit of that CharData row, level 1.
@@ -461,20 +463,18 @@ public partial class StandInServer : IDisposable
 				Set(u, "nTutorial_IgnoreQuater", User.nTutorialIgnore);
 				Set(res, "u", u);
 
-				long[] aParty = (long[])Get(res, "aParty_0_0");
-				long[] aLeader = (long[])Get(res, "aLeader_0");
-				for (int i = 0; i < 2 && i < User.aUnit.Count; ++i)
-					aParty[i] = User.aUnit[i].Serial;
-				aLeader[0] = User.aUnit[0].Serial;
 				Set(res, "tCurSeverTime", DateTimeOffset.UtcNow.ToUnixTimeSeconds());
 				break;
 			}
 			case "UNITINVEN_RES_S_TO_C":
 			{
+				// the units of the request's page (byStep), as many as a reply holds; the last page ends the list
 				UNIT_DATA_S[] aUnit = (UNIT_DATA_S[])Get(res, "aUnit");
-				int nUnit = Math.Min(User.aUnit.Count, aUnit.Length);
-				User.aUnit.CopyTo(0, aUnit, 0, nUnit);
+				int nFirst = Math.Min((byte)Get(req, "byStep") * aUnit.Length, User.aUnit.Count);
+				int nUnit = Math.Min(User.aUnit.Count - nFirst, aUnit.Length);
+				User.aUnit.CopyTo(nFirst, aUnit, 0, nUnit);
 				Set(res, "wCount", nUnit);
+				Set(res, "byEnd", nFirst + nUnit == User.aUnit.Count ? 1 : 0);
 				break;
 			}
 			case "QUESTINFO_RES_S_TO_C":
@@ -488,16 +488,19 @@ public partial class StandInServer : IDisposable
 			case "ENTER_STAGE_RES_S_TO_C":
 			{
 				User.wStageIdx = (ushort)Get(req, "wStageIdx");
+				User.byStageType = (byte)Get(req, "byStageType");
 				User.nProcCnt = 0;
 				// the user's party (positions as in the user info's aParty_0_0) at full health
 				MOB_GEN_INFO_S[] aGen = (MOB_GEN_INFO_S[])Get(res, "aAllyGenInfo");
 				SERVER_UNIT_INFO_S[] aInfo = (SERVER_UNIT_INFO_S[])Get(res, "aAllyInfo");
-				for (int i = 0; i < 2 && i < User.aUnit.Count && i < aGen.Length; ++i)
+				for (int i = 0; i < aGen.Length; ++i)
 				{
-					aInfo[i].unit = User.aUnit[i];
+					if (User.PartyUnit(i) == null)
+						continue;
+					aInfo[i].unit = User.PartyUnit(i).Value;
 					aInfo[i].aAbility = Ability(aInfo[i].unit);
-					aGen[i].m_byLv = User.aUnit[i].byLevel;
-					aGen[i].m_wIdx = User.aUnit[i].wIdx;
+					aGen[i].m_byLv = aInfo[i].unit.byLevel;
+					aGen[i].m_wIdx = aInfo[i].unit.wIdx;
 					aGen[i].m_nHp = aGen[i].m_nHp_Max = (int)aInfo[i].aAbility[(int)eAbility.Health_Max];
 				}
 				break;
@@ -518,8 +521,8 @@ public partial class StandInServer : IDisposable
 						aAlly[i].unit.wIdx = UnitTbl.GetData(TUTORIAL_TEAM[i]).wIdx;
 						aAlly[i].unit.byLevel = 70;
 					}
-					else if (!bTutorial && i < 2 && i < User.aUnit.Count)
-						aAlly[i].unit = User.aUnit[i];
+					else if (!bTutorial && User.PartyUnit(i) != null)
+						aAlly[i].unit = User.PartyUnit(i).Value;
 					else
 						continue;
 					aAlly[i].aAbility = Ability(aAlly[i].unit);
@@ -697,12 +700,14 @@ public partial class StandInServer : IDisposable
 	// The tutorial stage's team by party position, level 70, as Stage.ProcCreateTutorialTeam makes it.
 	static readonly string[] TUTORIAL_TEAM = { null, "TUElesis1", "TULire001", null, "TUArme001", null };
 
-	// The stage entered last; until one is, the opening's tutorial, which CpUI_Openning starts without entering.
+	// The stage entered last (an endless dungeon's floor from its own table); until one is, the opening's tutorial, which
+	// CpUI_Openning starts without entering.
 	CStageData CurStage()
 	{
 		if (!Tables())
 			return null;
-		return StageTbl.GetData(User.wStageIdx) ?? StageTbl.GetData("StageTut0");
+		CStageData stage = User.byStageType == (byte)eStageType.EndlessDungeon ? EndlessDungeonTbl.GetData(User.wStageIdx) : StageTbl.GetData(User.wStageIdx);
+		return stage ?? StageTbl.GetData("StageTut0");
 	}
 
 	// The game's tables from data/ (as the client loads them), once; in the client's own process they are there already.

@@ -1,4 +1,3 @@
-using UnityEngine;
 using Xunit;
 
 // The dungeons from the lobby, as the Player presses them, each fought on the server stand-in to its result.
@@ -37,11 +36,153 @@ public class DungeonTests
 	{
 		GameStart.InLobby(() =>
 		{
+			Assert.True(CpUI_TrayUserInfo.m_This.m_goEventDungeon.activeSelf);		// the lobby's event button (ControlData)
 			GameStart.Press(eCmd.ToEventDungeon);
 			Assert.Equal("EventD101", EventDungeonMgr.tbl.Code);
 			GameStart.Press(eCmd.PT_OpenEventDungeon);
 			FightFromTheParty();
 			Assert.Equal(1, User.data.byEventDungeon[0]);
+		});
+	}
+
+	[Fact]
+	public void WantedPosterIsFoughtWithATryAndTheTriesAreBoughtAgain()
+	{
+		ServerFixture.Server.User.nGem = 1000;		// the reset's gems, whatever other tests spent
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.ToWanted);
+			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Wanted);
+			Assert.Equal(2, WantedSys.GetValidWantedCount());
+			// the second poster, a try a fight, until none is left
+			while (User.data.byWantedCnt > 0)
+			{
+				int nTries = User.data.byWantedCnt;
+				GameStart.Press(eCmd.WT_EnterWanted, 3);
+				Assert.Equal("Wanted01", Stage.m_Stage.code);
+				FightFromTheParty();
+				Assert.Equal(nTries - 1, User.data.byWantedCnt);
+				GameStart.Press(eCmd.ToWanted);		// the reward screen's way back
+				GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Wanted);
+			}
+			// with none, a poster offers the reset, which restores the tries for its gems
+			GameStart.Press(eCmd.WT_EnterWanted, 3);
+			Assert.True(MsgBox.bShow);
+			int nGem = User.data.nGem, nPrice = 100 * (User.data.byWantedResetCnt + 1);
+			GameStart.Press(eCmd.WT_InitRemainCnt);
+			GameStart.RunUntil(() => User.data.byWantedCnt == 2);
+			Assert.Equal(nGem - nPrice, User.data.nGem);
+		});
+	}
+
+	// the arena screen, from the lobby or the reward screen (its rank request is dropped within 2 s of the last)
+	static void ToBattleArena()
+	{
+		System.Threading.Thread.Sleep(System.Math.Max(0, 2100 - (int)(System.DateTime.Now - BattleArena.dtRefresh).TotalMilliseconds));
+		GameStart.Press(eCmd.ToBattleArena);
+		GameStart.RunUntil(() => UIMgr.CurUIState == eUI.BattleArena);
+	}
+
+	[Fact]
+	public void ArenaRivalIsFoughtUntilNoTryIsLeftRankedRecordedAndTheGradesRewardPaid()
+	{
+		GameStart.InLobby(() =>
+		{
+			ToBattleArena();
+			Assert.Equal("Ruby", BattleArena.m_aEnemy[0].strName);
+			int nFights = 0;
+			for (; User.data.byBattleArenaCnt > 0; ++nFights)
+			{
+				int nTries = User.data.byBattleArenaCnt;
+				GameStart.Press(eCmd.EnterBattleArena);
+				GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Battle);
+				GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
+				Assert.Equal((byte)1, Stage.m_Result.byWin);
+				ToBattleArena();
+				GameStart.RunUntil(() => User.data.byBattleArenaCnt == nTries - 1);
+			}
+			// no try left: refused with the client's box, no battle
+			GameStart.Press(eCmd.EnterBattleArena);
+			GameStart.RunUntil(() => MsgBox.bShow);
+			Assert.Equal(eScene.Lobby, SceneMgr.CurScene);
+			GameStart.Press(eCmd.CloseMsgBox);
+
+			// the won fight took the rival's rank: both in the rank list, the fights in the record
+			Assert.Equal(19, User.BattleArenaData.nRanking);
+			GameStart.Press(eCmd.BA_Show_Ranking);
+			GameStart.RunUntil(() => BattleArena.m_aRankData.Count == 2);
+			Assert.Equal(new[] { "alice", "Ruby" }, BattleArena.m_aRankData.ConvertAll(r => r.szUserName).ToArray());
+			GameStart.Press(eCmd.BA_Show_Record);
+			GameStart.RunUntil(() => BattleArena.m_aRecordData.Count >= nFights && nFights > 0);
+			Assert.Equal("Ruby", BattleArena.m_aRecordData[0].szTargetName);
+			Assert.Equal((byte)1, BattleArena.m_aRecordData[0].byResut);
+
+			// the grade's reward (silver 3: 400 gold)
+			int nMoney = User.data.nMoney;
+			GameStart.Press(eCmd.BA_Receive);
+			GameStart.RunUntil(() => User.data.nMoney != nMoney);
+			Assert.Equal(nMoney + 400, User.data.nMoney);
+		});
+	}
+
+	[Fact]
+	public void EndlessDungeonRunIsFoughtAndItsRecordAndRewardUpdate()
+	{
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.ED_OpenEndlessDungeonInfo, 0);
+			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.EndlessDungeon && User.EndlessDungeon.szUserName == "alice");
+			GameStart.Press(eCmd.ED_ShowSelectParty);
+			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Party);
+			Assert.Equal(CpUI_PartyEx.eState.EnterEndlessDungeon, CpUI_PartyEx.UIState);
+			GameStart.Press(eCmd.PT_SimpleAutoParty);
+			GameStart.Press(eCmd.PT_EnterEndlessDungeon);
+			GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Battle);
+			// the first floor won goes on to the next, the boss floor, whose win ends the run
+			GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
+			Assert.Equal("Edg000001", Stage.m_Stage.tbl.Code);
+
+			// the info screen shows the run as the best record (floor 1, stage 2), its reward due
+			GameStart.Press(eCmd.ED_Leave);
+			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.EndlessDungeon);
+			Assert.Equal("1-2", EndlessDungeon.m_CpUI_EndlessDungeon.m_Label_MyInfo_Best_Record_Floor.text);
+			Assert.Equal(1, User.EndlessDungeon.byRewardState);
+			int nMoney = User.data.nMoney;
+			System.DateTime cur = new System.DateTime(1970, 1, 1, 9, 0, 0).AddSeconds(User.m_tCurServerTime);
+			GameStart.Press(eCmd.ED_ReceiveReward);
+			if (cur.Hour == 0 && cur.Minute < 30)
+			{
+				Assert.True(MsgBox.bShow);		// the client pauses the claims for the half hour after its midnight
+				return;
+			}
+			GameStart.RunUntil(() => User.EndlessDungeon.byRewardState == 0);
+			Assert.Equal(nMoney + 500, User.data.nMoney);		// the tier of the whole (100%)
+		});
+	}
+
+	[Fact]
+	public void LabyrinthFloorIsWonAndTheNextFloorOpens()
+	{
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.ToLabyrinth);
+			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Labyrinth);
+			int nFloor = Labyrinth.m_nCurFloor;
+			Assert.Equal(nFloor, User.data.labyrinth_clear_data[0]);		// the first dungeon, at its next floor
+			Assert.Equal("Laby" + nFloor.ToString("D5"), User.aArea[Labyrinth.m_nAreaIdx].aStage[nFloor].code);
+			GameStart.Press(eCmd.PT_OpenLabyrinth);
+			FightFromTheParty();
+			GameStart.RunUntil(() => User.data.labyrinth_clear_data[0] == nFloor + 1);
+
+			// back on the reward screen's way; the screen's next floor button; that floor is entered now
+			GameStart.Press(eCmd.ToLabyrinth);
+			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Labyrinth);
+			GameStart.Frames(30);
+			CpUI_Labyrinth.m_This.BtnDownNextFloor();
+			Assert.Equal(nFloor + 1, Labyrinth.m_nCurFloor);
+			GameStart.Press(eCmd.PT_OpenLabyrinth);
+			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Party);
+			Assert.Equal("Laby" + (nFloor + 1).ToString("D5"), Stage.m_Stage.code);
 		});
 	}
 }

@@ -185,14 +185,20 @@ public class InventoryJobTests
 		return TooltipUnit.m_UnitInfo;
 	}
 
-	// A row of a unit list (its data index read by unitAt) that shows a unit of that CharData row.
+	// A row of a unit list (its data index read by unitAt) that shows a unit of that CharData row; the list dragged on a
+	// line at a time, as a player scrolls it, while its rows show others.
 	static int UnitRow(CpUIList list, Func<int, CUnitInfo> unitAt, string code)
 	{
-		for (int i = 0; i < 30; ++i)
+		for (int nLine = 0; nLine <= 30; ++nLine)
 		{
-			CUnitInfo unit = list.GetDataIdx(i) >= 0 ? unitAt(list.GetDataIdx(i)) : null;
-			if (unit != null && unit.tbl != null && unit.tbl.Code == code)
-				return i;
+			for (int i = 0; i < 30; ++i)
+			{
+				CUnitInfo unit = list.GetDataIdx(i) >= 0 ? unitAt(list.GetDataIdx(i)) : null;
+				if (unit != null && unit.tbl != null && unit.tbl.Code == code)
+					return i;
+			}
+			NGUITools.FindInParents<UIDraggablePanel>(list.gameObject).transform.localPosition += new Vector3(0f, list.cellHeight, 0f);
+			Frames(2);
 		}
 		throw new Exception("no " + code + " in the list");
 	}
