@@ -204,7 +204,7 @@ public class InventoryJobTests
 	}
 
 	// The first Lire (level 1) upgraded with a legendary Lire (one more given to the stand-in's user first): the material
-	// leaves, the unit reaches its grade's top level.
+	// leaves, the unit reaches its grade's top level; without a material the upgrade is refused before it is sent.
 	[Fact]
 	public void Unit_upgrade_feeds_a_unit_to_another()
 	{
@@ -215,6 +215,11 @@ public class InventoryJobTests
 			int nMoney = User.data.nMoney;
 			Press(eCmd.OpenUnitUpgrade, 1);
 			Frames(30);
+			int nSent = ServerFixture.Server.Received(MSGT.USER, (int)PROTOCOL_USER.USER_UPGRADE_UNIT_REQ);
+			Press(eCmd.UpgradeUnit);		// no material: refused by the client's own check, nothing sent
+			Assert.True(MsgBox.bShow);
+			Press(eCmd.CloseMsgBox);
+			Assert.Equal(nSent, ServerFixture.Server.Received(MSGT.USER, (int)PROTOCOL_USER.USER_UPGRADE_UNIT_REQ));
 			int nRow = UnitRow(UnitUpgrade.m_CpUI_UnitUpgrade.m_CpUIList_Unit, n => n < UnitUpgrade.m_InvenUnit.Count ? UnitUpgrade.m_InvenUnit[n] : null, "Lire5");
 			long mat = UnitUpgrade.m_InvenUnit[UnitUpgrade.m_CpUI_UnitUpgrade.m_CpUIList_Unit.GetDataIdx(nRow)].data.Serial;
 			Press(eCmd.UU_SelectUnit, nRow);
