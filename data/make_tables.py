@@ -1393,7 +1393,7 @@ STRINGS = [
     ("STR_error_LeaderHero2", "리더 영웅은 재료로 쓸 수 없습니다", "The leader hero cannot be a material"),
     ("STR_PET23", "펫 등급업 재료가 부족합니다", "Not enough pet upgrade materials"),
     ("STR_MESSAGE_6", "최대 레벨이 아닙니다", "Not at the max level"),
-    ("STR_MESSAGE_5", "등급업했습니다", "Upgraded"),
+    ("STR_MESSAGE_5", "재료를 선택하세요", "Choose a material"),
     ("STR_FREE DRAW_02", "무료까지 {0}일 {1}시간", "Free in {0} d {1} h"),
     ("STR_FREE DRAW_03", "무료까지 {0}일 {1}분", "Free in {0} d {1} min"),
     ("STR_FREE DRAW_04", "무료까지 {0}시간 {1}분", "Free in {0} h {1} min"),
