@@ -1619,13 +1619,13 @@ public enum ePartyMember
 }
 
 /// <summary>
-/// Party screen states opened for a battle, as CpUI_PartyEx.eState; a co-op room and a guide
-/// stage open the friend selection like a normal stage.
+/// Party screen states opened for a battle, as CpUI_PartyEx.eState; a co-op room (the hall of
+/// heroes) opens its battle ready, a guide stage the friend selection like a normal stage.
 /// </summary>
 public enum eParty_UI_State
 {
     EditParty           = (int)CpUI_PartyEx.eState.EditParty,
-    EnterCoopStage      = (int)CpUI_PartyEx.eState.SelectFriend,
+    EnterCoopStage      = (int)CpUI_PartyEx.eState.EnterHallOfHeroes,
     EnterGuide          = (int)CpUI_PartyEx.eState.SelectFriend,
     EnterWanted         = (int)CpUI_PartyEx.eState.EnterWanted,
     EnterRaid           = (int)CpUI_PartyEx.eState.EnterRaid,

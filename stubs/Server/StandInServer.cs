@@ -490,19 +490,7 @@ public partial class StandInServer : IDisposable
 				User.wStageIdx = (ushort)Get(req, "wStageIdx");
 				User.byStageType = (byte)Get(req, "byStageType");
 				User.nProcCnt = 0;
-				// the user's party (positions as in the user info's aParty_0_0) at full health
-				MOB_GEN_INFO_S[] aGen = (MOB_GEN_INFO_S[])Get(res, "aAllyGenInfo");
-				SERVER_UNIT_INFO_S[] aInfo = (SERVER_UNIT_INFO_S[])Get(res, "aAllyInfo");
-				for (int i = 0; i < aGen.Length; ++i)
-				{
-					if (User.PartyUnit(i) == null)
-						continue;
-					aInfo[i].unit = User.PartyUnit(i).Value;
-					aInfo[i].aAbility = Ability(aInfo[i].unit);
-					aGen[i].m_byLv = aInfo[i].unit.byLevel;
-					aGen[i].m_wIdx = aInfo[i].unit.wIdx;
-					aGen[i].m_nHp = aGen[i].m_nHp_Max = (int)aInfo[i].aAbility[(int)eAbility.Health_Max];
-				}
+				FillParty(res);
 				break;
 			}
 			case "EXPLORE_EVENT_RES_S_TO_C":
@@ -719,6 +707,23 @@ public partial class StandInServer : IDisposable
 			Main.LoadTables();
 		}
 		return UnitTbl.GetData((ushort)1) != null;
+	}
+
+	// An entry's allies (aAllyGenInfo, aAllyInfo): the user's party (positions as in the user info's aParty_0_0) at full health.
+	void FillParty(object res)
+	{
+		MOB_GEN_INFO_S[] aGen = (MOB_GEN_INFO_S[])Get(res, "aAllyGenInfo");
+		SERVER_UNIT_INFO_S[] aInfo = (SERVER_UNIT_INFO_S[])Get(res, "aAllyInfo");
+		for (int i = 0; i < aGen.Length; ++i)
+		{
+			if (User.PartyUnit(i) == null)
+				continue;
+			aInfo[i].unit = User.PartyUnit(i).Value;
+			aInfo[i].aAbility = Ability(aInfo[i].unit);
+			aGen[i].m_byLv = aInfo[i].unit.byLevel;
+			aGen[i].m_wIdx = aInfo[i].unit.wIdx;
+			aGen[i].m_nHp = aGen[i].m_nHp_Max = (int)aInfo[i].aAbility[(int)eAbility.Health_Max];
+		}
 	}
 
 	// A unit's abilities as the game works them out from its table row, level and passive skills.

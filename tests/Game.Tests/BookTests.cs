@@ -124,7 +124,8 @@ public class HallOfHeroesTests
 	static StandInServer Server { get { return ServerFixture.Server; } }
 
 	// The hall lists the user's rooms; with no summons left a summon is refused by the client, the reset (10 gems)
-	// restores the count, and a summon then uses a hero stone and opens a room on the stone's stage.
+	// restores the count, and a summon then uses a hero stone and opens a room on the stone's stage, whose fight starts from
+	// the room's battle ready.
 	[Fact]
 	public void Summon_needs_a_summon_left_the_reset_restores_the_count_and_a_stone_opens_a_room()
 	{
@@ -138,6 +139,9 @@ public class HallOfHeroesTests
 			GameStart.Press(eCmd.BR_OpenBattleRecord);
 			GameStart.RunUntil(() => User.BattleRoomList.Count == Server.User.aRoom.Count && CpUI_HallOfHeroes.IsShow());
 			Assert.True(User.BattleRoomList.TrueForAll(r => r.m_BattleRoomData.szCreater == User.data.chName && r.m_BossTbl != null));
+			GameStart.Press(eCmd.BR_ShowRecordInfo, 2);		// the first room's battle info: its boss
+			GameStart.RunUntil(() => BattleRecord.m_BattleRecordInfo.m_BRData.RoomSerial == User.BattleRoomList[0].m_BattleRoomData.RoomSerial);
+			Assert.Contains(BattleRecord.m_BattleRecordInfo.m_aMobGenInfo, m => m.m_byLeader == 1 && m.m_nHp > 0);
 
 			GameStart.Press(eCmd.BR_OpenSummonInfo);
 			GameStart.Press(eCmd.BR_ClickHero, 2);
@@ -150,7 +154,7 @@ public class HallOfHeroesTests
 			GameStart.Press(eCmd.BR_ResetSummonCount);
 			GameStart.RunUntil(() => User.data.wHeroStoneRemainingvalue == StandInServer.SUMMON_MAX && User.data.nGem == 90);
 
-			int nStones = stone.m_Data.nCount, nRooms = Server.User.aRoom.Count, nExplorer = Server.Received(MSGT.FRIEND, (int)FRIEND.EXPLORER_INFO_REQ);
+			int nStones = stone.m_Data.nCount, nRooms = Server.User.aRoom.Count;
 			ushort wStage = StageTbl.GetData(stone.m_Tbl.makeCode).wIdx;
 			GameStart.Press(eCmd.BR_SummonHero);
 			GameStart.RunUntil(() => User.BattleRoomList.Count == nRooms + 1);
@@ -158,8 +162,9 @@ public class HallOfHeroesTests
 			Assert.Equal(BATTLE_ROOM_STATE.ONGOING, Server.User.aRoom[nRooms].byState);
 			Assert.Equal(StandInServer.SUMMON_MAX - 1, User.data.wHeroStoneRemainingvalue);
 			Assert.True(nStones == 1 ? !stone.IsValid() : stone.m_Data.nCount == nStones - 1);
-			GameStart.RunUntil(() => Server.Received(MSGT.FRIEND, (int)FRIEND.EXPLORER_INFO_REQ) > nExplorer);	// the room's party screen
-			GameStart.Frames(30);
+			GameStart.RunUntil(() => Party.IsShow() && CpUI_PartyEx.UIState == CpUI_PartyEx.eState.EnterHallOfHeroes);	// the room's battle ready
+			GameStart.Press(eCmd.PT_EnterBattle);
+			GameStart.RunUntil(() => Stage.m_Stage != null && Stage.m_RoomSerial == Server.User.aRoom[nRooms].RoomSerial && Stage.m_Stage.tbl.wIdx == wStage);
 		});
 		Server.User.nGem = nGemWas;
 	}

@@ -1,0 +1,89 @@
+// Stands in for the game server's hall of heroes rooms: a room's battle info (its boss and records) and the entry to its fight.
+using System;
+using NETWORK;
+using NETWORK.Protocol;
+
+public partial class StandInServer
+{
+	// The user's room of that serial, if any.
+	BATTLE_ROOM_DATA_S? FindRoom(long serial)
+	{
+		int i = User.aRoom.FindIndex(r => r.RoomSerial == serial);
+		return i < 0 ? (BATTLE_ROOM_DATA_S?)null : User.aRoom[i];
+	}
+
+	// A room's mobs: its stage's first mob group at the room's level, at full health, the boss (nBossCode) leading.
+	MOB_GEN_INFO_S[] RoomMobs(BATTLE_ROOM_DATA_S room)
+	{
+		MOB_GEN_INFO_S[] aMob = new MOB_GEN_INFO_S[6];
+		CMobGenInfo group = StageTbl.GetData(room.wStageIdx).aMobInfo[0];
+		for (int i = 0; i < aMob.Length; ++i)
+		{
+			CUnitData unit = UnitTbl.GetData(group.aMobCode[i]);
+			if (unit == null)
+				continue;
+			UNIT_DATA_S mob = new UNIT_DATA_S();
+			mob.wIdx = unit.wIdx;
+			mob.byLevel = (byte)room.wBaseLv;
+			aMob[i].m_byLv = mob.byLevel;
+			aMob[i].m_wIdx = mob.wIdx;
+			aMob[i].m_nHp = aMob[i].m_nHp_Max = (int)Ability(mob)[(int)eAbility.Health_Max];
+			aMob[i].m_byLeader = (byte)(i == group.nBossCode ? 1 : 0);
+		}
+		return aMob;
+	}
+
+	// A room's battle info (BR_INFO, BATTLE 28 -> 30): the room, its boss and mobs, and the user's record in it.
+	[Handles(MSGT.BATTLE, (int)MSGT_BATTLE._BR_INFO_REQ_C_TO_S)]
+	bool BattleRoomInfo(PACKET p)
+	{
+		BATTLE_ROOM_DATA_S? room = Tables() ? FindRoom(Request<BATTLE_ROOM_INFO_REQ_C_TO_S>(p).RoomSerial) : null;
+		BATTLE_ROOM_INFO_RES_S_TO_C res = (BATTLE_ROOM_INFO_RES_S_TO_C)NewReply(MSGT.BATTLE, (int)MSGT_BATTLE._BR_INFO_RES_S_TO_C);
+		if (room == null)
+			res.nResult = (int)NET_RESULT.RES_INVALID_BATTLE_ROOM;
+		else
+		{
+			res.BRData = room.Value;
+			MOB_GEN_INFO_S[] aMob = RoomMobs(room.Value);
+			for (int i = 0; i < aMob.Length; ++i)
+			{
+				res.aLv[i] = aMob[i].m_byLv;
+				res.aIdx[i] = aMob[i].m_wIdx;
+				res.aHp[i] = aMob[i].m_nHp;
+				res.aHp_Max[i] = aMob[i].m_nHp_Max;
+				res.aLeader[i] = aMob[i].m_byLeader;
+			}
+			UNIT_DATA_S? leader = User.PartyUnit(0);
+			res.byCnt = 1;
+			res.aBRInfo[0].RoomSerial = room.Value.RoomSerial;
+			res.aBRInfo[0].szName = User.strName;
+			res.aBRInfo[0].byLv = (byte)User.byLevel;
+			res.aBRInfo[0].wUnitIdx = leader == null ? (ushort)0 : leader.Value.wIdx;
+			res.aBRInfo[0].byUnitLv = leader == null ? (byte)0 : leader.Value.byLevel;
+		}
+		Push(MSGT.BATTLE, (int)MSGT_BATTLE._BR_INFO_RES_S_TO_C, res);
+		return true;
+	}
+
+	// The entry to a room's fight (ENTER_BATTLE_ROOM, BATTLE 24 -> 25): the room's stage, the user's party and the room's mobs.
+	[Handles(MSGT.BATTLE, (int)MSGT_BATTLE._ENTER_BATTLE_ROOM_REQ_C_TO_S)]
+	bool EnterBattleRoom(PACKET p)
+	{
+		BATTLE_ROOM_DATA_S? room = Tables() ? FindRoom(Request<ENTER_BATTLE_ROOM_REQ_C_TO_S>(p).RoomSerial) : null;
+		object res = NewReply(MSGT.BATTLE, (int)MSGT_BATTLE._ENTER_BATTLE_ROOM_RES_S_TO_C);
+		if (room == null || room.Value.byState != BATTLE_ROOM_STATE.ONGOING)
+			Set(res, "nResult", (int)NET_RESULT.RES_INVALID_BATTLE_ROOM);
+		else
+		{
+			User.wStageIdx = room.Value.wStageIdx;
+			User.nProcCnt = 0;
+			Set(res, "Serial", room.Value.RoomSerial);
+			Set(res, "wStageIdx", room.Value.wStageIdx);
+			Set(res, "aMobGenInfo", RoomMobs(room.Value));
+			Set(res, "byOwner", (byte)(room.Value.szCreater == User.strName ? 1 : 0));
+			FillParty(res);
+		}
+		Push(MSGT.BATTLE, (int)MSGT_BATTLE._ENTER_BATTLE_ROOM_RES_S_TO_C, res);
+		return true;
+	}
+}
