@@ -46,6 +46,7 @@ public class Main : MonoBehaviour
 
 		Stage.Update();
 		Tutorial.TutorialStoryUpdate();
+		Package.Update();
 	}
 
 	//--------------------------------------------------------------------

@@ -39,7 +39,11 @@ public class SocialTests
 		{
 			int nMoney = User.data.nMoney;
 			Press(eCmd.OpenStore, (int)eStore.Potion, 0);
-			GameStart.Frames(30);
+			GameStart.RunUntil(() => CpUI_Package.IsShow());	// the package offer opens over the store: closed first, by its box
+			GameStart.Press(eCmd.ClosePackage);
+			GameStart.Press(eCmd.ClosePackage);
+			GameStart.Press(eCmd.CloseMsgBox);
+			GameStart.RunUntil(() => !MsgBox.bShow);
 			Press(eCmd.SelectStore, 2, 0);			// the list's first row (two lines of margin above it)
 			Assert.True(MsgBox.bShow);
 			Press(eCmd.UseStore, 0, 0);
