@@ -1018,7 +1018,7 @@ STRINGS = [
     ("STR_MSG_WANTED02", "권장 전투력 {0}", "Recommended power {0}"),
     ("STR_WANTED_CHALLENGE", "도전하기", "Challenge"),
     ("STR_WANTED_AROUSAL", "각성", "Awaken"),
-    ("STR_MSG_STAGEINFO_00", "이전 스테이지를 먼저 클리어하세요", "Clear the previous stage first"),
+    ("STR_MSG_STAGEINFO_00", "빠른 전투 티켓이 부족합니다", "Not enough quick battle tickets"),
     ("STR_MSG_STAGEINFO_01", "아직 갈 수 없는 스테이지입니다", "You cannot go to this stage yet"),
     ("STR_Area00000", "나무 속성 강화 지역", "Tree heroes are stronger here"),
     ("STR_Area00001", "불 속성 강화 지역", "Fire heroes are stronger here"),
@@ -1045,7 +1045,7 @@ STRINGS = [
     ("STR_FRIEND_31_1", "{0}님을 친구에서 삭제하시겠습니까?", "Delete {0} from your friends?"),
     ("STR_MESSAGE_10", "이미 신청했습니다", "Already requested"),
     ("STR_MESSAGE_1", "{0}을(를) 받았습니다", "Received {0}"),
-    ("STR_MSG_GIFT_00", "영웅을 받았습니다", "You received a hero"),
+    ("STR_MSG_GIFT_00", "선물을 받았습니다", "You received a gift"),
     ("STR_MSG_ERRUCARD", "카드 슬롯이 부족합니다", "Not enough card slots"),
     ("STR_PIECE_03", "조각 보관함이 가득 찼습니다", "The piece bag is full"),
     ("STR_MSG_TIMEGIFT00", "기간이 지난 선물입니다", "The gift has expired"),
@@ -1182,7 +1182,7 @@ STRINGS = [
     ("STR_REFRESHSTORE_12", "오늘은 더 갱신할 수 없습니다", "No more restocks today"),
     ("STR_MSG_PARTY04", "파티에 영웅이 없습니다", "The party has no heroes"),
     ("STR_MSG_ERRUNENUM", "영웅 수가 맞지 않습니다", "Wrong number of heroes"),
-    ("STR_MSG_PARTY02", "리더를 정하세요", "Choose a leader"),
+    ("STR_MSG_PARTY02", "같은 영웅이 이미 파티에 있습니다", "The same hero is in the party already"),
     ("STR_GUILDWAR_MSG12", "길드전 파티를 편성하세요", "Set up a guild war party"),
     ("STR_MSG_PARTY03", "같은 영웅을 두 번 넣을 수 없습니다", "The same hero cannot go in twice"),
     ("STR_MSG_PARTY01", "파티를 저장했습니다", "Party saved"),
@@ -1410,6 +1410,133 @@ STRINGS += [
 write_spec = cols(("code", "s"), ("aText", "s", L13))
 rows = [{"code": c, "aText": lang(kr, en)} for c, kr, en in STRINGS]
 
+# ---- a new player's first run (issue 20): the opening's texts, the story battle's steps (tutorial quarter 2, run by
+# Tutorial.TutorialStoryUpdate in the stage Tuto00001), the first quarter's steps (eTutorial_0: the lobby's first steps
+# lead into the first stage, the others say a line), their texts (TutorialStrData, T_KW: name and line keys), the story
+# battle's enemy and its lines (StoryStrData, S_KW)
+OPENING = [
+    ("오래전, 세상은 빛과 어둠으로 나뉘어 있었다.", "Long ago, the world was split into light and darkness."),
+    ("왕국은 평화로웠다.", "The kingdom was at peace."),
+    ("그러나", "But"),
+    ("어둠이 깨어났다.", "the darkness awoke."),
+    ("몬스터들이 마을을 덮쳤다.", "Monsters fell upon the villages."),
+    ("기사단은 싸웠지만", "The knights fought on,"),
+    ("하나둘 쓰러져 갔다.", "but fell one by one."),
+    ("마지막 희망은 젊은 영웅들이었다.", "The last hope lay with young heroes."),
+    ("붉은 기사 엘리시스,", "Elesis, the red knight,"),
+    ("숲의 궁수 리르,", "Lire, the archer of the woods,"),
+    ("보라색 마법사 아르메.", "and Arme, the violet mage."),
+    ("그들은 모였다.", "They came together."),
+    ("어둠을 몰아내기 위해.", "To drive the darkness back."),
+    ("이제 당신의 차례다.", "Now it is your turn."),
+    ("모험이 시작된다.", "The adventure begins."),
+    ("마을 앞에 몬스터가 나타났다.", "Monsters stand before the village."),
+    ("모두 준비됐지?", "Is everyone ready?"),
+    ("언제든지!", "Any time!"),
+    ("가자!", "Let's go!"),
+    ("(사용하지 않음)", "(unused)"),
+    ("그리고 전설이 시작되었다.", "And so the legend began."),
+    ("끝나지 않은 싸움이었다.", "It was a fight without end."),
+]
+TUTO_NAMES = [("TUTO_NAME_ELESIS", "엘리시스", "Elesis", "TUElesis1"), ("TUTO_NAME_LIRE", "리르", "Lire", "TULire001"),
+              ("TUTO_NAME_ARME", "아르메", "Arme", "TUArme001")]
+# the story battle's steps 1-15: who speaks (TUTO_NAMES index) and what
+STORY_STEPS = [
+    (0, "몬스터다! 모두 전투 준비!", "Monsters! Everyone, get ready!"),
+    (1, "내가 먼저 화살을 쏠게!", "I'll shoot first!"),
+    (2, "저 몬스터가 스킬을 준비하고 있어!", "That monster is casting a skill!"),
+    (0, "내 힘이 차오르는 게 느껴져.", "I can feel my strength rising."),
+    (0, "필살기를 쓸 때야!", "Time for my special!"),
+    (1, "좋아, 이대로 밀어붙이자!", "Good, keep pushing!"),
+    (2, "적을 모두 쓰러뜨려!", "Defeat every enemy!"),
+    (0, "또 온다! 조심해!", "More are coming! Watch out!"),
+    (2, "강한 공격이 온다! 버텨!", "A strong attack is coming! Hold on!"),
+    (1, "이번엔 내 차례야!", "Now it's my turn!"),
+    (0, "우리 셋의 힘을 모으자.", "Let's join our strength."),
+    (2, "필살기 게이지가 가득 찼어!", "Our special gauges are full!"),
+    (1, "함께 공격하자!", "Attack together!"),
+    (0, "마지막 한 마리야!", "Just one left!"),
+    (0, "해냈어! 이제 마을로 돌아가자.", "We did it! Let's head back to town."),
+]
+# the first quarter's steps (eTutorial_0, bit i), by group: the lobby's first steps go on into the first stage
+TUTO0_GROUPS = [
+    ("Enter_Stage_0_", 4, "첫 스테이지로 가 봅시다.", "Let's go to the first stage."),
+    ("Use_Battle_Skill", 1, "스킬 버튼으로 스킬을 써 보세요.", "Use a skill with its button."),
+    ("Skill_Upgrade_", 6, "스킬을 강화해 봅시다.", "Let's upgrade a skill."),
+    ("Enter_Stage_1_", 3, "다음 스테이지로 가 봅시다.", "Let's go to the next stage."),
+    ("Equip_Item_", 12, "장비를 장착해 봅시다.", "Let's equip an item."),
+    ("Use_AutoButton", 1, "자동 전투를 켜 보세요.", "Turn on auto battle."),
+    ("Gacha_Unit_", 4, "새 영웅을 뽑아 봅시다.", "Let's draw a new hero."),
+    ("Edit_Party_", 6, "파티를 편성해 봅시다.", "Let's set up your party."),
+    ("Upgrade_Unit_", 10, "영웅을 강화해 봅시다.", "Let's upgrade a hero."),
+    ("Extract_Essence_", 7, "정수를 추출해 봅시다.", "Let's extract an essence."),
+    ("Quest_Reward_", 4, "퀘스트 보상을 받아 봅시다.", "Let's take a quest reward."),
+    ("Lose_Tutorial", 2, "졌을 때는 영웅을 강하게 만들어 보세요.", "After a defeat, make your heroes stronger."),
+    ("Beginner_Package", 3, "초보자 패키지를 확인해 보세요.", "Have a look at the beginner package."),
+]
+# the lobby's first steps and the presses they end in (the touch's command, as the Player's line)
+ENTER_STAGE_0 = [
+    ("월드맵으로 나가 봅시다.", "Let's go out to the world map.", "ToArea", 0),
+    ("첫 스테이지를 골라 보세요.", "Pick the first stage.", "EnterMission", 0),
+    ("스테이지에 들어가 봅시다.", "Let's enter the stage.", "AM_ClickMission", 0),
+    ("탐험을 시작하세요!", "Start exploring!", "AM_StartExplore", 0),
+]
+
+# the story battle's stage (Tutorial.TutorialStoryStart): two waves of two goblins
+TUTO_STAGE = dict(wIdx=3, Code="Tuto00001", Name=lang("튜토리얼", "Tutorial"), StageType=7, nStepCnt=2, Mob0_nBaseLv=1,
+                  Mob0_aMobCode=["TUMob0001", "TUMob0001"], Mob0_nExp=0, Mob1_nBaseLv=1, Mob1_aMobCode=["TUMob0001", "TUMob0001"],
+                  ResCode="Map_Tut0", strStartEvent="StoryTuto00001")
+# the story its first explore tells (StoryData, Tutorial.StartStageTutorial): who speaks and what
+STORY_TUTO00001 = [
+    (0, "마을 근처에 몬스터가 나타났대.", "They say monsters have turned up near the village."),
+    (1, "우리가 막아야 해!", "We have to stop them!"),
+    (2, "내 마법이면 문제없어.", "My magic will take care of it."),
+]
+
+# a dialogue's ten lines (CTutorialData / CStoryData aLineInfo: name and line keys of TutorialStrData, portrait, side)
+LINES = [c for i in range(10) for c in (("L%d_name" % i, "s"), ("L%d_line" % i, "s"), ("L%d_image" % i, "s"), ("L%d_nPos" % i, "i"))]
+
+def tables_newplayer():
+    STAGES.append(TUTO_STAGE)
+    texts = [("opening%02d" % n, 0, kr, en) for n, (kr, en) in enumerate(OPENING)]
+    texts += [(key, 0, kr, en) for key, kr, en, img in TUTO_NAMES]
+    # line i of a row, said by TUTO_NAMES[who], its text under key
+    def say(row, i, who, key, kr, en):
+        texts.append((key, 0, kr, en))
+        name, _, _, img = TUTO_NAMES[who]
+        row.update({"L%d_name" % i: name, "L%d_line" % i: key, "L%d_image" % i: img, "L%d_nPos" % i: who % 2})
+        return row
+    rows = []
+    def step(quater, bit, code, who, kr, en, **touch):
+        rows.append(say(dict(touch, nIdx=1 << bit, nQuater=quater, Code=code, nDir=touch.get("nDir", -1)), 0, who,
+                        "TUTO_%d_%s" % (quater, code), kr, en))
+    for n, (who, kr, en) in enumerate(STORY_STEPS):
+        step(2, n, "TutorialStory_%d" % (n + 1), who, kr, en)
+    bit = 0
+    for group, cnt, kr, en in TUTO0_GROUPS:
+        for i in range(cnt):
+            code = group + (str(i) if cnt > 1 or group.endswith("_") else "")
+            if group == "Enter_Stage_0_":
+                kr0, en0, cmd, val = ENTER_STAGE_0[i]
+                step(0, bit, code, 0, kr0, en0, nDir=0, nWidth=-1, nHeight=-1, cmd=cmd, nCmdVal=val)
+            else:
+                step(0, bit, code, bit % 3, kr, en)
+            bit += 1
+    write_bin("_bin_TutorialData", cols(("nIdx", "l"), ("nQuater", "i"), ("Code", "s"), ("nMsgBox", "i"), ("nDir", "i"),
+                                        ("nX", "i"), ("nY", "i"), ("nWidth", "i"), ("nHeight", "i"), ("cmd", "s"),
+                                        ("nCmdVal", "i"), ("HelpMsg", "s")) + LINES + cols(("EventTitle", "s"), ("EventDesc", "s")),
+              rows)
+    story = dict(nIdx=1, Code="StoryTuto00001", nToLobby=0)
+    for i, (who, kr, en) in enumerate(STORY_TUTO00001):
+        say(story, i, who, "TUTO_STORY_Tuto00001_%d" % i, kr, en)
+    write_bin("_bin_StoryData", cols(("nIdx", "l"), ("Code", "s")) + LINES + cols(("nToLobby", "i")), [story])
+    write_bin("_bin_TutorialStrData", cols(("Keyword", "s"), ("nType", "i"), ("aText", "s", L13)),
+              [dict(Keyword=k, nType=t, aText=lang(kr, en)) for k, t, kr, en in texts])
+    # the story battle's enemy lines (CharData StageFirstLine of TUMob0001)
+    write_bin("_bin_StoryStrData", cols(("Keyword", "s"), ("aText", "s", L13)),
+              [dict(Keyword="STORY_TUMob0001_0", aText=lang("인간들이다! 쓸어버려라!", "Humans! Sweep them away!")),
+               dict(Keyword="STORY_TUMob0001_1", aText=lang("이 마을은 우리 것이다!", "This village is ours!"))])
+
 def check_strings():
     # Prints every key that a line of src/ passes to KW.Get literally and that has no row, and every key with two rows
     # (KW.Load adds each row to a dictionary, so a second row of a key stops the load).
@@ -1440,8 +1567,10 @@ def inventory_items():
         dict(wIdx=21, code="Card1", aName=lang("리르 카드", "Lire card"), itemType=13, nGrade=1, nBook=-1, nOverlap=1,
              nSellPrice=40, Effect0_eEffect=1, Effect0_fAddValue=10, iconResCode="Card1", desc=lang("리르의 힘", "Lire's strength")),
         dict(wIdx=40, code="Piece0", aName=lang("리르의 조각", "Lire piece"), itemType=23, nBook=-1, nOverlap=99,
+             Effect0_eEffect=0, Effect0_fAddValue=5,
              nSellPrice=3, iconResCode="Piece0", desc=lang("리르의 영혼 조각", "A piece of Lire's soul")),
         dict(wIdx=41, code="Piece1", aName=lang("마리의 조각", "Mari piece"), itemType=23, nBook=-1, nOverlap=99,
+             Effect0_eEffect=1, Effect0_fAddValue=5,
              nSellPrice=3, iconResCode="Piece1", desc=lang("마리의 영혼 조각", "A piece of Mari's soul")),
         dict(wIdx=60, code="SoulStone0", aName=lang("힘의 소울스톤", "Soul stone of might"), itemType=25, nSubType=0,
              nBook=-1, nOverlap=1, nSellPrice=30, Effect0_eEffect=1, Effect0_fAddValue=8, makeCode="SoulStone2", iconResCode="SoulStone0",
@@ -1466,6 +1595,12 @@ def inventory_items():
                          desc=lang("유닛의 훈장을 올린다", "Raises a unit's medal")))
     return rows
 
+def inventory_units(base):
+    # CharData: the legendary Lire (grade 5, level 70 when owned), whose upgrade exp lifts a new unit to its grade's top
+    return [dict(base, wIdx=11, Code="Lire5", Name="리르", grade=5, unitDataType=0, classType=1, gender=1, strBaseCode="Lire",
+                 strPartyBaseCode="Lire", nUpgradeExp=1000, strEnchantMaterial="Piece0", Skill0="Lire0_Skill1",
+                 CoolTime0=5000, IconCode="Lire5", ResCode="Lire5")]
+
 def tables_inventory():
     # item upgrade (ItemUpgrade, CpUI_ItemUpgrade): the gear's upgrade row, and the exp each level needs; a material's
     # exp counts between fMin and fMax of its upgrade exp
@@ -1486,6 +1621,24 @@ def tables_inventory():
               + [("D%d_%s" % (i, f), t) for i in range(10) for f, t in (("rewardType", "i"), ("Code", "s"), ("nCnt", "i"), ("nRate", "i"))],
               [dict(nIdx=1, Code="Dis0", D0_rewardType=1, D0_Code="Iron0", D0_nCnt=2, D0_nRate=100,
                     D1_rewardType=1, D1_Code="UpStone0", D1_nCnt=1, D1_nRate=50)])
+    # evolution (UnitEvolution): Lire at its grade's top level becomes Lire1 for two sword essences and gold
+    evo = cols(("nIdx", "i"), ("code", "s"))
+    for i in range(2):
+        evo += cols(("E%d_nActive" % i, "i"), ("E%d_resultUnit" % i, "s"), ("E%d_unit" % i, "s"))
+        for j in range(3):
+            evo += cols(("E%d_code%d" % (i, j), "s"), ("E%d_nCnt%d" % (i, j), "i"))
+        evo += cols(("E%d_nGold" % i, "i"))
+    write_bin("_bin_EvolutionData", evo, [dict(nIdx=1, code="EvoLire0", E0_nActive=1, E0_resultUnit="Lire1", E0_code0="Essence01",
+                                               E0_nCnt0=2, E0_nGold=1000)])
+    # chains (ChainTbl, CUnit.ApplyChain): Lire and Mari together raise each other's attack
+    write_bin("_bin_ChainData", cols(("nIdx", "i"), ("Code", "s"), ("aName", "s", L13), ("nHeroCount", "i"), ("HeroCode", "s", 5),
+                                     ("eEffect", "i"), ("fAddValue", "f"), ("fMultiValue", "f"), ("fFunc", "i"), ("strFunction", "s")),
+              [dict(nIdx=1, Code="Chain0", aName=lang("기사와 마법사", "Knight and mage"), nHeroCount=2, HeroCode=["Lire", "Mari"],
+                    eEffect=0, fAddValue=10)])
+    # medal grades (UnitMedalExpTbl, _bin_GradeData): the medal exp each level needs
+    write_bin("_bin_GradeData", cols(("nLv", "i"), ("aNeedTotalExp", "i"), ("strGrade", "s"), ("strIcon", "s")),
+              [dict(nLv=l, aNeedTotalExp=[0, 20, 50, 100, 200][l - 1], strGrade="Medal%d" % l, strIcon="Icon_Medal%d" % l)
+               for l in range(1, 6)])
     # card mix: the rate row whose grade range (nMin-nMax, the materials' grades summed) holds the mix draws a group,
     # the group a reward row, the reward row a card; each by its nRate out of the row's total
     write_csv("CardMixRateData", cols(("nIdx", "i"), ("code", "s"), ("nMin", "i"), ("nMax", "i"))
@@ -1503,20 +1656,28 @@ def tables_inventory():
 STAGES = []
 AREAS = []
 
-# ---- stages: the content locks (Stage.CheckContentsClear: Stage1005 packages, Stage1009 endless dungeon, Stage2009 battle arena,
-# Stage3009 wanted, Stage4009 hall of heroes, Stage5009 raids, Stage6009 labyrinth) and the two stages after them, all in
-# the first area's StageCode, each requiring the one before; wIdx 1000 + 100 * (series - 1) + n, so that 2000-2999 stays
-# the real-time raids' (StageTbl)
+# ---- stages: the content locks (Stage.CheckContentsClear: Stage1005 packages, Stage1009 endless dungeon, Stage2009 battle
+# arena, Stage3009 wanted, Stage4009 hall of heroes, Stage5009 raids, Stage6009 labyrinth) and the two stages after them,
+# each requiring the one before; the world map has ten stage slots an area, so the first area takes them up to Stage3009
+# and a second area the rest. wIdx 1000 + 100 * (series - 1) + n, so that 2000-2999 stays the real-time raids' (StageTbl)
+# ItemData rows (wIdx 100-109): the quick battle's ticket (CpUI_WorldMap.ProcUseQuickBattle)
+def stages_items():
+    return [dict(wIdx=100, code="RaidTick0", aName=lang("빠른 전투 티켓", "Quick battle ticket"), itemType=12, nGrade=0, nBook=-1,
+                 nOverlap=99, nBuyPrice=10, nSellPrice=1, iconResCode="RaidTick0", desc=lang("빠른 전투에 쓴다", "Used for a quick battle"))]
+
 def tables_stages():
+    AREAS.append(dict(nIdx=1, Code="Area00001", Name=lang("숲", "Forest"), AreaBG="Area00001", StageCode=[], BGM="05_Xenia"))
     prev = "Stage1005"
     for code in ("Stage1009", "Stage2009", "Stage3009", "Stage4009", "Stage5009", "Stage6009", "Stage7000", "Stage7001"):
         n = int(code[5:])
-        STAGES.append(dict(wIdx=1000 + 100 * (n // 1000 - 1) + n % 1000, Code=code,
-                           Name=lang("초원 %d-%d" % (n // 1000, n % 1000 + 1), "Meadow %d-%d" % (n // 1000, n % 1000 + 1)),
-                           strReqStage=prev, nCostSP=5, nBattleTicket=1, nStepCnt=3, nLimitLv=3, nDungeonExp=100, nClearProc=1,
-                           Mob0_nBaseLv=n // 1000 + 5, Mob0_aMobCode0="Slime0", Mob0_aMobCode1="Slime0",
-                           Mob0_nExp=40 + n // 1000 * 5, nRewardMoney=400 + n // 1000 * 50, ResCode="Map_0"))
-        AREAS[0]["StageCode"].append(code)
+        area = AREAS[0] if len(AREAS[0]["StageCode"]) < 10 else AREAS[1]
+        kr, en = ("초원", "Meadow") if area is AREAS[0] else ("숲", "Forest")
+        area["StageCode"].append(code)
+        nth = len(area["StageCode"]) - (1 if area is AREAS[0] else 0)
+        STAGES.append(dict(wIdx=1000 + 100 * (n // 1000 - 1) + n % 1000, Code=code, Name=lang("%s %d" % (kr, nth), "%s %d" % (en, nth)),
+                           strReqStage=prev, nCostSP=5, nBattleTicket=1, nStepCnt=1, nLimitLv=3, nDungeonExp=100, nClearProc=1,
+                           Mob0_nBaseLv=1, Mob0_aMobCode0="Slime0", Mob0_aMobCode1="Slime0", Mob0_nExp=20 + 5 * nth,
+                           nRewardMoney=200 + 50 * nth, ResCode="Map_0"))
         prev = code
     # the trial tower's floors (TrialTower.TrialNormalData / TrialHardData): TowerN000 / TowerH000 and the 49 indices after each,
     # out of 2000-2999; aEventRate 0-5 are the entry conditions (TrialTower.TrialEnterCheck)
@@ -1535,13 +1696,67 @@ def dungeon_stages():
     for d in (1, 2):
         rows.append(dict(mob, wIdx=8000 + 100 * d + 1, Code="EventD%d01" % d, Name=lang("이벤트 던전 %d" % d, "Event dungeon %d" % d),
                          StageType=11, nPower=100 * d))
+    # the battle arena's stage (BattleArena.SendBattleArena); its enemies are the rival's party
+    rows.append(dict(wIdx=8001, Code="StageBa00", Name=lang("배틀 아레나", "Battle arena"), StageType=4, nStepCnt=1, ResCode="Map_0"))
+    # the wanted posters' stages (WantedData strStage)
+    for n in range(2):
+        rows.append(dict(mob, wIdx=8301 + n, Code="Wanted%02d" % n, Name=lang("현상 수배 %d" % (n + 1), "Wanted %d" % (n + 1)),
+                         StageType=3, nPower=150 * (n + 1)))
+    # the labyrinth's first dungeon, two floors (its area's StageCode, floor n its n-th stage)
+    for n in range(2):
+        rows.append(dict(mob, wIdx=8401 + n, Code="Laby%05d" % n, Name=lang("미궁 %d층" % (n + 1), "Labyrinth floor %d" % (n + 1)),
+                         StageType=1, nPower=100 * (n + 1)))
     # the defense dungeons (DefenseDungeon.DefenseStageTblLoad): DefDg0000...; wIdx 1000 or below show open (CpUI_DefenseDungeon)
     for n in range(2):
         rows.append(dict(mob, wIdx=901 + n, Code="DefDg%04d" % n, Name=lang("방어 던전 %d" % (n + 1), "Defense dungeon %d" % (n + 1)),
                          StageType=12, nPower=100 * (n + 1), Mob0_strMobRegenCode="DefRegen%d" % n))
     return rows
 
-def tables_dungeons():
+# the labyrinth's area: CpUI_Labyrinth reads area position 26 + the dungeon type (0 here); the positions before it that no
+# part fills hold areas without stages
+def dungeon_areas():
+    while len(AREAS) < 26:
+        AREAS.append(dict(nIdx=len(AREAS), Code="AreaPad%02d" % len(AREAS), Name=lang("빈 지역", "Empty area"), StageCode=[]))
+    AREAS.append(dict(nIdx=26, Code="Area00026", Name=lang("미궁", "Labyrinth"), AreaBG="Area00026",
+                      StageCode=["Laby%05d" % n for n in range(2)], BGM="05_Xenia"))
+
+def tables_dungeons(stage):
+    # the endless dungeon's floors (EndlessDungeonTbl: the stage table's columns less the clear and icon ones): Edg000000 is
+    # wIdx 1 (Stage.EnterEndlessDungeon), the next floor wIdx + 1, the last a boss floor (its win ends the run); and its two
+    # reward tiers (EndRewData, by rank percent)
+    endless = [c for c in stage if c[0] not in ("nClearProc", "fClearProc", "strStageIcon", "nClearPoint", "tLimitTime")]
+    write_bin("_bin_EndlessDungeonData", endless, [
+        dict(wIdx=n + 1, Code="Edg%06d" % n, Name=lang("무한의 전당 %d층" % (n + 1), "Endless dungeon floor %d" % (n + 1)),
+             StageType=10, bossType=n, nCostSP=1, nStepCnt=1, Mob0_nBaseLv=n + 1, Mob0_aMobCode0="Slime0", Mob0_nExp=20, nRewardMoney=100,
+             aMobIcon=["Slime0"], ResCode="Map_0") for n in range(2)])
+    write_bin("_bin_EndRewData", cols(("nIdx", "i"), ("Code", "s"), ("nRange", "i"),
+                                      *[c for i in range(3) for c in (("Reward%d_nType" % i, "i"), ("Reward%d_Code" % i, "s"),
+                                                                       ("Reward%d_nValue" % i, "i"))], ("Descript", "s")),
+              [dict(nIdx=n + 1, Code="EndRew%02d" % (n + 1), nRange=r, Reward0_nType=3, Reward0_Code="IGold0000", Reward0_nValue=v,
+                    Reward1_nType=-1, Reward2_nType=-1, Descript="상위 %d%%" % r)
+               for n, (r, v) in enumerate(((10, 1000), (100, 500)))])
+    # the arena's 22 grades (eBA_Class: 1 grand ... 22 bronze 3), one a rank (the last the ranks after), world 0; the grade's
+    # reward is gold
+    grades = [("그랜드", "Grand")] + [(kr + " %d" % n, en + " %d" % n) for kr, en in
+              (("챌린저", "Challenger"), ("마스터", "Master"), ("다이아", "Diamond"), ("플래티넘", "Platinum"), ("골드", "Gold"),
+               ("실버", "Silver"), ("브론즈", "Bronze")) for n in (1, 2, 3)]
+    arena = cols(("nIdx", "i"), ("Code", "s"), ("Name", "s", L13), ("nType", "i"), ("nBase", "i"), ("nLimit", "i"),
+                 ("nStart_Rank", "i"), ("nEnd_Rank", "i")) \
+        + [("Effect%d_%s" % (i, f), t) for i in range(3) for f, t in (("eEffect", "i"), ("fAddValue", "f"), ("fMultiValue", "f"), ("fFunc", "f"))] \
+        + [("Reward%d_%s" % (i, f), t) for i in range(3) for f, t in (("nType", "i"), ("Code", "s"), ("nValue", "i"))] + [("Icon", "s")]
+    write_bin("_bin_BArenaData", arena, [
+        dict(nIdx=c, Code="BArena%02d" % c, Name=lang(kr, en), nStart_Rank=c, nEnd_Rank=c if c < 22 else 999999,
+             Effect0_eEffect=-1, Effect1_eEffect=-1, Effect2_eEffect=-1, Reward0_nType=3, Reward0_Code="IGold0000",
+             Reward0_nValue=100 * (23 - c), Reward1_nType=-1, Reward2_nType=-1, Icon="Icon_BArena%02d" % c)
+        for c, (kr, en) in enumerate(grades, 1)])
+    # the wanted posters: the same two on each day of the week (WantedTbl.GetDataList), open all day (-1)
+    wanted = [("도적 두목", "Bandit chief"), ("슬라임 왕", "Slime king")]
+    write_bin("_bin_WantedData", cols(("nIdx", "i"), ("Code", "s"), ("nDayOfWeek", "i"), ("nGrade", "i"), ("nStartHour", "i"),
+                                      ("nStartMinute", "i"), ("nEndHour", "i"), ("nEndMinute", "i"), ("nPower", "i"),
+                                      ("strStage", "s"), ("strIcon", "s"), ("strDesc", "s"), ("aName", "s", L13)),
+              [dict(nIdx=10 * d + n, Code="Wanted%d%d" % (d, n), nDayOfWeek=d, nGrade=n + 1, nStartHour=-1, nStartMinute=-1,
+                    nEndHour=-1, nEndMinute=-1, nPower=150 * (n + 1), strStage="Wanted%02d" % n, strIcon="Slime0",
+                    aName=lang(kr, en)) for d in range(7) for n, (kr, en) in enumerate(wanted)])
     # the defense dungeons' mob regen points (Stage.2 reads five) and their skills (none)
     regen = cols(("nIdx", "i"), ("StageCode", "s"), ("strDesc", "s"))
     for i in range(6):
@@ -1597,6 +1812,40 @@ def tables_raidguild():
                                ("nEnd_Hour", "i"), ("nEnd_Minute", "i")),
               [dict(nIdx=1, AreaCode="KwArea00", nDailyCode=0, nStart_Hour=12, nEnd_Hour=13),
                dict(nIdx=2, AreaCode="KwArea01", nDailyCode=1, nStart_Hour=20, nEnd_Hour=21)])
+# ---- the storebook part: the book's item, card, pet and soul stone tabs, the hall of heroes' stones
+def book_items():
+    # ItemData rows (wIdx 110-119) the book lists: gear of grade 5 and up, cards of grade 0 (book numbers to 500 hero cards,
+    # above monster cards), soul stones (nSubType: their grade group)
+    return [
+        dict(wIdx=110, code="Sword5", aName=lang("영웅의 검", "Hero's sword"), itemType=0, nGrade=5, nBook=1, nOverlap=1,
+             eEquipType=1, nValueMin=40, nValueMax=40, nSellPrice=200, iconResCode="Sword5", desc=lang("영웅이 드는 검", "A hero's sword")),
+        dict(wIdx=111, code="Armor5", aName=lang("영웅의 갑옷", "Hero's armor"), itemType=1, nGrade=5, nBook=2, nOverlap=1,
+             eEquipType=1, nValueMin=30, nValueMax=30, nSellPrice=200, iconResCode="Armor5", desc=lang("영웅이 입는 갑옷", "A hero's armor")),
+        dict(wIdx=112, code="BkCard0", aName=lang("리르의 카드", "Card of Lire"), itemType=13, nBook=1, nOverlap=1,
+             Effect0_eEffect=1, Effect0_fAddValue=5, iconResCode="BkCard0", desc=lang("리르의 힘", "Lire's strength")),
+        dict(wIdx=113, code="BkCard1", aName=lang("슬라임의 카드", "Card of the slime"), itemType=13, nBook=501, nOverlap=1,
+             Effect0_eEffect=1, Effect0_fAddValue=3, iconResCode="BkCard1", desc=lang("슬라임의 힘", "A slime's strength")),
+        dict(wIdx=114, code="BkSoul0", aName=lang("용기의 소울스톤", "Soul stone of courage"), itemType=25, nSubType=0, nBook=1,
+             nOverlap=1, Effect0_eEffect=1, Effect0_fAddValue=6, iconResCode="BkSoul0", desc=lang("공격력이 오른다", "Raises attack")),
+        dict(wIdx=115, code="BkSoul1", aName=lang("인내의 소울스톤", "Soul stone of patience"), itemType=25, nSubType=1, nBook=2,
+             nOverlap=1, iconResCode="BkSoul1", desc=lang("방어력이 오른다", "Raises defence")),
+        # the hall of heroes' hero stones (wIdx 120-129): each summons its stage's boss (makeCode)
+        dict(wIdx=120, code="HeroStone0", aName=lang("초원의 소환석", "Meadow summon stone"), itemType=6, makeCode="Stage1000",
+             nBook=-1, nOverlap=99, iconResCode="HeroStone0", desc=lang("초원의 보스를 소환한다", "Summons the meadow's boss")),
+        dict(wIdx=121, code="HeroStone1", aName=lang("깊은 초원의 소환석", "Deep meadow summon stone"), itemType=6,
+             makeCode="Stage1001", nBook=-1, nOverlap=99, iconResCode="HeroStone1",
+             desc=lang("깊은 초원의 보스를 소환한다", "Summons the deep meadow's boss")),
+    ]
+
+def book_units(base):
+    # CharData rows of the book's pet tab (unitDataType 3, grade Normal), bought for hero coins, and their rare grades two
+    # indices on (grade 2), whose price the book shows; and their CharStrData rows
+    pets = [(301, "Pet0", "고양이", "Cat", "재빠른 고양이", "A quick cat"), (302, "Pet1", "부엉이", "Owl", "지혜로운 부엉이", "A wise owl"),
+            (303, "Pet0R", "고양이", "Cat", "재빠른 고양이", "A quick cat"), (304, "Pet1R", "부엉이", "Owl", "지혜로운 부엉이", "A wise owl")]
+    return ([dict(base, wIdx=w, Code=c, Name=kr, unitDataType=3, classType=0, grade=0 if w < 303 else 2,
+                  nBook=w if w < 303 else -1, nHeroBuy=5, IconCode=c, ResCode=c) for w, c, kr, en, dkr, den in pets],
+            [dict(wIdx=w, Code=c, aName=lang(kr, en), aDescription=lang(dkr, den)) for w, c, kr, en, dkr, den in pets])
+
 def tables_storebook():
     # ---- store (StoreTbl.Load): the packages the game looks up by code, the tabs' rows
     store = cols(("nIdx", "i"), ("Code", "s"), ("ProductID", "s"), ("Name", "s", L13), ("estore", "i"), ("emoney", "i"),
@@ -1718,8 +1967,10 @@ def main():
                 nUpgradeCost=100, nUpgradeExp=10)
     units = [
         dict(base, wIdx=1, Code="Lire0", Name="리르", unitDataType=0, classType=1, gender=1, strBaseCode="Lire",
+             strEnchantMaterial="Piece0", EvolutionCode="EvoLire0", strChainCode=["Chain0"],
              strPartyBaseCode="Lire", nBook=1, Skill0="Lire0_Skill1", CoolTime0=5000, IconCode="Lire0", ResCode="Lire0"),
         dict(base, wIdx=2, Code="Mari0", Name="마리", unitDataType=0, classType=3, gender=1, strBaseCode="Mari",
+             strEnchantMaterial="Piece1", strChainCode=["Chain0"],
              strPartyBaseCode="Mari", nBook=2, fAtkDist=5, Skill0="Mari0_Skill2", CoolTime0=8000, IconCode="Mari0", ResCode="Mari0"),
         dict(base, wIdx=101, Code="Slime0", Name="슬라임", unitDataType=1, classType=0, fHealth=100, nBook=101,
              IconCode="Slime0", ResCode="Slime0"),
@@ -1737,8 +1988,12 @@ def main():
              strPartyBaseCode="Lire", Skill0="Lire0_Skill1", CoolTime0=5000, IconCode="TULire001", ResCode="TULire001"),
         dict(base, wIdx=203, Code="TUArme001", Name="아르메", unitDataType=0, classType=3, gender=1, strBaseCode="Arme",
              strPartyBaseCode="Arme", fAtkDist=5, Skill0="Mari0_Skill2", CoolTime0=8000, IconCode="TUArme001", ResCode="TUArme001"),
+        # the story battle's enemy (Tuto00001): a skill (0) and a special (6) that Tutorial.TutorialStoryUpdate casts, its lines
+        dict(base, wIdx=204, Code="TUMob0001", Name="고블린", unitDataType=1, classType=0, fHealth=3000, fHealthInc=300, Skill0="Lire0_Skill1",
+             CoolTime0=5000, Skill6="Mari0_Skill2", CoolTime6=8000, IconCode="Slime0", ResCode="Slime0",
+             StageFirstLine0="STORY_TUMob0001_0", StageFirstCool0=3000, StageFirstLine1="STORY_TUMob0001_1", StageFirstCool1=3000),
     ]
-    write_csv("CharData", unit, units)
+    write_csv("CharData", unit, units + book_units(base)[0] + inventory_units(base))
     unitstr = cols(("wIdx", "i"), ("Code", "s"), ("aName", "s", L13), ("aBattleStart", "s", L13), ("aStartEvent", "s", L13),
                    ("aStartTarget", "s", L13), ("aDescription", "s", L13), ("aGetWay", "s", L13), ("aExploreStart", "s", L13))
     write_csv("CharStrData", unitstr, [
@@ -1747,11 +2002,13 @@ def main():
         dict(wIdx=101, Code="Slime0", aName=lang("슬라임", "Slime"), aDescription=lang("약한 몬스터", "A weak monster")),
         dict(wIdx=3, Code="Lire1", aName=lang("리르", "Lire"), aDescription=lang("검을 든 기사", "A knight with a sword")),
         dict(wIdx=4, Code="Mari1", aName=lang("마리", "Mari"), aDescription=lang("불꽃 마법사", "A fire mage")),
+        dict(wIdx=11, Code="Lire5", aName=lang("전설의 리르", "Legendary Lire"), aDescription=lang("전설이 된 기사", "The knight of legend")),
         dict(wIdx=103, Code="Slime1", aName=lang("슬라임", "Slime"), aDescription=lang("약한 몬스터", "A weak monster")),
         dict(wIdx=201, Code="TUElesis1", aName=lang("엘리시스", "Elesis"), aDescription=lang("붉은 기사", "The red knight")),
         dict(wIdx=202, Code="TULire001", aName=lang("리르", "Lire"), aDescription=lang("검을 든 기사", "A knight with a sword")),
         dict(wIdx=203, Code="TUArme001", aName=lang("아르메", "Arme"), aDescription=lang("보라색 마법사", "The violet mage")),
-    ])
+        dict(wIdx=204, Code="TUMob0001", aName=lang("고블린", "Goblin"), aDescription=lang("마을을 노리는 몬스터", "A monster after the village")),
+    ] + book_units(base)[1])
 
     # ---- skills (SkillTbl.Load / LoadStr)
     eff = lambda p: [("%s%d_%s" % (p, i, f), t) for i in range(3) for f, t in
@@ -1769,8 +2026,10 @@ def main():
                ("hitSound", "s"), ("LastHitSound", "s"), ("desc", "s"))
     write_csv("SkillData", skill, [
         dict(nIdx=1, code="Lire0_Skill1", Name="베기", fSkillSize=1, fSkillDist=1.5, fCooltime=5000, Act0_fAddValue=30,
+             nSkillUpLvAdjust=1, nSkillUpGold=100, fSkillUpGoldAdjust=10,
              Act0_fMultiValue=1.5, icon="Lire0_Skill1", desc="-1"),
         dict(nIdx=2, code="Mari0_Skill2", Name="화염구", fSkillSize=2, fSkillDist=5, fCooltime=8000, Act0_fAddValue=50,
+             nSkillUpLvAdjust=1, nSkillUpGold=100, fSkillUpGoldAdjust=10,
              Act0_fMultiValue=2, icon="Mari0_Skill2", desc="-1"),
     ] + [dict(sk, Name=kr) for sk, kr, en in GUILD_SKILLS])
     skillstr = cols(("nIdx", "i"), ("code", "s"), ("aName", "s", L13), ("aLine", "s", L13), ("aDesc", "s", L13))
@@ -1792,15 +2051,20 @@ def main():
                ("nSellPrice", "i"), ("timelift", "l"), ("strMaterial_token", "s"), ("nMaterial_pos", "i"),
                ("eNaviType", "i"), ("strArea", "s", 3), ("iconResCode", "s"), ("desc", "s", L13))
     write_csv("ItemData", item, [
-        dict(wIdx=1, code="Sword0", aName=lang("나무 검", "Wooden sword"), itemType=0, nGrade=0, nCost=10, nBook=-1,
+        # the money rows a reward of its type shows by row (CpUI_RewardSlot, CpUI_Reward: gold 1, hero coin 2, gem 3), by the
+        # codes the gift box reads (Gift.Set_GiftMsg); they stack so that a reward slot shows its count
+        dict(wIdx=1, code="IGold0000", aName=lang("골드", "Gold"), itemType=11, nGrade=0, nBook=-1, nOverlap=999999999,
+             iconResCode="Icon_IGold0000", desc=lang("골드", "Gold")),
+        dict(wIdx=2, code="IHCoin000", aName=lang("영웅 코인", "Hero coin"), itemType=11, nGrade=0, nBook=-1, nOverlap=999999999,
+             iconResCode="Icon_IHCoin000", desc=lang("영웅 코인", "Hero coin")),
+        dict(wIdx=3, code="IGem00000", aName=lang("젬", "Gem"), itemType=11, nGrade=0, nBook=-1, nOverlap=999999999,
+             iconResCode="Icon_IGem00000", desc=lang("젬", "Gem")),
+        dict(wIdx=5, code="Sword0", aName=lang("나무 검", "Wooden sword"), itemType=0, nGrade=0, nCost=10, nBook=-1,
              UpgradeCode="EqUp0", nUpgradeExp=20, dismantleCode="Dis0",
              nOverlap=1, nBuyPrice=100, nSellPrice=10, iconResCode="Sword0", desc=lang("연습용 검", "A practice sword")),
-        dict(wIdx=2, code="ApPotion0", aName=lang("AP 물약", "AP potion"), itemType=10, nGrade=0, nBook=-1,
+        dict(wIdx=6, code="ApPotion0", aName=lang("AP 물약", "AP potion"), itemType=10, nGrade=0, nBook=-1,
              nOverlap=99, nBuyPrice=20, nSellPrice=2, iconResCode="ApPotion0", desc=lang("AP를 회복한다", "Restores AP")),
-        # the gold the gold tree's harvest box shows
-        dict(wIdx=3, code="IGold0000", aName=lang("골드", "Gold"), itemType=11, nGrade=0, nBook=-1, nOverlap=1,
-             iconResCode="Icon_IGold0000", desc=lang("골드", "Gold")),
-    ] + inventory_items())
+    ] + inventory_items() + stages_items() + book_items())
 
     # ---- stages (StageTbl.Load)
     stage = cols(("wIdx", "u2"), ("Code", "s"), ("Name", "s", L13), ("strReqStage", "s"), ("StageType", "i"), ("bossType", "i"),
@@ -1843,7 +2107,7 @@ def main():
                                        ("nAp", "i"), ("nFriend", "i")),
               [dict(nLv=l, nPrevNeedTotalExp=(l - 1) * 100, nNeedTotalExp=l * 100, nSp=30 + l, nAp=10, nFriend=20) for l in range(1, 13)])
     write_bin("_bin_CharExpData", cols(("nLv", "i"), ("aPrevNeedTotalExp", "i", 6), ("aNeedTotalExp", "i", 6)),
-              [dict(nLv=l, aPrevNeedTotalExp=[(l - 1) * 50] * 6, aNeedTotalExp=[l * 50] * 6) for l in (1, 2, 3)])
+              [dict(nLv=l, aPrevNeedTotalExp=[(l - 1) * 50] * 6, aNeedTotalExp=[l * 50] * 6) for l in range(1, 71)])
 
     # ---- quests (QuestTbl.Load): the two event quests of slots 6 and 7 (daily event slots, read at step 0), which the
     # end of the login's note info reads
@@ -1888,8 +2152,10 @@ def main():
               [dict(wIdx=n, code="Defeat%d" % n, Name=en, eDefeatType=n, nRate=100, Title="STR_DEFEATGUIDE_T%d" % n,
                     Desc="STR_DEFEATGUIDE_D%d" % n) for n, (kr, en) in enumerate(guides)])
 
+    tables_newplayer()
     tables_stages()
     write_bin("_bin_StageData", stage, STAGES)
+    dungeon_areas()
     write_bin("_bin_AreaStageData", area, AREAS)
     tables_inventory()
 
@@ -1915,7 +2181,7 @@ def main():
              Gift0_nCount=1, Gift1_nKind=-1, Gift2_nKind=-1, Benefit0_nKind=-1, Benefit1_nKind=-1, Benefit2_nKind=-1,
              DescCode="STR_NVIP_DESC1")])
 
-    tables_dungeons()
+    tables_dungeons(stage)
     tables_raidguild()
     tables_storebook()
 

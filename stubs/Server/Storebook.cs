@@ -6,7 +6,7 @@ using NETWORK.Protocol;
 
 public partial class StandInUser
 {
-	public int nVipGrade = 2;			// VIPData's grade 2 (shown as VIP 1), reached with its experience
+	public int nVipGrade = 2;			// VIPData's grade 2 (shown as VIP 1), reached with its experience (a registered user starts at grade 1)
 	public float fVipExp = 100;
 	public long dVipGift;				// bit n: grade n's reward taken
 	public REFRESH_STORE_S[] aRefreshStore = new REFRESH_STORE_S[5];	// the refresh store's tabs: wares (RefreshStoreData row), bought (bits), drawn when
@@ -15,7 +15,6 @@ public partial class StandInUser
 
 public partial class StandInServer
 {
-
 	// The user's money of that kind, by reference; null for a kind it does not hold.
 	int? Money(eMoneyType eMoney, int nAdd = 0)
 	{
@@ -67,7 +66,7 @@ public partial class StandInServer
 		object gacha = NewReply(MSGT.STORE, b11 ? 4 : 3);
 		REWARD_S[] aGacha = b11 ? (REWARD_S[])Get(gacha, "aGacha") : new REWARD_S[] { (REWARD_S)Get(gacha, "Gacha") };
 		for (int i = 0; i < aGacha.Length; ++i)
-			Draw(GachaTbl.GetData(store.GachaCode), ref aGacha[i]);
+			aGacha[i] = Roll(GachaTbl.GetData(store.GachaCode));
 		if (!b11)
 			Set(gacha, "Gacha", aGacha[0]);
 		Set(gacha, "byCostType", (int)store.emoney);
@@ -77,44 +76,24 @@ public partial class StandInServer
 	}
 
 	// One draw: a random box of the gacha row by their rates, then one of its rewards by theirs, into the user's inventory.
-	void Draw(CGachaData gacha, ref REWARD_S reward)
+	REWARD_S Roll(CGachaData gacha)
 	{
-		CRandBoxData box = RandBoxTbl.GetData(gacha.aGacha[Pick(Array.ConvertAll(gacha.aGacha, g => g.nRate))].Code);
-		sRewardInfo info = box.aReward[Pick(Array.ConvertAll(box.aReward, r => r.nRate))];
-		reward.byType = (byte)info.rewardType;
-		reward.tDate = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		CRandBoxData box = RandBoxTbl.GetData(Draw(gacha.aGacha, g => g.nRate).Code);
+		sRewardInfo info = Draw(box.aReward, r => r.nRate);
+		REWARD_S reward;
 		if (info.rewardType == eRewardType.Unit)
 		{
 			UNIT_DATA_S unit = User.AddUnit(UnitTbl.GetData(info.Code).wIdx);
+			reward = Reward(new ITEM_DATA_S(true), 1);
+			reward.byType = (byte)eRewardType.Unit;
 			reward.wIdx = unit.wIdx;
 			reward.Serial = unit.Serial;
 			reward.nCnt = 1;
 		}
 		else
-		{
-			ITEM_DATA_S item = User.AddItem(ItemTbl.GetData(info.Code).wIdx, info.nCnt);
-			reward.wIdx = item.wIdx;
-			reward.Serial = item.Serial;
-			reward.nCnt = item.nCount;
-		}
-	}
-
-	// An index drawn at random, each weighed by its rate.
-	static int Pick(int[] aRate)
-	{
-		int nTotal = 0;
-		foreach (int nRate in aRate)
-			nTotal += Math.Max(nRate, 0);
-		int nDraw;
-		lock (s_Rand)
-			nDraw = s_Rand.Next(nTotal);
-		for (int i = 0; i < aRate.Length; ++i)
-		{
-			nDraw -= Math.Max(aRate[i], 0);
-			if (nDraw < 0)
-				return i;
-		}
-		return 0;
+			reward = Reward(Give(info.Code, info.nCnt), info.nCnt);
+		reward.tDate = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		return reward;
 	}
 
 	// A bought row's item comes to the user, with the item notice (ADD_ITEM) the client adds to its inventory.
@@ -148,7 +127,7 @@ public partial class StandInServer
 			case eRewardType.Card:
 			{
 				object add = NewReply(MSGT.USER, 78);
-				ITEM_DATA_S item = User.AddItem(ItemTbl.GetData(strCode).wIdx, nCount);
+				ITEM_DATA_S item = Give(strCode, nCount);
 				Set(add, "Item", item);
 				Push(MSGT.USER, 78, add);
 				return item.wIdx;
@@ -226,7 +205,7 @@ public partial class StandInServer
 			if (data != null && (int)data.eType == nTab)
 				aRow.Add(w);
 		}
-		User.aRefreshStore[nTab].nIdx = aRow.Count == 0 ? 0 : aRow[Pick(aRow.ConvertAll(w => 1).ToArray())];
+		User.aRefreshStore[nTab].nIdx = aRow.Count == 0 ? 0 : Draw(aRow.ToArray(), w => 1);
 		User.aRefreshStore[nTab].info = 0;
 		User.aRefreshStore[nTab].tTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 	}
@@ -304,5 +283,255 @@ public partial class StandInServer
 		Set(upd, "tRefreshStoreTime", Array.ConvertAll(User.aRefreshStore, r => r.tTime));
 		Push(MSGT.USER, 170, upd);
 		return true;
+	}
+}
+
+// The book's hero purchase and the units' comment boards.
+public partial class StandInServer
+{
+	// A unit's board post: its writer, text, the writer's level, when it was written (it names the post) and who recommended it.
+	class Post
+	{
+		public string strWriter, strText;
+		public byte byLv;
+		public long tTime;
+		public List<string> aRecommender = new List<string>();
+	}
+
+	readonly Dictionary<string, List<Post>> m_Boards = new Dictionary<string, List<Post>>();	// by the unit's szUnitBaseCode
+
+	// A unit of the book bought for hero coins: refused with RES_NEED_MORE_HEROCOIN while the user has fewer than its
+	// price (CharData nHeroBuy); bought, the coins taken and the unit added (ADD_UNIT).
+	[Handles(MSGT.USER, (int)USER.BUY_UNIT_CAN_REQ)]
+	[Handles(MSGT.USER, (int)USER.BUY_UNIT_REQ)]
+	bool BuyUnit(PACKET p)
+	{
+		int nMsg = p.head.H.m_byMsg + 1;
+		CUnitData unit = Tables() ? UnitTbl.GetData(Request<BUY_UNIT_REQ_C_TO_S>(p).wIdx) : null;
+		object res = NewReply(MSGT.USER, nMsg);
+		NET_RESULT eRes = unit == null || unit.nHeroBuy < 0 ? NET_RESULT.RES_FAILED
+			: User.nHCoin < unit.nHeroBuy ? NET_RESULT.RES_NEED_MORE_HEROCOIN : NET_RESULT.RES_SUCCESS;
+		if (eRes == NET_RESULT.RES_SUCCESS && nMsg == (int)USER.BUY_UNIT_REQ + 1)
+		{
+			User.nHCoin -= unit.nHeroBuy;
+			Grant(eRewardType.Unit, unit.Code, 1);
+		}
+		Set(res, "nResult", (int)eRes);
+		Set(res, "nHCoin", User.nHCoin);
+		Push(MSGT.USER, nMsg, res);
+		return true;
+	}
+
+	// The board of the request's unit: its posts, the most recommended first (eCL_Day and its "more": the newest first),
+	// the first 30 as the reply's rows.
+	void BoardRows(object res, string strUnit, byte byLoadType)
+	{
+		List<Post> aPost;
+		lock (m_Boards)
+			aPost = m_Boards.TryGetValue(strUnit, out aPost) ? new List<Post>(aPost) : new List<Post>();
+		bool bDay = byLoadType == (byte)eCharBoardLoadType.eCL_Day || byLoadType == (byte)eCharBoardLoadType.eCL_More_Day;
+		aPost.Sort((a, b) => bDay || a.aRecommender.Count == b.aRecommender.Count ? b.tTime.CompareTo(a.tTime)
+			: b.aRecommender.Count.CompareTo(a.aRecommender.Count));
+		CHARBOARD_DATA_S[] aRow = (CHARBOARD_DATA_S[])Get(res, "aCharBoardData");
+		for (int i = 0; i < aRow.Length && i < aPost.Count; ++i)
+		{
+			aRow[i].szName = aPost[i].strWriter;
+			aRow[i].szContents = aPost[i].strText;
+			aRow[i].byLv = aPost[i].byLv;
+			aRow[i].nRecommend = aPost[i].aRecommender.Count;
+			aRow[i].tLogTime = aPost[i].tTime;
+		}
+	}
+
+	// The unit's post of that time (and writer), or null.
+	Post FindPost(string strUnit, long tTime, string strWriter)
+	{
+		List<Post> aPost;
+		lock (m_Boards)
+			return m_Boards.TryGetValue(strUnit, out aPost) ? aPost.Find(q => q.tTime == tTime && (strWriter == null || q.strWriter == strWriter)) : null;
+	}
+
+	// A board without posts answers RES_CHARBOARD_NO_EXIST_DATA.
+	[Fills("CHARBOARD_INFO_RES_S_TO_C")]
+	void CharBoardInfo(object req, object res)
+	{
+		string strUnit = (string)Get(req, "szUnitBaseCode");
+		BoardRows(res, strUnit, (byte)Get(req, "byLoadType"));
+		if (((CHARBOARD_DATA_S[])Get(res, "aCharBoardData"))[0].szName == string.Empty)
+			Set(res, "nResult", (int)NET_RESULT.RES_CHARBOARD_NO_EXIST_DATA);
+	}
+
+	// A post written by the user, at the stand-in's time (a second on from the board's newest, so that it names the post).
+	[Fills("CHARBOARD_WRITE_RES_S_TO_C")]
+	void CharBoardWrite(object req, object res)
+	{
+		string strUnit = (string)Get(req, "szUnitBaseCode");
+		Post post = new Post { strWriter = User.strName, strText = (string)Get(req, "szContents"), byLv = User.byLevel };
+		lock (m_Boards)
+		{
+			if (!m_Boards.ContainsKey(strUnit))
+				m_Boards[strUnit] = new List<Post>();
+			post.tTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			foreach (Post q in m_Boards[strUnit])
+				post.tTime = Math.Max(post.tTime, q.tTime + 1);
+			m_Boards[strUnit].Add(post);
+		}
+		BoardRows(res, strUnit, (byte)Get(req, "byLoadType"));
+	}
+
+	// A post recommended once by each user.
+	[Fills("CHARBOARD_RECOMMEND_RES_S_TO_C")]
+	void CharBoardRecommend(object req, object res)
+	{
+		Post post = FindPost((string)Get(req, "szUnitBaseCode"), (long)Get(req, "tLogTime"), (string)Get(req, "szWriter"));
+		if (post == null)
+			Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+		else if (post.aRecommender.Contains(User.strName))
+			Set(res, "nResult", (int)NET_RESULT.RES_CHARBOARD_SAME_RECOMMEND);
+		else
+			post.aRecommender.Add(User.strName);
+		BoardRows(res, (string)Get(req, "szUnitBaseCode"), (byte)Get(req, "byLoadType"));
+	}
+
+	// The user's own post deleted; another's is refused.
+	[Fills("CHARBOARD_DELETE_RES_S_TO_C")]
+	void CharBoardDelete(object req, object res)
+	{
+		string strUnit = (string)Get(req, "szUnitBaseCode");
+		Post post = FindPost(strUnit, (long)Get(req, "tLogTime"), User.strName);
+		if (post == null)
+			Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+		else
+			lock (m_Boards)
+				m_Boards[strUnit].Remove(post);
+		BoardRows(res, strUnit, (byte)Get(req, "byLoadType"));
+	}
+}
+
+// The hall of heroes: the user's battle rooms, its hero stones and summons.
+public partial class StandInUser
+{
+	public ushort wHeroStoneLevel = 1, wHeroStoneExp, wHeroStoneRemaining;	// the summon level, its experience and the summons left
+	public List<BATTLE_ROOM_DATA_S> aRoom = new List<BATTLE_ROOM_DATA_S>();	// its battle rooms (the hall's list)
+	public bool bHeroStones;		// its hero stones and first room given (once, at its first user info)
+}
+
+public partial class StandInServer
+{
+	public const int SUMMON_MAX = 5;		// the summons a reset restores (CpUI_HallOfHeroes_Summon: 5 without a VIP bonus)
+
+	// The user's summon state; at its first user info two hero stones and a room it summoned and cleared before.
+	[Fills("USERINFO_RES_S_TO_C")]
+	void FillHallOfHeroes(object req, object res)
+	{
+		if (!User.bHeroStones && Tables())
+		{
+			User.bHeroStones = true;
+			Give("HeroStone0", 1);
+			Give("HeroStone1", 1);
+			User.aRoom.Add(Room(StageTbl.GetData("Stage1000"), BATTLE_ROOM_STATE.CLEARED, DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 4 * 60 * 60));
+		}
+		object u = Get(res, "u");
+		Set(u, "wHeroStoneLevel", User.wHeroStoneLevel);
+		Set(u, "wHeroStoneExp", User.wHeroStoneExp);
+		Set(u, "wHeroStoneRemainingvalue", User.wHeroStoneRemaining);
+		Set(res, "u", u);
+	}
+
+	// A room of the user on the stage, its boss at the stage's level.
+	BATTLE_ROOM_DATA_S Room(CStageData stage, byte byState, long tCreate)
+	{
+		BATTLE_ROOM_DATA_S room = new BATTLE_ROOM_DATA_S();
+		room.RoomSerial = 3001 + User.aRoom.Count;
+		room.tCreate = tCreate;
+		room.szCreater = User.strName;
+		room.szMvp = byState == BATTLE_ROOM_STATE.CLEARED ? User.strName : string.Empty;
+		room.wStageIdx = stage.wIdx;
+		room.wBaseLv = (ushort)stage.aMobInfo[0].nBaseLv;
+		room.byState = byState;
+		return room;
+	}
+
+	// The hall's list: the user's rooms.
+	[Fills("BATTLE_ROOM_RES_S_TO_C")]
+	void FillBattleRooms(object req, object res)
+	{
+		BATTLE_ROOM_DATA_S[] aRoom = (BATTLE_ROOM_DATA_S[])Get(res, "aBattleRecord");
+		int nRoom = Math.Min(User.aRoom.Count, aRoom.Length);
+		User.aRoom.CopyTo(0, aRoom, 0, nRoom);
+		Set(res, "wCount", nRoom);
+	}
+
+	// A summon uses one of the user's hero stones, a summon left and the level's gold (CanSummonHero), and opens a room on
+	// the stone's stage (its makeCode), its experience one on.
+	[Handles(MSGT.BATTLE, (int)MSGT_BATTLE._SUMMON_HERO_REQ_C_TO_S)]
+	bool SummonHero(PACKET p)
+	{
+		long serial = Request<SUMMON_HERO_REQ_C_TO_S>(p).HeroStoneSerial;
+		int i = User.aItem.FindIndex(it => it.Serial == serial);
+		CItemData stone = i < 0 || !Tables() ? null : ItemTbl.GetData(User.aItem[i].wIdx);
+		object res = NewReply(MSGT.BATTLE, (int)MSGT_BATTLE._SUMMON_HERO_REQ_C_TO_S + 1);
+		NET_RESULT eRes = stone == null || stone.itemType != eItemType.HeroStone || StageTbl.GetData(stone.makeCode) == null ? NET_RESULT.RES_INVALID_ITEM_SERIAL
+			: User.aRoom.Exists(r => r.byState == BATTLE_ROOM_STATE.ONGOING) ? NET_RESULT.RES_ALREADY_HAS_ROOM
+			: User.wHeroStoneRemaining == 0 ? NET_RESULT.RES_FAILED
+			: User.nMoney < User.wHeroStoneLevel * 100 ? NET_RESULT.RES_NEED_MORE_MONEY : NET_RESULT.RES_SUCCESS;
+		Set(res, "nResult", (int)eRes);
+		if (eRes != NET_RESULT.RES_SUCCESS)
+		{
+			Push(MSGT.BATTLE, (int)MSGT_BATTLE._SUMMON_HERO_REQ_C_TO_S + 1, res);
+			return true;
+		}
+		ITEM_DATA_S item = User.aItem[i];
+		--item.nCount;
+		if (item.nCount > 0)
+			User.aItem[i] = item;
+		else
+			User.aItem.RemoveAt(i);
+		User.nMoney -= User.wHeroStoneLevel * 100;
+		--User.wHeroStoneRemaining;
+		++User.wHeroStoneExp;
+		ITEM_S_S left = new ITEM_S_S();
+		left.Serial = serial;
+		left.wCnt = (ushort)Math.Max(item.nCount, 0);
+		Set(res, "HeroStone", left);
+		Push(MSGT.BATTLE, (int)MSGT_BATTLE._SUMMON_HERO_REQ_C_TO_S + 1, res);
+
+		BATTLE_ROOM_DATA_S room = Room(StageTbl.GetData(stone.makeCode), BATTLE_ROOM_STATE.ONGOING, DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+		User.aRoom.Add(room);
+		object create = NewReply(MSGT.BATTLE, (int)MSGT_BATTLE._CREATE_BATTLE_ROOM_RES_S_TO_C);
+		Set(create, "RoomData", room);
+		Push(MSGT.BATTLE, (int)MSGT_BATTLE._CREATE_BATTLE_ROOM_RES_S_TO_C, create);
+		PushHeroSummon();
+		PushBalances();
+		return true;
+	}
+
+	// A reset of the summon count: 10 gems (CanSummonHero's box) for the summons restored.
+	[Handles(MSGT.BATTLE, (int)MSGT_BATTLE._RESET_SUMMON_COUNT_REQ_C_TO_S)]
+	bool ResetSummonCount(PACKET p)
+	{
+		object res = NewReply(MSGT.BATTLE, (int)MSGT_BATTLE._RESET_SUMMON_COUNT_REQ_C_TO_S + 1);
+		if (User.nGem < 10)
+			Set(res, "nResult", (int)NET_RESULT.RES_NEED_MORE_GEM);
+		else
+		{
+			User.nGem -= 10;
+			User.wHeroStoneRemaining = SUMMON_MAX;
+		}
+		Push(MSGT.BATTLE, (int)MSGT_BATTLE._RESET_SUMMON_COUNT_REQ_C_TO_S + 1, res);
+		PushHeroSummon();
+		PushBalances();
+		return true;
+	}
+
+	// The user's summon state (USER_HERO_SUMMON_UPDATE), which the hall shows.
+	void PushHeroSummon()
+	{
+		object upd = NewReply(MSGT.USER, 127);
+		Set(upd, "wHeroStoneLevel", User.wHeroStoneLevel);
+		Set(upd, "wHeroStoneExp", User.wHeroStoneExp);
+		Set(upd, "wHeroStoneRemainingvalue", User.wHeroStoneRemaining);
+		Set(upd, "tCurServerTime", DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+		Push(MSGT.USER, 127, upd);
 	}
 }
