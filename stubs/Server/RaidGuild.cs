@@ -337,7 +337,7 @@ public partial class StandInServer
 	int m_nInDunIdx;							// the raid room last made, and its units' health by their battle index
 	readonly Dictionary<byte, int> m_aRaidHp = new Dictionary<byte, int>();
 
-	// The user's guild, raid tries and leader unit (the party's, aLeader_0) in the user info.
+	// The user's guild, raid tries and leader unit (its party's leader, or its first unit while it owns not that one) in the user info.
 	[Fills("USERINFO_RES_S_TO_C")]
 	void FillGuildAndRaids(object req, object res)
 	{
@@ -347,7 +347,8 @@ public partial class StandInServer
 		Set(u, "m_szGuildName", guild == null ? string.Empty : guild.data.szName);
 		Set(u, "byRealRaidCnt", User.byRealRaidCnt);
 		Set(u, "byRaidCnt", User.byRaidCnt);
-		Set(u, "m_nLeaderUnitSerial", ((long[])Get(res, "aLeader_0"))[0]);
+		long leader = User.aLeader[(int)eParty.Normal, User.aCurPartyIdx[(int)eParty.Normal]];
+		Set(u, "m_nLeaderUnitSerial", User.aUnit.Exists(unit => unit.Serial == leader) || User.aUnit.Count == 0 ? leader : User.aUnit[0].Serial);
 		Set(res, "u", u);
 	}
 

@@ -41,6 +41,10 @@ public class RaidGuildTests
 			Assert.Equal(nMoney + stage.nRewardMoney, User.data.nMoney);
 			Assert.Equal(byTries - 1, User.data.byRealRaidCnt);
 			Assert.Equal(Server.User.byRealRaidCnt, User.data.byRealRaidCnt);
+
+			GameStart.Press(eCmd.OpenRaidInfo, (int)CpUI_BattleInfo.eUIState.Real_Raid_Rank_Friend);	// the reward screen's touch: the room is left
+			Assert.False(RealTimeRaid.m_bBattleStart);
+			GameStart.RunUntil(() => NETWORK.Net.m_Net[(int)NETWORK.LINE.BATTLE].m_eConnectState == NETWORK.CONNECT_STATE.DISCONNECT);
 		});
 	}
 
