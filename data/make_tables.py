@@ -1393,7 +1393,7 @@ STRINGS = [
     ("STR_error_LeaderHero2", "리더 영웅은 재료로 쓸 수 없습니다", "The leader hero cannot be a material"),
     ("STR_PET23", "펫 등급업 재료가 부족합니다", "Not enough pet upgrade materials"),
     ("STR_MESSAGE_6", "최대 레벨이 아닙니다", "Not at the max level"),
-    ("STR_MESSAGE_5", "등급업했습니다", "Upgraded"),
+    ("STR_MESSAGE_5", "재료를 선택하세요", "Choose a material"),
     ("STR_FREE DRAW_02", "무료까지 {0}일 {1}시간", "Free in {0} d {1} h"),
     ("STR_FREE DRAW_03", "무료까지 {0}일 {1}분", "Free in {0} d {1} min"),
     ("STR_FREE DRAW_04", "무료까지 {0}시간 {1}분", "Free in {0} h {1} min"),
@@ -1596,8 +1596,9 @@ def inventory_items():
     return rows
 
 def inventory_units(base):
-    # CharData: the legendary Lire (grade 5, level 70 when owned), whose upgrade exp lifts a new unit to its grade's top
-    return [dict(base, wIdx=11, Code="Lire5", Name="리르", grade=5, unitDataType=0, classType=1, gender=1, strBaseCode="Lire",
+    # CharData: the legendary Lire (grade 5, level 70 when owned), whose upgrade exp lifts a new unit to its grade's top;
+    # wIdx 6, three before it the row whose price the unit tooltip reads for a legend (TooltipUnit.UpdateUI_Book)
+    return [dict(base, wIdx=6, Code="Lire5", Name="리르", grade=5, unitDataType=0, classType=1, gender=1, strBaseCode="Lire",
                  strPartyBaseCode="Lire", nUpgradeExp=1000, strEnchantMaterial="Piece0", Skill0="Lire0_Skill1",
                  CoolTime0=5000, IconCode="Lire5", ResCode="Lire5")]
 
@@ -2002,7 +2003,7 @@ def main():
         dict(wIdx=101, Code="Slime0", aName=lang("슬라임", "Slime"), aDescription=lang("약한 몬스터", "A weak monster")),
         dict(wIdx=3, Code="Lire1", aName=lang("리르", "Lire"), aDescription=lang("검을 든 기사", "A knight with a sword")),
         dict(wIdx=4, Code="Mari1", aName=lang("마리", "Mari"), aDescription=lang("불꽃 마법사", "A fire mage")),
-        dict(wIdx=11, Code="Lire5", aName=lang("전설의 리르", "Legendary Lire"), aDescription=lang("전설이 된 기사", "The knight of legend")),
+        dict(wIdx=6, Code="Lire5", aName=lang("전설의 리르", "Legendary Lire"), aDescription=lang("전설이 된 기사", "The knight of legend")),
         dict(wIdx=103, Code="Slime1", aName=lang("슬라임", "Slime"), aDescription=lang("약한 몬스터", "A weak monster")),
         dict(wIdx=201, Code="TUElesis1", aName=lang("엘리시스", "Elesis"), aDescription=lang("붉은 기사", "The red knight")),
         dict(wIdx=202, Code="TULire001", aName=lang("리르", "Lire"), aDescription=lang("검을 든 기사", "A knight with a sword")),
@@ -2107,7 +2108,7 @@ def main():
                                        ("nAp", "i"), ("nFriend", "i")),
               [dict(nLv=l, nPrevNeedTotalExp=(l - 1) * 100, nNeedTotalExp=l * 100, nSp=30 + l, nAp=10, nFriend=20) for l in range(1, 13)])
     write_bin("_bin_CharExpData", cols(("nLv", "i"), ("aPrevNeedTotalExp", "i", 6), ("aNeedTotalExp", "i", 6)),
-              [dict(nLv=l, aPrevNeedTotalExp=[(l - 1) * 50] * 6, aNeedTotalExp=[l * 50] * 6) for l in range(1, 71)])
+              [dict(nLv=l, aPrevNeedTotalExp=[(l - 1) * 50] * 6, aNeedTotalExp=[l * 50] * 6) for l in range(1, 81)])
 
     # ---- quests (QuestTbl.Load): the two event quests of slots 6 and 7 (daily event slots, read at step 0), which the
     # end of the login's note info reads
