@@ -110,15 +110,8 @@ public partial class StandInServer
 			case eRewardType.HeroCoin:	User.nHCoin += nCnt;	break;
 			default:					return;
 		}
-		if (!bTell)
-			return;
-		object upd = NewReply(MSGT.USER, 126);
-		Set(upd, "nSp", User.nSp);
-		Set(upd, "nAp", User.nAp);
-		Set(upd, "nMoney", User.nMoney);
-		Set(upd, "nHCoin", User.nHCoin);
-		Set(upd, "nGem", User.nGem);
-		Push(MSGT.USER, 126, upd);
+		if (bTell)
+			PushBalances();
 	}
 
 	// ---- gifts and notes
