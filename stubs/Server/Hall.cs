@@ -1,5 +1,4 @@
 // Stands in for the game server's hall of heroes rooms: a room's battle info (its boss and records) and the entry to its fight.
-using System;
 using NETWORK;
 using NETWORK.Protocol;
 
