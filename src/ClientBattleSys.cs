@@ -704,7 +704,7 @@ class ClientBattleSys
     // 20140506.
     private static bool CanHit(CUnit actor, CUnit target)
     {
-        // Missing units or tables count as unhittable, which callers turn into NoHit.
+        // Missing units or tables count as unhittable, which callers turn into Fail.
         if (actor == null || target == null || actor.Tbl == null || target.Tbl == null)
             return false;
 
