@@ -29,6 +29,7 @@ public partial class StandInUser
 	public List<ITEM_DATA_S> aItem = new List<ITEM_DATA_S>();
 	public int nSp = 30, nSpMax = 30;
 	public int nAp = 10, nApMax = 10;
+	public byte byFriendMax = 20;		// the friends it may hold
 	public byte byTrialNCnt = 3, byTrialHCnt = 3;	// the trial tower's entries left today (normal, hard)
 	public long tLastGoldTree;		// when the gold tree was last harvested (unix seconds)
 	public long tLastConnectReward;	// when the last connect reward was taken, and how many were taken
@@ -449,7 +450,7 @@ public partial class StandInServer : IDisposable
 				Set(u, "byItemSlotCnt", 50);
 				Set(u, "byCardSlotCnt", 50);
 				Set(u, "bySoulStoneSlotCnt", 50);
-				Set(u, "byFriendMax", 20);
+				Set(u, "byFriendMax", User.byFriendMax);
 				Set(u, "nSp", User.nSp);
 				Set(u, "nSpMax", User.nSpMax);
 				Set(u, "nAp", User.nAp);
@@ -540,7 +541,7 @@ public partial class StandInServer : IDisposable
 				Set(res, "nUserSp", User.nSp);
 				Set(res, "nUserApMax", User.nApMax);
 				Set(res, "nUserAp", User.nAp);
-				Set(res, "byUserFriendMax", 20);
+				Set(res, "byUserFriendMax", User.byFriendMax);
 				break;
 			}
 			case "CONNECTREWARD_TAKE_RES_S_TO_C":
