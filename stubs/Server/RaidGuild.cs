@@ -33,7 +33,7 @@ public partial class StandInServer
 		guild.data.nSeq = nSeq;
 		guild.data.szName = strName;
 		guild.data.szMaster = strMaster;
-		guild.data.byMasterLv = 20;
+		guild.data.byMasterLv = LevelOf(strMaster);
 		guild.data.byType = (byte)eState;
 		guild.data.nExp = nExp;
 		guild.data.nRaidPoint = nRaidPoint;
@@ -41,9 +41,9 @@ public partial class StandInServer
 		guild.data.aSkill[0] = (byte)(nExp / 1000);
 		guild.data.aSkill[1] = (byte)(nExp / 2000);
 		guild.data.bySkillPoint = 1;
-		guild.aMember.Add(Member(strMaster, 20, eGuildGrade.eGD_Master));
+		guild.aMember.Add(Member(strMaster, LevelOf(strMaster), eGuildGrade.eGD_Master));
 		foreach (string strMember in aMember)
-			guild.aMember.Add(Member(strMember, 12, eGuildGrade.eGD_NewMember));
+			guild.aMember.Add(Member(strMember, LevelOf(strMember), eGuildGrade.eGD_NewMember));
 		return guild;
 	}
 
@@ -121,7 +121,7 @@ public partial class StandInServer
 		guild.data.szIntroduce = req.szIntroduce;
 		guild.data.byMasterLv = User.byLevel;
 		guild.aMember[0] = UserMember(eGuildGrade.eGD_Master);
-		guild.aAsk.Add(Member("Percival", 11, eGuildGrade.eGD_NewMember));	// a guildless player asks to join a new guild
+		guild.aAsk.Add(Member("Percival", LevelOf("Percival"), eGuildGrade.eGD_NewMember));	// a guildless player asks to join a new guild
 		aGuild.Add(guild);
 		User.strGuild = guild.data.szName;
 		PushGuildInfo(NET_RESULT.RES_GUILD_CREATE_SUCCESS, FindGuild(User.strGuild));
@@ -525,7 +525,7 @@ public partial class StandInServer
 		public int nRaidScore, nRealRaidScore, nKingdomWarScore;
 	}
 
-	public readonly List<StandInPlayer> aPlayer = new List<StandInPlayer>
+	public static readonly List<StandInPlayer> aPlayer = new List<StandInPlayer>
 	{
 		new StandInPlayer { strName = "Arthur", byLevel = 20, byKingdom = 1, nRaidScore = 900, nRealRaidScore = 700, nKingdomWarScore = 1200 },
 		new StandInPlayer { strName = "Lancelot", byLevel = 12, byKingdom = 2, nRaidScore = 400, nRealRaidScore = 300, nKingdomWarScore = 800 },
@@ -533,6 +533,12 @@ public partial class StandInServer
 		new StandInPlayer { strName = "Fafnir", byLevel = 12, byKingdom = 3, nRaidScore = 200, nRealRaidScore = 100, nKingdomWarScore = 300 },
 		new StandInPlayer { strName = "Percival", byLevel = 11, byKingdom = 1, nRaidScore = 50, nRealRaidScore = 50, nKingdomWarScore = 100 },
 	};
+
+	// The level of one of those players.
+	static byte LevelOf(string strName)
+	{
+		return aPlayer.Find(pl => pl.strName == strName).byLevel;
+	}
 
 	// The user and the others ranked by those points (the highest first, rank 1).
 	List<StandInPlayer> Ranked(Func<StandInPlayer, int> score)

@@ -84,7 +84,7 @@ public class RaidGuildTests
 				&& BattleInfo.KingdomWar_Total_RankList.Exists(r => r.szUserName == User.data.chName));
 
 			var ranks = BattleInfo.KingdomWar_Total_RankList.FindAll(r => r.nRanking > 0);
-			Assert.Equal(Server.aPlayer.Count + 1, ranks.Count);
+			Assert.Equal(StandInServer.aPlayer.Count + 1, ranks.Count);
 			for (int i = 0; i < ranks.Count; ++i)
 			{
 				Assert.Equal(i + 1, ranks[i].nRanking);
