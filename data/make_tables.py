@@ -1406,6 +1406,9 @@ STRINGS = [
 STRINGS += [
     ("STR_DefDg0000", "성문을 지켜라", "Hold the gate"),
     ("STR_DefDg0001", "다리를 지켜라", "Hold the bridge"),
+    # the party screen's tip for the chosen defense dungeon (CpUI_PartyEx: "STR_DefenseTip" + its place in the list)
+    ("STR_DefenseTip00", "몬스터가 성문에 닿기 전에 막으세요", "Stop the monsters before they reach the gate"),
+    ("STR_DefenseTip01", "몬스터가 다리를 건너지 못하게 막으세요", "Keep the monsters from crossing the bridge"),
 ]
 write_spec = cols(("code", "s"), ("aText", "s", L13))
 rows = [{"code": c, "aText": lang(kr, en)} for c, kr, en in STRINGS]
