@@ -1044,7 +1044,7 @@ STRINGS = [
     ("STR_MESSAGE_2", "쪽지를 보냈습니다", "Note sent"),
     ("STR_FRIEND_31_1", "{0}님을 친구에서 삭제하시겠습니까?", "Delete {0} from your friends?"),
     ("STR_MESSAGE_10", "30자까지 쓸 수 있습니다", "Up to 30 characters"),
-    ("STR_MESSAGE_1", "{0}을(를) 받았습니다", "Received {0}"),
+    ("STR_MESSAGE_1", "{0}님이 신청을 거절했습니다", "{0} turned down your request"),
     ("STR_MSG_GIFT_00", "선물을 받았습니다", "You received a gift"),
     ("STR_MSG_ERRUCARD", "카드 슬롯이 부족합니다", "Not enough card slots"),
     ("STR_PIECE_03", "조각 보관함이 가득 찼습니다", "The piece bag is full"),
