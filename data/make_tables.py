@@ -775,18 +775,6 @@ STRINGS = [
     ("STR_MENU_PRESENT", "선물", "Gifts"),
     ("STR_MENU_BATTLE", "전투", "Battle"),
     ("STR_MESSAGE_66", "아직 열리지 않았습니다", "Not open yet"),
-    ("Tmenu0009", "AP", "AP"),
-    ("Tmenu0008", "기타", "Other"),
-    ("Tmenu0011", "탐험", "Explore"),
-    ("Tmenu0001", "골드", "Gold"),
-    ("Tmenu0004", "GP", "GP"),
-    ("Tmenu0002", "영웅 코인", "Hero coin"),
-    ("Tmenu0006", "아이템", "Items"),
-    ("Tmenu0003", "젬", "Gems"),
-    ("Tmenu0000", "레벨", "Level"),
-    ("Tmenu0005", "옵션", "Options"),
-    ("Tmenu0010", "레이드", "Raid"),
-    ("Tmenu0007", "SP", "SP"),
     ("STR_Mission020", "보상 받기", "Take reward"),
     ("STR_Mission019", "페이지 보상", "Page reward"),
     ("STR_Mission000", "기사 미션", "Knight missions"),
@@ -1441,6 +1429,21 @@ OPENING = [
     ("그리고 전설이 시작되었다.", "And so the legend began."),
     ("끝나지 않은 싸움이었다.", "It was a fight without end."),
 ]
+# the lobby guide's labels (CpUI_LobbyTutorial, T_KW: TutorialStrData)
+TMENU = [
+    ("Tmenu0009", "AP", "AP"),
+    ("Tmenu0008", "기타", "Other"),
+    ("Tmenu0011", "탐험", "Explore"),
+    ("Tmenu0001", "골드", "Gold"),
+    ("Tmenu0004", "GP", "GP"),
+    ("Tmenu0002", "영웅 코인", "Hero coin"),
+    ("Tmenu0006", "아이템", "Items"),
+    ("Tmenu0003", "젬", "Gems"),
+    ("Tmenu0000", "레벨", "Level"),
+    ("Tmenu0005", "옵션", "Options"),
+    ("Tmenu0010", "레이드", "Raid"),
+    ("Tmenu0007", "SP", "SP"),
+]
 TUTO_NAMES = [("TUTO_NAME_ELESIS", "엘리시스", "Elesis", "TUElesis1"), ("TUTO_NAME_LIRE", "리르", "Lire", "TULire001"),
               ("TUTO_NAME_ARME", "아르메", "Arme", "TUArme001")]
 # the story battle's steps 1-15: who speaks (TUTO_NAMES index) and what
@@ -1503,6 +1506,7 @@ def tables_newplayer():
     STAGES.append(TUTO_STAGE)
     texts = [("opening%02d" % n, 0, kr, en) for n, (kr, en) in enumerate(OPENING)]
     texts += [(key, 0, kr, en) for key, kr, en, img in TUTO_NAMES]
+    texts += [(key, 0, kr, en) for key, kr, en in TMENU]
     # line i of a row, said by TUTO_NAMES[who], its text under key
     def say(row, i, who, key, kr, en):
         texts.append((key, 0, kr, en))
@@ -1549,7 +1553,7 @@ def check_strings():
         for f in sorted(files):
             if f.endswith(".cs"):
                 text = open(os.path.join(d, f), encoding="utf-8", errors="replace").read()
-                for key in sorted(set(re.findall(r'KW\.Get\s*\(\s*"([^"]+)"\s*\)', text)) - set(have)):
+                for key in sorted(set(re.findall(r'(?<![\w])KW\.Get\s*\(\s*(?:[\w.()]+\s*,\s*)?"([^"]+)"\s*\)', text)) - set(have)):
                     print("no row for %s (%s)" % (key, f))
     for key in sorted(set(c for c in have if have.count(c) > 1)):
         print("two rows for %s" % key)
