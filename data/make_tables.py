@@ -349,7 +349,7 @@ STRINGS = [
     ("STR_MESSAGE_8", "변경", "Change"),
     ("STR_MSG_STAGEINFO_03", "아직 열리지 않은 지역입니다", "This area is not open yet"),
     ("STR_World_Basin00", "아직 갈 수 없는 지역입니다", "You cannot go there yet"),
-    ("STR_QUEST_30_2", "퀘스트 보상을 받았습니다", "Quest reward taken"),
+    ("STR_QUEST_30_2", "보상을 받을 가방 공간이 부족합니다", "Not enough bag space for the reward"),
     ("STR_BATTLEARENA_38_1", "아레나에서는 전투 속도를 바꿀 수 없습니다", "The battle speed cannot change in the arena"),
     ("STR_MSG_TYINGGOODS00", "남은 기간 {0}일", "{0} days left"),
     ("STR_TYINGGOODS00", "기간 상품", "Period goods"),
