@@ -337,7 +337,7 @@ public partial class StandInServer
 	int m_nInDunIdx;							// the raid room last made, and its units' health by their battle index
 	readonly Dictionary<byte, int> m_aRaidHp = new Dictionary<byte, int>();
 
-	// The user's guild, raid tries and leader unit (the party's, aLeader_0) in the user info.
+	// The user's guild, raid tries and leader unit (its first normal party's, which the user info sends in aLeader_0).
 	[Fills("USERINFO_RES_S_TO_C")]
 	void FillGuildAndRaids(object req, object res)
 	{
@@ -347,7 +347,7 @@ public partial class StandInServer
 		Set(u, "m_szGuildName", guild == null ? string.Empty : guild.data.szName);
 		Set(u, "byRealRaidCnt", User.byRealRaidCnt);
 		Set(u, "byRaidCnt", User.byRaidCnt);
-		Set(u, "m_nLeaderUnitSerial", ((long[])Get(res, "aLeader_0"))[0]);
+		Set(u, "m_nLeaderUnitSerial", User.aLeader[0, 0]);
 		Set(res, "u", u);
 	}
 
