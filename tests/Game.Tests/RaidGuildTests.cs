@@ -41,6 +41,9 @@ public class RaidGuildTests
 			Assert.Equal(nMoney + stage.nRewardMoney, User.data.nMoney);
 			Assert.Equal(byTries - 1, User.data.byRealRaidCnt);
 			Assert.Equal(Server.User.byRealRaidCnt, User.data.byRealRaidCnt);
+			// the reward screen's touch, as a player leaves it: the raid's room is left (else its watchdog, still on,
+			// ends whatever is played next with a lost-connection box)
+			GameStart.Press(eCmd.OpenRaidInfo, (int)CpUI_BattleInfo.eUIState.Real_Raid_Rank_Friend);
 		});
 	}
 
