@@ -56,42 +56,47 @@ public partial class StandInServer
 		return tbl == null ? eItemType.Etc : tbl.itemType;
 	}
 
-	// The user's things of that bag (eItemType.CNT: the item bag, every type no other bag takes), the most a reply holds.
-	List<ITEM_DATA_S> Bag(eItemType eBag, int nMax)
+	// The user's things of that bag (eItemType.CNT: the item bag, every type no other bag takes): the page of the request's
+	// step (byStep, where the request has one), as many as a reply holds; the last page ends the list (byEnd).
+	List<ITEM_DATA_S> Bag(eItemType eBag, int nMax, object req, object res)
 	{
 		Tables();
 		List<ITEM_DATA_S> list = User.aItem.FindAll(it => eBag == eItemType.CNT ? Array.IndexOf(BAGS, TypeOf(it)) < 0 : TypeOf(it) == eBag);
-		return list.GetRange(0, Math.Min(list.Count, nMax));
+		System.Reflection.FieldInfo step = req == null ? null : req.GetType().GetField("byStep");
+		int nFirst = step == null ? 0 : Math.Min((byte)step.GetValue(req) * nMax, list.Count);
+		int nCnt = Math.Min(list.Count - nFirst, nMax);
+		Set(res, "byEnd", step == null || nFirst + nCnt == list.Count ? 1 : 0);
+		return list.GetRange(nFirst, nCnt);
 	}
 
-	void FillBag(object res, eItemType eBag, string strArray, string strCount)
+	void FillBag(object req, object res, eItemType eBag, string strArray, string strCount)
 	{
 		ITEM_DATA_S[] aItem = (ITEM_DATA_S[])Get(res, strArray);
-		List<ITEM_DATA_S> list = Bag(eBag, aItem.Length);
+		List<ITEM_DATA_S> list = Bag(eBag, aItem.Length, req, res);
 		list.CopyTo(aItem);
 		Set(res, strCount, list.Count);
 	}
 
 	[Fills("ITEMINVEN_RES_S_TO_C")]
-	void FillItemInven(object req, object res) { FillBag(res, eItemType.CNT, "aItem", "wCount"); }
+	void FillItemInven(object req, object res) { FillBag(req, res, eItemType.CNT, "aItem", "wCount"); }
 
 	[Fills("ESSENCEINVEN_RES_S_TO_C")]
-	void FillEssenceInven(object req, object res) { FillBag(res, eItemType.Essence, "aEssence", "wCnt"); }
+	void FillEssenceInven(object req, object res) { FillBag(req, res, eItemType.Essence, "aEssence", "wCnt"); }
 
 	[Fills("PIECEINVEN_RES_S_TO_C")]
-	void FillPieceInven(object req, object res) { FillBag(res, eItemType.Piece, "aPiece", "wCount"); }
+	void FillPieceInven(object req, object res) { FillBag(req, res, eItemType.Piece, "aPiece", "wCount"); }
 
 	[Fills("MEDALINVEN_RES_S_TO_C")]
-	void FillMedalInven(object req, object res) { FillBag(res, eItemType.Medal, "aMedal", "wCnt"); }
+	void FillMedalInven(object req, object res) { FillBag(req, res, eItemType.Medal, "aMedal", "wCnt"); }
 
 	[Fills("SOULSTONEINVEN_RES_S_TO_C")]
-	void FillSoulStoneInven(object req, object res) { FillBag(res, eItemType.SoulStone, "aSoulStone", "wCount"); }
+	void FillSoulStoneInven(object req, object res) { FillBag(req, res, eItemType.SoulStone, "aSoulStone", "wCount"); }
 
 	[Fills("CARDINVEN_RES_S_TO_C")]
 	void FillCardInven(object req, object res)
 	{
 		CARD_DATA_S[] aCard = (CARD_DATA_S[])Get(res, "aCard");
-		List<ITEM_DATA_S> list = Bag(eItemType.Card, aCard.Length);
+		List<ITEM_DATA_S> list = Bag(eItemType.Card, aCard.Length, req, res);
 		for (int i = 0; i < list.Count; ++i)
 			aCard[i] = Card(list[i]);
 		Set(res, "wCount", list.Count);
