@@ -75,7 +75,7 @@ public partial class StandInServer
 	[Fills("WANTEDINFO_RES_S_TO_C")]
 	void FillWantedInfo(object req, object res)
 	{
-		Set(res, "tTime", DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+		Set(res, "tTime", Now());
 	}
 
 	// the day's tries again, for 100 gems times the resets so far plus one (the price the client shows)
@@ -169,7 +169,7 @@ public partial class StandInServer
 			else
 				User.byArenaTimeInit++;
 		}
-		long tNow = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		long tNow = Now();
 		Set(res, "nRemainCnt", User.byArenaCnt);
 		Set(res, "nInitRemainCnt", User.byArenaCountInit);
 		Set(res, "nInitCooltimeCnt", User.byArenaTimeInit);
@@ -201,7 +201,7 @@ public partial class StandInServer
 		record.nRank = User.nArenaRank;
 		record.wUnitIdx = RIVAL_LEADER.wIdx;
 		record.wUnitLv = RIVAL_LEADER.byLevel;
-		record.tBattleTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		record.tBattleTime = Now();
 		record.byResut = (byte)(bWin ? 1 : 0);
 		User.aArenaRecord.Insert(0, record);
 		Set(res, "nBattleArenaRank", User.nArenaRank);

@@ -232,11 +232,6 @@ public partial class StandInServer
 		return default(T);
 	}
 
-	void Failed(object res)
-	{
-		Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
-	}
-
 	// Each material's upgrade exp counts between the level's fMin and fMax (its result good from fAverage up); the
 	// item rises through the levels whose exp it reaches; the materials and the cost (CEquipUpgradeData's price for the
 	// next level, per material, as ItemUpgrade.GetUpgradeCost) are taken.

@@ -55,7 +55,7 @@ public partial class StandInServer
 		member.nGrade = (int)eGrade;
 		member.leaderUnitData.wIdx = 1;
 		member.leaderUnitData.byLevel = (byte)nLv;
-		member.nLastLogin = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		member.nLastLogin = Now();
 		member.nGuildPoint = 100;
 		member.byRaidCnt = 2;
 		member.byWarCnt = 3;
@@ -253,7 +253,7 @@ public partial class StandInServer
 				aGuild.Remove(guild);
 			User.strGuild = string.Empty;
 			res.nResult = (int)NET_RESULT.RES_GUILD_SECEDE_SUCCESS;
-			res.nSecedeTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			res.nSecedeTime = Now();
 		}
 		Push(MSGT.GUILD, 18, res);
 		return true;

@@ -26,7 +26,7 @@ public partial class StandInUser
 		gift.szTitle = string.Empty;
 		gift.wIndex = wIndex;
 		gift.nCount = nCount;
-		gift.tDate = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		gift.tDate = StandInServer.Now();
 		gift.byGiftType = (byte)eGiftType.Event;
 		gift.nRewardType = (int)eType;
 		gift.tTimeLift = -1;		// no time limit
@@ -39,7 +39,7 @@ public partial class StandInUser
 		note.strName = "alice";
 		note.strSender = strSender;
 		note.strMessage = strMessage;
-		note.time = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		note.time = StandInServer.Now();
 		return note;
 	}
 
@@ -67,18 +67,13 @@ public partial class StandInServer
 		FRIEND_DATA_S data = new FRIEND_DATA_S();
 		data.szFriendName = strName;
 		data.byLevel = PLAYER_LEVEL[i];
-		data.tLastLogin = DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 3600;
+		data.tLastLogin = Now() - 3600;
 		data.byFlag = (byte)eFlag;
 		data.leaderUnitData = new UNIT_DATA_S(true);
 		data.leaderUnitData.wIdx = PLAYER_LEADER[i];
 		data.leaderUnitData.byLevel = PLAYER_LEVEL[i];
 		data.leaderUnitData.Serial = 9001 + i;
 		return data;
-	}
-
-	static long Now()
-	{
-		return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 	}
 
 	// Pays a reward (eRewardType, ItemData code, count) to the user and, with bTell, tells the client: an item by ADD_ITEM
@@ -160,7 +155,7 @@ public partial class StandInServer
 	void FillReceiveGift(object req, object res)
 	{
 		if (!Tables() || !ReceiveGift((long)Get(req, "Serial")))
-			Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+			Failed(res);
 	}
 
 	// Receive all: every gift, ten serials a reply, the last one marked.
@@ -221,7 +216,7 @@ public partial class StandInServer
 		long tTime = (long)Get(req, "tTime");
 		int i = User.aNote.FindIndex(n => n.time == tTime);
 		if (i < 0)
-			Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+			Failed(res);
 		else
 			User.aNote.RemoveAt(i);
 		Set(res, "time", tTime);
@@ -244,7 +239,7 @@ public partial class StandInServer
 	{
 		string strName = (string)Get(req, "szFriendName");
 		if (Array.IndexOf(PLAYERS, strName) < 0)
-			Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+			Failed(res);
 		else
 			Set(res, "data", Player(strName, FRIEND_DATA.FRIEND_FLAG.NORMAL));
 	}
@@ -263,7 +258,7 @@ public partial class StandInServer
 		string strName = (string)Get(req, "szFriendName");
 		if (Array.IndexOf(PLAYERS, strName) < 0 || FriendIdx(req) >= 0)
 		{
-			Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+			Failed(res);
 			return;
 		}
 		FRIEND_DATA_S data = Player(strName, FRIEND_DATA.FRIEND_FLAG.REQUEST_WAIT);
@@ -277,7 +272,7 @@ public partial class StandInServer
 		int i = FriendIdx(req);
 		if (i < 0)
 		{
-			Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+			Failed(res);
 			return;
 		}
 		FRIEND_DATA_S data = User.aFriend[i];
@@ -292,7 +287,7 @@ public partial class StandInServer
 	{
 		int i = FriendIdx(req);
 		if (i < 0)
-			Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+			Failed(res);
 		else
 			User.aFriend.RemoveAt(i);
 	}
@@ -304,7 +299,7 @@ public partial class StandInServer
 		int i = FriendIdx(req);
 		if (i < 0)
 		{
-			Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+			Failed(res);
 			return;
 		}
 		FRIEND_DATA_S data = User.aFriend[i];
@@ -362,7 +357,7 @@ public partial class StandInServer
 		CQuestData tbl = Tables() ? QuestTbl.GetData((byte)nSlot, q.byStep) : null;
 		if (tbl == null || q.byState != (byte)eQuestState.Reward)
 		{
-			Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+			Failed(res);
 			return;
 		}
 		REWARD_S[] aGacha = (REWARD_S[])Get(res, "aGacha");

@@ -457,14 +457,13 @@ public partial class StandInServer : IDisposable
 				Set(u, "nApMax", User.nApMax);
 				Set(u, "byTrialtower_NCnt", User.byTrialNCnt);
 				Set(u, "byTrialtower_HCnt", User.byTrialHCnt);
-				Set(u, "nVipGrade", 1);			// the first grade (shown as VIP 0)
 				Set(u, "nTutorialQuater", User.nTutorialQuater);
 				Set(u, "nTutorialInfo", User.nTutorialInfo);
 				Set(u, "byTutorialClear", User.byTutorialClear);
 				Set(u, "nTutorial_IgnoreQuater", User.nTutorialIgnore);
 				Set(res, "u", u);
 
-				Set(res, "tCurSeverTime", DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+				Set(res, "tCurSeverTime", Now());
 				break;
 			}
 			case "UNITINVEN_RES_S_TO_C":
@@ -537,17 +536,13 @@ public partial class StandInServer : IDisposable
 					m_aOpened = NextStages(stage.Code);
 				}
 				User.nProcCnt = 0;
-				Set(res, "nUserSpMax", User.nSpMax);
-				Set(res, "nUserSp", User.nSp);
-				Set(res, "nUserApMax", User.nApMax);
-				Set(res, "nUserAp", User.nAp);
-				Set(res, "byUserFriendMax", User.byFriendMax);
+				SetUserCounts(res);
 				break;
 			}
 			case "CONNECTREWARD_TAKE_RES_S_TO_C":
 			{
 				// one reward an hour, five in all; the reward is the first potion of data/'s ItemData
-				long tNow = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+				long tNow = Now();
 				if (User.nConnectRewardCnt >= 5)
 					Set(res, "nResult", (int)NET_RESULT.RES_CONNECTREWARD_RECEIVE_MAX);
 				else if (tNow - User.tLastConnectReward < 60 * 60)
@@ -582,7 +577,7 @@ public partial class StandInServer : IDisposable
 			case "GOLDTREE_TAKE_RES_S_TO_C":
 			{
 				// the tree grows a gold a minute since the last harvest, full after the four hours the lobby shows
-				long tNow = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+				long tNow = Now();
 				int nGrown = (int)Math.Min((tNow - User.tLastGoldTree) / 60, 4 * 60);
 				User.tLastGoldTree = tNow;
 				User.nMoney += nGrown;
@@ -616,7 +611,7 @@ public partial class StandInServer : IDisposable
 				int i = User.aItem.FindIndex(it => it.Serial == serial);
 				if (i < 0)
 				{
-					Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+					Failed(res);
 					break;
 				}
 				ITEM_DATA_S item = User.aItem[i];
@@ -663,6 +658,28 @@ public partial class StandInServer : IDisposable
 	{
 		Log("[server] " + (LINE)t_nLine + " " + eType + " " + nMsg + " -> " + res.GetType().Name);
 		t_Replies.Add(Network.MakePacket(eType, (byte)nMsg, res, ePacketVersion, 0, 0));
+	}
+
+	// The stand-in's time (unix seconds), as its replies carry it.
+	public static long Now()
+	{
+		return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+	}
+
+	// A reply's result: failed.
+	static void Failed(object res)
+	{
+		Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+	}
+
+	// The user's SP, AP and friend limits, which a battle reward carries.
+	void SetUserCounts(object res)
+	{
+		Set(res, "nUserSpMax", User.nSpMax);
+		Set(res, "nUserSp", User.nSp);
+		Set(res, "nUserApMax", User.nApMax);
+		Set(res, "nUserAp", User.nAp);
+		Set(res, "byUserFriendMax", User.byFriendMax);
 	}
 
 	// The request's struct, as the client sent it.

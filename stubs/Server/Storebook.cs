@@ -92,7 +92,7 @@ public partial class StandInServer
 		}
 		else
 			reward = Reward(Give(info.Code, info.nCnt), info.nCnt);
-		reward.tDate = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		reward.tDate = Now();
 		return reward;
 	}
 
@@ -149,7 +149,7 @@ public partial class StandInServer
 	{
 		int nMsg = p.head.H.m_byMsg + 1;
 		object res = NewReply(MSGT.STORE, nMsg);
-		Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+		Failed(res);
 		Push(MSGT.STORE, nMsg, res);
 		return true;
 	}
@@ -207,7 +207,7 @@ public partial class StandInServer
 		}
 		User.aRefreshStore[nTab].nIdx = aRow.Count == 0 ? 0 : Draw(aRow.ToArray(), w => 1);
 		User.aRefreshStore[nTab].info = 0;
-		User.aRefreshStore[nTab].tTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		User.aRefreshStore[nTab].tTime = Now();
 	}
 
 	// The ware of the request's tab and slot (as the client lists them: the row's codes that name a store row) is this
@@ -261,7 +261,7 @@ public partial class StandInServer
 		long nBit = 1L << nGrade;
 		if (vip == null || nGrade > User.nVipGrade || (User.dVipGift & nBit) != 0)
 		{
-			Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+			Failed(res);
 			Push(MSGT.USER, 172, res);
 			return true;
 		}
@@ -371,7 +371,7 @@ public partial class StandInServer
 		{
 			if (!m_Boards.ContainsKey(strUnit))
 				m_Boards[strUnit] = new List<Post>();
-			post.tTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			post.tTime = Now();
 			foreach (Post q in m_Boards[strUnit])
 				post.tTime = Math.Max(post.tTime, q.tTime + 1);
 			m_Boards[strUnit].Add(post);
@@ -385,7 +385,7 @@ public partial class StandInServer
 	{
 		Post post = FindPost((string)Get(req, "szUnitBaseCode"), (long)Get(req, "tLogTime"), (string)Get(req, "szWriter"));
 		if (post == null)
-			Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+			Failed(res);
 		else if (post.aRecommender.Contains(User.strName))
 			Set(res, "nResult", (int)NET_RESULT.RES_CHARBOARD_SAME_RECOMMEND);
 		else
@@ -400,7 +400,7 @@ public partial class StandInServer
 		string strUnit = (string)Get(req, "szUnitBaseCode");
 		Post post = FindPost(strUnit, (long)Get(req, "tLogTime"), User.strName);
 		if (post == null)
-			Set(res, "nResult", (int)NET_RESULT.RES_FAILED);
+			Failed(res);
 		else
 			lock (m_Boards)
 				m_Boards[strUnit].Remove(post);
@@ -429,7 +429,7 @@ public partial class StandInServer
 			User.bHeroStones = true;
 			Give("HeroStone0", 1);
 			Give("HeroStone1", 1);
-			User.aRoom.Add(Room(StageTbl.GetData("Stage1000"), BATTLE_ROOM_STATE.CLEARED, DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 4 * 60 * 60));
+			User.aRoom.Add(Room(StageTbl.GetData("Stage1000"), BATTLE_ROOM_STATE.CLEARED, Now() - 4 * 60 * 60));
 		}
 		object u = Get(res, "u");
 		Set(u, "wHeroStoneLevel", User.wHeroStoneLevel);
@@ -496,7 +496,7 @@ public partial class StandInServer
 		Set(res, "HeroStone", left);
 		Push(MSGT.BATTLE, (int)MSGT_BATTLE._SUMMON_HERO_REQ_C_TO_S + 1, res);
 
-		BATTLE_ROOM_DATA_S room = Room(StageTbl.GetData(stone.makeCode), BATTLE_ROOM_STATE.ONGOING, DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+		BATTLE_ROOM_DATA_S room = Room(StageTbl.GetData(stone.makeCode), BATTLE_ROOM_STATE.ONGOING, Now());
 		User.aRoom.Add(room);
 		object create = NewReply(MSGT.BATTLE, (int)MSGT_BATTLE._CREATE_BATTLE_ROOM_RES_S_TO_C);
 		Set(create, "RoomData", room);
@@ -531,7 +531,7 @@ public partial class StandInServer
 		Set(upd, "wHeroStoneLevel", User.wHeroStoneLevel);
 		Set(upd, "wHeroStoneExp", User.wHeroStoneExp);
 		Set(upd, "wHeroStoneRemainingvalue", User.wHeroStoneRemaining);
-		Set(upd, "tCurServerTime", DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+		Set(upd, "tCurServerTime", Now());
 		Push(MSGT.USER, 127, upd);
 	}
 }
