@@ -11,15 +11,15 @@ public class MsgBagUser
 }
 
 /// <summary>
-/// Message ids of the unit comment board (MSGT.CHARBOARD). Each reply comes under the next id.
+/// Message ids of the unit comment board (MSGT.CHARBOARD), the protocol's MSGT_CHARBOARD ones. Each reply comes under the next id.
 /// </summary>
 public class MsgBagCharBoard
 {
 	public enum MSGID : short
 	{
-		CHARBOARD_INFO_REQ_C_TO_S = 1,
-		CHARBOARD_WRITE_REQ_C_TO_S = 3,
-		CHARBOARD_RECOMMEND_REQ_C_TO_S = 5,
-		CHARBOARD_DELETE_REQ_C_TO_S = 7,
+		CHARBOARD_INFO_REQ_C_TO_S = (short)NETWORK.Protocol.MSGT_CHARBOARD._CHARBOARD_INFO_REQ_C_TO_S,
+		CHARBOARD_WRITE_REQ_C_TO_S = (short)NETWORK.Protocol.MSGT_CHARBOARD._CHARBOARD_WRITE_REQ_C_TO_S,
+		CHARBOARD_RECOMMEND_REQ_C_TO_S = (short)NETWORK.Protocol.MSGT_CHARBOARD._CHARBOARD_RECOMMEND_REQ_C_TO_S,
+		CHARBOARD_DELETE_REQ_C_TO_S = (short)NETWORK.Protocol.MSGT_CHARBOARD._CHARBOARD_DELETE_REQ_C_TO_S,
 	}
 }
