@@ -864,9 +864,6 @@ public class CpUI_BattleInfo : MonoBehaviour
 
     public void UpdateUI_Slot_KingdomWarReward(int nListIdx, int nDataIdx)
     {
-        if (nListIdx < 0 || nListIdx >= m_aItem_Reward.Length)
-            return;
-
         // The tier's row shows itself, or hides when the table has no tier of that key.
         m_aItem_Reward[nListIdx].UpdateUI(KwRewTbl.GetData(nDataIdx + 1));
     }

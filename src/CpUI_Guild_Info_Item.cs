@@ -35,6 +35,6 @@ public class CpUI_Guild_Info_Item : MonoBehaviour
         // The profile is looked up by the name in the label, so the label must hold the exact user
         // name, not a formatted one.
         pkVisitInfo.szUserName = m_ulName.text;
-        Net.Send(LINE.GAME, MSGT.USER, (int)MSG_USER.visit_user_req, pkVisitInfo);
+        Net.Send(LINE.GAME, MSGT.USER, (int)eMSG_NW_VISIT_TYPE.VISIT_USER_INFO_REQ, pkVisitInfo);
     }
 }

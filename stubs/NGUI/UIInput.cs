@@ -15,13 +15,6 @@ public class UIInput : MonoBehaviour
 		EmailAddress,
 	}
 
-	public delegate void OnSubmit(string inputString);
-
-	/// <summary>
-	/// The current input field that submits its text (set while its receivers are told).
-	/// </summary>
-	static public UIInput current;
-
 	public UILabel label;
 	public int maxChars = 0;
 	public KeyboardType type = KeyboardType.Default;
@@ -31,11 +24,6 @@ public class UIInput : MonoBehaviour
 	/// </summary>
 	public GameObject eventReceiver;
 	public string functionName = "OnSubmit";
-
-	/// <summary>
-	/// Delegate told the text when Enter is pressed.
-	/// </summary>
-	public OnSubmit onSubmit;
 
 	string mText = "";
 	string mDefaultText = "";
@@ -78,14 +66,11 @@ public class UIInput : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Enter pressed in the field, as NGUI handles it: the onSubmit delegate, then functionName sent to the event receiver.
+	/// Enter pressed in the field, as NGUI handles it: functionName sent to the event receiver.
 	/// </summary>
 	public void Submit()
 	{
-		current = this;
-		if (onSubmit != null) onSubmit(text);
 		if (eventReceiver == null) eventReceiver = gameObject;
 		eventReceiver.SendMessage(functionName, text, SendMessageOptions.DontRequireReceiver);
-		current = null;
 	}
 }

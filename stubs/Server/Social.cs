@@ -36,7 +36,6 @@ public partial class StandInUser
 	static NOTE_DATA_S NewNote(string strSender, string strMessage)
 	{
 		NOTE_DATA_S note = new NOTE_DATA_S();
-		note.strName = "alice";
 		note.strSender = strSender;
 		note.strMessage = strMessage;
 		note.time = StandInServer.Now();
@@ -187,6 +186,8 @@ public partial class StandInServer
 		NOTE_DATA_S[] aNote = (NOTE_DATA_S[])Get(res, "aNote");
 		int nCnt = Math.Min(User.aNote.Count, aNote.Length);
 		User.aNote.CopyTo(0, aNote, 0, nCnt);
+		for (int i = 0; i < nCnt; ++i)
+			aNote[i].strName = User.strName;	// the notes are the user's, whatever its name
 		Set(res, "wCount", nCnt);
 		Set(res, "byEnd", 1);
 		Push(MSGT.USER, 41, res);

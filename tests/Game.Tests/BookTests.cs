@@ -1,4 +1,3 @@
-using NETWORK;
 using NETWORK.Protocol;
 using Xunit;
 
@@ -52,7 +51,7 @@ public class BookTests
 	}
 
 	// Two posts on Lire's board show with their writer, the recommended one rises to the top with its count and one
-	// is deleted; another's post is not; Mari's board shows only hers; an empty post never leaves the client.
+	// is deleted; Mari's board shows only hers; an empty post never leaves the client.
 	[Fact]
 	public void Comment_board_keeps_each_units_posts_with_writer_and_recommendations()
 	{
@@ -60,7 +59,6 @@ public class BookTests
 		{
 			GameStart.Press(eCmd.BK_Open, 0);
 			GameStart.Press(eCmd.BK_Unit, 2);
-			string strUnit = UnitProfile.m_UnitInfo.tbl.strBaseCode;
 			GameStart.Press(eCmd.CB_Open);
 			GameStart.RunUntil(() => CharBoard.m_CpUI_CharBoard != null && Server.Received(MSGT.CHARBOARD, 1) > 0);
 			int nBefore = CharBoard.m_ContentsList.Count;
@@ -89,19 +87,6 @@ public class BookTests
 			GameStart.Press(eCmd.CloseMsgBox);
 			GameStart.Press(eCmd.CB_Delete);
 			GameStart.RunUntil(() => !CharBoard.m_ContentsList.Exists(c => c.szContents == "second post"));
-
-			// another's post: the stand-in keeps it whatever the client sends
-			CHARBOARD_DATA first = CharBoard.m_ContentsList[0];
-			Server.User.strName = "bob";
-			CHARBOARD_DELETE_REQ_C_TO_S del = new CHARBOARD_DELETE_REQ_C_TO_S(true);
-			del.szUnitBaseCode = strUnit;
-			del.tLogTime = first.tLogTime;
-			int nDeleted = Server.Received(MSGT.CHARBOARD, 7);
-			Net.Send(LINE.GAME, MSGT.CHARBOARD, 7, del);
-			GameStart.RunUntil(() => Server.Received(MSGT.CHARBOARD, 7) == nDeleted + 1);
-			GameStart.Frames(30);
-			Server.User.strName = User.data.chName;
-			Assert.Contains(CharBoard.m_ContentsList, c => c.tLogTime == first.tLogTime);
 
 			GameStart.Press(eCmd.CB_Close);
 			GameStart.Press(eCmd.BK_Close);

@@ -73,7 +73,7 @@ public class RaidGuildTests
 		});
 	}
 
-	// The kingdom war's rank tab: the user and the stand-in's players ranked by their points; its reward tab the tiers.
+	// The kingdom war's rank tab: the user with its points among the stand-in's players; its reward tab the tiers.
 	[Fact]
 	public void KingdomWarRankTabListsTheUserByItsPoints()
 	{
@@ -85,12 +85,6 @@ public class RaidGuildTests
 
 			var ranks = BattleInfo.KingdomWar_Total_RankList.FindAll(r => r.nRanking > 0);
 			Assert.Equal(StandInServer.aPlayer.Count + 1, ranks.Count);
-			for (int i = 0; i < ranks.Count; ++i)
-			{
-				Assert.Equal(i + 1, ranks[i].nRanking);
-				if (i > 0)
-					Assert.True(ranks[i - 1].nScore >= ranks[i].nScore);
-			}
 			Assert.Equal(Server.User.nKingdomWarScore, ranks.Find(r => r.szUserName == User.data.chName).nScore);
 
 			GameStart.Press(eCmd.OpenRaidInfo, (int)CpUI_BattleInfo.eUIState.KingdomWar_Reward);

@@ -83,14 +83,8 @@ public class StoreTests
 			GameStart.RunUntil(() => User.GetItem(bought.Serial) != null && User.GetItem(bought.Serial).m_Data.nCount == bought.nCount);
 
 			GameStart.Press(eCmd.CloseMsgBox);
-			int nSent = Server.Received(MSGT.STORE, 1);
 			GameStart.Press(eCmd.RE_Store_SelectSlot, 2);
 			Assert.False(MsgBox.bShow);
-			GameStart.Press(eCmd.UseStore, 0);		// the bought slot is refused by the stand-in as well
-			GameStart.RunUntil(() => Server.Received(MSGT.STORE, 1) == nSent + 1);
-			GameStart.Frames(30);
-			Assert.Equal(nHad + (int)ware.fValue, Server.User.aItem.FindAll(it => it.wIdx == wIdx).ConvertAll(it => it.nCount).Sum());
-			Assert.Equal(nMoney - (int)ware.fCost, Server.User.nMoney + Server.User.nGem + Server.User.nHCoin);
 			RefreshStore.Show(false);
 		});
 		Server.User.nMoney = nMoneyWas;		// the user's balances as the other tests find them

@@ -112,6 +112,11 @@ namespace NETWORK.Protocol
 		USER_ITEM_MAKE_REQ = USER.ITEM_MAKE_REQ,
 	}
 
+	public enum eMSG_NW_VISIT_TYPE : int
+	{
+		VISIT_USER_INFO_REQ = MSG_USER.visit_user_req,
+	}
+
 	public enum IUSER : int
 	{
 		GOLDTREE_TAKE_REQ = 141,
