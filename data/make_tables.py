@@ -360,8 +360,8 @@ STRINGS = [
     ("STR_MSG_GUILD33", "추방", "Remove member"),
     ("STR_GUILDRAID_MSG01", "{0} 젬으로 입장하시겠습니까?", "Enter for {0} gems?"),
     ("STR_GUILD77", "길드 권한이 없습니다", "You do not have the guild rights"),
-    ("STR_EQUIPOPTION03", "초기화권으로 옵션을 초기화하시겠습니까?", "Reset the options with a ticket?"),
-    ("STR_EQUIPOPTION02", "골드로 옵션을 초기화하시겠습니까?", "Reset the options for gold?"),
+    ("STR_EQUIPOPTION03", "옵션 초기화권이 없습니다", "You have no option reset ticket"),
+    ("STR_EQUIPOPTION02", "초기화권으로 옵션을 초기화하시겠습니까?", "Reset the options with a ticket?"),
     ("STR_MENU_PARTYORGANIZE", "파티 편성", "Party"),
     ("STR_MENU_STORE", "상점", "Shop"),
     ("STR_MESSAGE_27_18", "권장 전투력", "Recommended power"),
@@ -1561,9 +1561,12 @@ def check_strings():
 # ---- the inventory part: the user's gear and bags, crafting and unit growth
 def inventory_items():
     # ItemData rows (wIdx 10-99): gear that fits each unit's class (eEquipType: Lire 1, Mari 3), and a row
-    # for each bag (itemType: 13 card, 14 essence, 23 piece, 24 medal, 25 soul stone) and each craft's material
+    # for each bag (itemType: 13 card, 14 essence, 23 piece, 24 medal, 25 soul stone) and each craft's material; the gear's
+    # option slots name their ItemOptionData rows, each slot filled by its rate (per mille; under 1000 the reset screen
+    # shows it locked)
     gear = dict(itemType=0, nBook=-1, nOverlap=1, nBuyPrice=500, nSellPrice=50, UpgradeCode="EqUp0", nUpgradeExp=30,
-                dismantleCode="Dis0")
+                dismantleCode="Dis0", ItemOpt0_option="ItemOpt00", ItemOpt0_nRate=1000, ItemOpt1_option="ItemOpt01",
+                ItemOpt1_nRate=500)
     rows = [
         dict(gear, wIdx=10, code="Sword1", aName=lang("기사의 검", "Knight's sword"), nGrade=1, eEquipType=1,
              nValueMin=15, nValueMax=15, iconResCode="Sword1", desc=lang("기사가 드는 검", "A knight's sword")),
@@ -1588,6 +1591,8 @@ def inventory_items():
              nGrade=1, nBook=-1, nOverlap=1, nSellPrice=60, iconResCode="SoulStone2", desc=lang("합성으로 얻는다", "Made by mixing")),
         dict(wIdx=70, code="UpStone0", aName=lang("강화석", "Upgrade stone"), itemType=8, nBook=-1, nOverlap=99,
              nUpgradeExp=40, nSellPrice=5, iconResCode="UpStone0", desc=lang("장비를 강화한다", "Upgrades gear")),
+        dict(wIdx=71, code="ResetTick0", aName=lang("옵션 초기화권", "Option reset ticket"), itemType=19, nBook=-1, nOverlap=99,
+             nSellPrice=5, iconResCode="ResetTick0", desc=lang("장비의 옵션을 새로 정한다", "Draws a gear's options anew")),
         dict(wIdx=80, code="Design0", aName=lang("기사의 검 설계도", "Knight's sword design"), itemType=4, nBook=-1,
              nOverlap=99, makeCode="Make0", nSellPrice=5, iconResCode="Design0", desc=lang("기사의 검을 만든다", "Makes a knight's sword")),
         dict(wIdx=81, code="Iron0", aName=lang("철광석", "Iron ore"), itemType=7, nBook=-1, nOverlap=99, nSellPrice=2,
@@ -1610,6 +1615,15 @@ def inventory_units(base):
                  CoolTime0=5000, IconCode="Lire5", ResCode="Lire5")]
 
 def tables_inventory():
+    # gear options (ItemOptionTbl; ItemData's ItemOpt slots name a row): each option (eOptionEff) drawn by its rate, its
+    # value between fMin and fMax; attack (AD, AD_Multi, CriticalRate) and survival (Health_Max, ADDef, DodgeRate)
+    opt = [("nOption", "i"), ("fMin", "f"), ("fMax", "f"), ("nRate", "i")]
+    write_bin("_bin_ItemOptionData", cols(("nIdx", "i"), ("code", "s"), ("name", "s"))
+              + [("O%d_%s" % (i, f), t) for i in range(10) for f, t in opt],
+              [dict(nIdx=1, code="ItemOpt00", name="공격", O0_nOption=0, O0_fMin=3, O0_fMax=8, O0_nRate=50,
+                    O1_nOption=1, O1_fMin=0.02, O1_fMax=0.05, O1_nRate=30, O2_nOption=13, O2_fMin=0.01, O2_fMax=0.03, O2_nRate=20),
+               dict(nIdx=2, code="ItemOpt01", name="생존", O0_nOption=9, O0_fMin=30, O0_fMax=80, O0_nRate=50,
+                    O1_nOption=4, O1_fMin=2, O1_fMax=6, O1_nRate=30, O2_nOption=12, O2_fMin=0.01, O2_fMax=0.03, O2_nRate=20)])
     # item upgrade (ItemUpgrade, CpUI_ItemUpgrade): the gear's upgrade row, and the exp each level needs; a material's
     # exp counts between fMin and fMax of its upgrade exp
     write_bin("_bin_EquipUpgradeData", cols(("nIdx", "i"), ("code", "s"), ("nItemLv", "i"), ("aPlus", "i", 15),
@@ -1674,7 +1688,8 @@ def stages_items():
                  nOverlap=99, nBuyPrice=10, nSellPrice=1, iconResCode="RaidTick0", desc=lang("빠른 전투에 쓴다", "Used for a quick battle"))]
 
 def tables_stages():
-    AREAS.append(dict(nIdx=1, Code="Area00001", Name=lang("숲", "Forest"), AreaBG="Area00001", StageCode=[], BGM="05_Xenia"))
+    AREAS.append(dict(nIdx=1, Code="Area00001", Name=lang("숲", "Forest"), AreaBG="Area00001", nAreaDebuff=2, nClearGiftType=1,
+                      strClearGift="ApPotion0", nClearGiftNum=2, StageCode=[], BGM="05_Xenia"))
     prev = "Stage1005"
     for code in ("Stage1009", "Stage2009", "Stage3009", "Stage4009", "Stage5009", "Stage6009", "Stage7000", "Stage7001"):
         n = int(code[5:])
@@ -1685,7 +1700,7 @@ def tables_stages():
         STAGES.append(dict(wIdx=1000 + 100 * (n // 1000 - 1) + n % 1000, Code=code, Name=lang("%s %d" % (kr, nth), "%s %d" % (en, nth)),
                            strReqStage=prev, nCostSP=5, nBattleTicket=1, nStepCnt=1, nLimitLv=3, nDungeonExp=100, nClearProc=1,
                            Mob0_nBaseLv=1, Mob0_aMobCode0="Slime0", Mob0_aMobCode1="Slime0", Mob0_nExp=20 + 5 * nth,
-                           nRewardMoney=200 + 50 * nth, ResCode="Map_0"))
+                           nRewardMoney=200 + 50 * nth, nPower=100 * nth + (0 if area is AREAS[0] else 1000), ResCode="Map_0"))
         prev = code
     # the trial tower's floors (TrialTower.TrialNormalData / TrialHardData): TowerN000 / TowerH000 and the 49 indices after each,
     # out of 2000-2999; aEventRate 0-5 are the entry conditions (TrialTower.TrialEnterCheck)
@@ -1710,10 +1725,11 @@ def dungeon_stages():
     for n in range(2):
         rows.append(dict(mob, wIdx=8301 + n, Code="Wanted%02d" % n, Name=lang("현상 수배 %d" % (n + 1), "Wanted %d" % (n + 1)),
                          StageType=3, nPower=150 * (n + 1)))
-    # the labyrinth's first dungeon, two floors (its area's StageCode, floor n its n-th stage)
+    # the labyrinth's first dungeon, the fire labyrinth (attribute 1: fire), two floors (its area's StageCode, floor n its
+    # n-th stage)
     for n in range(2):
         rows.append(dict(mob, wIdx=8401 + n, Code="Laby%05d" % n, Name=lang("미궁 %d층" % (n + 1), "Labyrinth floor %d" % (n + 1)),
-                         StageType=1, nPower=100 * (n + 1)))
+                         StageType=1, attribute=1, nPower=100 * (n + 1)))
     # the defense dungeons (DefenseDungeon.DefenseStageTblLoad): DefDg0000...; wIdx 1000 or below show open (CpUI_DefenseDungeon)
     for n in range(2):
         rows.append(dict(mob, wIdx=901 + n, Code="DefDg%04d" % n, Name=lang("방어 던전 %d" % (n + 1), "Defense dungeon %d" % (n + 1)),
@@ -1757,14 +1773,15 @@ def tables_dungeons(stage):
              Effect0_eEffect=-1, Effect1_eEffect=-1, Effect2_eEffect=-1, Reward0_nType=3, Reward0_Code="IGold0000",
              Reward0_nValue=100 * (23 - c), Reward1_nType=-1, Reward2_nType=-1, Icon="Icon_BArena%02d" % c)
         for c, (kr, en) in enumerate(grades, 1)])
-    # the wanted posters: the same two on each day of the week (WantedTbl.GetDataList), open all day (-1)
+    # the wanted posters: the same two on each day of the week (WantedTbl.GetDataList), open all day (-1); strDesc the
+    # count of pieces a poster's reward shows (CpUI_Wanted: "X 10" and the piece word)
     wanted = [("도적 두목", "Bandit chief"), ("슬라임 왕", "Slime king")]
     write_bin("_bin_WantedData", cols(("nIdx", "i"), ("Code", "s"), ("nDayOfWeek", "i"), ("nGrade", "i"), ("nStartHour", "i"),
                                       ("nStartMinute", "i"), ("nEndHour", "i"), ("nEndMinute", "i"), ("nPower", "i"),
                                       ("strStage", "s"), ("strIcon", "s"), ("strDesc", "s"), ("aName", "s", L13)),
               [dict(nIdx=10 * d + n, Code="Wanted%d%d" % (d, n), nDayOfWeek=d, nGrade=n + 1, nStartHour=-1, nStartMinute=-1,
                     nEndHour=-1, nEndMinute=-1, nPower=150 * (n + 1), strStage="Wanted%02d" % n, strIcon="Slime0",
-                    aName=lang(kr, en)) for d in range(7) for n, (kr, en) in enumerate(wanted)])
+                    strDesc=str(5 * (n + 1)), aName=lang(kr, en)) for d in range(7) for n, (kr, en) in enumerate(wanted)])
     # the defense dungeons' mob regen points (Stage.2 reads five) and their skills (none)
     regen = cols(("nIdx", "i"), ("StageCode", "s"), ("strDesc", "s"))
     for i in range(6):
@@ -2092,13 +2109,13 @@ def main():
     stage += cols(("ResCode", "s"), ("aMobIcon", "s", 5), ("aItemIcon", "s", 5), ("strStartEvent", "s"), ("strClearEvent", "s"),
                   ("strStageIcon", "s"), ("nClearPoint", "l"), ("tLimitTime", "l"))
     stages = [dict(wIdx=1, Code="StageTut0", Name=lang("튜토리얼", "Tutorial"), StageType=7, nStepCnt=1, Mob0_nBaseLv=1,
-                   Mob0_aMobCode0="Slime0", Mob0_nExp=10, nRewardMoney=100, ResCode="Map_Tut0")]
+                   Mob0_aMobCode0="Slime0", Mob0_nExp=10, nRewardMoney=100, nPower=50, ResCode="Map_Tut0")]
     for n in range(6):
         stages.append(dict(wIdx=1000 + n, Code="Stage%d" % (1000 + n), Name=lang("초원 %d" % (n + 1), "Meadow %d" % (n + 1)),
                            strReqStage="StageTut0" if n == 0 else "Stage%d" % (999 + n), nCostSP=5, nBattleTicket=1, nStepCnt=3,
                            nLimitLv=3, nDungeonExp=100, nClearProc=1,  # clear condition: every ally survives
                            Mob0_nBaseLv=n + 1, Mob0_aMobCode0="Slime0", Mob0_aMobCode1="Slime0", Mob0_nExp=20 + 5 * n,
-                           nRewardMoney=200 + 50 * n, ResCode="Map_0"))
+                           nRewardMoney=200 + 50 * n, nPower=100 * (n + 1), ResCode="Map_0"))
     STAGES.extend(stages)
     STAGES.extend(dungeon_stages())
     STAGES.extend(raid_stages())
@@ -2107,15 +2124,20 @@ def main():
     area = cols(("nIdx", "i"), ("Code", "s"), ("Name", "s", L13), ("areaType", "i"), ("ClearMission", "s"), ("NextArea", "s"),
                 ("nAreaDebuff", "i"), ("nClearGiftType", "i"), ("strClearGift", "s"), ("nClearGiftNum", "i"), ("AreaBG", "s"),
                 ("StageCode", "s", 15), ("BGM", "s"))
-    AREAS.append(dict(nIdx=0, Code="Area00000", Name=lang("초원", "Meadow"), AreaBG="Area00000",
+    # NextArea: the world map's next area (AM_NextArea; "-1" the last); nAreaDebuff: eAreaDebuffType; the clear gift
+    # (eRewardType 1: an item) for all of its stages' stars
+    AREAS.append(dict(nIdx=0, Code="Area00000", Name=lang("초원", "Meadow"), AreaBG="Area00000", NextArea="Area00001",
+                      nAreaDebuff=0, nClearGiftType=1, strClearGift="UpStone0", nClearGiftNum=3,
                       StageCode=["StageTut0"] + ["Stage%d" % (1000 + n) for n in range(6)], BGM="05_Xenia"))
 
     # ---- experience (UserExpTbl, UnitExpTbl)
     write_bin("_bin_UserExpData", cols(("nLv", "i"), ("nPrevNeedTotalExp", "i"), ("nNeedTotalExp", "i"), ("nSp", "i"),
                                        ("nAp", "i"), ("nFriend", "i")),
               [dict(nLv=l, nPrevNeedTotalExp=(l - 1) * 100, nNeedTotalExp=l * 100, nSp=30 + l, nAp=10, nFriend=20) for l in range(1, 13)])
+    # a level's row: the exp the level needs in all (aNeedTotalExp, CUnitInfo.SetLevel) and the level before it needs
+    # (aPrevNeedTotalExp, which the exp gauges read from the next level's row), by grade
     write_bin("_bin_CharExpData", cols(("nLv", "i"), ("aPrevNeedTotalExp", "i", 6), ("aNeedTotalExp", "i", 6)),
-              [dict(nLv=l, aPrevNeedTotalExp=[(l - 1) * 50] * 6, aNeedTotalExp=[l * 50] * 6) for l in range(1, 81)])
+              [dict(nLv=l, aPrevNeedTotalExp=[max(0, l - 2) * 50] * 6, aNeedTotalExp=[(l - 1) * 50] * 6) for l in range(1, 81)])
 
     # ---- quests (QuestTbl.Load): the two event quests of slots 6 and 7 (daily event slots, read at step 0), which the
     # end of the login's note info reads
@@ -2188,6 +2210,12 @@ def main():
         dict(wIdx=2, Code="VIP01", aName=lang("VIP 1", "VIP 1"), nVipExp=100, Gift0_nKind=1, Gift0_Code="ApPotion0",
              Gift0_nCount=1, Gift1_nKind=-1, Gift2_nKind=-1, Benefit0_nKind=-1, Benefit1_nKind=-1, Benefit2_nKind=-1,
              DescCode="STR_NVIP_DESC1")])
+
+    # ---- slang (SlangTbl): the words a text may not hold, as patterns; every check skips row 0 and matches a row's strID
+    # (account ID, guild, comment board) or its strWord of the language (chat, profile comment)
+    write_bin("_bin_SlangData", cols(("wIdx", "u2"), ("strID", "s"), ("strWord", "s", L13)),
+              [dict(wIdx=0), dict(wIdx=1, strID="idiot", strWord=lang("바보", "idiot")),
+               dict(wIdx=2, strID="stupid", strWord=lang("멍청이", "stupid"))])
 
     tables_dungeons(stage)
     tables_raidguild()

@@ -23,31 +23,53 @@ public partial class StandInServer
 			return;
 		User.bBags = true;
 		foreach (string code in new string[] { "Sword1", "Staff1", "Card0", "Card0", "Card1", "Essence01", "Essence06", "Piece0", "Piece1",
-			"Medal0000", "Medal0001", "SoulStone0", "SoulStone0", "SoulStone0", "SoulStone1", "UpStone0", "Design0", "Iron0" })
+			"Medal0000", "Medal0001", "SoulStone0", "SoulStone0", "SoulStone0", "SoulStone1", "UpStone0", "Design0", "Iron0", "ResetTick0" })
 			Give(code, ItemTbl.GetData(code).nOverlap > 1 ? 5 : 1);
 		GiveUnit("Lire5", 70);
 		GiveUnit("Lire5", 70);
 	}
 
-	// A unit of that CharData row at that level, its skills at level 1.
+	// A unit of that CharData row at that level with the exp the level needs (CharExpData, as CUnitInfo.SetLevel), its
+	// skills at level 1.
 	UNIT_DATA_S GiveUnit(string code, byte byLevel)
 	{
 		UNIT_DATA_S unit = User.AddUnit(UnitTbl.GetData(code).wIdx);
 		unit.byLevel = byLevel;
+		unit.nExp = UnitExpTbl.GetData(byLevel).aNeedTotalExp[(int)UnitTbl.GetData(code).grade];
 		for (int i = 0; i < unit.aSkillLevel.Length; ++i)
 			unit.aSkillLevel[i] = 1;
 		User.aUnit[FindUnit(unit.Serial)] = unit;
 		return unit;
 	}
 
-	// nCount of the ItemData row of that code; gear carries its row's value.
+	// nCount of the ItemData row of that code; gear carries its row's value and options drawn from its rows.
 	ITEM_DATA_S Give(string code, int nCount)
 	{
 		CItemData tbl = ItemTbl.GetData(code);
 		ITEM_DATA_S item = User.AddItem(tbl.wIdx, nCount);
 		item.nValue = tbl.nValueMin;
+		if (tbl.itemType < eItemType.Design)
+			DrawOptions(ref item);
 		User.aItem[User.aItem.FindIndex(it => it.Serial == item.Serial)] = item;
 		return item;
+	}
+
+	// The gear's options drawn anew: each option slot of its row (ItemOpt) filled by the slot's rate (per mille) with an
+	// option of the slot's ItemOptionData row, drawn by their rates, its value between the option's fMin and fMax.
+	static void DrawOptions(ref ITEM_DATA_S item)
+	{
+		int n = 0;
+		for (int o = 0; o < item.aOptionType.Length; ++o)
+			item.aOptionType[o] = 0xff;		// no option
+		foreach (sItemOpt slot in ItemTbl.GetData(item.wIdx).aItemOpt)
+		{
+			CItemOptionData data = ItemOptionTbl.GetData(slot.option);
+			CItemOptionRateInfo opt = data == null || s_Rand.Next(1000) >= slot.nRate ? null : Draw(data.aOption, i => i.nRate);
+			if (opt == null || n >= item.aOptionType.Length)
+				continue;
+			item.aOptionType[n] = (byte)opt.nOption;
+			item.aOptionValue[n++] = opt.fMin + (float)s_Rand.NextDouble() * (opt.fMax - opt.fMin);
+		}
 	}
 
 	static eItemType TypeOf(ITEM_DATA_S item)
@@ -431,7 +453,8 @@ public partial class StandInServer
 		return User.aUnit[u];
 	}
 
-	// The material units' upgrade exp raises the unit through the levels of its grade (CharExpData); their cost taken.
+	// The material units' upgrade exp raises the unit through the levels of its grade (CharExpData), at its top level
+	// no further than that level's exp (the client goes on raising the level while the exp reaches the next); their cost taken.
 	[Fills("UPGRADE_UNIT_RES_S_TO_C")]
 	void FillUpgradeUnit(object req, object res)
 	{
@@ -458,6 +481,8 @@ public partial class StandInServer
 			int grade = (int)UnitTbl.GetData(u.wIdx).grade;
 			while (u.byLevel < MaxLevel(u) && UnitExpTbl.GetData(u.byLevel + 1) != null && UnitExpTbl.GetData(u.byLevel + 1).aNeedTotalExp[grade] <= u.nExp)
 				++u.byLevel;
+			if (u.byLevel == MaxLevel(u))
+				u.nExp = Math.Min(u.nExp, UnitExpTbl.GetData(u.byLevel).aNeedTotalExp[grade]);
 			return u;
 		}, aMat);
 		Set(res, "UpSerial", serial);

@@ -606,18 +606,24 @@ public partial class StandInServer : IDisposable
 			}
 			case "ITEM_RESET_OPTION_RES_S_TO_C":
 			{
-				// the user's item of that serial, its options reset to none
-				long serial = (long)Get(req, "ItemSerial");
-				int i = User.aItem.FindIndex(it => it.Serial == serial);
-				if (i < 0)
+				// the user's item of that serial, its options drawn anew from its rows (Inventory.cs), for the gold that
+				// CItem.CalcResetOptionCost asks after its resets so far (byState) or for a reset ticket
+				long serial = (long)Get(req, "ItemSerial"), ticket = (long)Get(req, "TicketSerial");
+				int i = Tables() ? FindItem(serial) : -1;
+				bool bTicket = (byte)Get(req, "byUseFlag") == (byte)eResetCostKind.Ticket;
+				int nCost = i < 0 || bTicket ? 0 : CItem.CalcResetOptionCost(ItemTbl.GetData(User.aItem[i].wIdx).nGrade, User.aItem[i].byUpgrade, User.aItem[i].byState);
+				if (i < 0 || nCost > User.nMoney || bTicket && (FindItem(ticket) < 0 || TypeOf(User.aItem[FindItem(ticket)]) != eItemType.ResetOptionTicket))
 				{
 					Failed(res);
 					break;
 				}
-				ITEM_DATA_S item = User.aItem[i];
-				for (int o = 0; o < item.aOptionType.Length; ++o)
-					item.aOptionType[o] = 0xff;
-				User.aItem[i] = item;
+				if (bTicket)
+					TakeItem(ticket, 1);
+				User.nMoney -= nCost;
+				ITEM_DATA_S item = User.aItem[FindItem(serial)];
+				DrawOptions(ref item);
+				++item.byState;
+				User.aItem[FindItem(serial)] = item;
 				Set(res, "ItemData", item);
 				Set(res, "nMoney", User.nMoney);
 				break;

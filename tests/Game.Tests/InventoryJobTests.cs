@@ -141,6 +141,36 @@ public class InventoryJobTests
 		});
 	}
 
+	// The knight's sword's options reset from its tooltip, for gold, then with a reset ticket: the confirmed reset takes
+	// CItem.CalcResetOptionCost's gold (the next one its ticket), and the sword's first option, always filled, is one its
+	// ItemOptionData row offers.
+	[Fact]
+	public void Option_reset_draws_the_gears_options_for_gold_or_a_ticket()
+	{
+		InLobby(() =>
+		{
+			CItem sword = ClickItem("Sword1");
+			int nMoney = User.data.nMoney, nTickets = User.GetItemCnt("ResetTick0");
+			int nCost = CItem.CalcResetOptionCost(sword.m_Tbl.nGrade, sword.m_Data.byUpgrade, sword.m_Data.byState);
+			PressOn<TooltipItem>(eCmd.TI_ItemResetOption);
+			Press(eCmd.ItemResetOp, (int)eResetCostKind.Money);
+			PressOn<MsgBox>(eCmd.ClickMsgBox, 0);
+			RunUntil(() => User.data.nMoney != nMoney);
+			Assert.Equal(nMoney - nCost, User.data.nMoney);
+			Assert.Equal(ServerFixture.Server.User.nMoney, User.data.nMoney);
+			Assert.Contains(ItemOptionTbl.GetData(sword.m_Tbl.aItemOpt[0].option).aOption,
+				o => o.nRate > 0 && o.nOption == ServerItem(sword.m_Data.Serial).aOptionType[0]);
+
+			PressOn<TooltipItem>(eCmd.TI_ItemResetOption);
+			Press(eCmd.ItemResetOp, (int)eResetCostKind.Ticket);
+			PressOn<MsgBox>(eCmd.ClickMsgBox, 0);
+			RunUntil(() => User.GetItemCnt("ResetTick0") == nTickets - 1);
+			Assert.Equal(nMoney - nCost, ServerFixture.Server.User.nMoney);
+			Assert.Equal(nTickets - 1, ServerFixture.Server.User.aItem.Find(it => ItemTbl.GetData(it.wIdx).code == "ResetTick0").nCount);
+			Press(eCmd.CloseStoreReward);
+		});
+	}
+
 	// Three cards mixed: they leave, one card drawn from the rate rows comes; three of a soul stone make the stone
 	// its row names.
 	[Fact]
