@@ -12,6 +12,7 @@ public partial class StandInUser
 	public const byte WANTED_MAX = 2;			// the tries of a day (CpUI_Wanted's byMax)
 	public int nArenaRank = 20, nArenaMaxRank = 20;	// the arena: rank (and best), tries left and the resets bought
 	public byte byArenaCnt = ARENA_MAX, byArenaCountInit, byArenaTimeInit;
+	public byte byArenaReward = 1;				// 1: the grade's reward is due
 	public int nArenaTodayCnt;
 	public const byte ARENA_MAX = 5;			// the tries of a day (CpUI_BattleArena's cap)
 	public int nEndlessFloor, nEndlessBestFloor;	// the endless dungeon: floors cleared today and at best, their times (ms)
@@ -237,14 +238,28 @@ public partial class StandInServer
 			aRecord[i] = User.aArenaRecord[i];
 	}
 
-	// the reward of the user's grade (its BArenaData row's rewards: gold)
+	// the reward of the user's grade (its BArenaData row's rewards: gold), once
 	[Fills("RECEIVE_BATTLE_ARENA_REWARD_RES_S_TO_C")]
 	void FillArenaGradeReward(object req, object res)
 	{
+		if (!Claim(ref User.byArenaReward, res))
+			return;
 		CBArenaData row = BArenaTbl.GetData(ArenaClass(User.nArenaRank) - 1);
 		for (int i = 0; row != null && i < row.aReward.Length; ++i)
 			if ((eRewardType)row.aReward[i].nType == eRewardType.Gold)
 				PayGold(row.aReward[i].Code, row.aReward[i].nValue, (REWARD_S[])Get(res, "aGacha"), i);
+	}
+
+	// a reward due (1) is claimed (0); one not due is answered as received already
+	static bool Claim(ref byte byDue, object res)
+	{
+		if (byDue != 1)
+		{
+			Set(res, "nResult", (int)NET_RESULT.RES_ALREADY_RECEIVED_REWARD);
+			return false;
+		}
+		byDue = 0;
+		return true;
 	}
 
 	// a gold reward (the item row of that code) paid into the reply's slot i
@@ -310,7 +325,8 @@ public partial class StandInServer
 		Set(res, "wStageIdx", User.wStageIdx);
 	}
 
-	// the rank request: the user's data, then the list of the kind asked for (0 all, 1 friends) with the user in it
+	// the rank request: the user's data, then the list of the kind asked for (0 all, 1 friends), the user in the whole's
+	// (the friends' hold no record: the client adds the user to them itself)
 	[Handles(MSGT.ENDLESS_DUNGEON, 2)]
 	bool EndlessRank(PACKET p)
 	{
@@ -327,7 +343,7 @@ public partial class StandInServer
 		aRank[0].byKingdom = User.byKingdom;
 		aRank[0].LeaderUnitData.wIdx = User.aUnit[0].wIdx;
 		aRank[0].LeaderUnitData.byLevel = User.aUnit[0].byLevel;
-		Set(res, "wCnt", 1);
+		Set(res, "wCnt", nMsg == 3 ? 1 : 0);
 		Push(MSGT.ENDLESS_DUNGEON, nMsg, res);
 		return true;
 	}
@@ -336,12 +352,8 @@ public partial class StandInServer
 	[Fills("RECEIVE_ENDLESS_DUNGEON_REWARD_RES_S_TO_C")]
 	void FillEndlessGradeReward(object req, object res)
 	{
-		if (User.byEndlessReward != 1)
-		{
-			Set(res, "nResult", (int)NET_RESULT.RES_ALREADY_RECEIVED_REWARD);
+		if (!Claim(ref User.byEndlessReward, res))
 			return;
-		}
-		User.byEndlessReward = 0;
 		CEndRewData tier = null;
 		for (int i = 1; EndRewTbl.GetData(i) != null && tier == null; ++i)
 			if (EndRewTbl.GetData(i).nRange >= EndlessData().byPercent)

@@ -7,6 +7,8 @@ using NETWORK.Protocol;
 public partial class StandInUser
 {
 	public string strGuild = string.Empty;		// the guild the user is a member of
+	public int nGuildPoint = 100;				// its honour there (what the guild store asks)
+	public byte byGuildWarCnt = 2;				// its guild war tries of a day (CpUI_Guild_War_Info shows them out of 2)
 }
 
 public partial class StandInServer
@@ -21,19 +23,19 @@ public partial class StandInServer
 
 	public readonly List<StandInGuild> aGuild = new List<StandInGuild>
 	{
-		NewGuild(1, "Knights", "Arthur", eGuildState.eGDS_Auto, 1500, 500, 300, "Lancelot"),
-		NewGuild(2, "Dragons", "Sigurd", eGuildState.eGDS_NotAuto, 2500, 200, 450, "Fafnir"),
+		NewGuild(1, "Knights", Member("Arthur", LevelOf("Arthur"), eGuildGrade.eGD_Master), eGuildState.eGDS_Auto, 1500, 500, 300, "Lancelot"),
+		NewGuild(2, "Dragons", Member("Sigurd", LevelOf("Sigurd"), eGuildGrade.eGD_Master), eGuildState.eGDS_NotAuto, 2500, 200, 450, "Fafnir"),
 	};
 
-	// A guild of that exp, raid and war points; the skills learned with them (the first two, GuildS000/1), one point left.
-	static StandInGuild NewGuild(long nSeq, string strName, string strMaster, eGuildState eState, long nExp, int nRaidPoint, int nWarPoint,
+	// A guild of that master (its member row), exp, raid and war points; the skills learned with them (the first two, GuildS000/1), one point left.
+	static StandInGuild NewGuild(long nSeq, string strName, GUILD_MEMBER_DATA_S master, eGuildState eState, long nExp, int nRaidPoint, int nWarPoint,
 		params string[] aMember)
 	{
 		StandInGuild guild = new StandInGuild();
 		guild.data.nSeq = nSeq;
 		guild.data.szName = strName;
-		guild.data.szMaster = strMaster;
-		guild.data.byMasterLv = LevelOf(strMaster);
+		guild.data.szMaster = master.szName;
+		guild.data.byMasterLv = master.byLv;
 		guild.data.byType = (byte)eState;
 		guild.data.nExp = nExp;
 		guild.data.nRaidPoint = nRaidPoint;
@@ -41,7 +43,7 @@ public partial class StandInServer
 		guild.data.aSkill[0] = (byte)(nExp / 1000);
 		guild.data.aSkill[1] = (byte)(nExp / 2000);
 		guild.data.bySkillPoint = 1;
-		guild.aMember.Add(Member(strMaster, LevelOf(strMaster), eGuildGrade.eGD_Master));
+		guild.aMember.Add(master);
 		foreach (string strMember in aMember)
 			guild.aMember.Add(Member(strMember, LevelOf(strMember), eGuildGrade.eGD_NewMember));
 		return guild;
@@ -94,11 +96,15 @@ public partial class StandInServer
 		Push(MSGT.USER, 47, res);
 	}
 
+	// The user's row: its level, leader unit, honour and raid and war tries.
 	GUILD_MEMBER_DATA_S UserMember(eGuildGrade eGrade)
 	{
 		GUILD_MEMBER_DATA_S member = Member(User.strName, User.byLevel, eGrade);
 		if (User.aUnit.Count > 0)
 			member.leaderUnitData = User.aUnit[0];
+		member.nGuildPoint = User.nGuildPoint;
+		member.byRaidCnt = User.byRaidCnt;
+		member.byWarCnt = User.byGuildWarCnt;
 		return member;
 	}
 
@@ -117,10 +123,8 @@ public partial class StandInServer
 			return true;
 		}
 		User.nMoney -= 100000;
-		StandInGuild guild = NewGuild(aGuild.Count + 1, req.szGuildName, User.strName, eGuildState.eGDS_NotAuto, 0, 0, 0);
+		StandInGuild guild = NewGuild(aGuild.Count + 1, req.szGuildName, UserMember(eGuildGrade.eGD_Master), eGuildState.eGDS_NotAuto, 0, 0, 0);
 		guild.data.szIntroduce = req.szIntroduce;
-		guild.data.byMasterLv = User.byLevel;
-		guild.aMember[0] = UserMember(eGuildGrade.eGD_Master);
 		guild.aAsk.Add(Member("Percival", LevelOf("Percival"), eGuildGrade.eGD_NewMember));	// a guildless player asks to join a new guild
 		aGuild.Add(guild);
 		User.strGuild = guild.data.szName;
@@ -512,6 +516,7 @@ public partial class StandInServer
 public partial class StandInUser
 {
 	public int nKingdomWarScore;				// the user's kingdom war points
+	public byte byKingdomWarReward = 1;			// 1: the kingdom war's reward is due
 }
 
 public partial class StandInServer
@@ -557,6 +562,65 @@ public partial class StandInServer
 		leader.wIdx = player.strName == User.strName && User.aUnit.Count > 0 ? User.aUnit[0].wIdx : (ushort)1;
 		leader.byLevel = player.byLevel;
 		return leader;
+	}
+
+	// The user's raid data (RAID 1) of the real-time raid (byType 0, eRaidType.RaidRaid) and the other (1): its rank among
+	// the players by those points and its points, which the raid tabs' "my info" and their friends' list show.
+	void PushRaidInfo()
+	{
+		for (byte byType = 0; byType < 2; ++byType)
+		{
+			Func<StandInPlayer, int> score = pl => byType == 0 ? pl.nRealRaidScore : pl.nRaidScore;
+			List<StandInPlayer> aRanked = Ranked(score);
+			int i = aRanked.FindIndex(pl => pl.strName == User.strName);
+			RAID_INFO_RES_S_TO_C res = (RAID_INFO_RES_S_TO_C)NewReply(MSGT.RAID, 1);
+			res.byType = byType;
+			res.RaidData.szUserName = User.strName;
+			res.RaidData.nRanking = i + 1;
+			res.RaidData.nScore = score(aRanked[i]);
+			res.RaidData.nJoinNum = 1;
+			res.RaidData.byPercent = (byte)((i + 1) * 100 / aRanked.Count);
+			Push(MSGT.RAID, 1, res);
+		}
+	}
+
+	// A profile visited (USER 132 -> 133): the user's or a player's the stand-in holds (the friends', the guilds' members and
+	// the ranked), with its level (exp at its start), leader unit and guild; an unknown name fails.
+	[Handles(MSGT.USER, 132)]
+	bool VisitUser(PACKET p)
+	{
+		string strName = Request<VISIT_USER_REQ_C_TO_S>(p).szUserName;
+		StandInPlayer player = strName == User.strName ? new StandInPlayer { strName = strName, byLevel = User.byLevel }
+			: aPlayer.Find(pl => pl.strName == strName);
+		VISIT_USER_RES_S_TO_C res = (VISIT_USER_RES_S_TO_C)NewReply(MSGT.USER, 133);
+		res.szUserName = strName;
+		if (Array.IndexOf(PLAYERS, strName) >= 0)
+		{
+			FRIEND_DATA_S friend = Player(strName, FRIEND_DATA.FRIEND_FLAG.NORMAL);
+			res.nLevel = friend.byLevel;
+			res.UnitData[0] = friend.leaderUnitData;
+		}
+		else if (player != null)
+		{
+			res.nLevel = player.byLevel;
+			res.UnitData[0].wIdx = Leader(player).wIdx;
+			res.UnitData[0].byLevel = player.byLevel;
+		}
+		else
+			res.nResult = (int)NET_RESULT.RES_FAILED;
+		CUserExpData exp = Tables() ? UserExpTbl.GetData(res.nLevel + 1) : null;
+		res.nExp = strName == User.strName ? User.nExp : exp == null ? 0 : exp.nPrevNeedTotalExp;
+		StandInGuild guild = aGuild.Find(g => g.aMember.Exists(m => m.szName == strName));
+		res.szGuildName = guild == null ? string.Empty : guild.data.szName;
+		Push(MSGT.USER, 133, res);
+		return true;
+	}
+
+	// The kingdom war's reward (KINGDOM_WAR 6 -> 7), once.
+	[Fills("RECEIVE_KINGDOM_WAR_REWARD_RES_S_TO_C")]
+	void FillKingdomWarReward(object req, object res)
+	{
+		Claim(ref User.byKingdomWarReward, res);
 	}
 
 	// A raid ranking (RAID 2): the friends' (types 0 and 2, RAID 4; the client adds the user) or the whole (1 and 3, RAID 3),

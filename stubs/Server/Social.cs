@@ -9,7 +9,7 @@ using NETWORK.Protocol;
 /// </summary>
 public partial class StandInUser
 {
-	public List<GIFT_DATA_S> aGift = new List<GIFT_DATA_S> { NewGift(5001, "ApPotion0", 6, 3, eRewardType.Item), NewGift(5002, "IGold0000", 1, 500, eRewardType.Gold) };
+	public List<GIFT_DATA_S> aGift = new List<GIFT_DATA_S> { NewGift(5001, "ApPotion0", 3, eRewardType.Item), NewGift(5002, "IGold0000", 500, eRewardType.Gold) };
 	public List<NOTE_DATA_S> aNote = new List<NOTE_DATA_S> { NewNote("Bob", "Shall we explore together?") };
 	public List<FRIEND_DATA_S> aFriend = new List<FRIEND_DATA_S> {
 		StandInServer.Player("Bob", FRIEND_DATA.FRIEND_FLAG.NORMAL), StandInServer.Player("Carol", FRIEND_DATA.FRIEND_FLAG.ACCEPT_WAIT) };
@@ -17,14 +17,14 @@ public partial class StandInUser
 	public long nAttendanceDay = -1;		// the day (days since 1970) whose attendance was marked and paid
 	public string strNotice = "Welcome to the stand-in server";	// the notice pushed after the login's notes
 
-	public static GIFT_DATA_S NewGift(long nSerial, string strCode, ushort wIndex, int nCount, eRewardType eType)
+	// A gift of the item row of that code (its index set from the row as the box is sent).
+	public static GIFT_DATA_S NewGift(long nSerial, string strCode, int nCount, eRewardType eType)
 	{
 		GIFT_DATA_S gift = new GIFT_DATA_S();
 		gift.nSerial = nSerial;
 		gift.szName = strCode;
 		gift.szSender = "GM";
 		gift.szTitle = string.Empty;
-		gift.wIndex = wIndex;
 		gift.nCount = nCount;
 		gift.tDate = StandInServer.Now();
 		gift.byGiftType = (byte)eGiftType.Event;
@@ -55,10 +55,10 @@ public partial class StandInUser
 
 public partial class StandInServer
 {
-	// The other players the stand-in holds (name, level, leader unit): what a find, an invite and the friend list show.
-	static readonly string[] PLAYERS = { "Bob", "Carol", "Dave" };
-	static readonly byte[] PLAYER_LEVEL = { 12, 8, 5 };
-	static readonly ushort[] PLAYER_LEADER = { 1, 2, 1 };
+	// The other players the stand-in holds (name, level, leader unit): what a find, an invite, the recommended and the friend list show.
+	static readonly string[] PLAYERS = { "Bob", "Carol", "Dave", "Erin", "Frank" };
+	static readonly byte[] PLAYER_LEVEL = { 12, 8, 5, 7, 9 };
+	static readonly ushort[] PLAYER_LEADER = { 1, 2, 1, 2, 1 };
 
 	// The player of that name with its leader unit, flagged as a friend, a request sent or a request received.
 	public static FRIEND_DATA_S Player(string strName, FRIEND_DATA.FRIEND_FLAG eFlag)
@@ -117,6 +117,9 @@ public partial class StandInServer
 		GIFT_DATA_S[] aGift = (GIFT_DATA_S[])Get(res, "aGift");
 		int nCnt = Math.Min(User.aGift.Count, aGift.Length);
 		User.aGift.CopyTo(0, aGift, 0, nCnt);
+		Tables();
+		for (int i = 0; i < nCnt; ++i)
+			aGift[i].wIndex = ItemTbl.GetData(aGift[i].szName).wIdx;		// the item row of its code
 		Set(res, "wCount", nCnt);
 		Set(res, "byEnd", 1);
 		return res;
@@ -146,8 +149,7 @@ public partial class StandInServer
 		GIFT_DATA_S gift = User.aGift[i];
 		User.aGift.RemoveAt(i);
 		REWARD_S reward = new REWARD_S();
-		CItemData item = ItemTbl.GetData(gift.wIndex);
-		Pay(gift.nRewardType, item != null ? item.code : string.Empty, gift.nCount, ref reward);
+		Pay(gift.nRewardType, gift.szName, gift.nCount, ref reward);
 		return true;
 	}
 
@@ -244,6 +246,25 @@ public partial class StandInServer
 			Set(res, "data", Player(strName, FRIEND_DATA.FRIEND_FLAG.NORMAL));
 	}
 
+	// The recommended players (FRIEND 19 -> 20): those not in the user's list yet.
+	[Fills("FIND_EXPLORER_RES_S_TO_C")]
+	void FillFindExplorer(object req, object res)
+	{
+		ARENA_RANK_DATA_S[] aData = (ARENA_RANK_DATA_S[])Get(res, "aExplorerData");
+		int n = 0;
+		foreach (string strName in PLAYERS)
+		{
+			if (User.aFriend.Exists(f => f.szFriendName == strName) || n >= aData.Length)
+				continue;
+			FRIEND_DATA_S data = Player(strName, FRIEND_DATA.FRIEND_FLAG.NORMAL);
+			aData[n].szUserName = strName;
+			aData[n].byLevel = data.byLevel;
+			aData[n].tLastLogin = data.tLastLogin;
+			aData[n].LeaderUnitData.wIdx = data.leaderUnitData.wIdx;
+			aData[n++].LeaderUnitData.byLevel = data.leaderUnitData.byLevel;
+		}
+	}
+
 	// The friend of that name in the user's list, -1 when there is none.
 	int FriendIdx(object req)
 	{
@@ -319,14 +340,20 @@ public partial class StandInServer
 			aQuest[q.Key] = q.Value;
 	}
 
-	// A cleared stage counts toward the quests under way whose goal is a stage clear (any, or this one); those it moves
-	// are sent (QUEST_UPDATE, QUEST 1), each at its goal waiting for its reward.
+	// A cleared stage counts toward the quests under way whose goal is a stage clear (any, or this one).
 	[Fills("BATTLE_REWARD_RES_S_TO_C")]
 	void FillBattleQuests(object req, object res)
 	{
 		CStageData stage = CurStage();
 		if (stage == null || (byte)Get(req, "byWin") != 1 || (int)Get(res, "nResult") != (int)NET_RESULT.RES_SUCCESS)
 			return;
+		CountQuests(tbl => tbl.ePurpose == eQuestGoal.Stage_Clear || tbl.ePurpose == eQuestGoal.Stage_Clear_Code && tbl.TargetCode == stage.Code);
+	}
+
+	// One more toward the quests under way of that goal; those it moves are sent (QUEST_UPDATE, QUEST 1), each at its goal
+	// waiting for its reward.
+	void CountQuests(Func<CQuestData, bool> goal)
+	{
 		object upd = NewReply(MSGT.QUEST, 1);
 		QUEST_DATA_S[] aQuest = (QUEST_DATA_S[])Get(upd, "aQuest");
 		for (int i = 0; i < aQuest.Length; ++i)
@@ -336,8 +363,7 @@ public partial class StandInServer
 		{
 			QUEST_DATA_S q = User.Quest(nSlot);
 			CQuestData tbl = QuestTbl.GetData((byte)nSlot, q.byStep);
-			if (tbl == null || q.byState != (byte)eQuestState.Play || !(tbl.ePurpose == eQuestGoal.Stage_Clear
-				|| tbl.ePurpose == eQuestGoal.Stage_Clear_Code && tbl.TargetCode == stage.Code))
+			if (tbl == null || q.byState != (byte)eQuestState.Play || !goal(tbl))
 				continue;
 			if (++q.nGoalCnt >= tbl.nTargetValue)
 				q.byState = (byte)eQuestState.Reward;
@@ -348,7 +374,8 @@ public partial class StandInServer
 			Push(MSGT.QUEST, 1, upd);
 	}
 
-	// A quest at its goal pays its row's rewards and moves to its next step (cleared after its last).
+	// A quest at its goal pays its row's rewards and moves to its next step (cleared after its last); a mission paid counts
+	// toward its page (the quest of the type after it, whose goal is EventClear).
 	[Fills("QUEST_REWARD_RES_S_TO_C")]
 	void FillQuestReward(object req, object res)
 	{
@@ -366,6 +393,8 @@ public partial class StandInServer
 			if (tbl.aReward[i].Code.Length == REWARD.CODE_LENGTH)
 				Pay(tbl.aReward[i].nType, tbl.aReward[i].Code, tbl.aReward[i].nCnt, ref aGacha[i]);
 		}
+		if (tbl.eType == eQuestType.Mission_0 || tbl.eType == eQuestType.Mission_1)
+			CountQuests(page => page.eType == tbl.eType + 1 && page.ePurpose == eQuestGoal.EventClear);
 		q.tClearTime = Now();
 		if (QuestTbl.GetData((byte)nSlot, (byte)(q.byStep + 1)) != null)
 		{

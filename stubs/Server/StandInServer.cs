@@ -305,6 +305,10 @@ public partial class StandInServer : IDisposable
 		if (type == typeof(USE_STORE_RES_S_TO_C))
 			PushBalances();
 
+		// the login's user info and a real-time raid's reward are followed by the user's raid data (RaidGuild.cs)
+		if (type == typeof(USERINFO_RES_S_TO_C) || type == typeof(BATTLE_REWARD_RES_S_TO_C) && CurStage().StageType == eStageType.RealTimeRaid)
+			PushRaidInfo();
+
 		if (type == typeof(LOGIN_RES_S_TO_C) && nLoginResult == 0)
 		{
 			Type listType;

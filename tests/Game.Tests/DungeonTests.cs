@@ -84,7 +84,7 @@ public class DungeonTests
 	}
 
 	[Fact]
-	public void ArenaRivalIsFoughtUntilNoTryIsLeftRankedRecordedAndTheGradesRewardPaid()
+	public void ArenaRivalIsFoughtUntilNoTryIsLeftRankedRecordedAndTheGradesRewardPaidOnce()
 	{
 		GameStart.InLobby(() =>
 		{
@@ -117,11 +117,15 @@ public class DungeonTests
 			Assert.Equal("Ruby", BattleArena.m_aRecordData[0].szTargetName);
 			Assert.Equal((byte)1, BattleArena.m_aRecordData[0].byResut);
 
-			// the grade's reward (silver 3: 400 gold)
+			// the grade's reward (silver 3: 400 gold), paid once: a second claim is refused with the client's box
 			int nMoney = User.data.nMoney;
 			GameStart.Press(eCmd.BA_Receive);
 			GameStart.RunUntil(() => User.data.nMoney != nMoney);
 			Assert.Equal(nMoney + 400, User.data.nMoney);
+			GameStart.Press(eCmd.BA_Receive);
+			GameStart.RunUntil(() => MsgBox.bShow);
+			Assert.Equal(nMoney + 400, ServerFixture.Server.User.nMoney);
+			GameStart.Press(eCmd.CloseMsgBox);
 		});
 	}
 

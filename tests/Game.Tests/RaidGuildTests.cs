@@ -104,6 +104,7 @@ public class RaidGuildTests
 	[Fact]
 	public void GuildFoundByNameIsJoined()
 	{
+		Server.User.strGuild = string.Empty;		// out of a guild created before
 		GameStart.InLobby(() =>
 		{
 			Assert.False(Guild.IsGuild());
@@ -124,6 +125,34 @@ public class RaidGuildTests
 			Assert.Equal(eGuildGrade.eGD_NewMember, Guild.GetGuildGrade());
 			Assert.Equal("Arthur", Guild.m_Guild.szMaster);
 			Assert.Equal(Server.aGuild.Find(g => g.data.szName == "Knights").aMember.Count, Guild.m_MemberList.Count);
+		});
+	}
+
+	// A guild created with a name: its price taken, the user its master; the one asking to join it is accepted.
+	[Fact]
+	public void GuildIsCreatedWithANameAndTakesTheOneAsking()
+	{
+		Server.User.strGuild = string.Empty;		// out of a guild joined before
+		Server.User.nMoney += 100000;				// what creating one costs, so the money the other tests spend stays
+		GameStart.InLobby(() =>
+		{
+			int nMoney = User.data.nMoney;
+			GameStart.Press(eCmd.GD_Open, (int)Guild.eUIGuild.Create);
+			GameStart.RunUntil(() => Guild.m_CpUI_Guild != null);
+			GameStart.Type("m_InputGuildName", "Lions");
+			GameStart.Press(eCmd.GD_Create);
+			GameStart.RunUntil(() => Guild.IsGuild());
+			Assert.Equal("Lions", User.data.m_szGuildName);
+			Assert.Equal(nMoney - 100000, User.data.nMoney);
+			Assert.Equal(eGuildGrade.eGD_Master, Guild.GetGuildGrade());
+			GameStart.Press(eCmd.CloseMsgBox);
+
+			GameStart.Press(eCmd.GD_MGR_Open, 0);
+			GameStart.Press(eCmd.GD_MGR_Open, 3);					// the asking tab: Percival
+			GameStart.RunUntil(() => Guild.m_AskList.Count == 1);
+			GameStart.Press(eCmd.GD_Accept, 2);
+			GameStart.RunUntil(() => Guild.m_MemberList.Exists(m => m.szName == "Percival"));
+			Assert.Equal(2, Server.aGuild.Find(g => g.data.szName == "Lions").aMember.Count);
 		});
 	}
 

@@ -19,7 +19,7 @@ public class SocialJobTests
 	{
 		Assert.NotNull(Server);
 		Server.User.aGift.Clear();
-		Server.User.aGift.Add(StandInUser.NewGift(5101, "ApPotion0", 6, 3, eRewardType.Item));
+		Server.User.aGift.Add(StandInUser.NewGift(5101, "ApPotion0", 3, eRewardType.Item));
 		GameStart.InLobby(() =>
 		{
 			Assert.Single(User.GiftList);
