@@ -29,9 +29,12 @@ public class SceneMgr
 
 			m_eCurScene = scene;
 
-			// 전투 씬에 들어갈 때 준비
+			// 전투 씬에 들어갈 때 준비: 로비 화면이 남긴 유닛(진화 미리보기 등)은 지우고 전투 유닛만 새로 만든다
 			if (m_eCurScene == eScene.Battle)
+			{
+				UnitMgr.ClearAll();
 				Stage.Enter();
+			}
 		}
 
 		UIMgr.Show(ui, nSubState);

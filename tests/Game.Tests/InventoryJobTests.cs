@@ -207,7 +207,7 @@ public class InventoryJobTests
 
 	// The unit tooltip of the user's first unit (as the item inventory shows it for a piece of gear), then the unit of
 	// that list row in it.
-	static CUnitInfo TooltipUnitAt(int nRow)
+	internal static CUnitInfo TooltipUnitAt(int nRow)
 	{
 		ClickItem("Sword1");
 		Press(eCmd.TU_ClickUnitSlot, nRow);

@@ -39,6 +39,9 @@ public class StagesTests
 		GameStart.InLobby(() =>
 		{
 			Assert.False(ClientStage("Stage7001").bUnlock);
+			InventoryJobTests.TooltipUnitAt(2);		// the first Lire's evolution tab (its result unit shown) left for the map
+			GameStart.Press(eCmd.OpenUnitUpgrade, 1);
+			GameStart.Press(eCmd.UE_OpenUnitEvolution, 0);
 			CpCmd.ProcessCmd(eCmd.ToArea, new int[5], "Area00001", null, true);
 			GameStart.Press(eCmd.EnterMission, 3, 0);
 			Assert.Equal("Stage7000", Stage.m_Stage.code);
