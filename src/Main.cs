@@ -37,6 +37,10 @@ public class Main : MonoBehaviour
 	void Start()
 	{
 		m_CI_Coroutine = StartCoroutine(ShowCI());
+
+		// 게임 내내 도는 것 (한 번) : 골드 트리 상태, 실시간 레이드 전투 감시
+		StartCoroutine(GoldTree.CoUpdate());
+		StartCoroutine(RealTimeRaid.CoUpdate());
 	}
 
 	void Update()

@@ -420,6 +420,32 @@ public partial class StandInServer
 		return grade == eGrade.Legend ? 70 + unit.byUpgrade * 2 : 20 + 10 * (int)grade;
 	}
 
+	// The unit with nExp more exp, up the levels of its grade (CharExpData) to its top, whose total its exp stops at (the
+	// client levels on from the level it is sent while the exp reaches the next one's).
+	static UNIT_DATA_S GainExp(UNIT_DATA_S u, int nExp)
+	{
+		u.nExp += nExp;
+		int grade = (int)UnitTbl.GetData(u.wIdx).grade;
+		while (u.byLevel < MaxLevel(u) && UnitExpTbl.GetData(u.byLevel + 1) != null && UnitExpTbl.GetData(u.byLevel + 1).aNeedTotalExp[grade] <= u.nExp)
+			++u.byLevel;
+		if (u.byLevel >= MaxLevel(u) && UnitExpTbl.GetData(u.byLevel) != null)
+			u.nExp = Math.Min(u.nExp, UnitExpTbl.GetData(u.byLevel).aNeedTotalExp[grade]);
+		return u;
+	}
+
+	// A won battle's exp for each unit of the party below its top level, kept on it; aExp gets it by party position.
+	void PartyExp(int[] aExp, int nExp)
+	{
+		for (int i = 0; i < aExp.Length; ++i)
+		{
+			UNIT_DATA_S? unit = User.PartyUnit(i);
+			if (unit == null || unit.Value.byLevel >= MaxLevel(unit.Value))
+				continue;
+			aExp[i] = nExp;
+			ChangeUnit(unit.Value.Serial, u => GainExp(u, nExp));
+		}
+	}
+
 	// The user's unit of that serial, changed by change; the materials' serials given leave the user.
 	UNIT_DATA_S ChangeUnit(long serial, Func<UNIT_DATA_S, UNIT_DATA_S> change, params long[] aMaterial)
 	{
@@ -452,14 +478,7 @@ public partial class StandInServer
 			nExp += tbl.nUpgradeExp;
 			User.nMoney -= (int)(tbl.nUpgradeCost + tbl.nUpgradeCost * User.aUnit[m].byLevel * 0.1f);
 		}
-		UNIT_DATA_S unit = ChangeUnit(serial, u =>
-		{
-			u.nExp += nExp;
-			int grade = (int)UnitTbl.GetData(u.wIdx).grade;
-			while (u.byLevel < MaxLevel(u) && UnitExpTbl.GetData(u.byLevel + 1) != null && UnitExpTbl.GetData(u.byLevel + 1).aNeedTotalExp[grade] <= u.nExp)
-				++u.byLevel;
-			return u;
-		}, aMat);
+		UNIT_DATA_S unit = ChangeUnit(serial, u => GainExp(u, nExp), aMat);
 		Set(res, "UpSerial", serial);
 		Set(res, "nUpExp", unit.nExp);
 		Set(res, "byLevel", unit.byLevel);

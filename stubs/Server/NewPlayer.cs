@@ -16,6 +16,7 @@ public partial class StandInServer
 	// A registered user starts at level 1 with this money and the units and items of a new StandInUser.
 	public const int START_MONEY = 1000;
 	public const int START_GEM = 10;
+	public const string FIRST_ID = "alice";		// the first user's ID
 
 	readonly StandInUser m_FirstUser = new StandInUser();		// alice: a login of an ID not registered is this user
 	readonly Dictionary<string, StandInUser> m_Users = new Dictionary<string, StandInUser>();
@@ -38,14 +39,15 @@ public partial class StandInServer
 		return false;
 	}
 
-	// A new ID gets a user of its own, at the start of the tutorial with no stage cleared; an ID registered already is refused.
+	// A new ID gets a user of its own, at the start of the tutorial with no stage cleared; an ID the stand-in holds already
+	// (registered, or the first user's) is refused.
 	[Fills("REGIST_RES_S_TO_C")]
 	void Regist(object req, object res)
 	{
 		string strId = (string)Get(req, "szId");
 		lock (m_Users)
 		{
-			if (m_Users.ContainsKey(strId))
+			if (m_Users.ContainsKey(strId) || strId == FIRST_ID)
 			{
 				Set(res, "nResult", (int)NET_RESULT.RES_EXIST_ACCOUNT);
 				return;
@@ -60,8 +62,6 @@ public partial class StandInServer
 			user.nTutorialQuater = 0;
 			user.byTutorialClear = 0;
 			user.nTutorialIgnore = 0;
-			user.nVipGrade = 1;			// VIP 0, no experience (Storebook.cs)
-			user.fVipExp = 0;
 			user.strClearedTo = null;		// no stage cleared
 			m_Users[strId] = user;
 		}

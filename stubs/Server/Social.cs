@@ -15,6 +15,9 @@ public partial class StandInUser
 		StandInServer.Player("Bob", FRIEND_DATA.FRIEND_FLAG.NORMAL), StandInServer.Player("Carol", FRIEND_DATA.FRIEND_FLAG.ACCEPT_WAIT) };
 	public Dictionary<int, QUEST_DATA_S> aQuest = new Dictionary<int, QUEST_DATA_S>();
 	public long nAttendanceDay = -1;		// the day (days since 1970) whose attendance was marked and paid
+	public byte byAttendanceCnt;			// the days of attendance so far: the AttendanceData row of the last
+	public string strComment = string.Empty;	// its profile's comment (none: the client's greeting)
+	public ushort wChatChannel = 1;			// the chat channel it is in
 	public string strNotice = "Welcome to the stand-in server";	// the notice pushed after the login's notes
 
 	public static GIFT_DATA_S NewGift(long nSerial, string strCode, ushort wIndex, int nCount, eRewardType eType)
@@ -379,26 +382,61 @@ public partial class StandInServer
 		Set(res, "quest", q);
 	}
 
-	// ---- attendance: the user info marks the day's attendance (byAttendanceCnt); the day's reward is paid once that day
+	// ---- the profile's comment, kept for the next login's user info
+
+	[Fills("UPDATE_COMMENT_RES_S_TO_C")]
+	void FillUpdateComment(object req, object res)
+	{
+		User.strComment = (string)Get(req, "szComment");
+	}
+
+	[Fills("USERINFO_RES_S_TO_C")]
+	void FillComment(object req, object res)
+	{
+		object u = Get(res, "u");
+		Set(u, "chComment", User.strComment);
+		Set(res, "u", u);
+	}
+
+	// ---- attendance: the day's first user info marks the next day of attendance (byAttendanceCnt; after the last row the
+	// first again) due (byAttendanceState 1) and pays its row; the day's later ones show it marked
 
 	[Fills("USERINFO_RES_S_TO_C")]
 	void FillAttendance(object req, object res)
 	{
 		object u = Get(res, "u");
-		long nDay = Now() / (24 * 60 * 60);
-		CAttendanceData day = Tables() ? AttendanceTbl.GetData((byte)Get(u, "byAttendanceCnt")) : null;
-		if (day == null || User.nAttendanceDay == nDay)
-			return;
-		User.nAttendanceDay = nDay;
-		REWARD_S reward = new REWARD_S();
-		Pay((int)day.rewardType, day.RewardCode, day.nRewardValue, ref reward, false);	// the user info and inventories carry it
-		Set(u, "nMoney", User.nMoney);
-		Set(u, "nGem", User.nGem);
-		Set(u, "nHCoin", User.nHCoin);
+		bool bDue = Tables() && User.nAttendanceDay != Today();
+		if (bDue)
+		{
+			User.nAttendanceDay = Today();
+			User.byAttendanceCnt = (byte)(AttendanceTbl.GetData(User.byAttendanceCnt + 1) != null ? User.byAttendanceCnt + 1 : 1);
+			CAttendanceData day = AttendanceTbl.GetData(User.byAttendanceCnt);
+			REWARD_S reward = new REWARD_S();
+			if (day != null)
+				Pay((int)day.rewardType, day.RewardCode, day.nRewardValue, ref reward, false);	// the user info and inventories carry it
+			Set(u, "nMoney", User.nMoney);
+			Set(u, "nGem", User.nGem);
+			Set(u, "nHCoin", User.nHCoin);
+		}
+		Set(u, "byAttendanceCnt", User.byAttendanceCnt);
+		Set(u, "byAttendanceState", bDue ? 1 : 0);
 		Set(res, "u", u);
 	}
 
-	// ---- chat: a message goes back to the channel (CHATTING 7) with its sender, text and type
+	// ---- chat: the user's channel at the connect and where it changes to; a message goes back to the channel (CHATTING 7)
+	// with its sender, text and type
+
+	[Fills("CONNECT_RES_S_TO_C")]
+	void FillChatConnect(object req, object res)
+	{
+		Set(res, "wChannel", User.wChatChannel);
+	}
+
+	[Fills("CHANGE_CHANNEL_RES_S_TO_C")]
+	void FillChangeChannel(object req, object res)
+	{
+		User.wChatChannel = (ushort)Get(req, "wNewChannel");
+	}
 
 	[Handles(MSGT.CHATTING, 6)]
 	bool ChatMessage(PACKET p)

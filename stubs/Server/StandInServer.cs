@@ -30,7 +30,7 @@ public partial class StandInUser
 	public int nSp = 30, nSpMax = 30;
 	public int nAp = 10, nApMax = 10;
 	public byte byFriendMax = 20;		// the friends it may hold
-	public byte byTrialNCnt = 3, byTrialHCnt = 3;	// the trial tower's entries left today (normal, hard)
+	public byte byTrialNCnt, byTrialHCnt;	// the trial tower's entries left today (normal, hard; Stages.cs)
 	public long tLastGoldTree;		// when the gold tree was last harvested (unix seconds)
 	public long tLastConnectReward;	// when the last connect reward was taken, and how many were taken
 	public int nConnectRewardCnt;
@@ -232,13 +232,15 @@ public partial class StandInServer : IDisposable
 	{
 		Log("[server] " + (LINE)nLine + " client connected");
 		NetworkStream stream = client.GetStream();
+		// the game line hears the stand-in's clock each minute, which the client's timers (connect reward, gold tree) count from
+		Timer clock = nLine != (int)LINE.GAME ? null : new Timer(_ => Tick(stream), null, 60 * 1000, 60 * 1000);
 		try
 		{
 			while (!m_bStop)
 			{
 				PACKET p = Network.ReadPacket(stream, ePacketVersion, 0);
 				foreach (byte[] reply in Answer(nLine, p))
-					stream.Write(reply, 0, reply.Length);
+					Write(stream, reply);
 			}
 		}
 		catch (IOException)
@@ -252,9 +254,30 @@ public partial class StandInServer : IDisposable
 			Log("[server] " + e);
 		}
 		Log("[server] " + (LINE)nLine + " client closed");
+		if (clock != null)
+			clock.Dispose();
 		client.Close();
 		lock (m_Clients)
 			m_Clients.Remove(client);
+	}
+
+	void Tick(NetworkStream stream)
+	{
+		Log("[server] GAME USER 144 -> SERVER_TIME_RES_S_TO_C (the minute's clock)");
+		Write(stream, Network.MakePacket(MSGT.USER, 144, ServerTime(), ePacketVersion, 0, 0));
+	}
+
+	// One packet to the client, whole (the clock's and the replies' do not interleave); a closed line takes nothing.
+	static void Write(NetworkStream stream, byte[] packet)
+	{
+		try
+		{
+			lock (stream)
+				stream.Write(packet, 0, packet.Length);
+		}
+		catch (Exception e) when (e is IOException || e is ObjectDisposedException)
+		{
+		}
 	}
 
 	/// <summary>
@@ -316,6 +339,10 @@ public partial class StandInServer : IDisposable
 				replies.Add(Network.MakePacket((MSGT)nType, 7, list, ePacketVersion, 0, 0));
 			}
 		}
+
+		// the user info is followed by the stand-in's clock
+		if (type == typeof(USERINFO_RES_S_TO_C))
+			Push(MSGT.USER, 144, ServerTime());
 
 		// a cleared stage opens the stages that require it: one ADD_STAGE (USER 125) each, new
 		Type addType;
@@ -431,6 +458,7 @@ public partial class StandInServer : IDisposable
 			}
 			case "USERINFO_RES_S_TO_C":
 			{
+				LevelUp();
 				object u = Get(res, "u");
 				Set(u, "chName", User.strName);
 				Set(u, "nID_Fenvirio", 1);
@@ -442,8 +470,6 @@ public partial class StandInServer : IDisposable
 				Set(u, "nGem", User.nGem);
 				Set(u, "nHCoin", User.nHCoin);
 				Set(u, "tLastGoldTree", User.tLastGoldTree);
-				Set(u, "byAttendanceCnt", 1);		// the user's first day: this login is its attendance, its reward due
-				Set(u, "byAttendanceState", 1);
 				Set(u, "tLastConnectReward", User.tLastConnectReward);
 				Set(u, "nConnectRewardCnt", User.nConnectRewardCnt);
 				Set(u, "byUnitSlotCnt", 50);
@@ -455,8 +481,6 @@ public partial class StandInServer : IDisposable
 				Set(u, "nSpMax", User.nSpMax);
 				Set(u, "nAp", User.nAp);
 				Set(u, "nApMax", User.nApMax);
-				Set(u, "byTrialtower_NCnt", User.byTrialNCnt);
-				Set(u, "byTrialtower_HCnt", User.byTrialHCnt);
 				Set(u, "nTutorialQuater", User.nTutorialQuater);
 				Set(u, "nTutorialInfo", User.nTutorialInfo);
 				Set(u, "byTutorialClear", User.byTutorialClear);
@@ -489,6 +513,7 @@ public partial class StandInServer : IDisposable
 			{
 				User.wStageIdx = (ushort)Get(req, "wStageIdx");
 				User.byStageType = (byte)Get(req, "byStageType");
+				Set(res, "nResult", (int)TakeCost(CurStage()));
 				User.nProcCnt = 0;
 				FillParty(res);
 				break;
@@ -533,6 +558,9 @@ public partial class StandInServer : IDisposable
 					Set(res, "nRewardExp", stage.aMobInfo[0].nExp);
 					User.nMoney += stage.nRewardMoney;
 					User.nExp += stage.aMobInfo[0].nExp;
+					Set(res, "byLvUp", LevelUp() ? 1 : 0);
+					if (stage.StageType != eStageType.Tutorial)		// the tutorial's team is not the user's
+						PartyExp((int[])Get(res, "aRewardUnitExp"), stage.aMobInfo[0].nExp);
 					m_aOpened = NextStages(stage.Code);
 				}
 				User.nProcCnt = 0;
@@ -541,8 +569,10 @@ public partial class StandInServer : IDisposable
 			}
 			case "CONNECTREWARD_TAKE_RES_S_TO_C":
 			{
-				// one reward an hour, five in all; the reward is the first potion of data/'s ItemData
+				// one reward an hour, five in all; the reward is the first potion of data/'s ItemData. The clock first, which
+				// the client counts the wait from.
 				long tNow = Now();
+				Push(MSGT.USER, 144, ServerTime());
 				if (User.nConnectRewardCnt >= 5)
 					Set(res, "nResult", (int)NET_RESULT.RES_CONNECTREWARD_RECEIVE_MAX);
 				else if (tNow - User.tLastConnectReward < 60 * 60)
@@ -664,6 +694,52 @@ public partial class StandInServer : IDisposable
 	public static long Now()
 	{
 		return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+	}
+
+	// The stand-in's day (days since 1970), which a day's counts and rewards go by.
+	public const long DAY = 24 * 60 * 60;
+	public static long Today()
+	{
+		return Now() / DAY;
+	}
+
+	// The stand-in's clock as the client hears it (SERVER_TIME, USER 144).
+	static SERVER_TIME_RES_S_TO_C ServerTime()
+	{
+		SERVER_TIME_RES_S_TO_C res = new SERVER_TIME_RES_S_TO_C();
+		res.tCurServerTime = Now();
+		return res;
+	}
+
+	// The user's level from its exp: up while it reaches the next level's total (UserExpData, as User.LevelUp reads it);
+	// its SP and AP maxima its level's row's. True where the level rose.
+	bool LevelUp()
+	{
+		byte byLevel = User.byLevel;
+		while (Tables() && UserExpTbl.GetData(User.byLevel + 1) != null && UserExpTbl.GetData(User.byLevel + 1).nNeedTotalExp <= User.nExp)
+			++User.byLevel;
+		CUserExpData row = Tables() ? UserExpTbl.GetData(User.byLevel) : null;
+		if (row != null)
+		{
+			User.nSpMax = row.nSp;
+			User.nApMax = row.nAp;
+		}
+		return User.byLevel != byLevel;
+	}
+
+	// A stage's cost (nCostSP: SP, or AP where its nCostType is 1), taken as it is entered; too little of it refuses the entry.
+	NET_RESULT TakeCost(CStageData stage)
+	{
+		bool bAp = stage != null && stage.nCostType == 1;
+		if (stage == null || stage.nCostType != 0 && !bAp)
+			return NET_RESULT.RES_SUCCESS;
+		if ((bAp ? User.nAp : User.nSp) < stage.nCostSP)
+			return bAp ? NET_RESULT.RES_NEED_MORE_AP : NET_RESULT.RES_NEED_MORE_SP;
+		if (bAp)
+			User.nAp -= stage.nCostSP;
+		else
+			User.nSp -= stage.nCostSP;
+		return NET_RESULT.RES_SUCCESS;
 	}
 
 	// A reply's result: failed.

@@ -6,8 +6,8 @@ using NETWORK.Protocol;
 
 public partial class StandInUser
 {
-	public int nVipGrade = 2;			// VIPData's grade 2 (shown as VIP 1), reached with its experience (a registered user starts at grade 1)
-	public float fVipExp = 100;
+	public int nVipGrade = 1;			// VIPData's grade 1 (shown as VIP 0) and no VIP experience: only payments give them
+	public float fVipExp;
 	public long dVipGift;				// bit n: grade n's reward taken
 	public REFRESH_STORE_S[] aRefreshStore = new REFRESH_STORE_S[5];	// the refresh store's tabs: wares (RefreshStoreData row), bought (bits), drawn when
 	public byte[] aRefreshCnt = new byte[5];

@@ -84,6 +84,28 @@ public class StagesTests
 		});
 	}
 
+	// A quick battle whose exp reaches the next level's total (UserExpData) raises the user's level, on the stand-in and in
+	// the client (the reward's byLvUp), with that level's SP maximum.
+	[Fact]
+	public void Quick_battle_past_the_next_levels_exp_raises_the_users_level()
+	{
+		GameStart.ToLoginScreen();
+		Server.User.byLevel = 10;
+		Server.User.nExp = UserExpTbl.GetData(11).nNeedTotalExp - 1;
+		Server.User.nSp = UserExpTbl.GetData(10).nSp;
+		Server.User.AddItem(ItemTbl.GetData("RaidTick0").wIdx, 1);
+		GameStart.InLobby(() =>
+		{
+			CpCmd.ProcessCmd(eCmd.ToArea, new int[5], "Area00000", null, true);
+			GameStart.Press(eCmd.EnterMission, 1, 0);
+			GameStart.Press(eCmd.AM_UseQuickBattle);
+			GameStart.RunUntil(() => User.data.byLevel == 11);
+			Assert.Equal(11, Server.User.byLevel);
+			Assert.Equal(UserExpTbl.GetData(11).nSp, User.data.nSpMax);
+			GameStart.Press(eCmd.AM_CloseQuickBattleReward);
+		});
+	}
+
 	// The trial tower's next floor won: one try fewer and the floor after it open; a floor above that is still refused
 	// by the client before it asks for the floor.
 	[Fact]
