@@ -2130,10 +2130,12 @@ def main():
                       nAreaDebuff=0, nClearGiftType=1, strClearGift="UpStone0", nClearGiftNum=3,
                       StageCode=["StageTut0"] + ["Stage%d" % (1000 + n) for n in range(6)], BGM="05_Xenia"))
 
-    # ---- experience (UserExpTbl, UnitExpTbl)
+    # ---- experience (UserExpTbl, UnitExpTbl); the client reads the row above the user's level, so no exp reaches the last
+    # row's total: the level below it is the top
     write_bin("_bin_UserExpData", cols(("nLv", "i"), ("nPrevNeedTotalExp", "i"), ("nNeedTotalExp", "i"), ("nSp", "i"),
                                        ("nAp", "i"), ("nFriend", "i")),
-              [dict(nLv=l, nPrevNeedTotalExp=(l - 1) * 100, nNeedTotalExp=l * 100, nSp=30 + l, nAp=10, nFriend=20) for l in range(1, 13)])
+              [dict(nLv=l, nPrevNeedTotalExp=(l - 1) * 100, nNeedTotalExp=l * 100 if l < 30 else 2 ** 31 - 1, nSp=30 + l, nAp=10,
+                    nFriend=20) for l in range(1, 31)])
     # a level's row: the exp the level needs in all (aNeedTotalExp, CUnitInfo.SetLevel) and the level before it needs
     # (aPrevNeedTotalExp, which the exp gauges read from the next level's row), by grade
     write_bin("_bin_CharExpData", cols(("nLv", "i"), ("aPrevNeedTotalExp", "i", 6), ("aNeedTotalExp", "i", 6)),
