@@ -1776,14 +1776,22 @@ def tables_dungeons(stage):
     write_bin("_bin_DefenseDungeonData", cols(("nIdx", "i"), ("StageCode", "s"), ("aSkillCode", "s", 10)),
               [dict(nIdx=n, StageCode="DefDg%04d" % n) for n in range(2)])
 
-# ---- the real-time raids (StageTbl lists 2000-2999 as theirs, StageType 13): the boss alone in the first mob group; a win
-# adds nClearPoint to the user's raid points
+# ---- the real-time raids (StageTbl lists 2000-2999 as theirs, StageType 13): the boss first in the first mob group (the
+# first raid's with a slime beside it); a win adds nClearPoint to the user's raid points
 def raid_stages():
-    raids = [("슬라임 왕", "Slime king", "Slime0"), ("거대 슬라임", "Giant slime", "Slime1")]
-    return [dict(wIdx=2000 + n, Code="RRaid%04d" % n, Name=lang(kr, en), StageType=13, nStepCnt=1, Mob0_nBaseLv=1,
-                 Mob0_aMobCode0=boss, Mob0_nExp=50 + 10 * n, nRewardMoney=1000 + 500 * n, nClearPoint=100 * (n + 1),
-                 aMobIcon=[boss], aItemIcon=["ApPotion0"], strStageIcon="RRaid%04d" % n, ResCode="Map_0")
-            for n, (kr, en, boss) in enumerate(raids)]
+    raids = [("슬라임 왕", "Slime king", ["Slime0", "Slime1"]), ("거대 슬라임", "Giant slime", ["Slime1"])]
+    return [dict(dict(("Mob0_aMobCode%d" % i, m) for i, m in enumerate(mobs)), wIdx=2000 + n, Code="RRaid%04d" % n,
+                 Name=lang(kr, en), StageType=13, nStepCnt=1, Mob0_nBaseLv=1, Mob0_nExp=50 + 10 * n, nRewardMoney=1000 + 500 * n,
+                 nClearPoint=100 * (n + 1), aMobIcon=mobs, aItemIcon=["ApPotion0"], strStageIcon="RRaid%04d" % n, ResCode="Map_0")
+            for n, (kr, en, mobs) in enumerate(raids)]
+
+# ---- the hall of heroes' rooms (StageType 9): a hero stone's makeCode names its room's stage, the boss (Mob0_nBossCode 0)
+# leading its first mob group at the room's level (nBaseLv)
+def hall_stages():
+    bosses = [("초원의 보스", "Meadow's boss"), ("깊은 초원의 보스", "Deep meadow's boss")]
+    return [dict(wIdx=8501 + n, Code="Hall%04d" % n, Name=lang(kr, en), StageType=9, nStepCnt=1, Mob0_nBaseLv=n + 1,
+                 Mob0_aMobCode0="Slime1", Mob0_aMobCode1="Slime0", Mob0_nExp=30 + 10 * n, nRewardMoney=300 + 100 * n,
+                 aMobIcon=["Slime1", "Slime0"], ResCode="Map_0") for n, (kr, en) in enumerate(bosses)]
 
 # ---- the guild store's wares (StoreTbl gives Guild its rows of estore 11): gem priced, for a member with the guild honour
 # (nGuildPoint) asked
@@ -1838,10 +1846,10 @@ def book_items():
         dict(wIdx=115, code="BkSoul1", aName=lang("인내의 소울스톤", "Soul stone of patience"), itemType=25, nSubType=1, nBook=2,
              nOverlap=1, iconResCode="BkSoul1", desc=lang("방어력이 오른다", "Raises defence")),
         # the hall of heroes' hero stones (wIdx 120-129): each summons its stage's boss (makeCode)
-        dict(wIdx=120, code="HeroStone0", aName=lang("초원의 소환석", "Meadow summon stone"), itemType=6, makeCode="Stage1000",
+        dict(wIdx=120, code="HeroStone0", aName=lang("초원의 소환석", "Meadow summon stone"), itemType=6, makeCode="Hall0000",
              nBook=-1, nOverlap=99, iconResCode="HeroStone0", desc=lang("초원의 보스를 소환한다", "Summons the meadow's boss")),
         dict(wIdx=121, code="HeroStone1", aName=lang("깊은 초원의 소환석", "Deep meadow summon stone"), itemType=6,
-             makeCode="Stage1001", nBook=-1, nOverlap=99, iconResCode="HeroStone1",
+             makeCode="Hall0001", nBook=-1, nOverlap=99, iconResCode="HeroStone1",
              desc=lang("깊은 초원의 보스를 소환한다", "Summons the deep meadow's boss")),
     ]
 
@@ -2102,6 +2110,7 @@ def main():
     STAGES.extend(stages)
     STAGES.extend(dungeon_stages())
     STAGES.extend(raid_stages())
+    STAGES.extend(hall_stages())
 
     # ---- areas (AreaTbl.Load): the first area's stages, codes of nine letters
     area = cols(("nIdx", "i"), ("Code", "s"), ("Name", "s", L13), ("areaType", "i"), ("ClearMission", "s"), ("NextArea", "s"),

@@ -18,10 +18,11 @@ public class SceneMgr
 
 	//--------------------------------------------------------------------
 	// scene : 바꿀 씬, ui : 보여줄 UI, bReload : 같은 씬이라도 다시 들어간다, nSubState : UI 서브 상태
+	// 전투 씬은 언제나 다시 들어간다 (보상 화면에서 바로 다음 전투로 들어가는 호출들이 그렇게 부른다)
 	//--------------------------------------------------------------------
 	public static void ChangeScene(eScene scene, eUI ui, bool bReload = false, int nSubState = 0)
 	{
-		if (m_eCurScene != scene || bReload)
+		if (m_eCurScene != scene || bReload || scene == eScene.Battle)
 		{
 			// 전투 씬을 나갈 때 정리
 			if (m_eCurScene == eScene.Battle)

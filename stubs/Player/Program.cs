@@ -3,6 +3,8 @@
 //                          a word @Type names the button's component, the active object of that type (CMD ClickMsgBox 2 @MsgBox)
 //   input NAME TEXT        types TEXT into the active UIInput whose object is named NAME
 //   submit NAME            presses Enter in the active UIInput whose object is named NAME
+//   press NAME METHOD [ROW] presses a button that the prefab wires to a method (NGUI's button message): METHOD sent to the
+//                          active object named NAME, with the button's object, or with ROW where the button is a list row's
 //   screen                 prints the text of every active UILabel, by hierarchy path
 //   quit                   ends (so does the end of the input)
 // Frames run all the time, at the engine's frame time; a typed line is carried out between two frames.
@@ -117,6 +119,23 @@ public static class Player
 					}
 				}
 				return true;
+			case "press":
+				GameObject target = words.Length > 2 ? FindObject(words[1]) : null;
+				int nRow;
+				if (target == null)
+					Console.WriteLine("usage: press NAME METHOD [ROW], NAME an active object");
+				else
+				{
+					try
+					{
+						target.SendMessage(words[2], words.Length > 3 && int.TryParse(words[3], out nRow) ? (object)nRow : target, SendMessageOptions.RequireReceiver);
+					}
+					catch (Exception e)
+					{
+						Debug.LogException(e);
+					}
+				}
+				return true;
 		}
 
 		eCmd cmd;
@@ -192,6 +211,16 @@ public static class Player
 		{
 			if (input.gameObject.name == name && input.gameObject.activeInHierarchy)
 				return input;
+		}
+		return null;
+	}
+
+	static GameObject FindObject(string name)
+	{
+		foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+		{
+			if (t.gameObject.name == name && t.gameObject.activeInHierarchy)
+				return t.gameObject;
 		}
 		return null;
 	}

@@ -2,6 +2,11 @@
 using NETWORK;
 using NETWORK.Protocol;
 
+public partial class StandInUser
+{
+	public long roomSerial;		// the room whose fight it entered last
+}
+
 public partial class StandInServer
 {
 	// The user's room of that serial, if any.
@@ -75,7 +80,9 @@ public partial class StandInServer
 		else
 		{
 			User.wStageIdx = room.Value.wStageIdx;
-			User.nProcCnt = 0;
+			User.byStageType = (byte)eStageType.HallOfHeroes;
+			User.nProcCnt = 1;		// the fight meets the room's mobs at once (no explore): its stage's one step
+			User.roomSerial = room.Value.RoomSerial;
 			Set(res, "Serial", room.Value.RoomSerial);
 			Set(res, "wStageIdx", room.Value.wStageIdx);
 			Set(res, "aMobGenInfo", RoomMobs(room.Value));
@@ -84,5 +91,19 @@ public partial class StandInServer
 		}
 		Push(MSGT.BATTLE, (int)MSGT_BATTLE._ENTER_BATTLE_ROOM_RES_S_TO_C, res);
 		return true;
+	}
+
+	// A room's fight won: the room cleared, the user its MVP.
+	[Fills("BATTLE_REWARD_RES_S_TO_C")]
+	void RoomReward(object req, object res)
+	{
+		CStageData stage = CurStage();
+		int i = User.aRoom.FindIndex(r => r.RoomSerial == User.roomSerial);
+		if (stage == null || stage.StageType != eStageType.HallOfHeroes || i < 0 || ((BATTLE_REWARD_REQ_C_TO_S)req).byWin != 1)
+			return;
+		BATTLE_ROOM_DATA_S room = User.aRoom[i];
+		room.byState = BATTLE_ROOM_STATE.CLEARED;
+		room.szMvp = User.strName;
+		User.aRoom[i] = room;
 	}
 }

@@ -385,12 +385,13 @@ public partial class StandInServer
 			return true;
 		}
 		res.nInDunIdx = ++m_nInDunIdx;
-		for (int i = 0; i < 2 && i < User.aUnit.Count; ++i)
+		List<UNIT_DATA_S> aParty = RaidParty();
+		for (int i = 0; i < aParty.Count; ++i)
 		{
 			res.aMember[i].byMaster = (byte)(i == 0 ? 1 : 0);
 			res.aMember[i].szName = User.strName;
 			res.aMember[i].byLevel = User.byLevel;
-			res.aMember[i].unit = User.aUnit[i];
+			res.aMember[i].unit = aParty[i];
 		}
 		Push(MSGT.RAID, 8, res);
 		m_aRaidHp.Clear();
@@ -454,15 +455,29 @@ public partial class StandInServer
 		return true;
 	}
 
-	// The unit of a battle index in the raid: the user's party by position, then the stage's mobs (ePartyPos.CNT on).
+	// The units of the user's party (the normal party in use, its five unit positions) in order: the room's members.
+	List<UNIT_DATA_S> RaidParty()
+	{
+		List<UNIT_DATA_S> aParty = new List<UNIT_DATA_S>();
+		for (int i = 0; i < (int)ePartyPos.Pet; ++i)
+			if (User.PartyUnit(i) != null)
+				aParty.Add(User.PartyUnit(i).Value);
+		return aParty;
+	}
+
+	// The unit of a battle index in the raid: the room's members, then the stage's mobs (ePartyPos.CNT on), each its code.
 	UNIT_DATA_S RaidUnit(byte byIdx)
 	{
 		UNIT_DATA_S unit = new UNIT_DATA_S(true);
 		CStageData stage = CurStage();
 		if (byIdx < (int)ePartyPos.CNT)
-			return byIdx < 2 && byIdx < User.aUnit.Count ? User.aUnit[byIdx] : unit;
+		{
+			List<UNIT_DATA_S> aParty = RaidParty();
+			return byIdx < aParty.Count ? aParty[byIdx] : unit;
+		}
 		CMobGenInfo mob = stage.aMobInfo[0];
-		CUnitData data = UnitTbl.GetData(mob.aMobCode[0]);
+		int nMob = byIdx - (int)ePartyPos.CNT;
+		CUnitData data = nMob < mob.aMobCode.Length ? UnitTbl.GetData(mob.aMobCode[nMob]) : null;
 		unit.wIdx = data == null ? (ushort)0 : data.wIdx;
 		unit.byLevel = (byte)mob.nBaseLv;
 		return unit;

@@ -16,6 +16,9 @@ public partial class StandInUser
 	public Dictionary<int, QUEST_DATA_S> aQuest = new Dictionary<int, QUEST_DATA_S>();
 	public long nAttendanceDay = -1;		// the day (days since 1970) whose attendance was marked and paid
 	public string strNotice = "Welcome to the stand-in server";	// the notice pushed after the login's notes
+	public byte[] aFriendPos = { 255, 255, 255, 255, 255 };	// the friend helper's position in each normal party (PARTY 3's byFriend), 255 none
+	public int nHelperPos = -1;		// in the stage entered last: the friend helper's position (-1 none) and its unit
+	public UNIT_DATA_S helper;
 
 	public static GIFT_DATA_S NewGift(long nSerial, string strCode, ushort wIndex, int nCount, eRewardType eType)
 	{
@@ -306,6 +309,35 @@ public partial class StandInServer
 		data.tHCoin = Now();
 		User.aFriend[i] = data;
 		Set(res, "date", data.tHCoin);
+	}
+
+	// A stage entered with a friend helper (szFriendName, a friend, at its position in the normal party in use): the
+	// friend's leader fights there, at full health.
+	[Fills("ENTER_STAGE_RES_S_TO_C")]
+	void FillFriendHelper(object req, object res)
+	{
+		int i = FriendIdx(req);
+		byte byPos = User.aFriendPos[User.aCurPartyIdx[(int)eParty.Normal]];
+		User.nHelperPos = i < 0 || User.aFriend[i].byFlag != (byte)FRIEND_DATA.FRIEND_FLAG.NORMAL || byPos >= 6 ? -1 : byPos;
+		if (User.nHelperPos < 0)
+			return;
+		User.helper = User.aFriend[i].leaderUnitData;
+		FillHelperInfo(req, res);
+		MOB_GEN_INFO_S[] aGen = (MOB_GEN_INFO_S[])Get(res, "aAllyGenInfo");
+		aGen[byPos].m_byLv = User.helper.byLevel;
+		aGen[byPos].m_wIdx = User.helper.wIdx;
+		aGen[byPos].m_nHp = aGen[byPos].m_nHp_Max = (int)Ability(User.helper)[(int)eAbility.Health_Max];
+	}
+
+	// The friend helper's unit and abilities in the allies of the entry and of each explore, which the client takes anew.
+	[Fills("EXPLORE_EVENT_RES_S_TO_C")]
+	void FillHelperInfo(object req, object res)
+	{
+		if (User.nHelperPos < 0)
+			return;
+		SERVER_UNIT_INFO_S[] aInfo = (SERVER_UNIT_INFO_S[])Get(res, "aAllyInfo");
+		aInfo[User.nHelperPos].unit = User.helper;
+		aInfo[User.nHelperPos].aAbility = Ability(User.helper);
 	}
 
 	// ---- quests and missions

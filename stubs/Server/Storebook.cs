@@ -429,7 +429,7 @@ public partial class StandInServer
 			User.bHeroStones = true;
 			Give("HeroStone0", 1);
 			Give("HeroStone1", 1);
-			User.aRoom.Add(Room(StageTbl.GetData("Stage1000"), BATTLE_ROOM_STATE.CLEARED, Now() - 4 * 60 * 60));
+			User.aRoom.Add(Room(StageTbl.GetData("Hall0000"), BATTLE_ROOM_STATE.CLEARED, Now() - 4 * 60 * 60));
 		}
 		object u = Get(res, "u");
 		Set(u, "wHeroStoneLevel", User.wHeroStoneLevel);

@@ -4,6 +4,7 @@
 // game's [Serializable] classes) filled with blank children named after their fields (a null array of plain values becomes empty); Transform.Find on it answers with a blank child of that name.
 // A screen's row arrays stand under the list (CpUIList) that owns them, as in a real prefab (PlaceRows).
 // A widget made so for a screen sends its events to the screen (its unset eventReceiver), as a prefab wires it.
+// A child that the screen's prefab holds hidden (HIDDEN), which the screen's code shows when it needs it, starts hidden.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -15,6 +16,10 @@ namespace UnityEngine
 	{
 		// length of a null inspector array of components on a blank placeholder
 		const int NULL_ARRAY_LENGTH = 16;
+
+		// the children (screen type.field) that the screens' prefabs hold hidden: the defense dungeon's guide, which the
+		// battle screen shows only to a user who has not seen it (CpUI_Battle.CheckTutorial)
+		static readonly HashSet<string> HIDDEN = new HashSet<string> { "CpUI_Battle.m_utDefenceInfo" };
 
 		internal static GameObject MakePrefab(string name)
 		{
@@ -128,7 +133,9 @@ namespace UnityEngine
 				}
 				else if (v == null && typeof(Object).IsAssignableFrom(ft) && CanMake(ft))
 				{
-					f.SetValue(o, Make(tr, prefix + f.Name, ft));
+					f.SetValue(o, v = Make(tr, prefix + f.Name, ft));
+					if (HIDDEN.Contains(o.GetType().Name + "." + f.Name))
+						(v as GameObject ?? ((Component)v).gameObject).SetActive(false);
 				}
 				else if (ft.IsArray && IsPlainClass(ft.GetElementType()))
 				{

@@ -125,9 +125,9 @@ public class HallOfHeroesTests
 
 	// The hall lists the user's rooms; with no summons left a summon is refused by the client, the reset (10 gems)
 	// restores the count, and a summon then uses a hero stone and opens a room on the stone's stage, whose fight starts from
-	// the room's battle ready.
+	// the room's battle ready; the room's fight is won to the hall's reward screen and clears the room.
 	[Fact]
-	public void Summon_needs_a_summon_left_the_reset_restores_the_count_and_a_stone_opens_a_room()
+	public void Summon_needs_a_summon_left_the_reset_restores_the_count_and_a_stone_opens_a_room_whose_fight_is_won()
 	{
 		int nGemWas = Server.User.nGem;
 		Server.User.nGem = 100;
@@ -165,6 +165,11 @@ public class HallOfHeroesTests
 			GameStart.RunUntil(() => Party.IsShow() && CpUI_PartyEx.UIState == CpUI_PartyEx.eState.EnterHallOfHeroes);	// the room's battle ready
 			GameStart.Press(eCmd.PT_EnterBattle);
 			GameStart.RunUntil(() => Stage.m_Stage != null && Stage.m_RoomSerial == Server.User.aRoom[nRooms].RoomSerial && Stage.m_Stage.tbl.wIdx == wStage);
+			Assert.Equal(eStageType.HallOfHeroes, Stage.m_Stage.tbl.StageType);
+			GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward && RewardSys.m_eType == RewardSys.eType.HallOfHeros_Win, 30 * 240);
+			Assert.Equal((byte)1, Stage.m_Result.byWin);
+			Assert.Equal(BATTLE_ROOM_STATE.CLEARED, User.BattleRoomList[nRooms].m_BattleRoomData.byState);
+			Assert.Equal(BATTLE_ROOM_STATE.CLEARED, Server.User.aRoom[nRooms].byState);
 		});
 		Server.User.nGem = nGemWas;
 	}

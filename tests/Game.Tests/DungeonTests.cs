@@ -1,18 +1,19 @@
+using NETWORK.Protocol;
 using Xunit;
 
 // The dungeons from the lobby, as the Player presses them, each fought on the server stand-in to its result.
 [Collection("Game")]
 public class DungeonTests
 {
-	// From the party screen the dungeon opened: the battle, frames until the stage shows its reward.
+	// From the party screen the dungeon opened (from the lobby or from a reward screen): the battle begun anew (its first
+	// explore asked; the defense dungeon's guide, which alice has seen, holds none back), frames until the stage shows its reward.
 	static void FightFromTheParty()
 	{
 		GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Party);
+		System.Func<int> explores = () => ServerFixture.Server.Received(MSGT.EXPLORE, (int)MSGT_EXPLORE._START_EXPLORE_REQ_C_TO_S);
+		int nExplores = explores();
 		GameStart.Press(eCmd.PT_EnterBattle);
-		GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Battle);
-		GameStart.Frames(30);
-		if (Stage.m_Stage.tbl.StageType == eStageType.DefenseDungeon)
-			GameStart.Press(eCmd.BA_CloseDefeceInfo);		// its guide, shown once
+		GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Battle && explores() > nExplores);
 		GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
 		Assert.Equal((byte)1, Stage.m_Result.byWin);
 	}
@@ -54,7 +55,7 @@ public class DungeonTests
 			GameStart.Press(eCmd.ToWanted);
 			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Wanted);
 			Assert.Equal(2, WantedSys.GetValidWantedCount());
-			// the second poster, a try a fight, until none is left
+			// the second poster, a try a fight, until none is left: the next fight entered straight from the reward screen
 			while (User.data.byWantedCnt > 0)
 			{
 				int nTries = User.data.byWantedCnt;
