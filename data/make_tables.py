@@ -279,7 +279,7 @@ STRINGS = [
     ("STR_MSG_QUEST001", "퀘스트 보상 {0}", "Quest reward: {0}"),
     ("STR_GUILD35", "길드장 위임", "Hand over master"),
     ("STR_GUILD36", "부길드장 임명", "Make vice master"),
-    ("STR_GUILD37", "추방", "Remove"),
+    ("STR_GUILD37", "일반 길드원으로", "Make plain member"),
     # every other key that src/ passes to KW.Get literally, by the file that uses it first
     ("STR_CHECK000", "확인해 주세요", "Please check"),
     ("STR_MSG_ERRUNEQUIP", "아이템 가방에 빈 칸이 없습니다", "The item bag has no free slot"),
@@ -783,11 +783,11 @@ STRINGS = [
     ("STR_MESSAGE_28_01", "점검이 곧 시작됩니다", "Maintenance starts soon"),
     ("STR_MESSAGE_28_02", "{0}분 후 점검이 시작됩니다", "Maintenance in {0} min"),
     ("STR_MESSAGE_28_03", "점검이 시작됩니다", "Maintenance is starting"),
-    ("STR_MSG_GUILD22", "길드원을 부길드장으로 임명하시겠습니까?", "Make this member vice master?"),
+    ("STR_MSG_GUILD22", "길드장을 넘기시겠습니까?", "Hand over the guild master?"),
     ("STR_MSG_GUILD67", "길드 관리", "Guild management"),
-    ("STR_MSG_GUILD69", "길드장을 넘기시겠습니까?", "Hand over the guild master?"),
-    ("STR_MSG_GUILD71", "권한이 없습니다", "No rights"),
-    ("STR_MSG_GUILD70", "부길드장을 해임하시겠습니까?", "Dismiss the vice master?"),
+    ("STR_MSG_GUILD69", "길드원을 부길드장으로 임명하시겠습니까?", "Make this member vice master?"),
+    ("STR_MSG_GUILD71", "부길드장을 더 임명할 수 없습니다", "No more vice masters can be named"),
+    ("STR_MSG_GUILD70", "일반 길드원으로 바꾸시겠습니까?", "Make this member a plain member?"),
     ("HT_OPTION_9_12", "알림", "Notice"),
     ("STR_MSG_PACKAGE02", "패키지 창을 닫으시겠습니까?", "Close the package window?"),
     ("STR_MSG_PACKAGE01", "패키지를 구매하시겠습니까?", "Buy the package?"),
@@ -1725,9 +1725,9 @@ def dungeon_stages():
     for n in range(2):
         rows.append(dict(mob, wIdx=8301 + n, Code="Wanted%02d" % n, Name=lang("현상 수배 %d" % (n + 1), "Wanted %d" % (n + 1)),
                          StageType=3, nPower=150 * (n + 1)))
-    # the labyrinth's first dungeon, the fire labyrinth (attribute 1: fire), two floors (its area's StageCode, floor n its
-    # n-th stage)
-    for n in range(2):
+    # the labyrinth's first dungeon, the fire labyrinth (attribute 1: fire), its six floors (CpUI_Labyrinth: floors 0-5; its
+    # area's StageCode, floor n its n-th stage)
+    for n in range(6):
         rows.append(dict(mob, wIdx=8401 + n, Code="Laby%05d" % n, Name=lang("미궁 %d층" % (n + 1), "Labyrinth floor %d" % (n + 1)),
                          StageType=1, attribute=1, nPower=100 * (n + 1)))
     # the defense dungeons (DefenseDungeon.DefenseStageTblLoad): DefDg0000...; wIdx 1000 or below show open (CpUI_DefenseDungeon)
@@ -1742,7 +1742,7 @@ def dungeon_areas():
     while len(AREAS) < 26:
         AREAS.append(dict(nIdx=len(AREAS), Code="AreaPad%02d" % len(AREAS), Name=lang("빈 지역", "Empty area"), StageCode=[]))
     AREAS.append(dict(nIdx=26, Code="Area00026", Name=lang("미궁", "Labyrinth"), AreaBG="Area00026",
-                      StageCode=["Laby%05d" % n for n in range(2)], BGM="05_Xenia"))
+                      StageCode=["Laby%05d" % n for n in range(6)], BGM="05_Xenia"))
 
 def tables_dungeons(stage):
     # the endless dungeon's floors (EndlessDungeonTbl: the stage table's columns less the clear and icon ones): Edg000000 is
