@@ -596,9 +596,9 @@ STRINGS = [
     ("STR_GUILD66", "길드 스킬", "Guild skills"),
     ("STR_GUILD83", "길드 레벨", "Guild level"),
     ("STR_MSG_GUILDSTORE01", "길드 상점입니다", "The guild store"),
-    ("STR_GUILDWAR05", "신청 취소", "Cancel entry"),
+    ("STR_GUILDWAR05", "길드전 신청", "Apply for a guild war"),
     ("STR_GUILDWAR06", "길드전", "Guild war"),
-    ("STR_GUILDWAR04", "길드전 신청", "Enter guild war"),
+    ("STR_GUILDWAR04", "길드전 입장", "Enter the guild war"),
     ("STR_GUILDWAR00", "길드전 순위", "Guild war rank"),
     ("STR_GUILDWAR01", "길드전 점수", "Guild war points"),
     ("STR_GUILD74", "길드전", "Guild war"),
@@ -1708,7 +1708,7 @@ def tables_stages():
         for n in range(50):
             STAGES.append(dict(wIdx=base + n, Code="Tower%s%03d" % (lv, n), Name=lang("시련의 탑 %d층" % (n + 1), "Trial tower floor %d" % (n + 1)),
                                StageType=5, nStepCnt=1, Mob0_nBaseLv=n + 1, Mob0_aMobCode0="Slime0", Mob0_nExp=30 + n,
-                               nRewardMoney=300 + 10 * n, aItemIcon=["ApPotion0"], ResCode="Map_0",
+                               nRewardMoney=300 + 10 * n, nPower=100 * (n + 1), aItemIcon=["ApPotion0"], ResCode="Map_0",
                                aEventRate=[-1] * 6 + [1, 0]))  # no entry conditions (0-5, -1 = none); 6: the reward's count
 # ---- the dungeons: battle arena, wanted, endless dungeon, labyrinth, event and defense dungeons
 def dungeon_stages():
