@@ -765,8 +765,8 @@ STRINGS = [
     ("STR_LABYRINTH02", "불의 미궁", "Labyrinth of fire"),
     ("STR_LABYRINTH05", "물의 미궁", "Labyrinth of water"),
     ("STR_LABYRINTH01", "나무의 미궁", "Labyrinth of trees"),
-    ("STR_LABYRINTH04", "대지의 미궁", "Labyrinth of earth"),
-    ("STR_LABYRINTH03", "철의 미궁", "Labyrinth of iron"),
+    ("STR_LABYRINTH04", "철의 미궁", "Labyrinth of iron"),
+    ("STR_LABYRINTH03", "대지의 미궁", "Labyrinth of earth"),
     ("STR_LABYRINTH07", "불 속성 영웅이 강해집니다", "Fire heroes grow stronger"),
     ("STR_LABYRINTH10", "물 속성 영웅이 강해집니다", "Water heroes grow stronger"),
     ("STR_LABYRINTH06", "나무 속성 영웅이 강해집니다", "Tree heroes grow stronger"),
@@ -1725,24 +1725,31 @@ def dungeon_stages():
     for n in range(2):
         rows.append(dict(mob, wIdx=8301 + n, Code="Wanted%02d" % n, Name=lang("현상 수배 %d" % (n + 1), "Wanted %d" % (n + 1)),
                          StageType=3, nPower=150 * (n + 1)))
-    # the labyrinth's first dungeon, the fire labyrinth (attribute 1: fire), its six floors (CpUI_Labyrinth: floors 0-5; its
-    # area's StageCode, floor n its n-th stage)
-    for n in range(6):
-        rows.append(dict(mob, wIdx=8401 + n, Code="Laby%05d" % n, Name=lang("미궁 %d층" % (n + 1), "Labyrinth floor %d" % (n + 1)),
-                         StageType=1, attribute=1, nPower=100 * (n + 1)))
+    # the labyrinth's five dungeons, each its six floors (CpUI_Labyrinth: floors 0-5; its area's StageCode, floor n its n-th
+    # stage), of its own attribute
+    for d, (attr, kr, en) in enumerate(LABYRINTHS):
+        for n in range(6):
+            rows.append(dict(mob, wIdx=8401 + 10 * d + n, Code="Laby%05d" % (100 * d + n),
+                             Name=lang("%s %d층" % (kr, n + 1), "%s, floor %d" % (en, n + 1)),
+                             StageType=1, attribute=attr, nPower=100 * (n + 1)))
     # the defense dungeons (DefenseDungeon.DefenseStageTblLoad): DefDg0000...; wIdx 1000 or below show open (CpUI_DefenseDungeon)
     for n in range(2):
         rows.append(dict(mob, wIdx=901 + n, Code="DefDg%04d" % n, Name=lang("방어 던전 %d" % (n + 1), "Defense dungeon %d" % (n + 1)),
                          StageType=12, nPower=100 * (n + 1), Mob0_strMobRegenCode="DefRegen%d" % n))
     return rows
 
-# the labyrinth's area: CpUI_Labyrinth reads area position 26 + the dungeon type (0 here); the positions before it that no
-# part fills hold areas without stages
+# the labyrinth's dungeons in CpUI_Labyrinth's order (SetDungeonAttr): fire, water, tree, iron, earth; their eAttribute
+LABYRINTHS = [(1, "불의 미궁", "Labyrinth of fire"), (4, "물의 미궁", "Labyrinth of water"), (0, "나무의 미궁", "Labyrinth of trees"),
+              (3, "철의 미궁", "Labyrinth of iron"), (2, "대지의 미궁", "Labyrinth of earth")]
+
+# the labyrinth's areas: CpUI_Labyrinth reads area position 26 + the dungeon type; the positions before them that no part
+# fills hold areas without stages
 def dungeon_areas():
     while len(AREAS) < 26:
         AREAS.append(dict(nIdx=len(AREAS), Code="AreaPad%02d" % len(AREAS), Name=lang("빈 지역", "Empty area"), StageCode=[]))
-    AREAS.append(dict(nIdx=26, Code="Area00026", Name=lang("미궁", "Labyrinth"), AreaBG="Area00026",
-                      StageCode=["Laby%05d" % n for n in range(6)], BGM="05_Xenia"))
+    for d, (attr, kr, en) in enumerate(LABYRINTHS):
+        AREAS.append(dict(nIdx=26 + d, Code="Area%05d" % (26 + d), Name=lang(kr, en), AreaBG="Area%05d" % (26 + d),
+                          StageCode=["Laby%05d" % (100 * d + n) for n in range(6)], BGM="05_Xenia"))
 
 def tables_dungeons(stage):
     # the endless dungeon's floors (EndlessDungeonTbl: the stage table's columns less the clear and icon ones): Edg000000 is
