@@ -213,7 +213,7 @@ STRINGS = [
     ("SRT_INSTANTBUY", "구매", "Buy"),
     ("STR_CANCLE", "취소", "Cancel"),
     ("STR_MESSAGE_27_38", "결제 후 지급됩니다", "Given after payment"),
-    ("HT_MESSAGE_8_1", "쪽지 내용을 입력하세요", "Write your note"),
+    ("HT_MESSAGE_8_1", "내용을 입력하세요", "Write the text"),
     ("STR_FRIEND_31_14", "받은 친구 신청이 없습니다", "No friend requests"),
     ("STR_FRIEND_31_15", "보낸 친구 신청이 없습니다", "No sent requests"),
     ("STR_NVIP01", "VIP 정보", "VIP info"),

@@ -18,8 +18,9 @@ namespace UnityEngine
 		const int NULL_ARRAY_LENGTH = 16;
 
 		// the children (screen type.field) that the screens' prefabs hold hidden: the defense dungeon's guide, which the
-		// battle screen shows only to a user who has not seen it (CpUI_Battle.CheckTutorial)
-		static readonly HashSet<string> HIDDEN = new HashSet<string> { "CpUI_Battle.m_utDefenceInfo" };
+		// battle screen shows only to a user who has not seen it (CpUI_Battle.CheckTutorial), and the tray's "connect reward
+		// due" icon, which the tray shows only once the reward's hour has passed (CpUI_TrayUserInfo.UpdateUI_ConnectReward)
+		static readonly HashSet<string> HIDDEN = new HashSet<string> { "CpUI_Battle.m_utDefenceInfo", "CpUI_TrayUserInfo.m_utOpenConnectReward" };
 
 		internal static GameObject MakePrefab(string name)
 		{
