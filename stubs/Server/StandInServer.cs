@@ -645,8 +645,9 @@ public partial class StandInServer : IDisposable
 				long serial = (long)Get(req, "ItemSerial"), ticket = (long)Get(req, "TicketSerial");
 				int i = Tables() ? FindItem(serial) : -1;
 				bool bTicket = (byte)Get(req, "byUseFlag") == (byte)eResetCostKind.Ticket;
+				int t = bTicket ? FindItem(ticket) : -1;
 				int nCost = i < 0 || bTicket ? 0 : CItem.CalcResetOptionCost(ItemTbl.GetData(User.aItem[i].wIdx).nGrade, User.aItem[i].byUpgrade, User.aItem[i].byState);
-				if (i < 0 || nCost > User.nMoney || bTicket && (FindItem(ticket) < 0 || TypeOf(User.aItem[FindItem(ticket)]) != eItemType.ResetOptionTicket))
+				if (i < 0 || nCost > User.nMoney || bTicket && (t < 0 || TypeOf(User.aItem[t]) != eItemType.ResetOptionTicket))
 				{
 					Failed(res);
 					break;
@@ -654,10 +655,11 @@ public partial class StandInServer : IDisposable
 				if (bTicket)
 					TakeItem(ticket, 1);
 				User.nMoney -= nCost;
-				ITEM_DATA_S item = User.aItem[FindItem(serial)];
+				i = FindItem(serial);		// a ticket used up leaves the list
+				ITEM_DATA_S item = User.aItem[i];
 				DrawOptions(ref item);
 				++item.byState;
-				User.aItem[FindItem(serial)] = item;
+				User.aItem[i] = item;
 				Set(res, "ItemData", item);
 				Set(res, "nMoney", User.nMoney);
 				break;
