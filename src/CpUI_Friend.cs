@@ -228,6 +228,12 @@ public class CpUI_Friend : MonoBehaviour
                 m_bFirstUpdate  = true;
             }
         }
+
+        if (m_UIState == eUIState.FriendList)
+        {
+            for (int i = 0; i < m_aItem.Length; ++i)
+                m_aItem[i].UpdateCoin();
+        }
     }
 
 
@@ -594,6 +600,7 @@ public class CpUI_Friend : MonoBehaviour
                 m_aItem[nListIdx].UpdateUI(m_UIState);
 
                 info = User.FriendList[nDataIdx];
+                m_aItem[nListIdx].SetHCoinInfo(info.data.tHCoin);
                 break;
                 
             case eUIState.FriendAccept:

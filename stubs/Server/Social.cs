@@ -320,7 +320,9 @@ public partial class StandInServer
 			User.aFriend.RemoveAt(i);
 	}
 
-	// A coin sent to a friend: when, which the friend list shows.
+	// A coin sent to a friend: answered with the time the next may be sent (an hour on), which the friend's row counts down
+	// to; one before that time is refused, with that time again.
+	const long HCOIN_WAIT = 60 * 60;
 	[Fills("HCOIN_TO_FRIEND_RES_S_TO_C")]
 	void FillHCoinToFriend(object req, object res)
 	{
@@ -331,7 +333,10 @@ public partial class StandInServer
 			return;
 		}
 		FRIEND_DATA_S data = User.aFriend[i];
-		data.tHCoin = Now();
+		if (Now() < data.tHCoin)
+			Failed(res);
+		else
+			data.tHCoin = Now() + HCOIN_WAIT;
 		User.aFriend[i] = data;
 		Set(res, "date", data.tHCoin);
 	}
