@@ -670,14 +670,33 @@ public partial class StandInServer
 	}
 
 	// The kingdom war ranking (KINGDOM_WAR 2 -> 3): the user and the others by their points; for the friends' (type 3)
-	// the client adds the user itself.
+	// the user's friends, each at its place among those by its points (none held for one who is not of them), and the
+	// client adds the user itself; it takes all the entries and sorts them by rank, so the unused ones come last.
 	[Fills("KINGDOM_WAR_RANK_INFO_RES_S_TO_C")]
 	void FillKingdomWarRank(object req, object res)
 	{
 		KINGDOM_WAR_RANK_DATA_S[] aData = (KINGDOM_WAR_RANK_DATA_S[])Get(res, "aRankData");
 		List<StandInPlayer> aRanked = Ranked(pl => pl.nKingdomWarScore);
 		if ((byte)Get(req, "byRankType") == (byte)CpUI_BattleInfo.eUIState.Guild_Raid_Member)
-			aRanked.RemoveAll(pl => pl.strName == User.strName);
+		{
+			List<FRIEND_DATA_S> aFriend = User.aFriend.FindAll(f => f.byFlag == (byte)FRIEND_DATA.FRIEND_FLAG.NORMAL);
+			for (int i = 0; i < aData.Length; ++i)
+			{
+				aData[i].nRanking = int.MaxValue;
+				if (i >= aFriend.Count)
+					continue;
+				StandInPlayer player = aPlayer.Find(pl => pl.strName == aFriend[i].szFriendName);
+				int nScore = player == null ? 0 : player.nKingdomWarScore;
+				aData[i].szUserName = aFriend[i].szFriendName;
+				aData[i].byLevel = aFriend[i].byLevel;
+				aData[i].nRanking = aRanked.FindAll(pl => pl.nKingdomWarScore > nScore).Count + 1;
+				aData[i].nScore = nScore;
+				aData[i].nJoinNum = 1;
+				aData[i].LeaderUnitData.wIdx = aFriend[i].leaderUnitData.wIdx;
+				aData[i].LeaderUnitData.byLevel = aFriend[i].leaderUnitData.byLevel;
+			}
+			return;
+		}
 		for (int i = 0; i < aRanked.Count && i < aData.Length; ++i)
 		{
 			aData[i].szUserName = aRanked[i].strName;
