@@ -1846,7 +1846,10 @@ def tables_raidguild():
                      Reward0_nValue=16 - t, Reward1_nType=-1, Reward2_nType=-1, Descript="상위 %d%%" % (t * 5)) for t in range(1, 16)]
     write_bin("_bin_RealRaidRewData", rew, tiers("RRRew"))
     write_bin("_bin_RaidRewData", rew, tiers("RaidRew"))
-    write_csv("KwRewData", rew, tiers("KwRew"))
+    # the kingdom war's last tier takes the rest of the ranked (100%), the user among them at its start, with no points
+    kw = tiers("KwRew")
+    kw[-1].update(nRange=100, Descript="상위 100%")
+    write_csv("KwRewData", rew, kw)
     # ---- the kingdom war's areas (KwarTbl): a main and a sub area, their daily hours
     write_csv("KwarData", cols(("nIdx", "i"), ("AreaCode", "s"), ("nDailyCode", "i"), ("nStart_Hour", "i"), ("nStart_Minute", "i"),
                                ("nEnd_Hour", "i"), ("nEnd_Minute", "i")),

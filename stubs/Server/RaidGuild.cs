@@ -631,11 +631,31 @@ public partial class StandInServer
 		return true;
 	}
 
-	// The kingdom war's reward (KINGDOM_WAR 6 -> 7), once.
+	// The kingdom war's reward (KINGDOM_WAR 6 -> 7), once: the rewards of the reward tab's first tier (KwRewData) whose range
+	// (a rank percent) holds the user's place by its points, as gifts of the kingdom war in the box, which is sent anew.
 	[Fills("RECEIVE_KINGDOM_WAR_REWARD_RES_S_TO_C")]
 	void FillKingdomWarReward(object req, object res)
 	{
-		Claim(ref User.byKingdomWarReward, res);
+		if (!Claim(ref User.byKingdomWarReward, res) || !Tables())
+			return;
+		List<StandInPlayer> aRanked = Ranked(pl => pl.nKingdomWarScore);
+		int nPercent = (aRanked.FindIndex(pl => pl.strName == User.strName) + 1) * 100 / aRanked.Count;
+		CKwRewData tier = null;
+		for (int i = 1; KwRewTbl.GetData(i) != null && tier == null; ++i)
+			if (KwRewTbl.GetData(i).nRange >= nPercent)
+				tier = KwRewTbl.GetData(i);
+		long nSerial = 5001;
+		foreach (GIFT_DATA_S g in User.aGift)
+			nSerial = Math.Max(nSerial, g.nSerial + 1);
+		for (int i = 0; tier != null && i < tier.aReward.Length; ++i)
+		{
+			if (tier.aReward[i].nType < 0)
+				continue;
+			GIFT_DATA_S gift = StandInUser.NewGift(nSerial++, tier.aReward[i].Code, tier.aReward[i].nValue, (eRewardType)tier.aReward[i].nType);
+			gift.byGiftType = (byte)eGiftType.KingdomWarReward;
+			User.aGift.Add(gift);
+		}
+		RefreshGift(default(PACKET));
 	}
 
 	// A raid ranking (RAID 2): the friends' (types 0 and 2, RAID 4; the client adds the user) or the whole (1 and 3, RAID 3),
