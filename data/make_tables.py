@@ -1015,7 +1015,7 @@ STRINGS = [
     ("STR_Area00004", "물 속성 강화 지역", "Water heroes are stronger here"),
     ("STR_Area00005", "몬스터 강화 지역", "Monsters are stronger here"),
     ("STR_Area00006", "분지 지역", "Basin area"),
-    ("STR_Area_Clear03", "별 개수", "Stars"),
+    ("STR_Area_Clear03", "보상 받음", "Gift taken"),
     ("STR_DIFFICULTY_00", "일반", "Normal"),
     ("STR_DIFFICULTY_01", "영웅", "Hero"),
     ("STR_DIFFICULTY_02", "전설", "Legend"),

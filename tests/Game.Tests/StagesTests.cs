@@ -109,6 +109,39 @@ public class StagesTests
 		});
 	}
 
+	// The meadow's stars all won: its clear gift claimed from the world map's gift box is paid into the bag and marked
+	// taken; after a new login the area shows it taken and a claim sends nothing.
+	[Fact]
+	public void Area_clear_gift_is_paid_once_and_kept_taken()
+	{
+		GameStart.ToLoginScreen();
+		Server.User.nClearGiftInfo = 0;
+		int nStone = 0;
+		GameStart.InLobby(() =>
+		{
+			CpCmd.ProcessCmd(eCmd.ToArea, new int[5], "Area00000", null, true);
+			GameStart.Press(eCmd.AM_Gift_Win, 1);
+			Assert.Equal(eGiftState.Possible, WorldMap.m_eGfitState);
+			nStone = User.GetItemCnt(User.CurArea.tbl.strClearGift);
+			GameStart.Press(eCmd.AM_Get_Gift);
+			GameStart.RunUntil(() => WorldMap.m_eGfitState == eGiftState.Complete);
+			Assert.Equal(nStone + User.CurArea.tbl.nClearGiftNum, User.GetItemCnt(User.CurArea.tbl.strClearGift));
+			Assert.True(MsgBox.bShow);
+			GameStart.Press(eCmd.CloseMsgBox);
+		});
+		GameStart.InLobby(() =>
+		{
+			CpCmd.ProcessCmd(eCmd.ToArea, new int[5], "Area00000", null, true);
+			GameStart.Press(eCmd.AM_Gift_Win, 1);
+			Assert.Equal(eGiftState.Complete, WorldMap.m_eGfitState);
+			int nSent = Server.Received(MSGT.USER, 173);
+			GameStart.Press(eCmd.AM_Get_Gift);
+			GameStart.Frames(30);
+			Assert.Equal(nSent, Server.Received(MSGT.USER, 173));
+			Assert.Equal(nStone + User.CurArea.tbl.nClearGiftNum, User.GetItemCnt(User.CurArea.tbl.strClearGift));
+		});
+	}
+
 	// The trial tower's next floor won: one try fewer and the floor after it open; a floor above that is still refused
 	// by the client before it asks for the floor.
 	[Fact]
