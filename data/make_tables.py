@@ -2104,6 +2104,9 @@ def main():
              nOverlap=1, nBuyPrice=100, nSellPrice=10, iconResCode="Sword0", desc=lang("연습용 검", "A practice sword")),
         dict(wIdx=6, code="ApPotion0", aName=lang("AP 물약", "AP potion"), itemType=10, nGrade=0, nBook=-1,
              nOverlap=99, nBuyPrice=20, nSellPrice=2, iconResCode="ApPotion0", desc=lang("AP를 회복한다", "Restores AP")),
+        # the VIP exp item (TooltipItem.SendUseVipExp): a stack used whole, a VIP exp each (the count STR_NVIP26 shows)
+        dict(wIdx=7, code="VipExp0", aName=lang("VIP 경험치", "VIP exp"), itemType=26, nGrade=0, nBook=-1,
+             nOverlap=99, nSellPrice=1, iconResCode="VipExp0", desc=lang("VIP 경험치를 올린다", "Raises the VIP exp")),
     ] + inventory_items() + stages_items() + book_items())
 
     # ---- stages (StageTbl.Load)
@@ -2215,7 +2218,7 @@ def main():
         dict(nIdx=d, Code="Att%02d" % d, Name=lang("%d일" % d, "Day %d" % d), rewardType=3, RewardCode="IGold0000",
              nRewardValue=100 * d, Icon="Icon_IGold0000", Desc=lang("골드", "Gold")) for d in range(1, 29)])
 
-    # ---- VIP grades (VipTbl.Load): grade 1 is VIP 0, the users' first
+    # ---- VIP grades (VipTbl.Load): grade 1 is VIP 0, the users' first; VIP 1 at 5 VIP exp (alice's five VIP exp items)
     vip = cols(("wIdx", "h"), ("Code", "s"), ("aName", "s", L13), ("nVipExp", "i"))
     for i in range(3):
         vip += cols(("Gift%d_nKind" % i, "i"), ("Gift%d_Code" % i, "s"), ("Gift%d_nCount" % i, "i"))
@@ -2225,7 +2228,7 @@ def main():
     write_bin("_bin_VIPData", vip, [
         dict(wIdx=1, Code="VIP00", aName=lang("VIP 0", "VIP 0"), nVipExp=0, Gift0_nKind=-1, Gift1_nKind=-1,
              Gift2_nKind=-1, Benefit0_nKind=-1, Benefit1_nKind=-1, Benefit2_nKind=-1, DescCode="STR_NVIP_DESC0"),
-        dict(wIdx=2, Code="VIP01", aName=lang("VIP 1", "VIP 1"), nVipExp=100, Gift0_nKind=1, Gift0_Code="ApPotion0",
+        dict(wIdx=2, Code="VIP01", aName=lang("VIP 1", "VIP 1"), nVipExp=5, Gift0_nKind=1, Gift0_Code="ApPotion0",
              Gift0_nCount=1, Gift1_nKind=-1, Gift2_nKind=-1, Benefit0_nKind=-1, Benefit1_nKind=-1, Benefit2_nKind=-1,
              DescCode="STR_NVIP_DESC1")])
 

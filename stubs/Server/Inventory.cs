@@ -15,7 +15,7 @@ public partial class StandInServer
 	static readonly eItemType[] BAGS = { eItemType.Card, eItemType.Essence, eItemType.Piece, eItemType.Medal, eItemType.SoulStone };
 
 	// The first user's things beyond its first two units and items: gear that fits each unit, two of each bag's kind,
-	// the crafting materials, and two more units (the same hero as the first).
+	// the crafting materials, VIP exp items, and two more units (the same hero as the first).
 	[Fills("USERINFO_RES_S_TO_C")]
 	void FillBags(object req, object res)
 	{
@@ -23,7 +23,7 @@ public partial class StandInServer
 			return;
 		User.bBags = true;
 		foreach (string code in new string[] { "Sword1", "Staff1", "Card0", "Card0", "Card1", "Essence01", "Essence06", "Piece0", "Piece1",
-			"Medal0000", "Medal0001", "SoulStone0", "SoulStone0", "SoulStone0", "SoulStone1", "UpStone0", "Design0", "Iron0", "ResetTick0" })
+			"Medal0000", "Medal0001", "SoulStone0", "SoulStone0", "SoulStone0", "SoulStone1", "UpStone0", "Design0", "Iron0", "ResetTick0", "VipExp0" })
 			Give(code, ItemTbl.GetData(code).nOverlap > 1 ? 5 : 1);
 		GiveUnit("Lire5", 70);
 		GiveUnit("Lire5", 70);

@@ -1,4 +1,4 @@
-// Stands in for the game server's store: gacha drawn by the rate rows, the refresh store, bought items granted, the VIP reward; billing unpaid.
+// Stands in for the game server's store: gacha drawn by the rate rows, the refresh store, bought items granted, the VIP reward and exp items; billing unpaid.
 using System;
 using System.Collections.Generic;
 using NETWORK;
@@ -6,7 +6,7 @@ using NETWORK.Protocol;
 
 public partial class StandInUser
 {
-	public int nVipGrade = 1;			// VIPData's grade 1 (shown as VIP 0) and no VIP experience: only payments give them
+	public int nVipGrade = 1;			// VIPData's grade 1 (shown as VIP 0) and no VIP experience: payments and VIP exp items give them
 	public float fVipExp;
 	public long dVipGift;				// bit n: grade n's reward taken
 	public REFRESH_STORE_S[] aRefreshStore = new REFRESH_STORE_S[5];	// the refresh store's tabs: wares (RefreshStoreData row), bought (bits), drawn when
@@ -251,7 +251,7 @@ public partial class StandInServer
 	}
 
 	// The reward of a VIP grade the user has reached, once: its gifts given, then the user's VIP state (VIP_UPDATE) with the
-	// reward marked taken, its other counts as the user info has them.
+	// reward marked taken.
 	[Handles(MSGT.USER, 171)]
 	bool VipReward(PACKET p)
 	{
@@ -270,7 +270,13 @@ public partial class StandInServer
 			if (gift.nKind >= 0)
 				Grant((eRewardType)gift.nKind, gift.Code, gift.nCount);
 		Push(MSGT.USER, 172, res);
+		PushVipUpdate();
+		return true;
+	}
 
+	// The user's VIP state (VIP_UPDATE, USER 170): its grade, exp and rewards taken, its other counts as the user info has them.
+	void PushVipUpdate()
+	{
 		object info = NewReply(MSGT.USER, 8);
 		Fill(info.GetType().Name, null, info);
 		object u = Get(info, "u");
@@ -282,6 +288,29 @@ public partial class StandInServer
 		Set(upd, "lLastBattleArena", Get(u, "tLastBattleArena"));
 		Set(upd, "tRefreshStoreTime", Array.ConvertAll(User.aRefreshStore, r => r.tTime));
 		Push(MSGT.USER, 170, upd);
+	}
+
+	// A VIP exp item used (USER 108): the whole stack taken, as the client clears it, and a VIP exp each added (the count
+	// the client shows as the exp gained); the grade raised while the exp reaches the next VIPData row's; then VIP_UPDATE.
+	[Handles(MSGT.USER, (int)USER.ITEM_USE_VIPEXP_REQ)]
+	bool UseVipExp(PACKET p)
+	{
+		ITEM_USE_VIPEXP_REQ_C_TO_S req = Request<ITEM_USE_VIPEXP_REQ_C_TO_S>(p);
+		int i = FindItem(req.ItemSerial);
+		object res = NewReply(MSGT.USER, 109);
+		Set(res, "ItemSerial", req.ItemSerial);
+		if (i < 0 || !Tables() || TypeOf(User.aItem[i]) != eItemType.VipExp)
+		{
+			Failed(res);
+			Push(MSGT.USER, 109, res);
+			return true;
+		}
+		User.fVipExp += User.aItem[i].nCount;
+		TakeItem(req.ItemSerial, -1);
+		while (VipTbl.GetData((ushort)(User.nVipGrade + 1)) != null && User.fVipExp >= VipTbl.GetData((ushort)(User.nVipGrade + 1)).nVipExp)
+			++User.nVipGrade;
+		Push(MSGT.USER, 109, res);
+		PushVipUpdate();
 		return true;
 	}
 }

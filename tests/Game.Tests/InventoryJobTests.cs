@@ -77,6 +77,45 @@ public class InventoryJobTests
 		});
 	}
 
+	// The VIP 1 reward is refused by the client at VIP 0 (nothing sent); the VIP exp items used from their tooltip are gone,
+	// their count is the VIP exp gained, VIP 1 is reached and its reward (an AP potion) is then taken.
+	[Fact]
+	public void Vip_exp_items_raise_the_vip_grade_so_its_reward_is_taken()
+	{
+		StandInServer server = ServerFixture.Server;
+		InLobby(() =>
+		{
+			Assert.Equal(1, User.data.nVipGrade);
+			Press(eCmd.VIP_Info_Open);
+			Frames(20);
+			int nSent = server.Received(MSGT.USER, 171);
+			Press(eCmd.VIP_Reward);
+			Assert.True(MsgBox.bShow);
+			Press(eCmd.CloseMsgBox);
+			Frames(30);
+			Assert.Equal(nSent, server.Received(MSGT.USER, 171));
+
+			CItem item = ClickItem("VipExp0");
+			long serial = item.m_Data.Serial;
+			int nCount = item.m_Data.nCount;
+			PressOn<TooltipItem>(eCmd.TI_UseItem);
+			RunUntil(() => User.data.nVipGrade == 2);
+			Assert.Equal(nCount, User.data.fVipExp);
+			Assert.False(User.GetItem(serial) != null && User.GetItem(serial).IsValid());
+			Press(eCmd.CloseMsgBox);
+
+			int nPotion = User.GetItemCnt("ApPotion0");
+			Press(eCmd.VIP_Info_Open);
+			Frames(20);
+			Press(eCmd.VIP_Reward);
+			RunUntil(() => (User.data.dVipGift & 1L << 2) != 0 && User.GetItemCnt("ApPotion0") == nPotion + 1);
+			Press(eCmd.ToLobby);
+		});
+		server.User.nVipGrade = 1;		// VIP 0 as the other tests find it
+		server.User.fVipExp = 0;
+		server.User.dVipGift = 0;
+	}
+
 	// A stack of essences sold from its tooltip's sell box: the reply's count left empties the slot, and the balance
 	// is the stand-in's, the row's price times the count higher.
 	[Fact]
