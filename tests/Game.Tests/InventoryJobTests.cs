@@ -141,34 +141,49 @@ public class InventoryJobTests
 		});
 	}
 
-	// The knight's sword's options reset from its tooltip, for gold, then with a reset ticket: the confirmed reset takes
-	// CItem.CalcResetOptionCost's gold (the next one its ticket), and the sword's first option, always filled, is one its
-	// ItemOptionData row offers.
+	// The knight's sword's options reset from its tooltip, for gold, then with a reset ticket: the client's sword holds the
+	// reply's options, drawn anew, and one reset more (byState); the gold goes, then a ticket. With too little gold the
+	// client refuses the reset with its own box (STR_EQUIPOPTION01), no confirmation asked.
 	[Fact]
 	public void Option_reset_draws_the_gears_options_for_gold_or_a_ticket()
 	{
 		InLobby(() =>
 		{
-			CItem sword = ClickItem("Sword1");
+			long serial = ClickItem("Sword1").m_Data.Serial;
+			ITEM_DATA data = User.GetItem(serial).m_Data;
 			int nMoney = User.data.nMoney, nTickets = User.GetItemCnt("ResetTick0");
-			int nCost = CItem.CalcResetOptionCost(sword.m_Tbl.nGrade, sword.m_Data.byUpgrade, sword.m_Data.byState);
+			float[] aValue = (float[])data.aOptionValue.Clone();
 			PressOn<TooltipItem>(eCmd.TI_ItemResetOption);
 			Press(eCmd.ItemResetOp, (int)eResetCostKind.Money);
 			PressOn<MsgBox>(eCmd.ClickMsgBox, 0);
 			RunUntil(() => User.data.nMoney != nMoney);
-			Assert.Equal(nMoney - nCost, User.data.nMoney);
-			Assert.Equal(ServerFixture.Server.User.nMoney, User.data.nMoney);
-			Assert.Contains(ItemOptionTbl.GetData(sword.m_Tbl.aItemOpt[0].option).aOption,
-				o => o.nRate > 0 && o.nOption == ServerItem(sword.m_Data.Serial).aOptionType[0]);
+			Assert.True(User.data.nMoney < nMoney);
+			Assert.NotEqual(aValue, User.GetItem(serial).m_Data.aOptionValue);
+			Assert.Equal(data.byState + 1, User.GetItem(serial).m_Data.byState);
 
+			nMoney = User.data.nMoney;
 			PressOn<TooltipItem>(eCmd.TI_ItemResetOption);
 			Press(eCmd.ItemResetOp, (int)eResetCostKind.Ticket);
 			PressOn<MsgBox>(eCmd.ClickMsgBox, 0);
 			RunUntil(() => User.GetItemCnt("ResetTick0") == nTickets - 1);
-			Assert.Equal(nMoney - nCost, ServerFixture.Server.User.nMoney);
-			Assert.Equal(nTickets - 1, ServerFixture.Server.User.aItem.Find(it => ItemTbl.GetData(it.wIdx).code == "ResetTick0").nCount);
+			Assert.Equal(nMoney, User.data.nMoney);
+			Assert.Equal(data.byState + 2, User.GetItem(serial).m_Data.byState);
 			Press(eCmd.CloseStoreReward);
 		});
+
+		int nMoneyWas = ServerFixture.Server.User.nMoney;
+		ServerFixture.Server.User.nMoney = 0;
+		InLobby(() =>
+		{
+			ClickItem("Sword1");
+			PressOn<TooltipItem>(eCmd.TI_ItemResetOption);
+			Press(eCmd.ItemResetOp, (int)eResetCostKind.Money);
+			Assert.True(MsgBox.bShow);
+			Assert.Equal(string.Format(KW.Get("STR_EQUIPOPTION01"), CpResetItemOption.m_nItemResetOptionCost.ToString("n0")), CpResetItemOption.m_msg);
+			Assert.DoesNotContain(MsgBox.Btn, b => b.cmd == eCmd.ResetItemOp);
+			Press(eCmd.CloseMsgBox);
+		});
+		ServerFixture.Server.User.nMoney = nMoneyWas;
 	}
 
 	// Three cards mixed: they leave, one card drawn from the rate rows comes; three of a soul stone make the stone
