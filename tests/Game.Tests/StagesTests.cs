@@ -58,11 +58,20 @@ public class StagesTests
 		});
 	}
 
-	// A quick battle of a cleared three-star stage pays its money and takes a ticket, on both sides; with the tickets
-	// gone the client's own check refuses it and sends nothing.
+	// A quick battle of a cleared three-star stage pays its money and takes a ticket, on both sides; the first one's exp
+	// reaches the next level's total (UserExpData) and raises the user's level (the reward's byLvUp), with that level's SP
+	// maximum; with the tickets gone the client's own check refuses it and sends nothing. The stand-in's user is left as
+	// it was found: its level, exp, SP, money and tickets.
 	[Fact]
 	public void Quick_battle_pays_and_takes_a_ticket_until_none_is_left()
 	{
+		GameStart.ToLoginScreen();
+		StandInUser user = Server.User;
+		byte byLevel = user.byLevel;
+		int nExp = user.nExp, nSp = user.nSp, nSpMax = user.nSpMax, nApMax = user.nApMax, nMoneyWas = user.nMoney;
+		int nTickets = user.aItem.Find(it => it.wIdx == ItemTbl.GetData("RaidTick0").wIdx).nCount;
+		Assert.True(nTickets > 0);
+		user.nExp = UserExpTbl.GetData(byLevel + 1).nNeedTotalExp - 1;
 		GameStart.InLobby(() =>
 		{
 			CpCmd.ProcessCmd(eCmd.ToArea, new int[5], "Area00000", null, true);
@@ -75,6 +84,8 @@ public class StagesTests
 				GameStart.RunUntil(() => User.GetItemCnt("RaidTick0") == nTicket - 1);
 				Assert.Equal(nMoney + Stage.m_Stage.tbl.nRewardMoney, User.data.nMoney);
 				Assert.Equal(nMoney + Stage.m_Stage.tbl.nRewardMoney, Server.User.nMoney);
+				Assert.Equal(byLevel + 1, User.data.byLevel);
+				Assert.Equal(UserExpTbl.GetData(byLevel + 1).nSp, User.data.nSpMax);
 				GameStart.Press(eCmd.AM_CloseQuickBattleReward);
 			}
 			Assert.DoesNotContain(Server.User.aItem, it => it.wIdx == ItemTbl.GetData("RaidTick0").wIdx);
@@ -85,28 +96,13 @@ public class StagesTests
 			GameStart.Frames(30);
 			Assert.Equal(nSent, Server.Received(MSGT.BATTLE, (int)MSGT_BATTLE._QUICKBATTLE_REQ_C_TO_S));
 		});
-	}
-
-	// A quick battle whose exp reaches the next level's total (UserExpData) raises the user's level, on the stand-in and in
-	// the client (the reward's byLvUp), with that level's SP maximum.
-	[Fact]
-	public void Quick_battle_past_the_next_levels_exp_raises_the_users_level()
-	{
-		GameStart.ToLoginScreen();
-		Server.User.byLevel = 10;
-		Server.User.nExp = UserExpTbl.GetData(11).nNeedTotalExp - 1;
-		Server.User.nSp = UserExpTbl.GetData(10).nSp;
-		Server.User.AddItem(ItemTbl.GetData("RaidTick0").wIdx, 1);
-		GameStart.InLobby(() =>
-		{
-			CpCmd.ProcessCmd(eCmd.ToArea, new int[5], "Area00000", null, true);
-			GameStart.Press(eCmd.EnterMission, 1, 0);
-			GameStart.Press(eCmd.AM_UseQuickBattle);
-			GameStart.RunUntil(() => User.data.byLevel == 11);
-			Assert.Equal(11, Server.User.byLevel);
-			Assert.Equal(UserExpTbl.GetData(11).nSp, User.data.nSpMax);
-			GameStart.Press(eCmd.AM_CloseQuickBattleReward);
-		});
+		user.byLevel = byLevel;
+		user.nExp = nExp;
+		user.nSp = nSp;
+		user.nSpMax = nSpMax;
+		user.nApMax = nApMax;
+		user.nMoney = nMoneyWas;
+		user.AddItem(ItemTbl.GetData("RaidTick0").wIdx, nTickets);
 	}
 
 	// The trial tower's next floor won: one try fewer and the floor after it open; a floor above that is still refused
