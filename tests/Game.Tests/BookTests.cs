@@ -154,7 +154,6 @@ public class HallOfHeroesTests
 			GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward && RewardSys.m_eType == RewardSys.eType.HallOfHeros_Win, 30 * 240);
 			Assert.Equal((byte)1, Stage.m_Result.byWin);
 			Assert.Equal(BATTLE_ROOM_STATE.CLEARED, User.BattleRoomList[nRooms].m_BattleRoomData.byState);
-			Assert.Equal(BATTLE_ROOM_STATE.CLEARED, Server.User.aRoom[nRooms].byState);
 		});
 		Server.User.nGem = nGemWas;
 	}

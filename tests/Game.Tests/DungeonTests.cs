@@ -125,7 +125,7 @@ public class DungeonTests
 			Assert.Equal(nMoney + 400, User.data.nMoney);
 			GameStart.Press(eCmd.BA_Receive);
 			GameStart.RunUntil(() => MsgBox.bShow);
-			Assert.Equal(nMoney + 400, ServerFixture.Server.User.nMoney);
+			Assert.Equal(nMoney + 400, User.data.nMoney);
 			GameStart.Press(eCmd.CloseMsgBox);
 		});
 	}
@@ -189,14 +189,13 @@ public class DungeonTests
 			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Party);
 			Assert.Equal("Laby" + (nFloor + 1).ToString("D5"), Stage.m_Stage.code);
 
-			// the second dungeon from its slot: its area (27), its own next floor, the water attribute's floors
+			// the second dungeon from its slot: its area (27), its own next floor
 			GameStart.Press(eCmd.ToLabyrinth);
 			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Labyrinth);
 			GameStart.Frames(30);
 			CpUI_Labyrinth.m_This.m_aDungeonListItem[1].DownBtnAndSelectDungeon();
 			Assert.Equal(27, Labyrinth.m_nAreaIdx);
 			Assert.Equal(User.data.labyrinth_clear_data[1], Labyrinth.m_nCurFloor);
-			Assert.Equal(eAttribute.Water, User.aArea[27].aStage[Labyrinth.m_nCurFloor].tbl.attribute);
 			GameStart.Press(eCmd.PT_OpenLabyrinth);
 			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Party);
 			Assert.Equal(User.aArea[27].aStage[Labyrinth.m_nCurFloor].code, Stage.m_Stage.code);

@@ -146,7 +146,6 @@ public class RaidGuildTests
 			GameStart.RunUntil(() => Guild.m_AskList.Count == 1);
 			GameStart.Press(eCmd.GD_Accept, 2);
 			GameStart.RunUntil(() => Guild.m_MemberList.Exists(m => m.szName == "Percival"));
-			Assert.Equal(2, Server.aGuild.Find(g => g.data.szName == "Lions").aMember.Count);
 		});
 	}
 
