@@ -4,7 +4,7 @@ using NETWORK.Protocol;
 
 public partial class StandInUser
 {
-	public long roomSerial;		// the room whose fight it entered last
+	public long nRoomSerial;		// the room whose fight it entered last
 }
 
 public partial class StandInServer
@@ -82,7 +82,7 @@ public partial class StandInServer
 			User.wStageIdx = room.Value.wStageIdx;
 			User.byStageType = (byte)eStageType.HallOfHeroes;
 			User.nProcCnt = 1;		// the fight meets the room's mobs at once (no explore): its stage's one step
-			User.roomSerial = room.Value.RoomSerial;
+			User.nRoomSerial = room.Value.RoomSerial;
 			Set(res, "Serial", room.Value.RoomSerial);
 			Set(res, "wStageIdx", room.Value.wStageIdx);
 			Set(res, "aMobGenInfo", RoomMobs(room.Value));
@@ -98,7 +98,7 @@ public partial class StandInServer
 	void RoomReward(object req, object res)
 	{
 		CStageData stage = CurStage();
-		int i = User.aRoom.FindIndex(r => r.RoomSerial == User.roomSerial);
+		int i = User.aRoom.FindIndex(r => r.RoomSerial == User.nRoomSerial);
 		if (stage == null || stage.StageType != eStageType.HallOfHeroes || i < 0 || ((BATTLE_REWARD_REQ_C_TO_S)req).byWin != 1)
 			return;
 		BATTLE_ROOM_DATA_S room = User.aRoom[i];

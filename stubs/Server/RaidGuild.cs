@@ -7,8 +7,8 @@ using NETWORK.Protocol;
 public partial class StandInUser
 {
 	public string strGuild = string.Empty;		// the guild the user is a member of
-	public int nGuildPoint = 100;				// its honour there (what the guild store asks)
-	public byte byGuildWarCnt = 2;				// its guild war tries of a day (CpUI_Guild_War_Info shows them out of 2)
+	public const int GUILD_POINT = 100;			// a member's honour there (what the guild store asks)
+	public const byte GUILD_WAR_MAX = 2;		// its guild war tries of a day (CpUI_Guild_War_Info shows them out of 2)
 }
 
 public partial class StandInServer
@@ -58,7 +58,7 @@ public partial class StandInServer
 		member.leaderUnitData.wIdx = 1;
 		member.leaderUnitData.byLevel = (byte)nLv;
 		member.nLastLogin = Now();
-		member.nGuildPoint = 100;
+		member.nGuildPoint = StandInUser.GUILD_POINT;
 		member.byRaidCnt = 2;
 		member.byWarCnt = 3;
 		return member;
@@ -102,9 +102,8 @@ public partial class StandInServer
 		GUILD_MEMBER_DATA_S member = Member(User.strName, User.byLevel, eGrade);
 		if (User.aUnit.Count > 0)
 			member.leaderUnitData = User.aUnit[0];
-		member.nGuildPoint = User.nGuildPoint;
 		member.byRaidCnt = User.byRaidCnt;
-		member.byWarCnt = User.byGuildWarCnt;
+		member.byWarCnt = StandInUser.GUILD_WAR_MAX;
 		return member;
 	}
 

@@ -21,7 +21,7 @@ public partial class StandInUser
 	public string strNotice = "Welcome to the stand-in server";	// the notice pushed after the login's notes
 	public byte[] aFriendPos = { 255, 255, 255, 255, 255 };	// the friend helper's position in each normal party (PARTY 3's byFriend), 255 none
 	public int nHelperPos = -1;		// in the stage entered last: the friend helper's position (-1 none) and its unit
-	public UNIT_DATA_S helper;
+	public UNIT_DATA_S unitHelper;
 
 	// A gift of the item row of that code (its index set from the row as the box is sent).
 	public static GIFT_DATA_S NewGift(long nSerial, string strCode, int nCount, eRewardType eType)
@@ -346,12 +346,12 @@ public partial class StandInServer
 		User.nHelperPos = i < 0 || User.aFriend[i].byFlag != (byte)FRIEND_DATA.FRIEND_FLAG.NORMAL || byPos >= 6 ? -1 : byPos;
 		if (User.nHelperPos < 0)
 			return;
-		User.helper = User.aFriend[i].leaderUnitData;
+		User.unitHelper = User.aFriend[i].leaderUnitData;
 		FillHelperInfo(req, res);
 		MOB_GEN_INFO_S[] aGen = (MOB_GEN_INFO_S[])Get(res, "aAllyGenInfo");
-		aGen[byPos].m_byLv = User.helper.byLevel;
-		aGen[byPos].m_wIdx = User.helper.wIdx;
-		aGen[byPos].m_nHp = aGen[byPos].m_nHp_Max = (int)Ability(User.helper)[(int)eAbility.Health_Max];
+		aGen[byPos].m_byLv = User.unitHelper.byLevel;
+		aGen[byPos].m_wIdx = User.unitHelper.wIdx;
+		aGen[byPos].m_nHp = aGen[byPos].m_nHp_Max = (int)Ability(User.unitHelper)[(int)eAbility.Health_Max];
 	}
 
 	// The friend helper's unit and abilities in the allies of the entry and of each explore, which the client takes anew.
@@ -361,8 +361,8 @@ public partial class StandInServer
 		if (User.nHelperPos < 0)
 			return;
 		SERVER_UNIT_INFO_S[] aInfo = (SERVER_UNIT_INFO_S[])Get(res, "aAllyInfo");
-		aInfo[User.nHelperPos].unit = User.helper;
-		aInfo[User.nHelperPos].aAbility = Ability(User.helper);
+		aInfo[User.nHelperPos].unit = User.unitHelper;
+		aInfo[User.nHelperPos].aAbility = Ability(User.unitHelper);
 	}
 
 	// ---- quests and missions
