@@ -383,6 +383,12 @@ public partial class StandInServer
 		CStageData stage = CurStage();
 		if (stage == null || (byte)Get(req, "byWin") != 1 || (int)Get(res, "nResult") != (int)NET_RESULT.RES_SUCCESS)
 			return;
+		StageQuests(stage);
+	}
+
+	// A stage cleared, fought or by a quick battle: one more toward the quests of a stage clear (any, or this one).
+	void StageQuests(CStageData stage)
+	{
 		CountQuests(tbl => tbl.ePurpose == eQuestGoal.Stage_Clear || tbl.ePurpose == eQuestGoal.Stage_Clear_Code && tbl.TargetCode == stage.Code);
 	}
 
