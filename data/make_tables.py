@@ -1780,14 +1780,14 @@ def tables_dungeons(stage):
              Effect0_eEffect=-1, Effect1_eEffect=-1, Effect2_eEffect=-1, Reward0_nType=3, Reward0_Code="IGold0000",
              Reward0_nValue=100 * (23 - c), Reward1_nType=-1, Reward2_nType=-1, Icon="Icon_BArena%02d" % c)
         for c, (kr, en) in enumerate(grades, 1)])
-    # the wanted posters: the same two on each day of the week (WantedTbl.GetDataList), open all day (-1); strDesc the
-    # count of pieces a poster's reward shows (CpUI_Wanted: "X 10" and the piece word)
+    # the wanted posters: the same two on each day of the week (WantedTbl.GetDataList), open all day (-1); strIcon the item
+    # icon of the pieces a poster's reward is (Lire's, Mari's), strDesc their count (CpUI_Wanted: "X 10" and the piece word)
     wanted = [("도적 두목", "Bandit chief"), ("슬라임 왕", "Slime king")]
     write_bin("_bin_WantedData", cols(("nIdx", "i"), ("Code", "s"), ("nDayOfWeek", "i"), ("nGrade", "i"), ("nStartHour", "i"),
                                       ("nStartMinute", "i"), ("nEndHour", "i"), ("nEndMinute", "i"), ("nPower", "i"),
                                       ("strStage", "s"), ("strIcon", "s"), ("strDesc", "s"), ("aName", "s", L13)),
               [dict(nIdx=10 * d + n, Code="Wanted%d%d" % (d, n), nDayOfWeek=d, nGrade=n + 1, nStartHour=-1, nStartMinute=-1,
-                    nEndHour=-1, nEndMinute=-1, nPower=150 * (n + 1), strStage="Wanted%02d" % n, strIcon="Slime0",
+                    nEndHour=-1, nEndMinute=-1, nPower=150 * (n + 1), strStage="Wanted%02d" % n, strIcon="Piece%d" % n,
                     strDesc=str(5 * (n + 1)), aName=lang(kr, en)) for d in range(7) for n, (kr, en) in enumerate(wanted)])
     # the defense dungeons' mob regen points (Stage.2 reads five) and their skills (none)
     regen = cols(("nIdx", "i"), ("StageCode", "s"), ("strDesc", "s"))

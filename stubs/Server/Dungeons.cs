@@ -65,6 +65,22 @@ public partial class StandInServer
 			Set(res, "byEventDungeon_" + i, User.byEventDungeon[i]);
 	}
 
+	// A won wanted fight pays its poster's pieces (the poster of its stage among the day's, as the client reads the day off
+	// the stand-in's time): strDesc of the ItemData row its icon shows (a piece's icon is named as its code), in the reward's items.
+	[Fills("BATTLE_REWARD_RES_S_TO_C")]
+	void FillWantedReward(object req, object res)
+	{
+		CStageData stage = CurStage();
+		if (stage == null || stage.StageType != eStageType.Wanted || (byte)Get(req, "byWin") != 1 || (int)Get(res, "nResult") != 0)
+			return;
+		int nDay = (int)new DateTime(1970, 1, 1, 9, 0, 0).AddSeconds(Now()).DayOfWeek;
+		CWantedData poster = WantedTbl.GetDataList(nDay).Find(w => w.strStage == stage.Code);
+		int nCnt;
+		if (poster == null || ItemTbl.GetData(poster.strIcon) == null || !int.TryParse(poster.strDesc, out nCnt))
+			return;
+		((REWARD_S[])Get(res, "aReward"))[0] = Reward(Give(poster.strIcon, nCnt), nCnt);
+	}
+
 	// the labyrinth's floors cleared, which the client asks for after a won floor
 	[Fills("LABYRINTH_DUNGEON_DATA_S_TO_C")]
 	void FillLabyrinthData(object req, object res)
