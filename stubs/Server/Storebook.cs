@@ -11,6 +11,7 @@ public partial class StandInUser
 	public long dVipGift;				// bit n: grade n's reward taken
 	public REFRESH_STORE_S[] aRefreshStore = new REFRESH_STORE_S[5];	// the refresh store's tabs: wares (RefreshStoreData row), bought (bits), drawn when
 	public byte[] aRefreshCnt = new byte[5];
+	public STORE_PACKAGE_S[] aStorePackage = new STORE_PACKAGE_S[3];	// the package slots' goal and state, as the client last sent them
 }
 
 public partial class StandInServer
@@ -238,6 +239,23 @@ public partial class StandInServer
 		Set(info, "refreshInfo", User.aRefreshStore.Clone());
 		Set(info, "byRefreshCnt", User.aRefreshCnt.Clone());
 		Set(res, "refreshStore", info);
+	}
+
+	// USER 153: the package slots' goal and state, kept for the user info (no reply)
+	[Handles(MSGT.USER, 153)]
+	bool UpdateStorePackage(PACKET p)
+	{
+		User.aStorePackage = Request<UPDATE_STORE_PACKAGE_REQ_C_TO_S>(p).aPackage;
+		Log("[server] packages (goal/state): " + string.Join(" ", Array.ConvertAll(User.aStorePackage, k => k.byGoal + "/" + k.byState)));
+		return true;
+	}
+
+	[Fills("USERINFO_RES_S_TO_C")]
+	void FillStorePackage(object req, object res)
+	{
+		object u = Get(res, "u");
+		Set(u, "aStorePackage", User.aStorePackage.Clone());
+		Set(res, "u", u);
 	}
 
 	[Fills("USERINFO_RES_S_TO_C")]
