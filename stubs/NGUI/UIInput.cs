@@ -30,8 +30,13 @@ public class UIInput : MonoBehaviour
 	bool mInit = false;
 
 	// The label shows the default text until something is typed; that text is read off the label the first time.
+	// A blank placeholder's field wakes before its screen gives it its label (SellBox takes the input, then adds
+	// label_input under it) and makes one on itself for want of any; the screen's label under it, once there, is its label.
 	void Init()
 	{
+		if (label != null && label.gameObject == gameObject)
+			foreach (UILabel l in GetComponentsInChildren<UILabel>(true))
+				if (l.gameObject != gameObject) { label = l; break; }
 		if (mInit) return;
 		mInit = true;
 		if (label == null) label = GetComponentInChildren<UILabel>();
