@@ -330,7 +330,7 @@ public partial class StandInUser
 {
 	public const byte REAL_RAID_CNT = 5;		// the real-time raid's tries a day (CpUI_RealTimeRaid shows them out of 5)
 	public byte byRealRaidCnt = REAL_RAID_CNT;
-	public byte byRaidCnt = 3;
+	public byte byRaidCnt = 2;					// the raid's tries a day: the client's daily count, 2 (CpUI_BattleInfo.UpdateUI_MyRaidInfo, CpUI_Guild_Raid)
 	public int nRealRaidScore;					// the points of the real-time raids won (their stages' nClearPoint)
 }
 
