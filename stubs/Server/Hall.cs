@@ -1,10 +1,14 @@
 // Stands in for the game server's hall of heroes rooms: a room's battle info (its boss and records) and the entry to its fight.
+using System;
+using System.Collections.Generic;
 using NETWORK;
 using NETWORK.Protocol;
 
 public partial class StandInUser
 {
 	public long roomSerial;		// the room whose fight it entered last
+	public Dictionary<long, BATTLE_RECORD_INFO_S> aRoomRecord = new Dictionary<long, BATTLE_RECORD_INFO_S>();	// its fights and damage in each room, by serial
+	public Dictionary<long, int[]> aRoomHp = new Dictionary<long, int[]>();	// each room's mobs' health as its last fight left them, by serial
 }
 
 public partial class StandInServer
@@ -16,10 +20,13 @@ public partial class StandInServer
 		return i < 0 ? (BATTLE_ROOM_DATA_S?)null : User.aRoom[i];
 	}
 
-	// A room's mobs: its stage's first mob group at the room's level, at full health, the boss (nBossCode) leading.
+	// A room's mobs: its stage's first mob group at the room's level, the boss (nBossCode) leading, at the health its last
+	// fight left them (full before its first, none once cleared).
 	MOB_GEN_INFO_S[] RoomMobs(BATTLE_ROOM_DATA_S room)
 	{
 		MOB_GEN_INFO_S[] aMob = new MOB_GEN_INFO_S[6];
+		int[] aHp;
+		User.aRoomHp.TryGetValue(room.RoomSerial, out aHp);
 		CMobGenInfo group = StageTbl.GetData(room.wStageIdx).aMobInfo[0];
 		for (int i = 0; i < aMob.Length; ++i)
 		{
@@ -31,10 +38,25 @@ public partial class StandInServer
 			mob.byLevel = (byte)room.wBaseLv;
 			aMob[i].m_byLv = mob.byLevel;
 			aMob[i].m_wIdx = mob.wIdx;
-			aMob[i].m_nHp = aMob[i].m_nHp_Max = (int)Ability(mob)[(int)eAbility.Health_Max];
+			aMob[i].m_nHp_Max = (int)Ability(mob)[(int)eAbility.Health_Max];
+			aMob[i].m_nHp = room.byState == BATTLE_ROOM_STATE.CLEARED ? 0 : aHp != null ? aHp[i] : aMob[i].m_nHp_Max;
 			aMob[i].m_byLeader = (byte)(i == group.nBossCode ? 1 : 0);
 		}
 		return aMob;
+	}
+
+	// The user's record in a room: its name, level and party leader, its fights and damage there.
+	BATTLE_RECORD_INFO_S RoomRecord(long serial)
+	{
+		BATTLE_RECORD_INFO_S record;
+		User.aRoomRecord.TryGetValue(serial, out record);
+		UNIT_DATA_S? leader = User.PartyUnit(0);
+		record.RoomSerial = serial;
+		record.szName = User.strName;
+		record.byLv = (byte)User.byLevel;
+		record.wUnitIdx = leader == null ? (ushort)0 : leader.Value.wIdx;
+		record.byUnitLv = leader == null ? (byte)0 : leader.Value.byLevel;
+		return record;
 	}
 
 	// A room's battle info (BR_INFO, BATTLE 28 -> 30): the room, its boss and mobs, and the user's record in it.
@@ -57,13 +79,8 @@ public partial class StandInServer
 				res.aHp_Max[i] = aMob[i].m_nHp_Max;
 				res.aLeader[i] = aMob[i].m_byLeader;
 			}
-			UNIT_DATA_S? leader = User.PartyUnit(0);
 			res.byCnt = 1;
-			res.aBRInfo[0].RoomSerial = room.Value.RoomSerial;
-			res.aBRInfo[0].szName = User.strName;
-			res.aBRInfo[0].byLv = (byte)User.byLevel;
-			res.aBRInfo[0].wUnitIdx = leader == null ? (ushort)0 : leader.Value.wIdx;
-			res.aBRInfo[0].byUnitLv = leader == null ? (byte)0 : leader.Value.byLevel;
+			res.aBRInfo[0] = RoomRecord(room.Value.RoomSerial);
 		}
 		Push(MSGT.BATTLE, (int)MSGT_BATTLE._BR_INFO_RES_S_TO_C, res);
 		return true;
@@ -91,6 +108,29 @@ public partial class StandInServer
 		}
 		Push(MSGT.BATTLE, (int)MSGT_BATTLE._ENTER_BATTLE_ROOM_RES_S_TO_C, res);
 		return true;
+	}
+
+	// A room's fight over (BATTLE_ROOM_REWARD, BATTLE 21): the user's fight and damage in it kept, and its mobs' health left
+	// (the client sends the mobs it met, in their slots' order). Not answered here: the battle reward (BATTLE 22) answers it.
+	[Handles(MSGT.BATTLE, (int)MSGT_BATTLE._BATTLE_ROOM_REWARD_REQ_C_TO_S)]
+	bool BattleRoomResult(PACKET p)
+	{
+		BATTLE_ROOM_REWARD_REQ_C_TO_S req = Request<BATTLE_ROOM_REWARD_REQ_C_TO_S>(p);
+		BATTLE_ROOM_DATA_S? room = Tables() ? FindRoom(User.roomSerial) : null;
+		if (room == null)
+			return false;
+		BATTLE_RECORD_INFO_S record;
+		User.aRoomRecord.TryGetValue(room.Value.RoomSerial, out record);
+		++record.wBattleCnt;
+		record.nAccumDmg += req.nAccumDmg;
+		User.aRoomRecord[room.Value.RoomSerial] = record;
+		MOB_GEN_INFO_S[] aMob = RoomMobs(room.Value);
+		int[] aHp = new int[aMob.Length];
+		for (int i = 0, j = 0; i < aMob.Length; ++i)
+			if (aMob[i].m_nHp > 0 && j < req.aMobGenInfo.Length)
+				aHp[i] = Math.Max(req.aMobGenInfo[j++].m_nHp, 0);
+		User.aRoomHp[room.Value.RoomSerial] = aHp;
+		return false;
 	}
 
 	// A room's fight won: the room cleared, the user its MVP.

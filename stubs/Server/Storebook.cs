@@ -500,6 +500,8 @@ public partial class StandInServer
 		User.aRoom.Add(room);
 		object create = NewReply(MSGT.BATTLE, (int)MSGT_BATTLE._CREATE_BATTLE_ROOM_RES_S_TO_C);
 		Set(create, "RoomData", room);
+		Set(create, "byCnt", 1);		// the room's records: the user's, whose damage the client adds up in its fight
+		((BATTLE_RECORD_INFO_S[])Get(create, "aBattleRecord"))[0] = RoomRecord(room.RoomSerial);
 		Push(MSGT.BATTLE, (int)MSGT_BATTLE._CREATE_BATTLE_ROOM_RES_S_TO_C, create);
 		PushHeroSummon();
 		PushBalances();

@@ -110,7 +110,8 @@ public class HallOfHeroesTests
 
 	// The hall lists the user's rooms; with no summons left a summon is refused by the client, the reset (10 gems)
 	// restores the count, and a summon then uses a hero stone and opens a room on the stone's stage, whose fight starts from
-	// the room's battle ready; the room's fight is won to the hall's reward screen and clears the room.
+	// the room's battle ready; the room's fight is won to the hall's reward screen and clears the room, whose battle info
+	// (the reward's touch) then holds the user's fight and the damage the client counted, and no mob with health left.
 	[Fact]
 	public void Summon_needs_a_summon_left_the_reset_restores_the_count_and_a_stone_opens_a_room_whose_fight_is_won()
 	{
@@ -126,7 +127,7 @@ public class HallOfHeroesTests
 			Assert.True(User.BattleRoomList.TrueForAll(r => r.m_BattleRoomData.szCreater == User.data.chName && r.m_BossTbl != null));
 			GameStart.Press(eCmd.BR_ShowRecordInfo, 2);		// the first room's battle info: its boss
 			GameStart.RunUntil(() => BattleRecord.m_BattleRecordInfo.m_BRData.RoomSerial == User.BattleRoomList[0].m_BattleRoomData.RoomSerial);
-			Assert.Contains(BattleRecord.m_BattleRecordInfo.m_aMobGenInfo, m => m.m_byLeader == 1 && m.m_nHp > 0);
+			Assert.Contains(BattleRecord.m_BattleRecordInfo.m_aMobGenInfo, m => m.m_byLeader == 1 && m.m_nHp_Max > 0);
 
 			GameStart.Press(eCmd.BR_OpenSummonInfo);
 			GameStart.Press(eCmd.BR_ClickHero, 2);
@@ -155,6 +156,14 @@ public class HallOfHeroesTests
 			Assert.Equal((byte)1, Stage.m_Result.byWin);
 			Assert.Equal(BATTLE_ROOM_STATE.CLEARED, User.BattleRoomList[nRooms].m_BattleRoomData.byState);
 			Assert.Equal(BATTLE_ROOM_STATE.CLEARED, Server.User.aRoom[nRooms].byState);
+
+			int nDmg = BattleRecord.m_nAccumDmg;
+			GameStart.Press(eCmd.SC_ButtonCombine, (int)RewardSys.eButton.BattleRecord);
+			GameStart.RunUntil(() => BattleRecord.m_BattleRecordInfo.m_aBRInfo.Count == 1 && BattleRecord.m_BattleRecordInfo.m_aBRInfo[0].m_Data.wBattleCnt > 0);
+			Assert.Equal(User.BattleRoomList[nRooms].m_BattleRoomData.RoomSerial, BattleRecord.m_BattleRecordInfo.m_BRData.RoomSerial);
+			Assert.Equal(1, BattleRecord.m_BattleRecordInfo.m_aBRInfo[0].m_Data.wBattleCnt);
+			Assert.Equal(nDmg, BattleRecord.m_BattleRecordInfo.m_aBRInfo[0].m_Data.nAccumDmg);
+			Assert.DoesNotContain(BattleRecord.m_BattleRecordInfo.m_aMobGenInfo, m => m.m_nHp > 0);
 		});
 		Server.User.nGem = nGemWas;
 	}
