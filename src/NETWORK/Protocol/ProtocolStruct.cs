@@ -64,6 +64,7 @@ namespace NETWORK.Protocol
 
 		public ACT_ATTACK_HIT_RES_S_TO_C(bool b)
 		{
+			DmgInfo = new DMG_INFO(true);
 		}
 	}
 
@@ -162,6 +163,7 @@ namespace NETWORK.Protocol
 
 		public ACT_SKILL_HIT_RES_S_TO_C(bool b)
 		{
+			DmgInfo = new DMG_INFO(true);
 		}
 	}
 
