@@ -157,6 +157,7 @@ public class HallOfHeroesTests
 			Assert.Equal(BATTLE_ROOM_STATE.CLEARED, User.BattleRoomList[nRooms].m_BattleRoomData.byState);
 
 			int nDmg = BattleRecord.m_nAccumDmg;
+			Assert.True(nDmg > 0);
 			GameStart.Press(eCmd.SC_ButtonCombine, (int)RewardSys.eButton.BattleRecord);
 			GameStart.RunUntil(() => BattleRecord.m_BattleRecordInfo.m_aBRInfo.Count == 1 && BattleRecord.m_BattleRecordInfo.m_aBRInfo[0].m_Data.wBattleCnt > 0);
 			Assert.Equal(User.BattleRoomList[nRooms].m_BattleRoomData.RoomSerial, BattleRecord.m_BattleRecordInfo.m_BRData.RoomSerial);
