@@ -266,6 +266,15 @@ public partial class StandInServer
 				PayGold(row.aReward[i].Code, row.aReward[i].nValue, (REWARD_S[])Get(res, "aGacha"), i);
 	}
 
+	// the first reward tier (rows 1 on) whose range (a rank percent) holds that percent; null where none does
+	static T Tier<T>(Func<int, T> row, Func<T, int> range, int nPercent) where T : class
+	{
+		for (int i = 1; row(i) != null; ++i)
+			if (range(row(i)) >= nPercent)
+				return row(i);
+		return null;
+	}
+
 	// a reward due (1) is claimed (0); one not due is answered as received already
 	static bool Claim(ref byte byDue, object res)
 	{
@@ -370,10 +379,7 @@ public partial class StandInServer
 	{
 		if (!Claim(ref User.byEndlessReward, res))
 			return;
-		CEndRewData tier = null;
-		for (int i = 1; EndRewTbl.GetData(i) != null && tier == null; ++i)
-			if (EndRewTbl.GetData(i).nRange >= EndlessData().byPercent)
-				tier = EndRewTbl.GetData(i);
+		CEndRewData tier = Tier(EndRewTbl.GetData, t => t.nRange, EndlessData().byPercent);
 		PayGold(tier == null ? null : tier.aReward[0].Code, tier == null ? 0 : tier.aReward[0].nValue, (REWARD_S[])Get(res, "aGacha"), 0);
 	}
 }

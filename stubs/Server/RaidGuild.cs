@@ -639,10 +639,7 @@ public partial class StandInServer
 			return;
 		List<StandInPlayer> aRanked = Ranked(pl => pl.nKingdomWarScore);
 		int nPercent = (aRanked.FindIndex(pl => pl.strName == User.strName) + 1) * 100 / aRanked.Count;
-		CKwRewData tier = null;
-		for (int i = 1; KwRewTbl.GetData(i) != null && tier == null; ++i)
-			if (KwRewTbl.GetData(i).nRange >= nPercent)
-				tier = KwRewTbl.GetData(i);
+		CKwRewData tier = Tier(KwRewTbl.GetData, t => t.nRange, nPercent);
 		long nSerial = 5001;
 		foreach (GIFT_DATA_S g in User.aGift)
 			nSerial = Math.Max(nSerial, g.nSerial + 1);
