@@ -467,7 +467,8 @@ public partial class StandInServer
 {
 	public const int SUMMON_MAX = 5;		// the summons a reset restores (CpUI_HallOfHeroes_Summon: 5 without a VIP bonus)
 
-	// The user's summon state; at its first user info two hero stones and a room it summoned and cleared before.
+	// The user's summon state; at its first user info two hero stones and a room it summoned and cleared before, in one
+	// fight whose damage was its mobs' health.
 	[Fills("USERINFO_RES_S_TO_C")]
 	void FillHallOfHeroes(object req, object res)
 	{
@@ -476,7 +477,13 @@ public partial class StandInServer
 			User.bHeroStones = true;
 			Give("HeroStone0", 1);
 			Give("HeroStone1", 1);
-			User.aRoom.Add(Room(StageTbl.GetData("Hall0000"), BATTLE_ROOM_STATE.CLEARED, Now() - 4 * 60 * 60));
+			BATTLE_ROOM_DATA_S room = Room(StageTbl.GetData("Hall0000"), BATTLE_ROOM_STATE.CLEARED, Now() - 4 * 60 * 60);
+			User.aRoom.Add(room);
+			BATTLE_RECORD_INFO_S record = new BATTLE_RECORD_INFO_S();
+			record.wBattleCnt = 1;
+			foreach (MOB_GEN_INFO_S mob in RoomMobs(room))
+				record.nAccumDmg += mob.m_nHp_Max;
+			User.aRoomRecord[room.RoomSerial] = record;
 		}
 		object u = Get(res, "u");
 		Set(u, "wHeroStoneLevel", User.wHeroStoneLevel);

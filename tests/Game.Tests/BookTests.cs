@@ -128,6 +128,11 @@ public class HallOfHeroesTests
 			GameStart.Press(eCmd.BR_ShowRecordInfo, 2);		// the first room's battle info: its boss
 			GameStart.RunUntil(() => BattleRecord.m_BattleRecordInfo.m_BRData.RoomSerial == User.BattleRoomList[0].m_BattleRoomData.RoomSerial);
 			Assert.Contains(BattleRecord.m_BattleRecordInfo.m_aMobGenInfo, m => m.m_byLeader == 1 && m.m_nHp_Max > 0);
+			int nHp = 0;		// cleared in one fight: its damage the mobs' health
+			foreach (var m in BattleRecord.m_BattleRecordInfo.m_aMobGenInfo)
+				nHp += m.m_nHp_Max;
+			Assert.Equal(1, BattleRecord.m_BattleRecordInfo.m_aBRInfo[0].m_Data.wBattleCnt);
+			Assert.Equal(nHp, BattleRecord.m_BattleRecordInfo.m_aBRInfo[0].m_Data.nAccumDmg);
 
 			GameStart.Press(eCmd.BR_OpenSummonInfo);
 			GameStart.Press(eCmd.BR_ClickHero, 2);
