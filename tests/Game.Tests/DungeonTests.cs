@@ -58,11 +58,12 @@ public class DungeonTests
 			// the second poster, a try a fight, until none is left: the next fight entered straight from the reward screen
 			while (User.data.byWantedCnt > 0)
 			{
-				int nTries = User.data.byWantedCnt;
+				int nTries = User.data.byWantedCnt, nPieces = User.GetPieceCnt("Piece1");
 				GameStart.Press(eCmd.WT_EnterWanted, 3);
 				Assert.Equal("Wanted01", Stage.m_Stage.code);
 				FightFromTheParty();
 				Assert.Equal(nTries - 1, User.data.byWantedCnt);
+				Assert.Equal(nPieces + 10, User.GetPieceCnt("Piece1"));		// the poster's reward: 10 of Mari's pieces
 				GameStart.Press(eCmd.ToWanted);		// the reward screen's way back
 				GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Wanted);
 			}

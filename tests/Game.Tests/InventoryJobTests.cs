@@ -116,8 +116,8 @@ public class InventoryJobTests
 		server.User.dVipGift = 0;
 	}
 
-	// A stack of essences sold from its tooltip's sell box: the reply's count left empties the slot, and the balance
-	// is the stand-in's, the row's price times the count higher.
+	// A stack of essences sold from its tooltip's sell box: a typed part of it (2) leaves the rest; the rest sold, the
+	// reply's count left empties the slot, and the balance is the stand-in's, the row's price times the count higher.
 	[Fact]
 	public void Sold_essences_pay_their_price_and_leave_the_bag()
 	{
@@ -129,10 +129,18 @@ public class InventoryJobTests
 			Frames(20);
 			CItem essence = User.GetEssence("Essence06");
 			int nCount = essence.m_Data.nCount, nPrice = essence.m_Tbl.priceInfo.nSellPrice, nMoney = User.data.nMoney;
-			Assert.True(nCount > 1);
+			Assert.True(nCount > 2);
 			PressOn<TooltipItem>(eCmd.TI_SellItem_Direct);
+			Type("input", "2");
 			Press(eCmd.ClickSellBox, 0);
 			RunUntil(() => User.data.nMoney != nMoney);
+			Assert.Equal(nCount - 2, essence.m_Data.nCount);
+			Assert.Equal(nMoney + 2 * nPrice, User.data.nMoney);
+			Press(eCmd.II_ClickEssenceSlot, (int)eEssenceSlot.Spell);
+			Frames(20);
+			PressOn<TooltipItem>(eCmd.TI_SellItem_Direct);
+			Press(eCmd.ClickSellBox, 0);
+			RunUntil(() => User.data.nMoney != nMoney + 2 * nPrice);
 			Assert.Equal(nMoney + nCount * nPrice, User.data.nMoney);
 			Assert.Equal(ServerFixture.Server.User.nMoney, User.data.nMoney);
 			Assert.False(essence.IsValid());

@@ -258,7 +258,7 @@ public class LoginTests
 		CpCmd.ProcessCmd(cmd, new int[] { nValue, 0, 0, 0, 0 }, "Default", component);
 	}
 
-	static string MsgBoxText()
+	internal static string MsgBoxText()
 	{
 		if (!MsgBox.bShow)
 			return null;

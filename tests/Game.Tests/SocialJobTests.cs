@@ -34,6 +34,23 @@ public class SocialJobTests
 		});
 	}
 
+	// The kingdom war's reward claimed: a kingdom war gift in the box; a second claim is refused.
+	[Fact]
+	public void Kingdom_war_reward_is_a_gift_once()
+	{
+		Server.User.byKingdomWarReward = 1;
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.KW_ReceiveReward);
+			GameStart.RunUntil(() => User.GiftList.Exists(g => g.giftType == eGiftType.KingdomWarReward));
+			Assert.Single(User.GiftList, g => g.giftType == eGiftType.KingdomWarReward);
+			GameStart.Press(eCmd.CloseMsgBox);
+			GameStart.Press(eCmd.KW_ReceiveReward);
+			GameStart.RunUntil(() => LoginTests.MsgBoxText() == KW.Get("STR_MSG_NOMOREGIFT00"));
+			GameStart.Press(eCmd.CloseMsgBox);
+		});
+	}
+
 	// A player found by name is invited (a request waiting), and a request received is accepted into the friends.
 	[Fact]
 	public void Friend_invited_and_accepted()

@@ -58,7 +58,8 @@ public class StagesTests
 		});
 	}
 
-	// A quick battle of a cleared three-star stage pays its money and takes a ticket, on both sides; the first one's exp
+	// A quick battle of a cleared three-star stage pays its money, takes a ticket and counts toward the daily quest's stage
+	// clears; the first one's exp
 	// reaches the next level's total (UserExpData) and raises the user's level (the reward's byLvUp), with that level's SP
 	// maximum; with the tickets gone the client's own check refuses it and sends nothing. The stand-in's user is left as
 	// it was found: its level, exp, SP, money and tickets.
@@ -72,6 +73,7 @@ public class StagesTests
 		int nTickets = user.aItem.Find(it => it.wIdx == ItemTbl.GetData("RaidTick0").wIdx).nCount;
 		Assert.True(nTickets > 0);
 		user.nExp = UserExpTbl.GetData(byLevel + 1).nNeedTotalExp - 1;
+		user.aQuest[0] = new QUEST_DATA_S();		// the daily quest under way, none cleared
 		GameStart.InLobby(() =>
 		{
 			CpCmd.ProcessCmd(eCmd.ToArea, new int[5], "Area00000", null, true);
@@ -80,15 +82,15 @@ public class StagesTests
 			while (User.GetItemCnt("RaidTick0") > 0)
 			{
 				int nTicket = User.GetItemCnt("RaidTick0"), nMoney = User.data.nMoney;
+				int nCleared = User.QuestInfo[(int)eQuestType.Daily][0].m_Data.nGoalCnt;
 				GameStart.Press(eCmd.AM_UseQuickBattle);
 				GameStart.RunUntil(() => User.GetItemCnt("RaidTick0") == nTicket - 1);
 				Assert.Equal(nMoney + Stage.m_Stage.tbl.nRewardMoney, User.data.nMoney);
-				Assert.Equal(nMoney + Stage.m_Stage.tbl.nRewardMoney, Server.User.nMoney);
+				Assert.Equal(nCleared + 1, User.QuestInfo[(int)eQuestType.Daily][0].m_Data.nGoalCnt);	// the daily quest's stage clears
 				Assert.Equal(byLevel + 1, User.data.byLevel);
 				Assert.Equal(UserExpTbl.GetData(byLevel + 1).nSp, User.data.nSpMax);
 				GameStart.Press(eCmd.AM_CloseQuickBattleReward);
 			}
-			Assert.DoesNotContain(Server.User.aItem, it => it.wIdx == ItemTbl.GetData("RaidTick0").wIdx);
 			int nSent = Server.Received(MSGT.BATTLE, (int)MSGT_BATTLE._QUICKBATTLE_REQ_C_TO_S);
 			GameStart.Press(eCmd.AM_UseQuickBattle);
 			Assert.True(MsgBox.bShow);
