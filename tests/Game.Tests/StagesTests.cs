@@ -59,10 +59,9 @@ public class StagesTests
 	}
 
 	// A quick battle of a cleared three-star stage pays its money, takes a ticket and counts toward the daily quest's stage
-	// clears; the first one's exp
-	// reaches the next level's total (UserExpData) and raises the user's level (the reward's byLvUp), with that level's SP
-	// maximum; with the tickets gone the client's own check refuses it and sends nothing. The stand-in's user is left as
-	// it was found: its level, exp, SP, money and tickets.
+	// clears; the first one's exp reaches the next level's total (UserExpData) and raises the user's level (the reward's
+	// byLvUp), with that level's SP maximum; with the tickets gone the client's own check refuses it and sends nothing.
+	// The stand-in's user is left as it was found: its level, exp, SP, money, tickets and daily quest.
 	[Fact]
 	public void Quick_battle_pays_and_takes_a_ticket_until_none_is_left()
 	{
@@ -73,6 +72,7 @@ public class StagesTests
 		int nTickets = user.aItem.Find(it => it.wIdx == ItemTbl.GetData("RaidTick0").wIdx).nCount;
 		Assert.True(nTickets > 0);
 		user.nExp = UserExpTbl.GetData(byLevel + 1).nNeedTotalExp - 1;
+		QUEST_DATA_S questWas = user.Quest(0);
 		user.aQuest[0] = new QUEST_DATA_S();		// the daily quest under way, none cleared
 		GameStart.InLobby(() =>
 		{
@@ -105,6 +105,7 @@ public class StagesTests
 		user.nApMax = nApMax;
 		user.nMoney = nMoneyWas;
 		user.AddItem(ItemTbl.GetData("RaidTick0").wIdx, nTickets);
+		user.aQuest[0] = questWas;
 	}
 
 	// The meadow's stars all won: its clear gift claimed from the world map's gift box is paid into the bag and marked
