@@ -23,6 +23,9 @@ public static class Player
 
 	public static int Main(string[] args)
 	{
+		// the phone's clock on Korea's time, as the game's timers take it (server times put on 1970-01-01 09:00, DateTime.Now)
+		Environment.SetEnvironmentVariable("TZ", "Asia/Seoul");
+		TimeZoneInfo.ClearCachedData();
 		Console.OutputEncoding = Encoding.UTF8;
 		Directory.SetCurrentDirectory(AppContext.BaseDirectory);
 		BuildScene();
