@@ -654,26 +654,25 @@ public partial class StandInServer
 		RefreshGift(default(PACKET));
 	}
 
-	// A raid ranking (RAID 2): the friends' (types 0 and 2, RAID 4; the client adds the user) or the whole (1 and 3, RAID 3),
-	// of the party raid (0, 1) or the real-time raid (2, 3).
+	// A raid ranking (RAID 2): the friends' (types 0 and 2, RAID 4: the user's friends; the client adds the user) or the
+	// whole (1 and 3, RAID 3), of the party raid (0, 1) or the real-time raid (2, 3).
 	[Handles(MSGT.RAID, 2)]
 	bool RaidRank(PACKET p)
 	{
 		byte byType = Request<RAID_RANK_INFO_REQ_C_TO_S>(p).byRankType;
-		List<StandInPlayer> aRanked = Ranked(pl => byType < 2 ? pl.nRaidScore : pl.nRealRaidScore);
+		Func<StandInPlayer, int> score = pl => byType < 2 ? pl.nRaidScore : pl.nRealRaidScore;
+		List<StandInPlayer> aRanked = Ranked(score);
 		bool bFriend = byType % 2 == 0;
 		int nMsg = bFriend ? 4 : 3;
 		object res = NewReply(MSGT.RAID, nMsg);
 		RAID_RANK_DATA_S[] aData = (RAID_RANK_DATA_S[])Get(res, "aRankData");
-		int n = 0;
-		for (int i = 0; i < aRanked.Count && n < aData.Length; ++i)
+		int n = bFriend ? FillFriendRanks(aData, score) : 0;
+		for (int i = 0; !bFriend && i < aRanked.Count && n < aData.Length; ++i)
 		{
-			if (bFriend && aRanked[i].strName == User.strName)
-				continue;
 			aData[n].szUserName = aRanked[i].strName;
 			aData[n].byLevel = aRanked[i].byLevel;
 			aData[n].nRanking = i + 1;
-			aData[n].nScore = byType < 2 ? aRanked[i].nRaidScore : aRanked[i].nRealRaidScore;
+			aData[n].nScore = score(aRanked[i]);
 			aData[n].nJoinNum = 1;
 			aData[n].byKingdom = aRanked[i].byKingdom;
 			aData[n].LeaderUnitData = Leader(aRanked[i]);
@@ -685,9 +684,35 @@ public partial class StandInServer
 		return true;
 	}
 
+	// A friends' ranking's entries (KINGDOM_WAR_RANK_DATA_S, RAID_RANK_DATA_S): the user's friends, each at its place among
+	// the user and the others by those points (none held for one who is not of them); returns their count.
+	int FillFriendRanks<T>(T[] aData, Func<StandInPlayer, int> score)
+	{
+		List<StandInPlayer> aRanked = Ranked(score);
+		List<FRIEND_DATA_S> aFriend = User.aFriend.FindAll(f => f.byFlag == (byte)FRIEND_DATA.FRIEND_FLAG.NORMAL);
+		int n = Math.Min(aFriend.Count, aData.Length);
+		for (int i = 0; i < n; ++i)
+		{
+			StandInPlayer player = aPlayer.Find(pl => pl.strName == aFriend[i].szFriendName);
+			int nScore = player == null ? 0 : score(player);
+			object data = aData[i];
+			LEADER_UNIT_DATA_S leader = (LEADER_UNIT_DATA_S)Get(data, "LeaderUnitData");
+			leader.wIdx = aFriend[i].leaderUnitData.wIdx;
+			leader.byLevel = aFriend[i].leaderUnitData.byLevel;
+			Set(data, "szUserName", aFriend[i].szFriendName);
+			Set(data, "byLevel", aFriend[i].byLevel);
+			Set(data, "nRanking", aRanked.FindAll(pl => score(pl) > nScore).Count + 1);
+			Set(data, "nScore", nScore);
+			Set(data, "nJoinNum", 1);
+			Set(data, "LeaderUnitData", leader);
+			aData[i] = (T)data;
+		}
+		return n;
+	}
+
 	// The kingdom war ranking (KINGDOM_WAR 2 -> 3): the user and the others by their points; for the friends' (type 3)
-	// the user's friends, each at its place among those by its points (none held for one who is not of them), and the
-	// client adds the user itself; it takes all the entries and sorts them by rank, so the unused ones come last.
+	// the user's friends (FillFriendRanks), and the client adds the user itself; it takes all the entries and sorts them
+	// by rank, so the unused ones come last.
 	[Fills("KINGDOM_WAR_RANK_INFO_RES_S_TO_C")]
 	void FillKingdomWarRank(object req, object res)
 	{
@@ -695,22 +720,8 @@ public partial class StandInServer
 		List<StandInPlayer> aRanked = Ranked(pl => pl.nKingdomWarScore);
 		if ((byte)Get(req, "byRankType") == (byte)CpUI_BattleInfo.eUIState.Guild_Raid_Member)
 		{
-			List<FRIEND_DATA_S> aFriend = User.aFriend.FindAll(f => f.byFlag == (byte)FRIEND_DATA.FRIEND_FLAG.NORMAL);
-			for (int i = 0; i < aData.Length; ++i)
-			{
+			for (int i = FillFriendRanks(aData, pl => pl.nKingdomWarScore); i < aData.Length; ++i)
 				aData[i].nRanking = int.MaxValue;
-				if (i >= aFriend.Count)
-					continue;
-				StandInPlayer player = aPlayer.Find(pl => pl.strName == aFriend[i].szFriendName);
-				int nScore = player == null ? 0 : player.nKingdomWarScore;
-				aData[i].szUserName = aFriend[i].szFriendName;
-				aData[i].byLevel = aFriend[i].byLevel;
-				aData[i].nRanking = aRanked.FindAll(pl => pl.nKingdomWarScore > nScore).Count + 1;
-				aData[i].nScore = nScore;
-				aData[i].nJoinNum = 1;
-				aData[i].LeaderUnitData.wIdx = aFriend[i].leaderUnitData.wIdx;
-				aData[i].LeaderUnitData.byLevel = aFriend[i].leaderUnitData.byLevel;
-			}
 			return;
 		}
 		for (int i = 0; i < aRanked.Count && i < aData.Length; ++i)

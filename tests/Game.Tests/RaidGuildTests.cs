@@ -73,6 +73,24 @@ public class RaidGuildTests
 		});
 	}
 
+	// The raids' friends tabs (the party raid's, the real-time raid's): the user's friends and the user, no other player.
+	[Fact]
+	public void RaidFriendsTabsListTheUsersFriendsAndTheUser()
+	{
+		GameStart.InLobby(() =>
+		{
+			foreach (CpUI_BattleInfo.eUIState eTab in new[] { CpUI_BattleInfo.eUIState.Raid_Rank_Friend, CpUI_BattleInfo.eUIState.Real_Raid_Rank_Friend })
+			{
+				BattleInfo.RaidRankList?.Clear();
+				GameStart.Press(eCmd.OpenRaidInfo, (int)eTab);
+				GameStart.RunUntil(() => BattleInfo.RaidRankList != null && BattleInfo.RaidRankList.Exists(r => r.szUserName == User.data.chName));
+				Assert.Contains(BattleInfo.RaidRankList, r => r.szUserName == "Bob");
+				Assert.All(BattleInfo.RaidRankList, r => Assert.True(r.szUserName == User.data.chName
+					|| User.FriendList.Exists(f => f.data.szFriendName == r.szUserName), r.szUserName + " is no friend"));
+			}
+		});
+	}
+
 	// The kingdom war's rank tab: the user with its points among the stand-in's players; its reward tab the tiers.
 	[Fact]
 	public void KingdomWarRankTabListsTheUserByItsPoints()
