@@ -2223,7 +2223,7 @@ def main():
         dict(nIdx=d, Code="Att%02d" % d, Name=lang("%d일" % d, "Day %d" % d), rewardType=3, RewardCode="IGold0000",
              nRewardValue=100 * d, Icon="Icon_IGold0000", Desc=lang("골드", "Gold")) for d in range(1, 29)])
 
-    # ---- VIP grades (VipTbl.Load): grade 1 is VIP 0, the users' first; VIP 1 at 5 VIP exp (alice's five VIP exp items)
+    # ---- VIP grades (VipTbl.Load): grade 1 is VIP 0, the users' first; VIP 1 at 5 VIP exp (alice's five VIP exp items), VIP 2 at 10
     vip = cols(("wIdx", "h"), ("Code", "s"), ("aName", "s", L13), ("nVipExp", "i"))
     for i in range(3):
         vip += cols(("Gift%d_nKind" % i, "i"), ("Gift%d_Code" % i, "s"), ("Gift%d_nCount" % i, "i"))
@@ -2234,6 +2234,9 @@ def main():
         dict(wIdx=1, Code="VIP00", aName=lang("VIP 0", "VIP 0"), nVipExp=0, Gift0_nKind=-1, Gift1_nKind=-1,
              Gift2_nKind=-1, Benefit0_nKind=-1, Benefit1_nKind=-1, Benefit2_nKind=-1, DescCode="STR_NVIP_DESC0"),
         dict(wIdx=2, Code="VIP01", aName=lang("VIP 1", "VIP 1"), nVipExp=5, Gift0_nKind=1, Gift0_Code="ApPotion0",
+             Gift0_nCount=1, Gift1_nKind=-1, Gift2_nKind=-1, Benefit0_nKind=-1, Benefit1_nKind=-1, Benefit2_nKind=-1,
+             DescCode="STR_NVIP_DESC1"),
+        dict(wIdx=3, Code="VIP02", aName=lang("VIP 2", "VIP 2"), nVipExp=10, Gift0_nKind=1, Gift0_Code="ApPotion0",
              Gift0_nCount=1, Gift1_nKind=-1, Gift2_nKind=-1, Benefit0_nKind=-1, Benefit1_nKind=-1, Benefit2_nKind=-1,
              DescCode="STR_NVIP_DESC1")])
 

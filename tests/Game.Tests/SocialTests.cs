@@ -86,4 +86,20 @@ public class SocialTests
 			GameStart.RunUntil(() => LogIn.m_This != null);
 		}
 	}
+
+	// At VIP 1 (alice's five VIP exp items used) the VIP screen names the VIP exp that reaches VIP 2.
+	[Fact]
+	public void Vip_screen_at_vip_1_names_the_exp_to_vip_2()
+	{
+		Server.User.nVipGrade = 2;
+		Server.User.fVipExp = 5;
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.VIP_Info_Open);
+			Assert.Equal("5 더 모으면 VIP 2", CpUI_VipInfo.m_This.m_ulNext2.text);
+		});
+		Server.User.nVipGrade = 1;		// VIP 0 as the other tests find it
+		Server.User.fVipExp = 0;
+	}
+
 }
