@@ -102,4 +102,17 @@ public class SocialTests
 		Server.User.fVipExp = 0;
 	}
 
+	// The mission screen's rows: the missions after the current one read not started, the current one in progress or done.
+	[Fact]
+	public void Mission_rows_read_not_started_after_the_current_one()
+	{
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.MU_OpenMission);
+			GameStart.RunUntil(() => CpUI_Mission.m_This != null && CpUI_Mission.m_This.m_ulListProg[4].text != string.Empty);
+			Assert.Contains(CpUI_Mission.m_This.m_ulListProg[0].text, new[] { "진행 중 ", "완료" });
+			for (int i = 1; i < 5; ++i)
+				Assert.Equal("진행 전", CpUI_Mission.m_This.m_ulListProg[i].text);
+		});
+	}
 }
