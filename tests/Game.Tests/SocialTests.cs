@@ -86,4 +86,33 @@ public class SocialTests
 			GameStart.RunUntil(() => LogIn.m_This != null);
 		}
 	}
+
+	// At VIP 1 (alice's five VIP exp items used) the VIP screen names the VIP exp that reaches VIP 2.
+	[Fact]
+	public void Vip_screen_at_vip_1_names_the_exp_to_vip_2()
+	{
+		Server.User.nVipGrade = 2;
+		Server.User.fVipExp = 5;
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.VIP_Info_Open);
+			Assert.Equal("5 더 모으면 VIP 2", CpUI_VipInfo.m_This.m_ulNext2.text);
+		});
+		Server.User.nVipGrade = 1;		// VIP 0 as the other tests find it
+		Server.User.fVipExp = 0;
+	}
+
+	// The mission screen's rows: the missions after the current one read not started, the current one in progress or done.
+	[Fact]
+	public void Mission_rows_read_not_started_after_the_current_one()
+	{
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.MU_OpenMission);
+			GameStart.RunUntil(() => CpUI_Mission.m_This != null && CpUI_Mission.m_This.m_ulListProg[4].text != string.Empty);
+			Assert.Contains(CpUI_Mission.m_This.m_ulListProg[0].text, new[] { "진행 중 ", "완료" });
+			for (int i = 1; i < 5; ++i)
+				Assert.Equal("진행 전", CpUI_Mission.m_This.m_ulListProg[i].text);
+		});
+	}
 }
