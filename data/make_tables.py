@@ -2006,7 +2006,7 @@ def main():
                 ("StageLine2", "s"), ("StageCool2", "f"))
     base = dict(fStr=10, fStrInc=1, fDex=10, fDexInc=1, fInt=10, fIntInc=1, fAD=20, fADInc=2, fAP=10, fAPInc=1,
                 fADDef=5, fADDefInc=0.5, fAPReg=5, fAPRegInc=0.5, fHealth=200, fHealthInc=20, fAtkDist=1.5,
-                fAtkSpeed=1, fStrong=1, fHitRate=90, fDodgeRate=5, fCriticalRate=5, nBook=-1, fCharScale=1,
+                fAtkSpeed=1, fStrong=300, fHitRate=90, fDodgeRate=5, fCriticalRate=5, nBook=-1, fCharScale=1,
                 nUpgradeCost=100, nUpgradeExp=10)
     # the slimes are weak monsters (CharStrData): a party of alice's heroes beats two of them
     WEAK_MOB = dict(fStr=1, fStrInc=0, fDex=1, fDexInc=0, fAD=5, fADInc=1)
