@@ -1488,9 +1488,10 @@ ENTER_STAGE_0 = [
     ("탐험을 시작하세요!", "Start exploring!", "AM_StartExplore", 0),
 ]
 
-# the story battle's stage (Tutorial.TutorialStoryStart): two waves of two goblins
+# the story battle's stage (Tutorial.TutorialStoryStart): two waves of two goblins; the second wave's are two levels up
+# (its health lasts through story steps 8-14, see TUMob0001)
 TUTO_STAGE = dict(wIdx=3, Code="Tuto00001", Name=lang("튜토리얼", "Tutorial"), StageType=7, nStepCnt=2, Mob0_nBaseLv=1,
-                  Mob0_aMobCode=["TUMob0001", "TUMob0001"], Mob0_nExp=0, Mob1_nBaseLv=1, Mob1_aMobCode=["TUMob0001", "TUMob0001"],
+                  Mob0_aMobCode=["TUMob0001", "TUMob0001"], Mob0_nExp=0, Mob1_nBaseLv=3, Mob1_aMobCode=["TUMob0001", "TUMob0001"],
                   ResCode="Map_Tut0", strStartEvent="StoryTuto00001")
 # the story its first explore tells (StoryData, Tutorial.StartStageTutorial): who speaks and what
 STORY_TUTO00001 = [
@@ -2033,8 +2034,10 @@ def main():
              strPartyBaseCode="Lire", Skill0="Lire0_Skill1", CoolTime0=5000, IconCode="TULire001", ResCode="TULire001"),
         dict(base, wIdx=203, Code="TUArme001", Name="아르메", unitDataType=0, classType=3, gender=1, strBaseCode="Arme",
              strPartyBaseCode="Arme", fAtkDist=5, Skill0="Mari0_Skill2", CoolTime0=8000, IconCode="TUArme001", ResCode="TUArme001"),
-        # the story battle's enemy (Tuto00001): a skill (0) and a special (6) that Tutorial.TutorialStoryUpdate casts, its lines
-        dict(base, wIdx=204, Code="TUMob0001", Name="고블린", unitDataType=1, classType=0, fHealth=3000, fHealthInc=300, Skill0="Lire0_Skill1",
+        # the story battle's enemy (Tuto00001): a skill (0) and a special (6) that Tutorial.TutorialStoryUpdate casts, its lines;
+        # its health (about 50000 at level 2, 80000 at level 4) keeps the first wave up to step 7's kill, the second through
+        # steps 8-14 (the special at step 9) until step 14's kill
+        dict(base, wIdx=204, Code="TUMob0001", Name="고블린", unitDataType=1, classType=0, fHealth=20000, fHealthInc=15000, fStrong=300, Skill0="Lire0_Skill1",
              CoolTime0=5000, Skill6="Mari0_Skill2", CoolTime6=8000, IconCode="Slime0", ResCode="Slime0",
              StageFirstLine0="STORY_TUMob0001_0", StageFirstCool0=3000, StageFirstLine1="STORY_TUMob0001_1", StageFirstCool1=3000),
     ]
