@@ -1488,9 +1488,10 @@ ENTER_STAGE_0 = [
     ("탐험을 시작하세요!", "Start exploring!", "AM_StartExplore", 0),
 ]
 
-# the story battle's stage (Tutorial.TutorialStoryStart): two waves of two goblins
+# the story battle's stage (Tutorial.TutorialStoryStart): two waves of two goblins; the second wave's are two levels up
+# (its health lasts through story steps 8-14, see TUMob0001)
 TUTO_STAGE = dict(wIdx=3, Code="Tuto00001", Name=lang("튜토리얼", "Tutorial"), StageType=7, nStepCnt=2, Mob0_nBaseLv=1,
-                  Mob0_aMobCode=["TUMob0001", "TUMob0001"], Mob0_nExp=0, Mob1_nBaseLv=1, Mob1_aMobCode=["TUMob0001", "TUMob0001"],
+                  Mob0_aMobCode=["TUMob0001", "TUMob0001"], Mob0_nExp=0, Mob1_nBaseLv=3, Mob1_aMobCode=["TUMob0001", "TUMob0001"],
                   ResCode="Map_Tut0", strStartEvent="StoryTuto00001")
 # the story its first explore tells (StoryData, Tutorial.StartStageTutorial): who speaks and what
 STORY_TUTO00001 = [
@@ -2006,7 +2007,7 @@ def main():
                 ("StageLine2", "s"), ("StageCool2", "f"))
     base = dict(fStr=10, fStrInc=1, fDex=10, fDexInc=1, fInt=10, fIntInc=1, fAD=20, fADInc=2, fAP=10, fAPInc=1,
                 fADDef=5, fADDefInc=0.5, fAPReg=5, fAPRegInc=0.5, fHealth=200, fHealthInc=20, fAtkDist=1.5,
-                fAtkSpeed=1, fStrong=1, fHitRate=90, fDodgeRate=5, fCriticalRate=5, nBook=-1, fCharScale=1,
+                fAtkSpeed=1, fStrong=300, fHitRate=90, fDodgeRate=5, fCriticalRate=5, nBook=-1, fCharScale=1,
                 nUpgradeCost=100, nUpgradeExp=10)
     # the slimes are weak monsters (CharStrData): a party of alice's heroes beats two of them
     WEAK_MOB = dict(fStr=1, fStrInc=0, fDex=1, fDexInc=0, fAD=5, fADInc=1)
@@ -2033,8 +2034,10 @@ def main():
              strPartyBaseCode="Lire", Skill0="Lire0_Skill1", CoolTime0=5000, IconCode="TULire001", ResCode="TULire001"),
         dict(base, wIdx=203, Code="TUArme001", Name="아르메", unitDataType=0, classType=3, gender=1, strBaseCode="Arme",
              strPartyBaseCode="Arme", fAtkDist=5, Skill0="Mari0_Skill2", CoolTime0=8000, IconCode="TUArme001", ResCode="TUArme001"),
-        # the story battle's enemy (Tuto00001): a skill (0) and a special (6) that Tutorial.TutorialStoryUpdate casts, its lines
-        dict(base, wIdx=204, Code="TUMob0001", Name="고블린", unitDataType=1, classType=0, fHealth=3000, fHealthInc=300, Skill0="Lire0_Skill1",
+        # the story battle's enemy (Tuto00001): a skill (0) and a special (6) that Tutorial.TutorialStoryUpdate casts, its lines;
+        # its health (about 50000 at level 2, 80000 at level 4) keeps the first wave up to step 7's kill, the second through
+        # steps 8-14 (the special at step 9) until step 14's kill
+        dict(base, wIdx=204, Code="TUMob0001", Name="고블린", unitDataType=1, classType=0, fHealth=20000, fHealthInc=15000, fStrong=300, Skill0="Lire0_Skill1",
              CoolTime0=5000, Skill6="Mari0_Skill2", CoolTime6=8000, IconCode="Slime0", ResCode="Slime0",
              StageFirstLine0="STORY_TUMob0001_0", StageFirstCool0=3000, StageFirstLine1="STORY_TUMob0001_1", StageFirstCool1=3000),
     ]
