@@ -25,13 +25,18 @@ public class NewPlayerTests
 			GameStart.RunUntil(() => Tutorial.m_bStoryTutorial && CpUI_QuestMent.m_This != null);
 			Assert.Equal(eScene.Battle, SceneMgr.CurScene);
 
-			// the story's lines, a touch each, until the lobby
+			// the story's lines, a touch each, until the lobby; an enemy stands until step 14's kill
+			bool bEnemyAt14 = false;
 			GameStart.RunUntil(() =>
 			{
 				if (CpUI_QuestMent.m_This != null && SceneMgr.CurScene == eScene.Battle)
 					GameStart.Press(eCmd.ProcTutorial);
+				if (Tutorial.CheckTutorial(eTutorial_2.TutorialStory_14) && !Tutorial.CheckTutorial(eTutorial_2.TutorialStory_15))
+					for (int i = 0; i < UnitMgr.GetEnemyCnt(); i++)
+						bEnemyAt14 |= UnitMgr.GetEnemyAt(i).m_nCurHealth > 0;
 				return SceneMgr.CurScene == eScene.Lobby && UIMgr.CurUIState == eUI.Lobby && CpUI_Attendance.m_This != null;
 			}, 20000);
+			Assert.True(bEnemyAt14);
 			// the day's attendance first, then the lobby's first step
 			GameStart.Press(eCmd.AC_CloseAttendance, (int)eAttendanceType.eAT_NORMAL);
 			GameStart.RunUntil(() => CpUI_QuestMent.m_This != null);
