@@ -2006,10 +2006,13 @@ def main():
                 ("StageLine2", "s"), ("StageCool2", "f"))
     base = dict(fStr=10, fStrInc=1, fDex=10, fDexInc=1, fInt=10, fIntInc=1, fAD=20, fADInc=2, fAP=10, fAPInc=1,
                 fADDef=5, fADDefInc=0.5, fAPReg=5, fAPRegInc=0.5, fHealth=200, fHealthInc=20, fAtkDist=1.5,
-                fAtkSpeed=1, fStrong=1, fHitRate=90, fDodgeRate=5, fCriticalRate=5, nBook=-1, fCharScale=1,
+                fAtkSpeed=1, fStrong=900, fHitRate=90, fDodgeRate=5, fCriticalRate=5, nBook=-1, fCharScale=1,
                 nUpgradeCost=100, nUpgradeExp=10)
-    # the slimes are weak monsters (CharStrData): a party of alice's heroes beats two of them
-    WEAK_MOB = dict(fStr=1, fStrInc=0, fDex=1, fDexInc=0, fAD=5, fADInc=1)
+    # fStrong: the Tenacity that a hit's roll of 1..1000 must exceed to flinch a unit
+    # (CUnit.ProcActResult_Struck_KnockBack_AirBorne): one hit in ten flinches. The slimes are weak monsters (CharStrData):
+    # slow to kill and light of hand, so that they land hits between flinches and a party of alice's heroes beats two of
+    # them in each of a stage's steps
+    WEAK_MOB = dict(fStr=1, fStrInc=0, fDex=0, fDexInc=0, fAD=1, fADInc=1)
     units = [
         dict(base, wIdx=1, Code="Lire0", Name="리르", unitDataType=0, classType=1, gender=1, strBaseCode="Lire",
              strEnchantMaterial="Piece0", EvolutionCode="EvoLire0", strChainCode=["Chain0"],
@@ -2017,14 +2020,14 @@ def main():
         dict(base, wIdx=2, Code="Mari0", Name="마리", unitDataType=0, classType=3, gender=1, strBaseCode="Mari",
              strEnchantMaterial="Piece1", strChainCode=["Chain0"],
              strPartyBaseCode="Mari", nBook=2, fAtkDist=5, Skill0="Mari0_Skill2", CoolTime0=8000, IconCode="Mari0", ResCode="Mari0"),
-        dict(base, wIdx=101, Code="Slime0", Name="슬라임", unitDataType=1, classType=0, fHealth=100, nBook=101, **WEAK_MOB,
+        dict(base, wIdx=101, Code="Slime0", Name="슬라임", unitDataType=1, classType=0, fHealth=1500, nBook=101, **WEAK_MOB,
              IconCode="Slime0", ResCode="Slime0"),
         # the book reads a unit's price two indices on (wIdx + 2): the next grades
         dict(base, wIdx=3, Code="Lire1", Name="리르", grade=1, unitDataType=0, classType=1, gender=1, strBaseCode="Lire",
              strPartyBaseCode="Lire", nHeroBuy=300, IconCode="Lire1", ResCode="Lire1"),
         dict(base, wIdx=4, Code="Mari1", Name="마리", grade=1, unitDataType=0, classType=3, gender=1, strBaseCode="Mari",
              strPartyBaseCode="Mari", nHeroBuy=300, IconCode="Mari1", ResCode="Mari1"),
-        dict(base, wIdx=103, Code="Slime1", Name="슬라임", grade=1, unitDataType=1, classType=0, fHealth=150, **WEAK_MOB,
+        dict(base, wIdx=103, Code="Slime1", Name="슬라임", grade=1, unitDataType=1, classType=0, fHealth=2250, **WEAK_MOB,
              nHeroBuy=-1, IconCode="Slime1", ResCode="Slime1"),
         # the tutorial's fixed team (Stage.ProcCreateTutorialTeam)
         dict(base, wIdx=201, Code="TUElesis1", Name="엘리시스", unitDataType=0, classType=1, gender=1, strBaseCode="Elesis",

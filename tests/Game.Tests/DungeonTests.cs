@@ -18,6 +18,16 @@ public class DungeonTests
 		Assert.Equal((byte)1, Stage.m_Result.byWin);
 	}
 
+	// The damage the party took in the fight just ended (its units' statistics): the enemy's hits that landed, a swing
+	// being cut by a hit that flinches its unit (a roll of 1..1000 above the unit's Tenacity)
+	static float PartyTaken()
+	{
+		float fTaken = 0;
+		for (int i = 0; i < UnitMgr.GetAllyCnt(); ++i)
+			fTaken += UnitMgr.GetAllyAt(i).m_aStatistic[(int)eStatistic.TakenDmg];
+		return fTaken;
+	}
+
 	[Fact]
 	public void DefenseDungeonIsChosenFromItsListAndFought()
 	{
@@ -62,6 +72,7 @@ public class DungeonTests
 				GameStart.Press(eCmd.WT_EnterWanted, 3);
 				Assert.Equal("Wanted01", Stage.m_Stage.code);
 				FightFromTheParty();
+				Assert.True(PartyTaken() > 0);		// the slime landed hits
 				Assert.Equal(nTries - 1, User.data.byWantedCnt);
 				GameStart.Press(eCmd.ToWanted);		// the reward screen's way back
 				GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Wanted);
@@ -92,6 +103,7 @@ public class DungeonTests
 			ToBattleArena();
 			Assert.Equal("Ruby", BattleArena.m_aEnemy[0].strName);
 			int nFights = 0;
+			float fTaken = 0;
 			for (; User.data.byBattleArenaCnt > 0; ++nFights)
 			{
 				int nTries = User.data.byBattleArenaCnt;
@@ -99,9 +111,11 @@ public class DungeonTests
 				GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Battle);
 				GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
 				Assert.Equal((byte)1, Stage.m_Result.byWin);
+				fTaken += PartyTaken();
 				ToBattleArena();
 				GameStart.RunUntil(() => User.data.byBattleArenaCnt == nTries - 1);
 			}
+			Assert.True(fTaken > 0);		// the rival landed hits
 			// no try left: refused with the client's box, no battle
 			GameStart.Press(eCmd.EnterBattleArena);
 			GameStart.RunUntil(() => MsgBox.bShow);
