@@ -666,7 +666,7 @@ public partial class StandInServer
 		int nMsg = bFriend ? 4 : 3;
 		object res = NewReply(MSGT.RAID, nMsg);
 		RAID_RANK_DATA_S[] aData = (RAID_RANK_DATA_S[])Get(res, "aRankData");
-		int n = bFriend ? FillFriendRanks(aData, score) : 0;
+		int n = bFriend ? FillFriendRanks(aData, aRanked, score) : 0;
 		for (int i = 0; !bFriend && i < aRanked.Count && n < aData.Length; ++i)
 		{
 			aData[n].szUserName = aRanked[i].strName;
@@ -685,10 +685,9 @@ public partial class StandInServer
 	}
 
 	// A friends' ranking's entries (KINGDOM_WAR_RANK_DATA_S, RAID_RANK_DATA_S): the user's friends, each at its place among
-	// the user and the others by those points (none held for one who is not of them); returns their count.
-	int FillFriendRanks<T>(T[] aData, Func<StandInPlayer, int> score)
+	// the user and the others ranked by those points (none held for one who is not of them); returns their count.
+	int FillFriendRanks<T>(T[] aData, List<StandInPlayer> aRanked, Func<StandInPlayer, int> score)
 	{
-		List<StandInPlayer> aRanked = Ranked(score);
 		List<FRIEND_DATA_S> aFriend = User.aFriend.FindAll(f => f.byFlag == (byte)FRIEND_DATA.FRIEND_FLAG.NORMAL);
 		int n = Math.Min(aFriend.Count, aData.Length);
 		for (int i = 0; i < n; ++i)
@@ -717,10 +716,11 @@ public partial class StandInServer
 	void FillKingdomWarRank(object req, object res)
 	{
 		KINGDOM_WAR_RANK_DATA_S[] aData = (KINGDOM_WAR_RANK_DATA_S[])Get(res, "aRankData");
-		List<StandInPlayer> aRanked = Ranked(pl => pl.nKingdomWarScore);
+		Func<StandInPlayer, int> score = pl => pl.nKingdomWarScore;
+		List<StandInPlayer> aRanked = Ranked(score);
 		if ((byte)Get(req, "byRankType") == (byte)CpUI_BattleInfo.eUIState.Guild_Raid_Member)
 		{
-			for (int i = FillFriendRanks(aData, pl => pl.nKingdomWarScore); i < aData.Length; ++i)
+			for (int i = FillFriendRanks(aData, aRanked, score); i < aData.Length; ++i)
 				aData[i].nRanking = int.MaxValue;
 			return;
 		}
