@@ -2238,13 +2238,10 @@ def main():
     vip += cols(("aBuff", "s", 3), ("DescCode", "s"))
     write_bin("_bin_VIPData", vip, [
         dict(wIdx=1, Code="VIP00", aName=lang("VIP 0", "VIP 0"), nVipExp=0, Gift0_nKind=-1, Gift1_nKind=-1,
-             Gift2_nKind=-1, Benefit0_nKind=-1, Benefit1_nKind=-1, Benefit2_nKind=-1, DescCode="STR_NVIP_DESC0"),
-        dict(wIdx=2, Code="VIP01", aName=lang("VIP 1", "VIP 1"), nVipExp=5, Gift0_nKind=1, Gift0_Code="ApPotion0",
-             Gift0_nCount=1, Gift1_nKind=-1, Gift2_nKind=-1, Benefit0_nKind=-1, Benefit1_nKind=-1, Benefit2_nKind=-1,
-             DescCode="STR_NVIP_DESC1"),
-        dict(wIdx=3, Code="VIP02", aName=lang("VIP 2", "VIP 2"), nVipExp=10, Gift0_nKind=1, Gift0_Code="ApPotion0",
-             Gift0_nCount=1, Gift1_nKind=-1, Gift2_nKind=-1, Benefit0_nKind=-1, Benefit1_nKind=-1, Benefit2_nKind=-1,
-             DescCode="STR_NVIP_DESC1")])
+             Gift2_nKind=-1, Benefit0_nKind=-1, Benefit1_nKind=-1, Benefit2_nKind=-1, DescCode="STR_NVIP_DESC0")] + [
+        dict(wIdx=n + 1, Code="VIP%02d" % n, aName=lang("VIP %d" % n, "VIP %d" % n), nVipExp=5 * n, Gift0_nKind=1,
+             Gift0_Code="ApPotion0", Gift0_nCount=1, Gift1_nKind=-1, Gift2_nKind=-1, Benefit0_nKind=-1, Benefit1_nKind=-1,
+             Benefit2_nKind=-1, DescCode="STR_NVIP_DESC1") for n in (1, 2)])
 
     # ---- slang (SlangTbl): the words a text may not hold, as patterns; every check skips row 0 and matches a row's strID
     # (account ID, guild, comment board) or its strWord of the language (chat, profile comment)
