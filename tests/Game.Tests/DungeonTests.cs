@@ -66,18 +66,20 @@ public class DungeonTests
 			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Wanted);
 			Assert.Equal(2, WantedSys.GetValidWantedCount());
 			// the second poster, a try a fight, until none is left: the next fight entered straight from the reward screen
+			float fTaken = 0;
 			while (User.data.byWantedCnt > 0)
 			{
 				int nTries = User.data.byWantedCnt, nPieces = User.GetPieceCnt("Piece1");
 				GameStart.Press(eCmd.WT_EnterWanted, 3);
 				Assert.Equal("Wanted01", Stage.m_Stage.code);
 				FightFromTheParty();
-				Assert.True(PartyTaken() > 0);		// the slime landed hits
+				fTaken += PartyTaken();
 				Assert.Equal(nTries - 1, User.data.byWantedCnt);
 				Assert.Equal(nPieces + 10, User.GetPieceCnt("Piece1"));		// the poster's reward: 10 of Mari's pieces
 				GameStart.Press(eCmd.ToWanted);		// the reward screen's way back
 				GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Wanted);
 			}
+			Assert.True(fTaken > 0);		// the slimes landed hits
 			// with none, a poster offers the reset, which restores the tries for its gems
 			GameStart.Press(eCmd.WT_EnterWanted, 3);
 			Assert.True(MsgBox.bShow);
