@@ -762,9 +762,9 @@ public class Friend
 		
 		for( int i=0; i<count; ++i )
 		{
-			// Stops once all but one entry are placed, so the last one in sort order is dropped.
-			// An empty or single-entry list yields nothing.
-			if( newCount >= ExplorerList.Count - 1 )	break;
+			// Stops once every entry is placed, or once every level distance (a level is a byte) was
+			// scanned, so level 0 entries, never placed, can't keep it going.
+			if( newCount >= ExplorerList.Count || level > byte.MaxValue )	break;
 
 			if(ExplorerList[i].data.byLevel > 0 && Math.Abs(ExplorerList[i].data.byLevel - User.data.byLevel) == level)
 			{
@@ -772,11 +772,11 @@ public class Friend
 				newCount++;
 			}
 
-			// At the last index, restart the scan with the next distance. i becomes 0 and is then
-			// incremented to 1, so index 0 is checked only on the first pass.
+			// At the last index, restart the scan with the next distance. i becomes -1 and is then
+			// incremented to 0, so every pass checks every index.
 			if(i == count - 1)
 			{
-				i = 0;
+				i = -1;
 				level++;
 			}
 		}

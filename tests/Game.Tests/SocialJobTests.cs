@@ -51,7 +51,7 @@ public class SocialJobTests
 		});
 	}
 
-	// A player found by name is invited (a request waiting), and a request received is accepted into the friends.
+	// The recommended players all listed; a player found by name is invited (a request waiting), and a request received is accepted into the friends.
 	[Fact]
 	public void Friend_invited_and_accepted()
 	{
@@ -61,6 +61,7 @@ public class SocialJobTests
 		GameStart.InLobby(() =>
 		{
 			GameStart.Press(eCmd.FR_OpenFriend, 3);
+			GameStart.RunUntil(() => Friend.m_FindExplorer.Select(f => f.data.szFriendName).OrderBy(s => s).SequenceEqual(new[] { "Dave", "Erin", "Frank" }));
 			GameStart.Type("m_InputFindFriend", "Dave");
 			GameStart.Press(eCmd.FR_FindFriend, 0);
 			GameStart.RunUntil(() => Friend.m_FindExplorer.Count == 1 && Friend.m_FindExplorer[0].data.szFriendName == "Dave");
