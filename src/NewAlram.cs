@@ -156,10 +156,10 @@ public class NewAlram : IgnoreTimeScale
 			// The stored check time is saved with DateTime.ToString() in Set_NoteLastCheckTime, so
 			// it is read back with TryParse under the same culture.
 			if( PlayerPrefs.HasKey( User.PlayerPrefsID + LAST_NOTE_CHECK ) &&
-			   PlayerPrefs.GetString( User.ID + LAST_NOTE_CHECK ) != string.Empty )
+			   PlayerPrefs.GetString( User.PlayerPrefsID + LAST_NOTE_CHECK ) != string.Empty )
 			{
 				System.DateTime	tmp = new System.DateTime();
-				string time = PlayerPrefs.GetString( User.ID + LAST_NOTE_CHECK );
+				string time = PlayerPrefs.GetString( User.PlayerPrefsID + LAST_NOTE_CHECK );
 				
 				// If the stored time cannot be parsed, this returns early with the badge off.
 				// Gifts are not looked at on this path.
@@ -444,10 +444,10 @@ public class NewAlram : IgnoreTimeScale
 
 		System.DateTime oNote = new System.DateTime(1970,1,1,9,0,0).AddSeconds(noteDate);
 
-		if( PlayerPrefs.HasKey( User.ID + LAST_NOTE_CHECK ) )
+		if( PlayerPrefs.HasKey( User.PlayerPrefsID + LAST_NOTE_CHECK ) )
 		{
 			System.DateTime	tmp = new System.DateTime();
-			string time = PlayerPrefs.GetString( User.ID + LAST_NOTE_CHECK );
+			string time = PlayerPrefs.GetString( User.PlayerPrefsID + LAST_NOTE_CHECK );
 			
 			if( !System.DateTime.TryParse( time, out tmp ) ) return bReturn;
 			
@@ -682,7 +682,7 @@ public class NewAlram : IgnoreTimeScale
 			return;
 		}
 		
-		if( PlayerPrefs.HasKey( User.ID + LAST_BATTLE_ARENA ) )
+		if( PlayerPrefs.HasKey( User.PlayerPrefsID + LAST_BATTLE_ARENA ) )
 		{
 			System.DateTime	tmp = new System.DateTime();
 			string time = PlayerPrefs.GetString( User.PlayerPrefsID + LAST_BATTLE_ARENA );
