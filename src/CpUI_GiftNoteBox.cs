@@ -232,8 +232,7 @@ public class CpUI_GiftNoteBox : MonoBehaviour {
 			m_goNote.SetActive( true );
 			m_goGiftAll.SetActive( false );
 			m_goRefreshGift.SetActive( false );
-			// This sets the gift list's count, not the note list's, while the note tab is shown.
-			m_ulGiftList.m_nItemCnt = 100;
+			m_ulNoteList.m_nItemCnt = 100;
 			m_ulNoteList.Reposition();
 			m_ulNoteList.UpdateListAll();
 			m_udpNote.RestrictWithinBounds( false );
