@@ -290,8 +290,8 @@ public class Chatting
             // in the current language.
             if (Regex.IsMatch(str, SlangTbl.GetData(i).strWord[(int)Main.m_eLanguage], RegexOptions.IgnoreCase) == true)
             {
-                // The mask string is never reset, so it keeps growing across matches; the second
-                // match is replaced by its own length plus the first word's length in asterisks.
+                // The mask is made anew for each banned word: one asterisk a letter of that word.
+                str2 = string.Empty;
                 for (int j = 0; j < SlangTbl.GetData(i).strWord[(int)Main.m_eLanguage].Length; ++j)
                 {
                     str2 += "*";
@@ -514,13 +514,13 @@ public class Chatting
             // string being wider than 1100, which the outer test guarantees.
             while(fTemp1 < 1100)
             {     
-                ++nCutCount;
                 name1 += str[nCutCount];
+                ++nCutCount;
                 m_UI.m_ulTempLabel.text = name1;
                 fTemp1 = m_UI.m_ulTempLabel.relativeSize.x * m_UI.m_ulTempLabel.transform.localScale.x;
             }
-            // The second line takes every character from nCutCount on, so the character that
-            // crossed the width limit starts the second line as well as ending the first.
+            // The second line takes every character from nCutCount on: the ones after the character
+            // that crossed the width limit and ended the first line.
             name2 = str.Substring(nCutCount, str.Length - nCutCount);
 
             ChatFistLine.m_strMsg = name1;
