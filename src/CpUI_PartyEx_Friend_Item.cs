@@ -135,9 +135,8 @@ public class CpUI_PartyEx_Friend_Item : MonoBehaviour {
 		if (m_bActive)
 		{
 			DateTime lastTime = new DateTime(1970, 1, 1, 9, 0, 0).AddSeconds(LastUpdatedTime);
-			// DateTime.Now.Second (0 to 59) is added to the server time, so the shown remaining
-			// time depends on the local clock's second.
-			DateTime currentTime = new DateTime(1970, 1, 1, 9, 0, 0).AddSeconds(Party.m_CurServerTime + DateTime.Now.Second);
+			// The current server time: the login's server time plus the seconds since the login.
+			DateTime currentTime = new DateTime(1970, 1, 1, 9, 0, 0).AddSeconds(User.m_tLoginServerTime - User.m_tLoginClientTime + (long)Time.realtimeSinceStartup);
 			TimeSpan timeLeft = lastTime - currentTime;
 			if (timeLeft < new TimeSpan(0, 0, 0))
 			{
