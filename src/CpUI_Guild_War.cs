@@ -548,9 +548,8 @@ public class CpUI_Guild_War : MonoBehaviour
 		}
 
 		// Seconds left until ranking close: the close time, minus the server time at login, minus
-		// the seconds since app start. This assumes login happened near app start, because elapsed
-		// time is not measured from login here.
-		m_tRankTime = Guild.m_Guild.tWarRankTime - User.m_tLoginServerTime - (long)Time.realtimeSinceStartup;
+		// the seconds since the client login stamp.
+		m_tRankTime = Guild.m_Guild.tWarRankTime - User.m_tLoginServerTime + User.m_tLoginClientTime - (long)Time.realtimeSinceStartup;
 
 		// At zero or below the label is not updated and keeps the last text it showed.
 		if (m_tRankTime > 0)
