@@ -147,8 +147,7 @@ public class CpUI_BattleArena_UserInfo : MonoBehaviour
 			}
 		}
 
-		// The big leader icon uses slot 0 of CurParty, not the slot flagged bLeader.
-		m_cpLeaderUnit.UpdateUI(BattleArena.m_BAUserInfo.CurParty[0].unit, true, true, true);
+		m_cpLeaderUnit.UpdateUI(BattleArena.m_BAUserInfo.CurParty.Leader, true, true, true);
 
 		Utility.SetTextWithFont(m_ulPowerValue, fTotalPower.ToString(), true, true);
 
