@@ -240,14 +240,14 @@ public class TrialTower
             return;
         }
 
-        // Each layer moves by a different amount per step: island 40, mountain 80, tree 160. This
+        // Each layer moves by a different amount per step: island 40, mountain 80, tree 180. This
         // gives a parallax effect. CurTowerView uses the same steps, so these values must change
         // together.
         m_vIsLand.y -= 40f;
         CpTweenCmd.Position(m_CpUI_TrialTower.m_utStoneIsland.gameObject, 0.5f, m_vIsLand, 0, UITweener.Method.EaseOut, UITweener.Style.Once, false);
         m_vMountine.y -= 80f;
         CpTweenCmd.Position(m_CpUI_TrialTower.m_utMountine.gameObject, 0.5f, m_vMountine, 0, UITweener.Method.EaseOut, UITweener.Style.Once, false);
-        m_vTree.y -= 160f;
+        m_vTree.y -= 180f;
         CpTweenCmd.Position(m_CpUI_TrialTower.m_utTree.gameObject, 0.5f, m_vTree, 0, UITweener.Method.EaseOut, UITweener.Style.Once, false);
 
         // The swaps read the current localPositions. Calling them while a previous 0.5s tween is
@@ -272,7 +272,7 @@ public class TrialTower
         CpTweenCmd.Position(m_CpUI_TrialTower.m_utStoneIsland.gameObject, 0.5f, m_vIsLand, 0, UITweener.Method.Linear, UITweener.Style.Once, false);
         m_vMountine.y += 80f;
         CpTweenCmd.Position(m_CpUI_TrialTower.m_utMountine.gameObject, 0.5f, m_vMountine, 0, UITweener.Method.Linear, UITweener.Style.Once, false);
-        m_vTree.y += 160f;
+        m_vTree.y += 180f;
         CpTweenCmd.Position(m_CpUI_TrialTower.m_utTree.gameObject, 0.5f, m_vTree, 0, UITweener.Method.Linear, UITweener.Style.Once, false);
 
         TowerSwapDown();
@@ -783,8 +783,6 @@ public class TrialTower
 
             m_vIsLand = new Vector3(-59f, 213f, 0);
             m_vMountine = new Vector3(249f, -293f, 0);
-            // The tree steps by 180 per block here, but TrialTowerUp moves it by 160. After a jump
-            // and then a scroll, the tree position differs from these values.
             m_vTree = new Vector3(-497f, -553f, -1.45f);
         }
         else if (wFloor >= 10 && wFloor < 15 )
