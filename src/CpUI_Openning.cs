@@ -468,9 +468,7 @@ public class CpUI_Openning : MonoBehaviour
         CpTweenCmd.Active(m_This.gameObject, m_aScene[1], false, DELAY);
         CpTweenCmd.Active(m_This.gameObject, m_aScene[2], true, DELAY);
         DELAY += 7.5f;
-        // The delay is 0, so this white flash starts with the intro instead of at the 30 s mark
-        // that DELAY has reached here.
-        Show_WhitePanel(true, 1f, 0f);
+        Show_WhitePanel(true, 1f, DELAY);
 
         DELAY += 2.5f;
         m_fDelayTime = DELAY;
