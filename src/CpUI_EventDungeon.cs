@@ -215,8 +215,7 @@ public class CpUI_EventDungeon : MonoBehaviour
 			m_ulNextFloor.transform.localScale = EventDungeonMgr.m_SelectFloorTextSize;
 			CpTweenCmd.Scale(m_ulNextFloor.gameObject, 0.4f, EventDungeonMgr.m_NormalFloorTextSize);
 
-			// This branch checks labyrinth_clear_data, but the Right branch checks byEventDungeon.
-			if(User.data.labyrinth_clear_data[EventDungeonMgr.m_nCurDungeonType] < EventDungeonMgr.m_nCurFloor + 2)
+			if(User.data.byEventDungeon[EventDungeonMgr.m_nCurDungeonType] < EventDungeonMgr.m_nCurFloor + 2)
 			{
 				m_ulSliderFloor.color = EventDungeonMgr.m_InActiveColor;
 			}
