@@ -1718,8 +1718,10 @@ def dungeon_stages():
     rows = []
     # the event dungeons (CpUI_EventDungeon.SetEnemyInfoFromStageTbl): EventD<dungeon 1-3><floor 01-03>
     for d in (1, 2):
-        rows.append(dict(mob, wIdx=8000 + 100 * d + 1, Code="EventD%d01" % d, Name=lang("이벤트 던전 %d" % d, "Event dungeon %d" % d),
-                         StageType=11, nPower=100 * d))
+        for n in range(1, 4):
+            rows.append(dict(mob, wIdx=8000 + 100 * d + n, Code="EventD%d%02d" % (d, n),
+                             Name=lang("이벤트 던전 %d %d층" % (d, n), "Event dungeon %d, floor %d" % (d, n)),
+                             StageType=11, nPower=100 * d * n))
     # the battle arena's stage (BattleArena.SendBattleArena); its enemies are the rival's party
     rows.append(dict(wIdx=8001, Code="StageBa00", Name=lang("배틀 아레나", "Battle arena"), StageType=4, nStepCnt=1, ResCode="Map_0"))
     # the wanted posters' stages (WantedData strStage)
