@@ -43,7 +43,7 @@ public class DungeonTests
 	}
 
 	[Fact]
-	public void EventDungeonOpensFromTheLobbyAndItsFirstFloorIsFought()
+	public void EventDungeonOpensFromTheLobbyAndItsFirstFloorsAreFoughtInTurn()
 	{
 		GameStart.InLobby(() =>
 		{
@@ -53,6 +53,14 @@ public class DungeonTests
 			GameStart.Press(eCmd.PT_OpenEventDungeon);
 			FightFromTheParty();
 			Assert.Equal(1, User.data.byEventDungeon[0]);
+
+			// back on the reward screen's way; the screen's next floor button; floor 2 entered and won
+			GameStart.Press(eCmd.ToEventDungeon);
+			GameStart.Frames(30);
+			CpUI_EventDungeon.m_This.BtnDownNextFloor();
+			GameStart.Press(eCmd.PT_OpenEventDungeon);
+			FightFromTheParty();
+			Assert.Equal(2, User.data.byEventDungeon[0]);
 		});
 	}
 
