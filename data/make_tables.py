@@ -1717,9 +1717,9 @@ def dungeon_stages():
                ResCode="Map_0")
     rows = []
     # the event dungeons (CpUI_EventDungeon.SetEnemyInfoFromStageTbl): EventD<dungeon 1-3><floor 01-03>
-    for d in (1, 2):
+    for d in (1, 2, 3):
         for n in range(1, 4):
-            rows.append(dict(mob, wIdx=8000 + 100 * d + n, Code="EventD%d%02d" % (d, n),
+            rows.append(dict(mob, wIdx=8000 + 10 * d + n, Code="EventD%d%02d" % (d, n),
                              Name=lang("이벤트 던전 %d %d층" % (d, n), "Event dungeon %d, floor %d" % (d, n)),
                              StageType=11, nPower=100 * d * n))
     # the battle arena's stage (BattleArena.SendBattleArena); its enemies are the rival's party
