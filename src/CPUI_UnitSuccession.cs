@@ -260,9 +260,6 @@ public class CpUI_UnitSuccession : MonoBehaviour
 				}
 				else
 				{
-					// In the BaseUnit state both grades are passed with +1, while the MaterialUnit
-					// state passes them raw; the two previews can show different costs for the
-					// same pair of units.
 					cost = UnitSuccession.SuccessionCost( (int)baseUnit.tbl.grade + 1, (int)TargetUnit.tbl.grade + 1 );
 					m_goArrowEnable.SetActive( true );
 					m_goArrowDisable.SetActive( false );
@@ -393,8 +390,7 @@ public class CpUI_UnitSuccession : MonoBehaviour
 				}
 				else
 				{
-					// See the note on the BaseUnit cost: grades here are passed without the +1.
-					cost = UnitSuccession.SuccessionCost( (int)baseUnit.tbl.grade, (int)TargetUnit.tbl.grade );
+					cost = UnitSuccession.SuccessionCost( (int)baseUnit.tbl.grade + 1, (int)TargetUnit.tbl.grade + 1 );
 					m_goArrowEnable.SetActive( true );
 					m_goArrowDisable.SetActive( false );
 				}
