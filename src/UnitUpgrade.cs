@@ -441,9 +441,7 @@ public class UnitUpgrade
 				{
 					continue;
 				}
-				// Item material is counted by its table exp once per entry, not multiplied by the
-				// selected count.
-				nPossibleExp += pInfo.m_Tbl.nExp;
+				nPossibleExp += pInfo.m_Tbl.nExp * m_MaterialItemList[i].m_nCnt;
 			}
 			
 			CUnitInfo pBaseInfo = User.GetPet( m_lBaseUnit );
@@ -1005,14 +1003,13 @@ public class UnitUpgrade
 		
 		if ( MsgBox.bShow == false )
 		{
-			// This pass reads m_MaterialUnitList, not the item list used for the cost above.
-			for ( int i = 0; i < m_MaterialUnitList.Count ; i++ )
+			for ( int i = 0; i < m_MaterialItemList.Count ; i++ )
 			{
 				if ( i >= (int)eCount.Unit )
 				{
 					break;
 				}
-				CItem pInfo = User.GetItem( m_MaterialUnitList[i] );
+				CItem pInfo = User.GetItem( m_MaterialItemList[i].m_nSerial );
 				if ( pInfo == null || false == pInfo.IsValid() )
 				{
 					continue;
