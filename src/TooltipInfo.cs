@@ -644,8 +644,8 @@ public class TooltipInfo : MonoBehaviour {
 				case eItemType.Essence:
 					{
 						// An escaped "\\n" in table text becomes a "#" split marker; empty pieces
-						// are dropped. The first piece goes to m_ulBaseOpt, and if there are more
-						// pieces, the later ones overwrite it, joined with newlines.
+						// are dropped. The first piece goes to m_ulBaseOpt, the later ones to
+						// m_ulDesc, joined with newlines.
 						string strDesc = m_tbl.desc[(int)Main.m_eLanguage].Replace("\\n", "#");
 						string[] strArray = strDesc.Split("#".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
 
@@ -671,7 +671,7 @@ public class TooltipInfo : MonoBehaviour {
 								}
 							}
 
-							Utility.SetTextWithFont(m_TooltipInfo.m_ulBaseOpt, strDescTmp);
+							Utility.SetTextWithFont(m_TooltipInfo.m_ulDesc, strDescTmp);
 						}
 
 						m_TooltipInfo.m_ulBaseOpt.gameObject.SetActive(true);
