@@ -147,8 +147,7 @@ public class TooltipExplore : MonoBehaviour
             case eQuestNaviType.Stage:
                 {
                     // A value of "-1" or an empty slot in strArea marks an unused area. Skipping
-                    // them keeps the rows packed, but the row index then no longer matches the
-                    // strArea index when a gap precedes a valid code.
+                    // them keeps the rows packed; CheckToStage reads a row's code from this list.
                     for (int i = 0; i < data.strArea.Length; i++)
                     {
                         if (data.strArea[i] == "-1" || data.strArea[i] == string.Empty)
@@ -495,10 +494,9 @@ public class TooltipExplore : MonoBehaviour
     }
 
     /// <summary>
-    /// Called from a stage row with nValue as the row index. For Stage items the index is read
-    /// straight from tbl.strArea, so rows shifted by skipped "-1" entries point at a different
-    /// code. Locked stages show a message and stop. A code that matches no stage falls through and
-    /// does nothing.
+    /// Called from a stage row with nValue as the row index. For Stage items the code is read
+    /// from m_listStage, the list the rows were made from. Locked stages show a message and stop.
+    /// A code that matches no stage falls through and does nothing.
     /// </summary>
     public static void CheckToStage(int nValue)
     {
@@ -511,7 +509,7 @@ public class TooltipExplore : MonoBehaviour
         switch (tbl.eNaviType)
         {
             case eQuestNaviType.Stage:
-                string strAreaInfo = tbl.strArea[nValue];
+                string strAreaInfo = m_listStage[nValue];
 
                 // A "-1" code is only logged and still searched. It matches no stage, so nothing
                 // happens.
