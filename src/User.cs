@@ -2607,13 +2607,12 @@ public class User
 		
 		if (CompareTimeDay >= System.TimeSpan.Zero)
 		{
-			// The bands are tested from the largest down. From 48 up to 49 hours the second
-			// argument is Minutes rather than Hours, and from 24 up to 25 hours the _03 string is
-			// used with Minutes.
+			// The bands are tested from the largest down. From 48 up to 49 hours and from 24 up to
+			// 25 hours the _03 string is used with Minutes.
 			if(CompareTimeDay.TotalHours >= 49)
 				strComplete = string.Format(KW.Get("STR_FREE DRAW_02"),CompareTimeDay.Days,CompareTimeDay.Hours);
 			else if(CompareTimeDay.TotalHours >= 48 && CompareTimeDay.TotalHours < 49)
-				strComplete = string.Format(KW.Get("STR_FREE DRAW_02"),CompareTimeDay.Days,CompareTimeDay.Minutes);
+				strComplete = string.Format(KW.Get("STR_FREE DRAW_03"),CompareTimeDay.Days,CompareTimeDay.Minutes);
 			
 			else if(CompareTimeDay.TotalHours >= 25 && CompareTimeDay.TotalHours < 48)
 				strComplete = string.Format(KW.Get("STR_FREE DRAW_02"),CompareTimeDay.Days,CompareTimeDay.Hours);
