@@ -1420,13 +1420,13 @@ public enum eFrameType
 }
 
 /// <summary>
-/// Stored value of the frame option (OPT_FRAME): 30, 60, unlimited, as Option.eOptFrame.
+/// Option levels from 0 (high) to 2 (low), as Option.eOption; GetSpecialSkill and GetBossOpeningSkip read HIGH (0).
 /// </summary>
 public enum eOptionFrameValue
 {
-    LOW     = 0,
+    LOW     = 2,
     MID     = 1,
-    HIGH    = 2,
+    HIGH    = 0,
 }
 
 public enum eGuildAttend

@@ -490,16 +490,16 @@ public class Option
         // HIGH is the fallback when the stored value matches no frame level.
         int nFrame = (int)eFrameType.HIGH;
          int nOption = Get_OptionValue( (int)eOptionType.OPT_FRAME);
-         switch( (eOptionFrameValue)nOption)
+         switch( (eOptFrame)nOption)
         {
   		    	 
-            case eOptionFrameValue.HIGH:
+            case eOptFrame.Unlimited:
                  nFrame = (int)eFrameType.HIGH; break;
             
-            case eOptionFrameValue.MID:
+            case eOptFrame.F60:
                  nFrame = (int)eFrameType.MID;    break;
                  
-            case eOptionFrameValue.LOW:
+            case eOptFrame.F30:
                 nFrame = (int)eFrameType.LOW;     break;
         }
         return nFrame;
