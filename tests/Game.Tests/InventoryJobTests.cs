@@ -323,6 +323,43 @@ public class InventoryJobTests
 		});
 	}
 
+	// The unit of that serial in the unit popup's list (its data index n), else none.
+	static Func<int, CUnitInfo> PopUpUnit(long serial)
+	{
+		return n => n < CpUI_InvenUnitPopUp.m_aInven.Count && CpUI_InvenUnitPopUp.m_aInven[n].data.Serial == serial ? CpUI_InvenUnitPopUp.m_aInven[n] : null;
+	}
+
+	// A new Lire (given to the stand-in's user with a new Lire of the next grade) chosen on the succession screen, the
+	// other chosen by hand from its material list: the succession charges the cost the screen showed.
+	[Fact]
+	public void Succession_charges_the_cost_its_screen_shows()
+	{
+		StandInUser alice = Alice();
+		long baseSerial = alice.AddUnit(UnitTbl.GetData("Lire0").wIdx).Serial;
+		long matSerial = alice.AddUnit(UnitTbl.GetData("Lire1").wIdx).Serial;
+		InLobby(() =>
+		{
+			TooltipUnitAt(2);
+			Press(eCmd.OpenUnitUpgrade, 1);
+			Press(eCmd.US_OpenUnitSuccession, 0);
+			Frames(30);
+			Press(eCmd.IUP_Open, (int)CpUI_InvenUnitPopUp.eUIState.SuccessionEnableUnit);
+			Frames(20);
+			Press(eCmd.IUP_ClickUnitSlot, UnitRow(UnitSuccession.m_CpUI_InvenUnitPopUp.m_CpUIList, PopUpUnit(baseSerial), "Lire0"));
+			Frames(20);
+			Press(eCmd.IUP_Open, (int)CpUI_InvenUnitPopUp.eUIState.SuccessionMaterialUnit);
+			Frames(20);
+			Press(eCmd.IUP_ClickUnitSlot, UnitRow(UnitSuccession.m_CpUI_InvenUnitPopUp.m_CpUIList, PopUpUnit(matSerial), "Lire1"));
+			Frames(20);
+			string strCost = UnitSuccession.m_CpUI_UnitSuccession.m_Cost.text;
+			int nMoney = User.data.nMoney;
+			Press(eCmd.US_ClickSuccession);
+			Press(eCmd.US_CheckSuccession);		// the box's confirm
+			RunUntil(() => User.data.nMoney != nMoney);
+			Assert.Equal("[feb41f]" + (nMoney - User.data.nMoney), strCost);
+		});
+	}
+
 	// The first Lire enchanted from the upgrade screen's enchant tab: its pieces and gold go, its enchant and its
 	// enchant material's attack (CUnit.ApplyEnchant) rise.
 	[Fact]

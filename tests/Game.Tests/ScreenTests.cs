@@ -73,4 +73,29 @@ public class ScreenTests
 		Assert.Equal(new Vector3(100f, 50f, -10f), slot.localPosition);
 		Assert.Equal(new Vector3(0.85f, 0.85f, 0.85f), slot.localScale);
 	}
+
+	// The option screen opened from the lobby: the special skill highlight turned off (its row's OFF) reads off where the
+	// battle reads it (Option.GetSpecialSkill), and the boss opening skip's OFF skips the opening (GetBossOpeningSkip);
+	// both turned on again after.
+	[Fact]
+	public void OptionScreenTurnsTheSpecialSkillHighlightOffAndSkipsTheBossOpening()
+	{
+		GameStart.InLobby(() =>
+		{
+			try
+			{
+				GameStart.Press(eCmd.ShowOption, 1);
+				Engine.RunFrames(10);
+				GameStart.Press(eCmd.OPT_SPECIAL, (int)Option.eOptValue.OFF);
+				GameStart.Press(eCmd.OPT_BOSS_OPENING_SKIP, (int)Option.eOptValue.OFF);
+				Assert.Equal((false, true), (Option.GetSpecialSkill(), Option.GetBossOpeningSkip()));
+			}
+			finally
+			{
+				GameStart.Press(eCmd.OPT_SPECIAL, (int)Option.eOptValue.ON);
+				GameStart.Press(eCmd.OPT_BOSS_OPENING_SKIP, (int)Option.eOptValue.ON);
+				GameStart.Press(eCmd.ShowOption, 0);
+			}
+		});
+	}
 }
