@@ -1420,7 +1420,7 @@ public enum eFrameType
 }
 
 /// <summary>
-/// Option levels from 0 (high) to 2 (low), as Option.eOption; GetSpecialSkill and GetBossOpeningSkip read HIGH (0).
+/// Option levels from 0 (high) to 2 (low), as Option.eOption: GetFrameRate (HIGH unlimited, as Option.eOptFrame), GetSpecialSkill and GetBossOpeningSkip.
 /// </summary>
 public enum eOptionFrameValue
 {

@@ -47,7 +47,7 @@ public class Option
 
 	// Index order of the button and label arrays.
 	public enum eOptGraphic { Low = 0, Middle = 1, High = 2, }
-	public enum eOptFrame { F30 = 0, F60 = 1, Unlimited = 2, }
+	public enum eOptFrame { Unlimited = 0, F60 = 1, F30 = 2, }
 
 	/// <summary>
 	/// Layout kinds of CpUI_Option.Update_Info.
@@ -490,16 +490,16 @@ public class Option
         // HIGH is the fallback when the stored value matches no frame level.
         int nFrame = (int)eFrameType.HIGH;
          int nOption = Get_OptionValue( (int)eOptionType.OPT_FRAME);
-         switch( (eOptFrame)nOption)
+         switch( (eOptionFrameValue)nOption)
         {
   		    	 
-            case eOptFrame.Unlimited:
+            case eOptionFrameValue.HIGH:
                  nFrame = (int)eFrameType.HIGH; break;
             
-            case eOptFrame.F60:
+            case eOptionFrameValue.MID:
                  nFrame = (int)eFrameType.MID;    break;
                  
-            case eOptFrame.F30:
+            case eOptionFrameValue.LOW:
                 nFrame = (int)eFrameType.LOW;     break;
         }
         return nFrame;
