@@ -2558,18 +2558,10 @@ public class CpUI_Reward : MonoBehaviour
 
         Utility.SetTextWithFont(m_ulEndlessAccumulateGold, Stage.m_nAccmulateGoldInStage.ToString());
 
-        // Converts the dungeon index to a "group-floor" label with five floors per group. wIdx 7
-        // gives 2-1, wIdx 10 gives 2-4, and wIdx 6 gives 1-5 through the adjustment below. wIdx 1
-        // to 5 skip the adjustment, so wIdx 1 gives 1-0.
+        // Converts the dungeon index to a "group-floor" label with five floors per group. wIdx 1
+        // gives 1-1, wIdx 5 gives 1-5, wIdx 7 gives 2-2 and wIdx 10 gives 2-5.
         int nCurWIdx = (Stage.m_Stage.tbl.wIdx - 1) / 5 + 1;
-        int nCurFloor = (Stage.m_Stage.tbl.wIdx - 1) % 5;
-
-        // For wIdx above 5, a remainder of 0 is shown as floor 5 of the previous group.
-        if (Stage.m_Stage.tbl.wIdx > 5 && nCurFloor == 0)
-        {
-            nCurFloor = 5;
-            nCurWIdx -= 1;
-        }
+        int nCurFloor = (Stage.m_Stage.tbl.wIdx - 1) % 5 + 1;
 
         Utility.SetTextWithFont(m_ulEndlessRecordFloor, string.Format("{0}-{1}", nCurWIdx, nCurFloor));
 
