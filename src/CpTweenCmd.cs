@@ -448,10 +448,9 @@ public class CpTweenCmd : IgnoreTimeScale
 	}
 	public static void SetAlpha( GameObject dest, GameObject activeTarget, float fDuration, float fAlpha, float fFrom, float fDelay = 0f, UITweener.Method method = UITweener.Method.Linear, UITweener.Style style = UITweener.Style.Once, bool ignoreTime = false )
 	{
-		// The immediate path tweens dest, but the delayed path tweens activeTarget.
 		if( fDelay == 0 )
 		{
-			TweenAlpha	obj = TweenAlpha.Begin( dest, fDuration, fAlpha );
+			TweenAlpha	obj = TweenAlpha.Begin( activeTarget, fDuration, fAlpha );
 			obj.method	= method;
 			obj.style	= style;
 			obj.from	= fFrom;
