@@ -660,9 +660,7 @@ public class CpBullet : MonoBehaviour
                 if (eOrgState == eMoveState.Move &&
                     m_eState == eMoveState.Hit)
                 {
-                    // vecTarget is only set for homing bullets; for other types the effect spawns
-                    // at the world origin.
-                    CpEffectCtrl DestEffectCtrl = EffectMgr.CreateEffect(m_DestEffect, vecTarget);
+                    CpEffectCtrl DestEffectCtrl = EffectMgr.CreateEffect(m_DestEffect, this.gameObject.transform.position);
                     if (DestEffectCtrl != null &&
                         DestEffectCtrl.bLoop == true)
                     {
