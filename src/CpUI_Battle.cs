@@ -2580,9 +2580,8 @@ public class CpUI_Battle : MonoBehaviour
 
             float fClacTime = Time.time - Stage.m_fGuildRaidRooptime;
 
-            // Centiseconds (milliseconds / 10) keep the third field at two digits. They come from
-            // elapsed time, not from the remaining time.
-            int MS = (time.Milliseconds / 10);
+            // Centiseconds (milliseconds / 10) keep the third field at two digits.
+            int MS = (toLimitTime.Milliseconds / 10);
 
             Utility.SetTextWithFont(m_ulGuildRaid_StageTime, string.Format("{0} : {1} : {2}", toLimitTime.Minutes.ToString("D2"), toLimitTime.Seconds.ToString("D2"), MS.ToString("D2")), true);
             Utility.SetTextWithFont(m_ulGuildRaid_StagePoint, Stage.m_nAllyAccuDamage.ToString("n0"), true);
