@@ -481,8 +481,7 @@ public class BattleRecord
 
 
 	/// <summary>
-	/// The gold check opens its message but does not return. A player short on gold still goes on
-	/// to the later checks.
+	/// Each check that refuses the summon returns false, most after opening their message.
 	/// </summary>
 	public static bool CanSummonHero()
 	{
@@ -490,6 +489,7 @@ public class BattleRecord
 		if (User.data.nMoney < User.data.wHeroStoneLevel * 100)
 		{
 			MsgBox.Open(eMsgBoxType.OneButton, KW.Get("HT_FRIEND_7_24")); // 보유중인 소니아 골드가 부족하다.
+			return false;
 		}
 		
 		// A cooldown of 0 means none is set. Otherwise an unexpired cooldown offers a reset for 10
