@@ -292,10 +292,9 @@ public class BattleInfo
         CUnitInfo leader = User.GetCurPartyLeader(eParty.Normal);
         if (leader != null)
         {
-            // All three leader fields are set from the leader's level.
-            info.LeaderUnitData.wIdx = leader.data.byLevel;
+            info.LeaderUnitData.wIdx = leader.data.wIdx;
             info.LeaderUnitData.byLevel = leader.data.byLevel;
-            info.LeaderUnitData.byUpgrade = leader.data.byLevel;
+            info.LeaderUnitData.byUpgrade = leader.data.byUpgrade;
         }
         list.Add(info);
     }

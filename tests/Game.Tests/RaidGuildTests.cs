@@ -73,7 +73,8 @@ public class RaidGuildTests
 		});
 	}
 
-	// The raids' friends tabs (the party raid's, the real-time raid's): the user's friends and the user, no other player.
+	// The raids' friends tabs (the party raid's, the real-time raid's): the user's friends and the user, no other player;
+	// then the kingdom war's friends tab: the user's row with its party leader.
 	[Fact]
 	public void RaidFriendsTabsListTheUsersFriendsAndTheUser()
 	{
@@ -88,6 +89,14 @@ public class RaidGuildTests
 				Assert.All(BattleInfo.RaidRankList, r => Assert.True(r.szUserName == User.data.chName
 					|| User.FriendList.Exists(f => f.data.szFriendName == r.szUserName), r.szUserName + " is no friend"));
 			}
+
+			BattleInfo.KingdomWar_Friend_RankList?.Clear();
+			GameStart.Press(eCmd.OpenRaidInfo, (int)CpUI_BattleInfo.eUIState.Guild_Raid_Member);
+			GameStart.RunUntil(() => BattleInfo.KingdomWar_Friend_RankList != null
+				&& BattleInfo.KingdomWar_Friend_RankList.Exists(r => r.szUserName == User.data.chName));
+			NETWORK.Protocol.UNIT_DATA leader = User.GetCurPartyLeader(eParty.Normal).data;
+			var row = BattleInfo.KingdomWar_Friend_RankList.Find(r => r.szUserName == User.data.chName).LeaderUnitData;
+			Assert.Equal((leader.wIdx, leader.byLevel, leader.byUpgrade), (row.wIdx, row.byLevel, row.byUpgrade));
 		});
 	}
 
