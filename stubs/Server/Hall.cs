@@ -110,6 +110,16 @@ public partial class StandInServer
 		return true;
 	}
 
+	// One fight more in the room's record (its serial), its damage added
+	void RecordFight(long serial, int nDmg)
+	{
+		BATTLE_RECORD_INFO_S record;
+		User.aRoomRecord.TryGetValue(serial, out record);
+		++record.wBattleCnt;
+		record.nAccumDmg += nDmg;
+		User.aRoomRecord[serial] = record;
+	}
+
 	// A room's fight over (BATTLE_ROOM_REWARD, BATTLE 21): the user's fight and damage in it kept, and its mobs' health left
 	// (the client sends the mobs it met, in their slots' order). Not answered here: the battle reward (BATTLE 22) answers it.
 	[Handles(MSGT.BATTLE, (int)MSGT_BATTLE._BATTLE_ROOM_REWARD_REQ_C_TO_S)]
@@ -119,11 +129,7 @@ public partial class StandInServer
 		BATTLE_ROOM_DATA_S? room = Tables() ? FindRoom(User.nRoomSerial) : null;
 		if (room == null)
 			return false;
-		BATTLE_RECORD_INFO_S record;
-		User.aRoomRecord.TryGetValue(room.Value.RoomSerial, out record);
-		++record.wBattleCnt;
-		record.nAccumDmg += req.nAccumDmg;
-		User.aRoomRecord[room.Value.RoomSerial] = record;
+		RecordFight(room.Value.RoomSerial, req.nAccumDmg);
 		MOB_GEN_INFO_S[] aMob = RoomMobs(room.Value);
 		int[] aHp = new int[aMob.Length];
 		for (int i = 0, j = 0; i < aMob.Length; ++i)

@@ -479,11 +479,10 @@ public partial class StandInServer
 			Give("HeroStone1", 1);
 			BATTLE_ROOM_DATA_S room = Room(StageTbl.GetData("Hall0000"), BATTLE_ROOM_STATE.CLEARED, Now() - 4 * 60 * 60);
 			User.aRoom.Add(room);
-			BATTLE_RECORD_INFO_S record = new BATTLE_RECORD_INFO_S();
-			record.wBattleCnt = 1;
+			int nDmg = 0;
 			foreach (MOB_GEN_INFO_S mob in RoomMobs(room))
-				record.nAccumDmg += mob.m_nHp_Max;
-			User.aRoomRecord[room.RoomSerial] = record;
+				nDmg += mob.m_nHp_Max;
+			RecordFight(room.RoomSerial, nDmg);
 		}
 		object u = Get(res, "u");
 		Set(u, "wHeroStoneLevel", User.wHeroStoneLevel);
