@@ -64,7 +64,8 @@ public partial class StandInServer
 		return member;
 	}
 
-	// The guild of that name, its level (the GuildExpData row holding its exp; the table's index is the level) and member count set.
+	// The guild of that name, its level (the GuildExpData row holding its exp; the table's index is the level), member count
+	// and war ranking's close set.
 	StandInGuild FindGuild(string strName)
 	{
 		StandInGuild guild = aGuild.Find(g => g.data.szName == strName);
@@ -75,7 +76,17 @@ public partial class StandInServer
 			if (guild.data.nExp >= GuildExpTbl.GetData(lv).nPrevGuildExp)
 				guild.data.nLv = lv;
 		guild.data.nMemberCnt = guild.aMember.Count;
+		guild.data.tWarRankTime = RankCloseTime();
 		return guild;
+	}
+
+	// A ranking's close (the stand-in's time): the next Monday 00:00 of the clock the client reads (from 1970-01-01 09:00),
+	// where the real-time raid's ranking closes (CpUI_BattleInfo.ApplyTimeAndTimeText), a week on from a Monday.
+	static long RankCloseTime()
+	{
+		DateTime tStart = new DateTime(1970, 1, 1, 9, 0, 0);
+		DateTime tNow = tStart.AddSeconds(Now());
+		return (long)(tNow.Date.AddDays((7 - (int)tNow.DayOfWeek) % 7 + 1) - tStart).TotalSeconds;
 	}
 
 	// The guild info reply (USER 47) with that result: the guild and its members (or the ask list).

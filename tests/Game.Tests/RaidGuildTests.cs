@@ -121,7 +121,8 @@ public class RaidGuildTests
 		});
 	}
 
-	// A guild found by name and joined: it takes members by itself, so the user is one, and its info lists the user.
+	// A guild found by name and joined: it takes members by itself, so the user is one, and its info lists the user; its
+	// war screen counts down to the ranking's close.
 	[Fact]
 	public void GuildFoundByNameIsJoined()
 	{
@@ -146,6 +147,11 @@ public class RaidGuildTests
 			Assert.Equal(eGuildGrade.eGD_NewMember, Guild.GetGuildGrade());
 			Assert.Equal("Arthur", Guild.m_Guild.szMaster);
 			Assert.Equal(Server.aGuild.Find(g => g.data.szName == "Knights").aMember.Count, Guild.m_MemberList.Count);
+
+			GameStart.Press(eCmd.GD_Request_War);					// the war screen counts down to its ranking's close
+			GameStart.RunUntil(() => Guild.m_CpUI_Guild_War != null);
+			GameStart.Frames(2);
+			Assert.StartsWith(KW.Get("STR_GUILDWAR03").Split('{')[0], Guild.m_CpUI_Guild_War.m_ulGuildRankEndTime.text);
 		});
 	}
 
