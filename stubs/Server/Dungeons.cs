@@ -127,6 +127,7 @@ public partial class StandInServer
 	// ---- the battle arena: the user and one rival, ranked; a won fight takes the rival's rank when it is better
 
 	const string ARENA_RIVAL = "Ruby";
+	const byte RIVAL_LEVEL = 3;
 	int m_nRivalRank = 19;
 	static readonly UNIT_DATA_S RIVAL_LEADER = new UNIT_DATA_S(true) { wIdx = 1, Serial = 9001, byLevel = 1 };	// Lire0
 
@@ -158,8 +159,9 @@ public partial class StandInServer
 		Set(rival, "nRank", m_nRivalRank);
 		Set(rival, "szName", ARENA_RIVAL);
 		Set(rival, "byClass", ArenaClass(m_nRivalRank));
-		Set(rival, "wUserLv", 3);
-		((UNIT_DATA_S[])Get(rival, "aParty_0_Unit"))[0] = RIVAL_LEADER;
+		Set(rival, "wUserLv", RIVAL_LEVEL);
+		for (int i = 0; i < 3; ++i)
+			Set(rival, "byLeaderIdx_" + i, ArenaParty(ARENA_RIVAL, i, (UNIT_DATA_S[])Get(rival, "aParty_" + i + "_Unit")));
 		Push(MSGT.BATTLEARENA, 15, rival);
 		object end = NewReply(MSGT.BATTLEARENA, 15);
 		Set(end, "byState", 2);
@@ -214,7 +216,7 @@ public partial class StandInServer
 		BATTLE_ARENA_RECORD_LIST_DATA record = new BATTLE_ARENA_RECORD_LIST_DATA();
 		record.szUserName = User.strName;
 		record.szTargetName = ARENA_RIVAL;
-		record.wLv = 3;
+		record.wLv = RIVAL_LEVEL;
 		record.nRank = User.nArenaRank;
 		record.wUnitIdx = RIVAL_LEADER.wIdx;
 		record.wUnitLv = RIVAL_LEADER.byLevel;
@@ -238,7 +240,7 @@ public partial class StandInServer
 		user.nUnitIdx = User.aUnit[0].wIdx;
 		user.nUnitLv = User.aUnit[0].byLevel;
 		rival.szUserName = ARENA_RIVAL;
-		rival.nLv = 3;
+		rival.nLv = RIVAL_LEVEL;
 		rival.nRank = m_nRivalRank;
 		rival.nUnitIdx = RIVAL_LEADER.wIdx;
 		rival.nUnitLv = RIVAL_LEADER.byLevel;
@@ -252,6 +254,85 @@ public partial class StandInServer
 		BATTLE_ARENA_RECORD_LIST_DATA[] aRecord = (BATTLE_ARENA_RECORD_LIST_DATA[])Get(res, "aRecordData");
 		for (int i = 0; i < aRecord.Length && i < User.aArenaRecord.Count; ++i)
 			aRecord[i] = User.aArenaRecord[i];
+	}
+
+	// A name's arena party nIdx (0-2) into aUnit by slot: the user's kept arena party (PARTY 1/3/5), or the party the rival
+	// fights with (its leader alone, in the first); the slot of its leader. Where the name is neither the slots stay empty.
+	byte ArenaParty(string strName, int nIdx, UNIT_DATA_S[] aUnit)
+	{
+		byte byLeaderSlot = 0;
+		for (int j = 0; strName == User.strName && j < aUnit.Length; ++j)
+		{
+			int u = FindUnit(User.aParty[(int)eParty.BattleArena, nIdx, j]);
+			if (u < 0)
+				continue;
+			aUnit[j] = User.aUnit[u];
+			if (aUnit[j].Serial == User.aLeader[(int)eParty.BattleArena, nIdx])
+				byLeaderSlot = (byte)j;
+		}
+		if (strName == ARENA_RIVAL && nIdx == 0)
+			aUnit[0] = RIVAL_LEADER;
+		return byLeaderSlot;
+	}
+
+	// A unit's gear: the user's items it has on, by slot (the rival's units have none).
+	UNIT_ITEM_DATA_S Gear(UNIT_DATA_S unit)
+	{
+		UNIT_ITEM_DATA_S gear = new UNIT_ITEM_DATA_S(true);
+		gear.EquipUnitSerial = unit.Serial;
+		for (int s = 0; unit.Equip != null && s < unit.Equip.Length; ++s)
+		{
+			int i = FindItem(unit.Equip[s]);
+			if (i >= 0)
+				gear.ItemData[s] = User.aItem[i];
+		}
+		return gear;
+	}
+
+	// A ranked player's info (the rank list's or the record's row): the user's or the rival's level (the rival's exp at its
+	// level's start), rank, comment, guild, its three arena parties with their leaders' slots, and the leader of its party
+	// in use (the rival's: the one it fights with) with its gear; a name the stand-in does not hold fails.
+	[Fills("ARENA_USER_INFO_RES_S_TO_C")]
+	void FillArenaUserInfo(object req, object res)
+	{
+		string strName = (string)Get(req, "szUserName");
+		bool bUser = strName == User.strName;
+		if (!bUser && strName != ARENA_RIVAL)
+		{
+			Failed(res);
+			return;
+		}
+		CUserExpData exp = Tables() ? UserExpTbl.GetData(RIVAL_LEVEL + 1) : null;
+		StandInGuild guild = aGuild.Find(g => g.aMember.Exists(m => m.szName == strName));
+		Set(res, "nRank", bUser ? User.nArenaRank : m_nRivalRank);
+		Set(res, "byLevel", bUser ? User.byLevel : RIVAL_LEVEL);
+		Set(res, "nExp", bUser ? User.nExp : exp == null ? 0 : exp.nPrevNeedTotalExp);
+		Set(res, "szComment", bUser ? User.strComment : string.Empty);
+		Set(res, "szGuildName", guild == null ? string.Empty : guild.data.szName);
+		for (int i = 0; i < 3; ++i)
+			Set(res, "byLeaderSlot_" + i, ArenaParty(strName, i, (UNIT_DATA_S[])Get(res, "aParty_" + i + "_Unit")));
+		int nLeader = bUser ? FindUnit(User.aLeader[(int)eParty.BattleArena, User.aCurPartyIdx[(int)eParty.BattleArena]]) : -1;
+		UNIT_DATA_S leader = bUser ? (nLeader < 0 ? new UNIT_DATA_S(true) : User.aUnit[nLeader]) : RIVAL_LEADER;
+		Set(res, "LeaderUnitData", leader);
+		Set(res, "LeaderUnitItemData", Gear(leader));
+	}
+
+	// The gear of a ranked player's arena party (the request's, 0-2) by slot, asked for after its info.
+	[Fills("ARENA_USER_ITEM_INFO_RES_S_TO_C")]
+	void FillArenaUserItemInfo(object req, object res)
+	{
+		string strName = (string)Get(req, "szUserName");
+		byte byIdx = (byte)Get(req, "byPartyIdx");
+		if (strName != User.strName && strName != ARENA_RIVAL || byIdx >= 3)
+		{
+			Failed(res);
+			return;
+		}
+		UNIT_DATA_S[] aUnit = new UNIT_DATA_S[(int)ePartyMember.CNT];
+		ArenaParty(strName, byIdx, aUnit);
+		UNIT_ITEM_DATA_S[] aGear = (UNIT_ITEM_DATA_S[])Get(res, "aUnitItemData");
+		for (int j = 0; j < aGear.Length && j < aUnit.Length; ++j)
+			aGear[j] = Gear(aUnit[j]);
 	}
 
 	// the reward of the user's grade (its BArenaData row's rewards: gold), once

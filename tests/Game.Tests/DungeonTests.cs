@@ -138,6 +138,12 @@ public class DungeonTests
 			GameStart.Press(eCmd.BA_Show_Ranking);
 			GameStart.RunUntil(() => BattleArena.m_aRankData.Count == 2);
 			Assert.Equal(new[] { "alice", "Ruby" }, BattleArena.m_aRankData.ConvertAll(r => r.szUserName).ToArray());
+			// the user's row's info: its level, and its first arena party's leader in the big icon
+			GameStart.Press(eCmd.BA_Show_UserInfo, 2);
+			GameStart.RunUntil(() => CpUI_BattleArena_UserInfo.m_This != null);
+			Assert.Equal(User.data.byLevel, BattleArena.m_BAUserInfo.nLv);
+			Assert.Equal(User.aParty[(int)eParty.BattleArena][0].Leader.data.Serial, BattleArena.m_BAUserInfo.CurParty.Leader.data.Serial);
+			GameStart.Press(eCmd.BA_Close_UserInfo);
 			GameStart.Press(eCmd.BA_Show_Record);
 			GameStart.RunUntil(() => BattleArena.m_aRecordData.Count >= nFights && nFights > 0);
 			Assert.Equal("Ruby", BattleArena.m_aRecordData[0].szTargetName);
