@@ -1,6 +1,8 @@
 // Stands in for the Unity player (the host): builds the first scene, runs the engine stand-in's frame loop, reads typed commands.
 //   CMD v0 v1 ... [text]   a button press: CpCmd.ProcessCmd with the eCmd of that name, its values and string;
-//                          a word @Type names the button's component, the active object of that type (CMD ClickMsgBox 2 @MsgBox)
+//                          a word @Type names the button's component, the active object of that type (CMD ClickMsgBox 2 @MsgBox);
+//                          @Type/HOLDER the one whose hierarchy path holds HOLDER, object names as screen prints them
+//                          (TT_ShowToolTip 0 @CpUI_ItemSlot/m_CpUIList_Item/2, a list's row; @CpUI_UnitIcon/m_aSlot[0])
 //   input NAME TEXT        types TEXT into the active UIInput whose object is named NAME
 //   submit NAME            presses Enter in the active UIInput whose object is named NAME
 //   press NAME METHOD [ROW] presses a button that the prefab wires to a method (NGUI's button message): METHOD sent to the
@@ -148,7 +150,7 @@ public static class Player
 			return true;
 		}
 
-		// as a CpCmd button: five values, the string "Default" unless given, the component named by @Type
+		// as a CpCmd button: five values, the string "Default" unless given, the component named by @Type (its object the button's)
 		MonoBehaviour component = null;
 		List<string> rest = new List<string>();
 		foreach (string w in words)
@@ -176,7 +178,7 @@ public static class Player
 		// as Unity does with an exception in a button's handler: logged, and the game goes on
 		try
 		{
-			CpCmd.ProcessCmd(cmd, aValue, strValue, component);
+			CpCmd.ProcessCmd(cmd, aValue, strValue, component, false, component != null ? component.gameObject : null);
 		}
 		catch (Exception e)
 		{
@@ -187,16 +189,22 @@ public static class Player
 
 	static MonoBehaviour FindActive(string typeName)
 	{
-		Type type = typeof(CpCmd).Assembly.GetType(typeName);
+		string[] parts = typeName.Split(new char[] { '/' }, 2);
+		Type type = typeof(CpCmd).Assembly.GetType(parts[0]);
 		if (type == null)
 			return null;
 		foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(type))
 		{
 			MonoBehaviour b = o as MonoBehaviour;
-			if (b != null && b.gameObject.activeInHierarchy)
+			if (b != null && b.gameObject.activeInHierarchy && (parts.Length == 1 || ("/" + PathOf(b.transform) + "/").Contains("/" + parts[1] + "/")))
 				return b;
 		}
 		return null;
+	}
+
+	static string PathOf(Transform t)
+	{
+		return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
 	}
 
 	public static bool Input(string name, string text)

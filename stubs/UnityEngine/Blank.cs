@@ -5,6 +5,7 @@
 // A screen's row arrays stand under the list (CpUIList) that owns them, as in a real prefab (PlaceRows).
 // A widget made so for a screen sends its events to the screen (its unset eventReceiver), as a prefab wires it.
 // A child that the screen's prefab holds hidden (HIDDEN), which the screen's code shows when it needs it, starts hidden.
+// A blank holding one of the icons that the info tooltip tells apart (ICONS) is not given another of them.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -21,6 +22,15 @@ namespace UnityEngine
 		// battle screen shows only to a user who has not seen it (CpUI_Battle.CheckTutorial), and the tray's "connect reward
 		// due" icon, which the tray shows only once the reward's hour has passed (CpUI_TrayUserInfo.UpdateUI_ConnectReward)
 		static readonly HashSet<string> HIDDEN = new HashSet<string> { "CpUI_Battle.m_utDefenceInfo", "CpUI_TrayUserInfo.m_utOpenConnectReward" };
+
+		// the touched icons that the info tooltip tells apart by the one its object holds (TooltipInfo.GetComponentType):
+		// a blank placeholder holding one of them, as its prefab's object, is none of the others
+		static readonly HashSet<string> ICONS = new HashSet<string> { "CpUI_ItemSlot", "CpUI_UnitIcon", "CpUI_ChatList", "CpUI_Attendance_Slot" };
+
+		internal static bool IsOtherIcon(GameObject go, Type type)
+		{
+			return ICONS.Contains(type.Name) && go.m_components.Exists(c => ICONS.Contains(c.GetType().Name) && !c.m_bDestroyed);
+		}
 
 		internal static GameObject MakePrefab(string name)
 		{

@@ -112,7 +112,7 @@ namespace UnityEngine
 				if (type.IsInstanceOfType(c) && !c.m_bDestroyed)
 					return c;
 			}
-			if (m_bBlank && Blank.CanAdd(type))
+			if (m_bBlank && Blank.CanAdd(type) && !Blank.IsOtherIcon(this, type))
 				return AddComponentInternal(type, true);
 			return null;
 		}

@@ -77,6 +77,29 @@ public class InventoryJobTests
 		});
 	}
 
+	// A touched icon (the Player's @Type/HOLDER: that icon the component, its object the button's) opens the info tooltip
+	// of its own item: the bag's row 2; and of its own unit: the party's second member.
+	[Fact]
+	public void Touched_icon_shows_the_tooltip_of_its_item_or_unit()
+	{
+		InLobby(() =>
+		{
+			Press(eCmd.OpenInven_Item, (int)InvenItem.eUISubState.Item);
+			Frames(30);
+			CpUI_ItemSlot slot = InvenItem.m_CpUI_InvenItem.m_aItem[2];
+			CpCmd.ProcessCmd(eCmd.TT_ShowToolTip, new int[5], "Default", slot, true, slot.gameObject);
+			CItem item = User.Item[InvenItem.m_CpUI_InvenItem.m_CpUIList_Item.GetDataIdx(2)];
+			Assert.Equal(item.m_Tbl.aName[(int)Main.m_eLanguage], TooltipInfo.m_TooltipInfo.m_ulName.text);
+
+			Press(eCmd.ToParty, 0);
+			Frames(30);
+			CpUI_UnitIcon icon = Party.m_CpUI_Party.m_aSlot[1].m_UnitIcon;
+			CpCmd.ProcessCmd(eCmd.TT_ShowToolTip, new int[5], "Default", icon, true, icon.gameObject);
+			Assert.Equal(Party.m_TempParty.CurParty[1].unit.tbl.aName[(int)Main.m_eLanguage], TooltipInfo.m_TooltipInfo.m_ulName.text);
+			Press(eCmd.ToLobby);
+		});
+	}
+
 	// The VIP 1 reward is refused by the client at VIP 0 (nothing sent); the VIP exp items used from their tooltip are gone,
 	// their count is the VIP exp gained, VIP 1 is reached and its reward (an AP potion) is then taken.
 	[Fact]
