@@ -1594,6 +1594,13 @@ def inventory_items():
              nUpgradeExp=40, nSellPrice=5, iconResCode="UpStone0", desc=lang("장비를 강화한다", "Upgrades gear")),
         dict(wIdx=71, code="ResetTick0", aName=lang("옵션 초기화권", "Option reset ticket"), itemType=19, nBook=-1, nOverlap=99,
              nSellPrice=5, iconResCode="ResetTick0", desc=lang("장비의 옵션을 새로 정한다", "Draws a gear's options anew")),
+        # the pet upgrade's materials (InvenSort.IsPetUpgradeMaterial): each raises a pet by its exp for its cost in gold
+        dict(wIdx=72, code="Item00007", aName=lang("펫 간식", "Pet snack"), itemType=18, nBook=-1, nOverlap=99, nExp=25,
+             nCost=100, nSellPrice=2, iconResCode="Item00007", desc=lang("펫의 경험치를 올린다", "Raises a pet's exp")),
+        dict(wIdx=73, code="Item00008", aName=lang("펫 요리", "Pet meal"), itemType=18, nBook=-1, nOverlap=99, nExp=60,
+             nCost=300, nSellPrice=6, iconResCode="Item00008", desc=lang("펫의 경험치를 올린다", "Raises a pet's exp")),
+        dict(wIdx=74, code="ItemUp000", aName=lang("펫 만찬", "Pet feast"), itemType=18, nBook=-1, nOverlap=99, nExp=150,
+             nCost=1000, nSellPrice=15, iconResCode="ItemUp000", desc=lang("펫의 경험치를 올린다", "Raises a pet's exp")),
         dict(wIdx=80, code="Design0", aName=lang("기사의 검 설계도", "Knight's sword design"), itemType=4, nBook=-1,
              nOverlap=99, makeCode="Make0", nSellPrice=5, iconResCode="Design0", desc=lang("기사의 검을 만든다", "Makes a knight's sword")),
         dict(wIdx=81, code="Iron0", aName=lang("철광석", "Iron ore"), itemType=7, nBook=-1, nOverlap=99, nSellPrice=2,

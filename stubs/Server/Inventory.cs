@@ -15,7 +15,7 @@ public partial class StandInServer
 	static readonly eItemType[] BAGS = { eItemType.Card, eItemType.Essence, eItemType.Piece, eItemType.Medal, eItemType.SoulStone };
 
 	// The first user's things beyond its first two units and items: gear that fits each unit, two of each bag's kind,
-	// the crafting materials, VIP exp items, and two more units (the same hero as the first).
+	// the crafting materials, VIP exp items, the pet upgrade materials, and two more units (the same hero as the first).
 	[Fills("USERINFO_RES_S_TO_C")]
 	void FillBags(object req, object res)
 	{
@@ -23,7 +23,8 @@ public partial class StandInServer
 			return;
 		User.bBags = true;
 		foreach (string code in new string[] { "Sword1", "Staff1", "Card0", "Card0", "Card1", "Essence01", "Essence06", "Piece0", "Piece1",
-			"Medal0000", "Medal0001", "SoulStone0", "SoulStone0", "SoulStone0", "SoulStone1", "UpStone0", "Design0", "Iron0", "ResetTick0", "VipExp0" })
+			"Medal0000", "Medal0001", "SoulStone0", "SoulStone0", "SoulStone0", "SoulStone1", "UpStone0", "Design0", "Iron0", "ResetTick0", "VipExp0",
+			"Item00007", "Item00008", "ItemUp000" })
 			Give(code, ItemTbl.GetData(code).nOverlap > 1 ? 5 : 1);
 		GiveUnit("Lire5", 70);
 		GiveUnit("Lire5", 70);
@@ -479,13 +480,16 @@ public partial class StandInServer
 		return User.aUnit[u];
 	}
 
-	// The material units' upgrade exp raises the unit through the levels of its grade (CharExpData), at its top level
-	// no further than that level's exp (the client goes on raising the level while the exp reaches the next); their cost taken.
+	// The material units' upgrade exp (a pet's: its material items' exp, each times its count) raises the unit through the
+	// levels of its grade (CharExpData), at its top level no further than that level's exp (the client goes on raising the
+	// level while the exp reaches the next); their cost taken (an item's times its count, as CpUI_UnitUpgrade shows it), and
+	// the items used come back in aItem.
 	[Fills("UPGRADE_UNIT_RES_S_TO_C")]
 	void FillUpgradeUnit(object req, object res)
 	{
 		long serial = (long)Get(req, "UnitSerial");
 		long[] aMat = (long[])Get(req, "aMaterial");
+		ITEM_S_S[] aItem = (ITEM_S_S[])Get(req, "aItem"), aUsed = (ITEM_S_S[])Get(res, "aItem");
 		if (FindUnit(serial) < 0)
 		{
 			Failed(res);
@@ -500,6 +504,19 @@ public partial class StandInServer
 			CUnitData tbl = UnitTbl.GetData(User.aUnit[m].wIdx);
 			nExp += tbl.nUpgradeExp;
 			User.nMoney -= (int)(tbl.nUpgradeCost + tbl.nUpgradeCost * User.aUnit[m].byLevel * 0.1f);
+		}
+		for (int i = 0; i < aItem.Length; ++i)
+		{
+			int n = FindItem(aItem[i].Serial);
+			if (n < 0)
+				continue;
+			CItemData tbl = ItemTbl.GetData(User.aItem[n].wIdx);
+			int nCnt = Math.Min(aItem[i].wCnt, User.aItem[n].nCount);
+			nExp += tbl.nExp * nCnt;
+			User.nMoney -= (int)(tbl.nCost + tbl.nCost * User.aItem[n].byUpgrade * 0.1f) * nCnt;
+			aUsed[i].Serial = aItem[i].Serial;
+			aUsed[i].wCnt = (ushort)nCnt;
+			TakeItem(aItem[i].Serial, nCnt);
 		}
 		UNIT_DATA_S unit = ChangeUnit(serial, u => GainExp(u, nExp), aMat);
 		Set(res, "UpSerial", serial);
