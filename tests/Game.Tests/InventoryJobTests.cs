@@ -323,6 +323,64 @@ public class InventoryJobTests
 		});
 	}
 
+	// A cat bought in the book, on the pet upgrade screen from the party's pet tab: without a material the upgrade is
+	// refused; fed two stacks of pet food, it gains their exp to the level the preview showed, the gold the screen showed is
+	// taken and the food leaves the bag.
+	[Fact]
+	public void Pet_upgrade_feeds_items_to_a_pet()
+	{
+		StandInUser alice = Alice();
+		int nHCoinWas = alice.nHCoin, nUnit = alice.aUnit.Count;
+		alice.nHCoin = 10;
+		InLobby(() =>
+		{
+			Press(eCmd.BK_Open, 0);
+			Press(eCmd.BK_Tap, 1);
+			Press(eCmd.BK_Pet, 2);
+			Press(eCmd.BK_SendCanBuyUnit);
+			RunUntil(() => MsgBox.bShow);
+			PressOn<MsgBox>(eCmd.ClickMsgBox, 0);
+			RunUntil(() => alice.aUnit.Count == nUnit + 1 && User.GetPet(alice.aUnit[nUnit].Serial) != null);
+			CUnitInfo pet = User.GetPet(alice.aUnit[nUnit].Serial);
+			Press(eCmd.CloseStoreReward);
+			Press(eCmd.BK_Close);
+			Press(eCmd.ToParty, 0);
+			RunUntil(() => Party.m_CpUI_Party != null);
+			Press(eCmd.PT_SelectTab, 1);
+			Frames(20);
+			Press(eCmd.PT_ClickUnitSlot, 2);
+			RunUntil(() => TooltipUnit.IsShow());
+			Press(eCmd.OpenUnitUpgrade, 1);
+			Frames(30);
+			Assert.Equal(pet.data.Serial, UnitUpgrade.m_lBaseUnit);
+			Press(eCmd.UpgradeUnit);
+			Assert.Equal(KW.Get("STR_MESSAGE_5"), LoginTests.MsgBoxText());
+			Press(eCmd.CloseMsgBox);
+			for (int i = 0; i < 2; ++i)
+			{
+				Press(eCmd.UU_SelectUnit, 2);	// the first pet food left in the list, all of its stack
+				Frames(20);
+				Press(eCmd.UU_SelectBox, 0);
+				Frames(20);
+			}
+			int nExp = pet.data.nExp, nMoney = User.data.nMoney;
+			CItem[] aFood = UnitUpgrade.m_MaterialItemList.ConvertAll(slot => User.GetItem(slot.m_nSerial)).ToArray();
+			foreach (UnitUpgrade.ListSlot slot in UnitUpgrade.m_MaterialItemList)
+				nExp += User.GetItem(slot.m_nSerial).m_Tbl.nExp * slot.m_nCnt;
+			string level = UnitUpgrade.m_CpUI_UnitUpgrade.m_ulCurrentUnitLevel.text, cost = UnitUpgrade.m_CpUI_UnitUpgrade.m_Cost.text;
+			Assert.Equal(2, aFood.Length);
+			Press(eCmd.UpgradeUnit);
+			RunUntil(() => User.data.nMoney != nMoney);
+			Assert.Equal(nExp, pet.data.nExp);
+			Assert.Equal("[00ff00]" + pet.data.byLevel, level);
+			Assert.Equal("[feb41f]" + (nMoney - User.data.nMoney).ToString("n0"), cost);
+			Assert.All(aFood, food => Assert.False(food.IsValid()));
+		});
+		UnitResMgr.ClearAll();	// the cat's model cached from the bundles, as in BookTests
+		alice.aUnit.RemoveRange(nUnit, alice.aUnit.Count - nUnit);	// the user's units and coins as the other tests find them
+		alice.nHCoin = nHCoinWas;
+	}
+
 	// The unit of that serial in the unit popup's list (its data index n), else none.
 	static Func<int, CUnitInfo> PopUpUnit(long serial)
 	{
