@@ -495,14 +495,17 @@ public partial class StandInServer : IDisposable
 				break;
 			}
 			case "UNITINVEN_RES_S_TO_C":
+			case "PETINVEN_RES_S_TO_C":
 			{
-				// the units of the request's page (byStep), as many as a reply holds; the last page ends the list
+				// the heroes (or the pets: UnitData's type) of the request's page (byStep), as many as a reply holds; the last page ends the list
+				bool bPet = name == "PETINVEN_RES_S_TO_C";
+				List<UNIT_DATA_S> aOwned = User.aUnit.FindAll(o => (Tables() && UnitTbl.GetData(o.wIdx) != null && UnitTbl.GetData(o.wIdx).unitDataType == eUnitDataType.Pet) == bPet);
 				UNIT_DATA_S[] aUnit = (UNIT_DATA_S[])Get(res, "aUnit");
-				int nFirst = Math.Min((byte)Get(req, "byStep") * aUnit.Length, User.aUnit.Count);
-				int nUnit = Math.Min(User.aUnit.Count - nFirst, aUnit.Length);
-				User.aUnit.CopyTo(nFirst, aUnit, 0, nUnit);
+				int nFirst = Math.Min((byte)Get(req, "byStep") * aUnit.Length, aOwned.Count);
+				int nUnit = Math.Min(aOwned.Count - nFirst, aUnit.Length);
+				aOwned.CopyTo(nFirst, aUnit, 0, nUnit);
 				Set(res, "wCount", nUnit);
-				Set(res, "byEnd", nFirst + nUnit == User.aUnit.Count ? 1 : 0);
+				Set(res, "byEnd", nFirst + nUnit == aOwned.Count ? 1 : 0);
 				break;
 			}
 			case "QUESTINFO_RES_S_TO_C":
