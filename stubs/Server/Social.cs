@@ -342,7 +342,9 @@ public partial class StandInServer
 	}
 
 	// A stage entered with a friend helper (szFriendName, a friend, at its position in the normal party in use): the
-	// friend's leader fights there, at full health.
+	// friend's leader fights there, at full health, and is out until an hour on (tExplore, sent as EXPLORE_WITH_FRIEND,
+	// FRIEND 16, and kept in the friend list), which the party screen's friend row counts down to.
+	const long HELPER_WAIT = 60 * 60;
 	[Fills("ENTER_STAGE_RES_S_TO_C")]
 	void FillFriendHelper(object req, object res)
 	{
@@ -351,7 +353,14 @@ public partial class StandInServer
 		User.nHelperPos = i < 0 || User.aFriend[i].byFlag != (byte)FRIEND_DATA.FRIEND_FLAG.NORMAL || byPos >= 6 ? -1 : byPos;
 		if (User.nHelperPos < 0)
 			return;
-		User.unitHelper = User.aFriend[i].leaderUnitData;
+		FRIEND_DATA_S data = User.aFriend[i];
+		data.tExplore = Now() + HELPER_WAIT;
+		User.aFriend[i] = data;
+		object explore = NewReply(MSGT.FRIEND, 16);
+		Set(explore, "szFriendName", data.szFriendName);
+		Set(explore, "date", data.tExplore);
+		Push(MSGT.FRIEND, 16, explore);
+		User.unitHelper = data.leaderUnitData;
 		FillHelperInfo(req, res);
 		MOB_GEN_INFO_S[] aGen = (MOB_GEN_INFO_S[])Get(res, "aAllyGenInfo");
 		aGen[byPos].m_byLv = User.unitHelper.byLevel;

@@ -79,6 +79,28 @@ public class SocialJobTests
 		});
 	}
 
+	// The friend helper: Bob's leader chosen on a stage's party screen, at an empty party slot, fights beside the party; Bob
+	// is then out (his row's next free time, tExplore, within the hour to come). The user's SP is left as it was found.
+	[Fact]
+	public void Friend_helper_fights_and_is_then_out()
+	{
+		Server.User.aFriend.RemoveAll(f => f.szFriendName != "Bob");
+		int nSp = Server.User.nSp;
+		GameStart.InLobby(() =>
+		{
+			CpCmd.ProcessCmd(eCmd.ToArea, new int[5], "Area00000", null, true);
+			GameStart.Press(eCmd.EnterMission, 1, 0);
+			GameStart.Press(eCmd.AM_ClickMission, 0);
+			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Party);
+			GameStart.Press(eCmd.AM_SelectFriend, 2);		// the friend list's first row
+			GameStart.Press(eCmd.ClickPartyMember, 2);
+			GameStart.Press(eCmd.PT_EnterBattle);
+			GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
+			Assert.InRange(User.FriendList.Single(f => f.data.szFriendName == "Bob").data.tExplore, StandInServer.Now(), StandInServer.Now() + 60 * 60);
+		});
+		Server.User.nSp = nSp;
+	}
+
 	// The daily quest at its goal: its reward (the QuestData row's 500 gold) is paid, shown as gold, and the quest is done.
 	[Fact]
 	public void Quest_reward_pays_its_row()
