@@ -844,7 +844,7 @@ STRINGS = [
     ("STR_MSG_PARTYFRIEND_01", "친구의 리더와 함께 싸웁니다", "You fight beside a friend's leader"),
     ("STR_TITLE_27", "전투 준비", "Battle prep"),
     ("HT_FRIEND_7_22", "친구", "Friend"),
-    ("HT_FRIEND_7_25", "친구의 리더가 함께 싸웁니다", "The friend's leader joins the fight"),
+    ("HT_FRIEND_7_25", "탐험 중", "Out exploring"),
     ("HT_FRIEND_7_20", "선택됨", "Chosen"),
     ("STR_EVENTMSG00", "이벤트", "Event"),
     ("STR_EVENTMSG01", "이벤트 기간이 아닙니다", "The event is not on"),
