@@ -1577,12 +1577,13 @@ def inventory_items():
              nSellPrice=20, Effect0_eEffect=1, Effect0_fAddValue=5, iconResCode="Card0", desc=lang("슬라임의 힘", "A slime's strength")),
         dict(wIdx=21, code="Card1", aName=lang("리르 카드", "Lire card"), itemType=13, nGrade=1, nBook=-1, nOverlap=1,
              nSellPrice=40, Effect0_eEffect=1, Effect0_fAddValue=10, iconResCode="Card1", desc=lang("리르의 힘", "Lire's strength")),
+        # eNaviType: where the tooltip's explore info says an item is found (TooltipExplore; 1 the stages in strArea, 3 the wanted posters)
         dict(wIdx=40, code="Piece0", aName=lang("리르의 조각", "Lire piece"), itemType=23, nBook=-1, nOverlap=99,
              Effect0_eEffect=0, Effect0_fAddValue=5,
-             nSellPrice=3, iconResCode="Piece0", desc=lang("리르의 영혼 조각", "A piece of Lire's soul")),
+             nSellPrice=3, eNaviType=3, iconResCode="Piece0", desc=lang("리르의 영혼 조각", "A piece of Lire's soul")),
         dict(wIdx=41, code="Piece1", aName=lang("마리의 조각", "Mari piece"), itemType=23, nBook=-1, nOverlap=99,
              Effect0_eEffect=1, Effect0_fAddValue=5,
-             nSellPrice=3, iconResCode="Piece1", desc=lang("마리의 영혼 조각", "A piece of Mari's soul")),
+             nSellPrice=3, eNaviType=3, iconResCode="Piece1", desc=lang("마리의 영혼 조각", "A piece of Mari's soul")),
         dict(wIdx=60, code="SoulStone0", aName=lang("힘의 소울스톤", "Soul stone of might"), itemType=25, nSubType=0,
              nBook=-1, nOverlap=1, nSellPrice=30, Effect0_eEffect=1, Effect0_fAddValue=8, makeCode="SoulStone2", iconResCode="SoulStone0",
              desc=lang("공격력이 오른다", "Raises attack")),
@@ -1597,7 +1598,7 @@ def inventory_items():
         dict(wIdx=80, code="Design0", aName=lang("기사의 검 설계도", "Knight's sword design"), itemType=4, nBook=-1,
              nOverlap=99, makeCode="Make0", nSellPrice=5, iconResCode="Design0", desc=lang("기사의 검을 만든다", "Makes a knight's sword")),
         dict(wIdx=81, code="Iron0", aName=lang("철광석", "Iron ore"), itemType=7, nBook=-1, nOverlap=99, nSellPrice=2,
-             iconResCode="Iron0", desc=lang("제작 재료", "A crafting material")),
+             eNaviType=1, strArea=["Stage6009", "-1", "Stage7001"], iconResCode="Iron0", desc=lang("제작 재료", "A crafting material")),
     ]
     # the essence and medal tabs' fixed slots (InvenItem.GetEssenceCodeByUIIdx / GetMedalCodeByUIIdx)
     for n in range(10):

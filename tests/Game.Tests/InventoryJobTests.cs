@@ -188,6 +188,31 @@ public class InventoryJobTests
 		});
 	}
 
+	// The iron ore's "where to obtain" (its tooltip's explore info) lists its two stages: the one not yet open is refused
+	// with the client's box, the cleared one goes to its area on the world map. The stand-in's stages are alice's first
+	// ones for it (a won Stage7000 opens Stage7001), then as they were found.
+	[Fact]
+	public void Where_to_obtain_goes_to_a_cleared_stages_area_and_refuses_one_not_open()
+	{
+		ToLoginScreen();
+		System.Collections.Generic.List<STAGE_DATA_S> aStage = ServerFixture.Server.User.aStage;
+		ServerFixture.Server.User.aStage = null;
+		InLobby(() =>
+		{
+			ClickItem("Iron0");
+			PressOn<TooltipItem>(eCmd.TI_OpenExploreInfo);
+			Assert.Equal(new[] { "Stage6009", "Stage7001" }, TooltipExplore.m_listStage);
+			Press(eCmd.TE_ToStageInfo, 1);
+			Frames(20);
+			Assert.Equal(KW.Get("STR_MESSAGE_54"), LoginTests.MsgBoxText());
+			Press(eCmd.CloseMsgBox);
+			Press(eCmd.TE_ToStageInfo, 0);
+			RunUntil(() => UIMgr.CurUIState == eUI.World && User.CurArea != null);
+			Assert.Contains(User.CurArea.aStage, s => s.code == "Stage6009");
+		});
+		ServerFixture.Server.User.aStage = aStage;
+	}
+
 	// The knight's sword's options reset from its tooltip, for gold, then with a reset ticket: the client's sword holds the
 	// reply's options, drawn anew, and one reset more (byState); the gold goes, then a ticket. With too little gold the
 	// client refuses the reset with its own box (STR_EQUIPOPTION01), no confirmation asked.
