@@ -424,6 +424,7 @@ public class InventoryJobTests
 			Assert.Equal("[feb41f]" + (nMoney - User.data.nMoney).ToString("n0"), cost);
 			Assert.All(aFood, food => Assert.False(food.IsValid()));
 		});
+		InLobby(() => Assert.NotNull(User.GetPet(alice.aUnit[nUnit].Serial)));	// a new login: the cat is still a pet
 		UnitResMgr.ClearAll();	// the cat's model cached from the bundles, as in BookTests
 		alice.aUnit.RemoveRange(nUnit, alice.aUnit.Count - nUnit);	// the user's units and coins as the other tests find them
 		alice.nHCoin = nHCoinWas;
