@@ -12,6 +12,10 @@ public class PackageTests
 	[Fact]
 	public void Package_offer_opens_in_the_store_a_buy_is_unpaid_and_it_closes()
 	{
+		// the user as at a fresh start: its offer not yet shown (an earlier test's store may have shown and closed it) and
+		// none queued (other tests' stage clears queue offers, a second each to show)
+		GameStart.InLobby(() => Package.m_PackageQueue.Clear());
+		Server.User.aStorePackage = new STORE_PACKAGE_S[3];
 		GameStart.InLobby(() =>
 		{
 			int nGem = User.data.nGem, nSent = Server.Received(MSGT.USER, 153);
