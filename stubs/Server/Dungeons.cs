@@ -302,13 +302,11 @@ public partial class StandInServer
 			Failed(res);
 			return;
 		}
-		CUserExpData exp = Tables() ? UserExpTbl.GetData(RIVAL_LEVEL + 1) : null;
-		StandInGuild guild = aGuild.Find(g => g.aMember.Exists(m => m.szName == strName));
 		Set(res, "nRank", bUser ? User.nArenaRank : m_nRivalRank);
 		Set(res, "byLevel", bUser ? User.byLevel : RIVAL_LEVEL);
-		Set(res, "nExp", bUser ? User.nExp : exp == null ? 0 : exp.nPrevNeedTotalExp);
+		Set(res, "nExp", bUser ? User.nExp : LevelStartExp(RIVAL_LEVEL));
 		Set(res, "szComment", bUser ? User.strComment : string.Empty);
-		Set(res, "szGuildName", guild == null ? string.Empty : guild.data.szName);
+		Set(res, "szGuildName", GuildNameOf(strName));
 		for (int i = 0; i < 3; ++i)
 			Set(res, "byLeaderSlot_" + i, ArenaParty(strName, i, (UNIT_DATA_S[])Get(res, "aParty_" + i + "_Unit")));
 		int nLeader = bUser ? FindUnit(User.aLeader[(int)eParty.BattleArena, User.aCurPartyIdx[(int)eParty.BattleArena]]) : -1;

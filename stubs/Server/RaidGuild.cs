@@ -633,12 +633,24 @@ public partial class StandInServer
 		}
 		else
 			res.nResult = (int)NET_RESULT.RES_FAILED;
-		CUserExpData exp = Tables() ? UserExpTbl.GetData(res.nLevel + 1) : null;
-		res.nExp = strName == User.strName ? User.nExp : exp == null ? 0 : exp.nPrevNeedTotalExp;
-		StandInGuild guild = aGuild.Find(g => g.aMember.Exists(m => m.szName == strName));
-		res.szGuildName = guild == null ? string.Empty : guild.data.szName;
+		res.nExp = strName == User.strName ? User.nExp : LevelStartExp(res.nLevel);
+		res.szGuildName = GuildNameOf(strName);
 		Push(MSGT.USER, 133, res);
 		return true;
+	}
+
+	// A player's exp where the stand-in keeps none: the start of its level (UserExpData).
+	static int LevelStartExp(int nLevel)
+	{
+		CUserExpData exp = Tables() ? UserExpTbl.GetData(nLevel + 1) : null;
+		return exp == null ? 0 : exp.nPrevNeedTotalExp;
+	}
+
+	// The name of the guild whose member the player of that name is, else empty.
+	string GuildNameOf(string strName)
+	{
+		StandInGuild guild = aGuild.Find(g => g.aMember.Exists(m => m.szName == strName));
+		return guild == null ? string.Empty : guild.data.szName;
 	}
 
 	// The kingdom war's reward (KINGDOM_WAR 6 -> 7), once: the rewards of the reward tab's first tier (KwRewData) whose range
