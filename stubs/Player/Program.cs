@@ -2,7 +2,8 @@
 //   CMD v0 v1 ... [text]   a button press: CpCmd.ProcessCmd with the eCmd of that name, its values and string;
 //                          a word @Type names the button's component, the active object of that type (CMD ClickMsgBox 2 @MsgBox);
 //                          @Type/HOLDER the one whose hierarchy path holds HOLDER, object names as screen prints them
-//                          (TT_ShowToolTip 0 @CpUI_ItemSlot/m_CpUIList_Item/2, a list's row; @CpUI_UnitIcon/m_aSlot[0])
+//                          (TT_ShowToolTip 0 @CpUI_ItemSlot/m_CpUIList_Item/2, a list's row; @CpUI_UnitIcon/m_aSlot[0]);
+//                          a trailing #N the Nth of them in the order they were made (@TooltipItem#2, the second tooltip)
 //   input NAME TEXT        types TEXT into the active UIInput whose object is named NAME
 //   submit NAME            presses Enter in the active UIInput whose object is named NAME
 //   press NAME METHOD [ROW] presses a button that the prefab wires to a method (NGUI's button message): METHOD sent to the
@@ -189,6 +190,10 @@ public static class Player
 
 	static MonoBehaviour FindActive(string typeName)
 	{
+		int nth = 1;
+		int sharp = typeName.LastIndexOf('#');
+		if (sharp > 0 && int.TryParse(typeName.Substring(sharp + 1), out nth))
+			typeName = typeName.Substring(0, sharp);
 		string[] parts = typeName.Split(new char[] { '/' }, 2);
 		Type type = typeof(CpCmd).Assembly.GetType(parts[0]);
 		if (type == null)
@@ -196,7 +201,7 @@ public static class Player
 		foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(type))
 		{
 			MonoBehaviour b = o as MonoBehaviour;
-			if (b != null && b.gameObject.activeInHierarchy && (parts.Length == 1 || ("/" + PathOf(b.transform) + "/").Contains("/" + parts[1] + "/")))
+			if (b != null && b.gameObject.activeInHierarchy && (parts.Length == 1 || ("/" + PathOf(b.transform) + "/").Contains("/" + parts[1] + "/")) && --nth <= 0)
 				return b;
 		}
 		return null;
