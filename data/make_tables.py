@@ -1578,10 +1578,11 @@ def inventory_items():
         dict(wIdx=21, code="Card1", aName=lang("리르 카드", "Lire card"), itemType=13, nGrade=1, nBook=-1, nOverlap=1,
              nSellPrice=40, Effect0_eEffect=1, Effect0_fAddValue=10, iconResCode="Card1", desc=lang("리르의 힘", "Lire's strength")),
         # eNaviType: where the tooltip's explore info says an item is found (TooltipExplore; 1 the stages in strArea, 3 the wanted posters)
-        dict(wIdx=40, code="Piece0", aName=lang("리르의 조각", "Lire piece"), itemType=23, nBook=-1, nOverlap=99,
+        # makeCode: the ItemMakeData row that makes the piece's hero (TooltipItem.SendMakePiece)
+        dict(wIdx=40, code="Piece0", aName=lang("리르의 조각", "Lire piece"), itemType=23, nBook=-1, nOverlap=99, makeCode="MakeLire0",
              Effect0_eEffect=0, Effect0_fAddValue=5,
              nSellPrice=3, eNaviType=3, iconResCode="Piece0", desc=lang("리르의 영혼 조각", "A piece of Lire's soul")),
-        dict(wIdx=41, code="Piece1", aName=lang("마리의 조각", "Mari piece"), itemType=23, nBook=-1, nOverlap=99,
+        dict(wIdx=41, code="Piece1", aName=lang("마리의 조각", "Mari piece"), itemType=23, nBook=-1, nOverlap=99, makeCode="MakeMari0",
              Effect0_eEffect=1, Effect0_fAddValue=5,
              nSellPrice=3, eNaviType=3, iconResCode="Piece1", desc=lang("마리의 영혼 조각", "A piece of Mari's soul")),
         dict(wIdx=60, code="SoulStone0", aName=lang("힘의 소울스톤", "Soul stone of might"), itemType=25, nSubType=0,
@@ -1606,6 +1607,12 @@ def inventory_items():
              nOverlap=99, makeCode="Make0", nSellPrice=5, iconResCode="Design0", desc=lang("기사의 검을 만든다", "Makes a knight's sword")),
         dict(wIdx=81, code="Iron0", aName=lang("철광석", "Iron ore"), itemType=7, nBook=-1, nOverlap=99, nSellPrice=2,
              eNaviType=1, strArea=["Stage6009", "-1", "Stage7001"], iconResCode="Iron0", desc=lang("제작 재료", "A crafting material")),
+        # select boxes (CpUI_SelectGacha): a choice of their RandBoxData row (makeCode); the jewel used from its tooltip,
+        # the quadruple box taken from the gift box
+        dict(wIdx=90, code="Jewel0", aName=lang("선택 보석", "Select jewel"), itemType=16, nBook=-1, nOverlap=99, makeCode="RbSelect0",
+             nSellPrice=10, iconResCode="Jewel0", desc=lang("보상 하나를 고른다", "Pick one reward")),
+        dict(wIdx=91, code="Quad0", aName=lang("선택 상자", "Select box"), itemType=17, nBook=-1, nOverlap=99, makeCode="RbSelect1",
+             nSellPrice=10, iconResCode="Quad0", desc=lang("보상 하나를 고른다", "Pick one reward")),
     ]
     # the essence and medal tabs' fixed slots (InvenItem.GetEssenceCodeByUIIdx / GetMedalCodeByUIIdx)
     for n in range(10):
@@ -1646,7 +1653,12 @@ def tables_inventory():
     write_bin("_bin_ItemMakeData", cols(("nIdx", "i"), ("code", "s"), ("nResultType", "i"), ("resultItem", "s"), ("nMatCount", "i"))
               + [("M%d_%s" % (i, f), t) for i in range(4) for f, t in mat] + cols(("nGold", "i")),
               [dict(nIdx=1, code="Make0", nResultType=1, resultItem="Sword1", nMatCount=1, M0_nMatType=1, M0_code="Iron0",
-                    M0_nCnt=3, M1_nMatType=-1, M2_nMatType=-1, M3_nMatType=-1, nGold=200)])
+                    M0_nCnt=3, M1_nMatType=-1, M2_nMatType=-1, M3_nMatType=-1, nGold=200),
+               # a hero from its pieces (TooltipItem.SendMakePiece): the hero (resultItem) for so many of its pieces (M0)
+               dict(nIdx=2, code="MakeLire0", nResultType=0, resultItem="Lire0", nMatCount=1, M0_nMatType=1, M0_code="Piece0",
+                    M0_nCnt=10, M1_nMatType=-1, M2_nMatType=-1, M3_nMatType=-1),
+               dict(nIdx=3, code="MakeMari0", nResultType=0, resultItem="Mari0", nMatCount=1, M0_nMatType=1, M0_code="Piece1",
+                    M0_nCnt=5, M1_nMatType=-1, M2_nMatType=-1, M3_nMatType=-1)])
     # dismantle (ItemDismantleTbl): what a piece of gear gives back, each entry by its rate (percent)
     write_csv("ItemDismantleData", cols(("nIdx", "i"), ("Code", "s"))
               + [("D%d_%s" % (i, f), t) for i in range(10) for f, t in (("rewardType", "i"), ("Code", "s"), ("nCnt", "i"), ("nRate", "i"))],
@@ -1953,7 +1965,11 @@ def tables_storebook():
     write_bin("_bin_RandBoxData", rb, [
         dict(nIdx=1, Code="RbHero0", Name="영웅", aType=[0, 0], aCode=["Lire0", "Mari0"], aCnt=[1, 1], aRate=[50, 50]),
         dict(nIdx=2, Code="RbItem0", Name="물약", aType=[1], aCode=["ApPotion0"], aCnt=[1], aRate=[100]),
-        dict(nIdx=3, Code="RbItem1", Name="장비", aType=[1], aCode=["Sword0"], aCnt=[1], aRate=[100])])
+        dict(nIdx=3, Code="RbItem1", Name="장비", aType=[1], aCode=["Sword0"], aCnt=[1], aRate=[100]),
+        # the select boxes' choices (a box's rows past its choices: no code, count -1, which the list hides)
+        dict(nIdx=4, Code="RbSelect0", Name="선택 보석", aType=[1, 1, 0] + [1] * 17, aCode=["UpStone0", "ApPotion0", "Mari1"],
+             aCnt=[5, 3, 1] + [-1] * 17),
+        dict(nIdx=5, Code="RbSelect1", Name="선택 상자", aType=[1, 0] + [1] * 18, aCode=["Iron0", "Lire1"], aCnt=[10, 1] + [-1] * 18)])
 
     # ---- refresh store (RefreshStoreTbl.Load): ware lists (StoreData codes) of tabs 0 and 1; a refresh draws one of its tab's
     write_bin("_bin_RefreshStoreData", cols(("wIdx", "h"), ("code", "s"), ("eType", "i"), ("strCode", "s", 20)), [

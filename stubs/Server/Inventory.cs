@@ -7,6 +7,10 @@ using NETWORK.Protocol;
 public partial class StandInUser
 {
 	public bool bBags;		// its bags filled (once, at its first user info)
+	// the soul scroll's four pages of five slots: locked (1) but the first page's first (the only one that costs no gems,
+	// TooltipSoulScroll.CheckUnlockGem), and the soul stone in each
+	public byte[,] aSoulLock = { { 0, 1, 1, 1, 1 }, { 1, 1, 1, 1, 1 }, { 1, 1, 1, 1, 1 }, { 1, 1, 1, 1, 1 } };
+	public long[,] aSoulEquip = new long[4, 5];
 }
 
 public partial class StandInServer
@@ -673,5 +677,198 @@ public partial class StandInServer
 		Set(res, "wLv", unit.wMedalLevel);
 		Set(res, "nExp", unit.nMedalExp);
 		Set(res, "nMoney", User.nMoney);
+	}
+
+	// The piece (aSerial[0]) names its ItemMakeData row (makeCode): refused with fewer pieces than the row's count; else
+	// that many taken and the row's hero (resultItem) added.
+	[Fills("MAKE_PIECE_RES_S_TO_C")]
+	void FillMakePiece(object req, object res)
+	{
+		long serial = ((long[])Get(req, "aSerial"))[0];
+		int n = Tables() ? FindItem(serial) : -1;
+		CItemMakeData make = n < 0 ? null : ItemMakeDataTbl.GetData(ItemTbl.GetData(User.aItem[n].wIdx).makeCode);
+		if (make == null || UnitTbl.GetData(make.aInfo.resultItem) == null)
+		{
+			Set(res, "nResult", (int)NET_RESULT.RES_MAKE_PIECE_MAKE_TABLE_FAILED);
+			return;
+		}
+		if (User.aItem[n].nCount < make.aInfo.material.aItem[0].nCnt)
+		{
+			Set(res, "nResult", (int)NET_RESULT.RES_MAKE_PIECE_GET_PIECE_FAILED);
+			return;
+		}
+		ITEM_S_S piece = new ITEM_S_S();
+		piece.Serial = serial;
+		piece.wCnt = (ushort)TakeItem(serial, make.aInfo.material.aItem[0].nCnt);
+		Set(res, "Item", piece);
+		Set(res, "wIdx", Grant(eRewardType.Unit, make.aInfo.resultItem, 1));
+	}
+
+	// The soul scroll's pages: each slot's lock and stone as the user has them.
+	[Fills("SOULSCROLL_RES_S_TO_C")]
+	void FillSoulScroll(object req, object res)
+	{
+		SOUL_SCROLL_DATA_S[] aPage = (SOUL_SCROLL_DATA_S[])Get(res, "aSoulScroll");
+		for (int p = 0; p < aPage.Length; ++p)
+			for (int s = 0; s < aPage[p].aLock.Length; ++s)
+			{
+				aPage[p].aLock[s] = User.aSoulLock[p, s];
+				aPage[p].aEquip[s] = User.aSoulEquip[p, s];
+			}
+	}
+
+	// A slot unlocked for its gems (TooltipSoulScroll.CheckUnlockGem); the client has opened it and taken them already and
+	// reads no reply: the balances follow. A slot open already, or too few gems: nothing changes.
+	[Handles(MSGT.USER, (int)MSG.SOULSCROLL_UNLOCK_REQ)]
+	bool UnlockSoulScroll(PACKET p)
+	{
+		SOULSCROLL_UNLOCK_REQ_C_TO_S req = Request<SOULSCROLL_UNLOCK_REQ_C_TO_S>(p);
+		if (req.byIdx < 0 || req.byIdx >= 4 || req.byUnlockSlot < 0 || req.byUnlockSlot >= 5)
+			return false;
+		int nGem = TooltipSoulScroll.CheckUnlockGem(req.byIdx, req.byUnlockSlot);
+		if (User.aSoulLock[req.byIdx, req.byUnlockSlot] != 0 && User.nGem >= nGem)
+		{
+			User.aSoulLock[req.byIdx, req.byUnlockSlot] = 0;
+			User.nGem -= nGem;
+		}
+		PushBalances();
+		return true;
+	}
+
+	// The page's five slots as the client has put them (it reads no reply): each unlocked slot keeps the user's stone sent for it.
+	[Handles(MSGT.USER, (int)USER.EQUIP_SOULSTONE_REQ)]
+	bool EquipSoulStone(PACKET p)
+	{
+		EQUIP_SOULSTONE_REQ_C_TO_S req = Request<EQUIP_SOULSTONE_REQ_C_TO_S>(p);
+		if (req.byIdx < 0 || req.byIdx >= 4 || !Tables())
+			return false;
+		for (int s = 0; s < req.aItemSerial.Length; ++s)
+		{
+			int n = FindItem(req.aItemSerial[s]);
+			if (User.aSoulLock[req.byIdx, s] == 0 && (n < 0 ? req.aItemSerial[s] == 0 : TypeOf(User.aItem[n]) == eItemType.SoulStone))
+				User.aSoulEquip[req.byIdx, s] = req.aItemSerial[s];
+		}
+		return true;
+	}
+
+	// The stone taken out of its slot for its cost ((grade + 1) * 5000, as the client has taken it); the balances follow.
+	[Handles(MSGT.USER, (int)MSG.UNEQUIP_SOULSTONE_REQ)]
+	bool UnequipSoulStone(PACKET p)
+	{
+		UNEQUIP_SOULSTONE_REQ_C_TO_S req = Request<UNEQUIP_SOULSTONE_REQ_C_TO_S>(p);
+		if (req.byIdx < 0 || req.byIdx >= 4 || !Tables())
+			return false;
+		for (int s = 0; s < 5; ++s)
+		{
+			int n = FindItem(User.aSoulEquip[req.byIdx, s]);
+			if (n < 0 || User.aSoulEquip[req.byIdx, s] != req.aItemSerial)
+				continue;
+			User.aSoulEquip[req.byIdx, s] = 0;
+			User.nMoney -= (ItemTbl.GetData(User.aItem[n].wIdx).nGrade + 1) * 5000;
+		}
+		PushBalances();
+		return true;
+	}
+
+	// The user's card into an open, empty card slot of its gear (it stays on the card list, which the client matches to
+	// the gear's CardSerial); else refused, no card in the reply.
+	[Fills("EQUIP_CARD_RES_S_TO_C")]
+	void FillEquipCard(object req, object res)
+	{
+		int i = Tables() ? FindItem((long)Get(req, "ItemSerial")) : -1, c = FindItem((long)Get(req, "CardSerial"));
+		byte bySlot = (byte)Get(req, "byEquipSlot");
+		if (i < 0 || c < 0 || TypeOf(User.aItem[c]) != eItemType.Card || bySlot >= User.aItem[i].CardSerial.Length
+			|| User.aItem[i].bLock[bySlot] != 0 || User.aItem[i].CardSerial[bySlot] != 0
+			|| User.aItem.Exists(it => Array.IndexOf(it.CardSerial, User.aItem[c].Serial) >= 0))
+		{
+			Failed(res);
+			return;
+		}
+		User.aItem[i].CardSerial[bySlot] = User.aItem[c].Serial;
+		Set(res, "EquipCardSerial", User.aItem[c].Serial);
+	}
+
+	// The card out of the gear's slot, back on the card list, for its cost (CCard.CalcUnEquipCardCost by the card's grade).
+	[Fills("UNEQUIP_CARD_RES_S_TO_C")]
+	void FillUnequipCard(object req, object res)
+	{
+		int i = Tables() ? FindItem((long)Get(req, "ItemSerial")) : -1;
+		byte bySlot = (byte)Get(req, "byUnequipSlot");
+		int c = i < 0 || bySlot >= User.aItem[i].CardSerial.Length ? -1 : FindItem(User.aItem[i].CardSerial[bySlot]);
+		int nCost = c < 0 ? 0 : CCard.CalcUnEquipCardCost(ItemTbl.GetData(User.aItem[c].wIdx).nGrade);
+		if (c < 0 || User.nMoney < nCost)
+			Failed(res);
+		else
+		{
+			User.aItem[i].CardSerial[bySlot] = 0;
+			User.nMoney -= nCost;
+		}
+		Set(res, "nMoney", User.nMoney);
+	}
+
+	// The gear's locked card slot opened for its gems (Def.UNLOCK_CARDSLOT_COST); the reply carries the gems left.
+	[Fills("ADD_ITEM_CARDSLOT_RES_S_TO_C")]
+	void FillAddItemCardSlot(object req, object res)
+	{
+		int i = FindItem((long)Get(req, "ItemSerial"));
+		byte bySlot = (byte)Get(req, "byEquipSlot");
+		if (i < 0 || bySlot >= User.aItem[i].bLock.Length || User.aItem[i].bLock[bySlot] == 0 || User.nGem < Def.UNLOCK_CARDSLOT_COST)
+			Failed(res);
+		else
+		{
+			User.aItem[i].bLock[bySlot] = 0;
+			User.nGem -= Def.UNLOCK_CARDSLOT_COST;
+		}
+		Set(res, "nGem", User.nGem);
+	}
+
+	// The choice nNum of the box's RandBoxData row (its makeCode): a hero or an item paid into the reward (bTell: with the
+	// notice the client takes it in by; else the client adds it from the reward), or refused where the choice names nothing.
+	public bool PayChoice(string strBox, int nNum, ref REWARD_S reward, bool bTell)
+	{
+		CRandBoxData box = Tables() ? RandBoxTbl.GetData(ItemTbl.GetData(strBox).makeCode) : null;
+		if (box == null || nNum < 0 || nNum >= box.aReward.Length || box.aReward[nNum].nCnt <= 0)
+			return false;
+		sRewardInfo choice = box.aReward[nNum];
+		if (choice.rewardType != eRewardType.Unit)
+		{
+			Pay((int)choice.rewardType, choice.Code, choice.nCnt, ref reward, bTell);
+			if (FindItem(reward.Serial) >= 0)
+				reward.nCnt = User.aItem[FindItem(reward.Serial)].nCount;	// the stack's count, which the client takes for it
+			return reward.wIdx != 0;
+		}
+		if (UnitTbl.GetData(choice.Code) == null)
+			return false;
+		if (bTell)
+			return Grant(eRewardType.Unit, choice.Code, 1) != 0;
+		UNIT_DATA_S unit = User.AddUnit(UnitTbl.GetData(choice.Code).wIdx);
+		reward.byType = (byte)eRewardType.Unit;
+		reward.wIdx = unit.wIdx;
+		reward.Serial = unit.Serial;
+		reward.nCnt = 1;
+		return true;
+	}
+
+	// A select box used from its tooltip: the chosen reward paid and the box taken, answered as a random box (USER 106,
+	// which closes the box's list); a choice of nothing refused.
+	[Handles(MSGT.USER, USER_PROTOCOL.ITEM_USE_SELECTMBOX_REQ)]
+	bool UseSelectBox(PACKET p)
+	{
+		ITEM_USE_SELECTMBOX_REQ_C_TO_S req = Request<ITEM_USE_SELECTMBOX_REQ_C_TO_S>(p);
+		object res = NewReply(MSGT.USER, (int)USER.ITEM_USE_RANDOMBOX_REQ + 1);
+		int n = Tables() ? FindItem(req.ItemSerial) : -1;
+		REWARD_S[] aReward = (REWARD_S[])Get(res, "aReward");
+		if (n < 0 || ItemTbl.GetData(User.aItem[n].wIdx).itemType != eItemType.MagicJewel
+			|| !PayChoice(ItemTbl.GetData(User.aItem[n].wIdx).code, req.nNum, ref aReward[0], false))
+			Failed(res);
+		else
+		{
+			ITEM_S_S box = new ITEM_S_S();
+			box.Serial = req.ItemSerial;
+			box.wCnt = (ushort)TakeItem(req.ItemSerial, 1);
+			Set(res, "randomBox", box);
+		}
+		Push(MSGT.USER, (int)USER.ITEM_USE_RANDOMBOX_REQ + 1, res);
+		return true;
 	}
 }

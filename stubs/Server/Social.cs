@@ -9,7 +9,8 @@ using NETWORK.Protocol;
 /// </summary>
 public partial class StandInUser
 {
-	public List<GIFT_DATA_S> aGift = new List<GIFT_DATA_S> { NewGift(5001, "ApPotion0", 3, eRewardType.Item), NewGift(5002, "IGold0000", 500, eRewardType.Gold) };
+	public List<GIFT_DATA_S> aGift = new List<GIFT_DATA_S> { NewGift(5001, "ApPotion0", 3, eRewardType.Item), NewGift(5002, "IGold0000", 500, eRewardType.Gold),
+		NewGift(5003, "Quad0", 1, eRewardType.Item) };
 	public List<NOTE_DATA_S> aNote = new List<NOTE_DATA_S> { NewNote("Bob", "Shall we explore together?") };
 	public List<FRIEND_DATA_S> aFriend = new List<FRIEND_DATA_S> {
 		StandInServer.Player("Bob", FRIEND_DATA.FRIEND_FLAG.NORMAL), StandInServer.Player("Carol", FRIEND_DATA.FRIEND_FLAG.ACCEPT_WAIT) };
@@ -145,23 +146,29 @@ public partial class StandInServer
 		return true;
 	}
 
-	// A gift received: paid, and out of the box.
-	bool ReceiveGift(long nSerial)
+	// A gift received: paid, and out of the box; a select box (QuadRuple) pays its choice nNum, and stays for a choice of nothing.
+	bool ReceiveGift(long nSerial, int nNum = 0)
 	{
 		int i = User.aGift.FindIndex(g => g.nSerial == nSerial);
 		if (i < 0)
 			return false;
 		GIFT_DATA_S gift = User.aGift[i];
-		User.aGift.RemoveAt(i);
 		REWARD_S reward = new REWARD_S();
-		Pay(gift.nRewardType, gift.szName, gift.nCount, ref reward);
+		if (ItemTbl.GetData(gift.szName) != null && ItemTbl.GetData(gift.szName).itemType == eItemType.QuadRuple)
+		{
+			if (!PayChoice(gift.szName, nNum, ref reward, true))
+				return false;
+		}
+		else
+			Pay(gift.nRewardType, gift.szName, gift.nCount, ref reward);
+		User.aGift.RemoveAt(i);
 		return true;
 	}
 
 	[Fills("RECEIVE_GIFT_RES_S_TO_C")]
 	void FillReceiveGift(object req, object res)
 	{
-		if (!Tables() || !ReceiveGift((long)Get(req, "Serial")))
+		if (!Tables() || !ReceiveGift((long)Get(req, "Serial"), (int)Get(req, "nNum")))
 			Failed(res);
 	}
 

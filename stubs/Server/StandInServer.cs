@@ -80,6 +80,8 @@ public partial class StandInUser
 		item.nCount = nCount;
 		for (int o = 0; o < item.aOptionType.Length; ++o)
 			item.aOptionType[o] = 0xff;		// no extra option
+		if (data != null && data.itemType < eItemType.Design)
+			item.bLock[1] = 1;		// gear's second card slot, locked until bought (ADD_ITEM_CARDSLOT)
 		aItem.Add(item);
 		return item;
 	}
