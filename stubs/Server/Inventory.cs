@@ -30,6 +30,7 @@ public partial class StandInServer
 			"Medal0000", "Medal0001", "SoulStone0", "SoulStone0", "SoulStone0", "SoulStone1", "UpStone0", "Design0", "Iron0", "ResetTick0", "VipExp0",
 			"Item00007", "Item00008", "ItemUp000" })
 			Give(code, ItemTbl.GetData(code).nOverlap > 1 ? 5 : 1);
+		Give("Jewel0", 1);		// a select box (its choices: its RandBoxData row); the other kind comes as a gift
 		GiveUnit("Lire5", 70);
 		GiveUnit("Lire5", 70);
 	}

@@ -20,8 +20,10 @@ namespace UnityEngine
 
 		// the children (screen type.field) that the screens' prefabs hold hidden: the defense dungeon's guide, which the
 		// battle screen shows only to a user who has not seen it (CpUI_Battle.CheckTutorial), and the tray's "connect reward
-		// due" icon, which the tray shows only once the reward's hour has passed (CpUI_TrayUserInfo.UpdateUI_ConnectReward)
-		static readonly HashSet<string> HIDDEN = new HashSet<string> { "CpUI_Battle.m_utDefenceInfo", "CpUI_TrayUserInfo.m_utOpenConnectReward" };
+		// due" icon, which the tray shows only once the reward's hour has passed (CpUI_TrayUserInfo.UpdateUI_ConnectReward);
+		// a select box row's pick mark, shown on a pick (CpUI_SelectGacha.SelectGachaSlot)
+		static readonly HashSet<string> HIDDEN = new HashSet<string> { "CpUI_Battle.m_utDefenceInfo", "CpUI_TrayUserInfo.m_utOpenConnectReward",
+			"CpUI_SelectGacha_Slot.m_usSelect" };
 
 		// the touched icons that the info tooltip tells apart by the one its object holds (TooltipInfo.GetComponentType):
 		// a blank placeholder holding one of them, as its prefab's object, is none of the others
