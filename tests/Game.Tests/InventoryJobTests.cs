@@ -11,7 +11,7 @@ using static GameStart;
 public class InventoryJobTests
 {
 	// A press of a button whose handler reads its component (the Player's @Type).
-	static void PressOn<T>(eCmd cmd, params int[] aValue) where T : MonoBehaviour
+	internal static void PressOn<T>(eCmd cmd, params int[] aValue) where T : MonoBehaviour
 	{
 		T component = null;
 		foreach (T t in UnityEngine.Object.FindObjectsOfType<T>())
@@ -24,7 +24,7 @@ public class InventoryJobTests
 	}
 
 	// The row of a list showing these items that shows the one of that code.
-	static int Row(CpUIList list, System.Collections.Generic.List<CItem> aItem, string code)
+	internal static int Row(CpUIList list, System.Collections.Generic.List<CItem> aItem, string code)
 	{
 		for (int i = 0; i < 30; ++i)
 		{
@@ -36,7 +36,7 @@ public class InventoryJobTests
 	}
 
 	// The item inventory open, the user's item of that code clicked.
-	static CItem ClickItem(string code)
+	internal static CItem ClickItem(string code)
 	{
 		// a test that runs the patcher again replaces the unit bundle, whose unloaded prefabs UnitResMgr still keeps
 		UnitResMgr.ClearAll();

@@ -1,5 +1,6 @@
 using System;
 using NETWORK;
+using NETWORK.Protocol;
 using UnityEngine;
 using Xunit;
 using static GameStart;
@@ -46,6 +47,159 @@ public class InventoryTests
 			Assert.Null(User.GetItem(serial, eFromType.Inven));
 			Assert.Equal(nIron + 2, User.GetItemCnt("Iron0"));
 			Assert.True(CpUI_Reward_ExtractUnit.m_nRewardCnt >= 1);
+		});
+	}
+
+	// The stand-in user's items of that code topped up to nAtLeast (after a first login, which loads the tables and fills its
+	// bags), before the login that shows them.
+	static void AtLeast(string code, int nAtLeast)
+	{
+		if (ItemTbl.GetData(code) == null)
+			ToLobby();
+		StandInUser user = ServerFixture.Server.User;
+		ushort wIdx = ItemTbl.GetData(code).wIdx;
+		int nHave = 0;
+		user.aItem.FindAll(it => it.wIdx == wIdx).ForEach(it => nHave += it.nCount);
+		if (nHave < nAtLeast)
+			user.AddItem(wIdx, nAtLeast - nHave);
+	}
+
+	// The pieces bag's row showing the pieces of that code, pressed.
+	static void ClickPiece(string code)
+	{
+		Press(eCmd.II_ClickPieceSlot, InventoryJobTests.Row(InvenItem.m_CpUI_InvenItem.m_CpUIList_Piece, User.Piece, code));
+		Frames(20);
+	}
+
+	// Too few of Lire's pieces (10 make her): the client refuses, nothing is sent. Five of Mari's pieces make a Mari: the
+	// pieces are gone, and she is in the hero list.
+	[Fact]
+	public void Hero_is_made_from_its_pieces()
+	{
+		StandInServer server = ServerFixture.Server;
+		AtLeast("Piece1", 5);
+		InLobby(() =>
+		{
+			Press(eCmd.OpenInven_Item, (int)InvenItem.eUISubState.Piece);
+			Frames(30);
+			int nSent = server.Received(MSGT.USER, (int)USER.MAKE_PIECE_REQ);
+			ClickPiece("Piece0");
+			Press(eCmd.TI_MakePiece);
+			Assert.Equal(KW.Get("STR_PIECE_04"), LoginTests.MsgBoxText());
+			Press(eCmd.CloseMsgBox);
+
+			int nPieces = User.GetPieceCnt("Piece1"), nMari = User.GetUnitCnt(UnitTbl.GetData("Mari0"));
+			ClickPiece("Piece1");
+			Press(eCmd.TI_MakePiece);
+			RunUntil(() => User.GetUnitCnt(UnitTbl.GetData("Mari0")) == nMari + 1);
+			Assert.Equal(nPieces - 5, User.GetPieceCnt("Piece1"));
+			Assert.Equal(nSent + 1, server.Received(MSGT.USER, (int)USER.MAKE_PIECE_REQ));
+		});
+	}
+
+	// The soul scroll's second slot starts locked; unlocked for its 125 gems, a guard stone (its kind's slot) equipped in it:
+	// after a new login the slot is open and holds the stone.
+	[Fact]
+	public void Soul_stone_equipped_in_an_unlocked_slot_is_kept()
+	{
+		StandInServer server = ServerFixture.Server;
+		server.User.nGem = Math.Max(server.User.nGem, 125);
+		AtLeast("SoulStone1", 1);
+		long serial = server.User.aItem.Find(it => it.wIdx == ItemTbl.GetData("SoulStone1").wIdx).Serial;
+		InLobby(() =>
+		{
+			Press(eCmd.SS_OpenSoulScroll);
+			Frames(20);
+			Assert.Equal(1, User.aSoulScroll[0].m_Data.aLock[1]);
+			int nGem = User.data.nGem;
+			Press(eCmd.TU_ClickSoulStoneEquipSlot, 1);
+			InventoryJobTests.PressOn<MsgBox>(eCmd.ClickMsgBox, 0);
+			RunUntil(() => server.User.aSoulLock[0, 1] == 0);
+			Assert.Equal(nGem - 125, User.data.nGem);
+
+			Press(eCmd.TU_ClickSoulStoneEquipSlot, 1);
+			Frames(20);
+			Press(eCmd.IIP_ClickItemSlot, 2);
+			Frames(20);
+			InventoryJobTests.PressOn<TooltipItem>(eCmd.TI_EquipSoulStone);
+			RunUntil(() => server.User.aSoulEquip[0, 1] == serial);
+		});
+		InLobby(() =>
+		{
+			Frames(30);
+			Assert.Equal(0, User.aSoulScroll[0].m_Data.aLock[1]);
+			Assert.Equal(serial, User.aSoulScroll[0].m_aEquip[1].m_Data.Serial);
+		});
+		server.User.aSoulLock[0, 1] = 1;		// as the other tests find it
+		server.User.aSoulEquip[0, 1] = 0;
+	}
+
+	// The sword's second card slot starts locked and opens for 10 gems; the card list's first card, equipped from its
+	// (right-hand) tooltip, is in the sword's slot after a new login, and out again for its cost.
+	[Fact]
+	public void Card_goes_into_the_gear_and_back()
+	{
+		StandInServer server = ServerFixture.Server;
+		server.User.nGem = Math.Max(server.User.nGem, 10);
+		long serial = 0, card = 0;
+		InLobby(() =>
+		{
+			serial = InventoryJobTests.ClickItem("Sword1").m_Data.Serial;
+			Assert.Equal(1, User.GetItem(serial).m_Data.bLock[1]);
+			int nGem = User.data.nGem;
+			InventoryJobTests.PressOn<TooltipItem>(eCmd.TI_UnlockCardSlot, 1);
+			InventoryJobTests.PressOn<MsgBox>(eCmd.ClickMsgBox, 0);
+			RunUntil(() => User.GetItem(serial).m_Data.bLock[1] == 0);
+			Assert.Equal(nGem - 10, User.data.nGem);
+
+			InventoryJobTests.PressOn<TooltipItem>(eCmd.TI_UnlockCardSlot, 0);
+			Frames(20);
+			Press(eCmd.ICP_ClickCardSlot, 2);
+			Frames(20);
+			TooltipItem right = Array.Find(UnityEngine.Object.FindObjectsOfType<TooltipItem>(), t => t.m_eSide == eTTSide.Right);
+			card = TooltipItem.aCard[(int)eTTSide.Right].m_Data.Serial;
+			CpCmd.ProcessCmd(eCmd.TI_EquipItem, new int[5], "Default", right, true);
+			RunUntil(() => User.GetItem(serial).m_Data.CardSerial[0] == card);
+		});
+		InLobby(() =>
+		{
+			Assert.Equal(card, User.GetItem(serial).m_aCard[0].m_Data.Serial);
+			Assert.Null(User.GetCard(card));
+			InventoryJobTests.ClickItem("Sword1");
+			int nMoney = User.data.nMoney;
+			InventoryJobTests.PressOn<TooltipItem>(eCmd.TI_UnEquipCard, 0);
+			InventoryJobTests.PressOn<MsgBox>(eCmd.ClickMsgBox, 0);
+			RunUntil(() => User.GetItem(serial).m_Data.CardSerial[0] == 0);
+			Assert.Equal(nMoney - CCard.CalcUnEquipCardCost(ItemTbl.GetData(User.GetCard(card).m_Data.wIdx).nGrade), User.data.nMoney);
+		});
+	}
+
+	// The jewel's choices listed from its tooltip's use: a row past them (none shown) is refused, the jewel kept; the
+	// upgrade stones picked are paid into their stack and the jewel is gone.
+	[Fact]
+	public void Select_box_pays_the_chosen_reward()
+	{
+		StandInServer server = ServerFixture.Server;
+		AtLeast("Jewel0", 1);
+		InLobby(() =>
+		{
+			long serial = InventoryJobTests.ClickItem("Jewel0").m_Data.Serial;
+			int nStones = User.GetItemCnt("UpStone0"), nSent = server.Received(MSGT.USER, USER_PROTOCOL.ITEM_USE_SELECTMBOX_REQ);
+			InventoryJobTests.PressOn<TooltipItem>(eCmd.TI_UseItem);
+			Assert.True(CpUI_SelectGacha.IsShow());
+			Press(eCmd.SelectGacha, 5);
+			Press(eCmd.SelectGachaRequest);
+			RunUntil(() => server.Received(MSGT.USER, USER_PROTOCOL.ITEM_USE_SELECTMBOX_REQ) == nSent + 1);
+			Frames(30);
+			Assert.Equal(nStones, User.GetItemCnt("UpStone0"));
+			Assert.Equal(1, User.GetItem(serial).m_Data.nCount);
+
+			InventoryJobTests.ClickItem("Jewel0");
+			InventoryJobTests.PressOn<TooltipItem>(eCmd.TI_UseItem);
+			Press(eCmd.SelectGacha, 2);
+			Press(eCmd.SelectGachaRequest);
+			RunUntil(() => User.GetItemCnt("UpStone0") == nStones + 5);
+			Assert.False(User.GetItem(serial) != null && User.GetItem(serial).IsValid());
 		});
 	}
 }
