@@ -51,6 +51,7 @@ public class Main : MonoBehaviour
 		Stage.Update();
 		Tutorial.TutorialStoryUpdate();
 		Package.Update();
+		InvenSort.Update();
 	}
 
 	//--------------------------------------------------------------------

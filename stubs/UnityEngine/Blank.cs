@@ -5,6 +5,8 @@
 // A screen's row arrays stand under the list (CpUIList) that owns them, as in a real prefab (PlaceRows).
 // A widget made so for a screen sends its events to the screen (its unset eventReceiver), as a prefab wires it.
 // A child that the screen's prefab holds hidden (HIDDEN), which the screen's code shows when it needs it, starts hidden.
+// A child that the screen's prefab stands under another of its fields' objects (UNDER) is made under that one.
+// A prefab whose code finds children by path, not by field (SLOTS), holds them: the sort wheel's slots.
 // A blank holding one of the icons that the info tooltip tells apart (ICONS) is not given another of them.
 using System;
 using System.Collections.Generic;
@@ -23,6 +25,10 @@ namespace UnityEngine
 		// due" icon, which the tray shows only once the reward's hour has passed (CpUI_TrayUserInfo.UpdateUI_ConnectReward)
 		static readonly HashSet<string> HIDDEN = new HashSet<string> { "CpUI_Battle.m_utDefenceInfo", "CpUI_TrayUserInfo.m_utOpenConnectReward" };
 
+		// the children (screen type.field) that the screens' prefabs stand under another field's object: the upgrade count box's
+		// count, the label of its input (CpUI_SelectBox reads the typed count off it, and writes the clamped count into the input)
+		static readonly Dictionary<string, string> UNDER = new Dictionary<string, string> { { "CpUI_SelectBox.m_ulCount", "m_upInput" } };
+
 		// the touched icons that the info tooltip tells apart by the one its object holds (TooltipInfo.GetComponentType):
 		// a blank placeholder holding one of them, as its prefab's object, is none of the others
 		static readonly HashSet<string> ICONS = new HashSet<string> { "CpUI_ItemSlot", "CpUI_UnitIcon", "CpUI_ChatList", "CpUI_Attendance_Slot" };
@@ -32,10 +38,23 @@ namespace UnityEngine
 			return ICONS.Contains(type.Name) && go.m_components.Exists(c => ICONS.Contains(c.GetType().Name) && !c.m_bDestroyed);
 		}
 
+		// the prefabs (by name) whose code finds their slots by path: the sort wheel's, under panel_clipping/scale, as many as
+		// the largest count InvenSort.Show asks (the units' 11), each a button (CpCmd ClickSortMenu) with its label
+		static readonly Dictionary<string, int> SLOTS = new Dictionary<string, int> { { "InvenSort", 11 } };
+
 		internal static GameObject MakePrefab(string name)
 		{
 			GameObject go = new GameObject(name, true);
 			go.m_bBlank = true;
+			int nSlots;
+			SLOTS.TryGetValue(name, out nSlots);
+			for (int i = 0; i < nSlots; ++i)
+			{
+				Transform slot = MakePath(go.transform, "panel_clipping/scale/slot" + i);
+				MakePath(slot, "label");
+				Component cmd = slot.gameObject.GetComponent(FindType("CpCmd"));
+				cmd.GetType().GetField("UICmd").SetValue(cmd, "ClickSortMenu");
+			}
 			return go;
 		}
 
@@ -144,7 +163,7 @@ namespace UnityEngine
 				}
 				else if (v == null && typeof(Object).IsAssignableFrom(ft) && CanMake(ft))
 				{
-					f.SetValue(o, v = Make(tr, prefix + f.Name, ft));
+					f.SetValue(o, v = Make(Parent(o, f, tr), prefix + f.Name, ft));
 					if (HIDDEN.Contains(o.GetType().Name + "." + f.Name))
 						(v as GameObject ?? ((Component)v).gameObject).SetActive(false);
 				}
@@ -166,6 +185,16 @@ namespace UnityEngine
 					FillPlain(v, tr, prefix + f.Name + ".");
 				}
 			}
+		}
+
+		// the object a field's child stands under: tr, or the object of the field UNDER names
+		static Transform Parent(object o, FieldInfo f, Transform tr)
+		{
+			string under;
+			if (!UNDER.TryGetValue(o.GetType().Name + "." + f.Name, out under))
+				return tr;
+			object p = o.GetType().GetField(under).GetValue(o);
+			return p is GameObject ? ((GameObject)p).transform : p is Component ? ((Component)p).transform : tr;
 		}
 
 		// the game's list: it takes its rows from its own children when it wakes
