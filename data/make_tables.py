@@ -1398,6 +1398,10 @@ STRINGS += [
     ("STR_DefenseTip00", "몬스터가 성문에 닿기 전에 막으세요", "Stop the monsters before they reach the gate"),
     ("STR_DefenseTip01", "몬스터가 다리를 건너지 못하게 막으세요", "Keep the monsters from crossing the bridge"),
 ]
+# the store rows' help (StoreData strKWCode, shown by the row's help button: Store.StoreHelp)
+STRINGS += [
+    ("STR_STOREHELP_PO00", "AP 물약 1개를 삽니다. AP는 스테이지 탐험에 쓰입니다", "Buys one AP potion. Exploring a stage takes AP"),
+]
 write_spec = cols(("code", "s"), ("aText", "s", L13))
 rows = [{"code": c, "aText": lang(kr, en)} for c, kr, en in STRINGS]
 
@@ -1697,7 +1701,8 @@ def stages_items():
                  nOverlap=99, nBuyPrice=10, nSellPrice=1, iconResCode="RaidTick0", desc=lang("빠른 전투에 쓴다", "Used for a quick battle"))]
 
 def tables_stages():
-    AREAS.append(dict(nIdx=1, Code="Area00001", Name=lang("숲", "Forest"), AreaBG="Area00001", nAreaDebuff=2, nClearGiftType=1,
+    # ClearMission: the world map's previous area (AM_PrevArea)
+    AREAS.append(dict(nIdx=1, Code="Area00001", Name=lang("숲", "Forest"), AreaBG="Area00001", ClearMission="Area00000", nAreaDebuff=2, nClearGiftType=1,
                       strClearGift="ApPotion0", nClearGiftNum=2, StageCode=[], BGM="05_Xenia"))
     prev = "Stage1005"
     for code in ("Stage1009", "Stage2009", "Stage3009", "Stage4009", "Stage5009", "Stage6009", "Stage7000", "Stage7001"):
@@ -1917,7 +1922,8 @@ def tables_storebook():
              nHCoin=100, IconCode=c, Desc=lang(kr, en)) for n, (c, kr, en, g) in enumerate(packages)] + [
         # the potion tab (gold), the gold tab (gems), the gem tab (cash: the billing stand-in answers unpaid)
         dict(nIdx=10, Code="PoStore00", Name=lang("AP 물약", "AP potion"), estore=1, emoney=0, fCost=100, itemType=1,
-             GachaCode="ApPotion0", fValue=1, IconCode="ApPotion0", Desc=lang("AP를 회복한다", "Restores AP")),
+             GachaCode="ApPotion0", fValue=1, IconCode="ApPotion0", strKWCode="STR_STOREHELP_PO00",
+             Desc=lang("AP를 회복한다", "Restores AP")),
         dict(nIdx=20, Code="GoStore00", Name=lang("골드 1000", "1000 gold"), estore=3, emoney=2, fCost=10, itemType=3,
              fValue=1000, IconCode="Gold0", Desc=lang("골드 1000", "1000 gold")),
         dict(nIdx=30, Code="GeStore00", ProductID="gestore00", Name=lang("젬 100", "100 gems"), estore=4, emoney=3,
@@ -1939,7 +1945,12 @@ def tables_storebook():
         dict(nIdx=41, Code="ReStore01", Name=lang("나무 검", "Wooden sword"), estore=12, emoney=2, fCost=5, itemType=1,
              GachaCode="Sword0", fValue=1, IconCode="Sword0", Desc=lang("연습용 검", "A practice sword")),
         dict(nIdx=42, Code="ReStore02", Name=lang("AP 물약 5개", "5 AP potions"), estore=12, emoney=1, fCost=5, itemType=1,
-             GachaCode="ApPotion0", fValue=5, IconCode="ApPotion0", Desc=lang("AP를 회복한다", "Restores AP"))] + GUILD_STORE)
+             GachaCode="ApPotion0", fValue=5, IconCode="ApPotion0", Desc=lang("AP를 회복한다", "Restores AP"))] + [
+        # the quest screen's level-up packages (Store.BuyLvUpPackage buys rows 139 and 661, each once), gem priced, on no tab
+        dict(nIdx=139, Code="LvStore00", Name=lang("레벨업 패키지 1", "Level-up package 1"), estore=13, emoney=2, fCost=50,
+             itemType=1, GachaCode="ApPotion0", fValue=10, IconCode="LvStore00", Desc=lang("AP 물약 10개", "10 AP potions")),
+        dict(nIdx=661, Code="LvStore01", Name=lang("레벨업 패키지 2", "Level-up package 2"), estore=13, emoney=2, fCost=50,
+             itemType=1, GachaCode="UpStone0", fValue=10, IconCode="LvStore01", Desc=lang("강화석 10개", "10 upgrade stones"))] + GUILD_STORE)
 
     # ---- gacha (GachaTbl.Load): a box's random boxes (RandBoxData) and their rates
     gc = cols(("nIdx", "i"), ("Code", "s"), ("Name", "s", L13)) + [("%s%d" % (f, i), t) for i in range(15)
@@ -1969,20 +1980,22 @@ def tables_storebook():
         dict(nIdx=3, szCode="PkSpecial0", szName="보너스 패키지", Type=2, nBuyCount=1, szImage="Package09")])
 def quests_social():
     # the mission screen's rows (QuestData; QuestTbl keeps slots below 16): quest slots 12-15 hold the knight missions
-    # (Mission_0, five steps of a page, a stage clear each), their page (MissionClear_0), and the guild's (Mission_1,
+    # (Mission_0, five steps a page, two pages, stage clears each), their pages (MissionClear_0), and the guild's (Mission_1,
     # MissionClear_1); each pays an AP potion
     rows = []
     for slot, etype, idx, kr, en in ((12, 13, 100, "기사 임무", "Knight mission"), (14, 15, 120, "길드 임무", "Guild mission")):
-        for n in range(5):
+        for n in range(10):
             rows.append(dict(nIdx=idx + n, Code="Mission%d_%d" % (etype - 13, n), Name=lang("%s %d" % (kr, n + 1), "%s %d" % (en, n + 1)),
                              eType=etype, nType_Slot=slot, nType_lv=n, ePurpose=2, nTargetValue=n + 1, eNaviType=1,
                              Reward0_nType=1, Reward0_Code="ApPotion0", Reward0_nCnt=1,
                              Purpose=lang("스테이지 %d회 클리어" % (n + 1), "Clear %d stages" % (n + 1)),
                              aTip=lang("스테이지를 클리어하세요", "Clear stages")))
-        rows.append(dict(nIdx=idx + 10, Code="MissionC%d_0" % (etype - 13), Name=lang("%s 1장" % kr, "%s page 1" % en),
-                         eType=etype + 1, nType_Slot=slot + 1, nType_lv=0, ePurpose=30, nTargetValue=5, eNaviType=1,
-                         Reward0_nType=1, Reward0_Code="ApPotion0", Reward0_nCnt=2,
-                         Purpose=lang("임무 5개 완료", "Finish 5 missions")))
+        for page in range(2):
+            rows.append(dict(nIdx=idx + 10 + page, Code="MissionC%d_%d" % (etype - 13, page),
+                             Name=lang("%s %d장" % (kr, page + 1), "%s page %d" % (en, page + 1)),
+                             eType=etype + 1, nType_Slot=slot + 1, nType_lv=page, ePurpose=30, nTargetValue=5, eNaviType=1,
+                             Reward0_nType=1, Reward0_Code="ApPotion0", Reward0_nCnt=2,
+                             Purpose=lang("임무 5개 완료", "Finish 5 missions")))
     return rows
 
 

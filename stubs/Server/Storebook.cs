@@ -12,6 +12,7 @@ public partial class StandInUser
 	public REFRESH_STORE_S[] aRefreshStore = new REFRESH_STORE_S[5];	// the refresh store's tabs: wares (RefreshStoreData row), bought (bits), drawn when
 	public byte[] aRefreshCnt = new byte[5];
 	public STORE_PACKAGE_S[] aStorePackage = new STORE_PACKAGE_S[3];	// the package slots' goal and state, as the client last sent them
+	public byte[] aLvUpPack = new byte[2];		// the quest screen's level-up packages (StoreData rows 139 and 661) bought
 }
 
 public partial class StandInServer
@@ -52,6 +53,8 @@ public partial class StandInServer
 		NET_RESULT eRes = CanBuy(store);
 		if (eRes == NET_RESULT.RES_SUCCESS && store.estore == eStore.Refresh && !BuyWare(req, store))
 			eRes = NET_RESULT.RES_FAILED;
+		if (eRes == NET_RESULT.RES_SUCCESS && LvUpPack(store) >= 0 && User.aLvUpPack[LvUpPack(store)] != 0)
+			eRes = NET_RESULT.RES_FAILED;	// a level-up package is bought once
 		if (eRes != NET_RESULT.RES_SUCCESS)
 		{
 			object res = NewReply(MSGT.STORE, 2);
@@ -109,6 +112,34 @@ public partial class StandInServer
 		reward.wIdx = Grant(eRewardType.Item, store.GachaCode, Math.Max((int)store.fValue, 1));
 		reward.nCnt = (int)store.fValue;
 		Set(res, "reward", reward);
+	}
+
+	// The quest screen's level-up packages, the StoreData rows Store.BuyLvUpPackage buys: which one a row is, else -1.
+	static readonly int[] LV_UP_PACKS = { 139, 661 };
+
+	static int LvUpPack(CStoreData store)
+	{
+		return Array.IndexOf(LV_UP_PACKS, store.nIdx);
+	}
+
+	// A level-up package bought: kept for the user info, and the reply's result names it (the client marks it bought).
+	[Fills("USE_STORE_RES_S_TO_C")]
+	void BuyLvUpPack(object req, object res)
+	{
+		CStoreData store = StoreTbl.GetData((int)(ushort)Get(req, "wStoreIdx"));
+		if (store == null || LvUpPack(store) < 0)
+			return;
+		User.aLvUpPack[LvUpPack(store)] = 1;
+		Set(res, "nResult", (int)(LvUpPack(store) == 0 ? NET_RESULT.RES_STORE_LV_UP_PACK_0 : NET_RESULT.RES_STORE_LV_UP_PACK_1));
+	}
+
+	[Fills("USERINFO_RES_S_TO_C")]
+	void FillLvUpPack(object req, object res)
+	{
+		object u = Get(res, "u");
+		Set(u, "byLvUpPack_0", User.aLvUpPack[0]);
+		Set(u, "byLvUpPack_1", User.aLvUpPack[1]);
+		Set(res, "u", u);
 	}
 
 	// nCount of a unit or item (by its code) or money to the user, with the notice the client takes it in by; the row's index.

@@ -51,4 +51,37 @@ public class ContentTests
 		UnitMgr.ProcDestroyAlly();
 		User.Init();
 	}
+	// The knight missions' first page done (the stand-in's page quest waiting for its reward): the page's reward taken, the arrow opens the second page, its title and rows the next page's rows.
+	[Fact]
+	public void Second_mission_page_opens_after_the_first_pages_reward()
+	{
+		var aQuest = ServerFixture.Server.User.aQuest;
+		var aWas = new System.Collections.Generic.Dictionary<int, NETWORK.Protocol.QUEST_DATA_S>(aQuest);
+		NETWORK.Protocol.QUEST_DATA_S page = ServerFixture.Server.User.Quest(13);
+		page.byStep = 0;
+		page.byState = (byte)eQuestState.Reward;
+		page.nGoalCnt = 5;
+		aQuest[13] = page;
+		try
+		{
+			GameStart.InLobby(() =>
+			{
+				GameStart.Press(eCmd.MU_OpenMission);
+				GameStart.RunUntil(() => CpUI_Mission.m_This != null);
+				GameStart.Press(eCmd.MU_GetReward, 1);
+				GameStart.RunUntil(() => User.QuestInfo[(int)eQuestType.MissionClear_0][0].m_Data.byStep == 1);
+				GameStart.Press(eCmd.MU_ChangePage, (int)Mission.eArrowDirec.Right);
+				Assert.Equal(1, CpUI_Mission.m_nPageNum);
+				Assert.Equal(QuestTbl.m_aMissionClear_0[1].Name[(int)Main.m_eLanguage], CpUI_Mission.m_This.m_ulPageTitle.text);
+				Assert.Equal(QuestTbl.m_aMission0[5].Name[(int)Main.m_eLanguage], CpUI_Mission.m_This.m_ulListTitle[0].text);
+				Mission.Show(false);
+			});
+		}
+		finally
+		{
+			aQuest.Clear();		// the user's quests as the other tests find them
+			foreach (var q in aWas)
+				aQuest[q.Key] = q.Value;
+		}
+	}
 }

@@ -91,4 +91,30 @@ public class StoreTests
 		Server.User.nGem = nGemWas;
 		Server.User.nHCoin = nHCoinWas;
 	}
+	// The quest screen's first level-up package (StoreData row 139): bought for its gems, its AP potions come and the screen
+	// marks it bought, also after a new login; a second press is refused by the client's own check and never sent.
+	[Fact]
+	public void Level_up_package_is_bought_once()
+	{
+		int nGemWas = Server.User.nGem;
+		Server.User.nGem = 100;
+		Server.User.aLvUpPack[0] = 0;
+		GameStart.InLobby(() =>
+		{
+			CStoreData pack = StoreTbl.GetData(139);
+			int nPotions = User.GetItemCnt(pack.GachaCode);
+			GameStart.Press(eCmd.QU_OpenQuest, (int)CpUI_Quest.eUIState.LvUpPack_0);
+			GameStart.Press(eCmd.QU_BuyLvUpPackage);
+			GameStart.RunUntil(() => User.data.byLvUpPack_0 == 1 && MsgBox.bShow && User.data.nGem == 100 - (int)pack.fCost);
+			GameStart.RunUntil(() => User.GetItemCnt(pack.GachaCode) == nPotions + (int)pack.fValue);
+			GameStart.Press(eCmd.CloseMsgBox);
+			int nSent = Server.Received(MSGT.STORE, 1);
+			GameStart.Press(eCmd.QU_BuyLvUpPackage);
+			GameStart.Frames(30);
+			Assert.Equal(nSent, Server.Received(MSGT.STORE, 1));
+			GameStart.Press(eCmd.QU_CloseQuest);
+		});
+		GameStart.InLobby(() => Assert.Equal(1, User.data.byLvUpPack_0));
+		Server.User.nGem = nGemWas;		// the user's gems as the other tests find them
+	}
 }
