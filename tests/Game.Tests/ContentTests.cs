@@ -51,7 +51,9 @@ public class ContentTests
 		UnitMgr.ProcDestroyAlly();
 		User.Init();
 	}
-	// The knight missions' first page done (the stand-in's page quest waiting for its reward): the page's reward taken, the arrow opens the second page, its title and rows the next page's rows.
+	// The knight missions' first page done (the stand-in's page quest waiting for its reward): the page's reward taken, the
+	// screen turns to the second page; the arrows go back to the first and on to the second, its title and rows the second
+	// page's.
 	[Fact]
 	public void Second_mission_page_opens_after_the_first_pages_reward()
 	{
@@ -70,6 +72,9 @@ public class ContentTests
 				GameStart.RunUntil(() => CpUI_Mission.m_This != null);
 				GameStart.Press(eCmd.MU_GetReward, 1);
 				GameStart.RunUntil(() => User.QuestInfo[(int)eQuestType.MissionClear_0][0].m_Data.byStep == 1);
+				Assert.Equal(1, CpUI_Mission.m_nPageNum);		// the screen turned to the second page
+				GameStart.Press(eCmd.MU_ChangePage, (int)Mission.eArrowDirec.Left);
+				Assert.Equal(0, CpUI_Mission.m_nPageNum);
 				GameStart.Press(eCmd.MU_ChangePage, (int)Mission.eArrowDirec.Right);
 				Assert.Equal(1, CpUI_Mission.m_nPageNum);
 				Assert.Equal(QuestTbl.m_aMissionClear_0[1].Name[(int)Main.m_eLanguage], CpUI_Mission.m_This.m_ulPageTitle.text);
