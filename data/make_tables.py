@@ -802,13 +802,13 @@ STRINGS = [
     ("STR_GUILDRAIDINFO11", "금", "Fri"),
     ("STR_GUILDRAIDINFO12", "토", "Sat"),
     ("STR_GUILDRAIDINFO13", "일", "Sun"),
-    ("STR_GUILDRAIDINFO00", "월요일 길드 레이드", "Monday's guild raid"),
-    ("STR_GUILDRAIDINFO01", "화요일 길드 레이드", "Tuesday's guild raid"),
-    ("STR_GUILDRAIDINFO02", "수요일 길드 레이드", "Wednesday's guild raid"),
-    ("STR_GUILDRAIDINFO03", "목요일 길드 레이드", "Thursday's guild raid"),
-    ("STR_GUILDRAIDINFO04", "금요일 길드 레이드", "Friday's guild raid"),
-    ("STR_GUILDRAIDINFO05", "토요일 길드 레이드", "Saturday's guild raid"),
-    ("STR_GUILDRAIDINFO06", "일요일 길드 레이드", "Sunday's guild raid"),
+    ("STR_GUILDRAIDINFO00", "일요일 길드 레이드", "Sunday's guild raid"),
+    ("STR_GUILDRAIDINFO01", "월요일 길드 레이드", "Monday's guild raid"),
+    ("STR_GUILDRAIDINFO02", "화요일 길드 레이드", "Tuesday's guild raid"),
+    ("STR_GUILDRAIDINFO03", "수요일 길드 레이드", "Wednesday's guild raid"),
+    ("STR_GUILDRAIDINFO04", "목요일 길드 레이드", "Thursday's guild raid"),
+    ("STR_GUILDRAIDINFO05", "금요일 길드 레이드", "Friday's guild raid"),
+    ("STR_GUILDRAIDINFO06", "토요일 길드 레이드", "Saturday's guild raid"),
     ("STR_Area_ClearIF00", "모든 적 처치", "Defeat every foe"),
     ("STR_Area_ClearIF01", "보스 처치", "Defeat the boss"),
     ("STR_Area_ClearIF02", "제한 시간 안에 처치", "Defeat them in time"),
@@ -1754,10 +1754,11 @@ LABYRINTHS = [(1, "불의 미궁", "Labyrinth of fire"), (4, "물의 미궁", "L
               (3, "철의 미궁", "Labyrinth of iron"), (2, "대지의 미궁", "Labyrinth of earth")]
 
 # the labyrinth's areas: CpUI_Labyrinth reads area position 26 + the dungeon type; the positions before them that no part
-# fills hold areas without stages
+# fills hold areas without stages (10: the raid's, RAID_AREA)
 def dungeon_areas():
     while len(AREAS) < 26:
-        AREAS.append(dict(nIdx=len(AREAS), Code="AreaPad%02d" % len(AREAS), Name=lang("빈 지역", "Empty area"), StageCode=[]))
+        AREAS.append(RAID_AREA if len(AREAS) == RAID_AREA["nIdx"] else
+                     dict(nIdx=len(AREAS), Code="AreaPad%02d" % len(AREAS), Name=lang("빈 지역", "Empty area"), StageCode=[]))
     for d, (attr, kr, en) in enumerate(LABYRINTHS):
         AREAS.append(dict(nIdx=26 + d, Code="Area%05d" % (26 + d), Name=lang(kr, en), AreaBG="Area%05d" % (26 + d),
                           StageCode=["Laby%05d" % (100 * d + n) for n in range(6)], BGM="05_Xenia"))
@@ -1820,6 +1821,24 @@ def raid_stages():
                  nClearPoint=100 * (n + 1), aMobIcon=mobs, aItemIcon=["ApPotion0"], strStageIcon="RRaid%04d" % n, ResCode="Map_0")
             for n, (kr, en, mobs) in enumerate(raids)]
 
+# ---- the guild raid's stages: the day's (Guild.RecvGuild_RaidEnterRes enters eGuildRand.eStage 1900 + the weekday, Sunday 0),
+# StageType 6, one enemy wave each; a fight's damage counts toward the guild's raid points
+def guild_raid_stages():
+    days = [("일요일", "Sunday"), ("월요일", "Monday"), ("화요일", "Tuesday"), ("수요일", "Wednesday"), ("목요일", "Thursday"),
+            ("금요일", "Friday"), ("토요일", "Saturday")]
+    return [dict(wIdx=1900 + d, Code="GRaid%04d" % d, Name=lang("%s 길드 레이드" % kr, "%s guild raid" % en), StageType=6, nStepCnt=1,
+                 Mob0_nBaseLv=1 + d, Mob0_aMobCode0="Slime1", Mob0_aMobCode1="Slime0", Mob0_nExp=40, nRewardMoney=500,
+                 aMobIcon=["Slime1", "Slime0"], ResCode="Map_0") for d, (kr, en) in enumerate(days)]
+
+# ---- the raid of the raid info (StageType 2): area index 10, Area00010, whose first stage it is (Party's EnterRaid state
+# enters "Area00010", Stage.EnterRaid its first stage); its one mob is the boss (a raid's enemies stand at one place, the
+# last of them shown as the boss: Stage.7)
+RAID_AREA = dict(nIdx=10, Code="Area00010", Name=lang("레이드", "Raid"), AreaBG="Area00001", StageCode=["Raid00000"], BGM="05_Xenia")
+
+def party_raid_stages():
+    return [dict(wIdx=1950, Code="Raid00000", Name=lang("슬라임 왕의 둥지", "Slime king's nest"), StageType=2, nStepCnt=1,
+                 Mob0_nBaseLv=2, Mob0_aMobCode0="Slime1", Mob0_nExp=50, nRewardMoney=800, aMobIcon=["Slime1"], ResCode="Map_0")]
+
 # ---- the hall of heroes' rooms (StageType 9): a hero stone's makeCode names its room's stage, the boss (Mob0_nBossCode 0)
 # leading its first mob group at the room's level (nBaseLv)
 def hall_stages():
@@ -1855,11 +1874,13 @@ def tables_raidguild():
     def tiers(prefix):
         return [dict(nIdx=t, Code="%s%02d" % (prefix, t), nRange=t * 5, Reward0_nType=1, Reward0_Code="ApPotion0",
                      Reward0_nValue=16 - t, Reward1_nType=-1, Reward2_nType=-1, Descript="상위 %d%%" % (t * 5)) for t in range(1, 16)]
-    write_bin("_bin_RealRaidRewData", rew, tiers("RRRew"))
-    write_bin("_bin_RaidRewData", rew, tiers("RaidRew"))
-    # the kingdom war's last tier takes the rest of the ranked (100%), the user among them at its start, with no points
-    kw = tiers("KwRew")
-    kw[-1].update(nRange=100, Descript="상위 100%")
+    # the last tier takes the rest of the ranked (100%), the user among them at its start, with no points
+    def rest(rows):
+        rows[-1].update(nRange=100, Descript="상위 100%")
+        return rows
+    write_bin("_bin_RealRaidRewData", rew, rest(tiers("RRRew")))
+    write_bin("_bin_RaidRewData", rew, rest(tiers("RaidRew")))
+    kw = rest(tiers("KwRew"))
     write_csv("KwRewData", rew, kw)
     # ---- the kingdom war's areas (KwarTbl): a main and a sub area, their daily hours
     write_csv("KwarData", cols(("nIdx", "i"), ("AreaCode", "s"), ("nDailyCode", "i"), ("nStart_Hour", "i"), ("nStart_Minute", "i"),
@@ -2158,6 +2179,8 @@ def main():
     STAGES.extend(stages)
     STAGES.extend(dungeon_stages())
     STAGES.extend(raid_stages())
+    STAGES.extend(guild_raid_stages())
+    STAGES.extend(party_raid_stages())
     STAGES.extend(hall_stages())
 
     # ---- areas (AreaTbl.Load): the first area's stages, codes of nine letters

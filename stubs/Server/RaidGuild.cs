@@ -39,6 +39,7 @@ public partial class StandInServer
 		guild.data.byType = (byte)eState;
 		guild.data.nExp = nExp;
 		guild.data.nRaidPoint = nRaidPoint;
+		guild.data.nRaidOldPoint = nRaidPoint;		// last week's raid points (its guild raid reward's due), as this week's start
 		guild.data.nWarPoint = nWarPoint;
 		guild.data.aSkill[0] = (byte)(nExp / 1000);
 		guild.data.aSkill[1] = (byte)(nExp / 2000);
@@ -284,6 +285,111 @@ public partial class StandInServer
 	void FillGuildRaidRank(object req, object res)
 	{
 		FillGuildRank(res, NET_RESULT.RES_GUILD_RAID_RANK_DATA_SUCCESS, g => g.data.nRaidPoint);
+	}
+
+	// The guild raid: the user's row in its guild keeps its tries (byRaidCnt, GUILD_RAID_CNT a day), its raid points and
+	// whether it took last week's reward.
+	const byte GUILD_RAID_CNT = 2;
+
+	// The user's row in that guild (-1: none) and the row changed.
+	int UserRow(StandInGuild guild)
+	{
+		return guild == null ? -1 : guild.aMember.FindIndex(m => m.szName == User.strName);
+	}
+
+	void ChangeUserRow(StandInGuild guild, Func<GUILD_MEMBER_DATA_S, GUILD_MEMBER_DATA_S> change)
+	{
+		int i = UserRow(guild);
+		guild.aMember[i] = change(guild.aMember[i]);
+	}
+
+	// The entry (GUILD 44 -> 45): the time now, by which the client enters the day's stage (1900 + the weekday), and one of
+	// the user's tries taken; a user of no guild or with no try left fails.
+	[Handles(MSGT.GUILD, (int)eGuildLogic.RaidEnterReq)]
+	bool GuildRaidEnter(PACKET p)
+	{
+		StandInGuild guild = FindGuild(User.strGuild);
+		GUILD_RAID_ENTER_RES_S_TO_C res = (GUILD_RAID_ENTER_RES_S_TO_C)NewReply(MSGT.GUILD, 45);
+		res.nResult = (int)NET_RESULT.RES_FAILED;
+		if (UserRow(guild) >= 0 && guild.aMember[UserRow(guild)].byRaidCnt > 0)
+		{
+			ChangeUserRow(guild, m => { --m.byRaidCnt; return m; });
+			res.nResult = (int)NET_RESULT.RES_SUCCESS;
+			res.tTime = Now();
+		}
+		Push(MSGT.GUILD, 45, res);
+		return true;
+	}
+
+	// Every entry carries the user's guild raid tries (the client sets its member row from them) and raid tries; an entry to
+	// the raid of the raid info (Area00010's) takes one of the latter.
+	[Fills("ENTER_STAGE_RES_S_TO_C")]
+	void FillRaidEnter(object req, object res)
+	{
+		CStageData stage = CurStage();
+		if (stage != null && stage.StageType == eStageType.Raid && User.byRaidCnt > 0)
+			User.byRaidCnt--;
+		StandInGuild guild = FindGuild(User.strGuild);
+		Set(res, "byGuildRaidCnt", UserRow(guild) < 0 ? (byte)0 : guild.aMember[UserRow(guild)].byRaidCnt);
+		Set(res, "byRaidCnt", User.byRaidCnt);
+	}
+
+	// A guild raid's fight: the damage the client counted (nAccuDamageInStage) adds to the guild's raid points and the
+	// user's (its best fight's kept), sent as GUILD 50.
+	[Fills("BATTLE_REWARD_RES_S_TO_C")]
+	void FillGuildRaidPoints(object req, object res)
+	{
+		Set(res, "byRaidCnt", User.byRaidCnt);		// the raid tries, which the client takes after a raid's fight
+		CStageData stage = CurStage();
+		StandInGuild guild = FindGuild(User.strGuild);
+		if (stage == null || stage.StageType != eStageType.GuildRaid || UserRow(guild) < 0)
+			return;
+		int nDamage = Math.Max(0, ((BATTLE_REWARD_REQ_C_TO_S)req).nAccuDamageInStage);
+		guild.data.nRaidPoint += nDamage;
+		ChangeUserRow(guild, m => { m.nRaidPoint += nDamage; m.nTopRaidPoint = Math.Max(m.nTopRaidPoint, nDamage); return m; });
+		GUILD_MEMBER_DATA_S me = guild.aMember[UserRow(guild)];
+		GUILD_RAID_POINT_UPDATE_RES_S_TO_C update = (GUILD_RAID_POINT_UPDATE_RES_S_TO_C)NewReply(MSGT.GUILD, 50);
+		update.nResult = (int)NET_RESULT.RES_GUILD_RAID_POINT_UPDATE_SUCCESS;
+		update.nGuildRaidPoint = guild.data.nRaidPoint;
+		update.nMemberRaidPoint = me.nRaidPoint;
+		update.nMemberTopRaidPoint = me.nTopRaidPoint;
+		Push(MSGT.GUILD, 50, update);
+		Log("[server] guild raid: " + nDamage + " damage, " + guild.data.szName + " " + guild.data.nRaidPoint + " raid points");
+	}
+
+	// With no try left, the tries refilled for the gems the client's box names (GUILD 46 -> 47).
+	[Handles(MSGT.GUILD, (int)eGuildLogic.InitRemainRaidCntReq)]
+	bool GuildRaidRefill(PACKET p)
+	{
+		StandInGuild guild = FindGuild(User.strGuild);
+		GUILD_INIT_REMAIN_RAID_CNT_RES_S_TO_C res = (GUILD_INIT_REMAIN_RAID_CNT_RES_S_TO_C)NewReply(MSGT.GUILD, 47);
+		res.nResult = (int)NET_RESULT.RES_GUILD_INIT_REMAIN_RAID_CNT_FAILED;
+		if (UserRow(guild) >= 0 && guild.aMember[UserRow(guild)].byRaidCnt == 0 && User.nGem >= GameDefine.GUILD_RAID_INIT_RAID_CNT_GEM)
+		{
+			User.nGem -= GameDefine.GUILD_RAID_INIT_RAID_CNT_GEM;
+			ChangeUserRow(guild, m => { m.byRaidCnt = GUILD_RAID_CNT; return m; });
+			res.nResult = (int)NET_RESULT.RES_SUCCESS;
+			res.byRaidCnt = GUILD_RAID_CNT;
+		}
+		res.nGem = User.nGem;
+		Push(MSGT.GUILD, 47, res);
+		return true;
+	}
+
+	// Last week's guild raid reward (GUILD 69 -> 70): a member of a guild with last week's points takes it once.
+	[Handles(MSGT.GUILD, (int)eGuildLogic.RaidRewardReq)]
+	bool GuildRaidReward(PACKET p)
+	{
+		StandInGuild guild = FindGuild(User.strGuild);
+		GUILD_RAID_REWARD_RES_S_TO_C res = (GUILD_RAID_REWARD_RES_S_TO_C)NewReply(MSGT.GUILD, 70);
+		res.nResult = (int)NET_RESULT.RES_GUILD_RAID_REWARD_FAILED;
+		if (UserRow(guild) >= 0 && guild.data.nRaidOldPoint > 0 && guild.aMember[UserRow(guild)].byRaidReward != (byte)eGuildReward.Done)
+		{
+			ChangeUserRow(guild, m => { m.byRaidReward = (byte)eGuildReward.Done; return m; });
+			res.nResult = (int)NET_RESULT.RES_GUILD_RAID_REWARD_SUCCESS;
+		}
+		Push(MSGT.GUILD, 70, res);
+		return true;
 	}
 
 	void FillGuildRank(object res, NET_RESULT eResult, Func<StandInGuild, int> point)
@@ -542,6 +648,7 @@ public partial class StandInUser
 {
 	public int nKingdomWarScore;				// the user's kingdom war points
 	public byte byKingdomWarReward = 1;			// 1: the kingdom war's reward is due
+	public byte byRealRaidReward = 1, byRaidReward = 1;	// 1: the raid ranking's reward is due (the real-time raid's, the other's)
 }
 
 public partial class StandInServer
@@ -605,6 +712,9 @@ public partial class StandInServer
 			res.RaidData.nScore = score(aRanked[i]);
 			res.RaidData.nJoinNum = 1;
 			res.RaidData.byPercent = (byte)((i + 1) * 100 / aRanked.Count);
+			res.RaidData.nOldRanking = res.RaidData.nRanking;		// the place its ranking reward goes by, and whether it is due
+			res.RaidData.byOldPercent = res.RaidData.byPercent;
+			res.RaidData.byRewardState = byType == 0 ? User.byRealRaidReward : User.byRaidReward;
 			Push(MSGT.RAID, 1, res);
 		}
 	}
@@ -675,6 +785,26 @@ public partial class StandInServer
 			User.aGift.Add(gift);
 		}
 		RefreshGift(default(PACKET));
+	}
+
+	// The raid ranking's reward (RAID 5 -> 6), once a raid: the rewards of its reward tab's tier (RealRaidRewData for the
+	// real-time raid, eR_Kazeaze; RaidRewData for the other) whose range (a rank percent) holds the user's place by its
+	// points, paid into aGacha; a second claim is answered as received already.
+	[Fills("RECEIVE_RAID_REWARD_RES_S_TO_C")]
+	void FillRaidRankReward(object req, object res)
+	{
+		bool bReal = (byte)Get(req, "byType") == (byte)eRaid.eR_Kazeaze;
+		if (!(bReal ? Claim(ref User.byRealRaidReward, res) : Claim(ref User.byRaidReward, res)) || !Tables())
+			return;
+		List<StandInPlayer> aRanked = Ranked(pl => bReal ? pl.nRealRaidScore : pl.nRaidScore);
+		int nPercent = (aRanked.FindIndex(pl => pl.strName == User.strName) + 1) * 100 / aRanked.Count;
+		sRaidRewardInfo[] aReward = bReal ? Tier(RealRaidRewTbl.GetData, t => t.nRange, nPercent)?.aReward
+			: Tier(RaidRewTbl.GetData, t => t.nRange, nPercent)?.aReward;
+		REWARD_S[] aGacha = (REWARD_S[])Get(res, "aGacha");
+		for (int i = 0; aReward != null && i < aReward.Length && i < aGacha.Length; ++i)
+			if (aReward[i].nType >= 0)
+				Pay(aReward[i].nType, aReward[i].Code, aReward[i].nValue, ref aGacha[i]);
+		Log("[server] raid ranking reward: " + (bReal ? "real-time raid" : "raid") + ", place " + nPercent + "%");
 	}
 
 	// A raid ranking (RAID 2): the friends' (types 0 and 2, RAID 4: the user's friends; the client adds the user) or the

@@ -99,6 +99,7 @@ public partial class StandInServer
 					return;
 				ITEM_DATA_S added = User.AddItem(item.wIdx, nCnt);
 				reward.Serial = added.Serial;
+				reward.nCnt = added.nCount;			// the item's count now, which the client's item of that serial takes (User.AddReward)
 				if (!bTell)
 					return;
 				object add = NewReply(MSGT.USER, 78);

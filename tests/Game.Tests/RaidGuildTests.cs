@@ -198,4 +198,60 @@ public class RaidGuildTests
 			GameStart.Press(eCmd.CloseMsgBox);
 		});
 	}
+
+	// A Knights member enters the guild raid: the day's stage (1900 + the weekday of the server's clock) on the party
+	// screen, and with the fight begun one of the member's tries used.
+	[Fact]
+	public void GuildRaidEntersTheDaysStageForATry()
+	{
+		Server.User.strGuild = string.Empty;		// out of a guild of another test
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.GD_Open, (int)Guild.eUIGuild.Find);
+			GameStart.RunUntil(() => Guild.m_RecommendList.Count >= 2);
+			GameStart.Type("m_InputFindGuild", "Knights");
+			GameStart.Press(eCmd.GD_Find);
+			GameStart.RunUntil(() => Guild.m_RecommendList.Count == 1);
+			GameStart.Press(eCmd.GD_Join, 2);
+			GameStart.RunUntil(() => Guild.IsGuild() && Guild.GetMyGuildInfo() != null);
+			byte byTries = Guild.GetMyGuildInfo().byRaidCnt;
+			Assert.True(byTries > 0);
+
+			GameStart.Press(eCmd.GD_Open_Raid, 0);
+			GameStart.Press(eCmd.GD_Enter_Raid);
+			GameStart.RunUntil(() => CpUI_PartyEx.UIState == CpUI_PartyEx.eState.EnterGuildRaid && UIMgr.CurUIState == eUI.Party);
+			System.DateTime today = new System.DateTime(1970, 1, 1, 9, 0, 0).AddSeconds(StandInServer.Now());
+			Assert.Equal(1900 + (int)today.DayOfWeek, Stage.m_Stage.tbl.wIdx);
+			Assert.Equal(eStageType.GuildRaid, Stage.m_Stage.tbl.StageType);
+
+			GameStart.Press(eCmd.PT_EnterBattle);
+			GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Battle);
+			Assert.Equal(byTries - 1, Guild.GetMyGuildInfo().byRaidCnt);
+		});
+	}
+
+	// The real-time raid's ranking reward: its reward tab's tier by the user's place paid into the bag once; a second claim
+	// is answered as received already.
+	[Fact]
+	public void RaidRankingRewardIsPaidOnce()
+	{
+		Server.User.byRealRaidReward = 1;			// due, whatever another test's run claimed
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.OpenRaidInfo, (int)CpUI_BattleInfo.eUIState.Real_Raid_Reward);
+			CRealRaidRewData tier = null;
+			for (int i = 1; tier == null || tier.nRange < User.aRaid[(int)eRaidType.RaidRaid].byOldPercent; ++i)
+				tier = RealRaidRewTbl.GetData(i);
+			int nPotion = User.GetItemCnt("ApPotion0");
+			GameStart.Press(eCmd.ReceiveRaidReward);
+			GameStart.RunUntil(() => User.GetItemCnt("ApPotion0") != nPotion);
+			Assert.Equal(nPotion + tier.aReward[0].nValue, User.GetItemCnt("ApPotion0"));
+			GameStart.Frames(30);
+
+			GameStart.Press(eCmd.ReceiveRaidReward);
+			GameStart.RunUntil(() => LoginTests.MsgBoxText() == KW.Get("STR_MSG_NOMOREGIFT00"));
+			Assert.Equal(nPotion + tier.aReward[0].nValue, User.GetItemCnt("ApPotion0"));
+			GameStart.Press(eCmd.CloseMsgBox);
+		});
+	}
 }
