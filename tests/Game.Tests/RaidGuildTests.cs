@@ -208,8 +208,9 @@ public class RaidGuildTests
 		GameStart.InLobby(() =>
 		{
 			GameStart.Press(eCmd.GD_Open, (int)Guild.eUIGuild.Find);
-			GameStart.RunUntil(() => Guild.m_RecommendList.Count >= 2);
+			GameStart.RunUntil(() => Guild.m_CpUI_Guild != null);
 			GameStart.Type("m_InputFindGuild", "Knights");
+			Guild.m_RecommendList.Clear();
 			GameStart.Press(eCmd.GD_Find);
 			GameStart.RunUntil(() => Guild.m_RecommendList.Count == 1);
 			GameStart.Press(eCmd.GD_Join, 2);
