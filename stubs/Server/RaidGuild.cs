@@ -108,13 +108,13 @@ public partial class StandInServer
 		Push(MSGT.USER, 47, res);
 	}
 
-	// The user's row: its level, leader unit, honour and raid and war tries.
+	// The user's row: its level, leader unit, honour and guild raid and war tries.
 	GUILD_MEMBER_DATA_S UserMember(eGuildGrade eGrade)
 	{
 		GUILD_MEMBER_DATA_S member = Member(User.strName, User.byLevel, eGrade);
 		if (User.aUnit.Count > 0)
 			member.leaderUnitData = User.aUnit[0];
-		member.byRaidCnt = User.byRaidCnt;
+		member.byRaidCnt = GUILD_RAID_CNT;
 		member.byWarCnt = StandInUser.GUILD_WAR_MAX;
 		return member;
 	}
@@ -287,8 +287,8 @@ public partial class StandInServer
 		FillGuildRank(res, NET_RESULT.RES_GUILD_RAID_RANK_DATA_SUCCESS, g => g.data.nRaidPoint);
 	}
 
-	// The guild raid: the user's row in its guild keeps its tries (byRaidCnt, GUILD_RAID_CNT a day), its raid points and
-	// whether it took last week's reward.
+	// The guild raid: the user's row in its guild keeps its tries (byRaidCnt, GUILD_RAID_CNT at the join, refilled for gems),
+	// its raid points and whether it took last week's reward.
 	const byte GUILD_RAID_CNT = 2;
 
 	// The user's row in that guild (-1: none) and the row changed.
@@ -446,7 +446,7 @@ public partial class StandInUser
 {
 	public const byte REAL_RAID_CNT = 5;		// the real-time raid's tries a day (CpUI_RealTimeRaid shows them out of 5)
 	public byte byRealRaidCnt = REAL_RAID_CNT;
-	public byte byRaidCnt = 2;					// the raid's tries a day: the client's daily count, 2 (CpUI_BattleInfo.UpdateUI_MyRaidInfo, CpUI_Guild_Raid)
+	public byte byRaidCnt = 2;					// the raid's tries a day: the client's daily count, 2 (CpUI_BattleInfo.UpdateUI_MyRaidInfo)
 	public int nRealRaidScore;					// the points of the real-time raids won (their stages' nClearPoint)
 }
 
