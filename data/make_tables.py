@@ -1620,7 +1620,7 @@ def inventory_units(base):
     # CharData: the legendary Lire (grade 5, level 70 when owned), whose upgrade exp lifts a new unit to its grade's top;
     # wIdx 6, three before it the row whose price the unit tooltip reads for a legend (TooltipUnit.UpdateUI_Book)
     return [dict(base, wIdx=6, Code="Lire5", Name="리르", grade=5, unitDataType=0, classType=1, gender=1, strBaseCode="Lire",
-                 strPartyBaseCode="Lire", nUpgradeExp=1000, strEnchantMaterial="Piece0", Skill0="Lire0_Skill1",
+                 strPartyBaseCode="Lire", nUpgradeExp=1000, strEnchantMaterial="Piece0", strExtractCode="Essence01", Skill0="Lire0_Skill1",
                  CoolTime0=5000, IconCode="Lire5", ResCode="Lire5")]
 
 def tables_inventory():
@@ -1646,7 +1646,10 @@ def tables_inventory():
     write_bin("_bin_ItemMakeData", cols(("nIdx", "i"), ("code", "s"), ("nResultType", "i"), ("resultItem", "s"), ("nMatCount", "i"))
               + [("M%d_%s" % (i, f), t) for i in range(4) for f, t in mat] + cols(("nGold", "i")),
               [dict(nIdx=1, code="Make0", nResultType=1, resultItem="Sword1", nMatCount=1, M0_nMatType=1, M0_code="Iron0",
-                    M0_nCnt=3, M1_nMatType=-1, M2_nMatType=-1, M3_nMatType=-1, nGold=200)])
+                    M0_nCnt=3, M1_nMatType=-1, M2_nMatType=-1, M3_nMatType=-1, nGold=200),
+               # the book's hero's sword (its make info: Book.ClickItem), of iron ores and the knight's sword
+               dict(nIdx=2, code="Make1", nResultType=1, resultItem="Sword5", nMatCount=2, M0_nMatType=1, M0_code="Iron0",
+                    M0_nCnt=10, M1_nMatType=1, M1_code="Sword1", M1_nCnt=1, M2_nMatType=-1, M3_nMatType=-1, nGold=5000)])
     # dismantle (ItemDismantleTbl): what a piece of gear gives back, each entry by its rate (percent)
     write_csv("ItemDismantleData", cols(("nIdx", "i"), ("Code", "s"))
               + [("D%d_%s" % (i, f), t) for i in range(10) for f, t in (("rewardType", "i"), ("Code", "s"), ("nCnt", "i"), ("nRate", "i"))],
@@ -1869,20 +1872,23 @@ def tables_raidguild():
 # ---- the storebook part: the book's item, card, pet and soul stone tabs, the hall of heroes' stones
 def book_items():
     # ItemData rows (wIdx 110-119) the book lists: gear of grade 5 and up, cards of grade 0 (book numbers to 500 hero cards,
-    # above monster cards), soul stones (nSubType: their grade group)
+    # above monster cards), soul stones (nSubType: their grade group); a card's and a soul stone's grades (0 to 5) are
+    # consecutive rows (wIdx 130-153), which the book's grade buttons step (Book.ClickUpGrade_Card, _SoulStone: wIdx + 1)
+    grades = lambda row: [row] + [dict(row, wIdx=row["wIdx"] + g, code="%sG%d" % (row["code"], g), nGrade=g, nBook=-1,
+                                       iconResCode="%sG%d" % (row["code"], g)) for g in range(1, 6)]
     return [
         dict(wIdx=110, code="Sword5", aName=lang("영웅의 검", "Hero's sword"), itemType=0, nGrade=5, nBook=1, nOverlap=1,
              eEquipType=1, nValueMin=40, nValueMax=40, nSellPrice=200, iconResCode="Sword5", desc=lang("영웅이 드는 검", "A hero's sword")),
         dict(wIdx=111, code="Armor5", aName=lang("영웅의 갑옷", "Hero's armor"), itemType=1, nGrade=5, nBook=2, nOverlap=1,
              eEquipType=1, nValueMin=30, nValueMax=30, nSellPrice=200, iconResCode="Armor5", desc=lang("영웅이 입는 갑옷", "A hero's armor")),
-        dict(wIdx=112, code="BkCard0", aName=lang("리르의 카드", "Card of Lire"), itemType=13, nBook=1, nOverlap=1,
-             Effect0_eEffect=1, Effect0_fAddValue=5, iconResCode="BkCard0", desc=lang("리르의 힘", "Lire's strength")),
-        dict(wIdx=113, code="BkCard1", aName=lang("슬라임의 카드", "Card of the slime"), itemType=13, nBook=501, nOverlap=1,
-             Effect0_eEffect=1, Effect0_fAddValue=3, iconResCode="BkCard1", desc=lang("슬라임의 힘", "A slime's strength")),
-        dict(wIdx=114, code="BkSoul0", aName=lang("용기의 소울스톤", "Soul stone of courage"), itemType=25, nSubType=0, nBook=1,
-             nOverlap=1, Effect0_eEffect=1, Effect0_fAddValue=6, iconResCode="BkSoul0", desc=lang("공격력이 오른다", "Raises attack")),
-        dict(wIdx=115, code="BkSoul1", aName=lang("인내의 소울스톤", "Soul stone of patience"), itemType=25, nSubType=1, nBook=2,
-             nOverlap=1, iconResCode="BkSoul1", desc=lang("방어력이 오른다", "Raises defence")),
+    ] + grades(dict(wIdx=130, code="BkCard0", aName=lang("리르의 카드", "Card of Lire"), itemType=13, nBook=1, nOverlap=1,
+             Effect0_eEffect=1, Effect0_fAddValue=5, iconResCode="BkCard0", desc=lang("리르의 힘", "Lire's strength"))) \
+      + grades(dict(wIdx=136, code="BkCard1", aName=lang("슬라임의 카드", "Card of the slime"), itemType=13, nBook=501, nOverlap=1,
+             Effect0_eEffect=1, Effect0_fAddValue=3, iconResCode="BkCard1", desc=lang("슬라임의 힘", "A slime's strength"))) \
+      + grades(dict(wIdx=142, code="BkSoul0", aName=lang("용기의 소울스톤", "Soul stone of courage"), itemType=25, nSubType=0, nBook=1,
+             nOverlap=1, Effect0_eEffect=1, Effect0_fAddValue=6, iconResCode="BkSoul0", desc=lang("공격력이 오른다", "Raises attack"))) \
+      + grades(dict(wIdx=148, code="BkSoul1", aName=lang("인내의 소울스톤", "Soul stone of patience"), itemType=25, nSubType=1, nBook=2,
+             nOverlap=1, iconResCode="BkSoul1", desc=lang("방어력이 오른다", "Raises defence"))) + [
         # the hall of heroes' hero stones (wIdx 120-129): each summons its stage's boss (makeCode)
         dict(wIdx=120, code="HeroStone0", aName=lang("초원의 소환석", "Meadow summon stone"), itemType=6, makeCode="Hall0000",
              nBook=-1, nOverlap=99, iconResCode="HeroStone0", desc=lang("초원의 보스를 소환한다", "Summons the meadow's boss")),
@@ -1892,13 +1898,15 @@ def book_items():
     ]
 
 def book_units(base):
-    # CharData rows of the book's pet tab (unitDataType 3, grade Normal), bought for hero coins, and their rare grades two
-    # indices on (grade 2), whose price the book shows; and their CharStrData rows
-    pets = [(301, "Pet0", "고양이", "Cat", "재빠른 고양이", "A quick cat"), (302, "Pet1", "부엉이", "Owl", "지혜로운 부엉이", "A wise owl"),
-            (303, "Pet0R", "고양이", "Cat", "재빠른 고양이", "A quick cat"), (304, "Pet1R", "부엉이", "Owl", "지혜로운 부엉이", "A wise owl")]
-    return ([dict(base, wIdx=w, Code=c, Name=kr, unitDataType=3, classType=0, grade=0 if w < 303 else 2,
-                  nBook=w if w < 303 else -1, nHeroBuy=5, IconCode=c, ResCode=c) for w, c, kr, en, dkr, den in pets],
-            [dict(wIdx=w, Code=c, aName=lang(kr, en), aDescription=lang(dkr, den)) for w, c, kr, en, dkr, den in pets])
+    # CharData rows of the book's pet tab (unitDataType 3, grade Normal), bought for hero coins, and their grades as
+    # consecutive rows (Normal to Legend, which the book's grade buttons step: Book.ClickUpGrade, wIdx + 1), the Rare (grade
+    # 2) two on; and their CharStrData rows
+    pets = [(301, 301, "Pet0", "고양이", "Cat", "재빠른 고양이", "A quick cat"), (307, 302, "Pet1", "부엉이", "Owl", "지혜로운 부엉이", "A wise owl")]
+    grades = [(w + g, nBook if g == 0 else -1, c if g == 0 else c + "R" if g == 2 else "%sG%d" % (c, g), g, kr, en, dkr, den)
+              for w, nBook, c, kr, en, dkr, den in pets for g in range(6)]
+    return ([dict(base, wIdx=w, Code=c, Name=kr, unitDataType=3, classType=0, grade=g,
+                  nBook=nBook, nHeroBuy=5, IconCode=c, ResCode=c) for w, nBook, c, g, kr, en, dkr, den in grades],
+            [dict(wIdx=w, Code=c, aName=lang(kr, en), aDescription=lang(dkr, den)) for w, nBook, c, g, kr, en, dkr, den in grades])
 
 def tables_storebook():
     # ---- store (StoreTbl.Load): the packages the game looks up by code, the tabs' rows
@@ -2026,20 +2034,30 @@ def main():
     WEAK_MOB = dict(fStr=1, fStrInc=0, fDex=0, fDexInc=0, fAD=1, fADInc=1)
     units = [
         dict(base, wIdx=1, Code="Lire0", Name="리르", unitDataType=0, classType=1, gender=1, strBaseCode="Lire",
-             strEnchantMaterial="Piece0", EvolutionCode="EvoLire0", strChainCode=["Chain0"],
+             strEnchantMaterial="Piece0", EvolutionCode="EvoLire0", strChainCode=["Chain0"], strExtractCode="Essence01",
              strPartyBaseCode="Lire", nBook=1, Skill0="Lire0_Skill1", CoolTime0=5000, IconCode="Lire0", ResCode="Lire0"),
-        dict(base, wIdx=2, Code="Mari0", Name="마리", unitDataType=0, classType=3, gender=1, strBaseCode="Mari",
-             strEnchantMaterial="Piece1", strChainCode=["Chain0"],
+        dict(base, wIdx=7, Code="Mari0", Name="마리", unitDataType=0, classType=3, gender=1, strBaseCode="Mari",
+             strEnchantMaterial="Piece1", strChainCode=["Chain0"], strExtractCode="Essence06",
              strPartyBaseCode="Mari", nBook=2, fAtkDist=5, Skill0="Mari0_Skill2", CoolTime0=8000, IconCode="Mari0", ResCode="Mari0"),
+        # strBaseCode: a slime that the extraction's slime pick takes (Party.SelectSlime)
         dict(base, wIdx=101, Code="Slime0", Name="슬라임", unitDataType=1, classType=0, fHealth=1500, nBook=101, **WEAK_MOB,
-             IconCode="Slime0", ResCode="Slime0"),
-        # the book reads a unit's price two indices on (wIdx + 2): the next grades
-        dict(base, wIdx=3, Code="Lire1", Name="리르", grade=1, unitDataType=0, classType=1, gender=1, strBaseCode="Lire",
-             strPartyBaseCode="Lire", nHeroBuy=300, IconCode="Lire1", ResCode="Lire1"),
-        dict(base, wIdx=4, Code="Mari1", Name="마리", grade=1, unitDataType=0, classType=3, gender=1, strBaseCode="Mari",
-             strPartyBaseCode="Mari", nHeroBuy=300, IconCode="Mari1", ResCode="Mari1"),
-        dict(base, wIdx=103, Code="Slime1", Name="슬라임", grade=1, unitDataType=1, classType=0, fHealth=2250, **WEAK_MOB,
-             nHeroBuy=-1, IconCode="Slime1", ResCode="Slime1"),
+             strBaseCode="FSlime00", strExtractCode="Essence00", IconCode="Slime0", ResCode="Slime0"),
+        # a book unit's grades (Normal to Legend) are consecutive rows, which the book's grade buttons step (Book.ClickUpGrade:
+        # wIdx + 1), and it reads a hero's price at its Rare row (wIdx + 2): Lire 1-6 (Lire5: inventory_units), Mari 7-12,
+        # the slime 101-106
+        dict(base, wIdx=2, Code="Lire1", Name="리르", grade=1, unitDataType=0, classType=1, gender=1, strBaseCode="Lire",
+             strPartyBaseCode="Lire", strExtractCode="Essence01", IconCode="Lire1", ResCode="Lire1"),
+        dict(base, wIdx=8, Code="Mari1", Name="마리", grade=1, unitDataType=0, classType=3, gender=1, strBaseCode="Mari",
+             strPartyBaseCode="Mari", strExtractCode="Essence06", IconCode="Mari1", ResCode="Mari1"),
+        dict(base, wIdx=102, Code="Slime1", Name="슬라임", grade=1, unitDataType=1, classType=0, fHealth=2250, **WEAK_MOB,
+             strBaseCode="FSlime00", strExtractCode="Essence00", IconCode="Slime1", ResCode="Slime1"),
+    ] + [dict(base, wIdx=w + g, Code="%s%d" % (c, g), Name=kr, grade=g, unitDataType=t, classType=k, gender=1 if t == 0 else 0,
+              strBaseCode=b, strExtractCode=e, nHeroBuy=(300 if t == 0 else -1) if g == 2 else 0,
+              IconCode="%s%d" % (c, g), ResCode="%s%d" % (c, g), **(WEAK_MOB if t == 1 else dict(strPartyBaseCode=b)))
+         for w, c, kr, t, k, b, e, aGrade in ((1, "Lire", "리르", 0, 1, "Lire", "Essence01", (2, 3, 4)),
+                                              (7, "Mari", "마리", 0, 3, "Mari", "Essence06", (2, 3, 4, 5)),
+                                              (101, "Slime", "슬라임", 1, 0, "FSlime00", "Essence00", (2, 3, 4, 5)))
+         for g in aGrade] + [
         # the tutorial's fixed team (Stage.ProcCreateTutorialTeam)
         dict(base, wIdx=201, Code="TUElesis1", Name="엘리시스", unitDataType=0, classType=1, gender=1, strBaseCode="Elesis",
              strPartyBaseCode="Elesis", IconCode="TUElesis1", ResCode="TUElesis1"),
@@ -2059,17 +2077,21 @@ def main():
                    ("aStartTarget", "s", L13), ("aDescription", "s", L13), ("aGetWay", "s", L13), ("aExploreStart", "s", L13))
     write_csv("CharStrData", unitstr, [
         dict(wIdx=1, Code="Lire0", aName=lang("리르", "Lire"), aDescription=lang("검을 든 기사", "A knight with a sword")),
-        dict(wIdx=2, Code="Mari0", aName=lang("마리", "Mari"), aDescription=lang("불꽃 마법사", "A fire mage")),
+        dict(wIdx=7, Code="Mari0", aName=lang("마리", "Mari"), aDescription=lang("불꽃 마법사", "A fire mage")),
         dict(wIdx=101, Code="Slime0", aName=lang("슬라임", "Slime"), aDescription=lang("약한 몬스터", "A weak monster")),
-        dict(wIdx=3, Code="Lire1", aName=lang("리르", "Lire"), aDescription=lang("검을 든 기사", "A knight with a sword")),
-        dict(wIdx=4, Code="Mari1", aName=lang("마리", "Mari"), aDescription=lang("불꽃 마법사", "A fire mage")),
+        dict(wIdx=2, Code="Lire1", aName=lang("리르", "Lire"), aDescription=lang("검을 든 기사", "A knight with a sword")),
+        dict(wIdx=8, Code="Mari1", aName=lang("마리", "Mari"), aDescription=lang("불꽃 마법사", "A fire mage")),
         dict(wIdx=6, Code="Lire5", aName=lang("전설의 리르", "Legendary Lire"), aDescription=lang("전설이 된 기사", "The knight of legend")),
-        dict(wIdx=103, Code="Slime1", aName=lang("슬라임", "Slime"), aDescription=lang("약한 몬스터", "A weak monster")),
+        dict(wIdx=102, Code="Slime1", aName=lang("슬라임", "Slime"), aDescription=lang("약한 몬스터", "A weak monster")),
         dict(wIdx=201, Code="TUElesis1", aName=lang("엘리시스", "Elesis"), aDescription=lang("붉은 기사", "The red knight")),
         dict(wIdx=202, Code="TULire001", aName=lang("리르", "Lire"), aDescription=lang("검을 든 기사", "A knight with a sword")),
         dict(wIdx=203, Code="TUArme001", aName=lang("아르메", "Arme"), aDescription=lang("보라색 마법사", "The violet mage")),
         dict(wIdx=204, Code="TUMob0001", aName=lang("고블린", "Goblin"), aDescription=lang("마을을 노리는 몬스터", "A monster after the village")),
-    ] + book_units(base)[1])
+    ] + [dict(wIdx=w + g, Code="%s%d" % (c, g), aName=lang(kr, en), aDescription=lang(dkr, den))
+         for w, c, kr, en, dkr, den, aGrade in ((1, "Lire", "리르", "Lire", "검을 든 기사", "A knight with a sword", (2, 3, 4)),
+                                                (7, "Mari", "마리", "Mari", "불꽃 마법사", "A fire mage", (2, 3, 4, 5)),
+                                                (101, "Slime", "슬라임", "Slime", "약한 몬스터", "A weak monster", (2, 3, 4, 5)))
+         for g in aGrade] + book_units(base)[1])
 
     # ---- skills (SkillTbl.Load / LoadStr)
     eff = lambda p: [("%s%d_%s" % (p, i, f), t) for i in range(3) for f, t in

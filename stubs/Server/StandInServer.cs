@@ -40,8 +40,8 @@ public partial class StandInUser
 
 	public StandInUser()
 	{
-		AddUnit(1);
-		AddUnit(2);
+		AddUnit(1);		// Lire0
+		AddUnit(7);		// Mari0
 		AddItem(5, 1);		// a wooden sword (Sword0)
 		AddItem(6, 1);		// an AP potion (ApPotion0)
 		AddItem(100, 3);	// quick battle tickets (RaidTick0)

@@ -370,8 +370,8 @@ public partial class StandInServer
 	}
 
 	// The board of the request's unit: its posts, the most recommended first (eCL_Day and its "more": the newest first),
-	// the first 30 as the reply's rows.
-	void BoardRows(object res, string strUnit, byte byLoadType)
+	// the first 30 as the reply's rows; a "more" load's those after its cursor (the last row's recommendations and time).
+	void BoardRows(object res, string strUnit, byte byLoadType, int nRecommend = 0, long tLogTime = 0)
 	{
 		List<Post> aPost;
 		lock (m_Boards)
@@ -379,6 +379,8 @@ public partial class StandInServer
 		bool bDay = byLoadType == (byte)eCharBoardLoadType.eCL_Day || byLoadType == (byte)eCharBoardLoadType.eCL_More_Day;
 		aPost.Sort((a, b) => bDay || a.aRecommender.Count == b.aRecommender.Count ? b.tTime.CompareTo(a.tTime)
 			: b.aRecommender.Count.CompareTo(a.aRecommender.Count));
+		if (byLoadType == (byte)eCharBoardLoadType.eCL_More_Day || byLoadType == (byte)eCharBoardLoadType.eCL_More_Recommend)
+			aPost.RemoveAll(q => bDay || q.aRecommender.Count == nRecommend ? q.tTime >= tLogTime : q.aRecommender.Count > nRecommend);
 		CHARBOARD_DATA_S[] aRow = (CHARBOARD_DATA_S[])Get(res, "aCharBoardData");
 		for (int i = 0; i < aRow.Length && i < aPost.Count; ++i)
 		{
@@ -403,7 +405,7 @@ public partial class StandInServer
 	void CharBoardInfo(object req, object res)
 	{
 		string strUnit = (string)Get(req, "szUnitBaseCode");
-		BoardRows(res, strUnit, (byte)Get(req, "byLoadType"));
+		BoardRows(res, strUnit, (byte)Get(req, "byLoadType"), (int)Get(req, "nRecommend"), (long)Get(req, "tLogTime"));
 		if (((CHARBOARD_DATA_S[])Get(res, "aCharBoardData"))[0].szName == string.Empty)
 			Set(res, "nResult", (int)NET_RESULT.RES_CHARBOARD_NO_EXIST_DATA);
 	}
