@@ -2142,6 +2142,10 @@ def main():
              iconResCode="Icon_IHCoin000", desc=lang("영웅 코인", "Hero coin")),
         dict(wIdx=3, code="IGem00000", aName=lang("젬", "Gem"), itemType=11, nGrade=0, nBook=-1, nOverlap=999999999,
              iconResCode="Icon_IGem00000", desc=lang("젬", "Gem")),
+        # the design of the book's hero's sword (recipe Make1): the book's make info looks for it among the rows from 1 to
+        # the first gap (CpUI_ItemMake_Popup.Update_ItemInfo_Book)
+        dict(wIdx=4, code="Design5", aName=lang("영웅의 검 설계도", "Hero's sword design"), itemType=4, nBook=-1, nOverlap=99,
+             makeCode="Make1", nSellPrice=50, iconResCode="Design5", desc=lang("영웅의 검을 만든다", "Makes a hero's sword")),
         dict(wIdx=5, code="Sword0", aName=lang("나무 검", "Wooden sword"), itemType=0, nGrade=0, nCost=10, nBook=-1,
              UpgradeCode="EqUp0", nUpgradeExp=20, dismantleCode="Dis0",
              nOverlap=1, nBuyPrice=100, nSellPrice=10, iconResCode="Sword0", desc=lang("연습용 검", "A practice sword")),

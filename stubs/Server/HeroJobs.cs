@@ -49,6 +49,7 @@ public partial class StandInServer
 		Array.Clear(aSerial, nSold, aSerial.Length - nSold);
 		Set(res, "wCount", nSold);
 		Set(res, "nMoney", User.nMoney);
+		Log("[server] sold " + nSold + " units: gold " + User.nMoney + ", units " + User.aUnit.Count);
 	}
 
 	// The GP gauge filled for the gems the box names; refused with too few gems or the gauge full.
@@ -64,6 +65,7 @@ public partial class StandInServer
 		}
 		Set(res, "nGp", User.nGp);
 		Set(res, "nGem", User.nGem);
+		Log("[server] GP bought: GP " + User.nGp + ", gems " + User.nGem);
 	}
 
 	// The request's heroes leave the user for the GP they cost (5 each; too little GP refuses them all), each paying its
@@ -71,7 +73,7 @@ public partial class StandInServer
 	[Fills("EXTRACT_UNIT_RES_S_TO_C")]
 	void FillExtractUnit(object req, object res)
 	{
-		long[] aAsked = (long[])Get(req, "aSerial"), aSerial = (long[])Get(res, "aSerial");
+		long[] aAsked = (long[])((long[])Get(req, "aSerial")).Clone(), aSerial = (long[])Get(res, "aSerial");	// the reply's is the request's, copied
 		REWARD_S[] aReward = (REWARD_S[])Get(res, "aReward");
 		int nAsked = Math.Min((ushort)Get(req, "wCount"), aAsked.Length), nRemoved = 0, nReward = 0;
 		Array.Clear(aSerial, 0, aSerial.Length);
@@ -93,5 +95,6 @@ public partial class StandInServer
 		Set(res, "wRemoveCount", nRemoved);
 		Set(res, "wRewardCount", nReward);
 		Set(res, "nGp", User.nGp);
+		Log("[server] extracted " + nRemoved + " units: " + nReward + " rewards, GP " + User.nGp + ", units " + User.aUnit.Count);
 	}
 }
