@@ -100,6 +100,63 @@ public class BookTests
 		});
 		UnitResMgr.ClearAll();
 	}
+
+	// More than a page of posts on Mari's board: the first page shows the newest 30 and the "more" row; the next page
+	// shows the older post, none of the first page's.
+	[Fact]
+	public void Comment_boards_next_page_shows_the_older_posts()
+	{
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.BK_Open, 0);
+			GameStart.Press(eCmd.BK_Unit, 3);
+			GameStart.Press(eCmd.CB_Open);
+			GameStart.RunUntil(() => CharBoard.m_CpUI_CharBoard != null && Server.Received(MSGT.CHARBOARD, 1) > 0);
+			GameStart.Frames(30);
+			for (int i = 1; i <= 31; ++i)
+			{
+				string strText = "page post " + i;
+				GameStart.Type("m_InputContents", strText);
+				GameStart.Press(eCmd.CB_Writing);
+				GameStart.RunUntil(() => CharBoard.m_ContentsList.Exists(c => c.szContents == strText));
+			}
+			Assert.DoesNotContain(CharBoard.m_ContentsList, c => c.szContents == "page post 1");
+			System.Collections.Generic.List<string> aFirst = CharBoard.m_ContentsList.ConvertAll(c => c.szContents);
+			int nAsked = Server.Received(MSGT.CHARBOARD, 1);
+			GameStart.Press(eCmd.CB_MoreInfo);
+			GameStart.RunUntil(() => Server.Received(MSGT.CHARBOARD, 1) == nAsked + 1 && CharBoard.m_ContentsList.Exists(c => c.szContents == "page post 1"));
+			Assert.DoesNotContain(CharBoard.m_ContentsList, c => c.szContents != null && c.szContents != string.Empty && aFirst.Contains(c.szContents));
+			GameStart.Press(eCmd.CB_Close);
+			GameStart.Press(eCmd.BK_Close);
+		});
+		UnitResMgr.ClearAll();
+	}
+
+	// The book's grade buttons on Lire show Lire a grade higher, and back; on the Lire card, the card a grade higher.
+	[Fact]
+	public void Book_grade_up_shows_the_same_unit_a_grade_higher_and_back()
+	{
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.BK_Open, 0);
+			GameStart.Press(eCmd.BK_Unit, 2);
+			CUnitData lire = UnitProfile.m_UnitInfo.tbl;
+			GameStart.Press(eCmd.BK_SetGrade, (int)Book.eBtnUpDown.UP);
+			Assert.Equal(lire.strBaseCode, UnitProfile.m_UnitInfo.tbl.strBaseCode);
+			Assert.Equal(lire.grade + 1, UnitProfile.m_UnitInfo.tbl.grade);
+			GameStart.Press(eCmd.BK_SetGrade, (int)Book.eBtnUpDown.DOWN);
+			Assert.Equal(lire.Code, UnitProfile.m_UnitInfo.tbl.Code);
+			GameStart.Press(eCmd.BK_Close);
+
+			GameStart.Press(eCmd.BK_Tap, 3);
+			GameStart.Press(eCmd.BK_Card, 2);
+			CItemData card = TooltipItem.aCard[1].m_Tbl;
+			GameStart.Press(eCmd.BK_SetGrade_Card, (int)Book.eBtnUpDown.UP);
+			Assert.Equal(card.aName[(int)Main.m_eLanguage], TooltipItem.aCard[1].m_Tbl.aName[(int)Main.m_eLanguage]);
+			Assert.Equal(card.nGrade + 1, TooltipItem.aCard[1].m_Tbl.nGrade);
+		});
+		UnitResMgr.ClearAll();
+	}
 }
 
 // The hall of heroes, logged in to the server stand-in as a player does.

@@ -200,3 +200,124 @@ public class StagesTests
 		Server.User.aLeader = aLeader;
 	}
 }
+
+// The party screen's hero management: heroes sold, GP bought and heroes extracted, the server stand-in answering.
+[Collection("Game")]
+public class HeroManagementTests
+{
+	static StandInServer Server { get { return ServerFixture.Server; } }
+
+	// The party screen's hero list row of the user's unit of that serial.
+	static int Row(long serial)
+	{
+		for (int i = 0; i < 40; ++i)
+		{
+			CUnitInfo unit = User.GetUnitAt(Party.m_CpUI_Party.m_CpUIList_Unit.GetDataIdx(i));
+			if (unit != null && unit.IsValid() && unit.data.Serial == serial)
+				return i;
+		}
+		throw new System.Exception("no unit " + serial + " in the list");
+	}
+
+	// The stand-in's user's slime essences (the slime's strExtractCode).
+	static int Essences()
+	{
+		int nCount = 0;
+		foreach (ITEM_DATA_S item in Server.User.aItem)
+			if (item.wIdx == ItemTbl.GetData("Essence00").wIdx)
+				nCount += item.nCount;
+		return nCount;
+	}
+
+	// Two heroes out of the party sold: the price the sell box showed is added to the gold on both sides and they leave the
+	// user, the stand-in's too (a new login lists them no more); the party's leader is refused.
+	[Fact]
+	public void Sold_heroes_pay_the_price_shown_and_leave_the_user()
+	{
+		int nMoneyWas = Server.User.nMoney;
+		GameStart.InLobby(() => { });		// the tables
+		long[] aSold = { Server.User.AddUnit(UnitTbl.GetData("Lire0").wIdx).Serial, Server.User.AddUnit(UnitTbl.GetData("Mari0").wIdx).Serial };
+		GameStart.InLobby(() =>
+		{
+			CPartyInfo.CParty party = User.aParty[(int)eParty.Normal][User.aParty[(int)eParty.Normal].m_byCurPartyIdx];
+			GameStart.Press(eCmd.ToParty, 0);
+			GameStart.Press(eCmd.PT_StartSellUnit);
+			GameStart.Press(eCmd.PT_ClickUnitSlot, Row(party[1].serial));
+			Assert.Empty(Party.m_SelectList_Unit);
+			foreach (long serial in aSold)
+				GameStart.Press(eCmd.PT_ClickUnitSlot, Row(serial));
+			int nPrice = Party.m_nSellCost, nMoney = User.data.nMoney;
+			Assert.True(nPrice > 0);
+			GameStart.Press(eCmd.PT_SellUnit);
+			Assert.True(MsgBox.bShow);
+			GameStart.Press(eCmd.PT_SellUnit);		// the box's confirm
+			GameStart.RunUntil(() => User.data.nMoney == nMoney + nPrice);
+			Assert.Equal(User.data.nMoney, Server.User.nMoney);
+			Assert.All(aSold, serial => Assert.Null(User.GetUnit(serial)));
+		});
+		Assert.DoesNotContain(Server.User.aUnit, u => System.Array.IndexOf(aSold, u.Serial) >= 0);
+		Server.User.nMoney = nMoneyWas;
+	}
+
+	// GP bought on the extraction screen for the 10 gems its box names fills the gauge on both sides; full, the client
+	// refuses the next purchase and sends nothing.
+	[Fact]
+	public void Gp_is_bought_for_ten_gems_and_refused_when_full()
+	{
+		int nGemWas = Server.User.nGem, nGpWas = Server.User.nGp;
+		Server.User.nGp = 0;
+		GameStart.InLobby(() =>
+		{
+			int nGem = User.data.nGem;
+			GameStart.Press(eCmd.ToParty, 0);
+			GameStart.Press(eCmd.PT_StartExtractUnit);
+			GameStart.Press(eCmd.PT_BuyGP);
+			Assert.True(MsgBox.bShow);
+			GameStart.Press(eCmd.PT_BuyGP);		// the box's confirm
+			GameStart.RunUntil(() => User.data.nGp == StandInServer.GP_MAX);
+			Assert.Equal(nGem - 10, User.data.nGem);
+			Assert.Equal(User.data.nGem, Server.User.nGem);
+			GameStart.Press(eCmd.CloseMsgBox);
+			int nSent = Server.Received(MSGT.USER, (int)USER.BUY_GP_REQ);
+			GameStart.Press(eCmd.PT_BuyGP);
+			Assert.DoesNotContain(MsgBox.Btn, b => b.cmd == eCmd.PT_BuyGP);
+			Assert.Equal(nSent, Server.Received(MSGT.USER, (int)USER.BUY_GP_REQ));
+			GameStart.Press(eCmd.CloseMsgBox);
+		});
+		Server.User.nGem = nGemWas;
+		Server.User.nGp = nGpWas;
+	}
+
+	// The slimes picked for extraction (two more given first) leave the user for 5 GP each and pay their essence, which the
+	// reward screen shows and the bag holds.
+	[Fact]
+	public void Extracted_slimes_cost_their_gp_pay_their_essence_and_leave()
+	{
+		int nGpWas = Server.User.nGp;
+		GameStart.InLobby(() => { });		// the tables
+		Server.User.AddUnit(UnitTbl.GetData("Slime0").wIdx);
+		Server.User.AddUnit(UnitTbl.GetData("Slime0").wIdx);
+		Server.User.nGp = StandInServer.GP_MAX;
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.ToParty, 0);
+			GameStart.Press(eCmd.PT_StartExtractUnit);
+			GameStart.Press(eCmd.PT_SelectSlime);
+			long[] aPicked = Party.m_SelectList_Unit.ToArray();
+			Assert.True(aPicked.Length >= 2);
+			int nEssence = Essences();
+			GameStart.Press(eCmd.PT_ApplyExtractUnit);
+			Assert.True(MsgBox.bShow);
+			GameStart.Press(eCmd.PT_ApplyExtractUnit);		// the box's confirm
+			GameStart.RunUntil(() => CpUI_Reward_ExtractUnit.m_This != null);
+			Assert.Equal(StandInServer.GP_MAX - 5 * aPicked.Length, User.data.nGp);
+			Assert.Equal("Essence00", CpUI_Reward_ExtractUnit.m_aRewardItem[0].m_Tbl.code);
+			Assert.Equal(aPicked.Length, CpUI_Reward_ExtractUnit.m_aRewardItem[0].m_Data.nCount);
+			Assert.All(aPicked, serial => Assert.Null(User.GetUnit(serial)));
+			Assert.DoesNotContain(Server.User.aUnit, u => System.Array.IndexOf(aPicked, u.Serial) >= 0);
+			Assert.Equal(nEssence + aPicked.Length, Essences());
+			GameStart.Press(eCmd.PT_CloseReward);
+		});
+		Server.User.nGp = nGpWas;
+	}
+}
