@@ -1566,7 +1566,7 @@ def inventory_items():
     # option slots name their ItemOptionData rows, each slot filled by its rate (per mille; under 1000 the reset screen
     # shows it locked)
     gear = dict(itemType=0, nBook=-1, nOverlap=1, nBuyPrice=500, nSellPrice=50, UpgradeCode="EqUp0", nUpgradeExp=30,
-                dismantleCode="Dis0", ItemOpt0_option="ItemOpt00", ItemOpt0_nRate=1000, ItemOpt1_option="ItemOpt01",
+                dismantleCode="Dismant00", ItemOpt0_option="ItemOpt00", ItemOpt0_nRate=1000, ItemOpt1_option="ItemOpt01",
                 ItemOpt1_nRate=500)
     rows = [
         dict(gear, wIdx=10, code="Sword1", aName=lang("기사의 검", "Knight's sword"), nGrade=1, eEquipType=1,
@@ -1607,9 +1607,12 @@ def inventory_items():
         dict(wIdx=81, code="Iron0", aName=lang("철광석", "Iron ore"), itemType=7, nBook=-1, nOverlap=99, nSellPrice=2,
              eNaviType=1, strArea=["Stage6009", "-1", "Stage7001"], iconResCode="Iron0", desc=lang("제작 재료", "A crafting material")),
     ]
-    # the essence and medal tabs' fixed slots (InvenItem.GetEssenceCodeByUIIdx / GetMedalCodeByUIIdx)
+    # the essence and medal tabs' fixed slots (InvenItem.GetEssenceCodeByUIIdx / GetMedalCodeByUIIdx); the essences of the
+    # odd slots (Essence00-04) are each extracted into the one beside them (Essence05-09: makeCode, ItemMakeData EssMake0n),
+    # which the essence exchange trades among themselves
     for n in range(10):
         rows.append(dict(wIdx=30 + n, code="Essence%02d" % n, aName=lang("정수 %d" % n, "Essence %d" % n), itemType=14,
+                         makeCode="EssMake%02d" % n if n < 5 else "-1",
                          nBook=-1, nOverlap=999, nSellPrice=5, iconResCode="Essence%02d" % n, desc=lang("장비의 정수", "The essence of gear")))
         rows.append(dict(wIdx=50 + n, code="Medal%04d" % n, aName=lang("훈장 %d" % n, "Medal %d" % n), itemType=24,
                          nBook=-1, nOverlap=999, nExp=10, nCost=100, nSellPrice=8, iconResCode="Medal%04d" % n,
@@ -1646,11 +1649,15 @@ def tables_inventory():
     write_bin("_bin_ItemMakeData", cols(("nIdx", "i"), ("code", "s"), ("nResultType", "i"), ("resultItem", "s"), ("nMatCount", "i"))
               + [("M%d_%s" % (i, f), t) for i in range(4) for f, t in mat] + cols(("nGold", "i")),
               [dict(nIdx=1, code="Make0", nResultType=1, resultItem="Sword1", nMatCount=1, M0_nMatType=1, M0_code="Iron0",
-                    M0_nCnt=3, M1_nMatType=-1, M2_nMatType=-1, M3_nMatType=-1, nGold=200)])
+                    M0_nCnt=3, M1_nMatType=-1, M2_nMatType=-1, M3_nMatType=-1, nGold=200)]
+              # an essence's extraction (TooltipItem.SendItemMix): two of it make one of the essence beside it
+              + [dict(nIdx=11 + n, code="EssMake%02d" % n, nResultType=1, resultItem="Essence%02d" % (n + 5), nMatCount=1,
+                      M0_nMatType=1, M0_code="Essence%02d" % n, M0_nCnt=2, M1_nMatType=-1, M2_nMatType=-1, M3_nMatType=-1)
+                 for n in range(5)])
     # dismantle (ItemDismantleTbl): what a piece of gear gives back, each entry by its rate (percent)
     write_csv("ItemDismantleData", cols(("nIdx", "i"), ("Code", "s"))
               + [("D%d_%s" % (i, f), t) for i in range(10) for f, t in (("rewardType", "i"), ("Code", "s"), ("nCnt", "i"), ("nRate", "i"))],
-              [dict(nIdx=1, Code="Dis0", D0_rewardType=1, D0_Code="Iron0", D0_nCnt=2, D0_nRate=100,
+              [dict(nIdx=1, Code="Dismant00", D0_rewardType=1, D0_Code="Iron0", D0_nCnt=2, D0_nRate=100,
                     D1_rewardType=1, D1_Code="UpStone0", D1_nCnt=1, D1_nRate=50)])
     # evolution (UnitEvolution): Lire at its grade's top level becomes Lire1 for two sword essences and gold
     evo = cols(("nIdx", "i"), ("code", "s"))
@@ -2121,10 +2128,13 @@ def main():
         dict(wIdx=3, code="IGem00000", aName=lang("젬", "Gem"), itemType=11, nGrade=0, nBook=-1, nOverlap=999999999,
              iconResCode="Icon_IGem00000", desc=lang("젬", "Gem")),
         dict(wIdx=5, code="Sword0", aName=lang("나무 검", "Wooden sword"), itemType=0, nGrade=0, nCost=10, nBook=-1,
-             UpgradeCode="EqUp0", nUpgradeExp=20, dismantleCode="Dis0",
+             UpgradeCode="EqUp0", nUpgradeExp=20, dismantleCode="Dismant00",
              nOverlap=1, nBuyPrice=100, nSellPrice=10, iconResCode="Sword0", desc=lang("연습용 검", "A practice sword")),
-        dict(wIdx=6, code="ApPotion0", aName=lang("AP 물약", "AP potion"), itemType=10, nGrade=0, nBook=-1,
+        # a potion restores its nFuncValue of AP (SP) (TooltipItem.ProcUseItem, Net_UseApPotion)
+        dict(wIdx=6, code="ApPotion0", aName=lang("AP 물약", "AP potion"), itemType=10, nGrade=0, nBook=-1, nFuncValue=5,
              nOverlap=99, nBuyPrice=20, nSellPrice=2, iconResCode="ApPotion0", desc=lang("AP를 회복한다", "Restores AP")),
+        dict(wIdx=8, code="SpPotion0", aName=lang("SP 물약", "SP potion"), itemType=9, nGrade=0, nBook=-1, nFuncValue=10,
+             nOverlap=99, nBuyPrice=20, nSellPrice=2, iconResCode="SpPotion0", desc=lang("SP를 회복한다", "Restores SP")),
         # the VIP exp item (TooltipItem.SendUseVipExp): a stack used whole, a VIP exp each (the count STR_NVIP26 shows)
         dict(wIdx=7, code="VipExp0", aName=lang("VIP 경험치", "VIP exp"), itemType=26, nGrade=0, nBook=-1,
              nOverlap=99, nSellPrice=1, iconResCode="VipExp0", desc=lang("VIP 경험치를 올린다", "Raises the VIP exp")),

@@ -7,6 +7,7 @@ using NETWORK.Protocol;
 public partial class StandInUser
 {
 	public bool bBags;		// its bags filled (once, at its first user info)
+	public byte byItemSlotCnt = 50, byUnitSlotCnt = 50, byCardSlotCnt = 50;	// its bags' slots (five more a purchase)
 }
 
 public partial class StandInServer
@@ -298,8 +299,8 @@ public partial class StandInServer
 		Set(res, "nMoney", User.nMoney);
 	}
 
-	// The design (aSerial[0]) names its ItemMakeData row: the design, the row's materials and gold are taken, its
-	// result made.
+	// The design (aSerial[0]; an essence where byMakeIdx is 2) names its ItemMakeData row: the design (the essence: its
+	// recipe's count of it), the row's materials and gold are taken, its result made.
 	[Fills("ITEM_MAKE_RES_S_TO_C")]
 	void FillItemMake(object req, object res)
 	{
@@ -313,7 +314,7 @@ public partial class StandInServer
 		}
 		ITEM_S_S[] aUsed = (ITEM_S_S[])Get(res, "aItem");
 		aUsed[0].Serial = aSerial[0];
-		aUsed[0].wCnt = (ushort)TakeItem(aSerial[0], 1);
+		aUsed[0].wCnt = (ushort)TakeItem(aSerial[0], (byte)Get(req, "byMakeIdx") == 2 ? make.aInfo.material.aItem[0].nCnt : 1);
 		int nUsed = 1;
 		for (int i = 0; i < CItemMakeInfo.ITEM_MAKE_MATERIAL_ITEM_CNT; ++i)
 		{
@@ -328,6 +329,125 @@ public partial class StandInServer
 		Set(res, "nCreateCnt", 1);
 		Set(res, "nResultType", make.aInfo.nResultType);
 		Set(res, "nMoney", User.nMoney);
+	}
+
+	// A piece of gear dismantled from its tooltip (ItemDismantle): it leaves the user (and the unit wearing it) and one
+	// entry of its ItemDismantleData row, drawn by the entries' rates, is paid. The reply's result is the stack it went
+	// onto, the gear removed; a new stack takes the gear's serial, so that the client's slot of the gear shows it.
+	[Fills("ITEM_DISMANTLE_RES_S_TO_C")]
+	void FillItemDismantle(object req, object res)
+	{
+		long serial = (long)Get(req, "SourceSerial");
+		int n = Tables() ? FindItem(serial) : -1;
+		CItemDismantleData dis = n < 0 ? null : ItemDismantleTbl.GetData(ItemTbl.GetData(User.aItem[n].wIdx).dismantleCode);
+		sItemDismantleInfo e = dis == null ? default(sItemDismantleInfo) : Draw(dis.aDismantle, i => i.rewardType == eRewardType.Item ? i.nRate : 0);
+		CItemData tbl = e.Code == null ? null : ItemTbl.GetData(e.Code);
+		if (tbl == null)
+		{
+			Failed(res);
+			return;
+		}
+		int u = FindUnit((long)Get(req, "UnitSerial"));
+		if (u >= 0)
+			ChangeUnit(User.aUnit[u].Serial, un => { un.Equip[(byte)Get(req, "byEquipSlot") % un.Equip.Length] = 0; return un; });
+		TakeItem(serial, -1);
+		bool bStack = tbl.nOverlap > 1 && User.aItem.Exists(it => it.wIdx == tbl.wIdx);
+		ITEM_DATA_S result = Give(e.Code, e.nCnt);
+		if (!bStack)
+		{
+			int r = FindItem(result.Serial);
+			result.Serial = serial;
+			User.aItem[r] = result;
+		}
+		Set(res, "ResultItem", result);
+		Set(res, "RemoveItem", bStack ? serial : 0);
+	}
+
+	// Five more slots for the price the client's box shows (InvenItem.ProcAddSlot_Item, _Unit, _Card: 10 gems, 10 more for
+	// each five slots above the bag's first nBase); too few gems add none. The reply has the slots and the gems now.
+	byte AddSlot(byte byCnt, int nBase, object res)
+	{
+		int nGem = 10 + 10 * ((byCnt - nBase) / 5);
+		if (User.nGem >= nGem)
+		{
+			User.nGem -= nGem;
+			byCnt += 5;
+		}
+		else
+			Failed(res);
+		Set(res, "wCount", byCnt);
+		Set(res, "nGem", User.nGem);
+		return byCnt;
+	}
+
+	[Fills("ADD_ITEMSLOT_RES_S_TO_C")]
+	void FillAddItemSlot(object req, object res) { User.byItemSlotCnt = AddSlot(User.byItemSlotCnt, 30, res); }
+
+	[Fills("ADD_UNITSLOT_RES_S_TO_C")]
+	void FillAddUnitSlot(object req, object res) { User.byUnitSlotCnt = AddSlot(User.byUnitSlotCnt, 50, res); }
+
+	[Fills("ADD_CARDSLOT_RES_S_TO_C")]
+	void FillAddCardSlot(object req, object res) { User.byCardSlotCnt = AddSlot(User.byCardSlotCnt, 30, res); }
+
+	// The potion of the request's Serial used: one taken from its stack, and the AP (SP) its row's nFuncValue restores
+	// added (under 0: up to the top); the reply names it (UseItem).
+	void UsePotion(object req, object res, eItemType eType, ref int nValue, int nMax)
+	{
+		long serial = (long)Get(req, "Serial");
+		int n = Tables() ? FindItem(serial) : -1;
+		if (n < 0 || TypeOf(User.aItem[n]) != eType)
+		{
+			Failed(res);
+			return;
+		}
+		int nFunc = ItemTbl.GetData(User.aItem[n].wIdx).nFuncValue;
+		nValue = nFunc < 0 ? Math.Max(nValue, nMax) : nValue + nFunc;
+		TakeItem(serial, 1);
+		Set(res, "UseItem", serial);
+	}
+
+	[Fills("USE_AP_POTION_RES_S_TO_C")]
+	void FillUseApPotion(object req, object res)
+	{
+		UsePotion(req, res, eItemType.ApPotion, ref User.nAp, User.nApMax);
+		Set(res, "nAp", User.nAp);
+	}
+
+	[Fills("USE_SP_POTION_RES_S_TO_C")]
+	void FillUseSpPotion(object req, object res)
+	{
+		UsePotion(req, res, eItemType.SpPotion, ref User.nSp, User.nSpMax);
+		Set(res, "nSp", User.nSp);
+	}
+
+	// The essence exchange (CpUI_Exchange_Essence): the count of the essence of wChangeIdx given, three for two, for the
+	// essence of wChangedEssenceIdx. The client reads the answer as an essence make (ITEM_MAKE, byMakeIdx 2) of result
+	// USER_ITEM_MAKE_ESSENCE: the essence got with its count now, the one given with its count left.
+	[Handles(MSGT.USER, (int)CS_USER.EXCHANGE_ESSENCE_REQ)]
+	bool ExchangeEssence(PACKET p)
+	{
+		EXCHANGE_ESSENCE_REQ_C_TO_S req = Request<EXCHANGE_ESSENCE_REQ_C_TO_S>(p);
+		object res = NewReply(MSGT.USER, (int)USER.ITEM_MAKE_REQ + 1);
+		int n = Tables() ? User.aItem.FindIndex(it => it.wIdx == req.wChangeIdx && TypeOf(it) == eItemType.Essence) : -1;
+		CItemData to = ItemTbl.GetData(req.wChangedEssenceIdx);
+		int nCnt = req.ChangeEssence.wCnt;
+		if (n < 0 || to == null || to.itemType != eItemType.Essence || nCnt == 0 || nCnt > User.aItem[n].nCount
+			|| nCnt * 2 != req.wChangedEssenceCount * 3)
+			Failed(res);
+		else
+		{
+			ITEM_S_S[] aUsed = (ITEM_S_S[])Get(res, "aItem");
+			aUsed[0].Serial = User.aItem[n].Serial;
+			aUsed[0].wCnt = (ushort)TakeItem(aUsed[0].Serial, nCnt);
+			Set(res, "nResult", (int)CMD_RESULT.USER_ITEM_MAKE_ESSENCE);
+			Set(res, "Create", Give(to.code, req.wChangedEssenceCount));
+			Set(res, "nCreateCnt", req.wChangedEssenceCount);
+			Set(res, "nResultType", (int)CpUI_ItemMake_Popup.eMatType.ITEM);
+		}
+		Set(res, "byMakeIdx", 2);
+		Set(res, "nMoney", User.nMoney);
+		Push(MSGT.USER, (int)USER.ITEM_MAKE_REQ + 1, res);
+		return true;
 	}
 
 	// The items asked for leave the user; each pays its ItemDismantleData row's entries, each by its rate (percent).

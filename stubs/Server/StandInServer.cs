@@ -45,6 +45,7 @@ public partial class StandInUser
 		AddItem(5, 1);		// a wooden sword (Sword0)
 		AddItem(6, 1);		// an AP potion (ApPotion0)
 		AddItem(100, 3);	// quick battle tickets (RaidTick0)
+		AddItem(8, 3);		// SP potions (SpPotion0)
 	}
 
 	// A new unit of that CharData row, level 1.
@@ -476,9 +477,9 @@ public partial class StandInServer : IDisposable
 				Set(u, "tLastGoldTree", User.tLastGoldTree);
 				Set(u, "tLastConnectReward", User.tLastConnectReward);
 				Set(u, "nConnectRewardCnt", User.nConnectRewardCnt);
-				Set(u, "byUnitSlotCnt", 50);
-				Set(u, "byItemSlotCnt", 50);
-				Set(u, "byCardSlotCnt", 50);
+				Set(u, "byUnitSlotCnt", User.byUnitSlotCnt);
+				Set(u, "byItemSlotCnt", User.byItemSlotCnt);
+				Set(u, "byCardSlotCnt", User.byCardSlotCnt);
 				Set(u, "bySoulStoneSlotCnt", 50);
 				Set(u, "byFriendMax", User.byFriendMax);
 				Set(u, "nSp", User.nSp);
