@@ -1133,7 +1133,7 @@ STRINGS = [
     ("STR_ARRAY_TYPE", "종류순", "By type"),
     ("STR_MSG_ERRUPGRADEUNIT", "등급업할 수 없는 영웅입니다", "This hero cannot be upgraded"),
     ("STR_MSG_WARNINGUNITFAVOURITE", "즐겨찾기한 영웅이 들어 있습니다", "It holds a favorite hero"),
-    ("STR_MESSAGE_78", "분해하시겠습니까?", "Dismantle this?"),
+    ("STR_MESSAGE_78", "분해했습니다", "Dismantled"),
     ("STR_ITEMBREAK_16_1", "높은 등급의 아이템이 들어 있습니다. 분해하시겠습니까?", "It holds a high-grade item. Dismantle?"),
     ("STR_MSG_MAKINGITEM", "아이템을 제작하시겠습니까?", "Make this item?"),
     ("STR_ITUPGRADE_21_2", "강화할 아이템을 선택하세요", "Choose an item to upgrade"),

@@ -528,4 +528,102 @@ public class InventoryJobTests
 			Assert.Equal(ServerFixture.Server.User.aUnit.Find(u => u.Serial == unit.data.Serial).wMedalLevel, unit.data.wMedalLevel);
 		});
 	}
+
+	// Five more item slots bought from the bag, the box's confirm sending: the slots and the gems are the reply's, the
+	// price the box showed taken; the next five, dearer than the gems left, are refused by the client's own box, nothing sent.
+	[Fact]
+	public void More_bag_slots_cost_the_gems_the_box_shows()
+	{
+		StandInUser alice = Alice();
+		int nGemWas = alice.nGem;
+		byte bySlotWas = alice.byItemSlotCnt;
+		alice.nGem = 60;
+		InLobby(() =>
+		{
+			Press(eCmd.OpenInven_Item, (int)InvenItem.eUISubState.Item);
+			Frames(30);
+			int nSlots = User.data.byItemSlotCnt;
+			Press(eCmd.InvenItem_AddSlot);
+			Assert.True(MsgBox.bShow);
+			PressOn<MsgBox>(eCmd.ClickMsgBox, 0);
+			RunUntil(() => User.data.nGem != 60);
+			Assert.Equal(nSlots + 5, User.data.byItemSlotCnt);
+			Assert.Equal(60 - (10 + 10 * ((nSlots - 30) / 5)), User.data.nGem);
+			Assert.EndsWith("/ " + (nSlots + 5), InvenItem.m_CpUI_InvenItem.m_lbSlotCnt.text);
+
+			int nSent = ServerFixture.Server.Received(MSGT.USER, (int)USER_MSG.ADD_ITEMSLOT_REQ_C_TO_S);
+			Press(eCmd.InvenItem_AddSlot);
+			Assert.True(MsgBox.bShow);
+			Assert.DoesNotContain(MsgBox.Btn, b => b.cmd == eCmd.InvenItem_AddSlot);
+			Press(eCmd.CloseMsgBox);
+			Assert.Equal(nSent, ServerFixture.Server.Received(MSGT.USER, (int)USER_MSG.ADD_ITEMSLOT_REQ_C_TO_S));
+		});
+		alice.nGem = nGemWas;
+		alice.byItemSlotCnt = bySlotWas;
+	}
+
+	// The AP potion used from its tooltip: the AP of its row (nFuncValue) is added and one potion leaves the stack.
+	[Fact]
+	public void Ap_potion_restores_its_ap_and_leaves_the_stack()
+	{
+		StandInUser alice = Alice();
+		int nApWas = alice.nAp;
+		alice.AddItem(ItemTbl.GetData("ApPotion0").wIdx, 1);
+		InLobby(() =>
+		{
+			CItem potion = ClickItem("ApPotion0");
+			int nAp = User.data.nAp, nCount = User.GetItemCnt("ApPotion0");
+			PressOn<TooltipItem>(eCmd.TI_UseItem);
+			RunUntil(() => User.data.nAp != nAp);
+			Assert.Equal(nAp + ItemTbl.GetData("ApPotion0").nFuncValue, User.data.nAp);
+			Assert.Equal(nCount - 1, User.GetItemCnt("ApPotion0"));
+			Press(eCmd.CloseMsgBox);
+		});
+		alice.nAp = nApWas;
+	}
+
+	// The essence exchange opened from the essence bag: three of an essence (given to the stand-in's user first) traded for
+	// two of the first essence offered; the three leave, the two come, and the exchange shows its result.
+	[Fact]
+	public void Essence_exchange_trades_three_essences_for_two()
+	{
+		Alice().AddItem(ItemTbl.GetData("Essence05").wIdx, 3);
+		InLobby(() =>
+		{
+			Press(eCmd.OpenInven_Item, (int)InvenItem.eUISubState.Essence);
+			Frames(30);
+			Press(eCmd.II_ChangeEssence);
+			Frames(20);
+			Press(eCmd.II_ClickEssenceSlot, (int)eEssenceSlot.ElemSpell);
+			Frames(20);
+			Press(eCmd.II_ExEssenceSelect, 0);
+			string strTo = CpUI_Exchange_Essence.m_ChageEssence.m_Tbl.code;
+			int nFrom = User.GetEssenceCnt("Essence05"), nTo = User.GetEssenceCnt(strTo);
+			Press(eCmd.II_ExEssenceChange);
+			Press(eCmd.II_ExEssenceChangeCheck);
+			RunUntil(() => User.GetEssenceCnt("Essence05") == nFrom - 3);
+			Assert.Equal(nTo + 2, User.GetEssenceCnt(strTo));
+			Assert.True(CpUI_Exchange_Essence.m_This.m_goResult.activeSelf);
+			Press(eCmd.II_ExEssenceClose);
+		});
+	}
+
+	// In the exchange an essence of an odd slot (the sword essence, made from the one beside it: its make code) is masked
+	// and its click refused without a word: the exchange does not open.
+	[Fact]
+	public void Essence_exchange_refuses_an_odd_slot_essence()
+	{
+		Alice().AddItem(ItemTbl.GetData("Essence01").wIdx, 3);
+		InLobby(() =>
+		{
+			Press(eCmd.OpenInven_Item, (int)InvenItem.eUISubState.Essence);
+			Frames(30);
+			Press(eCmd.II_ChangeEssence);
+			Frames(20);
+			Assert.True(InvenItem.m_CpUI_InvenItem.m_aEssence[(int)eEssenceSlot.Sword].m_Mask.gameObject.activeSelf);
+			Press(eCmd.II_ClickEssenceSlot, (int)eEssenceSlot.Sword);
+			Frames(20);
+			Assert.False(CpUI_Exchange_Essence.IsShow());
+		});
+	}
 }
