@@ -8,6 +8,7 @@ public partial class StandInUser
 {
 	public bool bBags;		// its bags filled (once, at its first user info)
 	public byte byItemSlotCnt = 50, byUnitSlotCnt = 50, byCardSlotCnt = 50;	// its bags' slots (five more a purchase)
+	public long nLastItemSerial;	// the last item serial given: a gone item's is not given again (the client's lists match by serial)
 }
 
 public partial class StandInServer
@@ -349,7 +350,13 @@ public partial class StandInServer
 		}
 		int u = FindUnit((long)Get(req, "UnitSerial"));
 		if (u >= 0)
-			ChangeUnit(User.aUnit[u].Serial, un => { un.Equip[(byte)Get(req, "byEquipSlot") % un.Equip.Length] = 0; return un; });
+			ChangeUnit(User.aUnit[u].Serial, un =>
+			{
+				int nSlot = (byte)Get(req, "byEquipSlot") % un.Equip.Length;
+				un.Equip[nSlot] = 0;
+				un.EquipIndex[nSlot] = 0;
+				return un;
+			});
 		TakeItem(serial, -1);
 		bool bStack = tbl.nOverlap > 1 && User.aItem.Exists(it => it.wIdx == tbl.wIdx);
 		ITEM_DATA_S result = Give(e.Code, e.nCnt);

@@ -75,9 +75,10 @@ public partial class StandInUser
 		}
 		ITEM_DATA_S item = new ITEM_DATA_S(true);
 		item.wIdx = wIdx;
-		item.Serial = 2001 + aItem.Count;
+		item.Serial = Math.Max(2001 + aItem.Count, nLastItemSerial + 1);
 		while (aItem.Exists(it => it.Serial == item.Serial))
 			++item.Serial;
+		nLastItemSerial = item.Serial;
 		item.nCount = nCount;
 		for (int o = 0; o < item.aOptionType.Length; ++o)
 			item.aOptionType[o] = 0xff;		// no extra option
