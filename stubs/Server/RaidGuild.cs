@@ -72,7 +72,7 @@ public partial class StandInServer
 		if (guild == null)
 			return null;
 		Tables();
-		for (int lv = 1; GuildExpTbl.GetData(lv) != null; ++lv)
+		for (int lv = 1, nKept = guild.data.nLv; nKept == 0 && GuildExpTbl.GetData(lv) != null; ++lv)	// its first level (a level up raises it)
 			if (guild.data.nExp >= GuildExpTbl.GetData(lv).nPrevGuildExp)
 				guild.data.nLv = lv;
 		guild.data.nMemberCnt = guild.aMember.Count;
@@ -97,6 +97,7 @@ public partial class StandInServer
 		res.nMoney = User.nMoney;
 		if (guild != null)
 		{
+			UserRow(guild);
 			res.GuildData = guild.data;
 			aMember = aMember ?? guild.aMember;
 			res.nCnt = Math.Min(aMember.Count, res.aGuildMemberData.Length);
@@ -135,7 +136,8 @@ public partial class StandInServer
 		User.nMoney -= 100000;
 		StandInGuild guild = NewGuild(aGuild.Count + 1, req.szGuildName, UserMember(eGuildGrade.eGD_Master), eGuildState.eGDS_NotAuto, 0, 0, 0);
 		guild.data.szIntroduce = req.szIntroduce;
-		guild.aAsk.Add(Member("Percival", LevelOf("Percival"), eGuildGrade.eGD_NewMember));	// a guildless player asks to join a new guild
+		foreach (string strAsking in new[] { "Percival", "Gawain", "Tristan", "Galahad" })	// the guildless players ask to join a new guild
+			guild.aAsk.Add(Member(strAsking, LevelOf(strAsking), eGuildGrade.eGD_NewMember));
 		aGuild.Add(guild);
 		User.strGuild = guild.data.szName;
 		PushGuildInfo(NET_RESULT.RES_GUILD_CREATE_SUCCESS, FindGuild(User.strGuild));
@@ -332,6 +334,168 @@ public partial class StandInServer
 			res.nResult = (int)NET_RESULT.RES_GUILD_GRADE_CHANGE_SUCCESS;
 		}
 		Push(MSGT.GUILD, 26, res);
+		return true;
+	}
+}
+
+public partial class StandInUser
+{
+	public long nGuildAttendDay = -1, nGuildContributeDay = -1;	// the stand-in days of the user's last guild attendance and donation
+}
+
+public partial class StandInServer
+{
+	// A donation's kinds (eGuildContribute, at the client's costs, Guild.SendGuild_Contribute): its gold and gems, and the guild
+	// exp and points it gives (what the donate tab shows, STR_GUILD60-65).
+	public static readonly int[,] GUILD_CONTRIBUTE = { { 50000, 0, 100, 100 }, { 100000, 0, 250, 250 }, { 0, 150, 1000, 1100 } };
+
+	// The user's row in that guild with its day's attendance and donation (done today: 1), as the guild info sends it.
+	int UserRow(StandInGuild guild)
+	{
+		int i = guild.aMember.FindIndex(m => m.szName == User.strName);
+		if (i < 0)
+			return i;
+		GUILD_MEMBER_DATA_S row = guild.aMember[i];
+		row.byAttend = (byte)(User.nGuildAttendDay == Today() ? eGuildAttend.Done : 0);
+		row.byContribute = (byte)(User.nGuildContributeDay == Today() ? 1 : 0);
+		guild.aMember[i] = row;
+		return i;
+	}
+
+	// The user's guild where the user is its master, else null.
+	StandInGuild MasterGuild()
+	{
+		StandInGuild guild = FindGuild(User.strGuild);
+		return guild != null && guild.data.szMaster == User.strName ? guild : null;
+	}
+
+	// The master opens the guild (eGDS_Auto: the one asking joins at once) or has it take members by request.
+	[Handles(MSGT.GUILD, (int)eGuildLogic.StateChangeReq)]
+	bool GuildStateChange(PACKET p)
+	{
+		GUILD_STATE_CHANGE_REQ_C_TO_S req = Request<GUILD_STATE_CHANGE_REQ_C_TO_S>(p);
+		StandInGuild guild = MasterGuild();
+		GUILD_STATE_CHANGE_RES_S_TO_C res = (GUILD_STATE_CHANGE_RES_S_TO_C)NewReply(MSGT.GUILD, 11);
+		res.nResult = (int)NET_RESULT.RES_GUILD_STATE_CHANGE_FAILED;
+		if (guild != null && req.byType <= (byte)eGuildState.eGDS_NotAuto)
+		{
+			guild.data.byType = req.byType;
+			res.byType = req.byType;
+			res.nResult = (int)NET_RESULT.RES_GUILD_STATE_CHANGE_SUCCESS;
+		}
+		Push(MSGT.GUILD, 11, res);
+		return true;
+	}
+
+	// The one asking is refused: off the ask list.
+	[Handles(MSGT.GUILD, (int)eGuildLogic.Refusal)]
+	bool GuildRefusal(PACKET p)
+	{
+		StandInGuild guild = FindGuild(User.strGuild);
+		string strTarget = Request<GUILD_REFUSAL_REQ_C_TO_S>(p).szTargetName;
+		GUILD_REFUSAL_RES_S_TO_C res = (GUILD_REFUSAL_RES_S_TO_C)NewReply(MSGT.GUILD, 16);
+		res.szTargetName = strTarget;
+		res.nResult = (int)(guild != null && guild.aAsk.RemoveAll(m => m.szName == strTarget) > 0
+			? NET_RESULT.RES_GUILD_REFUSAL_SUCCESS : NET_RESULT.RES_GUILD_REFUSAL_FAILED);
+		Push(MSGT.GUILD, 16, res);
+		return true;
+	}
+
+	// The guild's intro and notice, as typed.
+	[Handles(MSGT.GUILD, (int)eGuildLogic.IntroduceChange)]
+	bool GuildIntroduceChange(PACKET p)
+	{
+		StandInGuild guild = FindGuild(User.strGuild);
+		GUILD_INTRODUCE_CHANGE_RES_S_TO_C res = (GUILD_INTRODUCE_CHANGE_RES_S_TO_C)NewReply(MSGT.GUILD, 20);
+		if (guild != null)
+		{
+			guild.data.szIntroduce = Request<GUILD_INTRODUCE_CHANGE_REQ_C_TO_S>(p).szIntroduce;
+			res.szIntroduce = guild.data.szIntroduce;
+			res.nResult = (int)NET_RESULT.RES_GUILD_INTRODUCE_CHANGE_SUCCESS;
+		}
+		Push(MSGT.GUILD, 20, res);
+		return true;
+	}
+
+	[Handles(MSGT.GUILD, (int)eGuildLogic.NoticeChange)]
+	bool GuildNoticeChange(PACKET p)
+	{
+		StandInGuild guild = FindGuild(User.strGuild);
+		GUILD_NOTICE_CHANGE_RES_S_TO_C res = (GUILD_NOTICE_CHANGE_RES_S_TO_C)NewReply(MSGT.GUILD, 22);
+		if (guild != null)
+		{
+			guild.data.szNotice = Request<GUILD_NOTICE_CHANGE_REQ_C_TO_S>(p).szNotice;
+			res.szNotice = guild.data.szNotice;
+			res.nResult = (int)NET_RESULT.RES_GUILD_NOTICE_CHANGE_SUCCESS;
+		}
+		Push(MSGT.GUILD, 22, res);
+		return true;
+	}
+
+	// The master kicks a member (not the master): off the member list.
+	[Handles(MSGT.GUILD, (int)eGuildLogic.GradeKick)]
+	bool GuildMemberKick(PACKET p)
+	{
+		StandInGuild guild = MasterGuild();
+		string strTarget = Request<GUILD_MEMBER_KICK_REQ_C_TO_S>(p).szTargetName;
+		GUILD_MEMBER_KICK_RES_S_TO_C res = (GUILD_MEMBER_KICK_RES_S_TO_C)NewReply(MSGT.GUILD, 24);
+		res.szTargetName = strTarget;
+		res.nResult = (int)(guild != null && strTarget != User.strName && guild.aMember.RemoveAll(m => m.szName == strTarget) > 0
+			? NET_RESULT.RES_GUILD_MEMBER_KICK_SUCCESS : NET_RESULT.RES_GUILD_MEMBER_KICK_FAILED);
+		Push(MSGT.GUILD, 24, res);
+		return true;
+	}
+
+	// The day's attendance, once: the guild's count of today's attendance rises.
+	[Handles(MSGT.GUILD, (int)eGuildLogic.AttendReq)]
+	bool GuildAttend(PACKET p)
+	{
+		StandInGuild guild = FindGuild(User.strGuild);
+		GUILD_ATTEND_RES_S_TO_C res = (GUILD_ATTEND_RES_S_TO_C)NewReply(MSGT.GUILD, 29);
+		res.nResult = (int)NET_RESULT.RES_GUILD_ATTEND_FAILED;
+		if (guild != null && User.nGuildAttendDay != Today())
+		{
+			User.nGuildAttendDay = Today();
+			++guild.data.wNowAttend;
+			UserRow(guild);
+			res.nResult = (int)NET_RESULT.RES_GUILD_ATTEND_SUCCESS;
+		}
+		Push(MSGT.GUILD, 29, res);
+		return true;
+	}
+
+	// The day's donation, once: its kind's gold or gems taken (the new balances sent), its guild exp and points added (GUILD 34).
+	[Handles(MSGT.GUILD, (int)eGuildLogic.ContributeReq)]
+	bool GuildContribute(PACKET p)
+	{
+		StandInGuild guild = FindGuild(User.strGuild);
+		int k = Request<GUILD_CONTRIBUTE_REQ_C_TO_S>(p).byContributeGrade;
+		GUILD_CONTRIBUTE_RES_S_TO_C res = (GUILD_CONTRIBUTE_RES_S_TO_C)NewReply(MSGT.GUILD, 33);
+		res.byContributeGrade = (byte)k;
+		if (guild == null || k >= GUILD_CONTRIBUTE.GetLength(0) || User.nGuildContributeDay == Today())
+			res.nResult = (int)NET_RESULT.RES_GUILD_CONTRIBUTE_FAILED;
+		else if (User.nMoney < GUILD_CONTRIBUTE[k, 0] || User.nGem < GUILD_CONTRIBUTE[k, 1])
+			res.nResult = (int)NET_RESULT.RES_GUILD_CONTRIBUTE_MORE_COST;
+		else
+		{
+			User.nMoney -= GUILD_CONTRIBUTE[k, 0];
+			User.nGem -= GUILD_CONTRIBUTE[k, 1];
+			User.nGuildContributeDay = Today();
+			guild.data.nExp += GUILD_CONTRIBUTE[k, 2];
+			guild.data.nPoint += GUILD_CONTRIBUTE[k, 3];
+			UserRow(guild);
+			res.byContributeNum = 1;
+			res.nResult = (int)NET_RESULT.RES_GUILD_CONTRIBUTE_SUCCESS;
+		}
+		Push(MSGT.GUILD, 33, res);
+		if (res.nResult != (int)NET_RESULT.RES_GUILD_CONTRIBUTE_SUCCESS)
+			return true;
+		PushBalances();
+		GUILD_UPDATE_EXP_POINT_RES_S_TO_C upd = (GUILD_UPDATE_EXP_POINT_RES_S_TO_C)NewReply(MSGT.GUILD, 34);
+		upd.nResult = (int)NET_RESULT.RES_GUILD_UPDATE_EXP_POINT_SUCCESS;
+		upd.nGExp = guild.data.nExp;
+		upd.nGPoint = guild.data.nPoint;
+		Push(MSGT.GUILD, 34, upd);
 		return true;
 	}
 }
@@ -546,7 +710,7 @@ public partial class StandInUser
 
 public partial class StandInServer
 {
-	// The other players the stand-in holds (the guilds' masters and members, the one asking to join a new guild) with their points: name, level, kingdom,
+	// The other players the stand-in holds (the guilds' masters and members, the ones asking to join a new guild) with their points: name, level, kingdom,
 	// party raid, real-time raid and kingdom war points.
 	public class StandInPlayer
 	{
@@ -562,6 +726,9 @@ public partial class StandInServer
 		new StandInPlayer { strName = "Sigurd", byLevel = 20, byKingdom = 2, nRaidScore = 650, nRealRaidScore = 500, nKingdomWarScore = 1000 },
 		new StandInPlayer { strName = "Fafnir", byLevel = 12, byKingdom = 3, nRaidScore = 200, nRealRaidScore = 100, nKingdomWarScore = 300 },
 		new StandInPlayer { strName = "Percival", byLevel = 11, byKingdom = 1, nRaidScore = 50, nRealRaidScore = 50, nKingdomWarScore = 100 },
+		new StandInPlayer { strName = "Gawain", byLevel = 13, byKingdom = 2, nRaidScore = 40, nRealRaidScore = 40, nKingdomWarScore = 90 },
+		new StandInPlayer { strName = "Tristan", byLevel = 12, byKingdom = 3, nRaidScore = 30, nRealRaidScore = 30, nKingdomWarScore = 80 },
+		new StandInPlayer { strName = "Galahad", byLevel = 11, byKingdom = 1, nRaidScore = 20, nRealRaidScore = 20, nKingdomWarScore = 70 },
 	};
 
 	// The level of one of those players.

@@ -175,8 +175,8 @@ public class RaidGuildTests
 			GameStart.Press(eCmd.CloseMsgBox);
 
 			GameStart.Press(eCmd.GD_MGR_Open, 0);
-			GameStart.Press(eCmd.GD_MGR_Open, 3);					// the asking tab: Percival
-			GameStart.RunUntil(() => Guild.m_AskList.Count == 1);
+			GameStart.Press(eCmd.GD_MGR_Open, 3);					// the asking tab: Percival first
+			GameStart.RunUntil(() => Guild.m_AskList.Count > 0 && Guild.m_AskList[0].szName == "Percival");
 			GameStart.Press(eCmd.GD_Accept, 2);
 			GameStart.RunUntil(() => Guild.m_MemberList.Exists(m => m.szName == "Percival"));
 		});
