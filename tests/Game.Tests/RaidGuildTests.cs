@@ -182,6 +182,117 @@ public class RaidGuildTests
 		});
 	}
 
+	// The user a member of the stand-in's guild of that name (Knights takes members by itself), its lobby open on the
+	// manager's tab of that state.
+	static StandInServer.StandInGuild MemberOf(string strName)
+	{
+		StandInServer.StandInGuild guild = Server.aGuild.Find(g => g.data.szName == strName);
+		Server.User.strName = StandInServer.FIRST_ID;		// the name its login (GameStart.ToLobby) gives it
+		if (!guild.aMember.Exists(m => m.szName == Server.User.strName))
+			guild.aMember.Add(new NETWORK.Protocol.GUILD_MEMBER_DATA_S(true) { szName = Server.User.strName, byLv = Server.User.byLevel,
+				nGrade = (int)eGuildGrade.eGD_NewMember });
+		Server.User.strGuild = strName;
+		return guild;
+	}
+
+	static void OpenManager(Guild.eUIGuildManager eTab)
+	{
+		GameStart.Press(eCmd.GD_Open, (int)Guild.eUIGuild.Find);
+		GameStart.RunUntil(() => Guild.m_MemberList.Exists(m => m.szName == User.data.chName));
+		GameStart.Press(eCmd.GD_MGR_Open, 0);
+		GameStart.Press(eCmd.GD_MGR_Open, (int)eTab);
+		GameStart.RunUntil(() => Guild.m_CpUI_Guild_Manager != null);
+	}
+
+	// A donation of gold: its cost taken, the guild's exp and points raised by what the tab says it gives; a second the same
+	// day is refused.
+	[Fact]
+	public void GuildDonationTakesItsGoldAndRaisesTheGuildOnceADay()
+	{
+		MemberOf("Knights");
+		Server.User.nGuildContributeDay = -1;
+		Server.User.nMoney = System.Math.Max(Server.User.nMoney, 50000);
+		GameStart.InLobby(() =>
+		{
+			OpenManager(Guild.eUIGuildManager.Contribute);
+			int nMoney = User.data.nMoney;
+			long nExp = Guild.m_Guild.nExp, nPoint = Guild.m_Guild.nPoint;
+			GameStart.Press(eCmd.GD_Contribute, (int)eGuildContribute.Low);
+			GameStart.RunUntil(() => Guild.m_Guild.nExp != nExp && User.data.nMoney != nMoney);
+
+			Assert.Equal(nMoney - 50000, User.data.nMoney);
+			Assert.Equal(nExp + StandInServer.GUILD_CONTRIBUTE[0, 2], Guild.m_Guild.nExp);
+			Assert.Equal(nPoint + StandInServer.GUILD_CONTRIBUTE[0, 3], Guild.m_Guild.nPoint);
+			Assert.Equal(KW.Get("STR_MSG_GUILD52"), LoginTests.MsgBoxText());
+			GameStart.Press(eCmd.CloseMsgBox);
+
+			GameStart.Press(eCmd.GD_Contribute, (int)eGuildContribute.Low);
+			Assert.Equal(KW.Get("STR_MSG_GUILD50"), LoginTests.MsgBoxText());
+			GameStart.Press(eCmd.CloseMsgBox);
+			GameStart.Frames(30);
+			Assert.Equal(nMoney - 50000, Server.User.nMoney);
+		});
+	}
+
+	// The day's attendance: the guild's count of today's rises once; a second is refused.
+	[Fact]
+	public void GuildAttendanceCountsOnceADay()
+	{
+		MemberOf("Knights");
+		Server.User.nGuildAttendDay = -1;
+		GameStart.InLobby(() =>
+		{
+			OpenManager(Guild.eUIGuildManager.Attend);
+			int nAttend = Guild.m_Guild.wNowAttend;
+			GameStart.Press(eCmd.GD_Attend);
+			GameStart.RunUntil(() => Guild.m_Guild.wNowAttend != nAttend);
+			Assert.Equal(nAttend + 1, Guild.m_Guild.wNowAttend);
+			Assert.Equal(nAttend + 1 + KW.Get("STR_GUILD52"), Guild.m_CpUI_Guild_Manager.m_ulAttendNum1.text);
+
+			GameStart.Press(eCmd.GD_Attend);
+			Assert.Equal(KW.Get("STR_MSG_GUILD48"), LoginTests.MsgBoxText());
+			GameStart.Press(eCmd.CloseMsgBox);
+			Assert.Equal(nAttend + 1, Server.aGuild.Find(g => g.data.szName == "Knights").data.wNowAttend);
+		});
+	}
+
+	// The master of a created guild kicks a member from the member's profile: off the member list, kept.
+	[Fact]
+	public void GuildMasterKicksAMember()
+	{
+		Server.User.strGuild = string.Empty;
+		Server.aGuild.RemoveAll(g => g.data.szName == "Tigers");
+		Server.User.nMoney += 100000;
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.GD_Open, (int)Guild.eUIGuild.Create);
+			GameStart.RunUntil(() => Guild.m_CpUI_Guild != null);
+			GameStart.Type("m_InputGuildName", "Tigers");
+			GameStart.Press(eCmd.GD_Create);
+			GameStart.RunUntil(() => Guild.IsGuild());
+			GameStart.Press(eCmd.CloseMsgBox);
+			GameStart.Press(eCmd.GD_MGR_Open, 0);
+			Guild.m_AskList.Clear();
+			GameStart.Press(eCmd.GD_MGR_Open, (int)Guild.eUIGuildManager.Ask);
+			GameStart.RunUntil(() => Guild.m_AskList.Count > 0);
+			GameStart.Press(eCmd.GD_Accept, 2);
+			GameStart.RunUntil(() => Guild.m_MemberList.Exists(m => m.szName == "Percival"));
+
+			BattleInfo.KingdomWar_Total_RankList?.Clear();
+			GameStart.Press(eCmd.OpenRaidInfo, (int)CpUI_BattleInfo.eUIState.KingdomWar_Rank_Total);
+			GameStart.RunUntil(() => BattleInfo.KingdomWar_Total_RankList != null
+				&& BattleInfo.KingdomWar_Total_RankList.Exists(r => r.szUserName == "Percival"));
+			GameStart.Frames(5);
+			GameStart.Press(eCmd.VisitUser, BattleInfo.KingdomWar_Total_RankList.FindIndex(r => r.szUserName == "Percival") + 2);
+			GameStart.RunUntil(() => UserProfile.m_strUserName != null && UserProfile.m_strUserName != string.Empty, 600);
+			Assert.Equal("Percival", UserProfile.m_strUserName);
+			GameStart.Press(eCmd.GD_KickMember);
+			GameStart.Press(eCmd.GD_KickMember);					// the box's confirm
+			GameStart.RunUntil(() => !Guild.m_MemberList.Exists(m => m.szName == "Percival"));
+			Assert.DoesNotContain(Server.aGuild.Find(g => g.data.szName == "Tigers").aMember, m => m.szName == "Percival");
+		});
+	}
+
 	// A guild with an empty name is refused by the client's check, before the server is asked.
 	[Fact]
 	public void GuildWithAnEmptyNameIsNotCreated()
