@@ -1846,6 +1846,14 @@ def tables_raidguild():
                                         ("nPrevGuildMemberExp", "i")),
               [dict(nLv=l, nGuildExp=l * 1000, nPrevGuildExp=max(l - 1, 0) * 1000, nGuildMemberExp=l * 100,
                     nPrevGuildMemberExp=max(l - 1, 0) * 100) for l in range(6)])
+    # ---- the guild war's rewards of last week's ranking (GWarRewTbl, rows 1-5 its reward tab lists): the first three places,
+    # then the top half and the rest; gems
+    write_bin("_bin_GWarRewData", cols(("nIdx", "i"), ("Code", "s"), ("nRange", "i"),
+                                       *[c for i in range(3) for c in (("Reward%d_nType" % i, "i"), ("Reward%d_Code" % i, "s"),
+                                                                        ("Reward%d_nValue" % i, "i"))], ("Descript", "s")),
+              [dict(nIdx=n, Code="GWarRew%02d" % n, nRange=r, Reward0_nType=5, Reward0_Code="IGem00000", Reward0_nValue=v,
+                    Reward1_nType=-1, Reward2_nType=-1, Descript=d)
+               for n, r, v, d in ((1, 1, 100, "1위"), (2, 2, 80, "2위"), (3, 3, 60, "3위"), (4, 50, 40, "상위 50%"), (5, 100, 20, "상위 100%"))])
     # ---- the rank rewards of the real-time raid, the party raid and the kingdom war (RealRaidRewTbl, RaidRewTbl, KwRewTbl):
     # the 15 tiers the battle info screen's reward tab lists (keys 1-15), AP potions falling with the tier
     rew = cols(("nIdx", "i"), ("Code", "s"), ("nRange", "i"))

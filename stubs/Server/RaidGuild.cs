@@ -19,13 +19,22 @@ public partial class StandInServer
 		public GUILD_DATA_S data = new GUILD_DATA_S(true);
 		public List<GUILD_MEMBER_DATA_S> aMember = new List<GUILD_MEMBER_DATA_S>();
 		public List<GUILD_MEMBER_DATA_S> aAsk = new List<GUILD_MEMBER_DATA_S>();	// who asked to join
+		public int nOldRanking;		// its place in last week's war ranking (0: none)
 	}
 
-	public readonly List<StandInGuild> aGuild = new List<StandInGuild>
+	public readonly List<StandInGuild> aGuild = WithPast(new List<StandInGuild>
 	{
 		NewGuild(1, "Knights", Member("Arthur", LevelOf("Arthur"), eGuildGrade.eGD_Master), eGuildState.eGDS_Auto, 1500, 500, 300, "Lancelot"),
 		NewGuild(2, "Dragons", Member("Sigurd", LevelOf("Sigurd"), eGuildGrade.eGD_Master), eGuildState.eGDS_NotAuto, 2500, 200, 450, "Fafnir"),
-	};
+	});
+
+	// Knights' past, its members' doing before the user joined: yesterday's attendance and last week's war ranking (its rewards due).
+	static List<StandInGuild> WithPast(List<StandInGuild> aGuilds)
+	{
+		aGuilds[0].data.wBeforeAttend = 12;
+		aGuilds[0].nOldRanking = 1;
+		return aGuilds;
+	}
 
 	// A guild of that master (its member row), exp, raid and war points; the skills learned with them (the first two, GuildS000/1), one point left.
 	static StandInGuild NewGuild(long nSeq, string strName, GUILD_MEMBER_DATA_S master, eGuildState eState, long nExp, int nRaidPoint, int nWarPoint,
@@ -302,6 +311,7 @@ public partial class StandInServer
 			aData[i].nLv = guild.data.nLv;
 			aData[i].nPoint = point(guild);
 			aData[i].nLastRank = aRanked.Count;
+			aData[i].nOldRanking = aRanked[i].nOldRanking;
 			if (guild.data.szName == User.strGuild)
 				Set(res, "myRankData", aData[i]);
 		}
@@ -341,6 +351,7 @@ public partial class StandInServer
 public partial class StandInUser
 {
 	public long nGuildAttendDay = -1, nGuildContributeDay = -1;	// the stand-in days of the user's last guild attendance and donation
+	public byte byGuildAttendReward = 1, byGuildWarReward = 1;		// 1: a guild's reward of yesterday's attendance, of last week's war, due
 }
 
 public partial class StandInServer
@@ -358,6 +369,8 @@ public partial class StandInServer
 		GUILD_MEMBER_DATA_S row = guild.aMember[i];
 		row.byAttend = (byte)(User.nGuildAttendDay == Today() ? eGuildAttend.Done : 0);
 		row.byContribute = (byte)(User.nGuildContributeDay == Today() ? 1 : 0);
+		row.byAttendReward = (byte)(User.byGuildAttendReward == 1 ? 0 : eGuildReward.Done);
+		row.byWarReward = (byte)(User.byGuildWarReward == 1 ? 0 : eGuildReward.Done);
 		guild.aMember[i] = row;
 		return i;
 	}
@@ -496,6 +509,63 @@ public partial class StandInServer
 		upd.nGExp = guild.data.nExp;
 		upd.nGPoint = guild.data.nPoint;
 		Push(MSGT.GUILD, 34, upd);
+		return true;
+	}
+
+	// Yesterday's attendance's reward, once: honour by its tier (the client's, Guild.RecvGuildAttendReward: 1-4 attended 1, 5-9 2,
+	// 10-19 3, 20-29 4, 30 on 5), ten a tier, the member's new honour sent (GUILD 35).
+	[Handles(MSGT.GUILD, (int)eGuildLogic.AttendRewardReq)]
+	bool GuildAttendReward(PACKET p)
+	{
+		StandInGuild guild = FindGuild(User.strGuild);
+		GUILD_ATTEND_REWARD_RES_S_TO_C res = (GUILD_ATTEND_REWARD_RES_S_TO_C)NewReply(MSGT.GUILD, 31);
+		int i = guild == null ? -1 : UserRow(guild);
+		res.nResult = (int)NET_RESULT.RES_GUILD_ATTEND_REWARD_FAILED;
+		if (i >= 0 && guild.data.wBeforeAttend > 0 && User.byGuildAttendReward == 1)
+		{
+			User.byGuildAttendReward = 0;
+			res.wAttendNum = guild.data.wBeforeAttend;
+			res.nResult = (int)NET_RESULT.RES_GUILD_ATTEND_REWARD_SUCCESS;
+			GUILD_MEMBER_DATA_S row = guild.aMember[i];
+			row.nGuildPoint += 10 * Array.FindLastIndex(new[] { 0, 1, 5, 10, 20, 30 }, n => res.wAttendNum >= n);
+			guild.aMember[i] = row;
+			UserRow(guild);
+		}
+		Push(MSGT.GUILD, 31, res);
+		if (res.nResult != (int)NET_RESULT.RES_GUILD_ATTEND_REWARD_SUCCESS)
+			return true;
+		GUILD_UPDATE_REPUTE_RES_S_TO_C upd = (GUILD_UPDATE_REPUTE_RES_S_TO_C)NewReply(MSGT.GUILD, 35);
+		upd.nResult = (int)NET_RESULT.RES_GUILD_UPDATE_REPUTE_SUCCESS;
+		upd.nGRepute = guild.aMember[i].nGuildPoint;
+		Push(MSGT.GUILD, 35, upd);
+		return true;
+	}
+
+	// Last week's war ranking's reward, once: the rewards of its place's row (GWarRewData 1-3 the first three places), gems paid.
+	[Handles(MSGT.GUILD, (int)eGuildLogic.WarRewardReq)]
+	bool GuildWarReward(PACKET p)
+	{
+		StandInGuild guild = FindGuild(User.strGuild);
+		GUILD_WAR_REWARD_RES_S_TO_C res = (GUILD_WAR_REWARD_RES_S_TO_C)NewReply(MSGT.GUILD, 68);
+		CGWarRewData row = guild == null || guild.nOldRanking == 0 || !Tables() ? null
+			: GWarRewTbl.GetData(Math.Min(guild.nOldRanking, 4));
+		res.nResult = (int)NET_RESULT.RES_GUILD_WAR_REWARD_FAILED;
+		if (row != null && User.byGuildWarReward == 1)
+		{
+			User.byGuildWarReward = 0;
+			for (int i = 0; i < row.aReward.Length; ++i)
+				if ((eRewardType)row.aReward[i].nType == eRewardType.Gem)
+				{
+					User.nGem += row.aReward[i].nValue;
+					res.aGacha[i].byType = (byte)eRewardType.Gem;
+					res.aGacha[i].wIdx = ItemTbl.GetData(row.aReward[i].Code).wIdx;
+					res.aGacha[i].nValue = res.aGacha[i].nOverlapedCnt = row.aReward[i].nValue;
+					res.aGacha[i].nCnt = User.nGem;		// the client takes a gem reward's count as the user's gems
+				}
+			UserRow(guild);
+			res.nResult = (int)NET_RESULT.RES_GUILD_WAR_REWARD_SUCCESS;
+		}
+		Push(MSGT.GUILD, 68, res);
 		return true;
 	}
 }
