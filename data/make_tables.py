@@ -1077,7 +1077,7 @@ STRINGS = [
     ("STR_MSG_GUILD64", "초기화할 스킬이 없습니다", "No skill to reset"),
     ("STR_MSG_GUILD59", "길드 점수가 부족합니다", "Not enough guild points"),
     ("STR_GUILD67", "스킬 초기화", "Reset skills"),
-    ("STR_MSG_GUILD57", "{0} 젬으로 길드 스킬을 초기화하시겠습니까?", "Reset the guild skills for {0} gems?"),
+    ("STR_MSG_GUILD57", "길드 점수 {0}으로 길드 스킬을 초기화하시겠습니까?", "Reset the guild skills for {0} guild points?"),
     ("STR_MSG_GUILD58", "스킬 포인트가 부족합니다", "Not enough skill points"),
     ("STR_GUILD76", "길드 레벨보다 높일 수 없습니다", "It cannot go above the guild level"),
     ("STR_MSG_GUILD60", "길드 경험치가 부족합니다", "Not enough guild exp"),

@@ -568,6 +568,93 @@ public partial class StandInServer
 		Push(MSGT.GUILD, 68, res);
 		return true;
 	}
+
+	// The master levels the guild up once its exp reaches its level's end (GuildExpData's nGuildExp; the exp is kept): skill
+	// points for the new level (GameDefine.GUILD_SKILL_RATE a level).
+	[Handles(MSGT.GUILD, (int)eGuildLogic.LvUpReq)]
+	bool GuildLvUp(PACKET p)
+	{
+		StandInGuild guild = MasterGuild();
+		GUILD_LV_UP_RES_S_TO_C res = (GUILD_LV_UP_RES_S_TO_C)NewReply(MSGT.GUILD, 43);
+		CGuildExpData exp = guild == null ? null : GuildExpTbl.GetData(guild.data.nLv);
+		if (exp == null || GuildExpTbl.GetData(guild.data.nLv + 1) == null)
+			res.nResult = (int)NET_RESULT.RES_GUILD_LV_UP_FAILED;
+		else if (guild.data.nExp < exp.nGuildExp)
+			res.nResult = (int)NET_RESULT.RES_GUILD_LV_UP_MORE_EXP;
+		else
+		{
+			++guild.data.nLv;
+			guild.data.bySkillPoint += GameDefine.GUILD_SKILL_RATE;
+			res.nResult = (int)NET_RESULT.RES_GUILD_LV_UP_SUCCESS;
+		}
+		if (guild != null)
+		{
+			res.nLv = guild.data.nLv;
+			res.nExp = guild.data.nExp;
+			res.bySkillPoint = guild.data.bySkillPoint;
+		}
+		Push(MSGT.GUILD, 43, res);
+		return true;
+	}
+
+	// The master raises a guild skill a level, up to the guild's: a skill point and its guild points (the skill's nSkillUpGold,
+	// and fSkillUpGoldAdjust a level it has) taken.
+	[Handles(MSGT.GUILD, (int)eGuildLogic.SkillUPGradeReq)]
+	bool GuildSkillUp(PACKET p)
+	{
+		GUILD_SKILL_UP_REQ_C_TO_S req = Request<GUILD_SKILL_UP_REQ_C_TO_S>(p);
+		StandInGuild guild = MasterGuild();
+		CSkillData skill = guild == null || req.nIndex < 0 || req.nIndex >= guild.data.aSkill.Length ? null : SkillTbl.GetData(req.szSkillCode);
+		GUILD_SKILL_UP_RES_S_TO_C res = (GUILD_SKILL_UP_RES_S_TO_C)NewReply(MSGT.GUILD, 41);
+		int nCost = skill == null ? 0 : skill.nSkillUpGold + (int)(skill.fSkillUpGoldAdjust * guild.data.aSkill[req.nIndex]);
+		if (skill == null || guild.data.aSkill[req.nIndex] >= guild.data.nLv)
+			res.nResult = (int)NET_RESULT.RES_GUILD_SKILL_UP_FAILED;
+		else if (guild.data.bySkillPoint < 1)
+			res.nResult = (int)NET_RESULT.RES_GUILD_SKILL_UP_MORE_SP;
+		else if (guild.data.nPoint < nCost)
+			res.nResult = (int)NET_RESULT.RES_GUILD_SKILL_UP_MORE_GP;
+		else
+		{
+			guild.data.nPoint -= nCost;
+			--guild.data.bySkillPoint;
+			++guild.data.aSkill[req.nIndex];
+			res.nResult = (int)NET_RESULT.RES_GUILD_SKILL_UP_SUCCESS;
+		}
+		if (guild != null)
+		{
+			res.nPoint = (int)guild.data.nPoint;
+			res.bySkillPoint = guild.data.bySkillPoint;
+			Array.Copy(guild.data.aSkill, res.aSkill, res.aSkill.Length);
+		}
+		Push(MSGT.GUILD, 41, res);
+		return true;
+	}
+
+	// The master resets the guild skills for GameDefine.GUILD_SKILL_RESET_POINT guild points: every skill point back (its level's).
+	[Handles(MSGT.GUILD, (int)eGuildLogic.SkillResetReq)]
+	bool GuildSkillReset(PACKET p)
+	{
+		StandInGuild guild = MasterGuild();
+		GUILD_SKILL_RESET_RES_S_TO_C res = (GUILD_SKILL_RESET_RES_S_TO_C)NewReply(MSGT.GUILD, 39);
+		if (guild == null)
+			res.nResult = (int)NET_RESULT.RES_GUILD_SKILL_RESET_FAILED;
+		else if (guild.data.nPoint < GameDefine.GUILD_SKILL_RESET_POINT)
+			res.nResult = (int)NET_RESULT.RES_GUILD_SKILL_RESET_MORE_COST;
+		else
+		{
+			guild.data.nPoint -= GameDefine.GUILD_SKILL_RESET_POINT;
+			guild.data.bySkillPoint = (byte)(guild.data.nLv * GameDefine.GUILD_SKILL_RATE);
+			Array.Clear(guild.data.aSkill, 0, guild.data.aSkill.Length);
+			res.nResult = (int)NET_RESULT.RES_GUILD_SKILL_RESET_SUCCESS;
+		}
+		if (guild != null)
+		{
+			res.nPoint = guild.data.nPoint;
+			res.bySkillPoint = guild.data.bySkillPoint;
+		}
+		Push(MSGT.GUILD, 39, res);
+		return true;
+	}
 }
 
 public partial class StandInUser
