@@ -1083,7 +1083,7 @@ STRINGS = [
     ("STR_MSG_GUILD60", "길드 경험치가 부족합니다", "Not enough guild exp"),
     ("STR_MESSAGE_27_35", "젬이 부족합니다", "Not enough gems"),
     ("STR_GUILD84", "길드전 시간이 아닙니다", "It is not guild war time"),
-    ("STR_GUILD78", "길드전에 참가하지 않았습니다", "Not in the guild war"),
+    ("STR_GUILD78", "길드전 파티에 영웅이 없습니다", "The guild war party has no hero"),
     ("STR_GUILDWAR_MSG04", "이미 공격한 상대입니다", "Already attacked"),
     ("STR_GUILDWAR_MSG13", "공격 횟수가 없습니다", "No attacks left"),
     ("STR_GUILDWAR_MSG015", "받을 보상이 없습니다", "No reward to take"),
@@ -1732,6 +1732,8 @@ def dungeon_stages():
                              StageType=11, nPower=100 * d * n))
     # the battle arena's stage (BattleArena.SendBattleArena); its enemies are the rival's party
     rows.append(dict(wIdx=8001, Code="StageBa00", Name=lang("배틀 아레나", "Battle arena"), StageType=4, nStepCnt=1, ResCode="Map_0"))
+    # the guild war's stage (Guild.StartGuildWar); its enemies are the defender's parties
+    rows.append(dict(wIdx=8002, Code="GuildWar0", Name=lang("길드전", "Guild war"), StageType=8, nStepCnt=1, ResCode="Map_0"))
     # the wanted posters' stages (WantedData strStage)
     for n in range(2):
         rows.append(dict(mob, wIdx=8301 + n, Code="Wanted%02d" % n, Name=lang("현상 수배 %d" % (n + 1), "Wanted %d" % (n + 1)),

@@ -20,6 +20,8 @@ public partial class StandInServer
 		public List<GUILD_MEMBER_DATA_S> aMember = new List<GUILD_MEMBER_DATA_S>();
 		public List<GUILD_MEMBER_DATA_S> aAsk = new List<GUILD_MEMBER_DATA_S>();	// who asked to join
 		public int nOldRanking;		// its place in last week's war ranking (0: none)
+		public Dictionary<string, byte> aWarFlag = new Dictionary<string, byte>();	// its members' flags left in the war (none held: 3)
+		public List<GUILD_LOG_DATA_S> aWarLog = new List<GUILD_LOG_DATA_S>();		// the war's fights, the latest first
 	}
 
 	public readonly List<StandInGuild> aGuild = WithPast(new List<StandInGuild>
@@ -653,6 +655,193 @@ public partial class StandInServer
 			res.bySkillPoint = guild.data.bySkillPoint;
 		}
 		Push(MSGT.GUILD, 39, res);
+		return true;
+	}
+
+	public const string WAR_GUILD = "Dragons";			// the guild a war is matched with
+	public const byte WAR_FLAGS = 3;					// a member's flags in the war (CpUI_Guild_War_Info shows three; none left: defeated)
+	public const int WAR_WIN_POINT = 30;				// the war points a won fight takes from the defender's guild
+
+	// The master or a vice master applies with five members or more (Def.GUILD_WAR_MINIMUM): the war is matched with Dragons
+	// at once and starts (its room open seven hours from then, Guild.GetWarTime).
+	[Handles(MSGT.GUILD, (int)eGuildLogic.WarMatchingReq)]
+	bool GuildWarMatching(PACKET p)
+	{
+		StandInGuild guild = FindGuild(User.strGuild), enemy = FindGuild(WAR_GUILD);
+		GUILD_MEMBER_DATA_S me = guild == null ? new GUILD_MEMBER_DATA_S(true) : guild.aMember.Find(m => m.szName == User.strName);
+		GUILD_WAR_MATCHING_RES_S_TO_C res = (GUILD_WAR_MATCHING_RES_S_TO_C)NewReply(MSGT.GUILD, 37);
+		if (guild == null || guild == enemy || guild.data.byWarState != (byte)Guild.eGuildWarState.Normal
+			|| me.nGrade != (int)eGuildGrade.eGD_Master && me.nGrade != (int)eGuildGrade.eGD_ViceMaster)
+			res.nResult = (int)NET_RESULT.RES_GUILD_WAR_MATCHING_FAILED;
+		else if (guild.aMember.Count < Def.GUILD_WAR_MINIMUM)
+			res.nResult = (int)NET_RESULT.RES_GUILD_WAR_MATCHING_MORE_NUM;
+		else
+		{
+			res.tWarTime = Now();
+			foreach (StandInGuild side in new[] { guild, enemy })
+			{
+				side.data.byWarState = (byte)Guild.eGuildWarState.Fight;
+				side.data.tWarAskTime = res.tWarTime;
+				side.aWarFlag.Clear();
+				side.aWarLog.Clear();
+			}
+			guild.data.szWarName = enemy.data.szName;
+			enemy.data.szWarName = guild.data.szName;
+			res.nResult = (int)NET_RESULT.RES_GUILD_WAR_MATCHING_SUCCESS;
+		}
+		Push(MSGT.GUILD, 37, res);
+		return true;
+	}
+
+	// The war's room of a side: its guild and the other, the war's start, its members with their flags left.
+	GUILD_BATTLE_ROOM_DATA_S WarRoom(StandInGuild guild)
+	{
+		GUILD_BATTLE_ROOM_DATA_S room = new GUILD_BATTLE_ROOM_DATA_S(true);
+		room.szMyGuildName = guild.data.szName;
+		room.szTargetGuildName = guild.data.szWarName;
+		room.nWarTime = guild.data.tWarAskTime;
+		for (int i = 0; i < guild.aMember.Count && i < room.aUserData.Length; ++i)
+		{
+			byte byFlag;
+			room.aUserData[i].szUser = guild.aMember[i].szName;
+			room.aUserData[i].byFlag = guild.aWarFlag.TryGetValue(guild.aMember[i].szName, out byFlag) ? byFlag : WAR_FLAGS;
+		}
+		return room;
+	}
+
+	// The war's two rooms (GUILD 53 -> 54), then the sides' guild info the war screen asks for: its own (52), the other's (51).
+	[Handles(MSGT.GUILD, (int)eGuildLogic.WarBattleRoomReq)]
+	bool GuildWarBattleRoom(PACKET p)
+	{
+		StandInGuild guild = FindGuild(User.strGuild);
+		StandInGuild enemy = guild == null ? null : FindGuild(guild.data.szWarName);
+		GUILD_WAR_BATTLEROOM_RES_S_TO_C res = (GUILD_WAR_BATTLEROOM_RES_S_TO_C)NewReply(MSGT.GUILD, 54);
+		res.nResult = (int)NET_RESULT.RES_GUILD_BATTLE_ROOM_DATA_FAILED;
+		if (enemy != null)
+		{
+			res.MyBattleRoom = WarRoom(guild);
+			res.WarBattleRoom = WarRoom(enemy);
+			res.nResult = (int)NET_RESULT.RES_GUILD_BATTLE_ROOM_DATA_SUCCESS;
+		}
+		Push(MSGT.GUILD, 54, res);
+		return true;
+	}
+
+	[Handles(MSGT.GUILD, (int)eGuildLogic.InfoManagerReq)]
+	bool GuildWarMyGuild(PACKET p)
+	{
+		PushGuildInfo(NET_RESULT.RES_GUILD_WAR_MYGUILD_SUCCESS, FindGuild(User.strGuild));
+		return true;
+	}
+
+	[Handles(MSGT.GUILD, (int)eGuildLogic.InfoWarReq)]
+	bool GuildWarGuild(PACKET p)
+	{
+		PushGuildInfo(NET_RESULT.RES_GUILD_WAR_WARGUILD_SUCCESS, FindGuild(Request<GUILD_INFO_REQ_C_TO_S>(p).szGuildName));
+		return true;
+	}
+
+	// The war's member of the other side, the defender: the war guild's member of that name.
+	GUILD_MEMBER_DATA_S? WarTarget(string strName)
+	{
+		StandInGuild guild = FindGuild(User.strGuild);
+		StandInGuild enemy = guild == null ? null : FindGuild(guild.data.szWarName);
+		int i = enemy == null ? -1 : enemy.aMember.FindIndex(m => m.szName == strName);
+		return i < 0 ? (GUILD_MEMBER_DATA_S?)null : enemy.aMember[i];
+	}
+
+	string m_strWarTarget;		// the defender of the fight asked for last
+
+	// A defender's parties (GUILD 61 -> 62): its leader unit leading each of its three (Def.GUILD_WAR_PARTY), as the arena's rival.
+	[Handles(MSGT.GUILD, (int)eGuildLogic.WarGuildMatchPartyReq)]
+	bool GuildWarMatchParty(PACKET p)
+	{
+		GUILD_MEMBER_DATA_S? target = WarTarget(Request<GUILD_WAR_MATCH_PARTY_REQ_C_TO_S>(p).szName);
+		GUILD_WAR_MATCH_PARTY_RES_S_TO_C res = (GUILD_WAR_MATCH_PARTY_RES_S_TO_C)NewReply(MSGT.GUILD, 62);
+		res.nResult = (int)NET_RESULT.RES_FAILED;
+		if (target != null)
+		{
+			res.szName = target.Value.szName;
+			res.wUserLv = target.Value.byLv;
+			UNIT_DATA_S leader = target.Value.leaderUnitData;
+			leader.Serial = 9100 + LevelOf(res.szName);
+			res.aParty_0_Unit[0] = res.aParty_1_Unit[0] = res.aParty_2_Unit[0] = leader;
+			res.nResult = (int)NET_RESULT.RES_SUCCESS;
+		}
+		Push(MSGT.GUILD, 62, res);
+		return true;
+	}
+
+	// The fight is started against a defender with a flag left.
+	[Handles(MSGT.GUILD, (int)eGuildLogic.EnemyCheck)]
+	bool GuildWarEnemyCheck(PACKET p)
+	{
+		string strName = Request<GUILD_WAR_ENEMY_CHECK_REQ_C_TO_S>(p).szTargetName;
+		StandInGuild enemy = FindGuild(User.strGuild) == null ? null : FindGuild(FindGuild(User.strGuild).data.szWarName);
+		byte byFlag;
+		GUILD_WAR_ENEMY_CHECK_RES_S_TO_C res = (GUILD_WAR_ENEMY_CHECK_RES_S_TO_C)NewReply(MSGT.GUILD, 66);
+		res.nResult = (int)NET_RESULT.RES_GUILD_WAR_ENEMY_CHECK_FAILED;
+		if (WarTarget(strName) != null && (!enemy.aWarFlag.TryGetValue(strName, out byFlag) || byFlag > 0))
+		{
+			m_strWarTarget = strName;
+			res.nResult = (int)NET_RESULT.RES_GUILD_WAR_ENEMY_CHECK_SUCCESS;
+		}
+		Push(MSGT.GUILD, 66, res);
+		return true;
+	}
+
+	// The war's fight (stage GuildWar0) ended: a win takes a flag of the defender and WAR_WIN_POINT war points from its guild to
+	// the user's guild and the user; either way the fight goes into both sides' war logs.
+	[Fills("BATTLE_REWARD_RES_S_TO_C")]
+	void FillGuildWarReward(object req, object res)
+	{
+		CStageData stage = CurStage();
+		StandInGuild guild = FindGuild(User.strGuild);
+		StandInGuild enemy = guild == null ? null : FindGuild(guild.data.szWarName);
+		if (stage == null || stage.StageType != eStageType.GuildWar || enemy == null || WarTarget(m_strWarTarget) == null)
+			return;
+		bool bWin = (byte)Get(req, "byWin") == 1;
+		GUILD_LOG_DATA_S log = new GUILD_LOG_DATA_S(true);
+		log.szAttackName = User.strName;
+		log.szDeffenseName = m_strWarTarget;
+		log.byWinLose = (byte)(bWin ? 1 : 0);
+		if (bWin)
+		{
+			byte byFlag;
+			enemy.aWarFlag[m_strWarTarget] = (byte)((enemy.aWarFlag.TryGetValue(m_strWarTarget, out byFlag) ? byFlag : WAR_FLAGS) - 1);
+			int nPoint = Math.Min(WAR_WIN_POINT, enemy.data.nWarPoint);
+			enemy.data.nWarPoint -= nPoint;
+			guild.data.nWarPoint += nPoint;
+			int i = guild.aMember.FindIndex(m => m.szName == User.strName);
+			GUILD_MEMBER_DATA_S me = guild.aMember[i];
+			me.nWarPoint += nPoint;
+			guild.aMember[i] = me;
+			++guild.data.wWin;
+			++enemy.data.wLose;
+			log.nWarPoint = nPoint;
+		}
+		foreach (StandInGuild side in new[] { guild, enemy })
+		{
+			log.szGuildName = side == guild ? enemy.data.szName : guild.data.szName;
+			log.nLv = side == guild ? enemy.data.nLv : guild.data.nLv;
+			side.aWarLog.Insert(0, log);
+		}
+		Log("[server] guild war fight " + User.strName + " -> " + m_strWarTarget + ": " + (bWin ? "won" : "lost") + ", war points "
+			+ guild.data.szName + " " + guild.data.nWarPoint + ", " + enemy.data.szName + " " + enemy.data.nWarPoint);
+		m_strWarTarget = null;
+	}
+
+	// The war's log (GUILD 55, the guild's; 57, its members'): the fights of the user's guild, the latest first.
+	[Handles(MSGT.GUILD, (int)eGuildLogic.WarGuildLogReq), Handles(MSGT.GUILD, (int)eGuildLogic.WarMemberLogReq)]
+	bool GuildWarLog(PACKET p)
+	{
+		StandInGuild guild = FindGuild(User.strGuild);
+		GUILD_LOG_WAR_RESULT_RES_S_TO_C res = (GUILD_LOG_WAR_RESULT_RES_S_TO_C)NewReply(MSGT.GUILD, 56);
+		res.nResult = (int)(p.head.H.m_byMsg == (int)eGuildLogic.WarGuildLogReq ? NET_RESULT.RES_GUILD_LOG_WAR_RESULT_SUCCESS
+			: NET_RESULT.RES_GUILD_LOG_WAR_MEMBER_RESULT_SUCCESS);
+		for (int i = 0; guild != null && i < guild.aWarLog.Count && i < res.aLogData.Length; ++i)
+			res.aLogData[i] = guild.aWarLog[i];
+		Push(MSGT.GUILD, 56, res);
 		return true;
 	}
 }

@@ -293,6 +293,99 @@ public class RaidGuildTests
 		});
 	}
 
+	// A guild of five created (its master the user, the four asking accepted) applies for the war, matched with Dragons; after
+	// a new login its war screen opens the war's room, and the user's guild war party fights Fafnir: won, the war points taken
+	// show on the war screen, and the war log lists the fight.
+	[Fact]
+	public void GuildWarFightAgainstADragonsMemberTakesItsPoints()
+	{
+		Server.User.strGuild = string.Empty;
+		Server.aGuild.RemoveAll(g => g.data.szName == "Wolves");
+		StandInServer.StandInGuild dragons = Server.aGuild.Find(g => g.data.szName == StandInServer.WAR_GUILD);
+		dragons.aWarFlag.Clear();
+		Server.User.nMoney += 100000;
+		var aLevel = Server.User.aUnit.ConvertAll(u => u.byLevel);
+		SetUnitLevels(Server.User.aUnit.ConvertAll(u => (byte)60));		// a party that beats the defender's leader (Lire, level 12)
+		Server.User.aParty[(int)eParty.GuildWar, 0, 0] = Server.User.aUnit[0].Serial;
+		Server.User.aParty[(int)eParty.GuildWar, 0, 1] = Server.User.aUnit[1].Serial;
+		Server.User.aLeader[(int)eParty.GuildWar, 0] = Server.User.aUnit[0].Serial;
+		try
+		{
+			GameStart.InLobby(() =>
+			{
+				GameStart.Press(eCmd.GD_Open, (int)Guild.eUIGuild.Create);
+				GameStart.RunUntil(() => Guild.m_CpUI_Guild != null);
+				GameStart.Type("m_InputGuildName", "Wolves");
+				GameStart.Press(eCmd.GD_Create);
+				GameStart.RunUntil(() => Guild.IsGuild());
+				GameStart.Press(eCmd.CloseMsgBox);
+				GameStart.Press(eCmd.GD_MGR_Open, 0);
+				Guild.m_AskList.Clear();
+				GameStart.Press(eCmd.GD_MGR_Open, (int)Guild.eUIGuildManager.Ask);
+				GameStart.RunUntil(() => Guild.m_AskList.Count == 4);
+				for (int n = 4; n > 0; --n)
+				{
+					GameStart.Press(eCmd.GD_Accept, 2);
+					GameStart.RunUntil(() => Guild.m_MemberList.Count == 6 - n);
+				}
+				GameStart.Press(eCmd.GD_Request_War);
+				GameStart.RunUntil(() => Guild.m_CpUI_Guild_War != null);
+				GameStart.Press(eCmd.GD_Enter_War);
+				GameStart.RunUntil(() => Guild.m_Guild.byWarState == (byte)Guild.eGuildWarState.Ask);
+			});
+			GameStart.InLobby(() =>
+			{
+				GameStart.RunUntil(() => Guild.m_Guild.byWarState == (byte)Guild.eGuildWarState.Fight);	// the guild info after the login (GUILD 71)
+				GameStart.Press(eCmd.GD_Open, (int)Guild.eUIGuild.Find);
+				GameStart.RunUntil(() => Guild.m_MemberList.Count == 5);
+				GameStart.Press(eCmd.GD_Request_War);
+				GameStart.RunUntil(() => Guild.m_CpUI_Guild_War != null);
+				int nPoint = Guild.m_MyGuildRankData.nPoint;
+				GameStart.Press(eCmd.GD_Enter_War);
+				GameStart.RunUntil(() => Guild.m_CpUI_Guild_War_Info != null && Guild.m_WarMemberList.Count == 2);
+				Assert.Equal(StandInServer.WAR_GUILD, Guild.m_WarGuild.szName);
+				int nRow = 0;												// Fafnir's row in the other side's list
+				for (int d; (d = Guild.m_CpUI_Guild_War_Info.m_CpUIList_Enemy.GetDataIdx(nRow)) < 0 || d >= 2
+					|| Guild.m_WarMemberList[d].szName != "Fafnir"; )
+					++nRow;
+				GameStart.Press(eCmd.GD_Enter_War_Battle, nRow);
+				GameStart.RunUntil(() => Guild.m_WarEnemyParty.strName == "Fafnir");
+				GameStart.Frames(30);
+				GameStart.Press(eCmd.GD_Start_Guild_War);
+				GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Battle);
+				GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
+				Assert.Equal((byte)1, Stage.m_Result.byWin);
+
+				GameStart.Press(eCmd.CloseReward);
+				GameStart.Frames(120);
+				GameStart.Press(eCmd.GD_Open, (int)Guild.eUIGuild.Find);
+				GameStart.Press(eCmd.GD_Request_War);
+				GameStart.RunUntil(() => Guild.m_MyGuildRankData.nPoint != nPoint);
+				Assert.Equal(nPoint + StandInServer.WAR_WIN_POINT, Guild.m_MyGuildRankData.nPoint);
+				Assert.Equal(Guild.m_MyGuildRankData.nPoint.ToString(), Guild.m_CpUI_Guild_War.m_ulGuildWarPoint.text.Split(' ')[^1]);
+				Guild.m_aGuildWarLogData.Clear();
+				GameStart.Press(eCmd.GD_Log_Request);
+				GameStart.RunUntil(() => Guild.m_aGuildWarLogData.Count > 0);
+				Assert.Equal(("alice", "Fafnir", (byte)1), (Guild.m_aGuildWarLogData[0].szAttackName, Guild.m_aGuildWarLogData[0].szDeffenseName,
+					Guild.m_aGuildWarLogData[0].byWinLose));
+			});
+		}
+		finally
+		{
+			SetUnitLevels(aLevel);
+		}
+	}
+
+	static void SetUnitLevels(System.Collections.Generic.List<byte> aLevel)
+	{
+		for (int i = 0; i < aLevel.Count; ++i)
+		{
+			NETWORK.Protocol.UNIT_DATA_S unit = Server.User.aUnit[i];
+			unit.byLevel = aLevel[i];
+			Server.User.aUnit[i] = unit;
+		}
+	}
+
 	// A guild with an empty name is refused by the client's check, before the server is asked.
 	[Fact]
 	public void GuildWithAnEmptyNameIsNotCreated()
