@@ -819,13 +819,12 @@ public partial class StandInServer
 			++guild.data.wWin;
 			++enemy.data.wLose;
 			log.nWarPoint = nPoint;
+			log.byStealFlag = 1;		// the flag taken
 		}
-		foreach (StandInGuild side in new[] { guild, enemy })
-		{
-			log.szGuildName = side == guild ? enemy.data.szName : guild.data.szName;
-			log.nLv = side == guild ? enemy.data.nLv : guild.data.nLv;
-			side.aWarLog.Insert(0, log);
-		}
+		log.szGuildName = enemy.data.szName;		// the defender's guild: the attacker's log shows an attack, the defender's a defence
+		log.nLv = enemy.data.nLv;
+		guild.aWarLog.Insert(0, log);
+		enemy.aWarLog.Insert(0, log);
 		Log("[server] guild war fight " + User.strName + " -> " + m_strWarTarget + ": " + (bWin ? "won" : "lost") + ", war points "
 			+ guild.data.szName + " " + guild.data.nWarPoint + ", " + enemy.data.szName + " " + enemy.data.nWarPoint);
 		m_strWarTarget = null;
