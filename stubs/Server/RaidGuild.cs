@@ -396,6 +396,7 @@ public partial class StandInServer
 		{
 			guild.data.byType = req.byType;
 			res.byType = req.byType;
+			Log("[server] guild " + guild.data.szName + " takes members " + (guild.data.byType == (byte)eGuildState.eGDS_Auto ? "by themselves" : "by request"));
 			res.nResult = (int)NET_RESULT.RES_GUILD_STATE_CHANGE_SUCCESS;
 		}
 		Push(MSGT.GUILD, 11, res);
