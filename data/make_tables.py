@@ -567,12 +567,12 @@ STRINGS = [
     ("STR_GUILD56", "젬 기부", "Gem donation"),
     ("STR_GUILD57", "기부 보상", "Donation reward"),
     ("STR_GUILD58", "기부", "Donate"),
-    ("STR_GUILD60", "GP", "GP"),
-    ("STR_GUILD61", "길드 코인", "Guild coin"),
-    ("STR_GUILD62", "GP", "GP"),
-    ("STR_GUILD63", "길드 코인", "Guild coin"),
-    ("STR_GUILD64", "GP", "GP"),
-    ("STR_GUILD65", "길드 코인", "Guild coin"),
+    ("STR_GUILD60", "길드 경험치 100", "100 guild exp"),
+    ("STR_GUILD61", "길드 점수 100", "100 guild points"),
+    ("STR_GUILD62", "길드 경험치 250", "250 guild exp"),
+    ("STR_GUILD63", "길드 점수 250", "250 guild points"),
+    ("STR_GUILD64", "길드 경험치 1000", "1000 guild exp"),
+    ("STR_GUILD65", "길드 점수 1100", "1100 guild points"),
     ("STR_MSG_GUILD73", "길드 레벨 업", "Guild level up"),
     ("STR_GUILD40", "길드 해산", "Disband guild"),
     ("STR_GUILD20", "자동 가입", "Auto join"),
@@ -609,10 +609,10 @@ STRINGS = [
     ("STR_BATTLEINFO_BATTLE", "전투", "Battle"),
     ("STR_GUILDWAR11", "완료", "Done"),
     ("STR_GUILDWAR_MSG07", "{0}님이 {1}님의 공격을 막았습니다", "{0} held off {1}"),
-    ("STR_GUILDWAR_MSG06", "{0}님이 {1}님에게 져 {2}점을 잃었습니다", "{0} lost to {1}, {2} points lost"),
+    ("STR_GUILDWAR_MSG06", "{0}님이 {1}님에게 져 깃발 {2}개를 잃었습니다", "{0} lost to {1}, {2} flags lost"),
     ("STR_GUILDWAR14", "공격", "Attack"),
     ("STR_GUILDWAR_MSG08", "{0}님의 {1}님 공격이 실패했습니다", "{0}'s attack on {1} failed"),
-    ("STR_GUILDWAR_MSG03", "{0}님이 {1}님을 이겨 {2}점을 얻었습니다", "{0} beat {1}, {2} points won"),
+    ("STR_GUILDWAR_MSG03", "{0}님이 {1}님을 이겨 깃발 {2}개를 얻었습니다", "{0} beat {1}, {2} flags won"),
     ("STR_GUILDWAR15", "방어", "Defense"),
     ("STR_HOH_SUMMONSDATA", "소환 정보", "Summons"),
     ("STR_HOH_REWARDCOUNT", "다음 보상", "Next reward"),
@@ -1049,10 +1049,10 @@ STRINGS = [
     ("STR_MSG_GUILD34", "길드에 가입했습니다", "You joined the guild"),
     ("STR_MSG_GUILD35", "길드에서 추방되었습니다", "You were removed from the guild"),
     ("STR_MSG_GUILD36", "길드가 해산되었습니다", "The guild was disbanded"),
-    ("STR_MSG_GUILD55", "{0}만큼 기부했습니다", "Donated {0}"),
-    ("STR_MSG_GUILD52", "골드가 부족합니다", "Not enough gold"),
-    ("STR_MSG_GUILD53", "젬이 부족합니다", "Not enough gems"),
-    ("STR_MSG_GUILD54", "오늘은 더 기부할 수 없습니다", "No more donations today"),
+    ("STR_MSG_GUILD55", "어제 출석 {0}단계 보상을 받았습니다", "Took yesterday's tier {0} attendance reward"),
+    ("STR_MSG_GUILD52", "골드 50000을 기부했습니다", "Donated 50000 gold"),
+    ("STR_MSG_GUILD53", "골드 100000을 기부했습니다", "Donated 100000 gold"),
+    ("STR_MSG_GUILD54", "젬 150을 기부했습니다", "Donated 150 gems"),
     ("STR_MSG_GUILD63", "길드 레벨이 올랐습니다", "The guild leveled up"),
     ("STR_GUILDWAR_MSG09", "길드전 기간이 아닙니다", "The guild war is not on"),
     ("STR_MSG_GUILD30", "이미 가입 신청한 길드가 있습니다", "You have already applied to a guild"),
@@ -1077,13 +1077,13 @@ STRINGS = [
     ("STR_MSG_GUILD64", "초기화할 스킬이 없습니다", "No skill to reset"),
     ("STR_MSG_GUILD59", "길드 점수가 부족합니다", "Not enough guild points"),
     ("STR_GUILD67", "스킬 초기화", "Reset skills"),
-    ("STR_MSG_GUILD57", "{0} 젬으로 길드 스킬을 초기화하시겠습니까?", "Reset the guild skills for {0} gems?"),
+    ("STR_MSG_GUILD57", "길드 점수 {0}으로 길드 스킬을 초기화하시겠습니까?", "Reset the guild skills for {0} guild points?"),
     ("STR_MSG_GUILD58", "스킬 포인트가 부족합니다", "Not enough skill points"),
     ("STR_GUILD76", "길드 레벨보다 높일 수 없습니다", "It cannot go above the guild level"),
     ("STR_MSG_GUILD60", "길드 경험치가 부족합니다", "Not enough guild exp"),
     ("STR_MESSAGE_27_35", "젬이 부족합니다", "Not enough gems"),
     ("STR_GUILD84", "길드전 시간이 아닙니다", "It is not guild war time"),
-    ("STR_GUILD78", "길드전에 참가하지 않았습니다", "Not in the guild war"),
+    ("STR_GUILD78", "길드전 파티에 영웅이 없습니다", "The guild war party has no hero"),
     ("STR_GUILDWAR_MSG04", "이미 공격한 상대입니다", "Already attacked"),
     ("STR_GUILDWAR_MSG13", "공격 횟수가 없습니다", "No attacks left"),
     ("STR_GUILDWAR_MSG015", "받을 보상이 없습니다", "No reward to take"),
@@ -1759,6 +1759,8 @@ def dungeon_stages():
                              StageType=11, nPower=100 * d * n))
     # the battle arena's stage (BattleArena.SendBattleArena); its enemies are the rival's party
     rows.append(dict(wIdx=8001, Code="StageBa00", Name=lang("배틀 아레나", "Battle arena"), StageType=4, nStepCnt=1, ResCode="Map_0"))
+    # the guild war's stage (Guild.StartGuildWar); its enemies are the defender's parties
+    rows.append(dict(wIdx=8002, Code="GuildWar0", Name=lang("길드전", "Guild war"), StageType=8, nStepCnt=1, ResCode="Map_0"))
     # the wanted posters' stages (WantedData strStage)
     for n in range(2):
         rows.append(dict(mob, wIdx=8301 + n, Code="Wanted%02d" % n, Name=lang("현상 수배 %d" % (n + 1), "Wanted %d" % (n + 1)),
@@ -1892,6 +1894,14 @@ def tables_raidguild():
                                         ("nPrevGuildMemberExp", "i")),
               [dict(nLv=l, nGuildExp=l * 1000, nPrevGuildExp=max(l - 1, 0) * 1000, nGuildMemberExp=l * 100,
                     nPrevGuildMemberExp=max(l - 1, 0) * 100) for l in range(6)])
+    # ---- the guild war's rewards of last week's ranking (GWarRewTbl, rows 1-5 its reward tab lists): the first three places,
+    # then the top half and the rest; gems
+    write_bin("_bin_GWarRewData", cols(("nIdx", "i"), ("Code", "s"), ("nRange", "i"),
+                                       *[c for i in range(3) for c in (("Reward%d_nType" % i, "i"), ("Reward%d_Code" % i, "s"),
+                                                                        ("Reward%d_nValue" % i, "i"))], ("Descript", "s")),
+              [dict(nIdx=n, Code="GWarRew%02d" % n, nRange=r, Reward0_nType=5, Reward0_Code="IGem00000", Reward0_nValue=v,
+                    Reward1_nType=-1, Reward2_nType=-1, Descript=d)
+               for n, r, v, d in ((1, 1, 100, "1위"), (2, 2, 80, "2위"), (3, 3, 60, "3위"), (4, 50, 40, "상위 50%"), (5, 100, 20, "상위 100%"))])
     # ---- the rank rewards of the real-time raid, the party raid and the kingdom war (RealRaidRewTbl, RaidRewTbl, KwRewTbl):
     # the 15 tiers the battle info screen's reward tab lists (keys 1-15), AP potions falling with the tier
     rew = cols(("nIdx", "i"), ("Code", "s"), ("nRange", "i"))

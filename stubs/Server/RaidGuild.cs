@@ -19,13 +19,24 @@ public partial class StandInServer
 		public GUILD_DATA_S data = new GUILD_DATA_S(true);
 		public List<GUILD_MEMBER_DATA_S> aMember = new List<GUILD_MEMBER_DATA_S>();
 		public List<GUILD_MEMBER_DATA_S> aAsk = new List<GUILD_MEMBER_DATA_S>();	// who asked to join
+		public int nOldRanking;		// its place in last week's war ranking (0: none)
+		public Dictionary<string, byte> aWarFlag = new Dictionary<string, byte>();	// its members' flags left in the war (none held: 3)
+		public List<GUILD_LOG_DATA_S> aWarLog = new List<GUILD_LOG_DATA_S>();		// the war's fights, the latest first
 	}
 
-	public readonly List<StandInGuild> aGuild = new List<StandInGuild>
+	public readonly List<StandInGuild> aGuild = WithPast(new List<StandInGuild>
 	{
 		NewGuild(1, "Knights", Member("Arthur", LevelOf("Arthur"), eGuildGrade.eGD_Master), eGuildState.eGDS_Auto, 1500, 500, 300, "Lancelot"),
 		NewGuild(2, "Dragons", Member("Sigurd", LevelOf("Sigurd"), eGuildGrade.eGD_Master), eGuildState.eGDS_NotAuto, 2500, 200, 450, "Fafnir"),
-	};
+	});
+
+	// Knights' past, its members' doing before the user joined: yesterday's attendance and last week's war ranking (its rewards due).
+	static List<StandInGuild> WithPast(List<StandInGuild> aGuilds)
+	{
+		aGuilds[0].data.wBeforeAttend = 12;
+		aGuilds[0].nOldRanking = 1;
+		return aGuilds;
+	}
 
 	// A guild of that master (its member row), exp, raid and war points; the skills learned with them (the first two, GuildS000/1), one point left.
 	static StandInGuild NewGuild(long nSeq, string strName, GUILD_MEMBER_DATA_S master, eGuildState eState, long nExp, int nRaidPoint, int nWarPoint,
@@ -73,7 +84,7 @@ public partial class StandInServer
 		if (guild == null)
 			return null;
 		Tables();
-		for (int lv = 1; GuildExpTbl.GetData(lv) != null; ++lv)
+		for (int lv = 1, nKept = guild.data.nLv; nKept == 0 && GuildExpTbl.GetData(lv) != null; ++lv)	// its first level (a level up raises it)
 			if (guild.data.nExp >= GuildExpTbl.GetData(lv).nPrevGuildExp)
 				guild.data.nLv = lv;
 		guild.data.nMemberCnt = guild.aMember.Count;
@@ -98,6 +109,7 @@ public partial class StandInServer
 		res.nMoney = User.nMoney;
 		if (guild != null)
 		{
+			UserRow(guild);
 			res.GuildData = guild.data;
 			aMember = aMember ?? guild.aMember;
 			res.nCnt = Math.Min(aMember.Count, res.aGuildMemberData.Length);
@@ -136,7 +148,8 @@ public partial class StandInServer
 		User.nMoney -= 100000;
 		StandInGuild guild = NewGuild(aGuild.Count + 1, req.szGuildName, UserMember(eGuildGrade.eGD_Master), eGuildState.eGDS_NotAuto, 0, 0, 0);
 		guild.data.szIntroduce = req.szIntroduce;
-		guild.aAsk.Add(Member("Percival", LevelOf("Percival"), eGuildGrade.eGD_NewMember));	// a guildless player asks to join a new guild
+		foreach (string strAsking in new[] { "Percival", "Gawain", "Tristan", "Galahad" })	// the guildless players ask to join a new guild
+			guild.aAsk.Add(Member(strAsking, LevelOf(strAsking), eGuildGrade.eGD_NewMember));
 		aGuild.Add(guild);
 		User.strGuild = guild.data.szName;
 		PushGuildInfo(NET_RESULT.RES_GUILD_CREATE_SUCCESS, FindGuild(User.strGuild));
@@ -406,6 +419,7 @@ public partial class StandInServer
 			aData[i].nLv = guild.data.nLv;
 			aData[i].nPoint = point(guild);
 			aData[i].nLastRank = aRanked.Count;
+			aData[i].nOldRanking = aRanked[i].nOldRanking;
 			if (guild.data.szName == User.strGuild)
 				Set(res, "myRankData", aData[i]);
 		}
@@ -438,6 +452,502 @@ public partial class StandInServer
 			res.nResult = (int)NET_RESULT.RES_GUILD_GRADE_CHANGE_SUCCESS;
 		}
 		Push(MSGT.GUILD, 26, res);
+		return true;
+	}
+}
+
+public partial class StandInUser
+{
+	public long nGuildAttendDay = -1, nGuildContributeDay = -1;	// the stand-in days of the user's last guild attendance and donation
+	public byte byGuildAttendReward = 1, byGuildWarReward = 1;		// 1: a guild's reward of yesterday's attendance, of last week's war, due
+}
+
+public partial class StandInServer
+{
+	// A donation's kinds (eGuildContribute, at the client's costs, Guild.SendGuild_Contribute): its gold and gems, and the guild
+	// exp and points it gives (what the donate tab shows, STR_GUILD60-65).
+	public static readonly int[,] GUILD_CONTRIBUTE = { { 50000, 0, 100, 100 }, { 100000, 0, 250, 250 }, { 0, 150, 1000, 1100 } };
+
+	// The user's row in that guild with its day's attendance and donation (done today: 1), as the guild info sends it.
+	int UserRow(StandInGuild guild)
+	{
+		int i = guild.aMember.FindIndex(m => m.szName == User.strName);
+		if (i < 0)
+			return i;
+		GUILD_MEMBER_DATA_S row = guild.aMember[i];
+		row.byAttend = (byte)(User.nGuildAttendDay == Today() ? eGuildAttend.Done : 0);
+		row.byContribute = (byte)(User.nGuildContributeDay == Today() ? 1 : 0);
+		row.byAttendReward = (byte)(User.byGuildAttendReward == 1 ? 0 : eGuildReward.Done);
+		row.byWarReward = (byte)(User.byGuildWarReward == 1 ? 0 : eGuildReward.Done);
+		guild.aMember[i] = row;
+		return i;
+	}
+
+	// The user's guild where the user is its master, else null.
+	StandInGuild MasterGuild()
+	{
+		StandInGuild guild = FindGuild(User.strGuild);
+		return guild != null && guild.data.szMaster == User.strName ? guild : null;
+	}
+
+	// The master opens the guild (eGDS_Auto: the one asking joins at once) or has it take members by request.
+	[Handles(MSGT.GUILD, (int)eGuildLogic.StateChangeReq)]
+	bool GuildStateChange(PACKET p)
+	{
+		GUILD_STATE_CHANGE_REQ_C_TO_S req = Request<GUILD_STATE_CHANGE_REQ_C_TO_S>(p);
+		StandInGuild guild = MasterGuild();
+		GUILD_STATE_CHANGE_RES_S_TO_C res = (GUILD_STATE_CHANGE_RES_S_TO_C)NewReply(MSGT.GUILD, 11);
+		res.nResult = (int)NET_RESULT.RES_GUILD_STATE_CHANGE_FAILED;
+		if (guild != null && req.byType <= (byte)eGuildState.eGDS_NotAuto)
+		{
+			guild.data.byType = req.byType;
+			res.byType = req.byType;
+			Log("[server] guild " + guild.data.szName + " takes members " + (guild.data.byType == (byte)eGuildState.eGDS_Auto ? "by themselves" : "by request"));
+			res.nResult = (int)NET_RESULT.RES_GUILD_STATE_CHANGE_SUCCESS;
+		}
+		Push(MSGT.GUILD, 11, res);
+		return true;
+	}
+
+	// The one asking is refused: off the ask list.
+	[Handles(MSGT.GUILD, (int)eGuildLogic.Refusal)]
+	bool GuildRefusal(PACKET p)
+	{
+		StandInGuild guild = FindGuild(User.strGuild);
+		string strTarget = Request<GUILD_REFUSAL_REQ_C_TO_S>(p).szTargetName;
+		GUILD_REFUSAL_RES_S_TO_C res = (GUILD_REFUSAL_RES_S_TO_C)NewReply(MSGT.GUILD, 16);
+		res.szTargetName = strTarget;
+		res.nResult = (int)(guild != null && guild.aAsk.RemoveAll(m => m.szName == strTarget) > 0
+			? NET_RESULT.RES_GUILD_REFUSAL_SUCCESS : NET_RESULT.RES_GUILD_REFUSAL_FAILED);
+		Push(MSGT.GUILD, 16, res);
+		return true;
+	}
+
+	// The guild's intro and notice, as typed.
+	[Handles(MSGT.GUILD, (int)eGuildLogic.IntroduceChange)]
+	bool GuildIntroduceChange(PACKET p)
+	{
+		StandInGuild guild = FindGuild(User.strGuild);
+		GUILD_INTRODUCE_CHANGE_RES_S_TO_C res = (GUILD_INTRODUCE_CHANGE_RES_S_TO_C)NewReply(MSGT.GUILD, 20);
+		if (guild != null)
+		{
+			guild.data.szIntroduce = Request<GUILD_INTRODUCE_CHANGE_REQ_C_TO_S>(p).szIntroduce;
+			res.szIntroduce = guild.data.szIntroduce;
+			res.nResult = (int)NET_RESULT.RES_GUILD_INTRODUCE_CHANGE_SUCCESS;
+		}
+		Push(MSGT.GUILD, 20, res);
+		return true;
+	}
+
+	[Handles(MSGT.GUILD, (int)eGuildLogic.NoticeChange)]
+	bool GuildNoticeChange(PACKET p)
+	{
+		StandInGuild guild = FindGuild(User.strGuild);
+		GUILD_NOTICE_CHANGE_RES_S_TO_C res = (GUILD_NOTICE_CHANGE_RES_S_TO_C)NewReply(MSGT.GUILD, 22);
+		if (guild != null)
+		{
+			guild.data.szNotice = Request<GUILD_NOTICE_CHANGE_REQ_C_TO_S>(p).szNotice;
+			res.szNotice = guild.data.szNotice;
+			res.nResult = (int)NET_RESULT.RES_GUILD_NOTICE_CHANGE_SUCCESS;
+		}
+		Push(MSGT.GUILD, 22, res);
+		return true;
+	}
+
+	// The master kicks a member (not the master): off the member list.
+	[Handles(MSGT.GUILD, (int)eGuildLogic.GradeKick)]
+	bool GuildMemberKick(PACKET p)
+	{
+		StandInGuild guild = MasterGuild();
+		string strTarget = Request<GUILD_MEMBER_KICK_REQ_C_TO_S>(p).szTargetName;
+		GUILD_MEMBER_KICK_RES_S_TO_C res = (GUILD_MEMBER_KICK_RES_S_TO_C)NewReply(MSGT.GUILD, 24);
+		res.szTargetName = strTarget;
+		res.nResult = (int)(guild != null && strTarget != User.strName && guild.aMember.RemoveAll(m => m.szName == strTarget) > 0
+			? NET_RESULT.RES_GUILD_MEMBER_KICK_SUCCESS : NET_RESULT.RES_GUILD_MEMBER_KICK_FAILED);
+		Push(MSGT.GUILD, 24, res);
+		return true;
+	}
+
+	// The day's attendance, once: the guild's count of today's attendance rises.
+	[Handles(MSGT.GUILD, (int)eGuildLogic.AttendReq)]
+	bool GuildAttend(PACKET p)
+	{
+		StandInGuild guild = FindGuild(User.strGuild);
+		GUILD_ATTEND_RES_S_TO_C res = (GUILD_ATTEND_RES_S_TO_C)NewReply(MSGT.GUILD, 29);
+		res.nResult = (int)NET_RESULT.RES_GUILD_ATTEND_FAILED;
+		if (guild != null && User.nGuildAttendDay != Today())
+		{
+			User.nGuildAttendDay = Today();
+			++guild.data.wNowAttend;
+			UserRow(guild);
+			res.nResult = (int)NET_RESULT.RES_GUILD_ATTEND_SUCCESS;
+		}
+		Push(MSGT.GUILD, 29, res);
+		return true;
+	}
+
+	// The day's donation, once: its kind's gold or gems taken (the new balances sent), its guild exp and points added (GUILD 34).
+	[Handles(MSGT.GUILD, (int)eGuildLogic.ContributeReq)]
+	bool GuildContribute(PACKET p)
+	{
+		StandInGuild guild = FindGuild(User.strGuild);
+		int k = Request<GUILD_CONTRIBUTE_REQ_C_TO_S>(p).byContributeGrade;
+		GUILD_CONTRIBUTE_RES_S_TO_C res = (GUILD_CONTRIBUTE_RES_S_TO_C)NewReply(MSGT.GUILD, 33);
+		res.byContributeGrade = (byte)k;
+		if (guild == null || k >= GUILD_CONTRIBUTE.GetLength(0) || User.nGuildContributeDay == Today())
+			res.nResult = (int)NET_RESULT.RES_GUILD_CONTRIBUTE_FAILED;
+		else if (User.nMoney < GUILD_CONTRIBUTE[k, 0] || User.nGem < GUILD_CONTRIBUTE[k, 1])
+			res.nResult = (int)NET_RESULT.RES_GUILD_CONTRIBUTE_MORE_COST;
+		else
+		{
+			User.nMoney -= GUILD_CONTRIBUTE[k, 0];
+			User.nGem -= GUILD_CONTRIBUTE[k, 1];
+			User.nGuildContributeDay = Today();
+			guild.data.nExp += GUILD_CONTRIBUTE[k, 2];
+			guild.data.nPoint += GUILD_CONTRIBUTE[k, 3];
+			UserRow(guild);
+			res.byContributeNum = 1;
+			res.nResult = (int)NET_RESULT.RES_GUILD_CONTRIBUTE_SUCCESS;
+		}
+		Push(MSGT.GUILD, 33, res);
+		if (res.nResult != (int)NET_RESULT.RES_GUILD_CONTRIBUTE_SUCCESS)
+			return true;
+		PushBalances();
+		GUILD_UPDATE_EXP_POINT_RES_S_TO_C upd = (GUILD_UPDATE_EXP_POINT_RES_S_TO_C)NewReply(MSGT.GUILD, 34);
+		upd.nResult = (int)NET_RESULT.RES_GUILD_UPDATE_EXP_POINT_SUCCESS;
+		upd.nGExp = guild.data.nExp;
+		upd.nGPoint = guild.data.nPoint;
+		Push(MSGT.GUILD, 34, upd);
+		return true;
+	}
+
+	// Yesterday's attendance's reward, once: honour by its tier (the client's, Guild.RecvGuildAttendReward: 1-4 attended 1, 5-9 2,
+	// 10-19 3, 20-29 4, 30 on 5), ten a tier, the member's new honour sent (GUILD 35).
+	[Handles(MSGT.GUILD, (int)eGuildLogic.AttendRewardReq)]
+	bool GuildAttendReward(PACKET p)
+	{
+		StandInGuild guild = FindGuild(User.strGuild);
+		GUILD_ATTEND_REWARD_RES_S_TO_C res = (GUILD_ATTEND_REWARD_RES_S_TO_C)NewReply(MSGT.GUILD, 31);
+		int i = guild == null ? -1 : UserRow(guild);
+		res.nResult = (int)NET_RESULT.RES_GUILD_ATTEND_REWARD_FAILED;
+		if (i >= 0 && guild.data.wBeforeAttend > 0 && User.byGuildAttendReward == 1)
+		{
+			User.byGuildAttendReward = 0;
+			res.wAttendNum = guild.data.wBeforeAttend;
+			res.nResult = (int)NET_RESULT.RES_GUILD_ATTEND_REWARD_SUCCESS;
+			GUILD_MEMBER_DATA_S row = guild.aMember[i];
+			row.nGuildPoint += 10 * Array.FindLastIndex(new[] { 0, 1, 5, 10, 20, 30 }, n => res.wAttendNum >= n);
+			guild.aMember[i] = row;
+			UserRow(guild);
+		}
+		Push(MSGT.GUILD, 31, res);
+		if (res.nResult != (int)NET_RESULT.RES_GUILD_ATTEND_REWARD_SUCCESS)
+			return true;
+		GUILD_UPDATE_REPUTE_RES_S_TO_C upd = (GUILD_UPDATE_REPUTE_RES_S_TO_C)NewReply(MSGT.GUILD, 35);
+		upd.nResult = (int)NET_RESULT.RES_GUILD_UPDATE_REPUTE_SUCCESS;
+		upd.nGRepute = guild.aMember[i].nGuildPoint;
+		Push(MSGT.GUILD, 35, upd);
+		return true;
+	}
+
+	// Last week's war ranking's reward, once: the rewards of its place's row (GWarRewData 1-3 the first three places), gems paid.
+	[Handles(MSGT.GUILD, (int)eGuildLogic.WarRewardReq)]
+	bool GuildWarReward(PACKET p)
+	{
+		StandInGuild guild = FindGuild(User.strGuild);
+		GUILD_WAR_REWARD_RES_S_TO_C res = (GUILD_WAR_REWARD_RES_S_TO_C)NewReply(MSGT.GUILD, 68);
+		CGWarRewData row = guild == null || guild.nOldRanking == 0 || !Tables() ? null
+			: GWarRewTbl.GetData(Math.Min(guild.nOldRanking, 4));
+		res.nResult = (int)NET_RESULT.RES_GUILD_WAR_REWARD_FAILED;
+		if (row != null && User.byGuildWarReward == 1)
+		{
+			User.byGuildWarReward = 0;
+			for (int i = 0; i < row.aReward.Length; ++i)
+				if ((eRewardType)row.aReward[i].nType == eRewardType.Gem)
+				{
+					User.nGem += row.aReward[i].nValue;
+					res.aGacha[i].byType = (byte)eRewardType.Gem;
+					res.aGacha[i].wIdx = ItemTbl.GetData(row.aReward[i].Code).wIdx;
+					res.aGacha[i].nValue = res.aGacha[i].nOverlapedCnt = row.aReward[i].nValue;
+					res.aGacha[i].nCnt = User.nGem;		// the client takes a gem reward's count as the user's gems
+				}
+			UserRow(guild);
+			res.nResult = (int)NET_RESULT.RES_GUILD_WAR_REWARD_SUCCESS;
+		}
+		Push(MSGT.GUILD, 68, res);
+		return true;
+	}
+
+	// The master levels the guild up once its exp reaches its level's end (GuildExpData's nGuildExp; the exp is kept): skill
+	// points for the new level (GameDefine.GUILD_SKILL_RATE a level).
+	[Handles(MSGT.GUILD, (int)eGuildLogic.LvUpReq)]
+	bool GuildLvUp(PACKET p)
+	{
+		StandInGuild guild = MasterGuild();
+		GUILD_LV_UP_RES_S_TO_C res = (GUILD_LV_UP_RES_S_TO_C)NewReply(MSGT.GUILD, 43);
+		CGuildExpData exp = guild == null ? null : GuildExpTbl.GetData(guild.data.nLv);
+		if (exp == null || GuildExpTbl.GetData(guild.data.nLv + 1) == null)
+			res.nResult = (int)NET_RESULT.RES_GUILD_LV_UP_FAILED;
+		else if (guild.data.nExp < exp.nGuildExp)
+			res.nResult = (int)NET_RESULT.RES_GUILD_LV_UP_MORE_EXP;
+		else
+		{
+			++guild.data.nLv;
+			guild.data.bySkillPoint += GameDefine.GUILD_SKILL_RATE;
+			res.nResult = (int)NET_RESULT.RES_GUILD_LV_UP_SUCCESS;
+		}
+		if (guild != null)
+		{
+			res.nLv = guild.data.nLv;
+			res.nExp = guild.data.nExp;
+			res.bySkillPoint = guild.data.bySkillPoint;
+		}
+		Push(MSGT.GUILD, 43, res);
+		return true;
+	}
+
+	// The master raises a guild skill a level, up to the guild's: a skill point and its guild points (the skill's nSkillUpGold,
+	// and fSkillUpGoldAdjust a level it has) taken.
+	[Handles(MSGT.GUILD, (int)eGuildLogic.SkillUPGradeReq)]
+	bool GuildSkillUp(PACKET p)
+	{
+		GUILD_SKILL_UP_REQ_C_TO_S req = Request<GUILD_SKILL_UP_REQ_C_TO_S>(p);
+		StandInGuild guild = MasterGuild();
+		CSkillData skill = guild == null || req.nIndex < 0 || req.nIndex >= guild.data.aSkill.Length ? null : SkillTbl.GetData(req.szSkillCode);
+		GUILD_SKILL_UP_RES_S_TO_C res = (GUILD_SKILL_UP_RES_S_TO_C)NewReply(MSGT.GUILD, 41);
+		int nCost = skill == null ? 0 : skill.nSkillUpGold + (int)(skill.fSkillUpGoldAdjust * guild.data.aSkill[req.nIndex]);
+		if (skill == null || guild.data.aSkill[req.nIndex] >= guild.data.nLv)
+			res.nResult = (int)NET_RESULT.RES_GUILD_SKILL_UP_FAILED;
+		else if (guild.data.bySkillPoint < 1)
+			res.nResult = (int)NET_RESULT.RES_GUILD_SKILL_UP_MORE_SP;
+		else if (guild.data.nPoint < nCost)
+			res.nResult = (int)NET_RESULT.RES_GUILD_SKILL_UP_MORE_GP;
+		else
+		{
+			guild.data.nPoint -= nCost;
+			--guild.data.bySkillPoint;
+			++guild.data.aSkill[req.nIndex];
+			res.nResult = (int)NET_RESULT.RES_GUILD_SKILL_UP_SUCCESS;
+		}
+		if (guild != null)
+		{
+			res.nPoint = (int)guild.data.nPoint;
+			res.bySkillPoint = guild.data.bySkillPoint;
+			Array.Copy(guild.data.aSkill, res.aSkill, res.aSkill.Length);
+		}
+		Push(MSGT.GUILD, 41, res);
+		return true;
+	}
+
+	// The master resets the guild skills for GameDefine.GUILD_SKILL_RESET_POINT guild points: every skill point back (its level's).
+	[Handles(MSGT.GUILD, (int)eGuildLogic.SkillResetReq)]
+	bool GuildSkillReset(PACKET p)
+	{
+		StandInGuild guild = MasterGuild();
+		GUILD_SKILL_RESET_RES_S_TO_C res = (GUILD_SKILL_RESET_RES_S_TO_C)NewReply(MSGT.GUILD, 39);
+		if (guild == null)
+			res.nResult = (int)NET_RESULT.RES_GUILD_SKILL_RESET_FAILED;
+		else if (guild.data.nPoint < GameDefine.GUILD_SKILL_RESET_POINT)
+			res.nResult = (int)NET_RESULT.RES_GUILD_SKILL_RESET_MORE_COST;
+		else
+		{
+			guild.data.nPoint -= GameDefine.GUILD_SKILL_RESET_POINT;
+			guild.data.bySkillPoint = (byte)(guild.data.nLv * GameDefine.GUILD_SKILL_RATE);
+			Array.Clear(guild.data.aSkill, 0, guild.data.aSkill.Length);
+			res.nResult = (int)NET_RESULT.RES_GUILD_SKILL_RESET_SUCCESS;
+		}
+		if (guild != null)
+		{
+			res.nPoint = guild.data.nPoint;
+			res.bySkillPoint = guild.data.bySkillPoint;
+		}
+		Push(MSGT.GUILD, 39, res);
+		return true;
+	}
+
+	public const string WAR_GUILD = "Dragons";			// the guild a war is matched with
+	public const byte WAR_FLAGS = 3;					// a member's flags in the war (CpUI_Guild_War_Info shows three; none left: defeated)
+	public const int WAR_WIN_POINT = 30;				// the war points a won fight takes from the defender's guild
+
+	// The master or a vice master applies with five members or more (Def.GUILD_WAR_MINIMUM): the war is matched with Dragons
+	// at once and starts (its room open seven hours from then, Guild.GetWarTime).
+	[Handles(MSGT.GUILD, (int)eGuildLogic.WarMatchingReq)]
+	bool GuildWarMatching(PACKET p)
+	{
+		StandInGuild guild = FindGuild(User.strGuild), enemy = FindGuild(WAR_GUILD);
+		GUILD_MEMBER_DATA_S me = guild == null ? new GUILD_MEMBER_DATA_S(true) : guild.aMember.Find(m => m.szName == User.strName);
+		GUILD_WAR_MATCHING_RES_S_TO_C res = (GUILD_WAR_MATCHING_RES_S_TO_C)NewReply(MSGT.GUILD, 37);
+		if (guild == null || guild == enemy || guild.data.byWarState != (byte)Guild.eGuildWarState.Normal
+			|| me.nGrade != (int)eGuildGrade.eGD_Master && me.nGrade != (int)eGuildGrade.eGD_ViceMaster)
+			res.nResult = (int)NET_RESULT.RES_GUILD_WAR_MATCHING_FAILED;
+		else if (guild.aMember.Count < Def.GUILD_WAR_MINIMUM)
+			res.nResult = (int)NET_RESULT.RES_GUILD_WAR_MATCHING_MORE_NUM;
+		else
+		{
+			res.tWarTime = Now();
+			foreach (StandInGuild side in new[] { guild, enemy })
+			{
+				side.data.byWarState = (byte)Guild.eGuildWarState.Fight;
+				side.data.tWarAskTime = res.tWarTime;
+				side.aWarFlag.Clear();
+				side.aWarLog.Clear();
+			}
+			guild.data.szWarName = enemy.data.szName;
+			enemy.data.szWarName = guild.data.szName;
+			res.nResult = (int)NET_RESULT.RES_GUILD_WAR_MATCHING_SUCCESS;
+		}
+		Push(MSGT.GUILD, 37, res);
+		return true;
+	}
+
+	// The war's room of a side: its guild and the other, the war's start, its members with their flags left.
+	GUILD_BATTLE_ROOM_DATA_S WarRoom(StandInGuild guild)
+	{
+		GUILD_BATTLE_ROOM_DATA_S room = new GUILD_BATTLE_ROOM_DATA_S(true);
+		room.szMyGuildName = guild.data.szName;
+		room.szTargetGuildName = guild.data.szWarName;
+		room.nWarTime = guild.data.tWarAskTime;
+		for (int i = 0; i < guild.aMember.Count && i < room.aUserData.Length; ++i)
+		{
+			byte byFlag;
+			room.aUserData[i].szUser = guild.aMember[i].szName;
+			room.aUserData[i].byFlag = guild.aWarFlag.TryGetValue(guild.aMember[i].szName, out byFlag) ? byFlag : WAR_FLAGS;
+		}
+		return room;
+	}
+
+	// The war's two rooms (GUILD 53 -> 54), then the sides' guild info the war screen asks for: its own (52), the other's (51).
+	[Handles(MSGT.GUILD, (int)eGuildLogic.WarBattleRoomReq)]
+	bool GuildWarBattleRoom(PACKET p)
+	{
+		StandInGuild guild = FindGuild(User.strGuild);
+		StandInGuild enemy = guild == null ? null : FindGuild(guild.data.szWarName);
+		GUILD_WAR_BATTLEROOM_RES_S_TO_C res = (GUILD_WAR_BATTLEROOM_RES_S_TO_C)NewReply(MSGT.GUILD, 54);
+		res.nResult = (int)NET_RESULT.RES_GUILD_BATTLE_ROOM_DATA_FAILED;
+		if (enemy != null)
+		{
+			res.MyBattleRoom = WarRoom(guild);
+			res.WarBattleRoom = WarRoom(enemy);
+			res.nResult = (int)NET_RESULT.RES_GUILD_BATTLE_ROOM_DATA_SUCCESS;
+		}
+		Push(MSGT.GUILD, 54, res);
+		return true;
+	}
+
+	[Handles(MSGT.GUILD, (int)eGuildLogic.InfoManagerReq)]
+	bool GuildWarMyGuild(PACKET p)
+	{
+		PushGuildInfo(NET_RESULT.RES_GUILD_WAR_MYGUILD_SUCCESS, FindGuild(User.strGuild));
+		return true;
+	}
+
+	[Handles(MSGT.GUILD, (int)eGuildLogic.InfoWarReq)]
+	bool GuildWarGuild(PACKET p)
+	{
+		PushGuildInfo(NET_RESULT.RES_GUILD_WAR_WARGUILD_SUCCESS, FindGuild(Request<GUILD_INFO_REQ_C_TO_S>(p).szGuildName));
+		return true;
+	}
+
+	// The war's member of the other side, the defender: the war guild's member of that name.
+	GUILD_MEMBER_DATA_S? WarTarget(string strName)
+	{
+		StandInGuild guild = FindGuild(User.strGuild);
+		StandInGuild enemy = guild == null ? null : FindGuild(guild.data.szWarName);
+		int i = enemy == null ? -1 : enemy.aMember.FindIndex(m => m.szName == strName);
+		return i < 0 ? (GUILD_MEMBER_DATA_S?)null : enemy.aMember[i];
+	}
+
+	string m_strWarTarget;		// the defender of the fight asked for last
+
+	// A defender's parties (GUILD 61 -> 62): its leader unit leading each of its three (Def.GUILD_WAR_PARTY), as the arena's rival.
+	[Handles(MSGT.GUILD, (int)eGuildLogic.WarGuildMatchPartyReq)]
+	bool GuildWarMatchParty(PACKET p)
+	{
+		GUILD_MEMBER_DATA_S? target = WarTarget(Request<GUILD_WAR_MATCH_PARTY_REQ_C_TO_S>(p).szName);
+		GUILD_WAR_MATCH_PARTY_RES_S_TO_C res = (GUILD_WAR_MATCH_PARTY_RES_S_TO_C)NewReply(MSGT.GUILD, 62);
+		res.nResult = (int)NET_RESULT.RES_FAILED;
+		if (target != null)
+		{
+			res.szName = target.Value.szName;
+			res.wUserLv = target.Value.byLv;
+			UNIT_DATA_S leader = target.Value.leaderUnitData;
+			leader.Serial = 9100 + LevelOf(res.szName);
+			res.aParty_0_Unit[0] = res.aParty_1_Unit[0] = res.aParty_2_Unit[0] = leader;
+			res.nResult = (int)NET_RESULT.RES_SUCCESS;
+		}
+		Push(MSGT.GUILD, 62, res);
+		return true;
+	}
+
+	// The fight is started against a defender with a flag left.
+	[Handles(MSGT.GUILD, (int)eGuildLogic.EnemyCheck)]
+	bool GuildWarEnemyCheck(PACKET p)
+	{
+		string strName = Request<GUILD_WAR_ENEMY_CHECK_REQ_C_TO_S>(p).szTargetName;
+		StandInGuild enemy = FindGuild(User.strGuild) == null ? null : FindGuild(FindGuild(User.strGuild).data.szWarName);
+		byte byFlag;
+		GUILD_WAR_ENEMY_CHECK_RES_S_TO_C res = (GUILD_WAR_ENEMY_CHECK_RES_S_TO_C)NewReply(MSGT.GUILD, 66);
+		res.nResult = (int)NET_RESULT.RES_GUILD_WAR_ENEMY_CHECK_FAILED;
+		if (WarTarget(strName) != null && (!enemy.aWarFlag.TryGetValue(strName, out byFlag) || byFlag > 0))
+		{
+			m_strWarTarget = strName;
+			res.nResult = (int)NET_RESULT.RES_GUILD_WAR_ENEMY_CHECK_SUCCESS;
+		}
+		Push(MSGT.GUILD, 66, res);
+		return true;
+	}
+
+	// The war's fight (stage GuildWar0) ended: a win takes a flag of the defender and WAR_WIN_POINT war points from its guild to
+	// the user's guild and the user; either way the fight goes into both sides' war logs.
+	[Fills("BATTLE_REWARD_RES_S_TO_C")]
+	void FillGuildWarReward(object req, object res)
+	{
+		CStageData stage = CurStage();
+		StandInGuild guild = FindGuild(User.strGuild);
+		StandInGuild enemy = guild == null ? null : FindGuild(guild.data.szWarName);
+		if (stage == null || stage.StageType != eStageType.GuildWar || enemy == null || WarTarget(m_strWarTarget) == null)
+			return;
+		bool bWin = (byte)Get(req, "byWin") == 1;
+		GUILD_LOG_DATA_S log = new GUILD_LOG_DATA_S(true);
+		log.szAttackName = User.strName;
+		log.szDeffenseName = m_strWarTarget;
+		log.byWinLose = (byte)(bWin ? 1 : 0);
+		if (bWin)
+		{
+			byte byFlag;
+			enemy.aWarFlag[m_strWarTarget] = (byte)((enemy.aWarFlag.TryGetValue(m_strWarTarget, out byFlag) ? byFlag : WAR_FLAGS) - 1);
+			int nPoint = Math.Min(WAR_WIN_POINT, enemy.data.nWarPoint);
+			enemy.data.nWarPoint -= nPoint;
+			guild.data.nWarPoint += nPoint;
+			int i = guild.aMember.FindIndex(m => m.szName == User.strName);
+			GUILD_MEMBER_DATA_S me = guild.aMember[i];
+			me.nWarPoint += nPoint;
+			guild.aMember[i] = me;
+			++guild.data.wWin;
+			++enemy.data.wLose;
+			log.nWarPoint = nPoint;
+			log.byStealFlag = 1;		// the flag taken
+		}
+		log.szGuildName = enemy.data.szName;		// the defender's guild: the attacker's log shows an attack, the defender's a defence
+		log.nLv = enemy.data.nLv;
+		guild.aWarLog.Insert(0, log);
+		enemy.aWarLog.Insert(0, log);
+		Log("[server] guild war fight " + User.strName + " -> " + m_strWarTarget + ": " + (bWin ? "won" : "lost") + ", war points "
+			+ guild.data.szName + " " + guild.data.nWarPoint + ", " + enemy.data.szName + " " + enemy.data.nWarPoint);
+		m_strWarTarget = null;
+	}
+
+	// The war's log (GUILD 55, the guild's; 57, its members'): the fights of the user's guild, the latest first.
+	[Handles(MSGT.GUILD, (int)eGuildLogic.WarGuildLogReq), Handles(MSGT.GUILD, (int)eGuildLogic.WarMemberLogReq)]
+	bool GuildWarLog(PACKET p)
+	{
+		StandInGuild guild = FindGuild(User.strGuild);
+		GUILD_LOG_WAR_RESULT_RES_S_TO_C res = (GUILD_LOG_WAR_RESULT_RES_S_TO_C)NewReply(MSGT.GUILD, 56);
+		res.nResult = (int)(p.head.H.m_byMsg == (int)eGuildLogic.WarGuildLogReq ? NET_RESULT.RES_GUILD_LOG_WAR_RESULT_SUCCESS
+			: NET_RESULT.RES_GUILD_LOG_WAR_MEMBER_RESULT_SUCCESS);
+		for (int i = 0; guild != null && i < guild.aWarLog.Count && i < res.aLogData.Length; ++i)
+			res.aLogData[i] = guild.aWarLog[i];
+		Push(MSGT.GUILD, 56, res);
 		return true;
 	}
 }
@@ -653,7 +1163,7 @@ public partial class StandInUser
 
 public partial class StandInServer
 {
-	// The other players the stand-in holds (the guilds' masters and members, the one asking to join a new guild) with their points: name, level, kingdom,
+	// The other players the stand-in holds (the guilds' masters and members, the ones asking to join a new guild) with their points: name, level, kingdom,
 	// party raid, real-time raid and kingdom war points.
 	public class StandInPlayer
 	{
@@ -669,6 +1179,9 @@ public partial class StandInServer
 		new StandInPlayer { strName = "Sigurd", byLevel = 20, byKingdom = 2, nRaidScore = 650, nRealRaidScore = 500, nKingdomWarScore = 1000 },
 		new StandInPlayer { strName = "Fafnir", byLevel = 12, byKingdom = 3, nRaidScore = 200, nRealRaidScore = 100, nKingdomWarScore = 300 },
 		new StandInPlayer { strName = "Percival", byLevel = 11, byKingdom = 1, nRaidScore = 50, nRealRaidScore = 50, nKingdomWarScore = 100 },
+		new StandInPlayer { strName = "Gawain", byLevel = 13, byKingdom = 2, nRaidScore = 40, nRealRaidScore = 40, nKingdomWarScore = 90 },
+		new StandInPlayer { strName = "Tristan", byLevel = 12, byKingdom = 3, nRaidScore = 30, nRealRaidScore = 30, nKingdomWarScore = 80 },
+		new StandInPlayer { strName = "Galahad", byLevel = 11, byKingdom = 1, nRaidScore = 20, nRealRaidScore = 20, nKingdomWarScore = 70 },
 	};
 
 	// The level of one of those players.
