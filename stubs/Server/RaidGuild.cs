@@ -304,12 +304,7 @@ public partial class StandInServer
 	// its raid points and whether it took last week's reward.
 	const byte GUILD_RAID_CNT = 2;
 
-	// The user's row in that guild (-1: none) and the row changed.
-	int UserRow(StandInGuild guild)
-	{
-		return guild == null ? -1 : guild.aMember.FindIndex(m => m.szName == User.strName);
-	}
-
+	// The user's row in that guild changed (its row: UserRow).
 	void ChangeUserRow(StandInGuild guild, Func<GUILD_MEMBER_DATA_S, GUILD_MEMBER_DATA_S> change)
 	{
 		int i = UserRow(guild);
@@ -468,10 +463,10 @@ public partial class StandInServer
 	// exp and points it gives (what the donate tab shows, STR_GUILD60-65).
 	public static readonly int[,] GUILD_CONTRIBUTE = { { 50000, 0, 100, 100 }, { 100000, 0, 250, 250 }, { 0, 150, 1000, 1100 } };
 
-	// The user's row in that guild with its day's attendance and donation (done today: 1), as the guild info sends it.
+	// The user's row in that guild (-1: none) with its day's attendance and donation (done today: 1), as the guild info sends it.
 	int UserRow(StandInGuild guild)
 	{
-		int i = guild.aMember.FindIndex(m => m.szName == User.strName);
+		int i = guild == null ? -1 : guild.aMember.FindIndex(m => m.szName == User.strName);
 		if (i < 0)
 			return i;
 		GUILD_MEMBER_DATA_S row = guild.aMember[i];
