@@ -1197,8 +1197,8 @@ STRINGS = [
     ("STR_MSG_HOH08", "영웅의 전당 기간이 끝났습니다", "The hall of heroes has ended"),
     ("STR_MESSAGE_30", "입장할 수 없습니다", "You cannot enter"),
     ("STR_RAID_STRING03", "레이드가 시작됩니다", "The raid begins"),
-    ("STR_Revival00", "부활할 수 없습니다", "Cannot revive"),
-    ("STR_Revival02", "젬으로 부활하시겠습니까?", "Revive with gems?"),
+    ("STR_Revival00", "젬이 부족하여 부활할 수 없습니다", "Not enough gems to revive"),
+    ("STR_Revival02", "50 젬으로 부활하시겠습니까?", "Revive for 50 gems?"),
     ("STR_MESSAGE_88", "지금은 현상 수배 시간이 아닙니다", "The wanted poster is not up at this time"),
     ("STR_STATISTICS01", "처치 수", "Kills"),
     ("STR_STATISTICS02", "준 피해", "Damage dealt"),
@@ -1709,7 +1709,8 @@ def tables_stages():
         STAGES.append(dict(wIdx=1000 + 100 * (n // 1000 - 1) + n % 1000, Code=code, Name=lang("%s %d" % (kr, nth), "%s %d" % (en, nth)),
                            strReqStage=prev, nCostSP=5, nBattleTicket=1, nStepCnt=1, nLimitLv=3, nDungeonExp=100, nClearProc=1,
                            Mob0_nBaseLv=1, Mob0_aMobCode0="Slime0", Mob0_aMobCode1="Slime0", Mob0_nExp=20 + 5 * nth,
-                           nRewardMoney=200 + 50 * nth, nPower=100 * nth + (0 if area is AREAS[0] else 1000), ResCode="Map_0"))
+                           nRewardMoney=200 + 50 * nth, nPower=100 * nth + (0 if area is AREAS[0] else 1000), ResCode="Map_0",
+                           nMaxlv_Kind=1, Maxlv_Code="ApPotion0", nMaxlv_Count=2))
         prev = code
     # the trial tower's floors (TrialTower.TrialNormalData / TrialHardData): TowerN000 / TowerH000 and the 49 indices after each,
     # out of 2000-2999; aEventRate 0-5 are the entry conditions (TrialTower.TrialEnterCheck)
@@ -1764,13 +1765,13 @@ def dungeon_areas():
 
 def tables_dungeons(stage):
     # the endless dungeon's floors (EndlessDungeonTbl: the stage table's columns less the clear and icon ones): Edg000000 is
-    # wIdx 1 (Stage.EnterEndlessDungeon), the next floor wIdx + 1, the last a boss floor (its win ends the run); and its two
-    # reward tiers (EndRewData, by rank percent)
+    # wIdx 1 (Stage.EnterEndlessDungeon), the next floor wIdx + 1, every second a boss floor (its win shows the result, whose
+    # next floor button, or its countdown, goes on); and its two reward tiers (EndRewData, by rank percent)
     endless = [c for c in stage if c[0] not in ("nClearProc", "fClearProc", "strStageIcon", "nClearPoint", "tLimitTime")]
     write_bin("_bin_EndlessDungeonData", endless, [
         dict(wIdx=n + 1, Code="Edg%06d" % n, Name=lang("무한의 전당 %d층" % (n + 1), "Endless dungeon floor %d" % (n + 1)),
-             StageType=10, bossType=n, nCostSP=1, nStepCnt=1, Mob0_nBaseLv=n + 1, Mob0_aMobCode0="Slime0", Mob0_nExp=20, nRewardMoney=100,
-             aMobIcon=["Slime0"], ResCode="Map_0") for n in range(2)])
+             StageType=10, bossType=n % 2, nCostSP=1, nStepCnt=1, Mob0_nBaseLv=n + 1, Mob0_aMobCode0="Slime0", Mob0_nExp=20, nRewardMoney=100,
+             aMobIcon=["Slime0"], ResCode="Map_0") for n in range(4)])
     write_bin("_bin_EndRewData", cols(("nIdx", "i"), ("Code", "s"), ("nRange", "i"),
                                       *[c for i in range(3) for c in (("Reward%d_nType" % i, "i"), ("Reward%d_Code" % i, "s"),
                                                                        ("Reward%d_nValue" % i, "i"))], ("Descript", "s")),
@@ -2088,10 +2089,12 @@ def main():
     write_csv("SkillData", skill, [
         dict(nIdx=1, code="Lire0_Skill1", Name="베기", fSkillSize=1, fSkillDist=1.5, fCooltime=5000, Act0_fAddValue=30,
              nSkillUpLvAdjust=1, nSkillUpGold=100, fSkillUpGoldAdjust=10,
-             Act0_fMultiValue=1.5, icon="Lire0_Skill1", desc="-1"),
+             Act0_fMultiValue=1.5, Passive0_eEffect=-1, Passive1_eEffect=-1, Passive2_eEffect=-1,
+             icon="Lire0_Skill1", desc="-1"),
         dict(nIdx=2, code="Mari0_Skill2", Name="화염구", fSkillSize=2, fSkillDist=5, fCooltime=8000, Act0_fAddValue=50,
              nSkillUpLvAdjust=1, nSkillUpGold=100, fSkillUpGoldAdjust=10,
-             Act0_fMultiValue=2, icon="Mari0_Skill2", desc="-1"),
+             Act0_fMultiValue=2, Passive0_eEffect=-1, Passive1_eEffect=-1, Passive2_eEffect=-1,
+             icon="Mari0_Skill2", desc="-1"),
     ] + [dict(sk, Name=kr) for sk, kr, en in GUILD_SKILLS])
     skillstr = cols(("nIdx", "i"), ("code", "s"), ("aName", "s", L13), ("aLine", "s", L13), ("aDesc", "s", L13))
     write_csv("SkillStrData", skillstr, [
@@ -2154,7 +2157,8 @@ def main():
                            strReqStage="StageTut0" if n == 0 else "Stage%d" % (999 + n), nCostSP=5, nBattleTicket=1, nStepCnt=3,
                            nLimitLv=3, nDungeonExp=100, nClearProc=1,  # clear condition: every ally survives
                            Mob0_nBaseLv=n + 1, Mob0_aMobCode0="Slime0", Mob0_aMobCode1="Slime0", Mob0_nExp=20 + 5 * n,
-                           nRewardMoney=200 + 50 * n, nPower=100 * (n + 1), ResCode="Map_0"))
+                           nRewardMoney=200 + 50 * n, nPower=100 * (n + 1), ResCode="Map_0",
+                           nMaxlv_Kind=1, Maxlv_Code="ApPotion0", nMaxlv_Count=2))
     STAGES.extend(stages)
     STAGES.extend(dungeon_stages())
     STAGES.extend(raid_stages())

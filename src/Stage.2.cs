@@ -310,6 +310,7 @@ public partial class Stage
 	{
 		m_RoomSerial = 0;
 		m_BattleRoom = null;
+		Party.m_BattleRoomSerial = 0;
 	}
     
 	public static void ShowBattle( bool bShow = true, int nSubState= 0, bool bDestroyImmediately = false )

@@ -250,4 +250,90 @@ public class BattleTests
 			UnitMgr.Delete(unit);
 		}
 	}
+
+	// ---- a stage's fight from the lobby, as the Player presses it: the area's stage (slot nSlot) up to its battle under way
+	static void ToStageBattle(int nSlot)
+	{
+		CpCmd.ProcessCmd(eCmd.ToArea, new int[5], "Area00000", null, true);
+		GameStart.Press(eCmd.EnterMission, nSlot, 0);
+		GameStart.Press(eCmd.AM_ClickMission, 0);
+		GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Party);
+		GameStart.Press(eCmd.AM_StartExplore);
+		GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Battle && Stage.m_eState == Stage.eState.Battle, 30 * 60);
+	}
+
+	// a hero of the party whose skill (slot 0) is cooling down: cast
+	static bool AllyCast()
+	{
+		for (int i = 0; i < UnitMgr.GetAllyCnt(); ++i)
+		{
+			CUnit unit = UnitMgr.GetAllyAt(i);
+			if (unit != null && unit.Skill[0].IsValid() && unit.Skill[0].fCooltime > Time.time)
+				return true;
+		}
+		return false;
+	}
+
+	// Auto on (the battle's toggle): a hero casts its skill by itself, none pressed.
+	[Fact]
+	public void WithAutoOnAHeroCastsItsSkillByItself()
+	{
+		int nSp = ServerFixture.Server.User.nSp;
+		GameStart.InLobby(() =>
+		{
+			ToStageBattle(1);		// Stage1000
+			try
+			{
+				Assert.False(User.bAutoSkill);
+				Assert.False(AllyCast());
+				GameStart.Press(eCmd.Toggle_Battle_Auto);
+				Assert.True(User.bAutoSkill);
+				GameStart.RunUntil(AllyCast, 30 * 30);
+				GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
+			}
+			finally
+			{
+				User.bAutoSkill = false;
+				ServerFixture.Server.User.wStageIdx = 0;
+			}
+		});
+		ServerFixture.Server.User.nSp = nSp;
+	}
+
+	// A won stage continued from its result (SC_Continue, the box's confirm): the box's 50 gems taken and the battle
+	// resumes to a result again; with fewer gems left the client refuses it and sends nothing.
+	[Fact]
+	public void ContinueTakesItsGemsAndTheBattleResumes()
+	{
+		int nGemWas = ServerFixture.Server.User.nGem, nSp = ServerFixture.Server.User.nSp;
+		ServerFixture.Server.User.nGem = 60;
+		GameStart.InLobby(() =>
+		{
+			ToStageBattle(7);		// Stage1009, one step
+			try
+			{
+				GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
+				GameStart.Press(eCmd.SC_Continue);
+				Assert.Contains(MsgBox.Btn, b => b.cmd == eCmd.SC_Continue);
+				GameStart.Press(eCmd.SC_Continue);		// the box's confirm
+				GameStart.RunUntil(() => Stage.m_eState != Stage.eState.Reward);
+				Assert.Equal(10, User.data.nGem);
+				GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
+
+				int nSent = ServerFixture.Server.Received(NETWORK.Protocol.MSGT.EXPLORE, (int)NETWORK.Protocol.MSGT_EXPLORE._CONTINUE_STAGE_REQ_C_TO_S);
+				GameStart.Press(eCmd.SC_Continue);
+				Assert.DoesNotContain(MsgBox.Btn, b => b.cmd == eCmd.SC_Continue);
+				GameStart.Press(eCmd.CloseMsgBox);
+				GameStart.Frames(30);
+				Assert.Equal(nSent, ServerFixture.Server.Received(NETWORK.Protocol.MSGT.EXPLORE, (int)NETWORK.Protocol.MSGT_EXPLORE._CONTINUE_STAGE_REQ_C_TO_S));
+				Assert.Equal(10, User.data.nGem);
+			}
+			finally
+			{
+				ServerFixture.Server.User.wStageIdx = 0;
+			}
+		});
+		ServerFixture.Server.User.nGem = nGemWas;
+		ServerFixture.Server.User.nSp = nSp;
+	}
 }

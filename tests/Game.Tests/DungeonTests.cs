@@ -232,4 +232,41 @@ public class DungeonTests
 			Assert.Equal(User.aArea[27].aStage[Labyrinth.m_nCurFloor].code, Stage.m_Stage.code);
 		});
 	}
+
+	// The boss floor's result goes on to the next floor (SC_GoToNextFloor): the third floor fought, then the second boss
+	// floor to its result, the run's record (1-4). The stand-in's record is left as it was found.
+	[Fact]
+	public void EndlessDungeonBossFloorLeadsToTheThirdFloorFought()
+	{
+		StandInUser user = ServerFixture.Server.User;
+		int nFloor = user.nEndlessFloor, nBest = user.nEndlessBestFloor;
+		long nTime = user.nEndlessTime, nBestTime = user.nEndlessBestTime;
+		byte byReward = user.byEndlessReward;
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.ED_OpenEndlessDungeonInfo, 0);
+			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.EndlessDungeon && User.EndlessDungeon.szUserName == "alice");
+			GameStart.Press(eCmd.ED_ShowSelectParty);
+			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Party);
+			GameStart.Press(eCmd.PT_SimpleAutoParty);
+			GameStart.Press(eCmd.PT_EnterEndlessDungeon);
+			GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Battle);
+			GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
+			Assert.Equal("Edg000001", Stage.m_Stage.tbl.Code);
+
+			GameStart.Press(eCmd.SC_GoToNextFloor);
+			GameStart.RunUntil(() => Stage.m_Stage.tbl.Code == "Edg000002" && Stage.m_eState == Stage.eState.Battle, 30 * 60);
+			GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
+			Assert.Equal("Edg000003", Stage.m_Stage.tbl.Code);
+			Assert.Equal((byte)1, Stage.m_Result.byWin);
+			GameStart.Press(eCmd.ED_Leave);
+			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.EndlessDungeon);
+			Assert.Equal("1-4", EndlessDungeon.m_CpUI_EndlessDungeon.m_Label_MyInfo_Today_Record_Floor.text);
+		});
+		user.nEndlessFloor = nFloor;
+		user.nEndlessBestFloor = nBest;
+		user.nEndlessTime = nTime;
+		user.nEndlessBestTime = nBestTime;
+		user.byEndlessReward = byReward;
+	}
 }

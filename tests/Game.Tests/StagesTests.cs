@@ -199,4 +199,88 @@ public class StagesTests
 		Server.User.aParty = aParty;		// the party the other tests fight with
 		Server.User.aLeader = aLeader;
 	}
+
+	// A stage one quick battle short of its max level's full exp (level 3, 80 of 100): the quick battle fills it, and its
+	// result's max-level reward (SC_StageMaxLvReward) pays the stage's two AP potions once: a second claim pays nothing.
+	[Fact]
+	public void Stage_max_level_reward_is_paid_once()
+	{
+		GameStart.ToLoginScreen();
+		StandInUser user = Server.User;
+		int nSp = user.nSp;
+		GameStart.InLobby(() =>
+		{
+			ushort wIdx = StageTbl.GetData("Stage1000").wIdx;
+			int i = user.aStage.FindIndex(st => st.wIdx == wIdx);
+			STAGE_DATA_S data = user.aStage[i];
+			data.byLevel = 3;
+			data.wExp = 80;		// Stage1000's mob exp is 20
+			user.aStage[i] = data;
+			if (User.GetItemCnt("RaidTick0") == 0)
+				user.AddItem(ItemTbl.GetData("RaidTick0").wIdx, 1);
+
+			CpCmd.ProcessCmd(eCmd.ToArea, new int[5], "Area00000", null, true);
+			GameStart.Press(eCmd.EnterMission, 1, 0);
+			Assert.Equal("Stage1000", Stage.m_Stage.code);
+			int nTicket = User.GetItemCnt("RaidTick0"), nPotion = User.GetItemCnt("ApPotion0");
+			GameStart.Press(eCmd.AM_UseQuickBattle);
+			GameStart.RunUntil(() => User.GetItemCnt("RaidTick0") == nTicket - 1);
+			GameStart.Press(eCmd.SC_StageMaxLvReward);
+			GameStart.RunUntil(() => User.GetItemCnt("ApPotion0") == nPotion + 2);
+			Assert.Equal(0, user.aStage[i].wExp);
+
+			int nSent = Server.Received(MSGT.EXPLORE, (int)MSGT_EXPLORE._STAGE_LV_MAX_REWARD_REQ_C_TO_S);
+			GameStart.Press(eCmd.SC_StageMaxLvReward);
+			GameStart.RunUntil(() => Server.Received(MSGT.EXPLORE, (int)MSGT_EXPLORE._STAGE_LV_MAX_REWARD_REQ_C_TO_S) == nSent + 1);
+			GameStart.Frames(30);
+			Assert.Equal(nPotion + 2, User.GetItemCnt("ApPotion0"));
+		});
+		user.nSp = nSp;
+	}
+
+	// A hall of heroes room fought (its battle info's join, the fight, the reward's touch back to the hall); then a stage
+	// entered from the world map fights its own stage, not the room again.
+	[Fact]
+	public void Stage_entered_after_a_hall_room_fights_its_own_stage()
+	{
+		GameStart.ToLoginScreen();
+		StandInUser user = Server.User;
+		int nSp = user.nSp;
+		user.aRoom.RemoveAll(r => r.byState == BATTLE_ROOM_STATE.ONGOING);
+		CStageData hall = StageTbl.GetData("Hall0000");
+		BATTLE_ROOM_DATA_S room = new BATTLE_ROOM_DATA_S();
+		room.RoomSerial = 3901;
+		room.tCreate = StandInServer.Now();
+		room.szCreater = user.strName;
+		room.szMvp = string.Empty;
+		room.wStageIdx = hall.wIdx;
+		room.wBaseLv = (ushort)hall.aMobInfo[0].nBaseLv;
+		room.byState = BATTLE_ROOM_STATE.ONGOING;
+		user.aRoom.Add(room);
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.BR_OpenBattleRecord);
+			GameStart.RunUntil(() => User.BattleRoomList.Count == user.aRoom.Count && CpUI_HallOfHeroes.IsShow());
+			GameStart.Press(eCmd.BR_ShowRecordInfo, 2 + User.BattleRoomList.FindIndex(r => r.m_BattleRoomData.RoomSerial == 3901));
+			GameStart.RunUntil(() => BattleRecord.m_BattleRecordInfo.m_BRData.RoomSerial == 3901);
+			GameStart.Press(eCmd.BR_JoinBattle);
+			GameStart.RunUntil(() => Party.IsShow());
+			GameStart.Press(eCmd.PT_EnterBattle);
+			GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward && RewardSys.m_eType == RewardSys.eType.HallOfHeros_Win, 30 * 240);
+			Assert.Equal(3901, Stage.m_RoomSerial);
+			GameStart.Press(eCmd.SC_ButtonCombine, (int)RewardSys.eButton.BattleRecord);
+			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.BattleRecord);
+			GameStart.Press(eCmd.ToLobby);
+			GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Lobby && UIMgr.CurUIState == eUI.Lobby);
+
+			CpCmd.ProcessCmd(eCmd.ToArea, new int[5], "Area00000", null, true);
+			GameStart.Press(eCmd.EnterMission, 7, 0);
+			GameStart.Press(eCmd.AM_ClickMission, 0);
+			Fight();
+			Assert.Equal("Stage1009", Stage.m_Stage.code);
+			Assert.Equal(0, Stage.m_RoomSerial);
+			Assert.Equal(BATTLE_ROOM_STATE.CLEARED, user.aRoom.Find(r => r.RoomSerial == 3901).byState);
+		});
+		user.nSp = nSp;
+	}
 }
