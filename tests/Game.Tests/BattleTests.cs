@@ -262,13 +262,13 @@ public class BattleTests
 		GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Battle && Stage.m_eState == Stage.eState.Battle, 30 * 60);
 	}
 
-	// a hero of the party whose skill (slot 0) is cooling down: cast
+	// a hero of the party casting its skill (slot 0: its motion Skill_0)
 	static bool AllyCast()
 	{
 		for (int i = 0; i < UnitMgr.GetAllyCnt(); ++i)
 		{
 			CUnit unit = UnitMgr.GetAllyAt(i);
-			if (unit != null && unit.Skill[0].IsValid() && unit.Skill[0].fCooltime > Time.time)
+			if (unit != null && unit.ActCtrl.CurAniType == eAniType.Skill_0)
 				return true;
 		}
 		return false;
@@ -293,7 +293,8 @@ public class BattleTests
 			}
 			finally
 			{
-				User.bAutoSkill = false;
+				User.bAutoSkill = false;		// off again, as the option is kept
+				DB.Save_BattleOption();
 				ServerFixture.Server.User.wStageIdx = 0;
 			}
 		});
