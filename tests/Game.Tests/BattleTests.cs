@@ -282,6 +282,12 @@ public class BattleTests
 		GameStart.InLobby(() =>
 		{
 			ToStageBattle(1);		// Stage1000
+			// the enemies held up until a skill is ready, whatever levels other tests gave the party's heroes
+			List<CUnit> aEnemy = new List<CUnit>();
+			for (int i = 0; i < UnitMgr.GetEnemyCnt(); ++i)
+				aEnemy.Add(UnitMgr.GetEnemyAt(i));
+			foreach (CUnit enemy in aEnemy)
+				enemy.m_nCurHealth = (int)(enemy.Ability[(int)eAbility.Health_Max] = 1000000f);
 			try
 			{
 				Assert.False(User.bAutoSkill);
@@ -289,10 +295,12 @@ public class BattleTests
 				GameStart.Press(eCmd.Toggle_Battle_Auto);
 				Assert.True(User.bAutoSkill);
 				GameStart.RunUntil(AllyCast, 30 * 30);
-				GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
 			}
 			finally
 			{
+				foreach (CUnit enemy in aEnemy)
+					enemy.m_nCurHealth = 1;
+				GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
 				User.bAutoSkill = false;		// off again, as the option is kept
 				DB.Save_BattleOption();
 				ServerFixture.Server.User.wStageIdx = 0;

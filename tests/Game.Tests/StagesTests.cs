@@ -246,22 +246,23 @@ public class StagesTests
 		GameStart.ToLoginScreen();
 		StandInUser user = Server.User;
 		int nSp = user.nSp;
-		user.aRoom.RemoveAll(r => r.byState == BATTLE_ROOM_STATE.ONGOING);
-		CStageData hall = StageTbl.GetData("Hall0000");
-		BATTLE_ROOM_DATA_S room = new BATTLE_ROOM_DATA_S();
-		room.RoomSerial = 3901;
-		room.tCreate = StandInServer.Now();
-		room.szCreater = user.strName;
-		room.szMvp = string.Empty;
-		room.wStageIdx = hall.wIdx;
-		room.wBaseLv = (ushort)hall.aMobInfo[0].nBaseLv;
-		room.byState = BATTLE_ROOM_STATE.ONGOING;
-		user.aRoom.Add(room);
 		GameStart.InLobby(() =>
 		{
+			// a room of the user under way (after the first user info's rooms), as a summon opens it
+			user.aRoom.RemoveAll(r => r.byState == BATTLE_ROOM_STATE.ONGOING);
+			CStageData hall = StageTbl.GetData("Hall0000");
+			BATTLE_ROOM_DATA_S room = new BATTLE_ROOM_DATA_S();
+			room.RoomSerial = 3901;
+			room.tCreate = StandInServer.Now();
+			room.szCreater = user.strName;
+			room.szMvp = string.Empty;
+			room.wStageIdx = hall.wIdx;
+			room.wBaseLv = (ushort)hall.aMobInfo[0].nBaseLv;
+			room.byState = BATTLE_ROOM_STATE.ONGOING;
+			user.aRoom.Add(room);
 			GameStart.Press(eCmd.BR_OpenBattleRecord);
-			GameStart.RunUntil(() => User.BattleRoomList.Count == user.aRoom.Count && CpUI_HallOfHeroes.IsShow());
-			GameStart.Press(eCmd.BR_ShowRecordInfo, 2 + User.BattleRoomList.FindIndex(r => r.m_BattleRoomData.RoomSerial == 3901));
+			GameStart.RunUntil(() => User.BattleRoomList.Exists(r => r.m_BattleRoomData.RoomSerial == 3901) && CpUI_HallOfHeroes.IsShow());
+			CpCmd.ProcessCmd(eCmd.BR_ShowRecordInfo, new int[5], "MyInfo", null, true);		// the user's room under way
 			GameStart.RunUntil(() => BattleRecord.m_BattleRecordInfo.m_BRData.RoomSerial == 3901);
 			GameStart.Press(eCmd.BR_JoinBattle);
 			GameStart.RunUntil(() => Party.IsShow());
@@ -281,6 +282,7 @@ public class StagesTests
 			Assert.Equal(0, Stage.m_RoomSerial);
 			Assert.Equal(BATTLE_ROOM_STATE.CLEARED, user.aRoom.Find(r => r.RoomSerial == 3901).byState);
 		});
+		user.aRoom.RemoveAll(r => r.RoomSerial == 3901);		// the hall's rooms as they were
 		user.nSp = nSp;
 	}
 }
