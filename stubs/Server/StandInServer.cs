@@ -40,11 +40,12 @@ public partial class StandInUser
 
 	public StandInUser()
 	{
-		AddUnit(1);
-		AddUnit(2);
+		AddUnit(1);		// Lire0
+		AddUnit(7);		// Mari0
 		AddItem(5, 1);		// a wooden sword (Sword0)
 		AddItem(6, 1);		// an AP potion (ApPotion0)
 		AddItem(100, 3);	// quick battle tickets (RaidTick0)
+		AddItem(8, 3);		// SP potions (SpPotion0)
 	}
 
 	// A new unit of that CharData row, level 1.
@@ -74,12 +75,15 @@ public partial class StandInUser
 		}
 		ITEM_DATA_S item = new ITEM_DATA_S(true);
 		item.wIdx = wIdx;
-		item.Serial = 2001 + aItem.Count;
+		item.Serial = Math.Max(2001 + aItem.Count, nLastItemSerial + 1);
 		while (aItem.Exists(it => it.Serial == item.Serial))
 			++item.Serial;
+		nLastItemSerial = item.Serial;
 		item.nCount = nCount;
 		for (int o = 0; o < item.aOptionType.Length; ++o)
 			item.aOptionType[o] = 0xff;		// no extra option
+		if (data != null && data.itemType < eItemType.Design)
+			item.bLock[1] = 1;		// gear's second card slot, locked until bought (ADD_ITEM_CARDSLOT)
 		aItem.Add(item);
 		return item;
 	}
@@ -476,9 +480,9 @@ public partial class StandInServer : IDisposable
 				Set(u, "tLastGoldTree", User.tLastGoldTree);
 				Set(u, "tLastConnectReward", User.tLastConnectReward);
 				Set(u, "nConnectRewardCnt", User.nConnectRewardCnt);
-				Set(u, "byUnitSlotCnt", 50);
-				Set(u, "byItemSlotCnt", 50);
-				Set(u, "byCardSlotCnt", 50);
+				Set(u, "byUnitSlotCnt", User.byUnitSlotCnt);
+				Set(u, "byItemSlotCnt", User.byItemSlotCnt);
+				Set(u, "byCardSlotCnt", User.byCardSlotCnt);
 				Set(u, "bySoulStoneSlotCnt", 50);
 				Set(u, "byFriendMax", User.byFriendMax);
 				Set(u, "nSp", User.nSp);
