@@ -2174,6 +2174,9 @@ def main():
              nSkillUpLvAdjust=1, nSkillUpGold=100, fSkillUpGoldAdjust=10,
              Act0_fMultiValue=2, Passive0_eEffect=-1, Passive1_eEffect=-1, Passive2_eEffect=-1,
              icon="Mari0_Skill2", desc="-1"),
+        # the continue's revival (Stage.RecvContinueStageRes casts it on each ally): a fallen ally back at full health
+        dict(nIdx=3, code="StageRe01", Name="부활", Act0_eEffect=2, Act0_fMultiValue=1,
+             Passive0_eEffect=-1, Passive1_eEffect=-1, Passive2_eEffect=-1, icon="StageRe01", desc="-1"),
     ] + [dict(sk, Name=kr) for sk, kr, en in GUILD_SKILLS])
     skillstr = cols(("nIdx", "i"), ("code", "s"), ("aName", "s", L13), ("aLine", "s", L13), ("aDesc", "s", L13))
     write_csv("SkillStrData", skillstr, [

@@ -9,11 +9,11 @@ public enum eExplosion
 
 /// <summary>
 /// The kind of healing a hit carries (byHealType): healed health, or health given back by a
-/// resurrection.
+/// resurrection. A hit's result applies it as the eDmgType of the same value (Heal, Resurrect).
 /// </summary>
 public enum eHealType
 {
-	Hp,
+	Hp = 1,
 	HpRes,
 }
 

@@ -309,8 +309,9 @@ public class BattleTests
 		ServerFixture.Server.User.nSp = nSp;
 	}
 
-	// A won stage continued from its result (SC_Continue, the box's confirm): the box's 50 gems taken and the battle
-	// resumes to a result again; with fewer gems left the client refuses it and sends nothing.
+	// A lost stage (its heroes brought down to 1 health) continued from its result (SC_Continue, the box's confirm): the box's
+	// 50 gems taken, the fallen heroes back (the continue's revival, StageRe01) and the battle resumes; with fewer gems left
+	// the client refuses it and sends nothing.
 	[Fact]
 	public void ContinueTakesItsGemsAndTheBattleResumes()
 	{
@@ -321,12 +322,16 @@ public class BattleTests
 			ToStageBattle(7);		// Stage1009, one step
 			try
 			{
+				for (int i = 0; i < UnitMgr.GetAllyCnt(); ++i)
+					UnitMgr.GetAllyAt(i).m_nCurHealth = 1;
 				GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
+				Assert.Equal((byte)0, Stage.m_Result.byWin);
 				GameStart.Press(eCmd.SC_Continue);
 				Assert.Contains(MsgBox.Btn, b => b.cmd == eCmd.SC_Continue);
 				GameStart.Press(eCmd.SC_Continue);		// the box's confirm
-				GameStart.RunUntil(() => Stage.m_eState != Stage.eState.Reward);
+				GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Battle);
 				Assert.Equal(10, User.data.nGem);
+				Assert.False(AllDead(eUnitType.Ally));
 				GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
 
 				int nSent = ServerFixture.Server.Received(NETWORK.Protocol.MSGT.EXPLORE, (int)NETWORK.Protocol.MSGT_EXPLORE._CONTINUE_STAGE_REQ_C_TO_S);
