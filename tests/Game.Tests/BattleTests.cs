@@ -250,4 +250,104 @@ public class BattleTests
 			UnitMgr.Delete(unit);
 		}
 	}
+
+	// ---- a stage's fight from the lobby, as the Player presses it: the area's stage (slot nSlot) up to its battle under way
+	static void ToStageBattle(int nSlot)
+	{
+		CpCmd.ProcessCmd(eCmd.ToArea, new int[5], "Area00000", null, true);
+		GameStart.Press(eCmd.EnterMission, nSlot, 0);
+		GameStart.Press(eCmd.AM_ClickMission, 0);
+		GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Party);
+		GameStart.Press(eCmd.AM_StartExplore);
+		GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Battle && Stage.m_eState == Stage.eState.Battle, 30 * 60);
+	}
+
+	// a hero of the party casting its skill (slot 0: its motion Skill_0)
+	static bool AllyCast()
+	{
+		for (int i = 0; i < UnitMgr.GetAllyCnt(); ++i)
+		{
+			CUnit unit = UnitMgr.GetAllyAt(i);
+			if (unit != null && unit.ActCtrl.CurAniType == eAniType.Skill_0)
+				return true;
+		}
+		return false;
+	}
+
+	// Auto on (the battle's toggle): a hero casts its skill by itself, none pressed.
+	[Fact]
+	public void WithAutoOnAHeroCastsItsSkillByItself()
+	{
+		int nSp = ServerFixture.Server.User.nSp;
+		GameStart.InLobby(() =>
+		{
+			ToStageBattle(1);		// Stage1000
+			// the enemies held up until a skill is ready, whatever levels other tests gave the party's heroes
+			List<CUnit> aEnemy = new List<CUnit>();
+			for (int i = 0; i < UnitMgr.GetEnemyCnt(); ++i)
+				aEnemy.Add(UnitMgr.GetEnemyAt(i));
+			foreach (CUnit enemy in aEnemy)
+				enemy.m_nCurHealth = (int)(enemy.Ability[(int)eAbility.Health_Max] = 1000000f);
+			try
+			{
+				Assert.False(User.bAutoSkill);
+				Assert.False(AllyCast());
+				GameStart.Press(eCmd.Toggle_Battle_Auto);
+				Assert.True(User.bAutoSkill);
+				GameStart.RunUntil(AllyCast, 30 * 30);
+			}
+			finally
+			{
+				foreach (CUnit enemy in aEnemy)
+					enemy.m_nCurHealth = 1;
+				GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
+				User.bAutoSkill = false;		// off again, as the option is kept
+				DB.Save_BattleOption();
+				ServerFixture.Server.User.wStageIdx = 0;
+			}
+		});
+		ServerFixture.Server.User.nSp = nSp;
+	}
+
+	// A lost stage (its heroes brought down to 1 health) continued from its result (SC_Continue, the box's confirm): the box's
+	// 50 gems taken, the fallen heroes back (the continue's revival, StageRe01) and the battle resumes; with fewer gems left
+	// the client refuses it and sends nothing.
+	[Fact]
+	public void ContinueTakesItsGemsAndTheBattleResumes()
+	{
+		int nGemWas = ServerFixture.Server.User.nGem, nSp = ServerFixture.Server.User.nSp;
+		ServerFixture.Server.User.nGem = 60;
+		GameStart.InLobby(() =>
+		{
+			ToStageBattle(7);		// Stage1009, one step
+			try
+			{
+				for (int i = 0; i < UnitMgr.GetAllyCnt(); ++i)
+					UnitMgr.GetAllyAt(i).m_nCurHealth = 1;
+				GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
+				Assert.Equal((byte)0, Stage.m_Result.byWin);
+				GameStart.Press(eCmd.SC_Continue);
+				Assert.Contains(MsgBox.Btn, b => b.cmd == eCmd.SC_Continue);
+				GameStart.Press(eCmd.SC_Continue);		// the box's confirm
+				GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Battle);
+				Assert.Equal(10, User.data.nGem);
+				Assert.False(AllDead(eUnitType.Ally));
+				GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
+
+				int nSent = ServerFixture.Server.Received(NETWORK.Protocol.MSGT.EXPLORE, (int)NETWORK.Protocol.MSGT_EXPLORE._CONTINUE_STAGE_REQ_C_TO_S);
+				GameStart.Press(eCmd.SC_Continue);
+				Assert.DoesNotContain(MsgBox.Btn, b => b.cmd == eCmd.SC_Continue);
+				GameStart.Press(eCmd.CloseMsgBox);
+				GameStart.Frames(30);
+				Assert.Equal(nSent, ServerFixture.Server.Received(NETWORK.Protocol.MSGT.EXPLORE, (int)NETWORK.Protocol.MSGT_EXPLORE._CONTINUE_STAGE_REQ_C_TO_S));
+				Assert.Equal(10, User.data.nGem);
+			}
+			finally
+			{
+				ServerFixture.Server.User.wStageIdx = 0;
+			}
+		});
+		ServerFixture.Server.User.nGem = nGemWas;
+		ServerFixture.Server.User.nSp = nSp;
+	}
 }
