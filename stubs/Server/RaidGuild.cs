@@ -384,7 +384,7 @@ public partial class StandInServer
 		return true;
 	}
 
-	// Last week's guild raid reward (GUILD 69 -> 70): a member of a guild with last week's points takes it once.
+	// Last week's guild raid reward (GUILD 69 -> 70): a member of a guild with last week's points takes it once, as gifts.
 	[Handles(MSGT.GUILD, (int)eGuildLogic.RaidRewardReq)]
 	bool GuildRaidReward(PACKET p)
 	{
@@ -395,8 +395,24 @@ public partial class StandInServer
 		{
 			ChangeUserRow(guild, m => { m.byRaidReward = (byte)eGuildReward.Done; return m; });
 			res.nResult = (int)NET_RESULT.RES_GUILD_RAID_REWARD_SUCCESS;
+			// paid as the guild raid's gifts in the box: RaidRewData's tier of the guild's place by last week's points
+			List<StandInGuild> aRanked = new List<StandInGuild>(aGuild);
+			aRanked.Sort((a, b) => b.data.nRaidOldPoint.CompareTo(a.data.nRaidOldPoint));
+			CRaidRewData tier = Tables() ? Tier(RaidRewTbl.GetData, t => t.nRange, (aRanked.IndexOf(guild) + 1) * 100 / aRanked.Count) : null;
+			long nSerial = 5001;
+			foreach (GIFT_DATA_S g in User.aGift)
+				nSerial = Math.Max(nSerial, g.nSerial + 1);
+			for (int i = 0; tier != null && i < tier.aReward.Length; ++i)
+			{
+				if (tier.aReward[i].nType < 0)
+					continue;
+				GIFT_DATA_S gift = StandInUser.NewGift(nSerial++, tier.aReward[i].Code, tier.aReward[i].nValue, (eRewardType)tier.aReward[i].nType);
+				gift.byGiftType = (byte)eGiftType.GuildRaid;
+				User.aGift.Add(gift);
+			}
 		}
 		Push(MSGT.GUILD, 70, res);
+		RefreshGift(default(PACKET));
 		return true;
 	}
 
