@@ -139,6 +139,12 @@ public class Store
 
 	public static void ShowGiftBox( bool bShow, eStoreUIState nState )
 	{
+		if( bShow == false )
+		{
+			MsgBox.Close();
+			return;
+		}
+
 		string szIconCode = "default";
 		eGrade eRewardGrade = eGrade.CNT;
 

@@ -11,6 +11,7 @@ public partial class StandInUser
 {
 	public List<GIFT_DATA_S> aGift = new List<GIFT_DATA_S> { NewGift(5001, "ApPotion0", 3, eRewardType.Item), NewGift(5002, "IGold0000", 500, eRewardType.Gold) };
 	public List<NOTE_DATA_S> aNote = new List<NOTE_DATA_S> { NewNote("Bob", "Shall we explore together?") };
+	public Dictionary<string, List<GIFT_DATA_S>> aFriendGift = new Dictionary<string, List<GIFT_DATA_S>>();	// the gift box of each friend sent one
 	public List<FRIEND_DATA_S> aFriend = new List<FRIEND_DATA_S> {
 		StandInServer.Player("Bob", FRIEND_DATA.FRIEND_FLAG.NORMAL), StandInServer.Player("Carol", FRIEND_DATA.FRIEND_FLAG.ACCEPT_WAIT) };
 	public Dictionary<int, QUEST_DATA_S> aQuest = new Dictionary<int, QUEST_DATA_S>();
@@ -184,6 +185,39 @@ public partial class StandInServer
 			Push(MSGT.GIFT, 6, res);
 		} while (User.aGift.Count > 0);
 		return true;
+	}
+
+	// A store row given to a friend (SEND_GIFT, GIFT 1): its price taken from the user (too little, or no such friend: refused),
+	// the row's item (GachaCode, an ItemData row, else the row's code) at the request's count in the friend's gift box, from the user; the reply
+	// carries no gift (a sender's: the client adds those it carries to its own box), the new balances go with it.
+	[Fills("SEND_GIFT_RES_S_TO_C")]
+	void FillSendGift(object req, object res)
+	{
+		Set(res, "nCount", 0);
+		CStoreData store = Tables() ? StoreTbl.GetData((int)(ushort)Get(req, "wStoreIdx")) : null;
+		string strFriend = (string)Get(req, "szFriendName");
+		int nHave = store == null ? 0 : store.emoney == eMoneyType.Gold ? User.nMoney : store.emoney == eMoneyType.Gem ? User.nGem
+			: store.emoney == eMoneyType.HeroCoin ? User.nHCoin : 0;
+		if (store == null || nHave < store.fCost || FriendIdx(req) < 0)
+		{
+			Failed(res);
+			return;
+		}
+		if (store.emoney == eMoneyType.Gold)
+			User.nMoney -= (int)store.fCost;
+		else if (store.emoney == eMoneyType.Gem)
+			User.nGem -= (int)store.fCost;
+		else
+			User.nHCoin -= (int)store.fCost;
+		if (!User.aFriendGift.ContainsKey(strFriend))
+			User.aFriendGift[strFriend] = new List<GIFT_DATA_S>();
+		GIFT_DATA_S gift = StandInUser.NewGift(6001 + User.aFriendGift[strFriend].Count, ItemTbl.GetData(store.GachaCode) == null ? store.Code : store.GachaCode,
+			(int)Get(req, "nCount"), store.itemType);
+		gift.szSender = User.strName;
+		gift.byGiftType = (byte)eGiftType.StoreGift;
+		User.aFriendGift[strFriend].Add(gift);
+		Log("[server] gift " + gift.szName + " x" + gift.nCount + " in " + strFriend + "'s box (" + User.aFriendGift[strFriend].Count + " there)");
+		PushBalances();
 	}
 
 	// The notes at login (USER 41), then one notice (SYSTEM 2), which the client shows once the login's data is in.

@@ -2,7 +2,8 @@
 // A blank GameObject answers GetComponent<T>() for a component it lacks by adding it, with the component's null
 // inspector fields (public or [SerializeField], of GameObject, component or asset types, arrays too, and those inside the
 // game's [Serializable] classes) filled with blank children named after their fields (a null array of plain values becomes empty); Transform.Find on it answers with a blank child of that name.
-// A screen's row arrays stand under the list (CpUIList) that owns them, as in a real prefab (PlaceRows).
+// A screen's row arrays stand under the list (CpUIList) that owns them, as in a real prefab (PlaceRows); a row of a
+// [Serializable] class by its row object (its GameObject field), the row's other fields under that.
 // A widget made so for a screen sends its events to the screen (its unset eventReceiver), as a prefab wires it.
 // A child that the screen's prefab holds hidden (HIDDEN), which the screen's code shows when it needs it, starts hidden.
 // A blank holding one of the icons that the info tooltip tells apart (ICONS) is not given another of them.
@@ -179,8 +180,8 @@ namespace UnityEngine
 			return Regex.Replace(s, bRows ? "(List|Item)$" : "List$", "");
 		}
 
-		// As a real prefab: a screen's row arrays (of the game's components) are made under the list that owns them, before
-		// the list wakes. A row array goes to the list whose key its own key holds (the longest); else a plain one (m_aItem)
+		// As a real prefab: a screen's row arrays (of the game's components, or of its [Serializable] classes with a row
+		// object) are made under the list that owns them, before the list wakes. A row array goes to the list whose key its own key holds (the longest); else a plain one (m_aItem)
 		// to the plain list (m_CpUIList); else to the first list still without rows.
 		static void PlaceRows(object o, Transform tr, string prefix)
 		{
@@ -191,7 +192,7 @@ namespace UnityEngine
 				Array a = f.GetValue(o) as Array;
 				if (f.FieldType.Name == LIST_TYPE && f.GetValue(o) == null)
 					lists.Add(f);
-				else if (et != null && et.Name != LIST_TYPE && IsProjectType(et) && CanAdd(et) && (a == null || a.Length > 0 && a.GetValue(0) == null))
+				else if (et != null && et.Name != LIST_TYPE && IsProjectType(et) && (CanAdd(et) || RowObject(et) != null) && (a == null || a.Length > 0 && a.GetValue(0) == null))
 					rows.Add(f);
 			}
 			Dictionary<FieldInfo, List<FieldInfo>> owned = new Dictionary<FieldInfo, List<FieldInfo>>();
@@ -233,8 +234,20 @@ namespace UnityEngine
 					r.SetValue(o, a);
 					for (int i = 0; i < a.Length; i++)
 					{
-						a.SetValue(Make(list.transform, prefix + r.Name + "[" + i + "]", a.GetType().GetElementType()), i);
-						((Component)a.GetValue(i)).gameObject.m_bBlankRow = true;
+						Type et = a.GetType().GetElementType();
+						FieldInfo row = RowObject(et);
+						if (row == null)
+						{
+							a.SetValue(Make(list.transform, prefix + r.Name + "[" + i + "]", et), i);
+							((Component)a.GetValue(i)).gameObject.m_bBlankRow = true;
+							continue;
+						}
+						// a [Serializable] class's row: its row object under the list, its other fields under that
+						GameObject go = MakeChild(list.transform, prefix + r.Name + "[" + i + "]");
+						go.m_bBlankRow = true;
+						a.SetValue(Activator.CreateInstance(et), i);
+						row.SetValue(a.GetValue(i), go);
+						FillPlain(a.GetValue(i), go.transform, "");
 					}
 				}
 				l.SetValue(o, list.GetComponent(l.FieldType));
@@ -252,6 +265,12 @@ namespace UnityEngine
 				t.gameObject.m_bBlankRow = false;
 				t.SetParent(list.m_parent, false);
 			}
+		}
+
+		// a row of a [Serializable] class (CpUI_Store_FriendList.CFriendList): its GameObject field, the row's object
+		static FieldInfo RowObject(Type t)
+		{
+			return IsPlainClass(t) ? Array.Find(t.GetFields(), f => f.FieldType == typeof(GameObject)) : null;
 		}
 
 		// a [Serializable] class of the game's (not an engine object), as Unity stores one in a field

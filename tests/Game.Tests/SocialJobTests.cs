@@ -188,4 +188,27 @@ public class SocialCheckTests
 			Assert.Equal(nSent, ServerFixture.Server.Received(MSGT.QUEST, 2));
 		});
 	}
+
+	// A store row given to Bob from the store's friend list: its price taken from the user, the gift in Bob's box on the
+	// stand-in, the confirm closed.
+	[Fact]
+	public void Store_item_given_to_a_friend_takes_its_price()
+	{
+		ServerFixture.Server.User.aFriendGift.Clear();
+		int nGemWas = ServerFixture.Server.User.nGem;
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.OpenStore, (int)eStore.RandBox);
+			CStoreData row = Store.m_aItem[(int)eStore.RandBox][0];
+			GameStart.Press(eCmd.OpenStoreFriendList, 1);
+			GameStart.Press(eCmd.SelectFriendFromFriendList, 2);
+			CpCmd.ProcessCmd(eCmd.ClickMsgBox, new int[5], "Default", UnityEngine.Object.FindObjectsOfType<MsgBox>().Last(), true);
+			GameStart.RunUntil(() => User.data.nGem == nGemWas - (int)row.fCost);
+			Assert.Equal(row.Code, ServerFixture.Server.User.aFriendGift["Bob"].Single().szName);
+			GameStart.Frames(30);
+			Assert.False(MsgBox.bShow);
+			GameStart.Press(eCmd.CloseStore);
+		});
+		ServerFixture.Server.User.nGem = nGemWas;
+	}
 }

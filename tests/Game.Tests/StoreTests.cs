@@ -91,4 +91,22 @@ public class StoreTests
 		Server.User.nGem = nGemWas;
 		Server.User.nHCoin = nHCoinWas;
 	}
+	// The store's friend list (rows of a [Serializable] class) stands its rows under the list: the first shows Bob, and
+	// picking it opens the gift's confirm for him.
+	[Fact]
+	public void Store_friend_list_row_picked_opens_the_gift_confirm()
+	{
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.OpenStore, (int)eStore.RandBox);
+			GameStart.Press(eCmd.OpenStoreFriendList, 1);
+			GameStart.RunUntil(() => CpUI_Store_FriendList.IsShow());
+			Assert.Equal(new[] { "Bob" }, Store.m_CpUI_Store_FriendList.m_aUnit.Where(u => u.m_goParentObj.activeSelf).Select(u => u.m_ulName.text));
+			GameStart.Press(eCmd.SelectFriendFromFriendList, 2);
+			Assert.Equal(string.Format(KW.Get("STR_MESSAGE_27_33"), "Bob"), LoginTests.MsgBoxText());
+			Assert.Equal(eCmd.GI_SendGift, MsgBox.Btn[(int)MsgBox.eButton.Left].cmd);
+			GameStart.Press(eCmd.CloseMsgBox);
+			GameStart.Press(eCmd.CloseStore);
+		});
+	}
 }
