@@ -1736,6 +1736,8 @@ def dungeon_stages():
     for n in range(2):
         rows.append(dict(mob, wIdx=8301 + n, Code="Wanted%02d" % n, Name=lang("현상 수배 %d" % (n + 1), "Wanted %d" % (n + 1)),
                          StageType=3, nPower=150 * (n + 1)))
+    # the wanted counterattack's stage (Stage.EnterWanted_CounterAttack: a Wanted note's sender fought there)
+    rows.append(dict(mob, wIdx=8311, Code="StageWa01", Name=lang("현상 수배 역공", "Wanted counterattack"), StageType=3, nPower=300))
     # the labyrinth's five dungeons, each its six floors (CpUI_Labyrinth: floors 0-5; its area's StageCode, floor n its n-th
     # stage), of its own attribute
     for d, (attr, kr, en) in enumerate(LABYRINTHS):

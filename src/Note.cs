@@ -66,7 +66,9 @@ public class Note
                             break;
                         }
                     }
-                    GiftNote.m_CpUI_GiftNoteBox.UpdateUI();
+                    // A counterattack's delete is answered after its battle has closed the box.
+                    if (GiftNote.m_CpUI_GiftNoteBox != null)
+                        GiftNote.m_CpUI_GiftNoteBox.UpdateUI();
 					User.SortingNote();
                 }
                 break;

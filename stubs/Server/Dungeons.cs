@@ -107,12 +107,13 @@ public partial class StandInServer
 		Set(res, "nGem", User.nGem);
 	}
 
-	// a wanted poster's or the arena's stage uses a try; every entry carries the wanted tries left
+	// a wanted poster's (not a counterattack's, which names its target) or the arena's stage uses a try; every entry carries
+	// the wanted tries left
 	[Fills("ENTER_STAGE_RES_S_TO_C")]
 	void FillDungeonEnter(object req, object res)
 	{
 		CStageData stage = CurStage();
-		if (stage != null && stage.StageType == eStageType.Wanted && User.byWantedCnt > 0)
+		if (stage != null && stage.StageType == eStageType.Wanted && User.byWantedCnt > 0 && ((string)Get(req, "szTargetUserName")).Length == 0)
 			User.byWantedCnt--;
 		if (stage != null && stage.StageType == eStageType.BattleArena && User.byArenaCnt > 0)
 		{
@@ -143,9 +144,22 @@ public partial class StandInServer
 		return 0;
 	}
 
+	// the user's rank, before the rivals' search; a paid refresh of the rivals (byRefresh 1) takes the 1000 gold its box
+	// quotes (too little: refused) and sends the balance
+	const int ARENA_REFRESH_COST = 1000;
 	[Fills("ARENA_USER_RANK_RES_S_TO_C")]
 	void FillArenaUserRank(object req, object res)
 	{
+		if ((byte)Get(req, "byRefresh") == 1)
+		{
+			if (User.nMoney < ARENA_REFRESH_COST)
+			{
+				Failed(res);
+				return;
+			}
+			User.nMoney -= ARENA_REFRESH_COST;
+			PushBalances();
+		}
 		Set(res, "nRank", User.nArenaRank);
 		Set(res, "nMaxRank", User.nArenaMaxRank);
 		Set(res, "byClass", ArenaClass(User.nArenaRank));

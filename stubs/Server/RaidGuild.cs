@@ -609,8 +609,8 @@ public partial class StandInServer
 		}
 	}
 
-	// A profile visited (USER 132 -> 133): the user's or a player's the stand-in holds (the friends', the guilds' members and
-	// the ranked), with its level (exp at its start), leader unit and guild; an unknown name fails.
+	// A profile visited (USER 132 -> 133): the user's or a player's the stand-in holds (the friends', the guilds' members, the
+	// ranked and the arena's rival), with its level (exp at its start), leader unit and guild; an unknown name fails.
 	[Handles(MSGT.USER, (int)MSG_USER.visit_user_req)]
 	bool VisitUser(PACKET p)
 	{
@@ -630,6 +630,11 @@ public partial class StandInServer
 			res.nLevel = player.byLevel;
 			res.UnitData[0].wIdx = Leader(player).wIdx;
 			res.UnitData[0].byLevel = player.byLevel;
+		}
+		else if (strName == ARENA_RIVAL)
+		{
+			res.nLevel = RIVAL_LEVEL;		// the arena's rival: her level and leader as her arena info has them
+			res.UnitData[0] = RIVAL_LEADER;
 		}
 		else
 			res.nResult = (int)NET_RESULT.RES_FAILED;

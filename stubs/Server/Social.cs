@@ -10,7 +10,8 @@ using NETWORK.Protocol;
 public partial class StandInUser
 {
 	public List<GIFT_DATA_S> aGift = new List<GIFT_DATA_S> { NewGift(5001, "ApPotion0", 3, eRewardType.Item), NewGift(5002, "IGold0000", 500, eRewardType.Gold) };
-	public List<NOTE_DATA_S> aNote = new List<NOTE_DATA_S> { NewNote("Bob", "Shall we explore together?") };
+	public List<NOTE_DATA_S> aNote = new List<NOTE_DATA_S> { NewNote("Bob", "Shall we explore together?"),
+		NewNote("Erin", string.Empty, eNoteType.Wanted, 60 * 60) };	// Erin beat the user's wanted poster an hour ago: a counterattack's target
 	public Dictionary<string, List<GIFT_DATA_S>> aFriendGift = new Dictionary<string, List<GIFT_DATA_S>>();	// the gift box of each friend sent one
 	public List<FRIEND_DATA_S> aFriend = new List<FRIEND_DATA_S> {
 		StandInServer.Player("Bob", FRIEND_DATA.FRIEND_FLAG.NORMAL), StandInServer.Player("Carol", FRIEND_DATA.FRIEND_FLAG.ACCEPT_WAIT) };
@@ -40,12 +41,13 @@ public partial class StandInUser
 		return gift;
 	}
 
-	static NOTE_DATA_S NewNote(string strSender, string strMessage)
+	static NOTE_DATA_S NewNote(string strSender, string strMessage, eNoteType eType = eNoteType.Normal, long tAgo = 0)
 	{
 		NOTE_DATA_S note = new NOTE_DATA_S();
 		note.strSender = strSender;
 		note.strMessage = strMessage;
-		note.time = StandInServer.Now();
+		note.byNoteType = (byte)eType;
+		note.time = StandInServer.Now() - tAgo;
 		return note;
 	}
 

@@ -232,4 +232,25 @@ public class DungeonTests
 			Assert.Equal(User.aArea[27].aStage[Labyrinth.m_nCurFloor].code, Stage.m_Stage.code);
 		});
 	}
+	// A Wanted note (Erin beat the user's poster) counterattacked from the notes: its stage (StageWa01) fought to the win, the
+	// note deleted, no poster's try used.
+	[Fact]
+	public void WantedNoteIsCounterattackedAndFought()
+	{
+		System.Collections.Generic.List<NOTE_DATA_S> aNote = new System.Collections.Generic.List<NOTE_DATA_S>(ServerFixture.Server.User.aNote);
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.GN_Open, 1);
+			int nIdx = User.NoteList.FindIndex(n => n.etype == eNoteType.Wanted);
+			byte byTries = User.data.byWantedCnt;
+			GameStart.Press(eCmd.NO_CounterAttack, nIdx + 2);		// its row (the list's first is row 2)
+			Assert.Equal("StageWa01", Stage.m_Stage.code);
+			GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Battle);
+			GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
+			Assert.Equal((byte)1, Stage.m_Result.byWin);
+			Assert.DoesNotContain(User.NoteList, n => n.etype == eNoteType.Wanted);
+			Assert.Equal(byTries, User.data.byWantedCnt);
+		});
+		ServerFixture.Server.User.aNote = aNote;
+	}
 }
