@@ -1,3 +1,4 @@
+using System.Linq;
 using NETWORK.Protocol;
 using Xunit;
 
@@ -252,5 +253,23 @@ public class DungeonTests
 			Assert.Equal(byTries, User.data.byWantedCnt);
 		});
 		ServerFixture.Server.User.aNote = aNote;
+	}
+	// The arena's paid rival refresh, confirmed in its box: the 1000 gold it quotes taken, the rivals searched anew.
+	[Fact]
+	public void ArenaPaidRefreshTakesTheGoldItsBoxQuotes()
+	{
+		int nMoneyWas = ServerFixture.Server.User.nMoney;
+		GameStart.InLobby(() =>
+		{
+			ToBattleArena();
+			int nMoney = User.data.nMoney, nSearches = ServerFixture.Server.Received(MSGT.BATTLEARENA, 14);
+			System.Threading.Thread.Sleep(2100);		// past the refresh's 2 s guard
+			GameStart.Press(eCmd.BA_Refresh_MatchList);
+			Assert.Equal(eCmd.BA_Refresh_MatchList, MsgBox.Btn[(int)MsgBox.eButton.Left].cmd);
+			CpCmd.ProcessCmd(eCmd.ClickMsgBox, new int[5], "Default", UnityEngine.Object.FindObjectsOfType<MsgBox>().Last(), true);
+			GameStart.RunUntil(() => User.data.nMoney == nMoney - 1000 && ServerFixture.Server.Received(MSGT.BATTLEARENA, 14) == nSearches + 1);
+			Assert.Equal("Ruby", BattleArena.m_aEnemy[0].strName);
+		});
+		ServerFixture.Server.User.nMoney = nMoneyWas;
 	}
 }
