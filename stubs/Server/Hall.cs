@@ -9,6 +9,7 @@ public partial class StandInUser
 	public long nRoomSerial;		// the room whose fight it entered last
 	public Dictionary<long, BATTLE_RECORD_INFO_S> aRoomRecord = new Dictionary<long, BATTLE_RECORD_INFO_S>();	// its fights and damage in each room, by serial
 	public Dictionary<long, int[]> aRoomHp = new Dictionary<long, int[]>();	// each room's mobs' health as its last fight left them, by serial
+	public Dictionary<long, byte> aRoomPaid = new Dictionary<long, byte>();	// each room's rewards taken, by serial: bit 0 its reward, bit 1 the additional
 }
 
 public partial class StandInServer
@@ -151,5 +152,44 @@ public partial class StandInServer
 		room.byState = BATTLE_ROOM_STATE.CLEARED;
 		room.szMvp = User.strName;
 		User.aRoom[i] = room;
+	}
+	// A cleared room's reward (BATTLE_RECORD_REWARD, BATTLE 31 -> 32), each once (byAdditionalReward 0: its stage's gold; 1:
+	// the additional reward, a hero stone of its boss, the stone whose makeCode is its stage), in the reward slots the client
+	// reads, with the room's serial; a room not the user's or not cleared is refused, a reward taken already answered so.
+	[Handles(MSGT.BATTLE, (int)MSGT_BATTLE._BATTLE_RECORD_REWARD_REQ_C_TO_S)]
+	bool RoomRewardClaim(PACKET p)
+	{
+		BATTLE_RECORD_REWARD_REQ_C_TO_S req = Request<BATTLE_RECORD_REWARD_REQ_C_TO_S>(p);
+		BATTLE_ROOM_DATA_S? room = Tables() ? FindRoom(req.RoomSerial) : null;
+		object res = NewReply(MSGT.BATTLE, (int)MSGT_BATTLE._BATTLE_RECORD_REWARD_RES_S_TO_C);
+		Set(res, "RoomSerial", req.RoomSerial);
+		Set(res, "byAdditionalReward", req.byAdditionalReward);
+		byte byBit = (byte)(req.byAdditionalReward == 1 ? 2 : 1), byPaid;
+		User.aRoomPaid.TryGetValue(req.RoomSerial, out byPaid);
+		if (room == null || room.Value.byState != BATTLE_ROOM_STATE.CLEARED)
+			Set(res, "nResult", (int)NET_RESULT.RES_INVALID_BATTLE_ROOM);
+		else if ((byPaid & byBit) != 0)
+			Set(res, "nResult", (int)NET_RESULT.RES_ALREADY_RECEIVED_REWARD);
+		else
+		{
+			User.aRoomPaid[req.RoomSerial] = (byte)(byPaid | byBit);
+			CStageData stage = StageTbl.GetData(room.Value.wStageIdx);
+			REWARD_S[] aReward = (REWARD_S[])Get(res, "aReward");
+			if (byBit == 1)
+				PayGold("IGold0000", stage.nRewardMoney, aReward, 0);
+			for (int w = 1; byBit == 2 && w <= ushort.MaxValue; ++w)
+			{
+				CItemData stone = ItemTbl.GetData((ushort)w);
+				if (stone != null && stone.itemType == eItemType.HeroStone && stone.makeCode == stage.Code)
+				{
+					aReward[0] = Reward(Give(stone.code, 1), 1);
+					break;
+				}
+			}
+			Set(res, "byReward", 1);
+			Log("[server] room " + req.RoomSerial + " reward " + (byBit == 1 ? "gold " + stage.nRewardMoney : "stone") + " paid");
+		}
+		Push(MSGT.BATTLE, (int)MSGT_BATTLE._BATTLE_RECORD_REWARD_RES_S_TO_C, res);
+		return true;
 	}
 }

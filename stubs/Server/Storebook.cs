@@ -461,11 +461,17 @@ public partial class StandInUser
 	public ushort wHeroStoneLevel = 1, wHeroStoneExp, wHeroStoneRemaining;	// the summon level, its experience and the summons left
 	public List<BATTLE_ROOM_DATA_S> aRoom = new List<BATTLE_ROOM_DATA_S>();	// its battle rooms (the hall's list)
 	public bool bHeroStones;		// its hero stones and first room given (once, at its first user info)
+	public long tHeroStoneCoolTime;	// the next summon's time (a summon's wait; 0 none)
+	public int[] aSummonOffer;		// the three heroes its summon reward offers (CharData rows), drawn when first shown; and its redraws left
+	public byte bySummonRedraw = SUMMON_REDRAW;
+	public const byte SUMMON_REDRAW = 3;
 }
 
 public partial class StandInServer
 {
 	public const int SUMMON_MAX = 5;		// the summons a reset restores (CpUI_HallOfHeroes_Summon: 5 without a VIP bonus)
+	public const int SUMMON_WAIT = 10 * 60;	// the wait after a summon (seconds)
+	public const int SUMMON_REWARD_EXP = 10;	// the summoner's exp the summon reward takes (CpUI_HallOfHeroes_Summon: x/10)
 
 	// The user's summon state; at its first user info two hero stones and a room it summoned and cleared before, in one
 	// fight whose damage was its mobs' health.
@@ -483,11 +489,14 @@ public partial class StandInServer
 			foreach (MOB_GEN_INFO_S mob in RoomMobs(room))
 				nDmg += mob.m_nHp_Max;
 			RecordFight(room.RoomSerial, nDmg);
+			User.wHeroStoneLevel = 2;		// its summons before: the level one on, the summoner's exp one short of the summon reward
+			User.wHeroStoneExp = SUMMON_REWARD_EXP - 1;
 		}
 		object u = Get(res, "u");
 		Set(u, "wHeroStoneLevel", User.wHeroStoneLevel);
 		Set(u, "wHeroStoneExp", User.wHeroStoneExp);
 		Set(u, "wHeroStoneRemainingvalue", User.wHeroStoneRemaining);
+		Set(u, "tHeroStoneCoolTime", User.tHeroStoneCoolTime);
 		Set(res, "u", u);
 	}
 
@@ -543,6 +552,7 @@ public partial class StandInServer
 		User.nMoney -= User.wHeroStoneLevel * 100;
 		--User.wHeroStoneRemaining;
 		++User.wHeroStoneExp;
+		User.tHeroStoneCoolTime = Now() + SUMMON_WAIT;
 		ITEM_S_S left = new ITEM_S_S();
 		left.Serial = serial;
 		left.wCnt = (ushort)Math.Max(item.nCount, 0);
@@ -579,6 +589,86 @@ public partial class StandInServer
 		return true;
 	}
 
+	// A reset of the summon's wait (BATTLE 42) for the 10 gems its box quotes (CanSummonHero), or of its level (BATTLE 44)
+	// back to 1 for the 100 gems its box quotes (BR_ShowResetSummonLevel); too few gems, or nothing to reset, refused.
+	[Handles(MSGT.BATTLE, (int)MSGT_BATTLE._RESET_SUMMON_COOL_DOWN_REQ_C_TO_S)]
+	[Handles(MSGT.BATTLE, (int)MSGT_BATTLE._RESET_SUMMON_LEVEL_REQ_C_TO_S)]
+	bool ResetSummonWaitOrLevel(PACKET p)
+	{
+		bool bLevel = p.head.H.m_byMsg == (int)MSGT_BATTLE._RESET_SUMMON_LEVEL_REQ_C_TO_S;
+		int nGem = bLevel ? 100 : 10;
+		object res = NewReply(MSGT.BATTLE, p.head.H.m_byMsg + 1);
+		if (User.nGem < nGem)
+			Set(res, "nResult", (int)NET_RESULT.RES_NEED_MORE_GEM);
+		else if (bLevel ? User.wHeroStoneLevel <= 1 : User.tHeroStoneCoolTime <= Now())
+			Failed(res);
+		else
+		{
+			User.nGem -= nGem;
+			if (bLevel)
+				User.wHeroStoneLevel = 1;
+			else
+				User.tHeroStoneCoolTime = 0;
+		}
+		Push(MSGT.BATTLE, p.head.H.m_byMsg + 1, res);
+		PushHeroSummon();
+		PushBalances();
+		return true;
+	}
+
+	// The summon reward's offer (SHOW_SUMMON_REWARD, BATTLE 46): three heroes drawn from the hero summon's box (GcHero0) once
+	// the summoner's exp reaches the reward's, kept until taken; a refresh (byRefresh 1) draws them anew, three times.
+	[Handles(MSGT.BATTLE, (int)MSGT_BATTLE._SHOW_SUMMON_REWARD_REQ_C_TO_S)]
+	bool ShowSummonReward(PACKET p)
+	{
+		bool bRefresh = Request<SHOW_SUMMON_REWARD_REQ_C_TO_S>(p).byRefresh == 1;
+		object res = NewReply(MSGT.BATTLE, (int)MSGT_BATTLE._SHOW_SUMMON_REWARD_RES_S_TO_C);
+		if (User.wHeroStoneExp < SUMMON_REWARD_EXP || !Tables())
+			Set(res, "nResult", (int)NET_RESULT.RES_NEED_MORE_HEROSUMMON_EXP);
+		else if (bRefresh && User.bySummonRedraw == 0)
+			Set(res, "nResult", (int)NET_RESULT.RES_NEED_MORE_REWARD_COUNT);
+		else
+		{
+			if (bRefresh)
+				--User.bySummonRedraw;
+			if (bRefresh || User.aSummonOffer == null)
+				User.aSummonOffer = Array.ConvertAll(new int[3], _ => (int)UnitTbl.GetData(Draw(RandBoxTbl.GetData(
+					Draw(GachaTbl.GetData("GcHero0").aGacha, g => g.nRate).Code).aReward, r => r.nRate).Code).wIdx);
+			Set(res, "nRewardUnitIndex", User.aSummonOffer.Clone());
+		}
+		Set(res, "byHeroStoneRewardCount", User.bySummonRedraw);
+		Push(MSGT.BATTLE, (int)MSGT_BATTLE._SHOW_SUMMON_REWARD_RES_S_TO_C, res);
+		return true;
+	}
+
+	// The summon reward taken (RECEIVE_SUMMON_REWARD, BATTLE 48): the offer's hero the user picked (bySelectHeroIndex) is its
+	// own (Gacha), for the summoner's exp the reward takes; the offer and its redraws start anew.
+	[Handles(MSGT.BATTLE, (int)MSGT_BATTLE._RECEIVE_SUMMON_REWARD_REQ_C_TO_S)]
+	bool ReceiveSummonReward(PACKET p)
+	{
+		int i = Request<RECEIVE_SUMMON_REWARD_REQ_C_TO_S>(p).bySelectHeroIndex;
+		object res = NewReply(MSGT.BATTLE, (int)MSGT_BATTLE._RECEIVE_SUMMON_REWARD_RES_S_TO_C);
+		if (User.wHeroStoneExp < SUMMON_REWARD_EXP || User.aSummonOffer == null || i >= User.aSummonOffer.Length)
+			Failed(res);
+		else
+		{
+			UNIT_DATA_S unit = User.AddUnit((ushort)User.aSummonOffer[i]);
+			REWARD_S gacha = new REWARD_S();
+			gacha.byType = (byte)eRewardType.Unit;
+			gacha.wIdx = unit.wIdx;
+			gacha.Serial = unit.Serial;
+			gacha.nCnt = 1;
+			gacha.tDate = Now();
+			Set(res, "Gacha", gacha);
+			User.wHeroStoneExp -= SUMMON_REWARD_EXP;
+			User.aSummonOffer = null;
+			User.bySummonRedraw = StandInUser.SUMMON_REDRAW;
+		}
+		Push(MSGT.BATTLE, (int)MSGT_BATTLE._RECEIVE_SUMMON_REWARD_RES_S_TO_C, res);
+		PushHeroSummon();
+		return true;
+	}
+
 	// The user's summon state (USER_HERO_SUMMON_UPDATE), which the hall shows.
 	void PushHeroSummon()
 	{
@@ -586,6 +676,7 @@ public partial class StandInServer
 		Set(upd, "wHeroStoneLevel", User.wHeroStoneLevel);
 		Set(upd, "wHeroStoneExp", User.wHeroStoneExp);
 		Set(upd, "wHeroStoneRemainingvalue", User.wHeroStoneRemaining);
+		Set(upd, "tHeroStoneCoolTime", User.tHeroStoneCoolTime);
 		Set(upd, "tCurServerTime", Now());
 		Push(MSGT.USER, 127, upd);
 	}

@@ -109,4 +109,36 @@ public class StoreTests
 			GameStart.Press(eCmd.CloseStore);
 		});
 	}
+	// A cleared hall room's reward: its stage's gold, paid once (a second claim pays nothing); the summon level's reset, from
+	// its box, takes the 100 gems the box quotes and puts the level back to 1.
+	[Fact]
+	public void Hall_room_reward_is_paid_once_and_the_summon_level_reset_takes_its_gems()
+	{
+		int nGemWas = Server.User.nGem, nMoneyWas = Server.User.nMoney;
+		Server.User.nGem = 100;
+		Server.User.wHeroStoneLevel = 3;
+		Server.User.aRoomPaid.Clear();
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.BR_OpenBattleRecord);
+			GameStart.RunUntil(() => CpUI_HallOfHeroes.IsShow() && User.BattleRoomList.Count == Server.User.aRoom.Count);
+			int i = User.BattleRoomList.FindIndex(r => r.m_BattleRoomData.byState == BATTLE_ROOM_STATE.CLEARED);
+			int nGold = StageTbl.GetData(User.BattleRoomList[i].m_BattleRoomData.wStageIdx).nRewardMoney, nMoney = User.data.nMoney;
+			GameStart.Press(eCmd.BR_Reward, i + 2);		// its row (the list's first is row 2)
+			GameStart.RunUntil(() => User.data.nMoney == nMoney + nGold);
+			int nSent = Server.Received(MSGT.BATTLE, (int)TYPE.BATTLE_RECORD_REWARD_REQ_C_TO_S);
+			GameStart.Press(eCmd.BR_Reward, i + 2);
+			GameStart.RunUntil(() => Server.Received(MSGT.BATTLE, (int)TYPE.BATTLE_RECORD_REWARD_REQ_C_TO_S) == nSent + 1);
+			GameStart.Frames(30);
+			Assert.Equal(nMoney + nGold, User.data.nMoney);
+
+			GameStart.Press(eCmd.BR_OpenSummonInfo);
+			GameStart.Press(eCmd.BR_ShowResetSummonLevel);
+			Assert.Equal(eCmd.BR_ResetSummonLevel, MsgBox.Btn[(int)MsgBox.eButton.Left].cmd);
+			CpCmd.ProcessCmd(eCmd.ClickMsgBox, new int[5], "Default", UnityEngine.Object.FindObjectsOfType<MsgBox>().Last(), true);
+			GameStart.RunUntil(() => User.data.wHeroStoneLevel == 1 && User.data.nGem == 0);
+		});
+		Server.User.nGem = nGemWas;
+		Server.User.nMoney = nMoneyWas;
+	}
 }
