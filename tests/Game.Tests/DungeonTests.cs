@@ -99,12 +99,15 @@ public class DungeonTests
 		});
 	}
 
-	// the arena screen, from the lobby or the reward screen (its rank request is dropped within 2 s of the last)
+	// the arena screen, from the lobby or the reward screen (its rank request is dropped within 2 s of the last), its rivals'
+	// search run to its end (its last request, the counts, answered: a challenge pressed before it would be entered twice)
 	static void ToBattleArena()
 	{
 		System.Threading.Thread.Sleep(System.Math.Max(0, 2100 - (int)(System.DateTime.Now - BattleArena.dtRefresh).TotalMilliseconds));
+		int nCounts = ServerFixture.Server.Received(MSGT.BATTLEARENA, 18);
 		GameStart.Press(eCmd.ToBattleArena);
-		GameStart.RunUntil(() => UIMgr.CurUIState == eUI.BattleArena);
+		GameStart.RunUntil(() => UIMgr.CurUIState == eUI.BattleArena && ServerFixture.Server.Received(MSGT.BATTLEARENA, 18) > nCounts);
+		GameStart.Frames(30);
 	}
 
 	[Fact]
@@ -262,12 +265,13 @@ public class DungeonTests
 		GameStart.InLobby(() =>
 		{
 			ToBattleArena();
-			int nMoney = User.data.nMoney, nSearches = ServerFixture.Server.Received(MSGT.BATTLEARENA, 14);
+			int nMoney = User.data.nMoney, nCounts = ServerFixture.Server.Received(MSGT.BATTLEARENA, 18);
 			System.Threading.Thread.Sleep(2100);		// past the refresh's 2 s guard
 			GameStart.Press(eCmd.BA_Refresh_MatchList);
 			Assert.Equal(eCmd.BA_Refresh_MatchList, MsgBox.Btn[(int)MsgBox.eButton.Left].cmd);
 			CpCmd.ProcessCmd(eCmd.ClickMsgBox, new int[5], "Default", UnityEngine.Object.FindObjectsOfType<MsgBox>().Last(), true);
-			GameStart.RunUntil(() => User.data.nMoney == nMoney - 1000 && ServerFixture.Server.Received(MSGT.BATTLEARENA, 14) == nSearches + 1);
+			// the search's chain to its end (the counts asked after the rivals' gear)
+			GameStart.RunUntil(() => User.data.nMoney == nMoney - 1000 && ServerFixture.Server.Received(MSGT.BATTLEARENA, 18) == nCounts + 1);
 			Assert.Equal("Ruby", BattleArena.m_aEnemy[0].strName);
 		});
 		ServerFixture.Server.User.nMoney = nMoneyWas;

@@ -120,6 +120,7 @@ public class StoreTests
 		Server.User.aRoomPaid.Clear();
 		GameStart.InLobby(() =>
 		{
+			GameStart.RunUntil(() => User.BattleRoomList.Count == Server.User.aRoom.Count);	// the login's list
 			GameStart.Press(eCmd.BR_OpenBattleRecord);
 			GameStart.RunUntil(() => CpUI_HallOfHeroes.IsShow() && User.BattleRoomList.Count == Server.User.aRoom.Count);
 			int i = User.BattleRoomList.FindIndex(r => r.m_BattleRoomData.byState == BATTLE_ROOM_STATE.CLEARED);
