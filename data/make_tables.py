@@ -802,13 +802,13 @@ STRINGS = [
     ("STR_GUILDRAIDINFO11", "금", "Fri"),
     ("STR_GUILDRAIDINFO12", "토", "Sat"),
     ("STR_GUILDRAIDINFO13", "일", "Sun"),
-    ("STR_GUILDRAIDINFO00", "월요일 길드 레이드", "Monday's guild raid"),
-    ("STR_GUILDRAIDINFO01", "화요일 길드 레이드", "Tuesday's guild raid"),
-    ("STR_GUILDRAIDINFO02", "수요일 길드 레이드", "Wednesday's guild raid"),
-    ("STR_GUILDRAIDINFO03", "목요일 길드 레이드", "Thursday's guild raid"),
-    ("STR_GUILDRAIDINFO04", "금요일 길드 레이드", "Friday's guild raid"),
-    ("STR_GUILDRAIDINFO05", "토요일 길드 레이드", "Saturday's guild raid"),
-    ("STR_GUILDRAIDINFO06", "일요일 길드 레이드", "Sunday's guild raid"),
+    ("STR_GUILDRAIDINFO00", "일요일 길드 레이드", "Sunday's guild raid"),
+    ("STR_GUILDRAIDINFO01", "월요일 길드 레이드", "Monday's guild raid"),
+    ("STR_GUILDRAIDINFO02", "화요일 길드 레이드", "Tuesday's guild raid"),
+    ("STR_GUILDRAIDINFO03", "수요일 길드 레이드", "Wednesday's guild raid"),
+    ("STR_GUILDRAIDINFO04", "목요일 길드 레이드", "Thursday's guild raid"),
+    ("STR_GUILDRAIDINFO05", "금요일 길드 레이드", "Friday's guild raid"),
+    ("STR_GUILDRAIDINFO06", "토요일 길드 레이드", "Saturday's guild raid"),
     ("STR_Area_ClearIF00", "모든 적 처치", "Defeat every foe"),
     ("STR_Area_ClearIF01", "보스 처치", "Defeat the boss"),
     ("STR_Area_ClearIF02", "제한 시간 안에 처치", "Defeat them in time"),
@@ -1133,7 +1133,7 @@ STRINGS = [
     ("STR_ARRAY_TYPE", "종류순", "By type"),
     ("STR_MSG_ERRUPGRADEUNIT", "등급업할 수 없는 영웅입니다", "This hero cannot be upgraded"),
     ("STR_MSG_WARNINGUNITFAVOURITE", "즐겨찾기한 영웅이 들어 있습니다", "It holds a favorite hero"),
-    ("STR_MESSAGE_78", "분해하시겠습니까?", "Dismantle this?"),
+    ("STR_MESSAGE_78", "분해했습니다", "Dismantled"),
     ("STR_ITEMBREAK_16_1", "높은 등급의 아이템이 들어 있습니다. 분해하시겠습니까?", "It holds a high-grade item. Dismantle?"),
     ("STR_MSG_MAKINGITEM", "아이템을 제작하시겠습니까?", "Make this item?"),
     ("STR_ITUPGRADE_21_2", "강화할 아이템을 선택하세요", "Choose an item to upgrade"),
@@ -1398,6 +1398,10 @@ STRINGS += [
     ("STR_DefenseTip00", "몬스터가 성문에 닿기 전에 막으세요", "Stop the monsters before they reach the gate"),
     ("STR_DefenseTip01", "몬스터가 다리를 건너지 못하게 막으세요", "Keep the monsters from crossing the bridge"),
 ]
+# the store rows' help (StoreData strKWCode, shown by the row's help button: Store.StoreHelp)
+STRINGS += [
+    ("STR_STOREHELP_PO00", "AP 물약 1개를 삽니다. AP는 스테이지 탐험에 쓰입니다", "Buys one AP potion. Exploring a stage takes AP"),
+]
 write_spec = cols(("code", "s"), ("aText", "s", L13))
 rows = [{"code": c, "aText": lang(kr, en)} for c, kr, en in STRINGS]
 
@@ -1566,7 +1570,7 @@ def inventory_items():
     # option slots name their ItemOptionData rows, each slot filled by its rate (per mille; under 1000 the reset screen
     # shows it locked)
     gear = dict(itemType=0, nBook=-1, nOverlap=1, nBuyPrice=500, nSellPrice=50, UpgradeCode="EqUp0", nUpgradeExp=30,
-                dismantleCode="Dis0", ItemOpt0_option="ItemOpt00", ItemOpt0_nRate=1000, ItemOpt1_option="ItemOpt01",
+                dismantleCode="Dismant00", ItemOpt0_option="ItemOpt00", ItemOpt0_nRate=1000, ItemOpt1_option="ItemOpt01",
                 ItemOpt1_nRate=500)
     rows = [
         dict(gear, wIdx=10, code="Sword1", aName=lang("기사의 검", "Knight's sword"), nGrade=1, eEquipType=1,
@@ -1578,10 +1582,11 @@ def inventory_items():
         dict(wIdx=21, code="Card1", aName=lang("리르 카드", "Lire card"), itemType=13, nGrade=1, nBook=-1, nOverlap=1,
              nSellPrice=40, Effect0_eEffect=1, Effect0_fAddValue=10, iconResCode="Card1", desc=lang("리르의 힘", "Lire's strength")),
         # eNaviType: where the tooltip's explore info says an item is found (TooltipExplore; 1 the stages in strArea, 3 the wanted posters)
-        dict(wIdx=40, code="Piece0", aName=lang("리르의 조각", "Lire piece"), itemType=23, nBook=-1, nOverlap=99,
+        # makeCode: the ItemMakeData row that makes the piece's hero (TooltipItem.SendMakePiece)
+        dict(wIdx=40, code="Piece0", aName=lang("리르의 조각", "Lire piece"), itemType=23, nBook=-1, nOverlap=99, makeCode="MakeLire0",
              Effect0_eEffect=0, Effect0_fAddValue=5,
              nSellPrice=3, eNaviType=3, iconResCode="Piece0", desc=lang("리르의 영혼 조각", "A piece of Lire's soul")),
-        dict(wIdx=41, code="Piece1", aName=lang("마리의 조각", "Mari piece"), itemType=23, nBook=-1, nOverlap=99,
+        dict(wIdx=41, code="Piece1", aName=lang("마리의 조각", "Mari piece"), itemType=23, nBook=-1, nOverlap=99, makeCode="MakeMari0",
              Effect0_eEffect=1, Effect0_fAddValue=5,
              nSellPrice=3, eNaviType=3, iconResCode="Piece1", desc=lang("마리의 영혼 조각", "A piece of Mari's soul")),
         dict(wIdx=60, code="SoulStone0", aName=lang("힘의 소울스톤", "Soul stone of might"), itemType=25, nSubType=0,
@@ -1606,10 +1611,19 @@ def inventory_items():
              nOverlap=99, makeCode="Make0", nSellPrice=5, iconResCode="Design0", desc=lang("기사의 검을 만든다", "Makes a knight's sword")),
         dict(wIdx=81, code="Iron0", aName=lang("철광석", "Iron ore"), itemType=7, nBook=-1, nOverlap=99, nSellPrice=2,
              eNaviType=1, strArea=["Stage6009", "-1", "Stage7001"], iconResCode="Iron0", desc=lang("제작 재료", "A crafting material")),
+        # select boxes (CpUI_SelectGacha): a choice of their RandBoxData row (makeCode); the jewel used from its tooltip,
+        # the quadruple box taken from the gift box
+        dict(wIdx=90, code="Jewel0", aName=lang("선택 보석", "Select jewel"), itemType=16, nBook=-1, nOverlap=99, makeCode="RbSelect0",
+             nSellPrice=10, iconResCode="Jewel0", desc=lang("보상 하나를 고른다", "Pick one reward")),
+        dict(wIdx=91, code="Quad0", aName=lang("선택 상자", "Select box"), itemType=17, nBook=-1, nOverlap=99, makeCode="RbSelect1",
+             nSellPrice=10, iconResCode="Quad0", desc=lang("보상 하나를 고른다", "Pick one reward")),
     ]
-    # the essence and medal tabs' fixed slots (InvenItem.GetEssenceCodeByUIIdx / GetMedalCodeByUIIdx)
+    # the essence and medal tabs' fixed slots (InvenItem.GetEssenceCodeByUIIdx / GetMedalCodeByUIIdx); the essences of the
+    # odd slots (Essence00-04) are each extracted into the one beside them (Essence05-09: makeCode, ItemMakeData EssMake0n),
+    # which the essence exchange trades among themselves
     for n in range(10):
         rows.append(dict(wIdx=30 + n, code="Essence%02d" % n, aName=lang("정수 %d" % n, "Essence %d" % n), itemType=14,
+                         makeCode="EssMake%02d" % n if n < 5 else "-1",
                          nBook=-1, nOverlap=999, nSellPrice=5, iconResCode="Essence%02d" % n, desc=lang("장비의 정수", "The essence of gear")))
         rows.append(dict(wIdx=50 + n, code="Medal%04d" % n, aName=lang("훈장 %d" % n, "Medal %d" % n), itemType=24,
                          nBook=-1, nOverlap=999, nExp=10, nCost=100, nSellPrice=8, iconResCode="Medal%04d" % n,
@@ -1620,7 +1634,7 @@ def inventory_units(base):
     # CharData: the legendary Lire (grade 5, level 70 when owned), whose upgrade exp lifts a new unit to its grade's top;
     # wIdx 6, three before it the row whose price the unit tooltip reads for a legend (TooltipUnit.UpdateUI_Book)
     return [dict(base, wIdx=6, Code="Lire5", Name="리르", grade=5, unitDataType=0, classType=1, gender=1, strBaseCode="Lire",
-                 strPartyBaseCode="Lire", nUpgradeExp=1000, strEnchantMaterial="Piece0", Skill0="Lire0_Skill1",
+                 strPartyBaseCode="Lire", nUpgradeExp=1000, strEnchantMaterial="Piece0", strExtractCode="Essence01", Skill0="Lire0_Skill1",
                  CoolTime0=5000, IconCode="Lire5", ResCode="Lire5")]
 
 def tables_inventory():
@@ -1646,11 +1660,23 @@ def tables_inventory():
     write_bin("_bin_ItemMakeData", cols(("nIdx", "i"), ("code", "s"), ("nResultType", "i"), ("resultItem", "s"), ("nMatCount", "i"))
               + [("M%d_%s" % (i, f), t) for i in range(4) for f, t in mat] + cols(("nGold", "i")),
               [dict(nIdx=1, code="Make0", nResultType=1, resultItem="Sword1", nMatCount=1, M0_nMatType=1, M0_code="Iron0",
-                    M0_nCnt=3, M1_nMatType=-1, M2_nMatType=-1, M3_nMatType=-1, nGold=200)])
+                    M0_nCnt=3, M1_nMatType=-1, M2_nMatType=-1, M3_nMatType=-1, nGold=200),
+               # a hero from its pieces (TooltipItem.SendMakePiece): the hero (resultItem) for so many of its pieces (M0)
+               dict(nIdx=2, code="MakeLire0", nResultType=0, resultItem="Lire0", nMatCount=1, M0_nMatType=1, M0_code="Piece0",
+                    M0_nCnt=10, M1_nMatType=-1, M2_nMatType=-1, M3_nMatType=-1),
+               dict(nIdx=3, code="MakeMari0", nResultType=0, resultItem="Mari0", nMatCount=1, M0_nMatType=1, M0_code="Piece1",
+                    M0_nCnt=5, M1_nMatType=-1, M2_nMatType=-1, M3_nMatType=-1),
+               # the book's hero's sword (its make info: Book.ClickItem), of iron ores and the knight's sword
+               dict(nIdx=4, code="Make1", nResultType=1, resultItem="Sword5", nMatCount=2, M0_nMatType=1, M0_code="Iron0",
+                    M0_nCnt=10, M1_nMatType=1, M1_code="Sword1", M1_nCnt=1, M2_nMatType=-1, M3_nMatType=-1, nGold=5000)]
+              # an essence's extraction (TooltipItem.SendItemMix): two of it make one of the essence beside it
+              + [dict(nIdx=11 + n, code="EssMake%02d" % n, nResultType=1, resultItem="Essence%02d" % (n + 5), nMatCount=1,
+                      M0_nMatType=1, M0_code="Essence%02d" % n, M0_nCnt=2, M1_nMatType=-1, M2_nMatType=-1, M3_nMatType=-1)
+                 for n in range(5)])
     # dismantle (ItemDismantleTbl): what a piece of gear gives back, each entry by its rate (percent)
     write_csv("ItemDismantleData", cols(("nIdx", "i"), ("Code", "s"))
               + [("D%d_%s" % (i, f), t) for i in range(10) for f, t in (("rewardType", "i"), ("Code", "s"), ("nCnt", "i"), ("nRate", "i"))],
-              [dict(nIdx=1, Code="Dis0", D0_rewardType=1, D0_Code="Iron0", D0_nCnt=2, D0_nRate=100,
+              [dict(nIdx=1, Code="Dismant00", D0_rewardType=1, D0_Code="Iron0", D0_nCnt=2, D0_nRate=100,
                     D1_rewardType=1, D1_Code="UpStone0", D1_nCnt=1, D1_nRate=50)])
     # evolution (UnitEvolution): Lire at its grade's top level becomes Lire1 for two sword essences and gold
     evo = cols(("nIdx", "i"), ("code", "s"))
@@ -1697,7 +1723,8 @@ def stages_items():
                  nOverlap=99, nBuyPrice=10, nSellPrice=1, iconResCode="RaidTick0", desc=lang("빠른 전투에 쓴다", "Used for a quick battle"))]
 
 def tables_stages():
-    AREAS.append(dict(nIdx=1, Code="Area00001", Name=lang("숲", "Forest"), AreaBG="Area00001", nAreaDebuff=2, nClearGiftType=1,
+    # ClearMission: the world map's previous area (AM_PrevArea)
+    AREAS.append(dict(nIdx=1, Code="Area00001", Name=lang("숲", "Forest"), AreaBG="Area00001", ClearMission="Area00000", nAreaDebuff=2, nClearGiftType=1,
                       strClearGift="ApPotion0", nClearGiftNum=2, StageCode=[], BGM="05_Xenia"))
     prev = "Stage1005"
     for code in ("Stage1009", "Stage2009", "Stage3009", "Stage4009", "Stage5009", "Stage6009", "Stage7000", "Stage7001"):
@@ -1756,10 +1783,11 @@ LABYRINTHS = [(1, "불의 미궁", "Labyrinth of fire"), (4, "물의 미궁", "L
               (3, "철의 미궁", "Labyrinth of iron"), (2, "대지의 미궁", "Labyrinth of earth")]
 
 # the labyrinth's areas: CpUI_Labyrinth reads area position 26 + the dungeon type; the positions before them that no part
-# fills hold areas without stages
+# fills hold areas without stages (10: the raid's, RAID_AREA)
 def dungeon_areas():
     while len(AREAS) < 26:
-        AREAS.append(dict(nIdx=len(AREAS), Code="AreaPad%02d" % len(AREAS), Name=lang("빈 지역", "Empty area"), StageCode=[]))
+        AREAS.append(RAID_AREA if len(AREAS) == RAID_AREA["nIdx"] else
+                     dict(nIdx=len(AREAS), Code="AreaPad%02d" % len(AREAS), Name=lang("빈 지역", "Empty area"), StageCode=[]))
     for d, (attr, kr, en) in enumerate(LABYRINTHS):
         AREAS.append(dict(nIdx=26 + d, Code="Area%05d" % (26 + d), Name=lang(kr, en), AreaBG="Area%05d" % (26 + d),
                           StageCode=["Laby%05d" % (100 * d + n) for n in range(6)], BGM="05_Xenia"))
@@ -1822,6 +1850,24 @@ def raid_stages():
                  nClearPoint=100 * (n + 1), aMobIcon=mobs, aItemIcon=["ApPotion0"], strStageIcon="RRaid%04d" % n, ResCode="Map_0")
             for n, (kr, en, mobs) in enumerate(raids)]
 
+# ---- the guild raid's stages: the day's (Guild.RecvGuild_RaidEnterRes enters eGuildRand.eStage 1900 + the weekday, Sunday 0),
+# StageType 6, one enemy wave each; a fight's damage counts toward the guild's raid points
+def guild_raid_stages():
+    days = [("일요일", "Sunday"), ("월요일", "Monday"), ("화요일", "Tuesday"), ("수요일", "Wednesday"), ("목요일", "Thursday"),
+            ("금요일", "Friday"), ("토요일", "Saturday")]
+    return [dict(wIdx=1900 + d, Code="GRaid%04d" % d, Name=lang("%s 길드 레이드" % kr, "%s guild raid" % en), StageType=6, nStepCnt=1,
+                 Mob0_nBaseLv=1 + d, Mob0_aMobCode0="Slime1", Mob0_aMobCode1="Slime0", Mob0_nExp=40, nRewardMoney=500,
+                 aMobIcon=["Slime1", "Slime0"], ResCode="Map_0") for d, (kr, en) in enumerate(days)]
+
+# ---- the raid of the raid info (StageType 2): area index 10, Area00010, whose first stage it is (Party's EnterRaid state
+# enters "Area00010", Stage.EnterRaid its first stage); its one mob is the boss (a raid's enemies stand at one place, the
+# last of them shown as the boss: Stage.7)
+RAID_AREA = dict(nIdx=10, Code="Area00010", Name=lang("레이드", "Raid"), AreaBG="Area00001", StageCode=["Raid00000"], BGM="05_Xenia")
+
+def party_raid_stages():
+    return [dict(wIdx=1950, Code="Raid00000", Name=lang("슬라임 왕의 둥지", "Slime king's nest"), StageType=2, nStepCnt=1,
+                 Mob0_nBaseLv=2, Mob0_aMobCode0="Slime1", Mob0_nExp=50, nRewardMoney=800, aMobIcon=["Slime1"], ResCode="Map_0")]
+
 # ---- the hall of heroes' rooms (StageType 9): a hero stone's makeCode names its room's stage, the boss (Mob0_nBossCode 0)
 # leading its first mob group at the room's level (nBaseLv)
 def hall_stages():
@@ -1857,11 +1903,13 @@ def tables_raidguild():
     def tiers(prefix):
         return [dict(nIdx=t, Code="%s%02d" % (prefix, t), nRange=t * 5, Reward0_nType=1, Reward0_Code="ApPotion0",
                      Reward0_nValue=16 - t, Reward1_nType=-1, Reward2_nType=-1, Descript="상위 %d%%" % (t * 5)) for t in range(1, 16)]
-    write_bin("_bin_RealRaidRewData", rew, tiers("RRRew"))
-    write_bin("_bin_RaidRewData", rew, tiers("RaidRew"))
-    # the kingdom war's last tier takes the rest of the ranked (100%), the user among them at its start, with no points
-    kw = tiers("KwRew")
-    kw[-1].update(nRange=100, Descript="상위 100%")
+    # the last tier takes the rest of the ranked (100%), the user among them at its start, with no points
+    def rest(rows):
+        rows[-1].update(nRange=100, Descript="상위 100%")
+        return rows
+    write_bin("_bin_RealRaidRewData", rew, rest(tiers("RRRew")))
+    write_bin("_bin_RaidRewData", rew, rest(tiers("RaidRew")))
+    kw = rest(tiers("KwRew"))
     write_csv("KwRewData", rew, kw)
     # ---- the kingdom war's areas (KwarTbl): a main and a sub area, their daily hours
     write_csv("KwarData", cols(("nIdx", "i"), ("AreaCode", "s"), ("nDailyCode", "i"), ("nStart_Hour", "i"), ("nStart_Minute", "i"),
@@ -1871,20 +1919,23 @@ def tables_raidguild():
 # ---- the storebook part: the book's item, card, pet and soul stone tabs, the hall of heroes' stones
 def book_items():
     # ItemData rows (wIdx 110-119) the book lists: gear of grade 5 and up, cards of grade 0 (book numbers to 500 hero cards,
-    # above monster cards), soul stones (nSubType: their grade group)
+    # above monster cards), soul stones (nSubType: their grade group); a card's and a soul stone's grades (0 to 5) are
+    # consecutive rows (wIdx 130-153), which the book's grade buttons step (Book.ClickUpGrade_Card, _SoulStone: wIdx + 1)
+    grades = lambda row: [row] + [dict(row, wIdx=row["wIdx"] + g, code="%sG%d" % (row["code"], g), nGrade=g, nBook=-1,
+                                       iconResCode="%sG%d" % (row["code"], g)) for g in range(1, 6)]
     return [
         dict(wIdx=110, code="Sword5", aName=lang("영웅의 검", "Hero's sword"), itemType=0, nGrade=5, nBook=1, nOverlap=1,
              eEquipType=1, nValueMin=40, nValueMax=40, nSellPrice=200, iconResCode="Sword5", desc=lang("영웅이 드는 검", "A hero's sword")),
         dict(wIdx=111, code="Armor5", aName=lang("영웅의 갑옷", "Hero's armor"), itemType=1, nGrade=5, nBook=2, nOverlap=1,
              eEquipType=1, nValueMin=30, nValueMax=30, nSellPrice=200, iconResCode="Armor5", desc=lang("영웅이 입는 갑옷", "A hero's armor")),
-        dict(wIdx=112, code="BkCard0", aName=lang("리르의 카드", "Card of Lire"), itemType=13, nBook=1, nOverlap=1,
-             Effect0_eEffect=1, Effect0_fAddValue=5, iconResCode="BkCard0", desc=lang("리르의 힘", "Lire's strength")),
-        dict(wIdx=113, code="BkCard1", aName=lang("슬라임의 카드", "Card of the slime"), itemType=13, nBook=501, nOverlap=1,
-             Effect0_eEffect=1, Effect0_fAddValue=3, iconResCode="BkCard1", desc=lang("슬라임의 힘", "A slime's strength")),
-        dict(wIdx=114, code="BkSoul0", aName=lang("용기의 소울스톤", "Soul stone of courage"), itemType=25, nSubType=0, nBook=1,
-             nOverlap=1, Effect0_eEffect=1, Effect0_fAddValue=6, iconResCode="BkSoul0", desc=lang("공격력이 오른다", "Raises attack")),
-        dict(wIdx=115, code="BkSoul1", aName=lang("인내의 소울스톤", "Soul stone of patience"), itemType=25, nSubType=1, nBook=2,
-             nOverlap=1, iconResCode="BkSoul1", desc=lang("방어력이 오른다", "Raises defence")),
+    ] + grades(dict(wIdx=130, code="BkCard0", aName=lang("리르의 카드", "Card of Lire"), itemType=13, nBook=1, nOverlap=1,
+             Effect0_eEffect=1, Effect0_fAddValue=5, iconResCode="BkCard0", desc=lang("리르의 힘", "Lire's strength"))) \
+      + grades(dict(wIdx=136, code="BkCard1", aName=lang("슬라임의 카드", "Card of the slime"), itemType=13, nBook=501, nOverlap=1,
+             Effect0_eEffect=1, Effect0_fAddValue=3, iconResCode="BkCard1", desc=lang("슬라임의 힘", "A slime's strength"))) \
+      + grades(dict(wIdx=142, code="BkSoul0", aName=lang("용기의 소울스톤", "Soul stone of courage"), itemType=25, nSubType=0, nBook=1,
+             nOverlap=1, Effect0_eEffect=1, Effect0_fAddValue=6, iconResCode="BkSoul0", desc=lang("공격력이 오른다", "Raises attack"))) \
+      + grades(dict(wIdx=148, code="BkSoul1", aName=lang("인내의 소울스톤", "Soul stone of patience"), itemType=25, nSubType=1, nBook=2,
+             nOverlap=1, iconResCode="BkSoul1", desc=lang("방어력이 오른다", "Raises defence"))) + [
         # the hall of heroes' hero stones (wIdx 120-129): each summons its stage's boss (makeCode)
         dict(wIdx=120, code="HeroStone0", aName=lang("초원의 소환석", "Meadow summon stone"), itemType=6, makeCode="Hall0000",
              nBook=-1, nOverlap=99, iconResCode="HeroStone0", desc=lang("초원의 보스를 소환한다", "Summons the meadow's boss")),
@@ -1894,13 +1945,15 @@ def book_items():
     ]
 
 def book_units(base):
-    # CharData rows of the book's pet tab (unitDataType 3, grade Normal), bought for hero coins, and their rare grades two
-    # indices on (grade 2), whose price the book shows; and their CharStrData rows
-    pets = [(301, "Pet0", "고양이", "Cat", "재빠른 고양이", "A quick cat"), (302, "Pet1", "부엉이", "Owl", "지혜로운 부엉이", "A wise owl"),
-            (303, "Pet0R", "고양이", "Cat", "재빠른 고양이", "A quick cat"), (304, "Pet1R", "부엉이", "Owl", "지혜로운 부엉이", "A wise owl")]
-    return ([dict(base, wIdx=w, Code=c, Name=kr, unitDataType=3, classType=0, grade=0 if w < 303 else 2,
-                  nBook=w if w < 303 else -1, nHeroBuy=5, IconCode=c, ResCode=c) for w, c, kr, en, dkr, den in pets],
-            [dict(wIdx=w, Code=c, aName=lang(kr, en), aDescription=lang(dkr, den)) for w, c, kr, en, dkr, den in pets])
+    # CharData rows of the book's pet tab (unitDataType 3, grade Normal), bought for hero coins, and their grades as
+    # consecutive rows (Normal to Legend, which the book's grade buttons step: Book.ClickUpGrade, wIdx + 1), the Rare (grade
+    # 2) two on; and their CharStrData rows
+    pets = [(301, 301, "Pet0", "고양이", "Cat", "재빠른 고양이", "A quick cat"), (307, 302, "Pet1", "부엉이", "Owl", "지혜로운 부엉이", "A wise owl")]
+    grades = [(w + g, nBook if g == 0 else -1, c if g == 0 else c + "R" if g == 2 else "%sG%d" % (c, g), g, kr, en, dkr, den)
+              for w, nBook, c, kr, en, dkr, den in pets for g in range(6)]
+    return ([dict(base, wIdx=w, Code=c, Name=kr, unitDataType=3, classType=0, grade=g,
+                  nBook=nBook, nHeroBuy=5, IconCode=c, ResCode=c) for w, nBook, c, g, kr, en, dkr, den in grades],
+            [dict(wIdx=w, Code=c, aName=lang(kr, en), aDescription=lang(dkr, den)) for w, nBook, c, g, kr, en, dkr, den in grades])
 
 def tables_storebook():
     # ---- store (StoreTbl.Load): the packages the game looks up by code, the tabs' rows
@@ -1919,7 +1972,8 @@ def tables_storebook():
              nHCoin=100, IconCode=c, Desc=lang(kr, en)) for n, (c, kr, en, g) in enumerate(packages)] + [
         # the potion tab (gold), the gold tab (gems), the gem tab (cash: the billing stand-in answers unpaid)
         dict(nIdx=10, Code="PoStore00", Name=lang("AP 물약", "AP potion"), estore=1, emoney=0, fCost=100, itemType=1,
-             GachaCode="ApPotion0", fValue=1, IconCode="ApPotion0", Desc=lang("AP를 회복한다", "Restores AP")),
+             GachaCode="ApPotion0", fValue=1, IconCode="ApPotion0", strKWCode="STR_STOREHELP_PO00",
+             Desc=lang("AP를 회복한다", "Restores AP")),
         dict(nIdx=20, Code="GoStore00", Name=lang("골드 1000", "1000 gold"), estore=3, emoney=2, fCost=10, itemType=3,
              fValue=1000, IconCode="Gold0", Desc=lang("골드 1000", "1000 gold")),
         dict(nIdx=30, Code="GeStore00", ProductID="gestore00", Name=lang("젬 100", "100 gems"), estore=4, emoney=3,
@@ -1941,7 +1995,12 @@ def tables_storebook():
         dict(nIdx=41, Code="ReStore01", Name=lang("나무 검", "Wooden sword"), estore=12, emoney=2, fCost=5, itemType=1,
              GachaCode="Sword0", fValue=1, IconCode="Sword0", Desc=lang("연습용 검", "A practice sword")),
         dict(nIdx=42, Code="ReStore02", Name=lang("AP 물약 5개", "5 AP potions"), estore=12, emoney=1, fCost=5, itemType=1,
-             GachaCode="ApPotion0", fValue=5, IconCode="ApPotion0", Desc=lang("AP를 회복한다", "Restores AP"))] + GUILD_STORE)
+             GachaCode="ApPotion0", fValue=5, IconCode="ApPotion0", Desc=lang("AP를 회복한다", "Restores AP"))] + [
+        # the quest screen's level-up packages (Store.BuyLvUpPackage buys rows 139 and 661, each once), gem priced, on no tab
+        dict(nIdx=139, Code="LvStore00", Name=lang("레벨업 패키지 1", "Level-up package 1"), estore=13, emoney=2, fCost=50,
+             itemType=1, GachaCode="ApPotion0", fValue=10, IconCode="LvStore00", Desc=lang("AP 물약 10개", "10 AP potions")),
+        dict(nIdx=661, Code="LvStore01", Name=lang("레벨업 패키지 2", "Level-up package 2"), estore=13, emoney=2, fCost=50,
+             itemType=1, GachaCode="UpStone0", fValue=10, IconCode="LvStore01", Desc=lang("강화석 10개", "10 upgrade stones"))] + GUILD_STORE)
 
     # ---- gacha (GachaTbl.Load): a box's random boxes (RandBoxData) and their rates
     gc = cols(("nIdx", "i"), ("Code", "s"), ("Name", "s", L13)) + [("%s%d" % (f, i), t) for i in range(15)
@@ -1955,7 +2014,11 @@ def tables_storebook():
     write_bin("_bin_RandBoxData", rb, [
         dict(nIdx=1, Code="RbHero0", Name="영웅", aType=[0, 0], aCode=["Lire0", "Mari0"], aCnt=[1, 1], aRate=[50, 50]),
         dict(nIdx=2, Code="RbItem0", Name="물약", aType=[1], aCode=["ApPotion0"], aCnt=[1], aRate=[100]),
-        dict(nIdx=3, Code="RbItem1", Name="장비", aType=[1], aCode=["Sword0"], aCnt=[1], aRate=[100])])
+        dict(nIdx=3, Code="RbItem1", Name="장비", aType=[1], aCode=["Sword0"], aCnt=[1], aRate=[100]),
+        # the select boxes' choices (a box's rows past its choices: no code, count -1, which the list hides)
+        dict(nIdx=4, Code="RbSelect0", Name="선택 보석", aType=[1, 1, 0] + [1] * 17, aCode=["UpStone0", "ApPotion0", "Mari1"],
+             aCnt=[5, 3, 1] + [-1] * 17),
+        dict(nIdx=5, Code="RbSelect1", Name="선택 상자", aType=[1, 0] + [1] * 18, aCode=["Iron0", "Lire1"], aCnt=[10, 1] + [-1] * 18)])
 
     # ---- refresh store (RefreshStoreTbl.Load): ware lists (StoreData codes) of tabs 0 and 1; a refresh draws one of its tab's
     write_bin("_bin_RefreshStoreData", cols(("wIdx", "h"), ("code", "s"), ("eType", "i"), ("strCode", "s", 20)), [
@@ -1971,20 +2034,22 @@ def tables_storebook():
         dict(nIdx=3, szCode="PkSpecial0", szName="보너스 패키지", Type=2, nBuyCount=1, szImage="Package09")])
 def quests_social():
     # the mission screen's rows (QuestData; QuestTbl keeps slots below 16): quest slots 12-15 hold the knight missions
-    # (Mission_0, five steps of a page, a stage clear each), their page (MissionClear_0), and the guild's (Mission_1,
+    # (Mission_0, five steps a page, two pages, stage clears each), their pages (MissionClear_0), and the guild's (Mission_1,
     # MissionClear_1); each pays an AP potion
     rows = []
     for slot, etype, idx, kr, en in ((12, 13, 100, "기사 임무", "Knight mission"), (14, 15, 120, "길드 임무", "Guild mission")):
-        for n in range(5):
+        for n in range(10):
             rows.append(dict(nIdx=idx + n, Code="Mission%d_%d" % (etype - 13, n), Name=lang("%s %d" % (kr, n + 1), "%s %d" % (en, n + 1)),
                              eType=etype, nType_Slot=slot, nType_lv=n, ePurpose=2, nTargetValue=n + 1, eNaviType=1,
                              Reward0_nType=1, Reward0_Code="ApPotion0", Reward0_nCnt=1,
                              Purpose=lang("스테이지 %d회 클리어" % (n + 1), "Clear %d stages" % (n + 1)),
                              aTip=lang("스테이지를 클리어하세요", "Clear stages")))
-        rows.append(dict(nIdx=idx + 10, Code="MissionC%d_0" % (etype - 13), Name=lang("%s 1장" % kr, "%s page 1" % en),
-                         eType=etype + 1, nType_Slot=slot + 1, nType_lv=0, ePurpose=30, nTargetValue=5, eNaviType=1,
-                         Reward0_nType=1, Reward0_Code="ApPotion0", Reward0_nCnt=2,
-                         Purpose=lang("임무 5개 완료", "Finish 5 missions")))
+        for page in range(2):
+            rows.append(dict(nIdx=idx + 10 + page, Code="MissionC%d_%d" % (etype - 13, page),
+                             Name=lang("%s %d장" % (kr, page + 1), "%s page %d" % (en, page + 1)),
+                             eType=etype + 1, nType_Slot=slot + 1, nType_lv=page, ePurpose=30, nTargetValue=5, eNaviType=1,
+                             Reward0_nType=1, Reward0_Code="ApPotion0", Reward0_nCnt=2,
+                             Purpose=lang("임무 5개 완료", "Finish 5 missions")))
     return rows
 
 
@@ -2028,20 +2093,30 @@ def main():
     WEAK_MOB = dict(fStr=1, fStrInc=0, fDex=0, fDexInc=0, fAD=1, fADInc=1)
     units = [
         dict(base, wIdx=1, Code="Lire0", Name="리르", unitDataType=0, classType=1, gender=1, strBaseCode="Lire",
-             strEnchantMaterial="Piece0", EvolutionCode="EvoLire0", strChainCode=["Chain0"],
+             strEnchantMaterial="Piece0", EvolutionCode="EvoLire0", strChainCode=["Chain0"], strExtractCode="Essence01",
              strPartyBaseCode="Lire", nBook=1, Skill0="Lire0_Skill1", CoolTime0=5000, IconCode="Lire0", ResCode="Lire0"),
-        dict(base, wIdx=2, Code="Mari0", Name="마리", unitDataType=0, classType=3, gender=1, strBaseCode="Mari",
-             strEnchantMaterial="Piece1", strChainCode=["Chain0"],
+        dict(base, wIdx=7, Code="Mari0", Name="마리", unitDataType=0, classType=3, gender=1, strBaseCode="Mari",
+             strEnchantMaterial="Piece1", strChainCode=["Chain0"], strExtractCode="Essence06",
              strPartyBaseCode="Mari", nBook=2, fAtkDist=5, Skill0="Mari0_Skill2", CoolTime0=8000, IconCode="Mari0", ResCode="Mari0"),
+        # strBaseCode: a slime that the extraction's slime pick takes (Party.SelectSlime)
         dict(base, wIdx=101, Code="Slime0", Name="슬라임", unitDataType=1, classType=0, fHealth=1500, nBook=101, **WEAK_MOB,
-             IconCode="Slime0", ResCode="Slime0"),
-        # the book reads a unit's price two indices on (wIdx + 2): the next grades
-        dict(base, wIdx=3, Code="Lire1", Name="리르", grade=1, unitDataType=0, classType=1, gender=1, strBaseCode="Lire",
-             strPartyBaseCode="Lire", nHeroBuy=300, IconCode="Lire1", ResCode="Lire1"),
-        dict(base, wIdx=4, Code="Mari1", Name="마리", grade=1, unitDataType=0, classType=3, gender=1, strBaseCode="Mari",
-             strPartyBaseCode="Mari", nHeroBuy=300, IconCode="Mari1", ResCode="Mari1"),
-        dict(base, wIdx=103, Code="Slime1", Name="슬라임", grade=1, unitDataType=1, classType=0, fHealth=2250, **WEAK_MOB,
-             nHeroBuy=-1, IconCode="Slime1", ResCode="Slime1"),
+             strBaseCode="FSlime00", strExtractCode="Essence00", IconCode="Slime0", ResCode="Slime0"),
+        # a book unit's grades (Normal to Legend) are consecutive rows, which the book's grade buttons step (Book.ClickUpGrade:
+        # wIdx + 1), and it reads a hero's price at its Rare row (wIdx + 2): Lire 1-6 (Lire5: inventory_units), Mari 7-12,
+        # the slime 101-106
+        dict(base, wIdx=2, Code="Lire1", Name="리르", grade=1, unitDataType=0, classType=1, gender=1, strBaseCode="Lire",
+             strPartyBaseCode="Lire", strExtractCode="Essence01", IconCode="Lire1", ResCode="Lire1"),
+        dict(base, wIdx=8, Code="Mari1", Name="마리", grade=1, unitDataType=0, classType=3, gender=1, strBaseCode="Mari",
+             strPartyBaseCode="Mari", strExtractCode="Essence06", IconCode="Mari1", ResCode="Mari1"),
+        dict(base, wIdx=102, Code="Slime1", Name="슬라임", grade=1, unitDataType=1, classType=0, fHealth=2250, **WEAK_MOB,
+             strBaseCode="FSlime00", strExtractCode="Essence00", IconCode="Slime1", ResCode="Slime1"),
+    ] + [dict(base, wIdx=w + g, Code="%s%d" % (c, g), Name=kr, grade=g, unitDataType=t, classType=k, gender=1 if t == 0 else 0,
+              strBaseCode=b, strExtractCode=e, nHeroBuy=(300 if t == 0 else -1) if g == 2 else 0,
+              IconCode="%s%d" % (c, g), ResCode="%s%d" % (c, g), **(WEAK_MOB if t == 1 else dict(strPartyBaseCode=b)))
+         for w, c, kr, t, k, b, e, aGrade in ((1, "Lire", "리르", 0, 1, "Lire", "Essence01", (2, 3, 4)),
+                                              (7, "Mari", "마리", 0, 3, "Mari", "Essence06", (2, 3, 4, 5)),
+                                              (101, "Slime", "슬라임", 1, 0, "FSlime00", "Essence00", (2, 3, 4, 5)))
+         for g in aGrade] + [
         # the tutorial's fixed team (Stage.ProcCreateTutorialTeam)
         dict(base, wIdx=201, Code="TUElesis1", Name="엘리시스", unitDataType=0, classType=1, gender=1, strBaseCode="Elesis",
              strPartyBaseCode="Elesis", IconCode="TUElesis1", ResCode="TUElesis1"),
@@ -2061,17 +2136,21 @@ def main():
                    ("aStartTarget", "s", L13), ("aDescription", "s", L13), ("aGetWay", "s", L13), ("aExploreStart", "s", L13))
     write_csv("CharStrData", unitstr, [
         dict(wIdx=1, Code="Lire0", aName=lang("리르", "Lire"), aDescription=lang("검을 든 기사", "A knight with a sword")),
-        dict(wIdx=2, Code="Mari0", aName=lang("마리", "Mari"), aDescription=lang("불꽃 마법사", "A fire mage")),
+        dict(wIdx=7, Code="Mari0", aName=lang("마리", "Mari"), aDescription=lang("불꽃 마법사", "A fire mage")),
         dict(wIdx=101, Code="Slime0", aName=lang("슬라임", "Slime"), aDescription=lang("약한 몬스터", "A weak monster")),
-        dict(wIdx=3, Code="Lire1", aName=lang("리르", "Lire"), aDescription=lang("검을 든 기사", "A knight with a sword")),
-        dict(wIdx=4, Code="Mari1", aName=lang("마리", "Mari"), aDescription=lang("불꽃 마법사", "A fire mage")),
+        dict(wIdx=2, Code="Lire1", aName=lang("리르", "Lire"), aDescription=lang("검을 든 기사", "A knight with a sword")),
+        dict(wIdx=8, Code="Mari1", aName=lang("마리", "Mari"), aDescription=lang("불꽃 마법사", "A fire mage")),
         dict(wIdx=6, Code="Lire5", aName=lang("전설의 리르", "Legendary Lire"), aDescription=lang("전설이 된 기사", "The knight of legend")),
-        dict(wIdx=103, Code="Slime1", aName=lang("슬라임", "Slime"), aDescription=lang("약한 몬스터", "A weak monster")),
+        dict(wIdx=102, Code="Slime1", aName=lang("슬라임", "Slime"), aDescription=lang("약한 몬스터", "A weak monster")),
         dict(wIdx=201, Code="TUElesis1", aName=lang("엘리시스", "Elesis"), aDescription=lang("붉은 기사", "The red knight")),
         dict(wIdx=202, Code="TULire001", aName=lang("리르", "Lire"), aDescription=lang("검을 든 기사", "A knight with a sword")),
         dict(wIdx=203, Code="TUArme001", aName=lang("아르메", "Arme"), aDescription=lang("보라색 마법사", "The violet mage")),
         dict(wIdx=204, Code="TUMob0001", aName=lang("고블린", "Goblin"), aDescription=lang("마을을 노리는 몬스터", "A monster after the village")),
-    ] + book_units(base)[1])
+    ] + [dict(wIdx=w + g, Code="%s%d" % (c, g), aName=lang(kr, en), aDescription=lang(dkr, den))
+         for w, c, kr, en, dkr, den, aGrade in ((1, "Lire", "리르", "Lire", "검을 든 기사", "A knight with a sword", (2, 3, 4)),
+                                                (7, "Mari", "마리", "Mari", "불꽃 마법사", "A fire mage", (2, 3, 4, 5)),
+                                                (101, "Slime", "슬라임", "Slime", "약한 몬스터", "A weak monster", (2, 3, 4, 5)))
+         for g in aGrade] + book_units(base)[1])
 
     # ---- skills (SkillTbl.Load / LoadStr)
     eff = lambda p: [("%s%d_%s" % (p, i, f), t) for i in range(3) for f, t in
@@ -2122,11 +2201,18 @@ def main():
              iconResCode="Icon_IHCoin000", desc=lang("영웅 코인", "Hero coin")),
         dict(wIdx=3, code="IGem00000", aName=lang("젬", "Gem"), itemType=11, nGrade=0, nBook=-1, nOverlap=999999999,
              iconResCode="Icon_IGem00000", desc=lang("젬", "Gem")),
+        # the design of the book's hero's sword (recipe Make1): the book's make info looks for it among the rows from 1 to
+        # the first gap (CpUI_ItemMake_Popup.Update_ItemInfo_Book)
+        dict(wIdx=4, code="Design5", aName=lang("영웅의 검 설계도", "Hero's sword design"), itemType=4, nBook=-1, nOverlap=99,
+             makeCode="Make1", nSellPrice=50, iconResCode="Design5", desc=lang("영웅의 검을 만든다", "Makes a hero's sword")),
         dict(wIdx=5, code="Sword0", aName=lang("나무 검", "Wooden sword"), itemType=0, nGrade=0, nCost=10, nBook=-1,
-             UpgradeCode="EqUp0", nUpgradeExp=20, dismantleCode="Dis0",
+             UpgradeCode="EqUp0", nUpgradeExp=20, dismantleCode="Dismant00",
              nOverlap=1, nBuyPrice=100, nSellPrice=10, iconResCode="Sword0", desc=lang("연습용 검", "A practice sword")),
-        dict(wIdx=6, code="ApPotion0", aName=lang("AP 물약", "AP potion"), itemType=10, nGrade=0, nBook=-1,
+        # a potion restores its nFuncValue of AP (SP) (TooltipItem.ProcUseItem, Net_UseApPotion)
+        dict(wIdx=6, code="ApPotion0", aName=lang("AP 물약", "AP potion"), itemType=10, nGrade=0, nBook=-1, nFuncValue=5,
              nOverlap=99, nBuyPrice=20, nSellPrice=2, iconResCode="ApPotion0", desc=lang("AP를 회복한다", "Restores AP")),
+        dict(wIdx=8, code="SpPotion0", aName=lang("SP 물약", "SP potion"), itemType=9, nGrade=0, nBook=-1, nFuncValue=10,
+             nOverlap=99, nBuyPrice=20, nSellPrice=2, iconResCode="SpPotion0", desc=lang("SP를 회복한다", "Restores SP")),
         # the VIP exp item (TooltipItem.SendUseVipExp): a stack used whole, a VIP exp each (the count STR_NVIP26 shows)
         dict(wIdx=7, code="VipExp0", aName=lang("VIP 경험치", "VIP exp"), itemType=26, nGrade=0, nBook=-1,
              nOverlap=99, nSellPrice=1, iconResCode="VipExp0", desc=lang("VIP 경험치를 올린다", "Raises the VIP exp")),
@@ -2160,6 +2246,8 @@ def main():
     STAGES.extend(stages)
     STAGES.extend(dungeon_stages())
     STAGES.extend(raid_stages())
+    STAGES.extend(guild_raid_stages())
+    STAGES.extend(party_raid_stages())
     STAGES.extend(hall_stages())
 
     # ---- areas (AreaTbl.Load): the first area's stages, codes of nine letters

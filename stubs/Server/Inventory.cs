@@ -7,6 +7,12 @@ using NETWORK.Protocol;
 public partial class StandInUser
 {
 	public bool bBags;		// its bags filled (once, at its first user info)
+	public byte byItemSlotCnt = 50, byUnitSlotCnt = 50, byCardSlotCnt = 50;	// its bags' slots (five more a purchase)
+	public long nLastItemSerial;	// the last item serial given: a gone item's is not given again (the client's lists match by serial)
+	// the soul scroll's four pages of five slots: locked (1) but the first page's first (the only one that costs no gems,
+	// TooltipSoulScroll.CheckUnlockGem), and the soul stone in each
+	public byte[,] aSoulLock = { { 0, 1, 1, 1, 1 }, { 1, 1, 1, 1, 1 }, { 1, 1, 1, 1, 1 }, { 1, 1, 1, 1, 1 } };
+	public long[,] aSoulEquip = new long[4, 5];
 }
 
 public partial class StandInServer
@@ -26,6 +32,7 @@ public partial class StandInServer
 			"Medal0000", "Medal0001", "SoulStone0", "SoulStone0", "SoulStone0", "SoulStone1", "UpStone0", "Design0", "Iron0", "ResetTick0", "VipExp0",
 			"Item00007", "Item00008", "ItemUp000" })
 			Give(code, ItemTbl.GetData(code).nOverlap > 1 ? 5 : 1);
+		Give("Jewel0", 1);		// a select box (its choices: its RandBoxData row); the other kind comes as a gift
 		GiveUnit("Lire5", 70);
 		GiveUnit("Lire5", 70);
 	}
@@ -298,8 +305,8 @@ public partial class StandInServer
 		Set(res, "nMoney", User.nMoney);
 	}
 
-	// The design (aSerial[0]) names its ItemMakeData row: the design, the row's materials and gold are taken, its
-	// result made.
+	// The design (aSerial[0]; an essence where byMakeIdx is 2) names its ItemMakeData row: the design (the essence: its
+	// recipe's count of it), the row's materials and gold are taken, its result made.
 	[Fills("ITEM_MAKE_RES_S_TO_C")]
 	void FillItemMake(object req, object res)
 	{
@@ -313,7 +320,7 @@ public partial class StandInServer
 		}
 		ITEM_S_S[] aUsed = (ITEM_S_S[])Get(res, "aItem");
 		aUsed[0].Serial = aSerial[0];
-		aUsed[0].wCnt = (ushort)TakeItem(aSerial[0], 1);
+		aUsed[0].wCnt = (ushort)TakeItem(aSerial[0], (byte)Get(req, "byMakeIdx") == 2 ? make.aInfo.material.aItem[0].nCnt : 1);
 		int nUsed = 1;
 		for (int i = 0; i < CItemMakeInfo.ITEM_MAKE_MATERIAL_ITEM_CNT; ++i)
 		{
@@ -328,6 +335,131 @@ public partial class StandInServer
 		Set(res, "nCreateCnt", 1);
 		Set(res, "nResultType", make.aInfo.nResultType);
 		Set(res, "nMoney", User.nMoney);
+	}
+
+	// A piece of gear dismantled from its tooltip (ItemDismantle): it leaves the user (and the unit wearing it) and one
+	// entry of its ItemDismantleData row, drawn by the entries' rates, is paid. The reply's result is the stack it went
+	// onto, the gear removed; a new stack takes the gear's serial, so that the client's slot of the gear shows it.
+	[Fills("ITEM_DISMANTLE_RES_S_TO_C")]
+	void FillItemDismantle(object req, object res)
+	{
+		long serial = (long)Get(req, "SourceSerial");
+		int n = Tables() ? FindItem(serial) : -1;
+		CItemDismantleData dis = n < 0 ? null : ItemDismantleTbl.GetData(ItemTbl.GetData(User.aItem[n].wIdx).dismantleCode);
+		sItemDismantleInfo e = dis == null ? default(sItemDismantleInfo) : Draw(dis.aDismantle, i => i.rewardType == eRewardType.Item ? i.nRate : 0);
+		CItemData tbl = e.Code == null ? null : ItemTbl.GetData(e.Code);
+		if (tbl == null)
+		{
+			Failed(res);
+			return;
+		}
+		int u = FindUnit((long)Get(req, "UnitSerial"));
+		if (u >= 0)
+			ChangeUnit(User.aUnit[u].Serial, un =>
+			{
+				int nSlot = (byte)Get(req, "byEquipSlot") % un.Equip.Length;
+				un.Equip[nSlot] = 0;
+				un.EquipIndex[nSlot] = 0;
+				return un;
+			});
+		TakeItem(serial, -1);
+		bool bStack = tbl.nOverlap > 1 && User.aItem.Exists(it => it.wIdx == tbl.wIdx);
+		ITEM_DATA_S result = Give(e.Code, e.nCnt);
+		if (!bStack)
+		{
+			int r = FindItem(result.Serial);
+			result.Serial = serial;
+			User.aItem[r] = result;
+		}
+		Set(res, "ResultItem", result);
+		Set(res, "RemoveItem", bStack ? serial : 0);
+	}
+
+	// Five more slots for the price the client's box shows (InvenItem.ProcAddSlot_Item, _Unit, _Card: 10 gems, 10 more for
+	// each five slots above the bag's first nBase); too few gems add none. The reply has the slots and the gems now.
+	byte AddSlot(byte byCnt, int nBase, object res)
+	{
+		int nGem = 10 + 10 * ((byCnt - nBase) / 5);
+		if (User.nGem >= nGem)
+		{
+			User.nGem -= nGem;
+			byCnt += 5;
+		}
+		else
+			Failed(res);
+		Set(res, "wCount", byCnt);
+		Set(res, "nGem", User.nGem);
+		return byCnt;
+	}
+
+	[Fills("ADD_ITEMSLOT_RES_S_TO_C")]
+	void FillAddItemSlot(object req, object res) { User.byItemSlotCnt = AddSlot(User.byItemSlotCnt, 30, res); }
+
+	[Fills("ADD_UNITSLOT_RES_S_TO_C")]
+	void FillAddUnitSlot(object req, object res) { User.byUnitSlotCnt = AddSlot(User.byUnitSlotCnt, 50, res); }
+
+	[Fills("ADD_CARDSLOT_RES_S_TO_C")]
+	void FillAddCardSlot(object req, object res) { User.byCardSlotCnt = AddSlot(User.byCardSlotCnt, 30, res); }
+
+	// The potion of the request's Serial used: one taken from its stack, and the AP (SP) its row's nFuncValue restores
+	// added (under 0: up to the top); the reply names it (UseItem).
+	void UsePotion(object req, object res, eItemType eType, ref int nValue, int nMax)
+	{
+		long serial = (long)Get(req, "Serial");
+		int n = Tables() ? FindItem(serial) : -1;
+		if (n < 0 || TypeOf(User.aItem[n]) != eType)
+		{
+			Failed(res);
+			return;
+		}
+		int nFunc = ItemTbl.GetData(User.aItem[n].wIdx).nFuncValue;
+		nValue = nFunc < 0 ? Math.Max(nValue, nMax) : nValue + nFunc;
+		TakeItem(serial, 1);
+		Set(res, "UseItem", serial);
+	}
+
+	[Fills("USE_AP_POTION_RES_S_TO_C")]
+	void FillUseApPotion(object req, object res)
+	{
+		UsePotion(req, res, eItemType.ApPotion, ref User.nAp, User.nApMax);
+		Set(res, "nAp", User.nAp);
+	}
+
+	[Fills("USE_SP_POTION_RES_S_TO_C")]
+	void FillUseSpPotion(object req, object res)
+	{
+		UsePotion(req, res, eItemType.SpPotion, ref User.nSp, User.nSpMax);
+		Set(res, "nSp", User.nSp);
+	}
+
+	// The essence exchange (CpUI_Exchange_Essence): the count of the essence of wChangeIdx given, three for two, for the
+	// essence of wChangedEssenceIdx. The client reads the answer as an essence make (ITEM_MAKE, byMakeIdx 2) of result
+	// USER_ITEM_MAKE_ESSENCE: the essence got with its count now, the one given with its count left.
+	[Handles(MSGT.USER, (int)CS_USER.EXCHANGE_ESSENCE_REQ)]
+	bool ExchangeEssence(PACKET p)
+	{
+		EXCHANGE_ESSENCE_REQ_C_TO_S req = Request<EXCHANGE_ESSENCE_REQ_C_TO_S>(p);
+		object res = NewReply(MSGT.USER, (int)USER.ITEM_MAKE_REQ + 1);
+		int n = Tables() ? User.aItem.FindIndex(it => it.wIdx == req.wChangeIdx && TypeOf(it) == eItemType.Essence) : -1;
+		CItemData to = ItemTbl.GetData(req.wChangedEssenceIdx);
+		int nCnt = req.ChangeEssence.wCnt;
+		if (n < 0 || to == null || to.itemType != eItemType.Essence || nCnt == 0 || nCnt > User.aItem[n].nCount
+			|| nCnt * 2 != req.wChangedEssenceCount * 3)
+			Failed(res);
+		else
+		{
+			ITEM_S_S[] aUsed = (ITEM_S_S[])Get(res, "aItem");
+			aUsed[0].Serial = User.aItem[n].Serial;
+			aUsed[0].wCnt = (ushort)TakeItem(aUsed[0].Serial, nCnt);
+			Set(res, "nResult", (int)CMD_RESULT.USER_ITEM_MAKE_ESSENCE);
+			Set(res, "Create", Give(to.code, req.wChangedEssenceCount));
+			Set(res, "nCreateCnt", req.wChangedEssenceCount);
+			Set(res, "nResultType", (int)CpUI_ItemMake_Popup.eMatType.ITEM);
+		}
+		Set(res, "byMakeIdx", 2);
+		Set(res, "nMoney", User.nMoney);
+		Push(MSGT.USER, (int)USER.ITEM_MAKE_REQ + 1, res);
+		return true;
 	}
 
 	// The items asked for leave the user; each pays its ItemDismantleData row's entries, each by its rate (percent).
@@ -673,5 +805,198 @@ public partial class StandInServer
 		Set(res, "wLv", unit.wMedalLevel);
 		Set(res, "nExp", unit.nMedalExp);
 		Set(res, "nMoney", User.nMoney);
+	}
+
+	// The piece (aSerial[0]) names its ItemMakeData row (makeCode): refused with fewer pieces than the row's count; else
+	// that many taken and the row's hero (resultItem) added.
+	[Fills("MAKE_PIECE_RES_S_TO_C")]
+	void FillMakePiece(object req, object res)
+	{
+		long serial = ((long[])Get(req, "aSerial"))[0];
+		int n = Tables() ? FindItem(serial) : -1;
+		CItemMakeData make = n < 0 ? null : ItemMakeDataTbl.GetData(ItemTbl.GetData(User.aItem[n].wIdx).makeCode);
+		if (make == null || UnitTbl.GetData(make.aInfo.resultItem) == null)
+		{
+			Set(res, "nResult", (int)NET_RESULT.RES_MAKE_PIECE_MAKE_TABLE_FAILED);
+			return;
+		}
+		if (User.aItem[n].nCount < make.aInfo.material.aItem[0].nCnt)
+		{
+			Set(res, "nResult", (int)NET_RESULT.RES_MAKE_PIECE_GET_PIECE_FAILED);
+			return;
+		}
+		ITEM_S_S piece = new ITEM_S_S();
+		piece.Serial = serial;
+		piece.wCnt = (ushort)TakeItem(serial, make.aInfo.material.aItem[0].nCnt);
+		Set(res, "Item", piece);
+		Set(res, "wIdx", Grant(eRewardType.Unit, make.aInfo.resultItem, 1));
+	}
+
+	// The soul scroll's pages: each slot's lock and stone as the user has them.
+	[Fills("SOULSCROLL_RES_S_TO_C")]
+	void FillSoulScroll(object req, object res)
+	{
+		SOUL_SCROLL_DATA_S[] aPage = (SOUL_SCROLL_DATA_S[])Get(res, "aSoulScroll");
+		for (int p = 0; p < aPage.Length; ++p)
+			for (int s = 0; s < aPage[p].aLock.Length; ++s)
+			{
+				aPage[p].aLock[s] = User.aSoulLock[p, s];
+				aPage[p].aEquip[s] = User.aSoulEquip[p, s];
+			}
+	}
+
+	// A slot unlocked for its gems (TooltipSoulScroll.CheckUnlockGem); the client has opened it and taken them already and
+	// reads no reply: the balances follow. A slot open already, or too few gems: nothing changes.
+	[Handles(MSGT.USER, (int)MSG.SOULSCROLL_UNLOCK_REQ)]
+	bool UnlockSoulScroll(PACKET p)
+	{
+		SOULSCROLL_UNLOCK_REQ_C_TO_S req = Request<SOULSCROLL_UNLOCK_REQ_C_TO_S>(p);
+		if (req.byIdx < 0 || req.byIdx >= 4 || req.byUnlockSlot < 0 || req.byUnlockSlot >= 5)
+			return false;
+		int nGem = TooltipSoulScroll.CheckUnlockGem(req.byIdx, req.byUnlockSlot);
+		if (User.aSoulLock[req.byIdx, req.byUnlockSlot] != 0 && User.nGem >= nGem)
+		{
+			User.aSoulLock[req.byIdx, req.byUnlockSlot] = 0;
+			User.nGem -= nGem;
+		}
+		PushBalances();
+		return true;
+	}
+
+	// The page's five slots as the client has put them (it reads no reply): each unlocked slot keeps the user's stone sent for it.
+	[Handles(MSGT.USER, (int)USER.EQUIP_SOULSTONE_REQ)]
+	bool EquipSoulStone(PACKET p)
+	{
+		EQUIP_SOULSTONE_REQ_C_TO_S req = Request<EQUIP_SOULSTONE_REQ_C_TO_S>(p);
+		if (req.byIdx < 0 || req.byIdx >= 4 || !Tables())
+			return false;
+		for (int s = 0; s < req.aItemSerial.Length; ++s)
+		{
+			int n = FindItem(req.aItemSerial[s]);
+			if (User.aSoulLock[req.byIdx, s] == 0 && (n < 0 ? req.aItemSerial[s] == 0 : TypeOf(User.aItem[n]) == eItemType.SoulStone))
+				User.aSoulEquip[req.byIdx, s] = req.aItemSerial[s];
+		}
+		return true;
+	}
+
+	// The stone taken out of its slot for its cost ((grade + 1) * 5000, as the client has taken it); the balances follow.
+	[Handles(MSGT.USER, (int)MSG.UNEQUIP_SOULSTONE_REQ)]
+	bool UnequipSoulStone(PACKET p)
+	{
+		UNEQUIP_SOULSTONE_REQ_C_TO_S req = Request<UNEQUIP_SOULSTONE_REQ_C_TO_S>(p);
+		if (req.byIdx < 0 || req.byIdx >= 4 || !Tables())
+			return false;
+		for (int s = 0; s < 5; ++s)
+		{
+			int n = FindItem(User.aSoulEquip[req.byIdx, s]);
+			if (n < 0 || User.aSoulEquip[req.byIdx, s] != req.aItemSerial)
+				continue;
+			User.aSoulEquip[req.byIdx, s] = 0;
+			User.nMoney -= (ItemTbl.GetData(User.aItem[n].wIdx).nGrade + 1) * 5000;
+		}
+		PushBalances();
+		return true;
+	}
+
+	// The user's card into an open, empty card slot of its gear (it stays on the card list, which the client matches to
+	// the gear's CardSerial); else refused, no card in the reply.
+	[Fills("EQUIP_CARD_RES_S_TO_C")]
+	void FillEquipCard(object req, object res)
+	{
+		int i = Tables() ? FindItem((long)Get(req, "ItemSerial")) : -1, c = FindItem((long)Get(req, "CardSerial"));
+		byte bySlot = (byte)Get(req, "byEquipSlot");
+		if (i < 0 || c < 0 || TypeOf(User.aItem[c]) != eItemType.Card || bySlot >= User.aItem[i].CardSerial.Length
+			|| User.aItem[i].bLock[bySlot] != 0 || User.aItem[i].CardSerial[bySlot] != 0
+			|| User.aItem.Exists(it => Array.IndexOf(it.CardSerial, User.aItem[c].Serial) >= 0))
+		{
+			Failed(res);
+			return;
+		}
+		User.aItem[i].CardSerial[bySlot] = User.aItem[c].Serial;
+		Set(res, "EquipCardSerial", User.aItem[c].Serial);
+	}
+
+	// The card out of the gear's slot, back on the card list, for its cost (CCard.CalcUnEquipCardCost by the card's grade).
+	[Fills("UNEQUIP_CARD_RES_S_TO_C")]
+	void FillUnequipCard(object req, object res)
+	{
+		int i = Tables() ? FindItem((long)Get(req, "ItemSerial")) : -1;
+		byte bySlot = (byte)Get(req, "byUnequipSlot");
+		int c = i < 0 || bySlot >= User.aItem[i].CardSerial.Length ? -1 : FindItem(User.aItem[i].CardSerial[bySlot]);
+		int nCost = c < 0 ? 0 : CCard.CalcUnEquipCardCost(ItemTbl.GetData(User.aItem[c].wIdx).nGrade);
+		if (c < 0 || User.nMoney < nCost)
+			Failed(res);
+		else
+		{
+			User.aItem[i].CardSerial[bySlot] = 0;
+			User.nMoney -= nCost;
+		}
+		Set(res, "nMoney", User.nMoney);
+	}
+
+	// The gear's locked card slot opened for its gems (Def.UNLOCK_CARDSLOT_COST); the reply carries the gems left.
+	[Fills("ADD_ITEM_CARDSLOT_RES_S_TO_C")]
+	void FillAddItemCardSlot(object req, object res)
+	{
+		int i = FindItem((long)Get(req, "ItemSerial"));
+		byte bySlot = (byte)Get(req, "byEquipSlot");
+		if (i < 0 || bySlot >= User.aItem[i].bLock.Length || User.aItem[i].bLock[bySlot] == 0 || User.nGem < Def.UNLOCK_CARDSLOT_COST)
+			Failed(res);
+		else
+		{
+			User.aItem[i].bLock[bySlot] = 0;
+			User.nGem -= Def.UNLOCK_CARDSLOT_COST;
+		}
+		Set(res, "nGem", User.nGem);
+	}
+
+	// The choice nNum of the box's RandBoxData row (its makeCode): a hero or an item paid into the reward (bTell: with the
+	// notice the client takes it in by; else the client adds it from the reward), or refused where the choice names nothing.
+	public bool PayChoice(string strBox, int nNum, ref REWARD_S reward, bool bTell)
+	{
+		CRandBoxData box = Tables() ? RandBoxTbl.GetData(ItemTbl.GetData(strBox).makeCode) : null;
+		if (box == null || nNum < 0 || nNum >= box.aReward.Length || box.aReward[nNum].nCnt <= 0)
+			return false;
+		sRewardInfo choice = box.aReward[nNum];
+		if (choice.rewardType != eRewardType.Unit)
+		{
+			Pay((int)choice.rewardType, choice.Code, choice.nCnt, ref reward, bTell);
+			if (FindItem(reward.Serial) >= 0)
+				reward.nCnt = User.aItem[FindItem(reward.Serial)].nCount;	// the stack's count, which the client takes for it
+			return reward.wIdx != 0;
+		}
+		if (UnitTbl.GetData(choice.Code) == null)
+			return false;
+		if (bTell)
+			return Grant(eRewardType.Unit, choice.Code, 1) != 0;
+		UNIT_DATA_S unit = User.AddUnit(UnitTbl.GetData(choice.Code).wIdx);
+		reward.byType = (byte)eRewardType.Unit;
+		reward.wIdx = unit.wIdx;
+		reward.Serial = unit.Serial;
+		reward.nCnt = 1;
+		return true;
+	}
+
+	// A select box used from its tooltip: the chosen reward paid and the box taken, answered as a random box (USER 106,
+	// which closes the box's list); a choice of nothing refused.
+	[Handles(MSGT.USER, USER_PROTOCOL.ITEM_USE_SELECTMBOX_REQ)]
+	bool UseSelectBox(PACKET p)
+	{
+		ITEM_USE_SELECTMBOX_REQ_C_TO_S req = Request<ITEM_USE_SELECTMBOX_REQ_C_TO_S>(p);
+		object res = NewReply(MSGT.USER, (int)USER.ITEM_USE_RANDOMBOX_REQ + 1);
+		int n = Tables() ? FindItem(req.ItemSerial) : -1;
+		REWARD_S[] aReward = (REWARD_S[])Get(res, "aReward");
+		if (n < 0 || ItemTbl.GetData(User.aItem[n].wIdx).itemType != eItemType.MagicJewel
+			|| !PayChoice(ItemTbl.GetData(User.aItem[n].wIdx).code, req.nNum, ref aReward[0], false))
+			Failed(res);
+		else
+		{
+			ITEM_S_S box = new ITEM_S_S();
+			box.Serial = req.ItemSerial;
+			box.wCnt = (ushort)TakeItem(req.ItemSerial, 1);
+			Set(res, "randomBox", box);
+		}
+		Push(MSGT.USER, (int)USER.ITEM_USE_RANDOMBOX_REQ + 1, res);
+		return true;
 	}
 }
