@@ -1,3 +1,4 @@
+using System.Linq;
 using NETWORK.Protocol;
 using Xunit;
 
@@ -98,12 +99,15 @@ public class DungeonTests
 		});
 	}
 
-	// the arena screen, from the lobby or the reward screen (its rank request is dropped within 2 s of the last)
+	// the arena screen, from the lobby or the reward screen (its rank request is dropped within 2 s of the last), its rivals'
+	// search run to its end (its last request, the counts, answered: a challenge pressed before it would be entered twice)
 	static void ToBattleArena()
 	{
 		System.Threading.Thread.Sleep(System.Math.Max(0, 2100 - (int)(System.DateTime.Now - BattleArena.dtRefresh).TotalMilliseconds));
+		int nCounts = ServerFixture.Server.Received(MSGT.BATTLEARENA, 18);
 		GameStart.Press(eCmd.ToBattleArena);
-		GameStart.RunUntil(() => UIMgr.CurUIState == eUI.BattleArena);
+		GameStart.RunUntil(() => UIMgr.CurUIState == eUI.BattleArena && ServerFixture.Server.Received(MSGT.BATTLEARENA, 18) > nCounts);
+		GameStart.Frames(30);
 	}
 
 	[Fact]
@@ -268,5 +272,46 @@ public class DungeonTests
 		user.nEndlessTime = nTime;
 		user.nEndlessBestTime = nBestTime;
 		user.byEndlessReward = byReward;
+	}
+
+	// A Wanted note (Erin beat the user's poster) counterattacked from the notes: its stage (StageWa01) fought to the win, the
+	// note deleted, no poster's try used.
+	[Fact]
+	public void WantedNoteIsCounterattackedAndFought()
+	{
+		System.Collections.Generic.List<NOTE_DATA_S> aNote = new System.Collections.Generic.List<NOTE_DATA_S>(ServerFixture.Server.User.aNote);
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.GN_Open, 1);
+			int nIdx = User.NoteList.FindIndex(n => n.etype == eNoteType.Wanted);
+			byte byTries = User.data.byWantedCnt;
+			GameStart.Press(eCmd.NO_CounterAttack, nIdx + 2);		// its row (the list's first is row 2)
+			Assert.Equal("StageWa01", Stage.m_Stage.code);
+			GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Battle);
+			GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
+			Assert.Equal((byte)1, Stage.m_Result.byWin);
+			Assert.DoesNotContain(User.NoteList, n => n.etype == eNoteType.Wanted);
+			Assert.Equal(byTries, User.data.byWantedCnt);
+		});
+		ServerFixture.Server.User.aNote = aNote;
+	}
+	// The arena's paid rival refresh, confirmed in its box: the 1000 gold it quotes taken, the rivals searched anew.
+	[Fact]
+	public void ArenaPaidRefreshTakesTheGoldItsBoxQuotes()
+	{
+		int nMoneyWas = ServerFixture.Server.User.nMoney;
+		GameStart.InLobby(() =>
+		{
+			ToBattleArena();
+			int nMoney = User.data.nMoney, nCounts = ServerFixture.Server.Received(MSGT.BATTLEARENA, 18);
+			System.Threading.Thread.Sleep(2100);		// past the refresh's 2 s guard
+			GameStart.Press(eCmd.BA_Refresh_MatchList);
+			Assert.Equal(eCmd.BA_Refresh_MatchList, MsgBox.Btn[(int)MsgBox.eButton.Left].cmd);
+			CpCmd.ProcessCmd(eCmd.ClickMsgBox, new int[5], "Default", UnityEngine.Object.FindObjectsOfType<MsgBox>().Last(), true);
+			// the search's chain to its end (the counts asked after the rivals' gear)
+			GameStart.RunUntil(() => User.data.nMoney == nMoney - 1000 && ServerFixture.Server.Received(MSGT.BATTLEARENA, 18) == nCounts + 1);
+			Assert.Equal("Ruby", BattleArena.m_aEnemy[0].strName);
+		});
+		ServerFixture.Server.User.nMoney = nMoneyWas;
 	}
 }
