@@ -211,7 +211,7 @@ public class RaidGuildTests
 	{
 		MemberOf("Knights");
 		Server.User.nGuildContributeDay = -1;
-		Server.User.nMoney = System.Math.Max(Server.User.nMoney, 50000);
+		Server.User.nMoney += 50000;				// what the donation costs, so the money the other tests spend stays
 		GameStart.InLobby(() =>
 		{
 			OpenManager(Guild.eUIGuildManager.Contribute);
