@@ -311,22 +311,55 @@ public partial class StandInServer
 		guild.aMember[i] = change(guild.aMember[i]);
 	}
 
+	// A guild job: given the user's guild (null: none) it fills the blank reply and gives its result.
+	delegate NET_RESULT GuildJob<T>(StandInGuild guild, ref T res);
+
+	// A guild job's reply (GUILD nMsg), for the user's guild (where bMaster, only one the user is the master of): the job's,
+	// its result set, is sent; then what follows it (null: nothing), given the guild and the result.
+	bool GuildReply<T>(int nMsg, bool bMaster, GuildJob<T> job, Action<StandInGuild, NET_RESULT> then = null)
+	{
+		StandInGuild guild = bMaster ? MasterGuild() : FindGuild(User.strGuild);
+		T res = (T)NewReply(MSGT.GUILD, nMsg);
+		NET_RESULT eResult = job(guild, ref res);
+		object reply = res;
+		Set(reply, "nResult", (int)eResult);
+		Push(MSGT.GUILD, nMsg, reply);
+		if (then != null)
+			then(guild, eResult);
+		return true;
+	}
+
+	// The rewards of a reward tab's tier (null: none; a slot of a type below 0 is empty) put in the box as gifts of that
+	// kind, their serials after the box's last.
+	void AddTierGifts(object tier, eGiftType eType)
+	{
+		long nSerial = 5001;
+		foreach (GIFT_DATA_S g in User.aGift)
+			nSerial = Math.Max(nSerial, g.nSerial + 1);
+		foreach (object reward in tier == null ? new object[0] : (Array)Get(tier, "aReward"))
+		{
+			int nType = (int)Get(reward, "nType");
+			if (nType < 0)
+				continue;
+			GIFT_DATA_S gift = StandInUser.NewGift(nSerial++, (string)Get(reward, "Code"), (int)Get(reward, "nValue"), (eRewardType)nType);
+			gift.byGiftType = (byte)eType;
+			User.aGift.Add(gift);
+		}
+	}
+
 	// The entry (GUILD 44 -> 45): the time now, by which the client enters the day's stage (1900 + the weekday), and one of
 	// the user's tries taken; a user of no guild or with no try left fails.
 	[Handles(MSGT.GUILD, (int)eGuildLogic.RaidEnterReq)]
 	bool GuildRaidEnter(PACKET p)
 	{
-		StandInGuild guild = FindGuild(User.strGuild);
-		GUILD_RAID_ENTER_RES_S_TO_C res = (GUILD_RAID_ENTER_RES_S_TO_C)NewReply(MSGT.GUILD, 45);
-		res.nResult = (int)NET_RESULT.RES_FAILED;
-		if (UserRow(guild) >= 0 && guild.aMember[UserRow(guild)].byRaidCnt > 0)
+		return GuildReply(45, false, (StandInGuild guild, ref GUILD_RAID_ENTER_RES_S_TO_C res) =>
 		{
+			if (UserRow(guild) < 0 || guild.aMember[UserRow(guild)].byRaidCnt == 0)
+				return NET_RESULT.RES_FAILED;
 			ChangeUserRow(guild, m => { --m.byRaidCnt; return m; });
-			res.nResult = (int)NET_RESULT.RES_SUCCESS;
 			res.tTime = Now();
-		}
-		Push(MSGT.GUILD, 45, res);
-		return true;
+			return NET_RESULT.RES_SUCCESS;
+		});
 	}
 
 	// Every entry carries the user's guild raid tries (the client sets its member row from them) and raid tries; an entry to
@@ -369,51 +402,37 @@ public partial class StandInServer
 	[Handles(MSGT.GUILD, (int)eGuildLogic.InitRemainRaidCntReq)]
 	bool GuildRaidRefill(PACKET p)
 	{
-		StandInGuild guild = FindGuild(User.strGuild);
-		GUILD_INIT_REMAIN_RAID_CNT_RES_S_TO_C res = (GUILD_INIT_REMAIN_RAID_CNT_RES_S_TO_C)NewReply(MSGT.GUILD, 47);
-		res.nResult = (int)NET_RESULT.RES_GUILD_INIT_REMAIN_RAID_CNT_FAILED;
-		if (UserRow(guild) >= 0 && guild.aMember[UserRow(guild)].byRaidCnt == 0 && User.nGem >= GameDefine.GUILD_RAID_INIT_RAID_CNT_GEM)
+		return GuildReply(47, false, (StandInGuild guild, ref GUILD_INIT_REMAIN_RAID_CNT_RES_S_TO_C res) =>
 		{
-			User.nGem -= GameDefine.GUILD_RAID_INIT_RAID_CNT_GEM;
-			ChangeUserRow(guild, m => { m.byRaidCnt = GUILD_RAID_CNT; return m; });
-			res.nResult = (int)NET_RESULT.RES_SUCCESS;
-			res.byRaidCnt = GUILD_RAID_CNT;
-		}
-		res.nGem = User.nGem;
-		Push(MSGT.GUILD, 47, res);
-		return true;
+			NET_RESULT eResult = NET_RESULT.RES_GUILD_INIT_REMAIN_RAID_CNT_FAILED;
+			if (UserRow(guild) >= 0 && guild.aMember[UserRow(guild)].byRaidCnt == 0 && User.nGem >= GameDefine.GUILD_RAID_INIT_RAID_CNT_GEM)
+			{
+				User.nGem -= GameDefine.GUILD_RAID_INIT_RAID_CNT_GEM;
+				ChangeUserRow(guild, m => { m.byRaidCnt = GUILD_RAID_CNT; return m; });
+				eResult = NET_RESULT.RES_SUCCESS;
+				res.byRaidCnt = GUILD_RAID_CNT;
+			}
+			res.nGem = User.nGem;
+			return eResult;
+		});
 	}
 
 	// Last week's guild raid reward (GUILD 69 -> 70): a member of a guild with last week's points takes it once, as gifts.
 	[Handles(MSGT.GUILD, (int)eGuildLogic.RaidRewardReq)]
 	bool GuildRaidReward(PACKET p)
 	{
-		StandInGuild guild = FindGuild(User.strGuild);
-		GUILD_RAID_REWARD_RES_S_TO_C res = (GUILD_RAID_REWARD_RES_S_TO_C)NewReply(MSGT.GUILD, 70);
-		res.nResult = (int)NET_RESULT.RES_GUILD_RAID_REWARD_FAILED;
-		if (UserRow(guild) >= 0 && guild.data.nRaidOldPoint > 0 && guild.aMember[UserRow(guild)].byRaidReward != (byte)eGuildReward.Done)
+		return GuildReply(70, false, (StandInGuild guild, ref GUILD_RAID_REWARD_RES_S_TO_C res) =>
 		{
+			if (UserRow(guild) < 0 || guild.data.nRaidOldPoint <= 0 || guild.aMember[UserRow(guild)].byRaidReward == (byte)eGuildReward.Done)
+				return NET_RESULT.RES_GUILD_RAID_REWARD_FAILED;
 			ChangeUserRow(guild, m => { m.byRaidReward = (byte)eGuildReward.Done; return m; });
-			res.nResult = (int)NET_RESULT.RES_GUILD_RAID_REWARD_SUCCESS;
 			// paid as the guild raid's gifts in the box: RaidRewData's tier of the guild's place by last week's points
 			List<StandInGuild> aRanked = new List<StandInGuild>(aGuild);
 			aRanked.Sort((a, b) => b.data.nRaidOldPoint.CompareTo(a.data.nRaidOldPoint));
-			CRaidRewData tier = Tables() ? Tier(RaidRewTbl.GetData, t => t.nRange, (aRanked.IndexOf(guild) + 1) * 100 / aRanked.Count) : null;
-			long nSerial = 5001;
-			foreach (GIFT_DATA_S g in User.aGift)
-				nSerial = Math.Max(nSerial, g.nSerial + 1);
-			for (int i = 0; tier != null && i < tier.aReward.Length; ++i)
-			{
-				if (tier.aReward[i].nType < 0)
-					continue;
-				GIFT_DATA_S gift = StandInUser.NewGift(nSerial++, tier.aReward[i].Code, tier.aReward[i].nValue, (eRewardType)tier.aReward[i].nType);
-				gift.byGiftType = (byte)eGiftType.GuildRaid;
-				User.aGift.Add(gift);
-			}
-		}
-		Push(MSGT.GUILD, 70, res);
-		RefreshGift(default(PACKET));
-		return true;
+			AddTierGifts(Tables() ? Tier(RaidRewTbl.GetData, t => t.nRange, (aRanked.IndexOf(guild) + 1) * 100 / aRanked.Count) : null,
+				eGiftType.GuildRaid);
+			return NET_RESULT.RES_GUILD_RAID_REWARD_SUCCESS;
+		}, (guild, eResult) => RefreshGift(default(PACKET)));
 	}
 
 	void FillGuildRank(object res, NET_RESULT eResult, Func<StandInGuild, int> point)
@@ -506,111 +525,99 @@ public partial class StandInServer
 	bool GuildStateChange(PACKET p)
 	{
 		GUILD_STATE_CHANGE_REQ_C_TO_S req = Request<GUILD_STATE_CHANGE_REQ_C_TO_S>(p);
-		StandInGuild guild = MasterGuild();
-		GUILD_STATE_CHANGE_RES_S_TO_C res = (GUILD_STATE_CHANGE_RES_S_TO_C)NewReply(MSGT.GUILD, 11);
-		res.nResult = (int)NET_RESULT.RES_GUILD_STATE_CHANGE_FAILED;
-		if (guild != null && req.byType <= (byte)eGuildState.eGDS_NotAuto)
+		return GuildReply(11, true, (StandInGuild guild, ref GUILD_STATE_CHANGE_RES_S_TO_C res) =>
 		{
+			if (guild == null || req.byType > (byte)eGuildState.eGDS_NotAuto)
+				return NET_RESULT.RES_GUILD_STATE_CHANGE_FAILED;
 			guild.data.byType = req.byType;
 			res.byType = req.byType;
 			Log("[server] guild " + guild.data.szName + " takes members " + (guild.data.byType == (byte)eGuildState.eGDS_Auto ? "by themselves" : "by request"));
-			res.nResult = (int)NET_RESULT.RES_GUILD_STATE_CHANGE_SUCCESS;
-		}
-		Push(MSGT.GUILD, 11, res);
-		return true;
+			return NET_RESULT.RES_GUILD_STATE_CHANGE_SUCCESS;
+		});
 	}
 
 	// The one asking is refused: off the ask list.
 	[Handles(MSGT.GUILD, (int)eGuildLogic.Refusal)]
 	bool GuildRefusal(PACKET p)
 	{
-		StandInGuild guild = FindGuild(User.strGuild);
 		string strTarget = Request<GUILD_REFUSAL_REQ_C_TO_S>(p).szTargetName;
-		GUILD_REFUSAL_RES_S_TO_C res = (GUILD_REFUSAL_RES_S_TO_C)NewReply(MSGT.GUILD, 16);
-		res.szTargetName = strTarget;
-		res.nResult = (int)(guild != null && guild.aAsk.RemoveAll(m => m.szName == strTarget) > 0
-			? NET_RESULT.RES_GUILD_REFUSAL_SUCCESS : NET_RESULT.RES_GUILD_REFUSAL_FAILED);
-		Push(MSGT.GUILD, 16, res);
-		return true;
+		return GuildReply(16, false, (StandInGuild guild, ref GUILD_REFUSAL_RES_S_TO_C res) =>
+		{
+			res.szTargetName = strTarget;
+			return guild != null && guild.aAsk.RemoveAll(m => m.szName == strTarget) > 0
+				? NET_RESULT.RES_GUILD_REFUSAL_SUCCESS : NET_RESULT.RES_GUILD_REFUSAL_FAILED;
+		});
 	}
 
 	// The guild's intro and notice, as typed.
 	[Handles(MSGT.GUILD, (int)eGuildLogic.IntroduceChange)]
 	bool GuildIntroduceChange(PACKET p)
 	{
-		StandInGuild guild = FindGuild(User.strGuild);
-		GUILD_INTRODUCE_CHANGE_RES_S_TO_C res = (GUILD_INTRODUCE_CHANGE_RES_S_TO_C)NewReply(MSGT.GUILD, 20);
-		if (guild != null)
-		{
-			guild.data.szIntroduce = Request<GUILD_INTRODUCE_CHANGE_REQ_C_TO_S>(p).szIntroduce;
-			res.szIntroduce = guild.data.szIntroduce;
-			res.nResult = (int)NET_RESULT.RES_GUILD_INTRODUCE_CHANGE_SUCCESS;
-		}
-		Push(MSGT.GUILD, 20, res);
-		return true;
+		return GuildTextChange(20, "szIntroduce", Request<GUILD_INTRODUCE_CHANGE_REQ_C_TO_S>(p), NET_RESULT.RES_GUILD_INTRODUCE_CHANGE_SUCCESS);
 	}
 
 	[Handles(MSGT.GUILD, (int)eGuildLogic.NoticeChange)]
 	bool GuildNoticeChange(PACKET p)
 	{
-		StandInGuild guild = FindGuild(User.strGuild);
-		GUILD_NOTICE_CHANGE_RES_S_TO_C res = (GUILD_NOTICE_CHANGE_RES_S_TO_C)NewReply(MSGT.GUILD, 22);
-		if (guild != null)
+		return GuildTextChange(22, "szNotice", Request<GUILD_NOTICE_CHANGE_REQ_C_TO_S>(p), NET_RESULT.RES_GUILD_NOTICE_CHANGE_SUCCESS);
+	}
+
+	// The guild's text of that field (its intro, its notice) as the request typed it, kept and sent back in the reply (GUILD
+	// nMsg), its result eDone; with no guild the reply is blank (its result 0).
+	bool GuildTextChange(int nMsg, string strField, object req, NET_RESULT eDone)
+	{
+		return GuildReply(nMsg, false, (StandInGuild guild, ref object res) =>
 		{
-			guild.data.szNotice = Request<GUILD_NOTICE_CHANGE_REQ_C_TO_S>(p).szNotice;
-			res.szNotice = guild.data.szNotice;
-			res.nResult = (int)NET_RESULT.RES_GUILD_NOTICE_CHANGE_SUCCESS;
-		}
-		Push(MSGT.GUILD, 22, res);
-		return true;
+			if (guild == null)
+				return NET_RESULT.RES_SUCCESS;
+			object data = guild.data;
+			Set(data, strField, Get(req, strField));
+			guild.data = (GUILD_DATA_S)data;
+			Set(res, strField, Get(guild.data, strField));
+			return eDone;
+		});
 	}
 
 	// The master kicks a member (not the master): off the member list.
 	[Handles(MSGT.GUILD, (int)eGuildLogic.GradeKick)]
 	bool GuildMemberKick(PACKET p)
 	{
-		StandInGuild guild = MasterGuild();
 		string strTarget = Request<GUILD_MEMBER_KICK_REQ_C_TO_S>(p).szTargetName;
-		GUILD_MEMBER_KICK_RES_S_TO_C res = (GUILD_MEMBER_KICK_RES_S_TO_C)NewReply(MSGT.GUILD, 24);
-		res.szTargetName = strTarget;
-		res.nResult = (int)(guild != null && strTarget != User.strName && guild.aMember.RemoveAll(m => m.szName == strTarget) > 0
-			? NET_RESULT.RES_GUILD_MEMBER_KICK_SUCCESS : NET_RESULT.RES_GUILD_MEMBER_KICK_FAILED);
-		Push(MSGT.GUILD, 24, res);
-		return true;
+		return GuildReply(24, true, (StandInGuild guild, ref GUILD_MEMBER_KICK_RES_S_TO_C res) =>
+		{
+			res.szTargetName = strTarget;
+			return guild != null && strTarget != User.strName && guild.aMember.RemoveAll(m => m.szName == strTarget) > 0
+				? NET_RESULT.RES_GUILD_MEMBER_KICK_SUCCESS : NET_RESULT.RES_GUILD_MEMBER_KICK_FAILED;
+		});
 	}
 
 	// The day's attendance, once: the guild's count of today's attendance rises.
 	[Handles(MSGT.GUILD, (int)eGuildLogic.AttendReq)]
 	bool GuildAttend(PACKET p)
 	{
-		StandInGuild guild = FindGuild(User.strGuild);
-		GUILD_ATTEND_RES_S_TO_C res = (GUILD_ATTEND_RES_S_TO_C)NewReply(MSGT.GUILD, 29);
-		res.nResult = (int)NET_RESULT.RES_GUILD_ATTEND_FAILED;
-		if (guild != null && User.nGuildAttendDay != Today())
+		return GuildReply(29, false, (StandInGuild guild, ref GUILD_ATTEND_RES_S_TO_C res) =>
 		{
+			if (guild == null || User.nGuildAttendDay == Today())
+				return NET_RESULT.RES_GUILD_ATTEND_FAILED;
 			User.nGuildAttendDay = Today();
 			++guild.data.wNowAttend;
 			UserRow(guild);
-			res.nResult = (int)NET_RESULT.RES_GUILD_ATTEND_SUCCESS;
-		}
-		Push(MSGT.GUILD, 29, res);
-		return true;
+			return NET_RESULT.RES_GUILD_ATTEND_SUCCESS;
+		});
 	}
 
 	// The day's donation, once: its kind's gold or gems taken (the new balances sent), its guild exp and points added (GUILD 34).
 	[Handles(MSGT.GUILD, (int)eGuildLogic.ContributeReq)]
 	bool GuildContribute(PACKET p)
 	{
-		StandInGuild guild = FindGuild(User.strGuild);
 		int k = Request<GUILD_CONTRIBUTE_REQ_C_TO_S>(p).byContributeGrade;
-		GUILD_CONTRIBUTE_RES_S_TO_C res = (GUILD_CONTRIBUTE_RES_S_TO_C)NewReply(MSGT.GUILD, 33);
-		res.byContributeGrade = (byte)k;
-		if (guild == null || k >= GUILD_CONTRIBUTE.GetLength(0) || User.nGuildContributeDay == Today())
-			res.nResult = (int)NET_RESULT.RES_GUILD_CONTRIBUTE_FAILED;
-		else if (User.nMoney < GUILD_CONTRIBUTE[k, 0] || User.nGem < GUILD_CONTRIBUTE[k, 1])
-			res.nResult = (int)NET_RESULT.RES_GUILD_CONTRIBUTE_MORE_COST;
-		else
+		return GuildReply(33, false, (StandInGuild guild, ref GUILD_CONTRIBUTE_RES_S_TO_C res) =>
 		{
+			res.byContributeGrade = (byte)k;
+			if (guild == null || k >= GUILD_CONTRIBUTE.GetLength(0) || User.nGuildContributeDay == Today())
+				return NET_RESULT.RES_GUILD_CONTRIBUTE_FAILED;
+			if (User.nMoney < GUILD_CONTRIBUTE[k, 0] || User.nGem < GUILD_CONTRIBUTE[k, 1])
+				return NET_RESULT.RES_GUILD_CONTRIBUTE_MORE_COST;
 			User.nMoney -= GUILD_CONTRIBUTE[k, 0];
 			User.nGem -= GUILD_CONTRIBUTE[k, 1];
 			User.nGuildContributeDay = Today();
@@ -618,18 +625,18 @@ public partial class StandInServer
 			guild.data.nPoint += GUILD_CONTRIBUTE[k, 3];
 			UserRow(guild);
 			res.byContributeNum = 1;
-			res.nResult = (int)NET_RESULT.RES_GUILD_CONTRIBUTE_SUCCESS;
-		}
-		Push(MSGT.GUILD, 33, res);
-		if (res.nResult != (int)NET_RESULT.RES_GUILD_CONTRIBUTE_SUCCESS)
-			return true;
-		PushBalances();
-		GUILD_UPDATE_EXP_POINT_RES_S_TO_C upd = (GUILD_UPDATE_EXP_POINT_RES_S_TO_C)NewReply(MSGT.GUILD, 34);
-		upd.nResult = (int)NET_RESULT.RES_GUILD_UPDATE_EXP_POINT_SUCCESS;
-		upd.nGExp = guild.data.nExp;
-		upd.nGPoint = guild.data.nPoint;
-		Push(MSGT.GUILD, 34, upd);
-		return true;
+			return NET_RESULT.RES_GUILD_CONTRIBUTE_SUCCESS;
+		}, (guild, eResult) =>
+		{
+			if (eResult != NET_RESULT.RES_GUILD_CONTRIBUTE_SUCCESS)
+				return;
+			PushBalances();
+			GUILD_UPDATE_EXP_POINT_RES_S_TO_C upd = (GUILD_UPDATE_EXP_POINT_RES_S_TO_C)NewReply(MSGT.GUILD, 34);
+			upd.nResult = (int)NET_RESULT.RES_GUILD_UPDATE_EXP_POINT_SUCCESS;
+			upd.nGExp = guild.data.nExp;
+			upd.nGPoint = guild.data.nPoint;
+			Push(MSGT.GUILD, 34, upd);
+		});
 	}
 
 	// Yesterday's attendance's reward, once: honour by its tier (the client's, Guild.RecvGuildAttendReward: 1-4 attended 1, 5-9 2,
@@ -637,41 +644,39 @@ public partial class StandInServer
 	[Handles(MSGT.GUILD, (int)eGuildLogic.AttendRewardReq)]
 	bool GuildAttendReward(PACKET p)
 	{
-		StandInGuild guild = FindGuild(User.strGuild);
-		GUILD_ATTEND_REWARD_RES_S_TO_C res = (GUILD_ATTEND_REWARD_RES_S_TO_C)NewReply(MSGT.GUILD, 31);
-		int i = guild == null ? -1 : UserRow(guild);
-		res.nResult = (int)NET_RESULT.RES_GUILD_ATTEND_REWARD_FAILED;
-		if (i >= 0 && guild.data.wBeforeAttend > 0 && User.byGuildAttendReward == 1)
+		return GuildReply(31, false, (StandInGuild guild, ref GUILD_ATTEND_REWARD_RES_S_TO_C res) =>
 		{
+			int i = guild == null ? -1 : UserRow(guild);
+			if (i < 0 || guild.data.wBeforeAttend == 0 || User.byGuildAttendReward != 1)
+				return NET_RESULT.RES_GUILD_ATTEND_REWARD_FAILED;
 			User.byGuildAttendReward = 0;
 			res.wAttendNum = guild.data.wBeforeAttend;
-			res.nResult = (int)NET_RESULT.RES_GUILD_ATTEND_REWARD_SUCCESS;
 			GUILD_MEMBER_DATA_S row = guild.aMember[i];
-			row.nGuildPoint += 10 * Array.FindLastIndex(new[] { 0, 1, 5, 10, 20, 30 }, n => res.wAttendNum >= n);
+			row.nGuildPoint += 10 * Array.FindLastIndex(new[] { 0, 1, 5, 10, 20, 30 }, n => guild.data.wBeforeAttend >= n);
 			guild.aMember[i] = row;
 			UserRow(guild);
-		}
-		Push(MSGT.GUILD, 31, res);
-		if (res.nResult != (int)NET_RESULT.RES_GUILD_ATTEND_REWARD_SUCCESS)
-			return true;
-		GUILD_UPDATE_REPUTE_RES_S_TO_C upd = (GUILD_UPDATE_REPUTE_RES_S_TO_C)NewReply(MSGT.GUILD, 35);
-		upd.nResult = (int)NET_RESULT.RES_GUILD_UPDATE_REPUTE_SUCCESS;
-		upd.nGRepute = guild.aMember[i].nGuildPoint;
-		Push(MSGT.GUILD, 35, upd);
-		return true;
+			return NET_RESULT.RES_GUILD_ATTEND_REWARD_SUCCESS;
+		}, (guild, eResult) =>
+		{
+			if (eResult != NET_RESULT.RES_GUILD_ATTEND_REWARD_SUCCESS)
+				return;
+			GUILD_UPDATE_REPUTE_RES_S_TO_C upd = (GUILD_UPDATE_REPUTE_RES_S_TO_C)NewReply(MSGT.GUILD, 35);
+			upd.nResult = (int)NET_RESULT.RES_GUILD_UPDATE_REPUTE_SUCCESS;
+			upd.nGRepute = guild.aMember[UserRow(guild)].nGuildPoint;
+			Push(MSGT.GUILD, 35, upd);
+		});
 	}
 
 	// Last week's war ranking's reward, once: the rewards of its place's row (GWarRewData 1-3 the first three places), gems paid.
 	[Handles(MSGT.GUILD, (int)eGuildLogic.WarRewardReq)]
 	bool GuildWarReward(PACKET p)
 	{
-		StandInGuild guild = FindGuild(User.strGuild);
-		GUILD_WAR_REWARD_RES_S_TO_C res = (GUILD_WAR_REWARD_RES_S_TO_C)NewReply(MSGT.GUILD, 68);
-		CGWarRewData row = guild == null || guild.nOldRanking == 0 || !Tables() ? null
-			: GWarRewTbl.GetData(Math.Min(guild.nOldRanking, 4));
-		res.nResult = (int)NET_RESULT.RES_GUILD_WAR_REWARD_FAILED;
-		if (row != null && User.byGuildWarReward == 1)
+		return GuildReply(68, false, (StandInGuild guild, ref GUILD_WAR_REWARD_RES_S_TO_C res) =>
 		{
+			CGWarRewData row = guild == null || guild.nOldRanking == 0 || !Tables() ? null
+				: GWarRewTbl.GetData(Math.Min(guild.nOldRanking, 4));
+			if (row == null || User.byGuildWarReward != 1)
+				return NET_RESULT.RES_GUILD_WAR_REWARD_FAILED;
 			User.byGuildWarReward = 0;
 			for (int i = 0; i < row.aReward.Length; ++i)
 				if ((eRewardType)row.aReward[i].nType == eRewardType.Gem)
@@ -683,10 +688,8 @@ public partial class StandInServer
 					res.aGacha[i].nCnt = User.nGem;		// the client takes a gem reward's count as the user's gems
 				}
 			UserRow(guild);
-			res.nResult = (int)NET_RESULT.RES_GUILD_WAR_REWARD_SUCCESS;
-		}
-		Push(MSGT.GUILD, 68, res);
-		return true;
+			return NET_RESULT.RES_GUILD_WAR_REWARD_SUCCESS;
+		});
 	}
 
 	// The master levels the guild up once its exp reaches its level's end (GuildExpData's nGuildExp; the exp is kept): skill
@@ -694,27 +697,27 @@ public partial class StandInServer
 	[Handles(MSGT.GUILD, (int)eGuildLogic.LvUpReq)]
 	bool GuildLvUp(PACKET p)
 	{
-		StandInGuild guild = MasterGuild();
-		GUILD_LV_UP_RES_S_TO_C res = (GUILD_LV_UP_RES_S_TO_C)NewReply(MSGT.GUILD, 43);
-		CGuildExpData exp = guild == null ? null : GuildExpTbl.GetData(guild.data.nLv);
-		if (exp == null || GuildExpTbl.GetData(guild.data.nLv + 1) == null)
-			res.nResult = (int)NET_RESULT.RES_GUILD_LV_UP_FAILED;
-		else if (guild.data.nExp < exp.nGuildExp)
-			res.nResult = (int)NET_RESULT.RES_GUILD_LV_UP_MORE_EXP;
-		else
+		return GuildReply(43, true, (StandInGuild guild, ref GUILD_LV_UP_RES_S_TO_C res) =>
 		{
-			++guild.data.nLv;
-			guild.data.bySkillPoint += GameDefine.GUILD_SKILL_RATE;
-			res.nResult = (int)NET_RESULT.RES_GUILD_LV_UP_SUCCESS;
-		}
-		if (guild != null)
-		{
-			res.nLv = guild.data.nLv;
-			res.nExp = guild.data.nExp;
-			res.bySkillPoint = guild.data.bySkillPoint;
-		}
-		Push(MSGT.GUILD, 43, res);
-		return true;
+			CGuildExpData exp = guild == null ? null : GuildExpTbl.GetData(guild.data.nLv);
+			NET_RESULT eResult = NET_RESULT.RES_GUILD_LV_UP_SUCCESS;
+			if (exp == null || GuildExpTbl.GetData(guild.data.nLv + 1) == null)
+				eResult = NET_RESULT.RES_GUILD_LV_UP_FAILED;
+			else if (guild.data.nExp < exp.nGuildExp)
+				eResult = NET_RESULT.RES_GUILD_LV_UP_MORE_EXP;
+			else
+			{
+				++guild.data.nLv;
+				guild.data.bySkillPoint += GameDefine.GUILD_SKILL_RATE;
+			}
+			if (guild != null)
+			{
+				res.nLv = guild.data.nLv;
+				res.nExp = guild.data.nExp;
+				res.bySkillPoint = guild.data.bySkillPoint;
+			}
+			return eResult;
+		});
 	}
 
 	// The master raises a guild skill a level, up to the guild's: a skill point and its guild points (the skill's nSkillUpGold,
@@ -723,57 +726,53 @@ public partial class StandInServer
 	bool GuildSkillUp(PACKET p)
 	{
 		GUILD_SKILL_UP_REQ_C_TO_S req = Request<GUILD_SKILL_UP_REQ_C_TO_S>(p);
-		StandInGuild guild = MasterGuild();
-		CSkillData skill = guild == null || req.nIndex < 0 || req.nIndex >= guild.data.aSkill.Length ? null : SkillTbl.GetData(req.szSkillCode);
-		GUILD_SKILL_UP_RES_S_TO_C res = (GUILD_SKILL_UP_RES_S_TO_C)NewReply(MSGT.GUILD, 41);
-		int nCost = skill == null ? 0 : skill.nSkillUpGold + (int)(skill.fSkillUpGoldAdjust * guild.data.aSkill[req.nIndex]);
-		if (skill == null || guild.data.aSkill[req.nIndex] >= guild.data.nLv)
-			res.nResult = (int)NET_RESULT.RES_GUILD_SKILL_UP_FAILED;
-		else if (guild.data.bySkillPoint < 1)
-			res.nResult = (int)NET_RESULT.RES_GUILD_SKILL_UP_MORE_SP;
-		else if (guild.data.nPoint < nCost)
-			res.nResult = (int)NET_RESULT.RES_GUILD_SKILL_UP_MORE_GP;
-		else
+		return GuildReply(41, true, (StandInGuild guild, ref GUILD_SKILL_UP_RES_S_TO_C res) =>
 		{
-			guild.data.nPoint -= nCost;
-			--guild.data.bySkillPoint;
-			++guild.data.aSkill[req.nIndex];
-			res.nResult = (int)NET_RESULT.RES_GUILD_SKILL_UP_SUCCESS;
-		}
-		if (guild != null)
-		{
-			res.nPoint = (int)guild.data.nPoint;
-			res.bySkillPoint = guild.data.bySkillPoint;
-			Array.Copy(guild.data.aSkill, res.aSkill, res.aSkill.Length);
-		}
-		Push(MSGT.GUILD, 41, res);
-		return true;
+			CSkillData skill = guild == null || req.nIndex < 0 || req.nIndex >= guild.data.aSkill.Length ? null : SkillTbl.GetData(req.szSkillCode);
+			int nCost = skill == null ? 0 : skill.nSkillUpGold + (int)(skill.fSkillUpGoldAdjust * guild.data.aSkill[req.nIndex]);
+			NET_RESULT eResult = NET_RESULT.RES_GUILD_SKILL_UP_SUCCESS;
+			if (skill == null || guild.data.aSkill[req.nIndex] >= guild.data.nLv)
+				eResult = NET_RESULT.RES_GUILD_SKILL_UP_FAILED;
+			else if (guild.data.bySkillPoint < 1)
+				eResult = NET_RESULT.RES_GUILD_SKILL_UP_MORE_SP;
+			else if (guild.data.nPoint < nCost)
+				eResult = NET_RESULT.RES_GUILD_SKILL_UP_MORE_GP;
+			else
+			{
+				guild.data.nPoint -= nCost;
+				--guild.data.bySkillPoint;
+				++guild.data.aSkill[req.nIndex];
+			}
+			if (guild != null)
+			{
+				res.nPoint = (int)guild.data.nPoint;
+				res.bySkillPoint = guild.data.bySkillPoint;
+				Array.Copy(guild.data.aSkill, res.aSkill, res.aSkill.Length);
+			}
+			return eResult;
+		});
 	}
 
 	// The master resets the guild skills for GameDefine.GUILD_SKILL_RESET_POINT guild points: every skill point back (its level's).
 	[Handles(MSGT.GUILD, (int)eGuildLogic.SkillResetReq)]
 	bool GuildSkillReset(PACKET p)
 	{
-		StandInGuild guild = MasterGuild();
-		GUILD_SKILL_RESET_RES_S_TO_C res = (GUILD_SKILL_RESET_RES_S_TO_C)NewReply(MSGT.GUILD, 39);
-		if (guild == null)
-			res.nResult = (int)NET_RESULT.RES_GUILD_SKILL_RESET_FAILED;
-		else if (guild.data.nPoint < GameDefine.GUILD_SKILL_RESET_POINT)
-			res.nResult = (int)NET_RESULT.RES_GUILD_SKILL_RESET_MORE_COST;
-		else
+		return GuildReply(39, true, (StandInGuild guild, ref GUILD_SKILL_RESET_RES_S_TO_C res) =>
 		{
-			guild.data.nPoint -= GameDefine.GUILD_SKILL_RESET_POINT;
-			guild.data.bySkillPoint = (byte)(guild.data.nLv * GameDefine.GUILD_SKILL_RATE);
-			Array.Clear(guild.data.aSkill, 0, guild.data.aSkill.Length);
-			res.nResult = (int)NET_RESULT.RES_GUILD_SKILL_RESET_SUCCESS;
-		}
-		if (guild != null)
-		{
+			if (guild == null)
+				return NET_RESULT.RES_GUILD_SKILL_RESET_FAILED;
+			NET_RESULT eResult = NET_RESULT.RES_GUILD_SKILL_RESET_MORE_COST;
+			if (guild.data.nPoint >= GameDefine.GUILD_SKILL_RESET_POINT)
+			{
+				guild.data.nPoint -= GameDefine.GUILD_SKILL_RESET_POINT;
+				guild.data.bySkillPoint = (byte)(guild.data.nLv * GameDefine.GUILD_SKILL_RATE);
+				Array.Clear(guild.data.aSkill, 0, guild.data.aSkill.Length);
+				eResult = NET_RESULT.RES_GUILD_SKILL_RESET_SUCCESS;
+			}
 			res.nPoint = guild.data.nPoint;
 			res.bySkillPoint = guild.data.bySkillPoint;
-		}
-		Push(MSGT.GUILD, 39, res);
-		return true;
+			return eResult;
+		});
 	}
 
 	public const string WAR_GUILD = "Dragons";			// the guild a war is matched with
@@ -1301,18 +1300,7 @@ public partial class StandInServer
 			return;
 		List<StandInPlayer> aRanked = Ranked(pl => pl.nKingdomWarScore);
 		int nPercent = (aRanked.FindIndex(pl => pl.strName == User.strName) + 1) * 100 / aRanked.Count;
-		CKwRewData tier = Tier(KwRewTbl.GetData, t => t.nRange, nPercent);
-		long nSerial = 5001;
-		foreach (GIFT_DATA_S g in User.aGift)
-			nSerial = Math.Max(nSerial, g.nSerial + 1);
-		for (int i = 0; tier != null && i < tier.aReward.Length; ++i)
-		{
-			if (tier.aReward[i].nType < 0)
-				continue;
-			GIFT_DATA_S gift = StandInUser.NewGift(nSerial++, tier.aReward[i].Code, tier.aReward[i].nValue, (eRewardType)tier.aReward[i].nType);
-			gift.byGiftType = (byte)eGiftType.KingdomWarReward;
-			User.aGift.Add(gift);
-		}
+		AddTierGifts(Tier(KwRewTbl.GetData, t => t.nRange, nPercent), eGiftType.KingdomWarReward);
 		RefreshGift(default(PACKET));
 	}
 
