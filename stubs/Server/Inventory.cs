@@ -867,34 +867,44 @@ public partial class StandInServer
 	[Handles(MSGT.USER, (int)USER.EQUIP_SOULSTONE_REQ)]
 	bool EquipSoulStone(PACKET p)
 	{
-		EQUIP_SOULSTONE_REQ_C_TO_S req = Request<EQUIP_SOULSTONE_REQ_C_TO_S>(p);
-		if (req.byIdx < 0 || req.byIdx >= 4 || !Tables())
-			return false;
-		for (int s = 0; s < req.aItemSerial.Length; ++s)
+		return SoulPageJob<EQUIP_SOULSTONE_REQ_C_TO_S>(p, req =>
 		{
-			int n = FindItem(req.aItemSerial[s]);
-			if (User.aSoulLock[req.byIdx, s] == 0 && (n < 0 ? req.aItemSerial[s] == 0 : TypeOf(User.aItem[n]) == eItemType.SoulStone))
-				User.aSoulEquip[req.byIdx, s] = req.aItemSerial[s];
-		}
-		return true;
+			for (int s = 0; s < req.aItemSerial.Length; ++s)
+			{
+				int n = FindItem(req.aItemSerial[s]);
+				if (User.aSoulLock[req.byIdx, s] == 0 && (n < 0 ? req.aItemSerial[s] == 0 : TypeOf(User.aItem[n]) == eItemType.SoulStone))
+					User.aSoulEquip[req.byIdx, s] = req.aItemSerial[s];
+			}
+		});
 	}
 
 	// The stone taken out of its slot for its cost ((grade + 1) * 5000, as the client has taken it); the balances follow.
 	[Handles(MSGT.USER, (int)MSG.UNEQUIP_SOULSTONE_REQ)]
 	bool UnequipSoulStone(PACKET p)
 	{
-		UNEQUIP_SOULSTONE_REQ_C_TO_S req = Request<UNEQUIP_SOULSTONE_REQ_C_TO_S>(p);
-		if (req.byIdx < 0 || req.byIdx >= 4 || !Tables())
-			return false;
-		for (int s = 0; s < 5; ++s)
+		return SoulPageJob<UNEQUIP_SOULSTONE_REQ_C_TO_S>(p, req =>
 		{
-			int n = FindItem(User.aSoulEquip[req.byIdx, s]);
-			if (n < 0 || User.aSoulEquip[req.byIdx, s] != req.aItemSerial)
-				continue;
-			User.aSoulEquip[req.byIdx, s] = 0;
-			User.nMoney -= (ItemTbl.GetData(User.aItem[n].wIdx).nGrade + 1) * 5000;
-		}
-		PushBalances();
+			for (int s = 0; s < 5; ++s)
+			{
+				int n = FindItem(User.aSoulEquip[req.byIdx, s]);
+				if (n < 0 || User.aSoulEquip[req.byIdx, s] != req.aItemSerial)
+					continue;
+				User.aSoulEquip[req.byIdx, s] = 0;
+				User.nMoney -= (ItemTbl.GetData(User.aItem[n].wIdx).nGrade + 1) * 5000;
+			}
+			PushBalances();
+		});
+	}
+
+	// A request on a soul scroll page (its byIdx one of the four pages, the tables there): the job done with it; else it is
+	// not answered.
+	bool SoulPageJob<T>(PACKET p, Action<T> job)
+	{
+		T req = Request<T>(p);
+		int nPage = (int)Get(req, "byIdx");
+		if (nPage < 0 || nPage >= 4 || !Tables())
+			return false;
+		job(req);
 		return true;
 	}
 
