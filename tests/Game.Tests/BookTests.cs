@@ -50,6 +50,22 @@ public class BookTests
 		Server.User.nHCoin = nHCoinWas;
 	}
 
+	// The book's unit of that row (2: Lire, 3: Mari) and its comment board opened from the lobby, its first page received.
+	static void OpenBoard(int nRow)
+	{
+		GameStart.Press(eCmd.BK_Open, 0);
+		GameStart.Press(eCmd.BK_Unit, nRow);
+		GameStart.Press(eCmd.CB_Open);
+		GameStart.RunUntil(() => CharBoard.m_CpUI_CharBoard != null && Server.Received(MSGT.CHARBOARD, 1) > 0);
+	}
+
+	// The comment board closed, then the unit's page of the book.
+	static void CloseBoard()
+	{
+		GameStart.Press(eCmd.CB_Close);
+		GameStart.Press(eCmd.BK_Close);
+	}
+
 	// Two posts on Lire's board show with their writer, the recommended one rises to the top with its count and one
 	// is deleted; Mari's board shows only hers; an empty post never leaves the client.
 	[Fact]
@@ -57,10 +73,7 @@ public class BookTests
 	{
 		GameStart.InLobby(() =>
 		{
-			GameStart.Press(eCmd.BK_Open, 0);
-			GameStart.Press(eCmd.BK_Unit, 2);
-			GameStart.Press(eCmd.CB_Open);
-			GameStart.RunUntil(() => CharBoard.m_CpUI_CharBoard != null && Server.Received(MSGT.CHARBOARD, 1) > 0);
+			OpenBoard(2);
 			int nBefore = CharBoard.m_ContentsList.Count;
 
 			int nWrite = Server.Received(MSGT.CHARBOARD, 3);
@@ -88,15 +101,13 @@ public class BookTests
 			GameStart.Press(eCmd.CB_Delete);
 			GameStart.RunUntil(() => !CharBoard.m_ContentsList.Exists(c => c.szContents == "second post"));
 
-			GameStart.Press(eCmd.CB_Close);
-			GameStart.Press(eCmd.BK_Close);
+			CloseBoard();
 			GameStart.Press(eCmd.BK_Unit, 3);
 			GameStart.Press(eCmd.CB_Open);
 			GameStart.RunUntil(() => Server.Received(MSGT.CHARBOARD, 1) > 1 && CharBoard.m_CpUI_CharBoard != null);
 			GameStart.Frames(30);
 			Assert.DoesNotContain(CharBoard.m_ContentsList, c => c.szContents == "first post");
-			GameStart.Press(eCmd.CB_Close);
-			GameStart.Press(eCmd.BK_Close);
+			CloseBoard();
 		});
 		UnitResMgr.ClearAll();
 	}
@@ -108,10 +119,7 @@ public class BookTests
 	{
 		GameStart.InLobby(() =>
 		{
-			GameStart.Press(eCmd.BK_Open, 0);
-			GameStart.Press(eCmd.BK_Unit, 3);
-			GameStart.Press(eCmd.CB_Open);
-			GameStart.RunUntil(() => CharBoard.m_CpUI_CharBoard != null && Server.Received(MSGT.CHARBOARD, 1) > 0);
+			OpenBoard(3);
 			GameStart.Frames(30);
 			for (int i = 1; i <= 31; ++i)
 			{
@@ -126,8 +134,7 @@ public class BookTests
 			GameStart.Press(eCmd.CB_MoreInfo);
 			GameStart.RunUntil(() => Server.Received(MSGT.CHARBOARD, 1) == nAsked + 1 && CharBoard.m_ContentsList.Exists(c => c.szContents == "page post 1"));
 			Assert.DoesNotContain(CharBoard.m_ContentsList, c => c.szContents != null && c.szContents != string.Empty && aFirst.Contains(c.szContents));
-			GameStart.Press(eCmd.CB_Close);
-			GameStart.Press(eCmd.BK_Close);
+			CloseBoard();
 		});
 		UnitResMgr.ClearAll();
 	}

@@ -165,22 +165,28 @@ public class DungeonTests
 		});
 	}
 
+	// The endless dungeon's run from its info screen, with the party screen's auto party: the first floor won goes on to the
+	// next, the boss floor, whose win ends the run on its reward.
+	static void FightEndlessDungeonRun()
+	{
+		GameStart.Press(eCmd.ED_OpenEndlessDungeonInfo, 0);
+		GameStart.RunUntil(() => UIMgr.CurUIState == eUI.EndlessDungeon && User.EndlessDungeon.szUserName == "alice");
+		GameStart.Press(eCmd.ED_ShowSelectParty);
+		GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Party);
+		Assert.Equal(CpUI_PartyEx.eState.EnterEndlessDungeon, CpUI_PartyEx.UIState);
+		GameStart.Press(eCmd.PT_SimpleAutoParty);
+		GameStart.Press(eCmd.PT_EnterEndlessDungeon);
+		GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Battle);
+		GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
+		Assert.Equal("Edg000001", Stage.m_Stage.tbl.Code);
+	}
+
 	[Fact]
 	public void EndlessDungeonRunIsFoughtAndItsRecordAndRewardUpdate()
 	{
 		GameStart.InLobby(() =>
 		{
-			GameStart.Press(eCmd.ED_OpenEndlessDungeonInfo, 0);
-			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.EndlessDungeon && User.EndlessDungeon.szUserName == "alice");
-			GameStart.Press(eCmd.ED_ShowSelectParty);
-			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Party);
-			Assert.Equal(CpUI_PartyEx.eState.EnterEndlessDungeon, CpUI_PartyEx.UIState);
-			GameStart.Press(eCmd.PT_SimpleAutoParty);
-			GameStart.Press(eCmd.PT_EnterEndlessDungeon);
-			GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Battle);
-			// the first floor won goes on to the next, the boss floor, whose win ends the run
-			GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
-			Assert.Equal("Edg000001", Stage.m_Stage.tbl.Code);
+			FightEndlessDungeonRun();
 
 			// the info screen shows the run as the best record (floor 1, stage 2), its reward due
 			GameStart.Press(eCmd.ED_Leave);
@@ -248,15 +254,7 @@ public class DungeonTests
 		byte byReward = user.byEndlessReward;
 		GameStart.InLobby(() =>
 		{
-			GameStart.Press(eCmd.ED_OpenEndlessDungeonInfo, 0);
-			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.EndlessDungeon && User.EndlessDungeon.szUserName == "alice");
-			GameStart.Press(eCmd.ED_ShowSelectParty);
-			GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Party);
-			GameStart.Press(eCmd.PT_SimpleAutoParty);
-			GameStart.Press(eCmd.PT_EnterEndlessDungeon);
-			GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Battle);
-			GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
-			Assert.Equal("Edg000001", Stage.m_Stage.tbl.Code);
+			FightEndlessDungeonRun();
 
 			GameStart.Press(eCmd.SC_GoToNextFloor);
 			GameStart.RunUntil(() => Stage.m_Stage.tbl.Code == "Edg000002" && Stage.m_eState == Stage.eState.Battle, 30 * 60);

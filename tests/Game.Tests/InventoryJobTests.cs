@@ -582,6 +582,15 @@ public class InventoryJobTests
 		alice.nAp = nApWas;
 	}
 
+	// The essence bag opened and its exchange button pressed: the essences to give shown.
+	static void OpenEssenceExchange()
+	{
+		Press(eCmd.OpenInven_Item, (int)InvenItem.eUISubState.Essence);
+		Frames(30);
+		Press(eCmd.II_ChangeEssence);
+		Frames(20);
+	}
+
 	// The essence exchange opened from the essence bag: three of an essence (given to the stand-in's user first) traded for
 	// two of the first essence offered; the three leave, the two come, and the exchange shows its result.
 	[Fact]
@@ -590,10 +599,7 @@ public class InventoryJobTests
 		Alice().AddItem(ItemTbl.GetData("Essence05").wIdx, 3);
 		InLobby(() =>
 		{
-			Press(eCmd.OpenInven_Item, (int)InvenItem.eUISubState.Essence);
-			Frames(30);
-			Press(eCmd.II_ChangeEssence);
-			Frames(20);
+			OpenEssenceExchange();
 			Press(eCmd.II_ClickEssenceSlot, (int)eEssenceSlot.ElemSpell);
 			Frames(20);
 			Press(eCmd.II_ExEssenceSelect, 0);
@@ -616,10 +622,7 @@ public class InventoryJobTests
 		Alice().AddItem(ItemTbl.GetData("Essence01").wIdx, 3);
 		InLobby(() =>
 		{
-			Press(eCmd.OpenInven_Item, (int)InvenItem.eUISubState.Essence);
-			Frames(30);
-			Press(eCmd.II_ChangeEssence);
-			Frames(20);
+			OpenEssenceExchange();
 			Assert.True(InvenItem.m_CpUI_InvenItem.m_aEssence[(int)eEssenceSlot.Sword].m_Mask.gameObject.activeSelf);
 			Press(eCmd.II_ClickEssenceSlot, (int)eEssenceSlot.Sword);
 			Frames(20);

@@ -195,6 +195,20 @@ public class RaidGuildTests
 		return guild;
 	}
 
+	// A guild of that name created from the lobby, the user its master; the manager's asking tab opened, its list asked anew.
+	static void CreateGuildAndOpenAsking(string strName)
+	{
+		GameStart.Press(eCmd.GD_Open, (int)Guild.eUIGuild.Create);
+		GameStart.RunUntil(() => Guild.m_CpUI_Guild != null);
+		GameStart.Type("m_InputGuildName", strName);
+		GameStart.Press(eCmd.GD_Create);
+		GameStart.RunUntil(() => Guild.IsGuild());
+		GameStart.Press(eCmd.CloseMsgBox);
+		GameStart.Press(eCmd.GD_MGR_Open, 0);
+		Guild.m_AskList.Clear();
+		GameStart.Press(eCmd.GD_MGR_Open, (int)Guild.eUIGuildManager.Ask);
+	}
+
 	static void OpenManager(Guild.eUIGuildManager eTab)
 	{
 		GameStart.Press(eCmd.GD_Open, (int)Guild.eUIGuild.Find);
@@ -265,15 +279,7 @@ public class RaidGuildTests
 		Server.User.nMoney += 100000;
 		GameStart.InLobby(() =>
 		{
-			GameStart.Press(eCmd.GD_Open, (int)Guild.eUIGuild.Create);
-			GameStart.RunUntil(() => Guild.m_CpUI_Guild != null);
-			GameStart.Type("m_InputGuildName", "Tigers");
-			GameStart.Press(eCmd.GD_Create);
-			GameStart.RunUntil(() => Guild.IsGuild());
-			GameStart.Press(eCmd.CloseMsgBox);
-			GameStart.Press(eCmd.GD_MGR_Open, 0);
-			Guild.m_AskList.Clear();
-			GameStart.Press(eCmd.GD_MGR_Open, (int)Guild.eUIGuildManager.Ask);
+			CreateGuildAndOpenAsking("Tigers");
 			GameStart.RunUntil(() => Guild.m_AskList.Count > 0);
 			GameStart.Press(eCmd.GD_Accept, 2);
 			GameStart.RunUntil(() => Guild.m_MemberList.Exists(m => m.szName == "Percival"));
@@ -313,15 +319,7 @@ public class RaidGuildTests
 		{
 			GameStart.InLobby(() =>
 			{
-				GameStart.Press(eCmd.GD_Open, (int)Guild.eUIGuild.Create);
-				GameStart.RunUntil(() => Guild.m_CpUI_Guild != null);
-				GameStart.Type("m_InputGuildName", "Wolves");
-				GameStart.Press(eCmd.GD_Create);
-				GameStart.RunUntil(() => Guild.IsGuild());
-				GameStart.Press(eCmd.CloseMsgBox);
-				GameStart.Press(eCmd.GD_MGR_Open, 0);
-				Guild.m_AskList.Clear();
-				GameStart.Press(eCmd.GD_MGR_Open, (int)Guild.eUIGuildManager.Ask);
+				CreateGuildAndOpenAsking("Wolves");
 				GameStart.RunUntil(() => Guild.m_AskList.Count == 4);
 				for (int n = 4; n > 0; --n)
 				{

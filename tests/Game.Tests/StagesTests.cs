@@ -200,15 +200,24 @@ public class StagesTests
 		Server.User.aLeader = aLeader;
 	}
 
+	// The job in the lobby of a new login (from the login screen), given the stand-in's user; the user's SP as it was found
+	// put back after it; that user is returned.
+	static StandInUser InLobbyOfNewLogin(System.Action<StandInUser> job)
+	{
+		GameStart.ToLoginScreen();
+		StandInUser user = Server.User;
+		int nSp = user.nSp;
+		GameStart.InLobby(() => job(user));
+		user.nSp = nSp;
+		return user;
+	}
+
 	// A stage one quick battle short of its max level's full exp (level 3, 80 of 100): the quick battle fills it, and its
 	// result's max-level reward (SC_StageMaxLvReward) pays the stage's two AP potions once: a second claim pays nothing.
 	[Fact]
 	public void Stage_max_level_reward_is_paid_once()
 	{
-		GameStart.ToLoginScreen();
-		StandInUser user = Server.User;
-		int nSp = user.nSp;
-		GameStart.InLobby(() =>
+		InLobbyOfNewLogin(user =>
 		{
 			ushort wIdx = StageTbl.GetData("Stage1000").wIdx;
 			int i = user.aStage.FindIndex(st => st.wIdx == wIdx);
@@ -235,7 +244,6 @@ public class StagesTests
 			GameStart.Frames(30);
 			Assert.Equal(nPotion + 2, User.GetItemCnt("ApPotion0"));
 		});
-		user.nSp = nSp;
 	}
 
 	// A hall of heroes room fought (its battle info's join, the fight, the reward's touch back to the hall); then a stage
@@ -243,10 +251,7 @@ public class StagesTests
 	[Fact]
 	public void Stage_entered_after_a_hall_room_fights_its_own_stage()
 	{
-		GameStart.ToLoginScreen();
-		StandInUser user = Server.User;
-		int nSp = user.nSp;
-		GameStart.InLobby(() =>
+		StandInUser hallUser = InLobbyOfNewLogin(user =>
 		{
 			// a room of the user under way (after the first user info's rooms), as a summon opens it
 			user.aRoom.RemoveAll(r => r.byState == BATTLE_ROOM_STATE.ONGOING);
@@ -282,8 +287,7 @@ public class StagesTests
 			Assert.Equal(0, Stage.m_RoomSerial);
 			Assert.Equal(BATTLE_ROOM_STATE.CLEARED, user.aRoom.Find(r => r.RoomSerial == 3901).byState);
 		});
-		user.aRoom.RemoveAll(r => r.RoomSerial == 3901);		// the hall's rooms as they were
-		user.nSp = nSp;
+		hallUser.aRoom.RemoveAll(r => r.RoomSerial == 3901);		// the hall's rooms as they were
 	}
 }
 
