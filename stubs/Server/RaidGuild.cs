@@ -72,7 +72,7 @@ public partial class StandInServer
 		member.nLastLogin = Now();
 		member.nGuildPoint = StandInUser.GUILD_POINT;
 		member.byRaidCnt = 2;
-		member.byWarCnt = 3;
+		member.byWarCnt = StandInUser.GUILD_WAR_MAX;
 		return member;
 	}
 
