@@ -354,7 +354,8 @@ public partial class StandInServer
 	{
 		return GuildReply(45, false, (StandInGuild guild, ref GUILD_RAID_ENTER_RES_S_TO_C res) =>
 		{
-			if (UserRow(guild) < 0 || guild.aMember[UserRow(guild)].byRaidCnt == 0)
+			int i = UserRow(guild);
+			if (i < 0 || guild.aMember[i].byRaidCnt == 0)
 				return NET_RESULT.RES_FAILED;
 			ChangeUserRow(guild, m => { --m.byRaidCnt; return m; });
 			res.tTime = Now();
@@ -371,7 +372,8 @@ public partial class StandInServer
 		if (stage != null && stage.StageType == eStageType.Raid && User.byRaidCnt > 0)
 			User.byRaidCnt--;
 		StandInGuild guild = FindGuild(User.strGuild);
-		Set(res, "byGuildRaidCnt", UserRow(guild) < 0 ? (byte)0 : guild.aMember[UserRow(guild)].byRaidCnt);
+		int i = UserRow(guild);
+		Set(res, "byGuildRaidCnt", i < 0 ? (byte)0 : guild.aMember[i].byRaidCnt);
 		Set(res, "byRaidCnt", User.byRaidCnt);
 	}
 
@@ -383,12 +385,13 @@ public partial class StandInServer
 		Set(res, "byRaidCnt", User.byRaidCnt);		// the raid tries, which the client takes after a raid's fight
 		CStageData stage = CurStage();
 		StandInGuild guild = FindGuild(User.strGuild);
-		if (stage == null || stage.StageType != eStageType.GuildRaid || UserRow(guild) < 0)
+		int i = UserRow(guild);
+		if (stage == null || stage.StageType != eStageType.GuildRaid || i < 0)
 			return;
 		int nDamage = Math.Max(0, ((BATTLE_REWARD_REQ_C_TO_S)req).nAccuDamageInStage);
 		guild.data.nRaidPoint += nDamage;
 		ChangeUserRow(guild, m => { m.nRaidPoint += nDamage; m.nTopRaidPoint = Math.Max(m.nTopRaidPoint, nDamage); return m; });
-		GUILD_MEMBER_DATA_S me = guild.aMember[UserRow(guild)];
+		GUILD_MEMBER_DATA_S me = guild.aMember[i];
 		GUILD_RAID_POINT_UPDATE_RES_S_TO_C update = (GUILD_RAID_POINT_UPDATE_RES_S_TO_C)NewReply(MSGT.GUILD, 50);
 		update.nResult = (int)NET_RESULT.RES_GUILD_RAID_POINT_UPDATE_SUCCESS;
 		update.nGuildRaidPoint = guild.data.nRaidPoint;
@@ -405,7 +408,8 @@ public partial class StandInServer
 		return GuildReply(47, false, (StandInGuild guild, ref GUILD_INIT_REMAIN_RAID_CNT_RES_S_TO_C res) =>
 		{
 			NET_RESULT eResult = NET_RESULT.RES_GUILD_INIT_REMAIN_RAID_CNT_FAILED;
-			if (UserRow(guild) >= 0 && guild.aMember[UserRow(guild)].byRaidCnt == 0 && User.nGem >= GameDefine.GUILD_RAID_INIT_RAID_CNT_GEM)
+			int i = UserRow(guild);
+			if (i >= 0 && guild.aMember[i].byRaidCnt == 0 && User.nGem >= GameDefine.GUILD_RAID_INIT_RAID_CNT_GEM)
 			{
 				User.nGem -= GameDefine.GUILD_RAID_INIT_RAID_CNT_GEM;
 				ChangeUserRow(guild, m => { m.byRaidCnt = GUILD_RAID_CNT; return m; });
@@ -423,7 +427,8 @@ public partial class StandInServer
 	{
 		return GuildReply(70, false, (StandInGuild guild, ref GUILD_RAID_REWARD_RES_S_TO_C res) =>
 		{
-			if (UserRow(guild) < 0 || guild.data.nRaidOldPoint <= 0 || guild.aMember[UserRow(guild)].byRaidReward == (byte)eGuildReward.Done)
+			int i = UserRow(guild);
+			if (i < 0 || guild.data.nRaidOldPoint <= 0 || guild.aMember[i].byRaidReward == (byte)eGuildReward.Done)
 				return NET_RESULT.RES_GUILD_RAID_REWARD_FAILED;
 			ChangeUserRow(guild, m => { m.byRaidReward = (byte)eGuildReward.Done; return m; });
 			// paid as the guild raid's gifts in the box: RaidRewData's tier of the guild's place by last week's points
@@ -601,7 +606,6 @@ public partial class StandInServer
 				return NET_RESULT.RES_GUILD_ATTEND_FAILED;
 			User.nGuildAttendDay = Today();
 			++guild.data.wNowAttend;
-			UserRow(guild);
 			return NET_RESULT.RES_GUILD_ATTEND_SUCCESS;
 		});
 	}
@@ -623,7 +627,6 @@ public partial class StandInServer
 			User.nGuildContributeDay = Today();
 			guild.data.nExp += GUILD_CONTRIBUTE[k, 2];
 			guild.data.nPoint += GUILD_CONTRIBUTE[k, 3];
-			UserRow(guild);
 			res.byContributeNum = 1;
 			return NET_RESULT.RES_GUILD_CONTRIBUTE_SUCCESS;
 		}, (guild, eResult) =>
@@ -646,15 +649,13 @@ public partial class StandInServer
 	{
 		return GuildReply(31, false, (StandInGuild guild, ref GUILD_ATTEND_REWARD_RES_S_TO_C res) =>
 		{
-			int i = guild == null ? -1 : UserRow(guild);
+			int i = UserRow(guild);
 			if (i < 0 || guild.data.wBeforeAttend == 0 || User.byGuildAttendReward != 1)
 				return NET_RESULT.RES_GUILD_ATTEND_REWARD_FAILED;
 			User.byGuildAttendReward = 0;
 			res.wAttendNum = guild.data.wBeforeAttend;
-			GUILD_MEMBER_DATA_S row = guild.aMember[i];
-			row.nGuildPoint += 10 * Array.FindLastIndex(new[] { 0, 1, 5, 10, 20, 30 }, n => guild.data.wBeforeAttend >= n);
-			guild.aMember[i] = row;
-			UserRow(guild);
+			int nTier = Array.FindLastIndex(new[] { 0, 1, 5, 10, 20, 30 }, n => guild.data.wBeforeAttend >= n);
+			ChangeUserRow(guild, m => { m.nGuildPoint += 10 * nTier; return m; });
 			return NET_RESULT.RES_GUILD_ATTEND_REWARD_SUCCESS;
 		}, (guild, eResult) =>
 		{
@@ -687,7 +688,6 @@ public partial class StandInServer
 					res.aGacha[i].nValue = res.aGacha[i].nOverlapedCnt = row.aReward[i].nValue;
 					res.aGacha[i].nCnt = User.nGem;		// the client takes a gem reward's count as the user's gems
 				}
-			UserRow(guild);
 			return NET_RESULT.RES_GUILD_WAR_REWARD_SUCCESS;
 		});
 	}
@@ -831,7 +831,7 @@ public partial class StandInServer
 	bool GuildWarBattleRoom(PACKET p)
 	{
 		StandInGuild guild = FindGuild(User.strGuild);
-		StandInGuild enemy = guild == null ? null : FindGuild(guild.data.szWarName);
+		StandInGuild enemy = WarGuildOf(guild);
 		GUILD_WAR_BATTLEROOM_RES_S_TO_C res = (GUILD_WAR_BATTLEROOM_RES_S_TO_C)NewReply(MSGT.GUILD, 54);
 		res.nResult = (int)NET_RESULT.RES_GUILD_BATTLE_ROOM_DATA_FAILED;
 		if (enemy != null)
@@ -858,11 +858,16 @@ public partial class StandInServer
 		return true;
 	}
 
+	// The guild a guild is at war with (null: none, or no guild).
+	StandInGuild WarGuildOf(StandInGuild guild)
+	{
+		return guild == null ? null : FindGuild(guild.data.szWarName);
+	}
+
 	// The war's member of the other side, the defender: the war guild's member of that name.
 	GUILD_MEMBER_DATA_S? WarTarget(string strName)
 	{
-		StandInGuild guild = FindGuild(User.strGuild);
-		StandInGuild enemy = guild == null ? null : FindGuild(guild.data.szWarName);
+		StandInGuild enemy = WarGuildOf(FindGuild(User.strGuild));
 		int i = enemy == null ? -1 : enemy.aMember.FindIndex(m => m.szName == strName);
 		return i < 0 ? (GUILD_MEMBER_DATA_S?)null : enemy.aMember[i];
 	}
@@ -894,7 +899,7 @@ public partial class StandInServer
 	bool GuildWarEnemyCheck(PACKET p)
 	{
 		string strName = Request<GUILD_WAR_ENEMY_CHECK_REQ_C_TO_S>(p).szTargetName;
-		StandInGuild enemy = FindGuild(User.strGuild) == null ? null : FindGuild(FindGuild(User.strGuild).data.szWarName);
+		StandInGuild enemy = WarGuildOf(FindGuild(User.strGuild));
 		byte byFlag;
 		GUILD_WAR_ENEMY_CHECK_RES_S_TO_C res = (GUILD_WAR_ENEMY_CHECK_RES_S_TO_C)NewReply(MSGT.GUILD, 66);
 		res.nResult = (int)NET_RESULT.RES_GUILD_WAR_ENEMY_CHECK_FAILED;
@@ -914,7 +919,7 @@ public partial class StandInServer
 	{
 		CStageData stage = CurStage();
 		StandInGuild guild = FindGuild(User.strGuild);
-		StandInGuild enemy = guild == null ? null : FindGuild(guild.data.szWarName);
+		StandInGuild enemy = WarGuildOf(guild);
 		if (stage == null || stage.StageType != eStageType.GuildWar || enemy == null || WarTarget(m_strWarTarget) == null)
 			return;
 		bool bWin = (byte)Get(req, "byWin") == 1;
@@ -929,10 +934,7 @@ public partial class StandInServer
 			int nPoint = Math.Min(WAR_WIN_POINT, enemy.data.nWarPoint);
 			enemy.data.nWarPoint -= nPoint;
 			guild.data.nWarPoint += nPoint;
-			int i = guild.aMember.FindIndex(m => m.szName == User.strName);
-			GUILD_MEMBER_DATA_S me = guild.aMember[i];
-			me.nWarPoint += nPoint;
-			guild.aMember[i] = me;
+			ChangeUserRow(guild, m => { m.nWarPoint += nPoint; return m; });
 			++guild.data.wWin;
 			++enemy.data.wLose;
 			log.nWarPoint = nPoint;
