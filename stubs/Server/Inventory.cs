@@ -971,19 +971,13 @@ public partial class StandInServer
 		if (choice.rewardType != eRewardType.Unit)
 		{
 			Pay((int)choice.rewardType, choice.Code, choice.nCnt, ref reward, bTell);
-			if (FindItem(reward.Serial) >= 0)
-				reward.nCnt = User.aItem[FindItem(reward.Serial)].nCount;	// the stack's count, which the client takes for it
 			return reward.wIdx != 0;
 		}
 		if (UnitTbl.GetData(choice.Code) == null)
 			return false;
 		if (bTell)
 			return Grant(eRewardType.Unit, choice.Code, 1) != 0;
-		UNIT_DATA_S unit = User.AddUnit(UnitTbl.GetData(choice.Code).wIdx);
-		reward.byType = (byte)eRewardType.Unit;
-		reward.wIdx = unit.wIdx;
-		reward.Serial = unit.Serial;
-		reward.nCnt = 1;
+		reward = UnitReward(UnitTbl.GetData(choice.Code).wIdx);
 		return true;
 	}
 

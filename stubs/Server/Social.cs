@@ -197,7 +197,7 @@ public partial class StandInServer
 		return true;
 	}
 
-	// A store row given to a friend (SEND_GIFT, GIFT 1): its price taken from the user (too little, or no such friend: refused),
+	// A store row given to a friend (SEND_GIFT, GIFT 1): its price taken from the user (a cash row, too little, or no such friend: refused),
 	// the row's item (GachaCode, an ItemData row, else the row's code) at the request's count in the friend's gift box, from the user; the reply
 	// carries no gift (a sender's: the client adds those it carries to its own box), the new balances go with it.
 	[Fills("SEND_GIFT_RES_S_TO_C")]
@@ -206,19 +206,13 @@ public partial class StandInServer
 		Set(res, "nCount", 0);
 		CStoreData store = Tables() ? StoreTbl.GetData((int)(ushort)Get(req, "wStoreIdx")) : null;
 		string strFriend = (string)Get(req, "szFriendName");
-		int nHave = store == null ? 0 : store.emoney == eMoneyType.Gold ? User.nMoney : store.emoney == eMoneyType.Gem ? User.nGem
-			: store.emoney == eMoneyType.HeroCoin ? User.nHCoin : 0;
-		if (store == null || nHave < store.fCost || FriendIdx(req) < 0)
+		int? nHave = store == null ? null : Money(store.emoney);		// none for a cash row
+		if (nHave == null || nHave < store.fCost || FriendIdx(req) < 0)
 		{
 			Failed(res);
 			return;
 		}
-		if (store.emoney == eMoneyType.Gold)
-			User.nMoney -= (int)store.fCost;
-		else if (store.emoney == eMoneyType.Gem)
-			User.nGem -= (int)store.fCost;
-		else
-			User.nHCoin -= (int)store.fCost;
+		Money(store.emoney, -(int)store.fCost);
 		if (!User.aFriendGift.ContainsKey(strFriend))
 			User.aFriendGift[strFriend] = new List<GIFT_DATA_S>();
 		GIFT_DATA_S gift = StandInUser.NewGift(6001 + User.aFriendGift[strFriend].Count, ItemTbl.GetData(store.GachaCode) == null ? store.Code : store.GachaCode,

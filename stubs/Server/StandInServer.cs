@@ -605,12 +605,7 @@ public partial class StandInServer : IDisposable
 				CStoreData store = Tables() ? StoreTbl.GetData((int)(ushort)Get(req, "wStoreIdx")) : null;
 				if (store == null)
 					break;
-				if (store.emoney == eMoneyType.Gold)
-					User.nMoney -= (int)store.fCost;
-				else if (store.emoney == eMoneyType.Gem)
-					User.nGem -= (int)store.fCost;
-				else if (store.emoney == eMoneyType.HeroCoin)
-					User.nHCoin -= (int)store.fCost;
+				Money(store.emoney, -(int)store.fCost);
 				if (store.itemType == eRewardType.Gold)
 					User.nMoney += (int)store.fValue;
 				break;

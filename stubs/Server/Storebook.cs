@@ -84,19 +84,21 @@ public partial class StandInServer
 	{
 		CRandBoxData box = RandBoxTbl.GetData(Draw(gacha.aGacha, g => g.nRate).Code);
 		sRewardInfo info = Draw(box.aReward, r => r.nRate);
-		REWARD_S reward;
-		if (info.rewardType == eRewardType.Unit)
-		{
-			UNIT_DATA_S unit = User.AddUnit(UnitTbl.GetData(info.Code).wIdx);
-			reward = Reward(new ITEM_DATA_S(true), 1);
-			reward.byType = (byte)eRewardType.Unit;
-			reward.wIdx = unit.wIdx;
-			reward.Serial = unit.Serial;
-			reward.nCnt = 1;
-		}
-		else
-			reward = Reward(Give(info.Code, info.nCnt), info.nCnt);
+		REWARD_S reward = info.rewardType == eRewardType.Unit ? UnitReward(UnitTbl.GetData(info.Code).wIdx)
+			: Reward(Give(info.Code, info.nCnt), info.nCnt);
 		reward.tDate = Now();
+		return reward;
+	}
+
+	// A new unit of that CharData row to the user, as a reward slot shows it.
+	REWARD_S UnitReward(ushort wIdx)
+	{
+		UNIT_DATA_S unit = User.AddUnit(wIdx);
+		REWARD_S reward = Reward(new ITEM_DATA_S(true), 1);
+		reward.byType = (byte)eRewardType.Unit;
+		reward.wIdx = unit.wIdx;
+		reward.Serial = unit.Serial;
+		reward.nCnt = 1;
 		return reward;
 	}
 
@@ -685,12 +687,7 @@ public partial class StandInServer
 			Failed(res);
 		else
 		{
-			UNIT_DATA_S unit = User.AddUnit((ushort)User.aSummonOffer[i]);
-			REWARD_S gacha = new REWARD_S();
-			gacha.byType = (byte)eRewardType.Unit;
-			gacha.wIdx = unit.wIdx;
-			gacha.Serial = unit.Serial;
-			gacha.nCnt = 1;
+			REWARD_S gacha = UnitReward((ushort)User.aSummonOffer[i]);
 			gacha.tDate = Now();
 			Set(res, "Gacha", gacha);
 			User.wHeroStoneExp -= SUMMON_REWARD_EXP;
