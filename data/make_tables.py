@@ -2178,11 +2178,12 @@ def main():
                ("aoeEffect", "s"), ("buffEffect", "s"), ("castingSound", "s"), ("attackSound", "s"), ("bulletSound", "s"),
                ("hitSound", "s"), ("LastHitSound", "s"), ("desc", "s"))
     write_csv("SkillData", skill, [
-        dict(nIdx=1, code="Lire0_Skill1", Name="베기", fSkillSize=1, fSkillDist=1.5, fCooltime=5000, Act0_fAddValue=30,
+        # the two attack skills hit the caster's other side (targeting 2: eSkillTarget.Enemy), not the caster
+        dict(nIdx=1, code="Lire0_Skill1", Name="베기", targeting=2, fSkillSize=1, fSkillDist=1.5, fCooltime=5000, Act0_fAddValue=30,
              nSkillUpLvAdjust=1, nSkillUpGold=100, fSkillUpGoldAdjust=10,
              Act0_fMultiValue=1.5, Passive0_eEffect=-1, Passive1_eEffect=-1, Passive2_eEffect=-1,
              icon="Lire0_Skill1", desc="-1"),
-        dict(nIdx=2, code="Mari0_Skill2", Name="화염구", fSkillSize=2, fSkillDist=5, fCooltime=8000, Act0_fAddValue=50,
+        dict(nIdx=2, code="Mari0_Skill2", Name="화염구", targeting=2, fSkillSize=2, fSkillDist=5, fCooltime=8000, Act0_fAddValue=50,
              nSkillUpLvAdjust=1, nSkillUpGold=100, fSkillUpGoldAdjust=10,
              Act0_fMultiValue=2, Passive0_eEffect=-1, Passive1_eEffect=-1, Passive2_eEffect=-1,
              icon="Mari0_Skill2", desc="-1"),

@@ -262,19 +262,19 @@ public class BattleTests
 		GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Battle && Stage.m_eState == Stage.eState.Battle, 30 * 60);
 	}
 
-	// a hero of the party casting its skill (slot 0: its motion Skill_0)
-	static bool AllyCast()
+	// a hero of the party casting its skill (slot 0: its motion Skill_0), or null
+	static CUnit AllyCast()
 	{
 		for (int i = 0; i < UnitMgr.GetAllyCnt(); ++i)
 		{
 			CUnit unit = UnitMgr.GetAllyAt(i);
 			if (unit != null && unit.ActCtrl.CurAniType == eAniType.Skill_0)
-				return true;
+				return unit;
 		}
-		return false;
+		return null;
 	}
 
-	// Auto on (the battle's toggle): a hero casts its skill by itself, none pressed.
+	// Auto on (the battle's toggle): a hero casts its skill by itself, none pressed, and its hit goes to an enemy.
 	[Fact]
 	public void WithAutoOnAHeroCastsItsSkillByItself()
 	{
@@ -291,10 +291,11 @@ public class BattleTests
 			try
 			{
 				Assert.False(User.bAutoSkill);
-				Assert.False(AllyCast());
+				Assert.Null(AllyCast());
 				GameStart.Press(eCmd.Toggle_Battle_Auto);
 				Assert.True(User.bAutoSkill);
-				GameStart.RunUntil(AllyCast, 30 * 30);
+				GameStart.RunUntil(() => AllyCast() != null, 30 * 30);
+				Assert.Contains(AllyCast().m_ActReserve.aTarget, aEnemy.Contains);
 			}
 			finally
 			{
