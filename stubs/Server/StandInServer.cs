@@ -555,7 +555,7 @@ public partial class StandInServer : IDisposable
 			}
 			case "BATTLE_REWARD_RES_S_TO_C":
 			{
-				// a won step of several goes on exploring; the stage's last pays its money and mob exp
+				// a won step of several goes on exploring; the stage's last pays its money and mob exp; the steps count from the entry
 				CStageData stage = CurStage();
 				bool bWin = (byte)Get(req, "byWin") == 1;
 				if (bWin && stage != null && User.nProcCnt < stage.nStepCnt)
@@ -574,7 +574,6 @@ public partial class StandInServer : IDisposable
 						PartyExp((int[])Get(res, "aRewardUnitExp"), stage.aMobInfo[0].nExp);
 					m_aOpened = NextStages(stage.Code);
 				}
-				User.nProcCnt = 0;
 				SetUserCounts(res);
 				break;
 			}

@@ -309,9 +309,9 @@ public class BattleTests
 		ServerFixture.Server.User.nSp = nSp;
 	}
 
-	// A lost stage (its heroes brought down to 1 health) continued from its result (SC_Continue, the box's confirm): the box's
-	// 50 gems taken, the fallen heroes back (the continue's revival, StageRe01) and the battle resumes; with fewer gems left
-	// the client refuses it and sends nothing.
+	// A 3-step stage lost at its second step (its heroes brought down to 1 health) continued from its result (SC_Continue, the
+	// box's confirm): the box's 50 gems taken, the fallen heroes back (the continue's revival, StageRe01) and the battle
+	// resumes, the stage ending after its third step; with fewer gems left the client refuses it and sends nothing.
 	[Fact]
 	public void ContinueTakesItsGemsAndTheBattleResumes()
 	{
@@ -319,9 +319,10 @@ public class BattleTests
 		ServerFixture.Server.User.nGem = 60;
 		GameStart.InLobby(() =>
 		{
-			ToStageBattle(7);		// Stage1009, one step
+			ToStageBattle(1);		// Stage1000, three steps
 			try
 			{
+				GameStart.RunUntil(() => Stage.m_Stage.CurProcCnt == 2 && Stage.m_eState == Stage.eState.Battle, 30 * 240);
 				for (int i = 0; i < UnitMgr.GetAllyCnt(); ++i)
 					UnitMgr.GetAllyAt(i).m_nCurHealth = 1;
 				GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
@@ -332,7 +333,14 @@ public class BattleTests
 				GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Battle);
 				Assert.Equal(10, User.data.nGem);
 				Assert.False(AllDead(eUnitType.Ally));
-				GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
+				List<int> aStep = new List<int> { 2 };
+				GameStart.RunUntil(() =>
+				{
+					if (aStep[aStep.Count - 1] != Stage.m_Stage.CurProcCnt)
+						aStep.Add(Stage.m_Stage.CurProcCnt);
+					return Stage.m_eState == Stage.eState.Reward;
+				}, 30 * 480);
+				Assert.Equal(new List<int> { 2, 3 }, aStep);
 
 				int nSent = ServerFixture.Server.Received(NETWORK.Protocol.MSGT.EXPLORE, (int)NETWORK.Protocol.MSGT_EXPLORE._CONTINUE_STAGE_REQ_C_TO_S);
 				GameStart.Press(eCmd.SC_Continue);
