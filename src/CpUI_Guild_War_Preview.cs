@@ -82,11 +82,11 @@ public class CpUI_Guild_War_Preview : MonoBehaviour
     {
         // 아군.
         float fAllyPower = 0;
-        // Ally teams come from User.aParty[2]; a null team is skipped and its icons keep whatever
-        // state they had.
+        // Ally teams come from the guild war party (eParty.GuildWar), as the fight's; a null team is
+        // skipped and its icons keep whatever state they had.
         for(int i=0; i<3; ++i)
         {
-            CPartyInfo.CParty party = User.aParty[2][i];
+            CPartyInfo.CParty party = User.aParty[(int)eParty.GuildWar][i];
             if( party == null ) continue;
             
             for(int j=0; j<6; ++j)

@@ -913,7 +913,7 @@ public partial class StandInServer
 	}
 
 	// The war's fight (stage GuildWar0) ended: a win takes a flag of the defender and WAR_WIN_POINT war points from its guild to
-	// the user's guild and the user; either way the fight goes into both sides' war logs.
+	// the user's guild and the user; either way the fight takes one of the user's tries (byWarCnt) and goes into both sides' war logs.
 	[Fills("BATTLE_REWARD_RES_S_TO_C")]
 	void FillGuildWarReward(object req, object res)
 	{
@@ -927,6 +927,7 @@ public partial class StandInServer
 		log.szAttackName = User.strName;
 		log.szDeffenseName = m_strWarTarget;
 		log.byWinLose = (byte)(bWin ? 1 : 0);
+		ChangeUserRow(guild, m => { --m.byWarCnt; return m; });
 		if (bWin)
 		{
 			byte byFlag;

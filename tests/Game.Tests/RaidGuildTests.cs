@@ -305,32 +305,10 @@ public class RaidGuildTests
 	[Fact]
 	public void GuildWarFightAgainstADragonsMemberTakesItsPoints()
 	{
-		Server.User.strGuild = string.Empty;
-		Server.aGuild.RemoveAll(g => g.data.szName == "Wolves");
-		StandInServer.StandInGuild dragons = Server.aGuild.Find(g => g.data.szName == StandInServer.WAR_GUILD);
-		dragons.aWarFlag.Clear();
-		Server.User.nMoney += 100000;
 		var aLevel = Server.User.aUnit.ConvertAll(u => u.byLevel);
-		SetUnitLevels(Server.User.aUnit.ConvertAll(u => (byte)60));		// a party that beats the defender's leader (Lire, level 12)
-		Server.User.aParty[(int)eParty.GuildWar, 0, 0] = Server.User.aUnit[0].Serial;
-		Server.User.aParty[(int)eParty.GuildWar, 0, 1] = Server.User.aUnit[1].Serial;
-		Server.User.aLeader[(int)eParty.GuildWar, 0] = Server.User.aUnit[0].Serial;
 		try
 		{
-			GameStart.InLobby(() =>
-			{
-				CreateGuildAndOpenAsking("Wolves");
-				GameStart.RunUntil(() => Guild.m_AskList.Count == 4);
-				for (int n = 4; n > 0; --n)
-				{
-					GameStart.Press(eCmd.GD_Accept, 2);
-					GameStart.RunUntil(() => Guild.m_MemberList.Count == 6 - n);
-				}
-				GameStart.Press(eCmd.GD_Request_War);
-				GameStart.RunUntil(() => Guild.m_CpUI_Guild_War != null);
-				GameStart.Press(eCmd.GD_Enter_War);
-				GameStart.RunUntil(() => Guild.m_Guild.byWarState == (byte)Guild.eGuildWarState.Ask);
-			});
+			ApplyForWar();
 			GameStart.InLobby(() =>
 			{
 				GameStart.RunUntil(() => Guild.m_Guild.byWarState == (byte)Guild.eGuildWarState.Fight);	// the guild info after the login (GUILD 71)
@@ -342,16 +320,7 @@ public class RaidGuildTests
 				GameStart.Press(eCmd.GD_Enter_War);
 				GameStart.RunUntil(() => Guild.m_CpUI_Guild_War_Info != null && Guild.m_WarMemberList.Count == 2);
 				Assert.Equal(StandInServer.WAR_GUILD, Guild.m_WarGuild.szName);
-				int nRow = 0;												// Fafnir's row in the other side's list
-				for (int d; (d = Guild.m_CpUI_Guild_War_Info.m_CpUIList_Enemy.GetDataIdx(nRow)) < 0 || d >= 2
-					|| Guild.m_WarMemberList[d].szName != "Fafnir"; )
-					++nRow;
-				GameStart.Press(eCmd.GD_Enter_War_Battle, nRow);
-				GameStart.RunUntil(() => Guild.m_WarEnemyParty.strName == "Fafnir");
-				GameStart.Frames(30);
-				GameStart.Press(eCmd.GD_Start_Guild_War);
-				GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Battle);
-				GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
+				FightFafnir();
 				Assert.Equal((byte)1, Stage.m_Result.byWin);
 
 				GameStart.Press(eCmd.CloseReward);
@@ -372,6 +341,51 @@ public class RaidGuildTests
 		{
 			SetUnitLevels(aLevel);
 		}
+	}
+
+	// Guild Wolves of five created (its master the user, the four asking accepted) and applied for the war, matched with
+	// Dragons (its room open from the next login); the user's guild war party two units at level 60, which beat the
+	// defender's leader (Lire, level 12).
+	static void ApplyForWar()
+	{
+		Server.User.strGuild = string.Empty;
+		Server.aGuild.RemoveAll(g => g.data.szName == "Wolves");
+		StandInServer.StandInGuild dragons = Server.aGuild.Find(g => g.data.szName == StandInServer.WAR_GUILD);
+		dragons.aWarFlag.Clear();
+		Server.User.nMoney += 100000;
+		SetUnitLevels(Server.User.aUnit.ConvertAll(u => (byte)60));
+		Server.User.aParty[(int)eParty.GuildWar, 0, 0] = Server.User.aUnit[0].Serial;
+		Server.User.aParty[(int)eParty.GuildWar, 0, 1] = Server.User.aUnit[1].Serial;
+		Server.User.aLeader[(int)eParty.GuildWar, 0] = Server.User.aUnit[0].Serial;
+		GameStart.InLobby(() =>
+		{
+			CreateGuildAndOpenAsking("Wolves");
+			GameStart.RunUntil(() => Guild.m_AskList.Count == 4);
+			for (int n = 4; n > 0; --n)
+			{
+				GameStart.Press(eCmd.GD_Accept, 2);
+				GameStart.RunUntil(() => Guild.m_MemberList.Count == 6 - n);
+			}
+			GameStart.Press(eCmd.GD_Request_War);
+			GameStart.RunUntil(() => Guild.m_CpUI_Guild_War != null);
+			GameStart.Press(eCmd.GD_Enter_War);
+			GameStart.RunUntil(() => Guild.m_Guild.byWarState == (byte)Guild.eGuildWarState.Ask);
+		});
+	}
+
+	// From the war's room: Fafnir picked on the other side's list and fought to the reward.
+	static void FightFafnir()
+	{
+		int nRow = 0;												// Fafnir's row in the other side's list
+		for (int d; (d = Guild.m_CpUI_Guild_War_Info.m_CpUIList_Enemy.GetDataIdx(nRow)) < 0 || d >= 2
+			|| Guild.m_WarMemberList[d].szName != "Fafnir"; )
+			++nRow;
+		GameStart.Press(eCmd.GD_Enter_War_Battle, nRow);
+		GameStart.RunUntil(() => Guild.m_WarEnemyParty.strName == "Fafnir");
+		GameStart.Frames(30);
+		GameStart.Press(eCmd.GD_Start_Guild_War);
+		GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Battle);
+		GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
 	}
 
 	static void SetUnitLevels(System.Collections.Generic.List<byte> aLevel)
@@ -456,5 +470,45 @@ public class RaidGuildTests
 			Assert.Equal(nPotion + tier.aReward[0].nValue, User.GetItemCnt("ApPotion0"));
 			GameStart.Press(eCmd.CloseMsgBox);
 		});
+	}
+
+	// A guild war fight takes one of the user's two tries of the day: the user's row in the war's room shows 2/2 before it,
+	// 1/2 after it and after a new login.
+	[Fact]
+	public void GuildWarFightTakesATry()
+	{
+		var aLevel = Server.User.aUnit.ConvertAll(u => u.byLevel);
+		try
+		{
+			ApplyForWar();
+			GameStart.InLobby(() =>
+			{
+				Assert.Equal("2/2", WarRoomTries());
+				FightFafnir();
+				GameStart.Press(eCmd.CloseReward);
+				GameStart.Frames(120);
+				Assert.Equal("1/2", WarRoomTries());
+			});
+			GameStart.InLobby(() => Assert.Equal("1/2", WarRoomTries()));
+		}
+		finally
+		{
+			SetUnitLevels(aLevel);
+		}
+	}
+
+	// The war's room opened from the guild's war screen: the tries its row of the user shows.
+	static string WarRoomTries()
+	{
+		GameStart.RunUntil(() => Guild.m_Guild.byWarState == (byte)Guild.eGuildWarState.Fight);
+		GameStart.Press(eCmd.GD_Open, (int)Guild.eUIGuild.Find);
+		GameStart.Press(eCmd.GD_Request_War);
+		GameStart.RunUntil(() => Guild.m_CpUI_Guild_War != null);
+		Guild.m_MyWarMemberList.Clear();
+		GameStart.Press(eCmd.GD_Enter_War);
+		GameStart.RunUntil(() => Guild.m_CpUI_Guild_War_Info != null && Guild.m_MyWarMemberList.Count == 5 && Guild.m_WarMemberList.Count == 2);
+		GameStart.Frames(10);
+		return System.Array.Find(Guild.m_CpUI_Guild_War_Info.m_aGuildWarSlotAlly, slot => slot.gameObject.activeSelf
+			&& slot.m_ulName.text.EndsWith(" " + User.data.chName)).m_ulBattleCount.text;
 	}
 }
