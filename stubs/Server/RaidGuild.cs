@@ -38,7 +38,7 @@ public partial class StandInServer
 		return aGuilds;
 	}
 
-	// A guild of that master (its member row), exp, raid and war points; the skills learned with them (the first two, GuildS000/1), one point left.
+	// A guild of that master (its member row), exp, raid and war points; the skills learned with them (the first two, GuildS000/1).
 	static StandInGuild NewGuild(long nSeq, string strName, GUILD_MEMBER_DATA_S master, eGuildState eState, long nExp, int nRaidPoint, int nWarPoint,
 		params string[] aMember)
 	{
@@ -54,7 +54,6 @@ public partial class StandInServer
 		guild.data.nWarPoint = nWarPoint;
 		guild.data.aSkill[0] = (byte)(nExp / 1000);
 		guild.data.aSkill[1] = (byte)(nExp / 2000);
-		guild.data.bySkillPoint = 1;
 		guild.aMember.Add(master);
 		foreach (string strMember in aMember)
 			guild.aMember.Add(Member(strMember, LevelOf(strMember), eGuildGrade.eGD_NewMember));
@@ -86,7 +85,11 @@ public partial class StandInServer
 		Tables();
 		for (int lv = 1, nKept = guild.data.nLv; nKept == 0 && GuildExpTbl.GetData(lv) != null; ++lv)	// its first level (a level up raises it)
 			if (guild.data.nExp >= GuildExpTbl.GetData(lv).nPrevGuildExp)
+			{
 				guild.data.nLv = lv;
+				// its skill points: the level's (GameDefine.GUILD_SKILL_RATE a level, what a reset gives back) less its skills' levels
+				guild.data.bySkillPoint = (byte)(lv * GameDefine.GUILD_SKILL_RATE - guild.data.aSkill[0] - guild.data.aSkill[1]);
+			}
 		guild.data.nMemberCnt = guild.aMember.Count;
 		guild.data.tWarRankTime = RankCloseTime();
 		return guild;
