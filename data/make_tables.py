@@ -1573,8 +1573,9 @@ def inventory_items():
                 dismantleCode="Dismant00", ItemOpt0_option="ItemOpt00", ItemOpt0_nRate=1000, ItemOpt1_option="ItemOpt01",
                 ItemOpt1_nRate=500)
     rows = [
+        # the knight's sword names its recipe (makeCode), which the book's make info shows for it as a material (eNaviType 0: Make)
         dict(gear, wIdx=10, code="Sword1", aName=lang("기사의 검", "Knight's sword"), nGrade=1, eEquipType=1,
-             nValueMin=15, nValueMax=15, iconResCode="Sword1", desc=lang("기사가 드는 검", "A knight's sword")),
+             nValueMin=15, nValueMax=15, makeCode="Make0", iconResCode="Sword1", desc=lang("기사가 드는 검", "A knight's sword")),
         dict(gear, wIdx=11, code="Staff1", aName=lang("불꽃 지팡이", "Fire staff"), nGrade=1, eEquipType=3,
              nValueMin=12, nValueMax=12, iconResCode="Staff1", desc=lang("마법사의 지팡이", "A mage's staff")),
         dict(wIdx=20, code="Card0", aName=lang("슬라임 카드", "Slime card"), itemType=13, nBook=-1, nOverlap=1, makeCode="Card1",
