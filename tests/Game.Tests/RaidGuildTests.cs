@@ -305,10 +305,8 @@ public class RaidGuildTests
 	[Fact]
 	public void GuildWarFightAgainstADragonsMemberTakesItsPoints()
 	{
-		var aLevel = Server.User.aUnit.ConvertAll(u => u.byLevel);
-		try
+		AtWar(() =>
 		{
-			ApplyForWar();
 			GameStart.InLobby(() =>
 			{
 				GameStart.RunUntil(() => Guild.m_Guild.byWarState == (byte)Guild.eGuildWarState.Fight);	// the guild info after the login (GUILD 71)
@@ -336,6 +334,17 @@ public class RaidGuildTests
 				Assert.Equal(("alice", "Fafnir", (byte)1), (Guild.m_aGuildWarLogData[0].szAttackName, Guild.m_aGuildWarLogData[0].szDeffenseName,
 					Guild.m_aGuildWarLogData[0].byWinLose));
 			});
+		});
+	}
+
+	// A test at war (ApplyForWar), the units' levels given back after it.
+	static void AtWar(System.Action test)
+	{
+		var aLevel = Server.User.aUnit.ConvertAll(u => u.byLevel);
+		try
+		{
+			ApplyForWar();
+			test();
 		}
 		finally
 		{
@@ -477,10 +486,8 @@ public class RaidGuildTests
 	[Fact]
 	public void GuildWarFightTakesATry()
 	{
-		var aLevel = Server.User.aUnit.ConvertAll(u => u.byLevel);
-		try
+		AtWar(() =>
 		{
-			ApplyForWar();
 			GameStart.InLobby(() =>
 			{
 				Assert.Equal("2/2", WarRoomTries());
@@ -490,11 +497,7 @@ public class RaidGuildTests
 				Assert.Equal("1/2", WarRoomTries());
 			});
 			GameStart.InLobby(() => Assert.Equal("1/2", WarRoomTries()));
-		}
-		finally
-		{
-			SetUnitLevels(aLevel);
-		}
+		});
 	}
 
 	// The war's room opened from the guild's war screen: the tries its row of the user shows.
