@@ -53,7 +53,8 @@ public partial class StandInServer
 		NET_RESULT eRes = CanBuy(store);
 		if (eRes == NET_RESULT.RES_SUCCESS && store.estore == eStore.Refresh && !BuyWare(req, store))
 			eRes = NET_RESULT.RES_FAILED;
-		if (eRes == NET_RESULT.RES_SUCCESS && LvUpPack(store) >= 0 && User.aLvUpPack[LvUpPack(store)] != 0)
+		int nPack = LvUpPack(store);
+		if (eRes == NET_RESULT.RES_SUCCESS && nPack >= 0 && User.aLvUpPack[nPack] != 0)
 			eRes = NET_RESULT.RES_FAILED;	// a level-up package is bought once
 		if (eRes != NET_RESULT.RES_SUCCESS)
 		{
@@ -79,11 +80,16 @@ public partial class StandInServer
 		return true;
 	}
 
-	// One draw: a random box of the gacha row by their rates, then one of its rewards by theirs, into the user's inventory.
+	// One draw: a random box of the gacha row by their rates, then one of its rewards by theirs.
+	sRewardInfo DrawGacha(CGachaData gacha)
+	{
+		return Draw(RandBoxTbl.GetData(Draw(gacha.aGacha, g => g.nRate).Code).aReward, r => r.nRate);
+	}
+
+	// One draw (DrawGacha) into the user's inventory.
 	REWARD_S Roll(CGachaData gacha)
 	{
-		CRandBoxData box = RandBoxTbl.GetData(Draw(gacha.aGacha, g => g.nRate).Code);
-		sRewardInfo info = Draw(box.aReward, r => r.nRate);
+		sRewardInfo info = DrawGacha(gacha);
 		REWARD_S reward = info.rewardType == eRewardType.Unit ? UnitReward(UnitTbl.GetData(info.Code).wIdx)
 			: Reward(Give(info.Code, info.nCnt), info.nCnt);
 		reward.tDate = Now();
@@ -129,10 +135,11 @@ public partial class StandInServer
 	void BuyLvUpPack(object req, object res)
 	{
 		CStoreData store = StoreTbl.GetData((int)(ushort)Get(req, "wStoreIdx"));
-		if (store == null || LvUpPack(store) < 0)
+		int nPack = store == null ? -1 : LvUpPack(store);
+		if (nPack < 0)
 			return;
-		User.aLvUpPack[LvUpPack(store)] = 1;
-		Set(res, "nResult", (int)(LvUpPack(store) == 0 ? NET_RESULT.RES_STORE_LV_UP_PACK_0 : NET_RESULT.RES_STORE_LV_UP_PACK_1));
+		User.aLvUpPack[nPack] = 1;
+		Set(res, "nResult", (int)(nPack == 0 ? NET_RESULT.RES_STORE_LV_UP_PACK_0 : NET_RESULT.RES_STORE_LV_UP_PACK_1));
 	}
 
 	[Fills("USERINFO_RES_S_TO_C")]
@@ -667,8 +674,7 @@ public partial class StandInServer
 			if (bRefresh)
 				--User.bySummonRedraw;
 			if (bRefresh || User.aSummonOffer == null)
-				User.aSummonOffer = Array.ConvertAll(new int[3], _ => (int)UnitTbl.GetData(Draw(RandBoxTbl.GetData(
-					Draw(GachaTbl.GetData("GcHero0").aGacha, g => g.nRate).Code).aReward, r => r.nRate).Code).wIdx);
+				User.aSummonOffer = Array.ConvertAll(new int[3], _ => (int)UnitTbl.GetData(DrawGacha(GachaTbl.GetData("GcHero0")).Code).wIdx);
 			Set(res, "nRewardUnitIndex", User.aSummonOffer.Clone());
 		}
 		Set(res, "byHeroStoneRewardCount", User.bySummonRedraw);
