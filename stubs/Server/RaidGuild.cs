@@ -83,16 +83,25 @@ public partial class StandInServer
 		if (guild == null)
 			return null;
 		Tables();
-		for (int lv = 1, nKept = guild.data.nLv; nKept == 0 && GuildExpTbl.GetData(lv) != null; ++lv)	// its first level (a level up raises it)
-			if (guild.data.nExp >= GuildExpTbl.GetData(lv).nPrevGuildExp)
-			{
-				guild.data.nLv = lv;
-				// its skill points: the level's (GameDefine.GUILD_SKILL_RATE a level, what a reset gives back) less its skills' levels
-				guild.data.bySkillPoint = (byte)(lv * GameDefine.GUILD_SKILL_RATE - guild.data.aSkill[0] - guild.data.aSkill[1]);
-			}
+		if (guild.data.nLv == 0)		// its first level (a level up raises it), and its skill points
+		{
+			for (int lv = 1; GuildExpTbl.GetData(lv) != null; ++lv)
+				if (guild.data.nExp >= GuildExpTbl.GetData(lv).nPrevGuildExp)
+					guild.data.nLv = lv;
+			guild.data.bySkillPoint = SkillPoints(guild);
+		}
 		guild.data.nMemberCnt = guild.aMember.Count;
 		guild.data.tWarRankTime = RankCloseTime();
 		return guild;
+	}
+
+	// A guild's skill points: its level's (GameDefine.GUILD_SKILL_RATE a level, what a reset gives back) less its skills' levels.
+	static byte SkillPoints(StandInGuild guild)
+	{
+		int nPoint = guild.data.nLv * GameDefine.GUILD_SKILL_RATE;
+		foreach (byte byLv in guild.data.aSkill)
+			nPoint -= byLv;
+		return (byte)nPoint;
 	}
 
 	// A ranking's close (the stand-in's time): the next Monday 00:00 of the clock the client reads (from 1970-01-01 09:00),
@@ -768,8 +777,8 @@ public partial class StandInServer
 			if (guild.data.nPoint >= GameDefine.GUILD_SKILL_RESET_POINT)
 			{
 				guild.data.nPoint -= GameDefine.GUILD_SKILL_RESET_POINT;
-				guild.data.bySkillPoint = (byte)(guild.data.nLv * GameDefine.GUILD_SKILL_RATE);
 				Array.Clear(guild.data.aSkill, 0, guild.data.aSkill.Length);
+				guild.data.bySkillPoint = SkillPoints(guild);
 				eResult = NET_RESULT.RES_GUILD_SKILL_RESET_SUCCESS;
 			}
 			res.nPoint = guild.data.nPoint;
@@ -822,11 +831,17 @@ public partial class StandInServer
 		room.nWarTime = guild.data.tWarAskTime;
 		for (int i = 0; i < guild.aMember.Count && i < room.aUserData.Length; ++i)
 		{
-			byte byFlag;
 			room.aUserData[i].szUser = guild.aMember[i].szName;
-			room.aUserData[i].byFlag = guild.aWarFlag.TryGetValue(guild.aMember[i].szName, out byFlag) ? byFlag : WAR_FLAGS;
+			room.aUserData[i].byFlag = WarFlags(guild, guild.aMember[i].szName);
 		}
 		return room;
+	}
+
+	// A member's flags left in the war (none taken: WAR_FLAGS).
+	static byte WarFlags(StandInGuild guild, string strName)
+	{
+		byte byFlag;
+		return guild.aWarFlag.TryGetValue(strName, out byFlag) ? byFlag : WAR_FLAGS;
 	}
 
 	// The war's two rooms (GUILD 53 -> 54), then the sides' guild info the war screen asks for: its own (52), the other's (51).
@@ -903,10 +918,9 @@ public partial class StandInServer
 	{
 		string strName = Request<GUILD_WAR_ENEMY_CHECK_REQ_C_TO_S>(p).szTargetName;
 		StandInGuild enemy = WarGuildOf(FindGuild(User.strGuild));
-		byte byFlag;
 		GUILD_WAR_ENEMY_CHECK_RES_S_TO_C res = (GUILD_WAR_ENEMY_CHECK_RES_S_TO_C)NewReply(MSGT.GUILD, 66);
 		res.nResult = (int)NET_RESULT.RES_GUILD_WAR_ENEMY_CHECK_FAILED;
-		if (WarTarget(strName) != null && (!enemy.aWarFlag.TryGetValue(strName, out byFlag) || byFlag > 0))
+		if (WarTarget(strName) != null && WarFlags(enemy, strName) > 0)
 		{
 			m_strWarTarget = strName;
 			res.nResult = (int)NET_RESULT.RES_GUILD_WAR_ENEMY_CHECK_SUCCESS;
@@ -933,8 +947,7 @@ public partial class StandInServer
 		ChangeUserRow(guild, m => { --m.byWarCnt; return m; });
 		if (bWin)
 		{
-			byte byFlag;
-			enemy.aWarFlag[m_strWarTarget] = (byte)((enemy.aWarFlag.TryGetValue(m_strWarTarget, out byFlag) ? byFlag : WAR_FLAGS) - 1);
+			enemy.aWarFlag[m_strWarTarget] = (byte)(WarFlags(enemy, m_strWarTarget) - 1);
 			int nPoint = Math.Min(WAR_WIN_POINT, enemy.data.nWarPoint);
 			enemy.data.nWarPoint -= nPoint;
 			guild.data.nWarPoint += nPoint;
