@@ -2103,6 +2103,11 @@ def main():
     # slow to kill and light of hand, so that they land hits between flinches and a party of alice's heroes beats two of
     # them in each of a stage's steps
     WEAK_MOB = dict(fStr=1, fStrInc=0, fDex=0, fDexInc=0, fAD=1, fADInc=1)
+    # the book units' higher grades (below): first row, code, name, description, unitDataType, classType, strBaseCode,
+    # strExtractCode, the grades; each a CharData and a CharStrData row
+    GRADED = ((1, "Lire", "리르", "Lire", "검을 든 기사", "A knight with a sword", 0, 1, "Lire", "Essence01", (2, 3, 4)),
+              (7, "Mari", "마리", "Mari", "불꽃 마법사", "A fire mage", 0, 3, "Mari", "Essence06", (2, 3, 4, 5)),
+              (101, "Slime", "슬라임", "Slime", "약한 몬스터", "A weak monster", 1, 0, "FSlime00", "Essence00", (2, 3, 4, 5)))
     units = [
         dict(base, wIdx=1, Code="Lire0", Name="리르", unitDataType=0, classType=1, gender=1, strBaseCode="Lire",
              strEnchantMaterial="Piece0", EvolutionCode="EvoLire0", strChainCode=["Chain0"], strExtractCode="Essence01",
@@ -2125,10 +2130,7 @@ def main():
     ] + [dict(base, wIdx=w + g, Code="%s%d" % (c, g), Name=kr, grade=g, unitDataType=t, classType=k, gender=1 if t == 0 else 0,
               strBaseCode=b, strExtractCode=e, nHeroBuy=(300 if t == 0 else -1) if g == 2 else 0,
               IconCode="%s%d" % (c, g), ResCode="%s%d" % (c, g), **(WEAK_MOB if t == 1 else dict(strPartyBaseCode=b)))
-         for w, c, kr, t, k, b, e, aGrade in ((1, "Lire", "리르", 0, 1, "Lire", "Essence01", (2, 3, 4)),
-                                              (7, "Mari", "마리", 0, 3, "Mari", "Essence06", (2, 3, 4, 5)),
-                                              (101, "Slime", "슬라임", 1, 0, "FSlime00", "Essence00", (2, 3, 4, 5)))
-         for g in aGrade] + [
+         for w, c, kr, en, dkr, den, t, k, b, e, aGrade in GRADED for g in aGrade] + [
         # the tutorial's fixed team (Stage.ProcCreateTutorialTeam)
         dict(base, wIdx=201, Code="TUElesis1", Name="엘리시스", unitDataType=0, classType=1, gender=1, strBaseCode="Elesis",
              strPartyBaseCode="Elesis", IconCode="TUElesis1", ResCode="TUElesis1"),
@@ -2159,10 +2161,7 @@ def main():
         dict(wIdx=203, Code="TUArme001", aName=lang("아르메", "Arme"), aDescription=lang("보라색 마법사", "The violet mage")),
         dict(wIdx=204, Code="TUMob0001", aName=lang("고블린", "Goblin"), aDescription=lang("마을을 노리는 몬스터", "A monster after the village")),
     ] + [dict(wIdx=w + g, Code="%s%d" % (c, g), aName=lang(kr, en), aDescription=lang(dkr, den))
-         for w, c, kr, en, dkr, den, aGrade in ((1, "Lire", "리르", "Lire", "검을 든 기사", "A knight with a sword", (2, 3, 4)),
-                                                (7, "Mari", "마리", "Mari", "불꽃 마법사", "A fire mage", (2, 3, 4, 5)),
-                                                (101, "Slime", "슬라임", "Slime", "약한 몬스터", "A weak monster", (2, 3, 4, 5)))
-         for g in aGrade] + book_units(base)[1])
+         for w, c, kr, en, dkr, den, t, k, b, e, aGrade in GRADED for g in aGrade] + book_units(base)[1])
 
     # ---- skills (SkillTbl.Load / LoadStr)
     eff = lambda p: [("%s%d_%s" % (p, i, f), t) for i in range(3) for f, t in
