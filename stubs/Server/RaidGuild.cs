@@ -912,15 +912,16 @@ public partial class StandInServer
 		return true;
 	}
 
-	// The fight is started against a defender with a flag left.
+	// The fight is started against a defender with a flag left by a user with a try left (its row's byWarCnt).
 	[Handles(MSGT.GUILD, (int)eGuildLogic.EnemyCheck)]
 	bool GuildWarEnemyCheck(PACKET p)
 	{
 		string strName = Request<GUILD_WAR_ENEMY_CHECK_REQ_C_TO_S>(p).szTargetName;
-		StandInGuild enemy = WarGuildOf(FindGuild(User.strGuild));
+		StandInGuild guild = FindGuild(User.strGuild);
+		StandInGuild enemy = WarGuildOf(guild);
 		GUILD_WAR_ENEMY_CHECK_RES_S_TO_C res = (GUILD_WAR_ENEMY_CHECK_RES_S_TO_C)NewReply(MSGT.GUILD, 66);
 		res.nResult = (int)NET_RESULT.RES_GUILD_WAR_ENEMY_CHECK_FAILED;
-		if (WarTarget(strName) != null && WarFlags(enemy, strName) > 0)
+		if (WarTarget(strName) != null && WarFlags(enemy, strName) > 0 && guild.aMember[UserRow(guild)].byWarCnt > 0)
 		{
 			m_strWarTarget = strName;
 			res.nResult = (int)NET_RESULT.RES_GUILD_WAR_ENEMY_CHECK_SUCCESS;
