@@ -385,6 +385,14 @@ public class RaidGuildTests
 	// From the war's room: Fafnir picked on the other side's list and fought to the reward.
 	static void FightFafnir()
 	{
+		StartFafnirFight();
+		GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Battle);
+		GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
+	}
+
+	// From the war's room: Fafnir picked on the other side's list and the fight started.
+	static void StartFafnirFight()
+	{
 		int nRow = 0;												// Fafnir's row in the other side's list
 		for (int d; (d = Guild.m_CpUI_Guild_War_Info.m_CpUIList_Enemy.GetDataIdx(nRow)) < 0 || d >= 2
 			|| Guild.m_WarMemberList[d].szName != "Fafnir"; )
@@ -393,8 +401,6 @@ public class RaidGuildTests
 		GameStart.RunUntil(() => Guild.m_WarEnemyParty.strName == "Fafnir");
 		GameStart.Frames(30);
 		GameStart.Press(eCmd.GD_Start_Guild_War);
-		GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Battle);
-		GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
 	}
 
 	static void SetUnitLevels(System.Collections.Generic.List<byte> aLevel)
@@ -482,7 +488,7 @@ public class RaidGuildTests
 	}
 
 	// A guild war fight takes one of the user's two tries of the day: the user's row in the war's room shows 2/2 before it,
-	// 1/2 after it and after a new login.
+	// 1/2 after it and after a new login. With no tries left a fight is refused (the client's box for it) and 0/2 stays.
 	[Fact]
 	public void GuildWarFightTakesATry()
 	{
@@ -496,7 +502,21 @@ public class RaidGuildTests
 				GameStart.Frames(120);
 				Assert.Equal("1/2", WarRoomTries());
 			});
-			GameStart.InLobby(() => Assert.Equal("1/2", WarRoomTries()));
+			GameStart.InLobby(() =>
+			{
+				Assert.Equal("1/2", WarRoomTries());
+				StandInServer.StandInGuild wolves = Server.aGuild.Find(g => g.data.szName == Server.User.strGuild);
+				int i = wolves.aMember.FindIndex(m => m.szName == Server.User.strName);
+				NETWORK.Protocol.GUILD_MEMBER_DATA_S row = wolves.aMember[i];
+				row.byWarCnt = 0;									// the day's last try taken
+				wolves.aMember[i] = row;
+				Assert.Equal("0/2", WarRoomTries());
+				StartFafnirFight();
+				GameStart.RunUntil(() => MsgBox.bShow || SceneMgr.CurScene == eScene.Battle);
+				Assert.Equal("데이터 요청 실패 .", LoginTests.MsgBoxText());
+				GameStart.Press(eCmd.CloseMsgBox);
+				Assert.Equal("0/2", WarRoomTries());
+			});
 		});
 	}
 
