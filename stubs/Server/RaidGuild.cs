@@ -797,10 +797,10 @@ public partial class StandInServer
 	bool GuildWarMatching(PACKET p)
 	{
 		StandInGuild guild = FindGuild(User.strGuild), enemy = FindGuild(WAR_GUILD);
-		GUILD_MEMBER_DATA_S me = guild == null ? new GUILD_MEMBER_DATA_S(true) : guild.aMember.Find(m => m.szName == User.strName);
+		int i = UserRow(guild);
 		GUILD_WAR_MATCHING_RES_S_TO_C res = (GUILD_WAR_MATCHING_RES_S_TO_C)NewReply(MSGT.GUILD, 37);
-		if (guild == null || guild == enemy || guild.data.byWarState != (byte)Guild.eGuildWarState.Normal
-			|| me.nGrade != (int)eGuildGrade.eGD_Master && me.nGrade != (int)eGuildGrade.eGD_ViceMaster)
+		if (i < 0 || guild == enemy || guild.data.byWarState != (byte)Guild.eGuildWarState.Normal
+			|| guild.aMember[i].nGrade != (int)eGuildGrade.eGD_Master && guild.aMember[i].nGrade != (int)eGuildGrade.eGD_ViceMaster)
 			res.nResult = (int)NET_RESULT.RES_GUILD_WAR_MATCHING_FAILED;
 		else if (guild.aMember.Count < Def.GUILD_WAR_MINIMUM)
 			res.nResult = (int)NET_RESULT.RES_GUILD_WAR_MATCHING_MORE_NUM;
