@@ -990,7 +990,7 @@ public partial class StandInServer
 		object res = NewReply(MSGT.USER, (int)USER.ITEM_USE_RANDOMBOX_REQ + 1);
 		int n = Tables() ? FindItem(req.ItemSerial) : -1;
 		REWARD_S[] aReward = (REWARD_S[])Get(res, "aReward");
-		if (n < 0 || ItemTbl.GetData(User.aItem[n].wIdx).itemType != eItemType.MagicJewel
+		if (n < 0 || TypeOf(User.aItem[n]) != eItemType.MagicJewel
 			|| !PayChoice(ItemTbl.GetData(User.aItem[n].wIdx).code, req.nNum, ref aReward[0], false))
 			Failed(res);
 		else

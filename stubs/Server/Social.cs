@@ -158,7 +158,8 @@ public partial class StandInServer
 			return false;
 		GIFT_DATA_S gift = User.aGift[i];
 		REWARD_S reward = new REWARD_S();
-		if (ItemTbl.GetData(gift.szName) != null && ItemTbl.GetData(gift.szName).itemType == eItemType.QuadRuple)
+		CItemData item = ItemTbl.GetData(gift.szName);
+		if (item != null && item.itemType == eItemType.QuadRuple)
 		{
 			if (!PayChoice(gift.szName, nNum, ref reward, true))
 				return false;
