@@ -125,12 +125,15 @@ public class BattleInfo
             }
         }
 
-        // Reads m_CpUI_BattleInfo without a null check, so this reply needs the window to be open.
+        // The player's row is added only while the window is open.
         // A player with rank 0 goes into the unranked group and is never sorted.
-        if(User.aRaid[m_CpUI_BattleInfo.m_nRaidType].nRanking != 0)
-            AddMyRankToFriendRaidRank(ref RaidRankList); //유저 본인이 Dungeon Data List에 포함된 경우
-        else
-            AddMyRankToFriendRaidRank(ref TempRaidListForZeroRankSort);//유저 본인이 Dungeon Data List에 포함 되지 않는 경우
+        if (m_CpUI_BattleInfo != null)
+        {
+            if(User.aRaid[m_CpUI_BattleInfo.m_nRaidType].nRanking != 0)
+                AddMyRankToFriendRaidRank(ref RaidRankList); //유저 본인이 Dungeon Data List에 포함된 경우
+            else
+                AddMyRankToFriendRaidRank(ref TempRaidListForZeroRankSort);//유저 본인이 Dungeon Data List에 포함 되지 않는 경우
+        }
 
         //랭킹 정렬 수행
         RaidRankList.Sort(new RankComparer());
@@ -197,8 +200,9 @@ public class BattleInfo
                 KingdomWar_Friend_RankList.Add(new NETWORK.Protocol.KINGDOM_WAR_RANK_DATA(recv.aRankData[i]));
 
             // The player's entry takes its rank and score from the open window's raid type, so the
-            // window must be open.
-            AddMyRankToFriendKingdomWarRank(ref KingdomWar_Friend_RankList);
+            // entry is added only while the window is open.
+            if (m_CpUI_BattleInfo != null)
+                AddMyRankToFriendKingdomWarRank(ref KingdomWar_Friend_RankList);
             KingdomWar_Friend_RankList.Sort(new KWRankComparer());
 
             if (m_CpUI_BattleInfo != null)
