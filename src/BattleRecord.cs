@@ -109,9 +109,10 @@ public class BattleRecord
 		else if (rhs.m_BattleRoomData.byState == BATTLE_ROOM_STATE.ONGOING)
 			return 1;
 
-		// This returns 1 when the two times are equal, so the comparison never reports a tie.
-		// List.Sort expects that comparing an item with itself gives 0, so equal creation times
-		// can make the resulting order arbitrary.
+		// Equal creation times report a tie and return 0, as List.Sort expects when an item
+		// is compared with itself.
+		if (lhs.m_BattleRoomData.tCreate == rhs.m_BattleRoomData.tCreate)
+			return 0;
 		return lhs.m_BattleRoomData.tCreate > rhs.m_BattleRoomData.tCreate ? -1 : 1;
 	}
 
