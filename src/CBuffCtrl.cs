@@ -36,8 +36,8 @@ public class CBuffCtrl
 
 
 		// 타겟팅강제 버프는 기존 버프에 덮어쓴다.
-		CBuff buff = GetBuff( eContEff.Provoke );
-		// While any Provoke buff is present, every incoming buff overwrites it instead of being
+		CBuff buff = ( addBuff.aContEff[ 0 ].eEffect == eContEff.Provoke || addBuff.aContEff[ 1 ].eEffect == eContEff.Provoke || addBuff.aContEff[ 2 ].eEffect == eContEff.Provoke ) ? GetBuff( eContEff.Provoke ) : null;
+		// While any Provoke buff is present, an incoming Provoke buff overwrites it instead of being
 		// added or stacked, and the returned buff is the overwritten one.
 		if( buff != null )
 		{
