@@ -138,8 +138,10 @@ public class CItem
 		}
 
 		// aPlus is indexed by upgrade level minus one, so level 1 reads aPlus[0] and level 15
-		// reads aPlus[14]. Level 0 or above 15 skips this block, and m_fUpAddValue and
-		// m_aUpExOption keep whatever they held before.
+		// reads aPlus[14]. m_fUpAddValue and m_aUpExOption are cleared first, so level 0 or
+		// above 15 leaves them empty.
+		m_fUpAddValue			= 0;
+		for (int i=0; i<3; ++i) m_aUpExOption[i].Init();
 		if (m_Tbl != null && data.byUpgrade > 0 && data.byUpgrade <= 15)
 		{
 			CEquipUpgradeData upgradeData = EquipUpgradeTbl.GetData(m_Tbl.UpgradeCode);
