@@ -178,6 +178,6 @@ public class CSVParser
 		if (str == null) 	{ return -1; }
 		if (str.Length == 0){ return -1; }
 		
-		return (float)System.Convert.ToDouble(str);
+		return (float)System.Convert.ToDouble(str, System.Globalization.CultureInfo.InvariantCulture);
 	}
 }
