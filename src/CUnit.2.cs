@@ -470,8 +470,6 @@ public partial class CUnit
 		
 		bool bRet = ProcSendActSkillHit(actor, actor.m_aTempActTarget, bySkillIdx, skillTbl, nHitCntMax, nCurHit);
 		
-		ProcSkillCallBySkill(actor, bySkillIdx, skillTbl, nHitCntMax, nCurHit);
-		
 		return bRet;
 	}
 	
