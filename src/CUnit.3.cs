@@ -797,10 +797,10 @@ public partial class CUnit
 			case eAniType.Skill_5: nIdx = 5; break;
 			case eAniType.Skill_6: nIdx = 6; break;
 		}
-		// Only the sound is guarded against a null table. The range switch that follows
-		// dereferences tbl regardless.
+		// The sound and the range switch that follows both run only when the slot has a table.
 		if (Skill[nIdx].tbl != null)
 			SoundMgr.PlayGameEffectSound(Skill[nIdx].tbl.attackSound, 0f);
+		if (Skill[nIdx].tbl != null)
 		switch (Skill[nIdx].tbl.range)
 		{
 			case eSkillRange.Area:
