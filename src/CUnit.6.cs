@@ -281,8 +281,8 @@ public partial class CUnit
 		}
 
 		// fResult * fEquipBasicMulti keeps only the equipment's share of the base; fResult is not
-		// added on its own. With no multipliers, the result is just the summed equipment ratio.
-		fResult =  fEquipRatio + fResult * fEquipBasicMulti;
+		// added on its own. With no multipliers, the result is the flat item value plus the summed equipment ratio.
+		fResult =  fEquipAdd + fEquipRatio + fResult * fEquipBasicMulti;
 		return fResult;
 	}
 
