@@ -690,6 +690,7 @@ public partial class CUnit						///< 유닛 하나의 정보, 실제 Unity GameO
 				}
 				else
 					ApplyShader(m_BasicShader, 1.0f);
+				bApply = true;
 				break;
 
 			// 명전에서 HIDE
@@ -940,6 +941,9 @@ public partial class CUnit						///< 유닛 하나의 정보, 실제 Unity GameO
 		if ( m_ActTarget == null &&
              (int)UnitState != 0 )
 			ActCtrl.Action( eAniType.Idle, false );
+
+		if ( m_ActTarget == null )
+			return;
 
 		//////////////////////////////////////////////////////////////////////////////////////////////////////
 		// => Attack 진행.
