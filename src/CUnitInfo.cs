@@ -92,7 +92,7 @@ public class CUnitInfo {
 
 		// This loop takes at most 70 steps and needs tbl to be set. It stops when the next level
 		// has no row, the grade is out of range, experience falls short, or the cap is reached
-		// after a step.
+		// before or after a step.
 		for( uint i = 0; i < 70; i++ ) {
 			CUnitExpData tblExpData = UnitExpTbl.GetData( (info.data.byLevel + 1) );
 			if( tblExpData == null )
@@ -100,6 +100,8 @@ public class CUnitInfo {
 			if( (int)info.tbl.grade < 0 || (int)info.tbl.grade >= (int)eGrade.CNT )
 				break;
 			if( tblExpData.aNeedTotalExp[(int)info.tbl.grade] > info.data.nExp )
+				break;
+			if( CheckLvMax(info) == true )
 				break;
 			info.data.byLevel += 1;
 			if( CheckLvMax(info) == true )
