@@ -315,7 +315,7 @@ class ClientBattleSys
                         {
                             NETWORK.Protocol.ACT_BUFF_REMOVE_RES_S_TO_C buffRecv = new NETWORK.Protocol.ACT_BUFF_REMOVE_RES_S_TO_C(true);
                             buffRecv.byActorIdx = Stage.GetUnitIdx( actor );
-                            buffRecv.byTargetIdx = Stage.GetUnitIdx( target );
+                            buffRecv.byTargetIdx = Stage.GetUnitIdx( actor );
                             buffRecv.wSkillIdx = (ushort)buffSkillChain.tbl.nIdx;
                             buffRecv.byExplosion = (byte)eExplosion.No;
 
