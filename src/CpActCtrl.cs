@@ -1519,7 +1519,7 @@ public partial class CpActCtrl : MonoBehaviour {
 		if (go == null)
 			return;
 
-		ParticleSystem[] _ParticleList = go.GetComponentsInChildren<ParticleSystem>();
+		ParticleSystem[] _ParticleList = go.GetComponents<ParticleSystem>();
 		for (int i = 0; i < _ParticleList.Length; ++i)
 		{
 			switch (this.m_CurAniType)
@@ -1593,8 +1593,8 @@ public partial class CpActCtrl : MonoBehaviour {
 					break;
 			}
 		}
-		// Children are visited again after GetComponentsInChildren has already included them, so
-		// nested particle systems have their delay scaled once for every ancestor level.
+		// Each level handles only its own particle systems and the children are visited here, so
+		// every nested particle system has its delay scaled once.
 		for (int i = 0; i < go.transform.childCount; ++i)
 		{
 			UpdateParticleSpeed(go.transform.GetChild(i).gameObject);
