@@ -7,6 +7,8 @@ public class CpActivate : IgnoreTimeScale
     //===============================================
     private bool m_bActive;
     private float m_fDelay = 0.0f;
+    private GameObject m_goTarget;   // set only on a host that switches another object
+    private CpActivate m_scrpHost;   // host currently switching this object
 
     //===============================================
     // Constructor
@@ -36,7 +38,18 @@ public class CpActivate : IgnoreTimeScale
 
         if (m_fDelay <= 0.0f)
         {
-            this.gameObject.SetActive(m_bActive);
+            if (ReferenceEquals(m_goTarget, null))
+            {
+                this.gameObject.SetActive(m_bActive);
+            }
+            else
+            {
+                if (m_goTarget != null)
+                {
+                    m_goTarget.SetActive(m_bActive);
+                }
+                Destroy(this.gameObject);
+            }
         }
     }
 
@@ -58,6 +71,20 @@ public class CpActivate : IgnoreTimeScale
         if (scrp == null)
         {
             scrp = gameObject.AddComponent<CpActivate>();
+        }
+
+        if (scrp.m_scrpHost != null)
+        {
+            Destroy(scrp.m_scrpHost.gameObject);
+            scrp.m_scrpHost = null;
+        }
+        if (bActive && fDelay > 0.0f && !gameObject.activeInHierarchy)
+        {
+            // An inactive object gets no Update, so the delay runs on a separate active host.
+            scrp.m_fDelay = 0.0f;
+            scrp.m_scrpHost = new GameObject("CpActivate").AddComponent<CpActivate>();
+            scrp.m_scrpHost.m_goTarget = gameObject;
+            scrp = scrp.m_scrpHost;
         }
 
         scrp.m_bActive = bActive;
