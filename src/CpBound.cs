@@ -43,6 +43,10 @@ public class CpBound : IgnoreTimeScale
     //================================================
     public void Start()
     {
+        if (m_State != eState.CNT)
+        {
+            return;
+        }
         //Init의 원래 흔들림 방향은 Up방향으로 설정
         m_MoveDir.x = 0.0f;
         m_MoveDir.y = 1.0f;
@@ -69,12 +73,12 @@ public class CpBound : IgnoreTimeScale
             return;
         }
 
-        // Ending snaps back to the start position for one frame, then falls through and still
-        // applies one more offset this frame.
+        // Ending snaps back to the start position and stops.
         if (m_State == eState.Ending)
         {
             gameObject.transform.localPosition = m_StartPos;
             m_State = eState.End;
+            return;
         }
 
         //만약 m_nTargetCnt == -1이면 무한 흔들림
