@@ -767,6 +767,7 @@ public class CpCameraCtrl : MonoBehaviour
         // state.
         if( Stage.m_HighlightUnit == null || Stage.m_eHighlightType != eHighlightType.Solo )
         {
+            m_TargetUnit                  = null;
             gameObject.transform.position = Stage.GetCamPos();
             m_Cam.transform.rotation      = Stage.GetCamRotate();
             Fov( Stage.GetCamFOV(), (10f) );
