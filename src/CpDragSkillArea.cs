@@ -34,6 +34,11 @@ public class CpDragSkillArea : IgnoreTimeScale
 			{
                 return;
 			}
+
+            if (onDragStart != null)
+            {
+                onDragStart(this);
+            }
          
         }
         else if (onDragFinished != null)
