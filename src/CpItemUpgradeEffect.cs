@@ -69,6 +69,7 @@ public class CpItemUpgradeEffect : MonoBehaviour {
 
     public bool m_bResult = false;
     public string m_strOpt = string.Empty;
+    private GameObject m_goOptLabelInst = null;
     float dtTime = 0.0f;
     float dtDelay = 0.0f;
 
@@ -529,7 +530,11 @@ public class CpItemUpgradeEffect : MonoBehaviour {
                         // An option label is added only on success and only when option text was
                         // passed. It appears 0.7s after the result.
                         if (m_strOpt != string.Empty) {
+                            if (m_goOptLabelInst != null) {
+                                UnityEngine.Object.Destroy(m_goOptLabelInst);
+                            }
                             GameObject goLabel = (GameObject)UnityEngine.Object.Instantiate(m_goOptLabel);
+                            m_goOptLabelInst = goLabel;
                             if (goLabel != null) {
                                 goLabel.transform.parent = m_goOptParent.transform;
                                 goLabel.transform.localPosition = Vector3.zero;
