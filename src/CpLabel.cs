@@ -28,6 +28,11 @@ public class CpLabel : MonoBehaviour
             fMaxWidth = label.lineWidth;
         }
 
+        if (fMaxWidth == 0.0f)
+        {
+            return;
+        }
+
         int nSave = label.lineWidth;
         // With lineWidth 0 the text does not wrap, so relativeSize.x gives the full single-line
         // width. The saved value is restored afterward.
@@ -59,6 +64,11 @@ public class CpLabel : MonoBehaviour
         if (fMaxWidth == 0.0f)
         {
             fMaxWidth = label.lineWidth;
+        }
+
+        if (fMaxWidth == 0.0f)
+        {
+            return;
         }
 
         int nSave = label.lineWidth;
