@@ -60,7 +60,7 @@ public class CpRotate : TweenRotation
         m_fRotate -= m_fRotateSpeed * (m_fDtTime - m_fDelay);
 
 
-        Vector3 vecRot = new Vector3(gameObject.transform.localRotation.x, gameObject.transform.localRotation.y, m_fRotate);
+        Vector3 vecRot = new Vector3(gameObject.transform.localEulerAngles.x, gameObject.transform.localEulerAngles.y, m_fRotate);
         gameObject.transform.localRotation = Quaternion.Euler(vecRot);
 
 
@@ -115,7 +115,7 @@ public class CpRotate : TweenRotation
         }
 
         tweenR.m_fRotate = 0;
-        Vector3 vecRot = new Vector3(gameObject.transform.localRotation.x, gameObject.transform.localRotation.y, 0);
+        Vector3 vecRot = new Vector3(gameObject.transform.localEulerAngles.x, gameObject.transform.localEulerAngles.y, 0);
         gameObject.transform.localRotation = Quaternion.Euler(vecRot);
 
         tweenR.m_bStop = true;
