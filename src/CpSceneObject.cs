@@ -149,6 +149,10 @@ public class CpSceneObject : MonoBehaviour
 			if( !m_Animation.IsPlaying(Attack.name) )
 				m_CurAniType = eObjectAniType.Idle;
 			break;			
+		case eObjectAniType.Die:
+			if( m_Animation.IsPlaying(Die.name) )
+				break;
+			goto default;
 		default: // eObjectAniType.Idle
 			// Restarts idle whenever nothing is playing it, such as after a die clip or an
 			// interrupted crossfade.
