@@ -85,7 +85,7 @@ public class CpUIList : MonoBehaviour
         m_Arrangement = Arrangement.Horizontal;
         // A drag scale of y == 1 is taken to mean vertical scrolling; any other value gives a
         // horizontal list.
-        if (m_DragPanel.scale.y == 1.0f)
+        if (m_DragPanel != null && m_DragPanel.scale.y == 1.0f)
         {
             m_Arrangement = Arrangement.Vertical;
         }
@@ -94,7 +94,7 @@ public class CpUIList : MonoBehaviour
         // Values below 1 are forced to 1 so the line arithmetic below never multiplies by zero.
         if (m_ItemPerLine < 1) m_ItemPerLine = 1;
 
-        if (m_DragPanel.GetComponent<UIPanel>() != null)
+        if (m_DragPanel != null && m_DragPanel.GetComponent<UIPanel>() != null)
             m_fResizeHeight = m_DragPanel.transform.localPosition.y + m_DragPanel.GetComponent<UIPanel>().clipRange.y;
         else
             m_fResizeHeight = 0;
