@@ -278,6 +278,8 @@ public class CpUI_Area : MonoBehaviour
 					m_aStgBtn[ i ].m_StageName.SetTextWithFont( User.CurArea.aStage[ i ].tbl.Name[ (int)Main.m_eLanguage ], true, true );
 				}
 
+				if( User.CurArea.aStage[ i ].tbl == null ) continue;
+
 				// Level
 				if( User.CurArea.aStage[ i ].Level >= User.CurArea.aStage[ i ].tbl.nLimitLv ) 
 				{ 
