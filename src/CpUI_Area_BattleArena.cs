@@ -337,7 +337,7 @@ public class CpUI_Area_BattleArena : MonoBehaviour
 
 					// The row label shows the full nValue; only the slot count uses the short K
 					// form.
-					Utility.SetTextWithFont ( m_aItem_BattleArenaReward[nListIdx].m_aReward[i], string.Format("{0} {1}{2} ", ItemData.aName, BArenaData.aReward[i].nValue, KW.Get("STR_MSG_PIECE")), true,true );
+					Utility.SetTextWithFont ( m_aItem_BattleArenaReward[nListIdx].m_aReward[i], string.Format("{0} {1}{2} ", ItemData.aName[(int)Main.m_eLanguage], BArenaData.aReward[i].nValue, KW.Get("STR_MSG_PIECE")), true,true );
 					m_aItem_BattleArenaReward[nListIdx].m_aItemSlot[i].UpdateData( ItemData );
 					Utility.SetTextWithFont( m_aItem_BattleArenaReward[nListIdx].m_aItemSlot[i].m_Count, string.Format("{0}", StringValue), true,true );
 					m_aItem_BattleArenaReward[nListIdx].m_aItemSlot[i].gameObject.SetActive(true);
