@@ -131,8 +131,8 @@ public class CpUI_Area_Wanted : MonoBehaviour {
 
 
 
-        // The list is shown only when exactly 10 entries are held; any other count hides it.
-        if( User.Wanted.Count == 10 )
+        // The list is shown whenever any entries are held; an empty list hides it.
+        if( User.Wanted.Count > 0 )
         {
             m_This.m_upWanted.gameObject.SetActive( true );
 
@@ -220,7 +220,7 @@ public class CpUI_Area_Wanted : MonoBehaviour {
                 return ;
 
             if ( m_Timer != null )
-                Utility.SetTextWithFont( m_Timer,  ts.ToString().Substring(1,  ts.ToString().Length - 9), true,   true  );
+                Utility.SetTextWithFont( m_Timer,  string.Format( "{0}:{1:00}:{2:00}", (int)ts.TotalHours, ts.Minutes, ts.Seconds ), true,   true  );
         }
     }
 }
