@@ -44,5 +44,6 @@ public class CpUI_ArenaDailyReward : MonoBehaviour {
         // culture.
         Utility.SetTextWithFont( m_ulReward, data.nValue.ToString("n0") ,           true,   true  );
         m_usGrade.spriteName = arenadata.Icon;
+        m_usGrade.gameObject.SetActive( true );
     }
 }
