@@ -231,9 +231,9 @@ public class CpUI_BattleArenaUserInfo : MonoBehaviour
 		fPower = 0.0f;
 
 		Utility.SetTextWithFont( m_ulTargetPower_Title, "Power", true, true );
-		for( int i = 0; i < 6; ++i )
+		for( int i = 0; Guild.m_WarEnemyParty != null && Guild.m_WarEnemyParty.CurParty != null && i < 6; ++i )
 		{
-			// This loop reads the enemy party without the null checks made above.
+			// This loop reads the enemy party only when it and its current party are set.
 			if( Guild.m_WarEnemyParty.CurParty[i].unit != null )
 				fPower += CUnit.Calc_Power( Guild.m_WarEnemyParty.CurParty[i].unit );
 		}
