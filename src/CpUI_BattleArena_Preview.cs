@@ -175,6 +175,7 @@ public class CpUI_BattleArena_Preview : MonoBehaviour
                 {
                     ulAllyTotalPower += CUnit.Calc_Power(data.m_Party[i][j].unit);
                     m_cpEnemyIcon[j + (i * 6)].UpdateUI(data.m_Party[i][j].unit, true, true, true);
+                    m_cpEnemyIcon[j + (i * 6)].gameObject.SetActive(true);
                     if (data.m_Party[i][j].bLeader)
                     {
                         m_goEnemy_Leader[i].SetActive(true);
