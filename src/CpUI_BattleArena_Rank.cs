@@ -86,6 +86,7 @@ public class CpUI_BattleArena_Rank : MonoBehaviour
             m_cpRankInfo[nListIdx].gameObject.SetActive(false);
             return;
         }
+        m_cpRankInfo[nListIdx].gameObject.SetActive(true);
         m_cpRankInfo[nListIdx].UpdateUI(BattleArena.m_aRankData[nDataIdx]);
     }
 
