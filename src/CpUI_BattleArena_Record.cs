@@ -69,6 +69,7 @@ public class CpUI_BattleArena_Record : MonoBehaviour
             m_cpRecordInfo[nListIdx].gameObject.SetActive(false);
             return;
         }
+        m_cpRecordInfo[nListIdx].gameObject.SetActive(true);
         m_cpRecordInfo[nListIdx].UpdateUI(BattleArena.m_aRecordData[nDataIdx]);
     }
 
