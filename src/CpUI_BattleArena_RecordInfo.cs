@@ -11,6 +11,7 @@ public class CpUI_BattleArena_RecordInfo : MonoBehaviour
             m_goObj.SetActive(false);
             return;
         }
+        m_goObj.SetActive(true);
 
         Utility.SetTextWithFont(m_ulLevel, "Lv." + data.wLv.ToString() + " " + data.szTargetName, false, true);
         Utility.SetTextWithFont(m_ulName, string.Empty, true, true);
