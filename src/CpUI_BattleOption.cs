@@ -79,9 +79,9 @@ public class CpUI_BattleOption : MonoBehaviour
 
     public static void UpdateUI()
     {
-        // Requires a loaded stage with a table and an open menu; the real-time raid layout hides
-        // the paused label and lifts the buttons by 45.
-        if(Stage.m_Stage.tbl.StageType == eStageType.RealTimeRaid )
+        // Requires an open menu; the real-time raid layout, used only when a stage table is loaded,
+        // hides the paused label and lifts the buttons by 45.
+        if(Stage.m_Stage != null && Stage.m_Stage.tbl != null && Stage.m_Stage.tbl.StageType == eStageType.RealTimeRaid )
         {
             m_This.m_goBtn.transform.localPosition = new Vector3(0, 45, 0);
             m_This.m_usPaused.gameObject.SetActive(false);
