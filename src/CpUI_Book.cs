@@ -696,6 +696,7 @@ public class CpUI_Book : MonoBehaviour {
             data.m_texcard.gameObject.SetActive(true);
             data.m_name.gameObject.SetActive(true);
             data.m_grade.gameObject.SetActive(true);
+            data.GetComponent<UIButtonMessage>().enabled = true;
 
             data.UpdateData(Book.m_list_card[nDataIdx] );
         }
