@@ -121,14 +121,15 @@ public class CpUI_ChattingMini: MonoBehaviour
 		// every frame.
 		if ( m_fEndTime == 0 || m_fEndTime > Time.time )		return;
 		m_fEndTime = 0;
-		CpTweenCmd.Alpha( m_This.gameObject, 0.3f, 0, 0, UITweener.Method.EaseOut, UITweener.Style.Once, /*ignoretimescale*/false );			
-		// The destroy at 0.4s runs just after the 0.3s fade finishes; OnDestroy then clears m_This
+		if ( m_This == this )		m_This = null;
+		CpTweenCmd.Alpha( gameObject, 0.3f, 0, 0, UITweener.Method.EaseOut, UITweener.Style.Once, /*ignoretimescale*/false );			
+		// The destroy at 0.4s runs just after the 0.3s fade finishes; m_This is cleared above
 		// so the next Show builds a new banner.
-		CpTweenCmd.Destroy( m_This.gameObject, 0.4f );
+		CpTweenCmd.Destroy( gameObject, 0.4f );
 	}
 	
 	void		OnDestroy()
 	{
-		m_This = null;	
+		if ( m_This == this )		m_This = null;	
 	}
 }
