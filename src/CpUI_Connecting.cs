@@ -32,6 +32,7 @@ public class CpUI_Connecting : MonoBehaviour
 				CpTweenCmd.Destroy( m_This.gameObject, 0.42f );
 			}
             m_This.m_fLimitTime = 0;
+			m_This.m_bStart = false;
 			m_This.m_fTempTime = 0;
 			m_This = null;
 			return null;
