@@ -81,8 +81,9 @@ public class CpUI_DefenseDungeon : MonoBehaviour
 	{
 		if ( DefenseDungeon.m_DefenseTbl == null )
 		{
-			// With no stage selected it falls back to the first stage, so m_DefenseList must be
-			// non-empty here.
+			if (DefenseDungeon.m_DefenseList.Count == 0)
+				return;
+			// With no stage selected it falls back to the first stage.
 			DefenseDungeon.m_DefenseTbl = DefenseDungeon.m_DefenseList[0];
 		}
 
