@@ -106,6 +106,7 @@ class CpUI_Exchange_Essence : MonoBehaviour {
 		//창을 열었으면...? 갱신한다.
 		m_This.m_Type = (eExChageType)nValue;
 		m_This.UpdateUI();
+		if (m_This == null) return;
 		m_This.UpdateUI_KW();
 	}
 
@@ -418,6 +419,7 @@ class CpUI_Exchange_Essence : MonoBehaviour {
 			case eExChangeBtn.EC_MAX : 
 				// Max uses whole steps only: with 10 owned, 10/3 = 3 steps, so 9 are spent for 6.
 				int nCount = m_SelectEssence.m_Data.nCount/3;
+				if (nCount <= 0) return;
 				m_nChangeEssenceCount = nCount * 3;
 				m_nResultEssenceCount = nCount * 2;
 				break;
