@@ -171,12 +171,12 @@ public class CpUI_Explore : MonoBehaviour {
 
 		UnityEngine.Vector3 vecTemp = m_ulLvValue.transform.localPosition; 
 		float fValue = 0;
-		fValue = m_ulLvValue.relativeSize.x * vecTemp.x;
+		fValue = m_ulLvValue.relativeSize.x * m_ulLvValue.transform.localScale.x;
 		m_ulLvTitle.transform.localPosition = new Vector3(vecTemp.x+fValue, vecTemp.y, vecTemp.z);
 
 		vecTemp = m_ulStageName.transform.localPosition; 
 		fValue = 0;
-		fValue = m_ulStageName.relativeSize.x * vecTemp.x;
+		fValue = m_ulStageName.relativeSize.x * m_ulStageName.transform.localScale.x;
 		m_usStageAttr.transform.localPosition = new Vector3(vecTemp.x+fValue+20, m_usStageAttr.transform.localPosition.y , m_usStageAttr.transform.localPosition.z);
 		
 		//-------------------------------------------------------------
