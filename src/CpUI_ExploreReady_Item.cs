@@ -51,14 +51,14 @@ public class CpUI_ExploreReady_Item : MonoBehaviour
     
     /// <summary>
     /// The argument is a count of seconds added to the fixed base built here. The result is
-    /// compared against the local clock.
+    /// compared against the current UTC clock.
     /// </summary>
     public void SetExploreTime(long LastHCoinTime)
     {
         LastUpdatedTime = LastHCoinTime;
-        System.DateTime HCoinTime_DateTime = new System.DateTime(1970, 1, 1, 9, 0, 0).AddSeconds(LastHCoinTime);
+        System.DateTime HCoinTime_DateTime = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc).AddSeconds(LastHCoinTime);
 
-        System.TimeSpan span = HCoinTime_DateTime - System.DateTime.Now;
+        System.TimeSpan span = HCoinTime_DateTime - System.DateTime.UtcNow;
         // Any nonzero time marks the entry active, even one in the past. UpdateExploreTime then
         // clears an expired entry straight away.
         if ( span > new System.TimeSpan(0, 0, 0) || LastHCoinTime != 0)
@@ -87,9 +87,9 @@ public class CpUI_ExploreReady_Item : MonoBehaviour
             return;
         }
 
-        System.DateTime HCoinTime_DateTime = new System.DateTime(1970, 1, 1, 9, 0, 0).AddSeconds(LastUpdatedTime);
+        System.DateTime HCoinTime_DateTime = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc).AddSeconds(LastUpdatedTime);
 
-        System.TimeSpan span = HCoinTime_DateTime - System.DateTime.Now;
+        System.TimeSpan span = HCoinTime_DateTime - System.DateTime.UtcNow;
         if (span < new System.TimeSpan(0, 0, 0))
         {
             ChangeExploreState(false);
@@ -100,9 +100,8 @@ public class CpUI_ExploreReady_Item : MonoBehaviour
         {
             if (m_ExploreTimer != null)
             {
-                // For a span string "01:23:45.1234567" (16 chars), this takes 7 chars from index
-                // 1, giving "1:23:45".
-                Utility.SetTextWithFont(m_ExploreTimer, span.ToString().Substring(1, span.ToString().Length - 9), true, true);
+                // Shows the remaining time as total hours, minutes and seconds, e.g. "1:23:45".
+                Utility.SetTextWithFont(m_ExploreTimer, string.Format("{0}:{1:D2}:{2:D2}", (long)span.TotalHours, span.Minutes, span.Seconds), true, true);
             }
         }
     }
