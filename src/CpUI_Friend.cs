@@ -671,14 +671,13 @@ public class CpUI_Friend : MonoBehaviour
 
         // Last Login
         DateTime dt = new DateTime(1970, 1, 1).AddSeconds(info.data.tLastLogin);
-        // The fixed 9-hour shift is applied before the subtraction from DateTime.Now, so the
-        // elapsed time is only right when the device's local offset matches that shift. Example: a
-        // player who logged in 90 minutes ago shows "1 hour" on such a device and is off by the
-        // offset difference elsewhere.
+        // The fixed 9-hour shift is applied to both the login time and the current UTC time, so it
+        // cancels out in the subtraction and the elapsed time does not depend on the device's
+        // local offset. Example: a player who logged in 90 minutes ago shows "1 hour".
         dt = dt.AddHours(9);
         // A login time later than the device clock gives a negative span. Every branch below then
         // fails except the final one, so the row shows the 1-minute text.
-        TimeSpan lastLogin = DateTime.Now - dt;
+        TimeSpan lastLogin = DateTime.UtcNow.AddHours(9) - dt;
 
         // Order matters: Days is checked first, then Hours, then Minutes. Hours and Minutes are
         // the remainders within the day and the hour, so a span of 1 day 5 hours prints only the
