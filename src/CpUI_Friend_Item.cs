@@ -172,11 +172,9 @@ public class CpUI_Friend_Item : MonoBehaviour
         {
             if (m_CoinTimer != null)
             {
-                // Trims the TimeSpan text for display. It drops the first character and the last
-                // eight. Example: "01:23:45.1234567" (16 chars) gives Substring(1, 7) = "1:23:45".
-                // A span with no fractional part is shorter than 9 chars and would make the length
-                // negative.
-                Utility.SetTextWithFont(m_CoinTimer, Timer.ToString().Substring(1, Timer.ToString().Length - 9));
+                // Formats the TimeSpan as total hours, minutes and seconds for display.
+                // Example: 1 hour 23 minutes 45 seconds gives "1:23:45".
+                Utility.SetTextWithFont(m_CoinTimer, string.Format("{0}:{1:00}:{2:00}", (long)Timer.TotalHours, Timer.Minutes, Timer.Seconds));
             }
         }
     }
