@@ -390,7 +390,14 @@ public class CpUI_GiftNoteBox : MonoBehaviour {
 			break;
 		case eGiftType.Event:
 			Utility.SetTextWithFont(m_aGiftItem[nListIdx].m_UserName , temp.strSender , true, true );
-			Utility.SetTextWithFont(m_aGiftItem[nListIdx].m_Message , string.Format( KW.Get("HT_PRESENT_8_15"), temp.strSender, itemdata.aName[(int)Main.m_eLanguage] ,temp.nCount.ToString() ) , true, true );
+			if( temp.rewardtype == (int)eRewardType.Unit )
+			{
+				Utility.SetTextWithFont(m_aGiftItem[nListIdx].m_Message , string.Format( KW.Get("HT_PRESENT_8_15"), temp.strSender, data.aName[(int)Main.m_eLanguage] ,temp.nCount.ToString() ) , true, true );
+			}
+			else
+			{
+				Utility.SetTextWithFont(m_aGiftItem[nListIdx].m_Message , string.Format( KW.Get("HT_PRESENT_8_15"), temp.strSender, itemdata.aName[(int)Main.m_eLanguage] ,temp.nCount.ToString() ) , true, true );
+			}
 			break;
 		case eGiftType.Friend:
 			Utility.SetTextWithFont(m_aGiftItem[nListIdx].m_UserName , temp.strSender , true, true );
