@@ -353,6 +353,10 @@ public class CpUI_Guild_War : MonoBehaviour
 	/// </summary>
 	public void RecvLogInfo()
 	{
+		if (m_eGuildWar == eGuildWar.WarInfo)
+		{
+			m_CpUIList.m_nItemCnt = Guild.m_aGuildWarLogData.Count;
+		}
 		m_CpUIList.m_nStartLineIdx = 1;
 		m_CpUIList.Reposition();
 		m_CpUIList.UpdateListAll();
