@@ -76,6 +76,8 @@ public class CpUI_Guild_War_Log : MonoBehaviour
             return;
         }
 
+        m_aGuildWarLog[nListIdx].gameObject.SetActive( true );
+
         // A log entry whose guild name is not our own is drawn as an attack panel, and one with
         // our own guild name as a defence panel.
         if( Guild.m_aGuildWarLogData[nDataIdx].szGuildName != Guild.m_Guild.szName )
