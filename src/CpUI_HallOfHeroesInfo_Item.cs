@@ -66,7 +66,7 @@ public class CpUI_HallOfHeroesInfo_Item : MonoBehaviour
         // MVP
         if (bMVP == true && m_Mvp != null)
             m_Mvp.gameObject.SetActive(true);
-        else
+        else if (m_Mvp != null)
             m_Mvp.gameObject.SetActive(false);
     }
 }
