@@ -162,6 +162,7 @@ public class CpUI_HeadInfo_Lobby : MonoBehaviour
 		
 		Vector3 vPos = unit.transform.position;
 		vPos.y += 1;
+		go.transform.position = vPos;
 	}
 	#endregion
 }
