@@ -217,15 +217,15 @@ public class CpUI_InvenCardPopUp : MonoBehaviour
 
         int nDataIdx = m_This.m_CpUIList_Card.GetDataIdx(nUIIdx);
 
-        // This looks up User.Card directly, unlike ProcClickCardSlot, which reads m_aInvenCard. In
-        // CardMix mode with picks, the same slot can give a different card here.
-        if (nDataIdx < 0 || nDataIdx >= User.Card.Count)
+        // Like ProcClickCardSlot, this reads m_aInvenCard, so it returns the card shown in the
+        // slot.
+        if (nDataIdx < 0 || nDataIdx >= m_aInvenCard.Count)
             return null;
 
-        if (User.Card[nDataIdx].IsValid() == false)
+        if (m_aInvenCard[nDataIdx].IsValid() == false)
             return null;
 
-        return User.Card[nDataIdx];
+        return m_aInvenCard[nDataIdx];
     }
 
     // =============================================================
