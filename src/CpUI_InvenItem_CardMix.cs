@@ -106,8 +106,8 @@ public class CpUI_InvenItem_CardMix : MonoBehaviour
 			{
 				m_aCardSlot[1].gameObject.SetActive(true);		
 				m_aCardEffect[1].gameObject.SetActive(true);		
-				// Slot 1 is filled from the card's table entry, while slot 0 gets the whole card.
-				m_aCardSlot[1].UpdateData(card.m_Tbl);
+				// Slot 1 is filled from the whole card, the same as slot 0.
+				m_aCardSlot[1].UpdateData(card);
 			}
 		}
 
