@@ -473,7 +473,7 @@ public class CpUI_InvenUnit : MonoBehaviour
 			}
 			else
 			{
-				m_aSlot[nUIIdx].m_mask.gameObject.SetActive(true);
+				m_aSlot[nUIIdx].m_mask.gameObject.SetActive(false);
 			}
 		}
 			break;			
