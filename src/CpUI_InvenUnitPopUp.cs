@@ -493,9 +493,9 @@ public class CpUI_InvenUnitPopUp : MonoBehaviour
                     if (suceBaseUnit != null && suceBaseUnit == unit)
                         continue;
 
-                    // Pet material must differ in kind from the base, and this line dereferences
-                    // suceBaseUnit without a null check. Human material must be the same kind.
-                    if( suceBaseUnit.tbl.strBaseCode ==  unit.tbl.strBaseCode) // 같은 펫 장착 불가
+                    // Pet material must differ in kind from the base, and nothing is offered
+                    // without a base. Human material must be the same kind.
+                    if( suceBaseUnit == null || suceBaseUnit.tbl.strBaseCode ==  unit.tbl.strBaseCode) // 같은 펫 장착 불가
 	            		continue;
 					
 					if( suceMtrUnit != null &&  suceMtrUnit == unit )
@@ -531,7 +531,7 @@ public class CpUI_InvenUnitPopUp : MonoBehaviour
                     if (suceBaseUnit != null && suceBaseUnit == unit)
                         continue;
 
-                    if( suceBaseUnit.tbl.strBaseCode !=  unit.tbl.strBaseCode) // 같은 유닛 장착
+                    if( suceBaseUnit == null || suceBaseUnit.tbl.strBaseCode !=  unit.tbl.strBaseCode) // 같은 유닛 장착
 						continue;
 					
 					if( suceMtrUnit != null && suceMtrUnit == unit )
