@@ -295,9 +295,20 @@ public class CpUI_ItemMake_Popup : MonoBehaviour {
 		case eItemType.Design  :
 		default:
 			pPct.byMakeIdx	= 0;
-			// This relies on the right-hand tooltip still holding the design item that opened the
-			// popup.
+			// The right-hand tooltip item is used when it is the shown recipe; otherwise a held
+			// item of the shown design code is used.
 			pPct.aSerial[0] = TooltipItem.aItem[1].m_Data.Serial;
+			if (TooltipItem.aItem[1].m_Tbl == null || TooltipItem.aItem[1].m_Tbl.code != strDesignCode)
+			{
+				for (int j = 0; j < User.Item.Count; ++j)
+				{
+					if (User.Item[j].IsValid() && User.Item[j].m_Tbl.code == strDesignCode)
+					{
+						pPct.aSerial[0] = User.Item[j].m_Data.Serial;
+						break;
+					}
+				}
+			}
 			break;
 		}
 		// Server slots 1 to 4 mirror material rows 0 to 3; a recipe with fewer than four rows
@@ -1468,6 +1479,7 @@ public class CpUI_ItemMake_Popup : MonoBehaviour {
                 
                 // The mask stays on while no spare unit of the needed kind is found.
                 m_This.m_usUnitMask[i].gameObject.SetActive(true);
+                m_This.m_MaterialUnit[i] = 0;
 
 				// The roster is scanned over a fixed 150 slots; units in the party, on defense or
 				// set as leader are never picked as material.
