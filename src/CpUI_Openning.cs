@@ -92,10 +92,15 @@ public class CpUI_Openning : MonoBehaviour
                 Stage.m_nMobIdx = 0;
                 SceneMgr.ChangeScene(eScene.Battle, eUI.Battle, false, 0);
                 break;
-            // Skipping the third intro only closes it. It sends no login, unlike the timed end of
-            // this step in Update.
+            // Skipping the third intro sends the same login as the timed end of this step in
+            // Update.
             case eStep.eS_2: // 오프닝3
                 Close(0f);
+                Connecting.Show(true, 10f);
+                NETWORK.Protocol.LOGIN_REQ_C_TO_S pkLogin2 = new NETWORK.Protocol.LOGIN_REQ_C_TO_S(true);
+                PlayerPrefs.SetInt("SERVER_CHANNEL", Channel.m_nRecentChannel);
+                pkLogin2.nChannel = PlayerPrefs.GetInt("SERVER_CHANNEL");
+                NETWORK.Net.Send(NETWORK.LINE.LOGIN, NETWORK.Protocol.MSGT.LOGIN, (int)1, pkLogin2);
                 break;
         }
     }
@@ -225,7 +230,7 @@ public class CpUI_Openning : MonoBehaviour
                 m_fDtime = 0f;
                 m_fDelayTime = 0f;
 
-                // Update sends a login after the third intro too, unlike Skip for that step.
+                // Update sends a login after the third intro too, as Skip does for that step.
                 switch (m_eStep)
                 {
                     case eStep.eS_0: // 오프닝1
