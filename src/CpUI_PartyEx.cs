@@ -1493,6 +1493,7 @@ public class CpUI_PartyEx : MonoBehaviour
 		default:
 			Utility.SetTextWithFont( this.m_EnterBattleMsg, string.Empty, true, true );
 			Utility.SetTextWithFont( this.m_EnterBattleDesc, string.Empty, true, true );
+			this.m_udDefenseSkill.gameObject.SetActive(false);
 			break;
 		}
 	}
