@@ -159,7 +159,7 @@ public class CpUI_Quest : MonoBehaviour
 				// The notice appears only when the first quest of list 6 exists and its byState is
 				// not 2; with an empty list or byState 2 the flag stays unset and the check
 				// repeats on the next event open.
-				if ( User.QuestInfo[ 6 ][ 0 ] != null && User.QuestInfo[ 6 ][ 0 ].m_Data.byState != 2 )
+				if ( User.QuestInfo[ 6 ].Count > 0 && User.QuestInfo[ 6 ][ 0 ] != null && User.QuestInfo[ 6 ][ 0 ].m_Data.byState != 2 )
 				{
 					MsgBox.Open( eMsgBoxType.OneButton, KW.Get( "STR_EVENTMSG01" ), KW.Get( "STR_EVENTMSG00" ), eCmd.CloseMsgBox, eCmd.CloseMsgBox );
 					PlayerPrefs.SetInt( "EVENT_OPEN" + User.PlayerPrefsID, 1 );
