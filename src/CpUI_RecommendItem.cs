@@ -91,12 +91,15 @@ public class CpUI_RecommendItem : MonoBehaviour
             CpTweenCmd.Alpha(m_This.gameObject, 0.3f, 1.0f, 0.0f, UITweener.Method.EaseOut, UITweener.Style.Once);
         }
 
-        // This is set on every Show, even a null one. ShowRecommendEquip then reads equip[i] from
-        // it, so a null unit will throw there.
+        // This is set on every Show, even a null one. A null unit closes the screen instead of
+        // building it.
         m_UnitInfo = unitInfo;
 
         if (unitInfo == null)
+        {
             Debug.LogFormat("툴팁유닛에서 넘어온 UnitInfo가 null임.");
+            return Show(false);
+        }
 
         ShowRecommendEquip(true);
 
