@@ -704,6 +704,8 @@ public class CpUI_Reward : MonoBehaviour
                 case eRewardType.Gem:
                 case eRewardType.GP:
                 case eRewardType.GCoin:
+                case eRewardType.SP:
+                case eRewardType.AP:
                 Set_RewardItemInfo(m_WinReward[i].gameObject, nSlotIdx, nRewardSlotCnt, Stage.m_Stage.tbl.StageType);
                 nSlotIdx += 1;
                 break;
@@ -1143,6 +1145,7 @@ public class CpUI_Reward : MonoBehaviour
         // 보상정보
         {
             m_goReward.SetActive(true);
+            m_aRewardInfo.Clear();
 
             // 골드
             if(RewardSys.m_nGold > 0)
