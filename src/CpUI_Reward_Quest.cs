@@ -198,8 +198,8 @@ public class CpUI_Reward_Quest : MonoBehaviour
             case eRewardType.GCoin:
             case eRewardType.AP:
             case eRewardType.HeroCoin:
-                m_cpReward[i].gameObject.SetActive(true);
-                if (m_cpReward[i].UpdateData(RewardSys.m_aReward[i]))
+                m_cpReward[nCount].gameObject.SetActive(true);
+                if (m_cpReward[nCount].UpdateData(RewardSys.m_aReward[i]))
                 {
                     // Only slots whose UpdateData returns true are counted, so nCount can be lower
                     // than the number of slots activated above.
