@@ -128,7 +128,7 @@ public class CpUI_SelectBox : MonoBehaviour
 
     /// <summary>
     /// Sends the chosen count to the upgrade screen for the current type. A count of zero does
-    /// nothing, and int.Parse throws if the label holds anything other than an integer.
+    /// nothing, and a label that is not an integer counts as zero.
     /// </summary>
     public static void Select()
     {
@@ -136,7 +136,9 @@ public class CpUI_SelectBox : MonoBehaviour
         {
             case SelectType.Medal:
             {
-                MedalUpgrade.m_nItemSelectCount = int.Parse(m_This.m_ulCount.text);
+                int nMedalSelCnt;
+                int.TryParse(m_This.m_ulCount.text, out nMedalSelCnt);
+                MedalUpgrade.m_nItemSelectCount = nMedalSelCnt;
 
                 if (MedalUpgrade.m_nItemSelectCount == 0)
                     return;
@@ -153,7 +155,9 @@ public class CpUI_SelectBox : MonoBehaviour
             case SelectType.Pet:
             default:
             {
-                UnitUpgrade.m_nItemSelectCount = int.Parse(m_This.m_ulCount.text);
+                int nPetSelCnt;
+                int.TryParse(m_This.m_ulCount.text, out nPetSelCnt);
+                UnitUpgrade.m_nItemSelectCount = nPetSelCnt;
 
                 if (UnitUpgrade.m_nItemSelectCount == 0)
                     return;
