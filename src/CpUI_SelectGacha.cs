@@ -159,6 +159,8 @@ public class CpUI_SelectGacha : MonoBehaviour {
             return;
         }
 
+        m_aSelectGachaSlot[nListIdx].m_usSelect.gameObject.SetActive(nDataIdx == nNum && (m_UnitData != null || m_ItemData != null || m_CardData != null));
+
         switch (m_CRandBoxData.aReward[nDataIdx].rewardType)
         {
             case eRewardType.Unit:
