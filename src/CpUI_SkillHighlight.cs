@@ -49,13 +49,6 @@ public class CpUI_SkillHighlight : MonoBehaviour
     /// <param name="tbl"></param>
     public static void Show( CUnitData tbl )
     {
-		// Show returns at once whenever m_Res is already loaded, so after LoadRes has run it never
-		// builds a highlight; only the first call, with nothing cached, instantiates.
-		if(null!=m_Res)
-		{
-			return;
-		}
-
         if( m_Res == null )
             m_Res = ResourceMgr.Load("UI", "SkillHighlight", eLoadType.AssetBundle) as GameObject;
 
