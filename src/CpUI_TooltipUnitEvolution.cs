@@ -70,6 +70,7 @@ public class CpUI_TooltipUnitEvolution : MonoBehaviour {
         }
 
         m_EvUnitInfo = unitInfo;
+        m_Scale.SetActive( true );
 
         // Layout is applied first so the camera and root are in place before UpdateUI_UnitRes
         // parents the new model under m_UnitRoot.
@@ -382,14 +383,14 @@ public class CpUI_TooltipUnitEvolution : MonoBehaviour {
 			// The Mage class uses the "Supporter" sprite and Supporter uses "Healer". The sprite
 			// names do not match the enum names.
 			case eClassType.Mage:	{ strSprite = "Img_UnitType_Supporter_s"; }	break;
-			// Etc and unknown classes hide the icon, but the other cases only re-enable the sprite
-			// component. An icon hidden this way stays hidden for later units.
+			// Etc and unknown classes hide the icon, and the other cases show it again.
 			case eClassType.Etc:		{ m_Class.gameObject.SetActive( false ); strSprite = string.Empty; break; }
 			default:				{ m_Class.gameObject.SetActive( false ); strSprite = string.Empty; break; }
 		}
 		if( strSprite != string.Empty )
 		{
 			m_Class.spriteName = strSprite;
+			m_Class.gameObject.SetActive( true );
 			m_Class.enabled = true;
 		}
 	}
