@@ -96,6 +96,10 @@ public class CpUI_TrayUserInfo : MonoBehaviour
 			CpUI_TrayUserInfo.m_State = (eUI)nState;
 			CpUI_TrayUserInfo.m_nSubState = nSubState;
 			CpUI_TrayUserInfo.m_This.UpdateUI_Layout();
+			if (CpUI_TrayUserInfo.m_This == null)
+			{
+				return null;
+			}
 			CpUI_TrayUserInfo.m_This.UpdateUI_BGAlpha();
 			CpUI_TrayUserInfo.m_This.UpdateUI();
 			// The box collider is turned off on every show.
@@ -854,6 +858,11 @@ public class CpUI_TrayUserInfo : MonoBehaviour
 			else
 			{
 				this.m_goMenu_ChattingOption.SetActive(false);
+				this.m_goNotice.SetActive(true);
+				this.m_goPeroid.SetActive(true);
+				this.m_goOption.SetActive(true);
+				this.m_goGuildAttend.SetActive(false);
+				this.m_goGuildContribute.SetActive(false);
 			}
 			CpUI_TrayUserInfo.ShowGoogleMenu(false);
 			this.m_goEvent.SetActive(false);
