@@ -226,9 +226,8 @@ public class CpUI_UnitEnchant : MonoBehaviour
                 ta = TweenAlpha.Begin(m_Result_TouchScreen.gameObject, 0.6f, 1f);
                 ta.style    = UITweener.Style.PingPong;
                 ta.method   = UITweener.Method.EaseInOut;
-                // The result model is always looked up in the hero list, even when the enchanted
-                // unit is a pet.
-                CUnitInfo resultUnit = User.GetUnit(UnitEnchant.m_lBaseUnit);
+                // The result model is looked up in the same list as the base unit, hero or pet.
+                CUnitInfo resultUnit = baseUnit;
                 if (resultUnit != null && resultUnit.IsValid())
                 {
                     UpdateUI_UnitRes(resultUnit.tbl);
