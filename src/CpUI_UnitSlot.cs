@@ -230,8 +230,8 @@ public class CpUI_UnitSlot : MonoBehaviour
             if (m_equip_0 != null)
             {
                 m_equip_0.gameObject.SetActive(true);
-                // Only the icon of an equipped item is refreshed. Its enable hint is not touched,
-                // so it keeps whatever state it had before.
+                // The icon of an equipped item is refreshed and its enable hint is hidden.
+                if (m_equip_enable_0 != null) m_equip_enable_0.gameObject.SetActive(false);
                 CpTweenCmd.Texture (m_equip_0.gameObject, "UITexture_Icon_Item", info.equip[0].m_Tbl.iconResCode, 0.0f, false, eShader.Alpha);
             }
         }
@@ -275,6 +275,7 @@ public class CpUI_UnitSlot : MonoBehaviour
             if (m_equip_1 != null)
             {
                 m_equip_1.gameObject.SetActive(true);
+                if (m_equip_enable_1 != null) m_equip_enable_1.gameObject.SetActive(false);
                 CpTweenCmd.Texture (m_equip_1.gameObject, "UITexture_Icon_Item", info.equip[1].m_Tbl.iconResCode, 0.0f, false, eShader.Alpha);
             }
         }
@@ -312,6 +313,7 @@ public class CpUI_UnitSlot : MonoBehaviour
             if (m_equip_2 != null)
             {
                 m_equip_2.gameObject.SetActive(true);
+                if (m_equip_enable_2 != null) m_equip_enable_2.gameObject.SetActive(false);
                 CpTweenCmd.Texture (m_equip_2.gameObject, "UITexture_Icon_Item", info.equip[2].m_Tbl.iconResCode, 0.0f, false, eShader.Alpha);
             }
         }
@@ -349,6 +351,7 @@ public class CpUI_UnitSlot : MonoBehaviour
             if (m_equip_3 != null)
             {
                 m_equip_3.gameObject.SetActive(true);
+                if (m_equip_enable_3 != null) m_equip_enable_3.gameObject.SetActive(false);
                 CpTweenCmd.Texture (m_equip_3.gameObject, "UITexture_Icon_Item", info.equip[3].m_Tbl.iconResCode, 0.0f, false, eShader.Alpha);
             }
         }
