@@ -668,7 +668,7 @@ public class CpUI_UnitUpgrade : MonoBehaviour
                         }
                     }
 
-                    if (CUnitInfo.CheckLvMax(unit2.tbl.grade, lv) == true)
+                    if (CUnitInfo.CheckLvMax(unit2.tbl.grade, lv) == true && expinfo != null)
                     {
                         // At the cap, experience is held at the total needed for the cap level, so
                         // the bar does not show extra experience that cannot be used.
@@ -1143,9 +1143,9 @@ public class CpUI_UnitUpgrade : MonoBehaviour
                         }
                         CpTweenCmd.Active(this.gameObject, m_goEffectLvUp, true, 0.6f);
                         SoundMgr.PlayUIEffectSound("CharUpgrade_3", 0.3f, 1.0f, -1, eLoadType.AssetBundle);
-                        // The base slot is refreshed through User.GetUnit even for a pet; steps 0
-                        // and 2 pick User.GetPet for pets.
-                        m_Unit.UpdateUI(User.GetUnit(UnitUpgrade.m_lBaseUnit), false);
+                        // The base slot is refreshed through User.GetPet for a pet, as in steps 0
+                        // and 2.
+                        m_Unit.UpdateUI(UnitUpgrade.m_eUpGradeUnit == UnitUpgrade.eUpGradeUnit.Pet ? User.GetPet(UnitUpgrade.m_lBaseUnit) : User.GetUnit(UnitUpgrade.m_lBaseUnit), false);
                     }
                     
                     // The next delay is based on fRet, so a result with no level-up waits only 0.2
