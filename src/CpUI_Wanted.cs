@@ -192,7 +192,7 @@ public class CpUI_Wanted : MonoBehaviour {
 				m_aItem[nListIdx].m_aUnitIcon[i].UpdateUI(ui, false, true, true);
 				m_aItem[nListIdx].m_aUnitIcon[i].gameObject.SetActive(true);
 			}
-			else
+			else if(m_aItem[nListIdx].m_aUnitIcon[i] != null)
 				m_aItem[nListIdx].m_aUnitIcon[i].gameObject.SetActive(false);	
 		}
 		
