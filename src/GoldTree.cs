@@ -34,7 +34,7 @@ public class GoldTree
             // The reward state is re-evaluated once a minute.
             yield return new WaitForSeconds(60.0f);
 
-            if (m_GoldTreeState == eGoldTreeState.CNT && m_tTakeFlow != 0)
+            if (m_GoldTreeState != eGoldTreeState.CNT && m_tTakeFlow != 0)
             {
                 // The elapsed time is advanced by the real seconds since the last sample, and then
                 // the sample point is reset, so no interval is counted twice.
