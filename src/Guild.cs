@@ -1027,6 +1027,7 @@ public class Guild {
                     User.data.m_szAskGuildName = string.Empty;
                     User.data.m_nGuildChannel = 0;
                     User.data.m_tmSecedeGuildTime = recv.nSecedeTime;
+                    m_bGuildLoading = false;
 
                     m_Guild = new GUILD_DATA(true);
                     m_MemberList = new List<GUILD_MEMBER_DATA>();
@@ -1148,6 +1149,7 @@ public class Guild {
                     m_Guild = new GUILD_DATA(true);
                     m_MemberList = new List<GUILD_MEMBER_DATA>();
 
+                    m_bGuildLoading = false;
                     CenterBox.Open(-1, KW.Get("STR_MSG_GUILD35"), string.Empty, string.Empty);
 
                     Chatting.GuildChannelDisconnet();
