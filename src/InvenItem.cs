@@ -419,8 +419,8 @@ public class InvenItem
 			default:					m_SelectList_Item.Add(slot);		break;
 		}
 		
-		// With the right tooltip open, this is a direct sell from the tooltip. The whole list for
-		// that type is sent at once.
+		// With the right tooltip open, this is a direct sell from the tooltip. The list for that
+		// type is reset to just this slot and sent.
 		if( TooltipItem.IsShow(eTTSide.Right) == true )
 		{
 			NETWORK.Protocol.SELL_ITEM_REQ_C_TO_S send = new NETWORK.Protocol.SELL_ITEM_REQ_C_TO_S(true);
@@ -436,6 +436,9 @@ public class InvenItem
 				case eItemType.SoulStone:	list = m_SelectList_SoulStone;		send.byType = 4;	break;
 				default:					list = m_SelectList_Item;			send.byType = 0;	break;
 			}
+			
+			list.Clear();
+			list.Add(slot);
 			
 			// The count is truncated to ushort, and aItem is indexed up to it. The 10-entry
 			// selection cap keeps it small.
