@@ -265,9 +265,9 @@ public class InvenUnit
 		if (unitInfo == null || unitInfo.IsValid() == false)
 			return;
 
-		// The cap is checked before the toggle, so once 10 units are picked a picked unit cannot
-		// be deselected here.
-		if(SelectList.Count >= 10)
+		// The cap is checked before the toggle and only stops adding a unit that is not already
+		// picked.
+		if(SelectList.Count >= 10 && !SelectList.Contains(unitInfo.data.Serial))
 			return;
 
 		// 선택한 유닛이 파티 유닛이거나 수호 유닛이면 선택할 수 없음
@@ -368,12 +368,15 @@ public class InvenUnit
 		if(!MsgBox.bShow)
 		{
 			CUnitInfo unitInfo = null;
+			int nMaxGrade = 0;
 			for (int i = 0; i < SelectList.Count; ++i)
 			{
 				unitInfo = null;
 				unitInfo = User.GetUnit(SelectList[i]);
 				if (unitInfo == null || unitInfo.IsValid() == false)
 					continue;
+				if ((int)unitInfo.tbl.grade > nMaxGrade)
+					nMaxGrade = (int)unitInfo.tbl.grade;
 				
 				if (unitInfo != null && unitInfo.IsValid() && (unitInfo.tbl.grade >= eGrade.Magic) && !bMagic)
 				{
@@ -399,9 +402,9 @@ public class InvenUnit
 			if(bMagic)
 			{
 				string strElapse = string.Empty;
-				// The repeated marker count uses the grade of the last valid unit in the loop, not
-				// the highest grade found. Example: grade index 2 gives 3 copies.
-				for (int j = 0; j <= (int)unitInfo.tbl.grade; ++j)
+				// The repeated marker count uses the highest grade found among the valid units.
+				// Example: grade index 2 gives 3 copies.
+				for (int j = 0; j <= nMaxGrade; ++j)
 				{
 					strElapse += KW.Get("STR_MESSAGE_14");
 				}
