@@ -83,9 +83,9 @@ public class ItemDismantle
 
 	public static void RecvItemDismantle(ref ITEM_DISMANTLE_RES_S_TO_C recv)
 	{
-		// The result item is looked up under its serial among inventory items, and no screen is
-		// updated unless it is found.
-		CItem item = User.GetItem(recv.ResultItem.Serial, eFromType.Inven);
+		// The result item is looked up under its serial among inventory items, then among equipped
+		// items, and no screen is updated unless it is found.
+		CItem item = User.GetItem(recv.ResultItem.Serial);
 		if (item == null)
 			return;
 
