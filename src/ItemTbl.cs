@@ -184,7 +184,7 @@ public class ItemTbl
 
 			// Book classification: graded 5+ gear first; cards need grade 0, and book numbers up
 			// to 500 count as hero cards, above as monster cards.
-			if(data.nBook != -1 && data.nGrade >= 5 )
+			if(data.nBook != -1 && data.nGrade >= 5 && data.itemType != eItemType.SoulStone)
 			{
 				switch(data.itemType)
 				{
@@ -312,7 +312,7 @@ public class ItemTbl
 				data.desc[i] = parser.GetString();
 			}
 			
-			if(data.nBook != -1 && data.nGrade >= 5 )
+			if(data.nBook != -1 && data.nGrade >= 5 && data.itemType != eItemType.SoulStone)
 			{
 				switch(data.itemType)
 				{
