@@ -112,6 +112,8 @@ public class MedalUpgrade
             return;
 
         CItem item = User.GetMedal(m_aItem[(int)slot].Serial);
+        if (item == null)
+            return;
 		
 		item.m_Data.nCount += m_aItem[(int)slot].nCnt;
         m_aItem[(int)slot].Serial = 0;
@@ -216,8 +218,11 @@ public class MedalUpgrade
 
         // The previous level and exp are saved before being overwritten, so the UI can animate the
         // change.
-        m_UI.m_wPrevLv = unit.data.wMedalLevel;
-        m_UI.m_nPrevExp = unit.data.nMedalExp;
+        if (m_UI != null)
+        {
+            m_UI.m_wPrevLv = unit.data.wMedalLevel;
+            m_UI.m_nPrevExp = unit.data.nMedalExp;
+        }
 
         unit.data.wMedalLevel = recv.wLv;
         unit.data.nMedalExp = recv.nExp;
@@ -264,7 +269,8 @@ public class MedalUpgrade
 
         CpUI_MedalUpgrade.m_fAccumExp = 0;
 
-        m_UI.InitUI();
+        if (m_UI != null)
+            m_UI.InitUI();
         CpUI_MedalUpgrade.ItemUpgrade_Efx();
         CpUI_TrayUserInfo.UpdateUI_UserInfo();
         TooltipUnit.UpdateUI(unit);
