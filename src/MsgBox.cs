@@ -684,7 +684,7 @@ public class MsgBox : MonoBehaviour
                     // a row, the method returns without placing the slot. A unit match loads the
                     // unit texture over the icon. Without a code, the slot is built from the icon
                     // code and grade alone.
-                    if(strItemCode != string.Empty)
+                    if(strItemCode != string.Empty && strItemCode != "default")
                     {
                         pItemData = ItemTbl.GetData( strItemCode );
                         pUnitData = UnitTbl.GetData( strItemCode );
