@@ -241,8 +241,8 @@ public struct MEDAL_UPGRADE_REQ_C_TO_S
         c = new CLIENT_PACKET(true);
         byDID = User.data.byDID;
         // The element array is built here to the length given on this line.
-        aItem = new MEDAL_S_S[8];
-        for (int i = 0; i < 8; i++) { aItem[i] = new MEDAL_S_S(true); }
+        aItem = new MEDAL_S_S[6];
+        for (int i = 0; i < 6; i++) { aItem[i] = new MEDAL_S_S(true); }
     }
 }
 /// <summary>
