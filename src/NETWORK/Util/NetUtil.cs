@@ -95,6 +95,7 @@ namespace NETWORK.Util
             {
                 int nSize = System.Runtime.InteropServices.Marshal.SizeOf(objType);
                 IntPtr pStructFormat = System.Runtime.InteropServices.Marshal.AllocHGlobal(nSize);
+                System.Runtime.InteropServices.Marshal.Copy(new byte[nSize], 0, pStructFormat, nSize);
 
                 if (srcBuff.Length < nSize)
                     nSize = srcBuff.Length;
