@@ -54,9 +54,9 @@ public class Openning : MonoBehaviour
             m_fAccumTime = 0f;
             m_fDTime = 0f;
 
-            // The step is set to 1 on every pass, so only the eS_1 branch runs: the second intro
-            // is kept active and the check repeats every 23 s.
-            m_nStep = 1;
+            // The sequence starts at step 1, so the eS_1 branch runs first and the step then
+            // advances on each pass.
+            if (m_nStep < 1) m_nStep = 1;
             switch (m_nStep)
             {
                 case (int)CpUI_Openning.eStep.eS_0:
