@@ -551,6 +551,14 @@ public class Quest
 
                 nSlotIdx = m_CpUI_Quest.m_CpUIList.GetDataIdx(nUIIdx);
                 break;
+            case CpUI_Quest.eUIState.Event_0:
+            case CpUI_Quest.eUIState.Event_1:
+            case CpUI_Quest.eUIState.Event_2:
+                if (nUIIdx < 0 || nUIIdx >= m_CpUI_Quest.m_aItem_Event.Length)
+                    return;
+
+                nSlotIdx = m_CpUI_Quest.m_CpUIList_Event.GetDataIdx(nUIIdx);
+                break;
             case CpUI_Quest.eUIState.LvUpPack_0:
             case CpUI_Quest.eUIState.LvUpPack_1:
                 // Level-up pack buttons encode their slot as 100 plus the index. For example, 103
@@ -787,7 +795,7 @@ public class Quest
     public static int       Sort_Quest(CQuest lhs, CQuest rhs)
     {
         // Only a pair where both tables are null compares equal. If exactly one table is null and
-        // the states do not decide the order, the nIdx compare dereferences null.
+        // the states do not decide the order, the quest without a table sorts last.
         if(lhs.m_Tbl == null && rhs.m_Tbl == null) return 0;
 
         //  클리어 가능 먼저
@@ -797,6 +805,9 @@ public class Quest
         //  진행 가능 다음
         if (lhs.m_Data.byState == (int)eQuestState.Play && rhs.m_Data.byState == (int)eQuestState.Clear)      return -1;
         if (lhs.m_Data.byState == (int)eQuestState.Clear && rhs.m_Data.byState == (int)eQuestState.Play)      return 1;
+
+        if (lhs.m_Tbl == null) return 1;
+        if (rhs.m_Tbl == null) return -1;
 
         //  그 이상에는 ID 오름차순.
         return (lhs.m_Tbl.nIdx < rhs.m_Tbl.nIdx) ? -1 : 1;
