@@ -301,7 +301,6 @@ public class CpUI_RefreshStore_Slot : MonoBehaviour
             if (fSale <= 0) { }
             else
             {
-                return;
             }
             // The discount is added as cost times fSale, and the result is truncated to an int.
             Utility.SetTextWithFont(m_ulMoney, ((int)(tbl.fCost + (tbl.fCost * fSale))).ToString());
