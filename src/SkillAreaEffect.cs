@@ -32,6 +32,7 @@ public class SkillAreaEffect
 			return;
 
 		// Clears any earlier aim first, so only one area effect exists at a time.
+		End(false);
 		Init();
 
 		// Battle Arena 에선. 방어스킬을 사용하지 못하도록..
