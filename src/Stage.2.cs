@@ -58,6 +58,7 @@ public partial class Stage
 					aTextbl.Add( tblUnit );
 				}
 			}
+			aTextbl.AddRange( aTextbl_Mob );
 
 			// aTextbl can still hold one unit table more than once; Find_UnitRes stops a second
 			// load of the same resource code.
