@@ -714,7 +714,7 @@ public partial class Stage
                     InvenSort.Sort(eInven.eUnit);
 
                     UnitProfile.m_UnitInfo = User.GetUnitAt(0);
-                    if (UnitProfile.m_UnitInfo == null || UnitProfile.m_UnitInfo.IsValid())
+                    if (UnitProfile.m_UnitInfo != null && UnitProfile.m_UnitInfo.IsValid())
                     {
                         UIMgr.Show(eUI.UnitProfile);
                     }
