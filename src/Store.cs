@@ -762,13 +762,13 @@ public class Store
 				SoundMgr.PlayUIEffectSound("Shop_Buy", 0f, 1f, -1f, eLoadType.AssetBundle);
 				MsgBox.Open( eMsgBoxType.ConfirmItem , 
 					KW.Get( "STR_MESSAGE_27_17" ) , 
-					m_ItemTbl.aName[ (int)Main.m_eLanguage ],
+					m_UnitTbl.aName[ (int)Main.m_eLanguage ],
 					eCmd.CloseMsgBox , 
 					eCmd.CloseMsgBox , 
 					"default" , "default" , "default",
 					-1 , -1 , 
-					m_ItemTbl.iconResCode,
-					(eGrade)m_ItemTbl.nGrade);
+					m_UnitTbl.IconCode,
+					m_UnitTbl.grade);
 			}
 			break;
 		case eRewardType.Item:
