@@ -1546,7 +1546,7 @@ public class TooltipItem : MonoBehaviour
         // pieces, tiers 0 and 1 are green because 3 − 0 and 3 − 1 are both at least 2.
         for (int i = 0; i < aCont.Length - 1; ++i)
         {
-            if ((int)aCont[i].eEffect < 0 && (int)aCont[i].eEffect >= (int)eContEff.CNT)
+            if ((int)aCont[i].eEffect < 0 || (int)aCont[i].eEffect >= (int)eContEff.CNT)
                 break;
 
             Utility.SetTextWithFont(m_Desc[(int)eDescType.SetItem].m_ulRand[i], KW.Get("STR_SetItem00") + (i + 2).ToString() + " " + GetOptionString(aCont[i].eEffect));
@@ -1651,7 +1651,7 @@ public class TooltipItem : MonoBehaviour
 
         for (int i = 0; i < aCont.Length; ++i)
         {
-            if ((int)aCont[i].eEffect < 0 && (int)aCont[i].eEffect >= (int)eContEff.CNT)
+            if ((int)aCont[i].eEffect < 0 || (int)aCont[i].eEffect >= (int)eContEff.CNT)
                 break;
 
             Utility.SetTextWithFont(m_Desc[(int)eDescType.SetItem].m_ulRand[i], KW.Get("STR_SetItem00") + (i + 2).ToString() + " " + GetOptionString(aCont[i].eEffect));
