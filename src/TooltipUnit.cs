@@ -2025,7 +2025,7 @@ public class TooltipUnit : MonoBehaviour
                     // Among pets, the best material is one with the same base code that is not the
                     // base unit, not in the party, defense or leader slot, and not yet
                     // transcended. Lower grade is preferred first, then lower level.
-                    if (UnitTranscendence.m_MaterialUnit == 0)
+                    if (UnitTranscendence.m_MaterialUnit == 0 || target == null)
                     {
                         UnitTranscendence.m_MaterialUnit = current.data.Serial;
                         target = current;
