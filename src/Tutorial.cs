@@ -269,12 +269,13 @@ public class Tutorial
         {
             User.data.nTutorialInfo |= (long)eTutorial_1.Battle_Raid_1;
         }
-        // Finishing the labyrinth step moves the user to quarter 3; the quarter 1 bits stay in the
-        // info.
+        // Finishing the labyrinth step moves the user to quarter 3; the quarter 1 bits are cleared
+        // from the info.
         if (CheckTutorial(eTutorial_1.Labyyinth_Dungeon_0))
         {
-            User.data.nTutorialQuater = (int)eTutoQuater.TQ_3;
             User.data.nTutorialInfo |= (long)eTutorial_1.Labyyinth_Dungeon_1;
+            User.data.nTutorialQuater = (int)eTutoQuater.TQ_3;
+            User.data.nTutorialInfo = 0;
         }
     }
     public static void Init_Tutorial_2()
@@ -1353,8 +1354,8 @@ public class Tutorial
         if (strName == null)
             return string.Empty;
 
-        // The format string uses {0} twice, so the output repeats Quater and nIdx is never
-        // inserted; with Quater 1 and bit 2^5 the result is "Endless_Dungeon_1_1".
-        return string.Format(strName + "{0}_{0}", Quater, nIdx);
+        // The format string inserts Quater and then nIdx; with Quater 1 and bit 2^5 the result is
+        // "Endless_Dungeon_1_5".
+        return string.Format(strName + "{0}_{1}", Quater, nIdx);
     }
 }
