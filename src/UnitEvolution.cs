@@ -397,6 +397,7 @@ public class UnitEvolution
             case CpUI_UnitEvolution.eState.Awaken_Material:
                 // In material mode the consumed material unit is taken out of the collection.
                 User.RemoveUnit(recv.MatUnit);
+                m_MaterialUnit = 0;
                 break;
         }
 
@@ -763,7 +764,7 @@ public class UnitEvolution
                 break;
             case CpUI_InvenUnitPopUp.eUIState.PromotionMaterialUnit:
                 {                    
-                    CpUI_UnitEvolution.UIState = CpUI_UnitEvolution.eState.Evolution_Material;
+                    CpUI_UnitEvolution.UIState = IsAwakenState() ? CpUI_UnitEvolution.eState.Awaken_Material : CpUI_UnitEvolution.eState.Evolution_Material;
 
                     m_MaterialUnit = CpUI_InvenUnitPopUp.m_aInven[nDataIdx].data.Serial;
                     
@@ -792,9 +793,9 @@ public class UnitEvolution
     {
         switch(nMaterialState)
         {
-            // State 0 goes back to the evolution base step, and state 1 opens the material picker.
+            // State 0 goes back to the current mode's base step, and state 1 opens the material picker.
             case 0:
-                CpUI_UnitEvolution.UIState = CpUI_UnitEvolution.eState.Evolution_BaseUnit;
+                CpUI_UnitEvolution.UIState = IsAwakenState() ? CpUI_UnitEvolution.eState.Awaken_BaseUnit : CpUI_UnitEvolution.eState.Evolution_BaseUnit;
                 if(m_CpUI_UnitEvolution != null)
                 {
                     m_CpUI_UnitEvolution.UpdateUI();
@@ -803,6 +804,20 @@ public class UnitEvolution
             case 1:
                 OpenInvenUnitPopUp(nUIState);
                 break;
+        }
+    }
+
+    private static bool IsAwakenState()
+    {
+        switch (CpUI_UnitEvolution.UIState)
+        {
+            case CpUI_UnitEvolution.eState.Awaken_BaseUnit:
+            case CpUI_UnitEvolution.eState.Awaken_Material:
+            case CpUI_UnitEvolution.eState.Awaken_Result:
+            case CpUI_UnitEvolution.eState.Awaken_Default:
+                return true;
+            default:
+                return false;
         }
     }
 
