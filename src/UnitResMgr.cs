@@ -76,9 +76,10 @@ public class UnitResMgr  {
 
         for (int i = 0; i < m_listUnitRes.Count; i++)
         {
-            // The first pooled object whose name contains the code is taken out of the pool and
-            // activated.
-            if (m_listUnitRes[i].name.ToUpper().Contains(Code.ToUpper()))
+            // The first pooled object whose name matches the code (with or without the clone
+            // suffix) is taken out of the pool and activated.
+            string resName = m_listUnitRes[i].name.ToUpper();
+            if (resName == Code.ToUpper() || resName == (Code + "(Clone)").ToUpper())
             {
                 GameObject go = m_listUnitRes[i];
                 m_listUnitRes.RemoveAt(i);
