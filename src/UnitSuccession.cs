@@ -276,11 +276,11 @@ public class UnitSuccession
 		// UI Update
 		m_CpUI_UnitSuccession.UpdateUI();
 
-		// Serials and bCheck are cleared but bEquipCheck is not, so a later merge in this session
-		// skips the equipment warning unless cancel runs.
+		// Serials and both confirm flags are cleared so a later merge in this session asks again.
 		m_lBaseUnit = 0;
 		m_MaterialUnit = 0;
 		bCheck = false;
+		bEquipCheck = false;
 	}
 	#endregion // CpUI_UnitSuccession
 
