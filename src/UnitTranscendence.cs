@@ -215,9 +215,10 @@ public class UnitTranscendence
 		// UI Update
 		m_CpUI_UnitTranscendence.UpdateUI();
 
-		// The base serial is kept so the result screen can still show it; bEquipCheck is left set.
+		// The base serial is kept so the result screen can still show it.
 		m_MaterialUnit = 0;
 		bCheck = false;
+		bEquipCheck = false;
 	}
 	#endregion // CpUI_UnitTranscendence
 
