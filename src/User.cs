@@ -1233,9 +1233,8 @@ public class User
 				gift.Serial = 0;
 				gift.strSender = "SYSTEM";
 				GiftDummyList.Add( gift );
-				// The whole dummy list is appended on each call, so dummies created earlier are
-				// added to GiftList again.
-				GiftList.AddRange( GiftDummyList );
+				// Only the dummy created by this call is added to GiftList.
+				GiftList.Add( gift );
 			}
 			break;
 		}
