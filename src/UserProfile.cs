@@ -119,7 +119,7 @@ public class UserProfile
                 m_nLeaderIdx = 0;
                 CUnitInfo LeaderUnitInfo = User.GetCurPartyLeader(eParty.Normal);
                 // m_nLeaderIdx ends at the leader's slot, or at 6 when no slot matches. 6 is past
-                // the array, so the fallback below would then throw.
+                // the array, so it is then reset to the first slot.
                 foreach (CUnitInfo tempUnit in m_aUnitInfo)
                 {
                     if (LeaderUnitInfo != null && LeaderUnitInfo.IsValid() == true
@@ -128,6 +128,8 @@ public class UserProfile
 
                     m_nLeaderIdx++;
                 }
+                if (m_nLeaderIdx >= m_aUnitInfo.Length)
+                    m_nLeaderIdx = 0;
 
                 // 리더유닛 변경
                 m_LeaderUnitInfo.Init();
