@@ -82,9 +82,9 @@ public class VirtualServer
 
     public static bool AddHandler(LINE l, MSGT mtype, byte msg, Network.Callback fn)
     {
-        // A type equal to 23 passes this check but then indexes past the table's first dimension,
-        // which holds indices 0 to 22.
-        if((byte)l > 4 || (int)mtype > 23 || msg > 256)
+        // A type of 23 or more is rejected, since the table's first dimension
+        // holds indices 0 to 22.
+        if((byte)l > 4 || (int)mtype >= 23 || msg > 256)
         {
             return false;
         }
