@@ -134,26 +134,26 @@ public class WantedSys
 		// 수배서를 통행금지시간에 하면 수행할 수 없다.
 		bool bTimeCheck = false;
 		// The window applies only when all four fields are set. For start 9:30 and end 18:00: 9:29
-		// is closed, 9:30 and 18:00 are open, and 18:01 is closed. This check uses the device
-		// clock, while IsValidWanted uses server time.
+		// is closed, 9:30 and 18:00 are open, and 18:01 is closed. Like IsValidWanted, this check
+		// uses the server time in m_CurTime.
 		if (m_WantedTbl.nStartHour != (int)eWantedTime.NONE
 			&& m_WantedTbl.nStartMinute != (int)eWantedTime.NONE
 			&& m_WantedTbl.nEndHour != (int)eWantedTime.NONE
 			&& m_WantedTbl.nEndMinute != (int)eWantedTime.NONE
 			)
 		{
-			if (m_WantedTbl.nStartHour > DateTime.Now.Hour || m_WantedTbl.nEndHour < DateTime.Now.Hour)
+			if (m_WantedTbl.nStartHour > m_CurTime.Hour || m_WantedTbl.nEndHour < m_CurTime.Hour)
 			{
 				bTimeCheck = true;
 			}
-			if (m_WantedTbl.nStartHour == DateTime.Now.Hour)
+			if (m_WantedTbl.nStartHour == m_CurTime.Hour)
 			{
-				if (m_WantedTbl.nStartMinute > DateTime.Now.Minute)
+				if (m_WantedTbl.nStartMinute > m_CurTime.Minute)
 					bTimeCheck = true;
 			}
-			if (m_WantedTbl.nEndHour == DateTime.Now.Hour)
+			if (m_WantedTbl.nEndHour == m_CurTime.Hour)
 			{
-				if (m_WantedTbl.nEndMinute < DateTime.Now.Minute)
+				if (m_WantedTbl.nEndMinute < m_CurTime.Minute)
 					bTimeCheck = true;
 			}
 		}
