@@ -300,6 +300,7 @@ public class WorldMap
 			if (User.aArea[i].code == strArea)
 			{
 				m_strCurrAreaCode = User.aArea[i].code;
+				strReturnCode = User.aArea[i].code;
 				break;
 			}
 		}
