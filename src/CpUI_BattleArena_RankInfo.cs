@@ -13,6 +13,7 @@ public class CpUI_BattleArena_RankInfo : MonoBehaviour
             m_goObj.SetActive(false);
             return;
         }
+        m_goObj.SetActive(true);
 
         Utility.SetTextWithFont(m_ulLv, "Lv." + data.nLv.ToString(), true, true);
         Utility.SetTextWithFont(m_ulName, data.szUserName, false, true);
