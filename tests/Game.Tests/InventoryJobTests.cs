@@ -236,6 +236,20 @@ public class InventoryJobTests
 		ServerFixture.Server.User.aStage = aStage;
 	}
 
+	// The iron ore's "where to obtain" rows show their stages' numbers (area - stage), fitted, not scaled to nothing.
+	[Fact]
+	public void Where_to_obtain_shows_the_stages_numbers()
+	{
+		InLobby(() =>
+		{
+			ClickItem("Iron0");
+			PressOn<TooltipItem>(eCmd.TI_OpenExploreInfo);
+			UILabel number = TooltipExplore.m_This.m_cpStage[0].m_ulNumber;
+			Assert.Contains(" - ", number.text);
+			Assert.True(number.transform.localScale.x > 0 && number.transform.localScale.y > 0, "scale " + number.transform.localScale);
+		});
+	}
+
 	// The knight's sword's options reset from its tooltip, for gold, then with a reset ticket: the client's sword holds the
 	// reply's options, drawn anew, and one reset more (byState); the gold goes, then a ticket. With too little gold the
 	// client refuses the reset with its own box (STR_EQUIPOPTION01), no confirmation asked.
