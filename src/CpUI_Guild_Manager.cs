@@ -705,11 +705,11 @@ public class CpUI_Guild_Manager : MonoBehaviour {
 		m_aManagerItem[nListIdx].gameObject.SetActive(true);
 		
 		// nLastLogin is read as seconds since 1970-01-01 and shifted by 9 hours before being
-		// compared with the local DateTime.Now. For example, 86400 gives 1970-01-02 09:00.
+		// compared with the current UTC time shifted the same way. For example, 86400 gives 1970-01-02 09:00.
 		// Changing either side of the subtraction moves every "last login" label.
 		DateTime	dateTimeTmp = new DateTime(1970, 1, 1).AddSeconds(Guild.m_MemberList[nDataIdx].nLastLogin);
 			dateTimeTmp		= dateTimeTmp.AddHours(9);
-		TimeSpan	timeSpan	= DateTime.Now - dateTimeTmp;
+		TimeSpan	timeSpan	= DateTime.UtcNow.AddHours(9) - dateTimeTmp;
 		
 		// Buckets are tested from largest to smallest, so only the first match is shown. Over 30
 		// whole days shows a fixed text. 1 to 30 days shows the day count. Under a day with at
@@ -815,7 +815,7 @@ public class CpUI_Guild_Manager : MonoBehaviour {
 		// keys.
 		DateTime	dateTimeTmp = new DateTime(1970, 1, 1).AddSeconds(Guild.m_AskList[nDataIdx].nLastLogin);
 			dateTimeTmp 	= dateTimeTmp.AddHours(9);
-		TimeSpan	timeSpan	= DateTime.Now - dateTimeTmp;
+		TimeSpan	timeSpan	= DateTime.UtcNow.AddHours(9) - dateTimeTmp;
 		
 		if(timeSpan.Days > 30) {
 			Utility.SetTextWithFont(m_aAskItem[nListIdx].m_ulLastLoginTime, KW.Get("STR_FRIEND_31_11"));
