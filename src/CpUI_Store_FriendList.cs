@@ -139,7 +139,7 @@ public class CpUI_Store_FriendList : MonoBehaviour
 		}
 
 		// The base is the Unix epoch with 9 hours added, so tLastLogin seconds come out 9 hours
-		// later than UTC. This is compared with local DateTime.Now below.
+		// later than UTC. This is compared with the UTC clock shifted the same way below.
 		System.DateTime org_date = new System.DateTime( 1970, 1, 1, 9, 0, 0 );
 		System.DateTime last_date = org_date.AddSeconds( temp.data.tLastLogin );	
 		
@@ -163,7 +163,7 @@ public class CpUI_Store_FriendList : MonoBehaviour
 			// The thresholds pick the largest unit: more than 30 days shows a red fixed message,
 			// then days, hours, then minutes. Under one minute no text is set, so the recycled row
 			// keeps its previous text.
-			System.TimeSpan ts = System.DateTime.Now - last_date;
+			System.TimeSpan ts = System.DateTime.UtcNow.AddHours(9) - last_date;
 			if (ts.Days > 30)
 			{
 				Utility.SetTextWithFont(m_aUnit[nListIdx].m_ulLastLogin, "[ff0000]" + KW.Get("STR_MESSAGE_27_26"), true, true);
