@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using NETWORK;
 using NETWORK.Protocol;
 using UnityEngine;
@@ -227,6 +228,24 @@ public class InventoryTests
 			Press(eCmd.UU_SelectBox, 0);
 			Assert.Equal(3, MedalUpgrade.m_aItem[0].nCnt);
 			Assert.Equal(2, User.GetMedal(MedalUpgrade.m_aItem[0].Serial).m_Data.nCount);
+		});
+	}
+
+	// The medal upgrade's count box cleared and OK pressed: nothing is picked, as with a count of 0.
+	[Fact]
+	public void Cleared_count_picks_nothing()
+	{
+		InLobby(() =>
+		{
+			InventoryJobTests.TooltipUnitAt(2);
+			Press(eCmd.TU_OpenMedalUpgrade);
+			Frames(20);
+			Press(eCmd.IIP_ClickItemSlot, 2);
+			Type("m_upInput", "");
+			Frames(5);
+			int nPicked = MedalUpgrade.m_aItem.Sum(m => m.nCnt);
+			Press(eCmd.UU_SelectBox, 0);
+			Assert.Equal(nPicked, MedalUpgrade.m_aItem.Sum(m => m.nCnt));
 		});
 	}
 
