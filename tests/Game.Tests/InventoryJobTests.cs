@@ -543,6 +543,21 @@ public class InventoryJobTests
 		});
 	}
 
+	// A tap on the medal upgrade's first slot while it is still empty leaves it empty and the window open.
+	[Fact]
+	public void Medal_upgrade_slot_tapped_while_empty_stays_empty()
+	{
+		InLobby(() =>
+		{
+			TooltipUnitAt(2);
+			Press(eCmd.TU_OpenMedalUpgrade);
+			Frames(20);
+			Press(eCmd.IU_ClickItemSlot, 0);
+			Assert.Equal(0L, MedalUpgrade.m_aItem[0].Serial);
+			Assert.True(CpUI_MedalUpgrade.IsShow());
+		});
+	}
+
 	// Five more item slots bought from the bag, the box's confirm sending: the slots and the gems are the reply's, the
 	// price the box showed taken; the next five, dearer than the gems left, are refused by the client's own box, nothing sent.
 	[Fact]
