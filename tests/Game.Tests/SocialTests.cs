@@ -87,6 +87,27 @@ public class SocialTests
 		}
 	}
 
+	// The lobby's gold tree grows with the minutes played: ten seconds short of an hour since the last harvest at the
+	// login, the next minute's count shows the tree of one to two hours.
+	[Fact]
+	public void Gold_tree_grows_in_the_lobby_as_the_minutes_pass()
+	{
+		long tWas = Server.User.tLastGoldTree;
+		Server.User.tLastGoldTree = StandInServer.Now() - (60 * 60 - 10);
+		try
+		{
+			GameStart.InLobby(() =>
+			{
+				Assert.Equal(GoldTree.eGoldTreeState.Mini, GoldTree.m_GoldTreeState);
+				GameStart.RunUntil(() => GoldTree.m_GoldTreeState == GoldTree.eGoldTreeState.Some, 2 * 60 * 30 + 300);
+			});
+		}
+		finally
+		{
+			Server.User.tLastGoldTree = tWas;
+		}
+	}
+
 	// At VIP 1 (alice's five VIP exp items used) the VIP screen names the VIP exp that reaches VIP 2.
 	[Fact]
 	public void Vip_screen_at_vip_1_names_the_exp_to_vip_2()
