@@ -44,7 +44,7 @@ public class CharBoard
     }
 
     // 새로 열기 ( 호출 시)
-    public static void Show(bool bShow, int nState = (int)0, bool bDestroyImmediately = false)
+    public static void Show(bool bShow, int nState = 0, bool bDestroyImmediately = false)
     {
         if (bShow == true)
         {

@@ -51,7 +51,7 @@ public class CpUI_Area_Endless_Info_Item : MonoBehaviour {
 			m_aUnitSlot[i].UpdateUI(data.IconCode, data.grade, data.attribute, (byte)tbl.aMobInfo[i].nBaseLv, 0);
 		}
 
-		for(int i = 0; i < (int)3; ++i)
+		for(int i = 0; i < 3; ++i)
 		{
 			if(tbl.aItemIcon[i] == "-1")
 			{

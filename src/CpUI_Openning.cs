@@ -77,7 +77,7 @@ public class CpUI_Openning : MonoBehaviour
                 // Channel.m_nRecentChannel and the saved preference matches it.
                 PlayerPrefs.SetInt("SERVER_CHANNEL", Channel.m_nRecentChannel);
                 pkLogin.nChannel = PlayerPrefs.GetInt("SERVER_CHANNEL");
-                NETWORK.Net.Send(NETWORK.LINE.LOGIN, NETWORK.Protocol.MSGT.LOGIN, (int)1, pkLogin);
+                NETWORK.Net.Send(NETWORK.LINE.LOGIN, NETWORK.Protocol.MSGT.LOGIN, 1, pkLogin);
                 break;
             case eStep.eS_1: // 오프닝2
                 Close(0f);
@@ -100,7 +100,7 @@ public class CpUI_Openning : MonoBehaviour
                 NETWORK.Protocol.LOGIN_REQ_C_TO_S pkLogin2 = new NETWORK.Protocol.LOGIN_REQ_C_TO_S(true);
                 PlayerPrefs.SetInt("SERVER_CHANNEL", Channel.m_nRecentChannel);
                 pkLogin2.nChannel = PlayerPrefs.GetInt("SERVER_CHANNEL");
-                NETWORK.Net.Send(NETWORK.LINE.LOGIN, NETWORK.Protocol.MSGT.LOGIN, (int)1, pkLogin2);
+                NETWORK.Net.Send(NETWORK.LINE.LOGIN, NETWORK.Protocol.MSGT.LOGIN, 1, pkLogin2);
                 break;
         }
     }
@@ -240,7 +240,7 @@ public class CpUI_Openning : MonoBehaviour
                         NETWORK.Protocol.LOGIN_REQ_C_TO_S pkLogin = new NETWORK.Protocol.LOGIN_REQ_C_TO_S(true);
                         PlayerPrefs.SetInt("SERVER_CHANNEL", Channel.m_nRecentChannel);
                         pkLogin.nChannel = PlayerPrefs.GetInt("SERVER_CHANNEL");
-                        NETWORK.Net.Send(NETWORK.LINE.LOGIN, NETWORK.Protocol.MSGT.LOGIN, (int)1, pkLogin);
+                        NETWORK.Net.Send(NETWORK.LINE.LOGIN, NETWORK.Protocol.MSGT.LOGIN, 1, pkLogin);
                         break;
                     case eStep.eS_1: // 오프닝2
                         Close(0f);
@@ -260,7 +260,7 @@ public class CpUI_Openning : MonoBehaviour
                         NETWORK.Protocol.LOGIN_REQ_C_TO_S pkLogin2 = new NETWORK.Protocol.LOGIN_REQ_C_TO_S(true);
                         PlayerPrefs.SetInt("SERVER_CHANNEL", Channel.m_nRecentChannel);
                         pkLogin2.nChannel = PlayerPrefs.GetInt("SERVER_CHANNEL");
-                        NETWORK.Net.Send(NETWORK.LINE.LOGIN, NETWORK.Protocol.MSGT.LOGIN, (int)1, pkLogin2);
+                        NETWORK.Net.Send(NETWORK.LINE.LOGIN, NETWORK.Protocol.MSGT.LOGIN, 1, pkLogin2);
                         break;
                 }
             }

@@ -1205,7 +1205,7 @@ public class CpUI_Reward : MonoBehaviour
                         // 1234, at 0.25s to 0.7s. The last step always shows the exact value
                         // because 9 - index is 0 there.
                         int term = (int)(m_aRewardInfo[i].nValue / 10);
-                        int nCalcValue = (int)0;
+                        int nCalcValue = 0;
                         for (int index = 0; index < 10; index++)
                         {
                             S_REWARD tmp = m_aRewardInfo[i];
@@ -1230,7 +1230,7 @@ public class CpUI_Reward : MonoBehaviour
                 // Same ten-step count-up for experience. With 57 EXP, term is 5, so the labels go
                 // 12, 17 … 57. Below 10, term is 0 and every step shows the final value.
                 int nCalcTerm = (int)(RewardSys.m_nExp / 10);
-                int nCalcValue = (int)0;
+                int nCalcValue = 0;
                 for (int index = 0; index < 10; index++)
                 {
                     nCalcValue = RewardSys.m_nExp - (nCalcTerm * (9 - index));
@@ -2464,7 +2464,7 @@ public class CpUI_Reward : MonoBehaviour
                     CpTweenCmd.SetAlpha(m_goReward, m_goRewardInfo, 0.15f, 1.0f, 0.0f, 0.1f, UITweener.Method.EaseIn, UITweener.Style.Once);
 
                     int term = (int)(m_aRewardInfo[i].nValue / 10);
-                    int nCalcValue = (int)0;
+                    int nCalcValue = 0;
                     for (int index = 0; index < 10; index++)
                     {
                         S_REWARD tmp = m_aRewardInfo[i];

@@ -102,8 +102,8 @@ public class CpUI_WorldMap : MonoBehaviour
             stageSlotObj.transform.parent = m_This.m_goStage_0.transform;
             stageSlotObj.name = i.ToString();
             m_This.m_StageInfo_0[i] = stageSlotObj.GetComponent<CpUI_StageInfo>();
-            m_This.m_StageInfo_0[i].GetComponent<CpCmd>().Value[0] = (int)i;
-            m_This.m_StageInfo_0[i].GetComponent<CpCmd>().Value[1] = (int)0;
+            m_This.m_StageInfo_0[i].GetComponent<CpCmd>().Value[0] = i;
+            m_This.m_StageInfo_0[i].GetComponent<CpCmd>().Value[1] = 0;
         }
         for (int i = 0; i < 10; ++i)
         {
@@ -111,8 +111,8 @@ public class CpUI_WorldMap : MonoBehaviour
             stageSlotObj.transform.parent = m_This.m_goStage_1.transform;
             stageSlotObj.name = i.ToString();
             m_This.m_StageInfo_1[i] = stageSlotObj.GetComponent<CpUI_StageInfo>();
-            m_This.m_StageInfo_1[i].GetComponent<CpCmd>().Value[0] = (int)i;
-            m_This.m_StageInfo_1[i].GetComponent<CpCmd>().Value[1] = (int)1;
+            m_This.m_StageInfo_1[i].GetComponent<CpCmd>().Value[0] = i;
+            m_This.m_StageInfo_1[i].GetComponent<CpCmd>().Value[1] = 1;
         }
 
         // The screen is attached to the normal UI root and kept hidden until Show turns it on.

@@ -82,7 +82,7 @@ public class UnitTranscendence
 
 		// 존재 유효검사 끝
 
-        int nCost = (int)50000 * (baseUnit.data.byUpgrade + 1);
+        int nCost = 50000 * (baseUnit.data.byUpgrade + 1);
 		if (nCost > User.data.nMoney)
 		{
             if (m_eUnit == eUnitDataType.Pet)
