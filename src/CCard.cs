@@ -52,8 +52,7 @@ public class CCard
 		}
 
 		m_Data.Copy(card.m_Data);
-		// Shares the option objects with the source card. A later Init or UpdateCard on either
-		// card changes both, because they mutate those shared objects.
+		// Copies the option values (CONT_EFFECT is a struct), so each card keeps its own.
 		m_aOption[0] = card.m_aOption[0];
 		m_aOption[1] = card.m_aOption[1];
 		m_aOption[2] = card.m_aOption[2];
