@@ -298,10 +298,6 @@ public class CpUI_RefreshStore_Slot : MonoBehaviour
             {
                 fSale = User.GetVipBenefit(eVipBenefitType.eVBT_SaleStore, eVipContentsType.eVCT_RefreshStore );
             }
-            if (fSale <= 0) { }
-            else
-            {
-            }
             // The discount is added as cost times fSale, and the result is truncated to an int.
             Utility.SetTextWithFont(m_ulMoney, ((int)(tbl.fCost + (tbl.fCost * fSale))).ToString());
         }
