@@ -67,8 +67,9 @@ public class CpUI_Openning : MonoBehaviour
         m_This.m_fDelayTime = 0f;
         switch (m_This.m_eStep)
         {
-            // Same login request that Update sends when the first intro finishes normally.
+            // Same login request that Update sends when the first or the third intro finishes normally.
             case eStep.eS_0: // 오프닝1
+            case eStep.eS_2: // 오프닝3
                 Close(0f);
 
                 Connecting.Show(true, 10f);
@@ -91,16 +92,6 @@ public class CpUI_Openning : MonoBehaviour
                 Stage.m_Stage.code = stage.Code;
                 Stage.m_nMobIdx = 0;
                 SceneMgr.ChangeScene(eScene.Battle, eUI.Battle, false, 0);
-                break;
-            // Skipping the third intro sends the same login as the timed end of this step in
-            // Update.
-            case eStep.eS_2: // 오프닝3
-                Close(0f);
-                Connecting.Show(true, 10f);
-                NETWORK.Protocol.LOGIN_REQ_C_TO_S pkLogin2 = new NETWORK.Protocol.LOGIN_REQ_C_TO_S(true);
-                PlayerPrefs.SetInt("SERVER_CHANNEL", Channel.m_nRecentChannel);
-                pkLogin2.nChannel = PlayerPrefs.GetInt("SERVER_CHANNEL");
-                NETWORK.Net.Send(NETWORK.LINE.LOGIN, NETWORK.Protocol.MSGT.LOGIN, 1, pkLogin2);
                 break;
         }
     }
