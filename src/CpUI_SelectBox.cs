@@ -136,9 +136,7 @@ public class CpUI_SelectBox : MonoBehaviour
         {
             case SelectType.Medal:
             {
-                int nMedalSelCnt;
-                int.TryParse(m_This.m_ulCount.text, out nMedalSelCnt);
-                MedalUpgrade.m_nItemSelectCount = nMedalSelCnt;
+                int.TryParse(m_This.m_ulCount.text, out MedalUpgrade.m_nItemSelectCount);
 
                 if (MedalUpgrade.m_nItemSelectCount == 0)
                     return;
@@ -155,9 +153,7 @@ public class CpUI_SelectBox : MonoBehaviour
             case SelectType.Pet:
             default:
             {
-                int nPetSelCnt;
-                int.TryParse(m_This.m_ulCount.text, out nPetSelCnt);
-                UnitUpgrade.m_nItemSelectCount = nPetSelCnt;
+                int.TryParse(m_This.m_ulCount.text, out UnitUpgrade.m_nItemSelectCount);
 
                 if (UnitUpgrade.m_nItemSelectCount == 0)
                     return;
