@@ -220,7 +220,7 @@ public class CpUI_Area_Wanted : MonoBehaviour {
                 return ;
 
             if ( m_Timer != null )
-                Utility.SetTextWithFont( m_Timer,  string.Format( "{0}:{1:00}:{2:00}", (int)ts.TotalHours, ts.Minutes, ts.Seconds ), true,   true  );
+                Utility.SetTextWithFont( m_Timer,  Utility.GetTimerText( ts ), true,   true  );
         }
     }
 }

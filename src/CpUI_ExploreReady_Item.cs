@@ -101,7 +101,7 @@ public class CpUI_ExploreReady_Item : MonoBehaviour
             if (m_ExploreTimer != null)
             {
                 // Shows the remaining time as total hours, minutes and seconds, e.g. "1:23:45".
-                Utility.SetTextWithFont(m_ExploreTimer, string.Format("{0}:{1:D2}:{2:D2}", (long)span.TotalHours, span.Minutes, span.Seconds), true, true);
+                Utility.SetTextWithFont(m_ExploreTimer, Utility.GetTimerText(span), true, true);
             }
         }
     }

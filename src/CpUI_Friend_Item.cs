@@ -174,7 +174,7 @@ public class CpUI_Friend_Item : MonoBehaviour
             {
                 // Formats the TimeSpan as total hours, minutes and seconds for display.
                 // Example: 1 hour 23 minutes 45 seconds gives "1:23:45".
-                Utility.SetTextWithFont(m_CoinTimer, string.Format("{0}:{1:00}:{2:00}", (long)Timer.TotalHours, Timer.Minutes, Timer.Seconds));
+                Utility.SetTextWithFont(m_CoinTimer, Utility.GetTimerText(Timer));
             }
         }
     }

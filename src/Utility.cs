@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Shared helpers of the screens and units: label text in the language's font, layers, turning a
-/// direction about the Y axis, and the language a chat sender's ID is written in.
+/// direction about the Y axis, the language a chat sender's ID is written in, and a countdown's text.
 /// </summary>
 public static class Utility
 {
@@ -99,5 +99,13 @@ public static class Utility
 			}
 		}
 		return eLanguage.CNT;
+	}
+
+	/// <summary>
+	/// A countdown's text: whole hours, then minutes and seconds of two digits (1 h 23 min 45 s gives "1:23:45", 26 h gives "26:00:00").
+	/// </summary>
+	public static string GetTimerText(System.TimeSpan ts)
+	{
+		return string.Format("{0}:{1:00}:{2:00}", (long)ts.TotalHours, ts.Minutes, ts.Seconds);
 	}
 }
