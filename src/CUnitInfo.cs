@@ -91,8 +91,8 @@ public class CUnitInfo {
 		byte byBeforeLv = info.data.byLevel;
 
 		// This loop takes at most 70 steps and needs tbl to be set. It stops when the next level
-		// has no row, the grade is out of range, experience falls short, or the cap is reached
-		// before or after a step.
+		// has no row, the grade is out of range, experience falls short, or the cap is already
+		// reached.
 		for( uint i = 0; i < 70; i++ ) {
 			CUnitExpData tblExpData = UnitExpTbl.GetData( (info.data.byLevel + 1) );
 			if( tblExpData == null )
@@ -104,8 +104,6 @@ public class CUnitInfo {
 			if( CheckLvMax(info) == true )
 				break;
 			info.data.byLevel += 1;
-			if( CheckLvMax(info) == true )
-				break;
 		}
 		// True only if at least one level was gained.
 		return ( byBeforeLv != info.data.byLevel );
