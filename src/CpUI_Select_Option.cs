@@ -104,8 +104,8 @@ public class CpUI_Select_Option : MonoBehaviour {
                 GameObject kObjs = ResourceMgr.Instantiate("UI", "Vertical_Select_Option");
                 m_This = kObjs.GetComponent<CpUI_Select_Option>();
 
-                kObjs.transform.localScale = Vector3.one;
                 kObjs.transform.parent = UIMgr.UIClipping.transform;
+                kObjs.transform.localScale = Vector3.one;
                 kObjs.transform.localPosition = new Vector3(0f, 140f, -150f);
 
                 UIMgr.AdjustUISize(kObjs);
