@@ -154,9 +154,9 @@ public class ResourceMgr
                 }
                 break;
         }
-        // Add throws if the same path and name were already loaded asynchronously, so each pair
-        // may be loaded this way only once. An unknown load type reaches here with a null asset.
-        m_mapAsyncRes.Add(strPath + strName, obj);
+        // A second load of the same path and name replaces the first entry. An unknown load type
+        // reaches here with a null asset.
+        m_mapAsyncRes[strPath + strName] = obj;
         CpDebug.Log("[TIME](LOAD ASYNC): " + strName + ((Time.realtimeSinceStartup - fTime)).ToString());
         yield return null;
     }

@@ -98,4 +98,19 @@ public class ScreenTests
 			}
 		});
 	}
+
+	// A screen loaded ahead (UIMgr's preload, ResourceMgr.LoadAsync) a second time: the second load runs to its end, each
+	// step as the engine steps the coroutine, as the first did.
+	[Fact]
+	public void ScreenLoadedAheadTwiceIsKept()
+	{
+		GameStart.ToLoginScreen();
+
+		for (int i = 0; i < 2; ++i)
+		{
+			System.Collections.IEnumerator load = ResourceMgr.LoadAsync("UI", "Book_PetSlot");
+			while (load.MoveNext())
+				Engine.RunFrames(1);
+		}
+	}
 }
