@@ -401,10 +401,9 @@ public class CpTweenCmd : IgnoreTimeScale
 	}
 	public static void SetScale( GameObject dest, GameObject activeTarget, Vector3 scale, float fDelay = 0f, bool ignoreTime = false )
 	{
-		// With no delay, nothing happens at all. Neither the scale nor the position is applied
-		// immediately.
 		if( fDelay == 0 )
 		{
+			activeTarget.transform.localScale	= scale;
 			return;
 		}
 		CpTweenCmd script = dest.GetComponent<CpTweenCmd>();
@@ -427,6 +426,7 @@ public class CpTweenCmd : IgnoreTimeScale
 	{
 		if( fDelay == 0 )
 		{
+			activeTarget.transform.localPosition	= pos;
 			return;
 		}
 		
