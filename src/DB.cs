@@ -29,6 +29,9 @@ public class DB
     private const string KEY_QUADRUPLE = "QuadRuple";
     private const string KEY_STATINFO = "StatInfo";
 
+    // The password is kept in memory for the session only, never in the preferences file.
+    private static string m_strPW = null;
+
     #region Load
 
     public static void Load()
@@ -73,11 +76,11 @@ public class DB
 
     public static void Load_PW()
     {
-        if ( !PlayerPrefs.HasKey(KEY_PW) )
+        if ( m_strPW == null )
         {
             Save_PW();
         }
-        User.Password = PlayerPrefs.GetString( KEY_PW );
+        User.Password = m_strPW;
     }
 
     public static void Load_Status()
@@ -401,7 +404,8 @@ public class DB
 
     public static void Save_PW()
     {
-        PlayerPrefs.SetString( KEY_PW, User.Password );
+        m_strPW = User.Password ?? string.Empty;
+        PlayerPrefs.DeleteKey( KEY_PW );
     }
 
     public static void Save_Status()

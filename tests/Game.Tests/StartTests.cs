@@ -91,4 +91,17 @@ public class StartTests
 		Assert.Equal("Mari0_Skill2", SkillTbl.GetData((ushort)2).code);
 		Assert.Equal(8f, SkillTbl.GetData("Mari0_Skill2").fCooltime, 3);
 	}
+
+	// A login keeps the password for the session's next login screen, not in the preferences file on the device.
+	[Fact]
+	public void LoginKeepsThePasswordOutOfThePreferencesFile()
+	{
+		GameStart.InLobby(() => { });
+
+		string strPrefs = System.Environment.GetEnvironmentVariable("GAME_PREFS_FILE");
+		if (string.IsNullOrEmpty(strPrefs))
+			strPrefs = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game_prefs.txt");
+		Assert.DoesNotContain("secret", System.IO.File.ReadAllText(strPrefs));
+		Assert.Equal("secret", LogIn.m_This.m_LogInPW.text);
+	}
 }
