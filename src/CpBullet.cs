@@ -344,12 +344,13 @@ public class CpBullet : MonoBehaviour
         byte byOrgHitCntMax = actResult.DmgInfo.byHitCntMax;
         for (int i = 0; i < scrp.m_nHitCnt; i++)
         {
-            // This writes into the caller's actResult, which is not restored, so later bullets in
-            // the same FireBullets loop multiply an already multiplied value.
+            // This writes into the caller's actResult; it is restored after the loop, so later
+            // bullets in the same FireBullets loop start from the original value again.
             actResult.DmgInfo.byHitCntMax = (byte)(byOrgHitCntMax * scrp.m_nHitCnt);
 
             scrp.m_ActResultList.Add(new CActResult(actResult));
         }
+        actResult.DmgInfo.byHitCntMax = byOrgHitCntMax;
         scrp.m_Unit = actResult.actor;
 
         scrp.m_fSpeed = fSpeed;

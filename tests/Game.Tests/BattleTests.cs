@@ -251,6 +251,43 @@ public class BattleTests
 		}
 	}
 
+	// A skill firing three direction bullets whose prefab hits twice: each bullet's results take the skill's hit count
+	// times two, and the caster's result keeps its own count for the next bullet.
+	[Fact]
+	public void DirectionBulletsEachTakeTheirPrefabsRepeatHits()
+	{
+		StartGame();
+		CUnit unit = MakeUnit("Lire0", eUnitType.Enemy, ePartyPos.FrontLeft, 1);
+		CSkillData tbl = SkillTbl.GetData("Lire0_Skill1");
+		int nType = tbl.nBulletType, nCnt = tbl.nBulletCnt, nFire = tbl.nBulletFireType;
+		try
+		{
+			tbl.nBulletType = (int)CpBullet.eTargetType.ToDirection;
+			tbl.nBulletCnt = 3;
+			tbl.nBulletFireType = (int)CpBullet.eFirePattern.To90;
+			EffectMgr.GetData("Blt_RepeatTwice").AddComponent<CpBullet>().m_nHitCnt = 2;
+
+			CActResult actResult = new CActResult();
+			actResult.actor = unit;
+			actResult.skillTbl = tbl;
+			actResult.DmgInfo.byHitCntMax = 2;
+			CpBullet.FireBullets(actResult, "Blt_RepeatTwice");
+
+			List<CpBullet> aBullet = ((List<CpBullet>)typeof(CpBullet).GetField("m_aBulletList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).FindAll(b => b.m_Unit == unit);
+			Assert.Equal(3, aBullet.Count);
+			Assert.All(aBullet, b => Assert.Equal(new byte[] { 4, 4 }, b.m_ActResultList.ConvertAll(r => r.DmgInfo.byHitCntMax)));
+			Assert.Equal(2, actResult.DmgInfo.byHitCntMax);
+		}
+		finally
+		{
+			tbl.nBulletType = nType;
+			tbl.nBulletCnt = nCnt;
+			tbl.nBulletFireType = nFire;
+			CpBullet.ClearAll();
+			UnitMgr.Delete(unit);
+		}
+	}
+
 	// ---- a stage's fight from the lobby, as the Player presses it: the area's stage (slot nSlot) up to its battle under way
 	static void ToStageBattle(int nSlot)
 	{
