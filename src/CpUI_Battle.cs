@@ -704,9 +704,12 @@ public class CpUI_Battle : MonoBehaviour
                     m_DefenseSkill[i].m_usSkill_BG.fillAmount = 0.0f;
                     m_DefenseSkill[i].m_ulCooltime.text = string.Empty;
                     
-                    // Uses m_aUnit[i] with a defense slot index of up to 9, while m_aUnit has five
-                    // entries.
-                    ProcCooltimeComplete(m_aUnit[i].m_Unit, (int) eSkillIdx.NORMAL_0);
+                    // Defense slot indexes go up to 9, while m_aUnit has five entries; the slots
+                    // past them have no unit entry.
+                    if (i < m_aUnit.Length)
+                    {
+                        ProcCooltimeComplete(m_aUnit[i].m_Unit, (int) eSkillIdx.NORMAL_0);
+                    }
                 }
                 else
                 {

@@ -43,6 +43,34 @@ public class DungeonTests
 		});
 	}
 
+	// A defense dungeon whose skill in slot 5 (past the party's five unit slots) is ready: the battle screen's refresh of
+	// the defense cooldowns, each frame, shows it ready, and the fight goes on to its result.
+	[Fact]
+	public void DefenseDungeonSkillInALaterSlotIsShownReady()
+	{
+		GameStart.InLobby(() =>
+		{
+			CDefenseDungeonData tbl = DefenseDungeonTbl.GetData("DefDg0001");
+			tbl.aSkillCode[5] = "Lire0_Skill1";
+			try
+			{
+				GameStart.Press(eCmd.DD_Open);
+				GameStart.Press(eCmd.DD_Select, 3);		// the list's second row, DefDg0001
+				GameStart.Press(eCmd.DD_Enter);
+				GameStart.RunUntil(() => UIMgr.CurUIState == eUI.Party);
+				GameStart.Press(eCmd.PT_EnterBattle);
+				GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Battle && Stage.m_eState == Stage.eState.Battle, 30 * 60);
+				CpUI_Battle.GetThis().Update_DefenseSkillCoolTime();
+				Assert.Equal(0f, CpUI_Battle.GetThis().m_DefenseSkill[5].m_usSkill_BG.fillAmount);
+				GameStart.RunUntil(() => Stage.m_eState == Stage.eState.Reward, 30 * 240);
+			}
+			finally
+			{
+				tbl.aSkillCode[5] = "-1";
+			}
+		});
+	}
+
 	[Fact]
 	public void EventDungeonOpensFromTheLobbyAndItsFirstFloorsAreFoughtInTurn()
 	{
