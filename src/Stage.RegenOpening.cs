@@ -202,7 +202,8 @@ public partial class Stage
 		//	보스 등장
 		//---------------------------------
 		case eOpening_RealRaid.Start:
-			Boss.ActCtrl.Action( eAniType.Provoke, false );
+			if(Boss != null)
+				Boss.ActCtrl.Action( eAniType.Provoke, false );
 			m_ActorCamera.root.transform.position = new Vector3(0f, 4.571f, 21.495f);
 			m_ActorCamera.cam.transform.rotation = Quaternion.Euler (new Vector3 (10f, 0f, 0f));
 			m_ActorCamera.ctrl.Fov ( 70f, 5f);
@@ -339,8 +340,11 @@ public partial class Stage
 				}
 			}
 			
-			RaidBoss.Position = new Vector3(0f,0f,2f);
-			RaidBoss.ActCtrl.Action( eAniType.Idle, false );
+			if(RaidBoss != null)
+			{
+				RaidBoss.Position = new Vector3(0f,0f,2f);
+				RaidBoss.ActCtrl.Action( eAniType.Idle, false );
+			}
 			
 			// Before the battle has started, AI stays off and the client reports ready to the
 			// server. After that, AI is switched on right away.

@@ -48,6 +48,32 @@ public class RaidGuildTests
 		});
 	}
 
+	// A real-time raid whose stage holds no mob, so no boss: its opening plays through to the battle's start and ends.
+	[Fact]
+	public void RealTimeRaidOpeningWithNoBossEnds()
+	{
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.OpenRaidInfo, (int)CpUI_BattleInfo.eUIState.Real_Raid_Rank_Total);
+			GameStart.Press(eCmd.RD_OpenPartyRaid);
+			GameStart.Press(eCmd.RD_SelectRTimeRaid_Stage, 2);		// the list's first row
+			string[] aMobCode = RealTimeRaid.m_SeletedStage.aMobInfo[0].aMobCode;
+			string[] aWas = (string[])aMobCode.Clone();
+			System.Array.Fill(aMobCode, "-1");
+			try
+			{
+				GameStart.Press(eCmd.RD_EnterWait);
+				GameStart.RunUntil(() => SceneMgr.CurScene == eScene.Battle);
+				GameStart.RunUntil(() => Stage.m_nOpeningType == (int)eOpening_RealRaid.CNT, 30 * 60);
+				Assert.Null(Stage.RaidBoss);
+			}
+			finally
+			{
+				aWas.CopyTo(aMobCode, 0);
+			}
+		});
+	}
+
 	// With no tries left the room is not asked for: the reset is offered, and confirmed it takes its gems.
 	[Fact]
 	public void RaidWithoutTriesOffersTheResetForGems()
