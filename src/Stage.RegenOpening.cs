@@ -865,10 +865,8 @@ public class PerfectClear
 					// the first one. A later ally can then be judged on another unit's ratio.
 					if( Ally.Ability[ (int)eAbility.Health_Max ] != 0 )
 					{
-						// Both operands are integers, so this is integer division and the ratio is
-						// only ever 0 or 1. For example, 250 of 1000 HP gives 0 rather than 0.25,
-						// so any threshold between 0 and 1 fails unless the unit is at full
-						// health.
+						// Ability is a float array, so this is a float division: 250 of 1000 HP
+						// gives 0.25, and the threshold is compared with that ratio.
 						fChk1 = Ally.m_nCurHealth / Ally.Ability[ (int)eAbility.Health_Max ];
 					}
 					if( fChk1 < fChk ) 
