@@ -1224,9 +1224,9 @@ public class CpUI_UnitProfile : MonoBehaviour
         }
 
         CUnitInfo copyInfo = new CUnitInfo();
-        // This is a reference to info, not a copy. Clearing the effects and the Apply calls below
-        // change the caller's unit data.
-        copyInfo = info;
+        // Copy makes a separate unit, so clearing the effects and the Apply calls below leave the
+        // caller's unit data as it was.
+        copyInfo.Copy(info);
 
         m_udpAbility.SetDragAmount(0, m_udpAbility.relativePositionOnReset.y, false);
 
@@ -1296,9 +1296,7 @@ public class CpUI_UnitProfile : MonoBehaviour
         float fTalentDodge      = 0;   
         float fTalentCiritical  = 0;
 
-        // The final layer is computed only while TooltipUnit.m_Unit is set. If it is not, every
-        // Talent value stays 0 and the value column shows 0.
-        if(TooltipUnit.m_Unit != null)
+        // The final layer adds passives, medal, enchant and transcendence to the equipped stats.
         {
             CUnit.ApplyPassive(copyInfo, 0, null);
             CUnit.ApplyMedal(copyInfo, 0);

@@ -524,6 +524,36 @@ public class InventoryJobTests
 		});
 	}
 
+	// The unit profile's stat tab (from the book, the first Lire picked) shows its chain with Mari but leaves the user's
+	// unit's effects as they were; it shows the same stats after the unit tooltip beside it is closed.
+	[Fact]
+	public void Profile_stat_tab_leaves_the_units_effects_and_shows_its_stats_without_the_tooltip()
+	{
+		InLobby(() =>
+		{
+			Press(eCmd.BK_Open, 0);
+			Frames(30);
+			Press(eCmd.BK_Unit, 2);
+			Frames(30);
+			TooltipUnit tooltip = UnityEngine.Object.FindObjectOfType<TooltipUnit>();
+			int nRow = UnitRow(tooltip.m_CpUIList_Unit, User.GetUnitAt, "Lire0");
+			CUnitInfo unit = User.GetUnitAt(tooltip.m_CpUIList_Unit.GetDataIdx(nRow));
+			CONT_EFFECT ad = unit.aContEffect[(int)eContEff.AD];
+			Press(eCmd.UP_ClickUnitProfileTab, (int)CpUI_UnitProfile.eUIState.Skill);
+			Press(eCmd.TU_ClickUnitSlot, nRow);
+			Press(eCmd.UP_ClickUnitProfileTab, (int)CpUI_UnitProfile.eUIState.Ability);
+			UILabel str = UnitProfile.m_CpUI_UnitProfile.m_Ability[0].ul_value;
+			string strShown = str.text;
+			Assert.NotEqual("0", strShown);
+			Assert.Equal(ad.fAddValue, unit.aContEffect[(int)eContEff.AD].fAddValue);
+
+			Press(eCmd.TU_CloseTooltipUnit);
+			Press(eCmd.UP_ClickUnitProfileTab, (int)CpUI_UnitProfile.eUIState.Skill);
+			Press(eCmd.UP_ClickUnitProfileTab, (int)CpUI_UnitProfile.eUIState.Ability);
+			Assert.Equal(strShown, str.text);
+		});
+	}
+
 	// Medals put into the unit tooltip's medal upgrade raise the unit's medal level through GradeData's levels.
 	[Fact]
 	public void Medal_upgrade_raises_the_units_medal()
