@@ -127,7 +127,7 @@ public class CpUI_UnitProfile : MonoBehaviour
     public static ushort                    m_OpCount;
 
 
-    private static bool                     m_bCheeckShowOptionList     = false;
+    private bool                            m_bCheeckShowOptionList     = false;
 
     /// <summary>
     /// There is room for at most two different equipment sets per pass.
@@ -978,9 +978,8 @@ public class CpUI_UnitProfile : MonoBehaviour
 
     public void UpdateUI_ListCheeckAndSetContEff()
     {
-        // This runs only once per process because the flag is static. The table itself lives on
-        // the instance, so a second instance made by LoadRes would keep its default values
-        // (ContEff 0, bCount false).
+        // This runs once per instance, the first time its table is needed; the flag lives on the
+        // instance with the table, so a panel made anew by LoadRes fills its own.
         if (!m_bCheeckShowOptionList)
         {
             for (int i = 0; i < (int)eContEff.CNT; i++)
