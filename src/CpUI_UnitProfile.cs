@@ -127,7 +127,7 @@ public class CpUI_UnitProfile : MonoBehaviour
     public static ushort                    m_OpCount;
 
 
-    private static bool                     m_bCheeckShowOptionList     = false;
+    private bool                            m_bCheeckShowOptionList     = false;
 
     /// <summary>
     /// There is room for at most two different equipment sets per pass.
@@ -978,9 +978,8 @@ public class CpUI_UnitProfile : MonoBehaviour
 
     public void UpdateUI_ListCheeckAndSetContEff()
     {
-        // This runs only once per process because the flag is static. The table itself lives on
-        // the instance, so a second instance made by LoadRes would keep its default values
-        // (ContEff 0, bCount false).
+        // This runs once per instance, the first time its table is needed; the flag lives on the
+        // instance with the table, so a panel made anew by LoadRes fills its own.
         if (!m_bCheeckShowOptionList)
         {
             for (int i = 0; i < (int)eContEff.CNT; i++)
@@ -1224,9 +1223,9 @@ public class CpUI_UnitProfile : MonoBehaviour
         }
 
         CUnitInfo copyInfo = new CUnitInfo();
-        // This is a reference to info, not a copy. Clearing the effects and the Apply calls below
-        // change the caller's unit data.
-        copyInfo = info;
+        // Copy makes a separate unit, so clearing the effects and the Apply calls below leave the
+        // caller's unit data as it was.
+        copyInfo.Copy(info);
 
         m_udpAbility.SetDragAmount(0, m_udpAbility.relativePositionOnReset.y, false);
 
@@ -1296,9 +1295,7 @@ public class CpUI_UnitProfile : MonoBehaviour
         float fTalentDodge      = 0;   
         float fTalentCiritical  = 0;
 
-        // The final layer is computed only while TooltipUnit.m_Unit is set. If it is not, every
-        // Talent value stays 0 and the value column shows 0.
-        if(TooltipUnit.m_Unit != null)
+        // The final layer adds passives, medal, enchant and transcendence to the equipped stats.
         {
             CUnit.ApplyPassive(copyInfo, 0, null);
             CUnit.ApplyMedal(copyInfo, 0);
