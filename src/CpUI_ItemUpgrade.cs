@@ -546,7 +546,7 @@ public class CpUI_ItemUpgrade : MonoBehaviour
 
 		int nCost = 0;
 
-		if (0 != ItemUpgrade.m_aItem[0])
+		if (null != aItem[0])
 		{
 			CEquipUpgradeData data = null;
 

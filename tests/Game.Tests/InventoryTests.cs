@@ -249,6 +249,25 @@ public class InventoryTests
 		});
 	}
 
+	// The item upgrade opened on the knight's sword; the sword then leaves the bag: the screen's refresh shows no item
+	// (no name, no type).
+	[Fact]
+	public void Upgrade_screen_refreshes_after_its_item_leaves_the_bag()
+	{
+		InLobby(() =>
+		{
+			CItem sword = InventoryJobTests.ClickItem("Sword1");
+			InventoryJobTests.PressOn<TooltipItem>(eCmd.TI_ItemUpgrade);
+			CpUI_ItemUpgrade ui = UnityEngine.Object.FindObjectOfType<CpUI_ItemUpgrade>();
+			Assert.NotEqual(string.Empty, ui.m_ulName.text);
+			User.RemoveItem(sword, 1);
+			Press(eCmd.IU_InitUI);
+			Assert.Equal(string.Empty, ui.m_ulName.text);
+			Assert.False(ui.m_usItemType.gameObject.activeSelf);
+			ItemUpgrade.Show(false);
+		});
+	}
+
 	// The item bag's sort wheel shows the bag's orders; the first press on one turns the wheel to it, the second (the wheel
 	// come to rest) sorts the bag by it and closes the wheel.
 	[Fact]
