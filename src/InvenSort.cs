@@ -1496,7 +1496,7 @@ public class InvenSort
 			return Sort_Item_Date_New(lhs, rhs);
 
 		// Ties on count go newest first.
-		return lhs.m_Data.nCount < rhs.m_Data.nCount ? -1 : 1;
+		return lhs.m_Data.nCount > rhs.m_Data.nCount ? -1 : 1;
 	}
 
 	public static int Sort_Item_Count_Low(CItem lhs, CItem rhs)
@@ -1508,7 +1508,7 @@ public class InvenSort
 		if (lhs.m_Data.nCount == rhs.m_Data.nCount)
 			return Sort_Item_Date_New(lhs, rhs);
 
-		return lhs.m_Data.nCount > rhs.m_Data.nCount ? -1 : 1;
+		return lhs.m_Data.nCount < rhs.m_Data.nCount ? -1 : 1;
 	}
 	#endregion
 

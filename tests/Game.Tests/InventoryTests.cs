@@ -274,10 +274,12 @@ public class InventoryTests
 	public void Sort_wheel_sorts_the_bag_by_the_order_pressed_twice()
 	{
 		eSortItem was = InvenSort.m_Sort_Item;
+		eHighLow wasHighLow = InvenSort.m_Sort_Item_HighLow;
 		try
 		{
 			InLobby(() =>
 			{
+				InvenSort.m_Sort_Item_HighLow = eHighLow.High;
 				Press(eCmd.OpenInven_Item, 0);
 				Frames(30);
 				Press(eCmd.ToggleInvenSort, (int)eInven.eItem);
@@ -292,11 +294,13 @@ public class InventoryTests
 				System.Collections.Generic.List<CItem> bag = User.Item.FindAll(it => it.IsValid());
 				for (int i = 0; i + 1 < bag.Count; ++i)
 					Assert.True(InvenSort.Sort_Item_Count_High(bag[i], bag[i + 1]) < 0, "bag rows " + i + " and " + (i + 1) + " out of order");
+				Assert.True(bag[0].m_Data.nCount > bag[bag.Count - 1].m_Data.nCount, "high: the biggest count first");
 			});
 		}
 		finally
 		{
 			InvenSort.m_Sort_Item = was;	// the bag's order as the other tests find it
+			InvenSort.m_Sort_Item_HighLow = wasHighLow;
 		}
 	}
 }
