@@ -20,10 +20,10 @@ public class CpUI_SelectGacha : MonoBehaviour {
 
     /// <summary>
     /// Serial and nNum are the two values SelectRequest sends; nNum holds the data index of the
-    /// last picked reward, not the slot index.
+    /// picked reward, not the slot index, and -1 while none is picked.
     /// </summary>
     public static long Serial = 0;
-    public static int nNum = 0;
+    public static int nNum = -1;
 
     static CUnitData m_UnitData = null;
     static CItemData m_ItemData = null;
@@ -48,7 +48,7 @@ public class CpUI_SelectGacha : MonoBehaviour {
         m_CItemData = null;
         m_CRandBoxData = null;
         Serial = 0;
-        nNum = 0;
+        nNum = -1;
     }
 
     public static bool IsShow()
@@ -320,6 +320,7 @@ public class CpUI_SelectGacha : MonoBehaviour {
             m_UnitData = null;
             m_ItemData = null;
             m_CardData = null;
+            nNum = -1;
 
             m_This.m_aSelectGachaSlot[nValue].m_usSelect.gameObject.SetActive(false);
         }

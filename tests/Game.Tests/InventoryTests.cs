@@ -204,6 +204,32 @@ public class InventoryTests
 		});
 	}
 
+	// The jewel's first reward picked and tapped again (unpicked), then the choose button: nothing is paid, the jewel is
+	// kept; the list opened anew and the button pressed with no pick: again nothing.
+	[Fact]
+	public void Select_box_pays_nothing_unpicked()
+	{
+		StandInServer server = ServerFixture.Server;
+		AtLeast("Jewel0", 1);
+		InLobby(() =>
+		{
+			int nStones = User.GetItemCnt("UpStone0"), nJewels = User.GetItemCnt("Jewel0");
+			for (int nPress = 2; nPress >= 0; nPress -= 2)
+			{
+				int nSent = server.Received(MSGT.USER, USER_PROTOCOL.ITEM_USE_SELECTMBOX_REQ);
+				InventoryJobTests.ClickItem("Jewel0");
+				InventoryJobTests.PressOn<TooltipItem>(eCmd.TI_UseItem);
+				for (int i = 0; i < nPress; ++i)
+					Press(eCmd.SelectGacha, 2);
+				Press(eCmd.SelectGachaRequest);
+				RunUntil(() => server.Received(MSGT.USER, USER_PROTOCOL.ITEM_USE_SELECTMBOX_REQ) == nSent + 1);
+				Frames(30);
+				Assert.Equal(nStones, User.GetItemCnt("UpStone0"));
+				Assert.Equal(nJewels, User.GetItemCnt("Jewel0"));
+			}
+		});
+	}
+
 	// A stack of five medals picked for the medal upgrade, three typed in the count box: three go into the upgrade's slot,
 	// two stay in the stack.
 	[Fact]
