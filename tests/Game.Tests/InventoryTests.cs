@@ -204,6 +204,32 @@ public class InventoryTests
 		});
 	}
 
+	// The jewel's first reward picked and tapped again (unpicked), then the choose button: nothing is paid, the jewel is
+	// kept; the list opened anew and the button pressed with no pick: again nothing.
+	[Fact]
+	public void Select_box_pays_nothing_unpicked()
+	{
+		StandInServer server = ServerFixture.Server;
+		AtLeast("Jewel0", 1);
+		InLobby(() =>
+		{
+			int nStones = User.GetItemCnt("UpStone0"), nJewels = User.GetItemCnt("Jewel0");
+			for (int nPress = 2; nPress >= 0; nPress -= 2)
+			{
+				int nSent = server.Received(MSGT.USER, USER_PROTOCOL.ITEM_USE_SELECTMBOX_REQ);
+				InventoryJobTests.ClickItem("Jewel0");
+				InventoryJobTests.PressOn<TooltipItem>(eCmd.TI_UseItem);
+				for (int i = 0; i < nPress; ++i)
+					Press(eCmd.SelectGacha, 2);
+				Press(eCmd.SelectGachaRequest);
+				RunUntil(() => server.Received(MSGT.USER, USER_PROTOCOL.ITEM_USE_SELECTMBOX_REQ) == nSent + 1);
+				Frames(30);
+				Assert.Equal(nStones, User.GetItemCnt("UpStone0"));
+				Assert.Equal(nJewels, User.GetItemCnt("Jewel0"));
+			}
+		});
+	}
+
 	// A stack of five medals picked for the medal upgrade, three typed in the count box: three go into the upgrade's slot,
 	// two stay in the stack.
 	[Fact]
@@ -249,16 +275,37 @@ public class InventoryTests
 		});
 	}
 
+	// The item upgrade opened on the knight's sword; the sword then leaves the bag: the screen's refresh shows no item
+	// (no name, no type).
+	[Fact]
+	public void Upgrade_screen_refreshes_after_its_item_leaves_the_bag()
+	{
+		InLobby(() =>
+		{
+			CItem sword = InventoryJobTests.ClickItem("Sword1");
+			InventoryJobTests.PressOn<TooltipItem>(eCmd.TI_ItemUpgrade);
+			CpUI_ItemUpgrade ui = UnityEngine.Object.FindObjectOfType<CpUI_ItemUpgrade>();
+			Assert.NotEqual(string.Empty, ui.m_ulName.text);
+			User.RemoveItem(sword, 1);
+			Press(eCmd.IU_InitUI);
+			Assert.Equal(string.Empty, ui.m_ulName.text);
+			Assert.False(ui.m_usItemType.gameObject.activeSelf);
+			ItemUpgrade.Show(false);
+		});
+	}
+
 	// The item bag's sort wheel shows the bag's orders; the first press on one turns the wheel to it, the second (the wheel
 	// come to rest) sorts the bag by it and closes the wheel.
 	[Fact]
 	public void Sort_wheel_sorts_the_bag_by_the_order_pressed_twice()
 	{
 		eSortItem was = InvenSort.m_Sort_Item;
+		eHighLow wasHighLow = InvenSort.m_Sort_Item_HighLow;
 		try
 		{
 			InLobby(() =>
 			{
+				InvenSort.m_Sort_Item_HighLow = eHighLow.High;
 				Press(eCmd.OpenInven_Item, 0);
 				Frames(30);
 				Press(eCmd.ToggleInvenSort, (int)eInven.eItem);
@@ -273,11 +320,13 @@ public class InventoryTests
 				System.Collections.Generic.List<CItem> bag = User.Item.FindAll(it => it.IsValid());
 				for (int i = 0; i + 1 < bag.Count; ++i)
 					Assert.True(InvenSort.Sort_Item_Count_High(bag[i], bag[i + 1]) < 0, "bag rows " + i + " and " + (i + 1) + " out of order");
+				Assert.True(bag[0].m_Data.nCount > bag[bag.Count - 1].m_Data.nCount, "high: the biggest count first");
 			});
 		}
 		finally
 		{
 			InvenSort.m_Sort_Item = was;	// the bag's order as the other tests find it
+			InvenSort.m_Sort_Item_HighLow = wasHighLow;
 		}
 	}
 }
