@@ -257,7 +257,7 @@ public class Chatting
         // normal list.
         if (CpUI_Chatting.IsShow() == false)
         {
-            CpUI_Chatting.Show(true);
+            m_UI = CpUI_Chatting.Show(true);
         }
         else
         {

@@ -141,6 +141,30 @@ public class SocialJobTests
 			GameStart.Press(eCmd.ShowChatting, 0);
 		});
 	}
+
+	// A channel change asked with the chat window open, the window closed before the answer: the answer opens it again,
+	// and a line typed there then comes into its list.
+	[Fact]
+	public void Chat_window_opened_by_a_channel_change_shows_the_next_line()
+	{
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.ShowChatting, 1);
+			GameStart.RunUntil(() => Net.m_Net[(int)LINE.CHAT].m_eConnectState == CONNECT_STATE.CONNECT && Chatting.m_ChatList.Count > 0);
+			GameStart.Press(eCmd.ShowChangeChanel, 0);
+			GameStart.Type("m_Input", "7");
+			GameStart.Press(eCmd.SendChangeChanel, 0);
+			GameStart.Press(eCmd.ShowChatting, 0);
+			GameStart.RunUntil(() => CpUI_Chatting.IsShow() && User.wChatChannel == 7);
+			GameStart.Press(eCmd.CloseMsgBox);
+			GameStart.Type("m_InputMsg", "on seven");
+			Assert.True(Player.Execute("submit m_InputMsg"));
+			GameStart.RunUntil(() => Chatting.m_ChatList.Exists(c => c.m_strMsg == "on seven"));
+			Assert.Equal(Chatting.m_ChatList.Count, CpUI_Chatting.m_This.m_CpUIList_Normal.m_nItemCnt);		// the window's list holds it
+			GameStart.Press(eCmd.ShowChatting, 0);
+		});
+		Server.User.wChatChannel = 1;
+	}
 }
 
 // The client's own checks the social jobs rest on: what it refuses before asking the server, and a refusal it shows.
