@@ -405,6 +405,12 @@ public class Chatting
         }
         if (CpUI_Chatting.IsShow() == true)
         {
+            // The second line is queued only when the window is open, through a recursive call
+            // whose m_nChatLine of 2 stops further splitting.
+            if (Message.m_nChatLine == 1)
+            {
+                AddChattingMessage(ChatMsg);
+            }
             // Guild messages show only on the guild tab and other messages only on other tabs; a
             // mismatch leaves the list unrefreshed.
             bool bTemp = ((Message.m_eType == eChatting.Guild) ? true : false);
@@ -412,12 +418,6 @@ public class Chatting
             if (bTemp != bTemp2)
             {
                 return;
-            }
-            // The second line is queued only when the window is open and the tab matches, and
-            // through a recursive call whose m_nChatLine of 2 stops further splitting.
-            if (Message.m_nChatLine == 1)
-            {
-                AddChattingMessage(ChatMsg);
             }
             if (m_UI.m_eChatWndMode == eChatWndMode.One)
             {

@@ -165,6 +165,27 @@ public class SocialJobTests
 		});
 		Server.User.wChatChannel = 1;
 	}
+
+	// A line too wide for the chat window (its measuring label scaled to a font's size, 20, where the stand-in's blank
+	// label has 1), split in two, comes back while the window shows the guild tab: both lines are kept in the history.
+	[Fact]
+	public void Chat_long_line_keeps_both_parts_while_another_tab_shows()
+	{
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.ShowChatting, 1);
+			GameStart.RunUntil(() => CpUI_Chatting.IsShow() && Chatting.m_ChatList.Count > 0);
+			CpUI_Chatting.m_This.m_ulTempLabel.transform.localScale = new UnityEngine.Vector3(20, 20, 1);
+			string strMsg = "a long line about the guild raid tonight, who comes along?";
+			GameStart.Type("m_InputMsg", strMsg);
+			Assert.True(Player.Execute("submit m_InputMsg"));
+			Assert.True(Player.Execute("press Chatting(Clone) PressGuild"));
+			GameStart.RunUntil(() => Chatting.m_ChatList.Exists(c => c.m_nChatLine == 1 && c.m_strMsg.StartsWith(User.ID + ": a long line")));
+			CChatting first = Chatting.m_ChatList.Last(c => c.m_nChatLine == 1);
+			Assert.Equal(User.ID + ": " + strMsg, first.m_strMsg + Chatting.m_ChatList.Last().m_strMsg);
+			GameStart.Press(eCmd.ShowChatting, 0);
+		});
+	}
 }
 
 // The client's own checks the social jobs rest on: what it refuses before asking the server, and a refusal it shows.
