@@ -634,8 +634,10 @@ public class Friend
 			}
 		}
 
-		// Unlike the other handlers, this dereferences m_CpUI_Friend without a null check.
-		m_CpUI_Friend.UpdateUI((int)CpUI_Friend.m_UIState, true);
+		if( m_CpUI_Friend != null )
+		{
+			m_CpUI_Friend.UpdateUI((int)CpUI_Friend.m_UIState, true);
+		}
 	}
 
 	public static void RecvExploreWithFriendRes(ref EXPLORE_WITH_FRIEND_RES_S_TO_C recv)

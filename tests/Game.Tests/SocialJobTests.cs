@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using NETWORK;
 using NETWORK.Protocol;
@@ -76,6 +78,37 @@ public class SocialJobTests
 			GameStart.RunUntil(() => User.FriendList.Exists(f => f.data.szFriendName == "Carol"));
 			Assert.Empty(User.FriendAcceptList);
 			Assert.Equal((byte)FRIEND_DATA.FRIEND_FLAG.NORMAL, Server.User.aFriend.Single(f => f.szFriendName == "Carol").byFlag);
+		});
+	}
+
+	// A hero coin sent to Bob, the friend window closed before the answer: the answer keeps his next coin's time, and
+	// its handler runs through (no exception logged).
+	[Fact]
+	public void Friend_coin_answered_after_the_window_closed()
+	{
+		int iBob = Server.User.aFriend.FindIndex(f => f.szFriendName == "Bob");
+		FRIEND_DATA_S bob = Server.User.aFriend[iBob];
+		bob.tHCoin = 0;
+		Server.User.aFriend[iBob] = bob;
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.FR_OpenFriend, 0);
+			GameStart.Press(eCmd.FR_HCoinToFriend, 2);
+			GameStart.Press(eCmd.FR_CloseFriend);
+			Assert.False(CpUI_Friend.IsShow());
+			TextWriter console = Console.Out;
+			StringWriter log = new StringWriter();
+			Console.SetOut(log);
+			try
+			{
+				GameStart.RunUntil(() => User.FriendList.Single(f => f.data.szFriendName == "Bob").data.tHCoin > 0);
+				GameStart.Frames(5);
+			}
+			finally
+			{
+				Console.SetOut(console);
+			}
+			Assert.DoesNotContain("Exception", log.ToString());
 		});
 	}
 
