@@ -232,8 +232,8 @@ public class Gift
                     }
 
                     User.SortingGift();
-                    // Assumes the gift box is open; unlike the send path this is not null-checked.
-                    GiftNote.m_CpUI_GiftNoteBox.UpdateUI();
+                    if (GiftNote.m_CpUI_GiftNoteBox != null)
+                        GiftNote.m_CpUI_GiftNoteBox.UpdateUI();
 
                     // A gacha claim closes its window and skips the reward popup entirely.
                     if (CpUI_SelectGacha.IsShow())
@@ -323,7 +323,8 @@ public class Gift
                         break;
                     }
                 }
-                GiftNote.m_CpUI_GiftNoteBox.UpdateUI();
+                if (GiftNote.m_CpUI_GiftNoteBox != null)
+                    GiftNote.m_CpUI_GiftNoteBox.UpdateUI();
                 MsgBox.Open(eMsgBoxType.OneButton,
                     KW.Get("STR_MSG_TIMEGIFT00"),
                     "default",
@@ -469,7 +470,8 @@ public class Gift
                     // full-inventory warning.
                     if (recv.byEnd == 1)
                     {
-                        GiftNote.m_CpUI_GiftNoteBox.UpdateUI();
+                        if (GiftNote.m_CpUI_GiftNoteBox != null)
+                            GiftNote.m_CpUI_GiftNoteBox.UpdateUI();
                         // Each warning names the full inventories; confirming it still opens the
                         // summary via GI_GiftMsgBoxOpen.
                         switch ((eGiftWarningMsgType)recv.byWarning)

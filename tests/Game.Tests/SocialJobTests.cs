@@ -36,6 +36,32 @@ public class SocialJobTests
 		});
 	}
 
+	// Gifts received, the gift box closed before the answer: one gift's popup, and all gifts' summary, still show what came.
+	[Fact]
+	public void Gifts_received_with_the_box_closed_show_what_came()
+	{
+		Server.User.aGift.Clear();
+		Server.User.aGift.Add(StandInUser.NewGift(5101, "ApPotion0", 3, eRewardType.Item));
+		Server.User.aGift.Add(StandInUser.NewGift(5102, "IGold0000", 500, eRewardType.Gold));
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.GN_Open, 0);
+			GameStart.Press(eCmd.GI_ReceiveGift, 2);
+			GameStart.Press(eCmd.Return);
+			Assert.Null(GiftNote.m_CpUI_GiftNoteBox);
+			GameStart.RunUntil(() => User.GiftList.Count == 1);
+			Assert.Equal(KW.Get("STR_MSG_GIFT_00"), LoginTests.MsgBoxText());
+			GameStart.Press(eCmd.CloseMsgBox);
+
+			GameStart.Press(eCmd.GN_Open, 0);
+			GameStart.Press(eCmd.GI_ReceiveAllGifts, 0);
+			GameStart.Press(eCmd.Return);
+			GameStart.RunUntil(() => User.GiftList.Count == 0);
+			Assert.NotNull(GiftMsgBox.m_This);
+			GameStart.Press(eCmd.GI_GiftMsgBoxClose);
+		});
+	}
+
 	// The kingdom war's reward claimed: a kingdom war gift in the box; a second claim is refused.
 	[Fact]
 	public void Kingdom_war_reward_is_a_gift_once()
