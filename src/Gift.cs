@@ -380,8 +380,9 @@ public class Gift
                 gift.giftType == eGiftType.PremiumPeriod)
             {
                 CItemData item = ItemTbl.GetData(gift.wIndex);
-                // ItemTbl.GetData may return null elsewhere in this file; here it is dereferenced
-                // without a check.
+                // A gift whose item has no row gets no reward type and stays out of the summary.
+                if (item == null)
+                    return;
                 switch (item.itemType)
                 {
                     case eItemType.Etc:

@@ -62,6 +62,29 @@ public class SocialJobTests
 		});
 	}
 
+	// All gifts received, one of them tool-issued with an item row this client's table lacks: the whole batch leaves the
+	// box and the summary shows.
+	[Fact]
+	public void Gifts_received_all_with_a_tool_gift_of_an_unknown_item()
+	{
+		Server.User.aGift.Clear();
+		GIFT_DATA_S tool = StandInUser.NewGift(5101, "ApPotion0", 3, eRewardType.Item);
+		tool.byGiftType = (byte)eGiftType.GMTool;
+		Server.User.aGift.Add(tool);
+		Server.User.aGift.Add(StandInUser.NewGift(5102, "IGold0000", 500, eRewardType.Gold));
+		GameStart.InLobby(() =>
+		{
+			User.GiftList.Single(g => g.Serial == 5101).wIndex = ushort.MaxValue;
+			GameStart.Press(eCmd.GN_Open, 0);
+			GameStart.Press(eCmd.GI_ReceiveAllGifts, 0);
+			GameStart.RunUntil(() => Server.User.aGift.Count == 0);
+			GameStart.Frames(30);
+			Assert.Empty(User.GiftList);
+			Assert.NotNull(GiftMsgBox.m_This);
+			GameStart.Press(eCmd.GI_GiftMsgBoxClose);
+		});
+	}
+
 	// The kingdom war's reward claimed: a kingdom war gift in the box; a second claim is refused.
 	[Fact]
 	public void Kingdom_war_reward_is_a_gift_once()
