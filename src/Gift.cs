@@ -232,8 +232,8 @@ public class Gift
                     }
 
                     User.SortingGift();
-                    // Assumes the gift box is open; unlike the send path this is not null-checked.
-                    GiftNote.m_CpUI_GiftNoteBox.UpdateUI();
+                    if (GiftNote.m_CpUI_GiftNoteBox != null)
+                        GiftNote.m_CpUI_GiftNoteBox.UpdateUI();
 
                     // A gacha claim closes its window and skips the reward popup entirely.
                     if (CpUI_SelectGacha.IsShow())
@@ -323,7 +323,8 @@ public class Gift
                         break;
                     }
                 }
-                GiftNote.m_CpUI_GiftNoteBox.UpdateUI();
+                if (GiftNote.m_CpUI_GiftNoteBox != null)
+                    GiftNote.m_CpUI_GiftNoteBox.UpdateUI();
                 MsgBox.Open(eMsgBoxType.OneButton,
                     KW.Get("STR_MSG_TIMEGIFT00"),
                     "default",
@@ -379,8 +380,9 @@ public class Gift
                 gift.giftType == eGiftType.PremiumPeriod)
             {
                 CItemData item = ItemTbl.GetData(gift.wIndex);
-                // ItemTbl.GetData may return null elsewhere in this file; here it is dereferenced
-                // without a check.
+                // A gift whose item has no row gets no reward type and stays out of the summary.
+                if (item == null)
+                    return;
                 switch (item.itemType)
                 {
                     case eItemType.Etc:
@@ -469,7 +471,8 @@ public class Gift
                     // full-inventory warning.
                     if (recv.byEnd == 1)
                     {
-                        GiftNote.m_CpUI_GiftNoteBox.UpdateUI();
+                        if (GiftNote.m_CpUI_GiftNoteBox != null)
+                            GiftNote.m_CpUI_GiftNoteBox.UpdateUI();
                         // Each warning names the full inventories; confirming it still opens the
                         // summary via GI_GiftMsgBoxOpen.
                         switch ((eGiftWarningMsgType)recv.byWarning)

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using NETWORK;
 using NETWORK.Protocol;
@@ -31,6 +33,55 @@ public class SocialJobTests
 			Assert.Equal(nBefore + 3, potion.nCount);
 			GameStart.RunUntil(() => User.GetItem(potion.Serial) != null && User.GetItem(potion.Serial).m_Data.nCount == potion.nCount);
 			Assert.Empty(Server.User.aGift);
+		});
+	}
+
+	// Gifts received, the gift box closed before the answer: one gift's popup, and all gifts' summary, still show what came.
+	[Fact]
+	public void Gifts_received_with_the_box_closed_show_what_came()
+	{
+		Server.User.aGift.Clear();
+		Server.User.aGift.Add(StandInUser.NewGift(5101, "ApPotion0", 3, eRewardType.Item));
+		Server.User.aGift.Add(StandInUser.NewGift(5102, "IGold0000", 500, eRewardType.Gold));
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.GN_Open, 0);
+			GameStart.Press(eCmd.GI_ReceiveGift, 2);
+			GameStart.Press(eCmd.Return);
+			Assert.Null(GiftNote.m_CpUI_GiftNoteBox);
+			GameStart.RunUntil(() => User.GiftList.Count == 1);
+			Assert.Equal(KW.Get("STR_MSG_GIFT_00"), LoginTests.MsgBoxText());
+			GameStart.Press(eCmd.CloseMsgBox);
+
+			GameStart.Press(eCmd.GN_Open, 0);
+			GameStart.Press(eCmd.GI_ReceiveAllGifts, 0);
+			GameStart.Press(eCmd.Return);
+			GameStart.RunUntil(() => User.GiftList.Count == 0);
+			Assert.NotNull(GiftMsgBox.m_This);
+			GameStart.Press(eCmd.GI_GiftMsgBoxClose);
+		});
+	}
+
+	// All gifts received, one of them tool-issued with an item row this client's table lacks: the whole batch leaves the
+	// box and the summary shows.
+	[Fact]
+	public void Gifts_received_all_with_a_tool_gift_of_an_unknown_item()
+	{
+		Server.User.aGift.Clear();
+		GIFT_DATA_S tool = StandInUser.NewGift(5101, "ApPotion0", 3, eRewardType.Item);
+		tool.byGiftType = (byte)eGiftType.GMTool;
+		Server.User.aGift.Add(tool);
+		Server.User.aGift.Add(StandInUser.NewGift(5102, "IGold0000", 500, eRewardType.Gold));
+		GameStart.InLobby(() =>
+		{
+			User.GiftList.Single(g => g.Serial == 5101).wIndex = ushort.MaxValue;
+			GameStart.Press(eCmd.GN_Open, 0);
+			GameStart.Press(eCmd.GI_ReceiveAllGifts, 0);
+			GameStart.RunUntil(() => Server.User.aGift.Count == 0);
+			GameStart.Frames(30);
+			Assert.Empty(User.GiftList);
+			Assert.NotNull(GiftMsgBox.m_This);
+			GameStart.Press(eCmd.GI_GiftMsgBoxClose);
 		});
 	}
 
@@ -76,6 +127,37 @@ public class SocialJobTests
 			GameStart.RunUntil(() => User.FriendList.Exists(f => f.data.szFriendName == "Carol"));
 			Assert.Empty(User.FriendAcceptList);
 			Assert.Equal((byte)FRIEND_DATA.FRIEND_FLAG.NORMAL, Server.User.aFriend.Single(f => f.szFriendName == "Carol").byFlag);
+		});
+	}
+
+	// A hero coin sent to Bob, the friend window closed before the answer: the answer keeps his next coin's time, and
+	// its handler runs through (no exception logged).
+	[Fact]
+	public void Friend_coin_answered_after_the_window_closed()
+	{
+		int iBob = Server.User.aFriend.FindIndex(f => f.szFriendName == "Bob");
+		FRIEND_DATA_S bob = Server.User.aFriend[iBob];
+		bob.tHCoin = 0;
+		Server.User.aFriend[iBob] = bob;
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.FR_OpenFriend, 0);
+			GameStart.Press(eCmd.FR_HCoinToFriend, 2);
+			GameStart.Press(eCmd.FR_CloseFriend);
+			Assert.False(CpUI_Friend.IsShow());
+			TextWriter console = Console.Out;
+			StringWriter log = new StringWriter();
+			Console.SetOut(log);
+			try
+			{
+				GameStart.RunUntil(() => User.FriendList.Single(f => f.data.szFriendName == "Bob").data.tHCoin > 0);
+				GameStart.Frames(5);
+			}
+			finally
+			{
+				Console.SetOut(console);
+			}
+			Assert.DoesNotContain("Exception", log.ToString());
 		});
 	}
 
@@ -138,6 +220,51 @@ public class SocialJobTests
 			Assert.True(Player.Execute("submit m_InputMsg"));
 			GameStart.RunUntil(() => Chatting.m_ChatList.Exists(c => c.m_strMsg == "hello all" && c.m_strID == User.ID));
 			Assert.Equal(string.Empty, CpUI_Chatting.m_This.m_InputMsg.text);
+			GameStart.Press(eCmd.ShowChatting, 0);
+		});
+	}
+
+	// A channel change asked with the chat window open, the window closed before the answer: the answer opens it again,
+	// and a line typed there then comes into its list.
+	[Fact]
+	public void Chat_window_opened_by_a_channel_change_shows_the_next_line()
+	{
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.ShowChatting, 1);
+			GameStart.RunUntil(() => Net.m_Net[(int)LINE.CHAT].m_eConnectState == CONNECT_STATE.CONNECT && Chatting.m_ChatList.Count > 0);
+			GameStart.Press(eCmd.ShowChangeChanel, 0);
+			GameStart.Type("m_Input", "7");
+			GameStart.Press(eCmd.SendChangeChanel, 0);
+			GameStart.Press(eCmd.ShowChatting, 0);
+			GameStart.RunUntil(() => CpUI_Chatting.IsShow() && User.wChatChannel == 7);
+			GameStart.Press(eCmd.CloseMsgBox);
+			GameStart.Type("m_InputMsg", "on seven");
+			Assert.True(Player.Execute("submit m_InputMsg"));
+			GameStart.RunUntil(() => Chatting.m_ChatList.Exists(c => c.m_strMsg == "on seven"));
+			Assert.Equal(Chatting.m_ChatList.Count, CpUI_Chatting.m_This.m_CpUIList_Normal.m_nItemCnt);		// the window's list holds it
+			GameStart.Press(eCmd.ShowChatting, 0);
+		});
+		Server.User.wChatChannel = 1;
+	}
+
+	// A line too wide for the chat window (its measuring label scaled to a font's size, 20, where the stand-in's blank
+	// label has 1), split in two, comes back while the window shows the guild tab: both lines are kept in the history.
+	[Fact]
+	public void Chat_long_line_keeps_both_parts_while_another_tab_shows()
+	{
+		GameStart.InLobby(() =>
+		{
+			GameStart.Press(eCmd.ShowChatting, 1);
+			GameStart.RunUntil(() => CpUI_Chatting.IsShow() && Chatting.m_ChatList.Count > 0);
+			CpUI_Chatting.m_This.m_ulTempLabel.transform.localScale = new UnityEngine.Vector3(20, 20, 1);
+			string strMsg = "a long line about the guild raid tonight, who comes along?";
+			GameStart.Type("m_InputMsg", strMsg);
+			Assert.True(Player.Execute("submit m_InputMsg"));
+			Assert.True(Player.Execute("press Chatting(Clone) PressGuild"));
+			GameStart.RunUntil(() => Chatting.m_ChatList.Exists(c => c.m_nChatLine == 1 && c.m_strMsg.StartsWith(User.ID + ": a long line")));
+			CChatting first = Chatting.m_ChatList.Last(c => c.m_nChatLine == 1);
+			Assert.Equal(User.ID + ": " + strMsg, first.m_strMsg + Chatting.m_ChatList.Last().m_strMsg);
 			GameStart.Press(eCmd.ShowChatting, 0);
 		});
 	}
