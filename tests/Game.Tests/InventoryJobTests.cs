@@ -504,17 +504,23 @@ public class InventoryJobTests
 		});
 	}
 
+	// The book's Lire (row 2) opened from the lobby: the unit profile, with the unit tooltip of the user's units beside it.
+	static TooltipUnit OpenBookUnitProfile()
+	{
+		Press(eCmd.BK_Open, 0);
+		Frames(30);
+		Press(eCmd.BK_Unit, 2);
+		Frames(30);
+		return UnityEngine.Object.FindObjectOfType<TooltipUnit>();
+	}
+
 	// The book's Lire opens the unit profile; the legendary Lire picked in it has its first skill levelled for gold.
 	[Fact]
 	public void Skill_level_up_from_the_book_raises_the_units_skill()
 	{
 		InLobby(() =>
 		{
-			Press(eCmd.BK_Open, 0);
-			Frames(30);
-			Press(eCmd.BK_Unit, 2);
-			Frames(30);
-			TooltipUnit tooltip = UnityEngine.Object.FindObjectOfType<TooltipUnit>();
+			TooltipUnit tooltip = OpenBookUnitProfile();
 			Press(eCmd.TU_ClickUnitSlot, UnitRow(tooltip.m_CpUIList_Unit, User.GetUnitAt, "Lire5"));
 			CUnitInfo unit = UnitProfile.m_UnitInfo;
 			int nLv = unit.data.aSkillLevel[0], nMoney = User.data.nMoney;
@@ -531,11 +537,7 @@ public class InventoryJobTests
 	{
 		InLobby(() =>
 		{
-			Press(eCmd.BK_Open, 0);
-			Frames(30);
-			Press(eCmd.BK_Unit, 2);
-			Frames(30);
-			TooltipUnit tooltip = UnityEngine.Object.FindObjectOfType<TooltipUnit>();
+			TooltipUnit tooltip = OpenBookUnitProfile();
 			int nRow = UnitRow(tooltip.m_CpUIList_Unit, User.GetUnitAt, "Lire0");
 			CUnitInfo unit = User.GetUnitAt(tooltip.m_CpUIList_Unit.GetDataIdx(nRow));
 			CONT_EFFECT ad = unit.aContEffect[(int)eContEff.AD];
