@@ -15,7 +15,7 @@ public class SetItemData
 	public int				nSetCount;		//  2.¼¼Æ®¼öÄ¡
 	public string[]			SetItemCode = new string[5];	//  3.1 ¾ÆÀÌÅÛ ÄÚµå1
 	/// <summary>
-	/// Each effect is preallocated so that Load can assign eType directly.
+	/// Each effect is preallocated so that Load can assign its fields directly.
 	/// </summary>
 	public CONT_EFFECT[]	EffData = new CONT_EFFECT[4];
 
