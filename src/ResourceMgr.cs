@@ -65,8 +65,8 @@ public class ResourceMgr
     {
         UnityEngine.Object obj = null;
         // Only assets finished by LoadAsync are found here; synchronous loads are not cached by
-        // this class.
-        if (m_mapAsyncRes.TryGetValue(strPath + strName, out obj))
+        // this class. An asset destroyed since (its bundle unloaded or replaced) is loaded again.
+        if (m_mapAsyncRes.TryGetValue(strPath + strName, out obj) && obj != null)
         {
             return obj;
         }
@@ -191,8 +191,8 @@ public class ResourceMgr
         AssetBundleContainer cont = null;
         if (m_mapAssetBundle.TryGetValue(strBundleName, out cont))
         {
-            // Unload(true) also destroys every asset loaded from the bundle, including ones still
-            // held in m_mapAsyncRes.
+            // Unload(true) also destroys every asset loaded from the bundle; Load passes over the
+            // ones still held in m_mapAsyncRes.
             cont.Unload();
             m_mapAssetBundle.Remove(strBundleName);
         }
@@ -207,7 +207,7 @@ public class ResourceMgr
         {
             pair.Value.Unload();
         }
-        // Entries in m_mapAsyncRes are left in place and may point to destroyed assets.
+        // Entries in m_mapAsyncRes left pointing to destroyed assets are passed over by Load.
         m_mapAssetBundle.Clear();
     }
 }

@@ -113,4 +113,19 @@ public class ScreenTests
 				Engine.RunFrames(1);
 		}
 	}
+
+	// An asset loaded ahead, then its bundle added anew (the old one unloaded, as a patch run again does): the asset is
+	// made from the new bundle, where the kept one was destroyed with the old.
+	[Fact]
+	public void AssetLoadedAheadIsMadeAfterItsBundleIsReplaced()
+	{
+		GameStart.ToLoginScreen();
+
+		System.Collections.IEnumerator load = ResourceMgr.LoadAsync("Effect", "UI_BattleInfo_RankUp_Before");
+		while (load.MoveNext())
+			Engine.RunFrames(1);
+		ResourceMgr.AddBundle("effect", new WWW(PatchManager.STR_PATCH_URL + "effect.unity3d").assetBundle);
+
+		Assert.NotNull(ResourceMgr.Instantiate("Effect", "UI_BattleInfo_RankUp_Before"));
+	}
 }
