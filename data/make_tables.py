@@ -1600,7 +1600,7 @@ def inventory_items():
         dict(wIdx=70, code="UpStone0", aName=lang("강화석", "Upgrade stone"), itemType=8, nBook=-1, nOverlap=99,
              nUpgradeExp=40, nSellPrice=5, iconResCode="UpStone0", desc=lang("장비를 강화한다", "Upgrades gear")),
         dict(wIdx=71, code="ResetTick0", aName=lang("옵션 초기화권", "Option reset ticket"), itemType=19, nBook=-1, nOverlap=99,
-             nSellPrice=5, iconResCode="ResetTick0", desc=lang("장비의 옵션을 새로 정한다", "Draws a gear's options anew")),
+             nSellPrice=5, iconResCode="ResetTick0", desc=lang("장비의 옵션을 새로 정한다\\n골드 대신 쓴다", "Draws a gear's options anew\\nUsed in place of gold")),
         # the pet upgrade's materials (InvenSort.IsPetUpgradeMaterial): each raises a pet by its exp for its cost in gold
         dict(wIdx=72, code="Item00007", aName=lang("펫 간식", "Pet snack"), itemType=18, nBook=-1, nOverlap=99, nExp=25,
              nCost=100, nSellPrice=2, iconResCode="Item00007", desc=lang("펫의 경험치를 올린다", "Raises a pet's exp")),
@@ -1611,7 +1611,7 @@ def inventory_items():
         dict(wIdx=80, code="Design0", aName=lang("기사의 검 설계도", "Knight's sword design"), itemType=4, nBook=-1,
              nOverlap=99, makeCode="Make0", nSellPrice=5, iconResCode="Design0", desc=lang("기사의 검을 만든다", "Makes a knight's sword")),
         dict(wIdx=81, code="Iron0", aName=lang("철광석", "Iron ore"), itemType=7, nBook=-1, nOverlap=99, nSellPrice=2,
-             eNaviType=1, strArea=["Stage6009", "-1", "Stage7001"], iconResCode="Iron0", desc=lang("제작 재료", "A crafting material")),
+             eNaviType=1, strArea=["Stage6009", "-1", "Stage7001"], iconResCode="Iron0", desc=lang("제작 재료\\n스테이지에서 얻는다", "A crafting material\\nFound in stages")),
         # select boxes (CpUI_SelectGacha): a choice of their RandBoxData row (makeCode); the jewel used from its tooltip,
         # the quadruple box taken from the gift box
         dict(wIdx=90, code="Jewel0", aName=lang("선택 보석", "Select jewel"), itemType=16, nBook=-1, nOverlap=99, makeCode="RbSelect0",

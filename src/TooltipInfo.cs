@@ -682,6 +682,7 @@ public class TooltipInfo : MonoBehaviour {
 
 				default:
 					{
+						// As above, but m_ulDesc stays hidden: every piece goes to m_ulBaseOpt, a line each.
 						string strDesc = m_tbl.desc[(int)Main.m_eLanguage].Replace("\\n", "#");
 						string[] strArray = strDesc.Split("#".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
 
@@ -707,7 +708,7 @@ public class TooltipInfo : MonoBehaviour {
 								}
 							}
 
-							Utility.SetTextWithFont(m_TooltipInfo.m_ulBaseOpt, strDescTmp);
+							Utility.SetTextWithFont(m_TooltipInfo.m_ulBaseOpt, strArray[0] + "\n" + strDescTmp);
 						}
 
 						m_TooltipInfo.m_ulBaseOpt.gameObject.SetActive(true);

@@ -100,6 +100,30 @@ public class InventoryJobTests
 		});
 	}
 
+	// A description in pieces (a "\\n" in its table text) shows every piece in the info tooltip: the iron ore's (a source)
+	// its first in m_ulBaseOpt and the next in m_ulDesc; the reset ticket's (a type of the default case) a line each in m_ulBaseOpt.
+	[Fact]
+	public void Info_tooltip_shows_every_piece_of_an_items_description()
+	{
+		InLobby(() =>
+		{
+			Press(eCmd.OpenInven_Item, (int)InvenItem.eUISubState.Item);
+			Frames(30);
+			CpUI_ItemSlot slot = InvenItem.m_CpUI_InvenItem.m_aItem[Row(InvenItem.m_CpUI_InvenItem.m_CpUIList_Item, User.Item, "Iron0")];
+			CpCmd.ProcessCmd(eCmd.TT_ShowToolTip, new int[5], "Default", slot, true, slot.gameObject);
+			string[] aPiece = slot.m_Tbl.desc[(int)Main.m_eLanguage].Split("\\n");
+			Assert.Equal(2, aPiece.Length);
+			Assert.Equal(aPiece[0], TooltipInfo.m_TooltipInfo.m_ulBaseOpt.text);
+			Assert.Equal(aPiece[1], TooltipInfo.m_TooltipInfo.m_ulDesc.text);
+
+			slot = InvenItem.m_CpUI_InvenItem.m_aItem[Row(InvenItem.m_CpUI_InvenItem.m_CpUIList_Item, User.Item, "ResetTick0")];
+			CpCmd.ProcessCmd(eCmd.TT_ShowToolTip, new int[5], "Default", slot, true, slot.gameObject);
+			aPiece = slot.m_Tbl.desc[(int)Main.m_eLanguage].Split("\\n");
+			Assert.Equal(2, aPiece.Length);
+			Assert.Equal(aPiece[0] + "\n" + aPiece[1], TooltipInfo.m_TooltipInfo.m_ulBaseOpt.text);
+		});
+	}
+
 	// The VIP 1 reward is refused by the client at VIP 0 (nothing sent); the VIP exp items used from their tooltip are gone,
 	// their count is the VIP exp gained, VIP 1 is reached and its reward (an AP potion) is then taken.
 	[Fact]
