@@ -503,11 +503,12 @@ public class CpTweenCmd : IgnoreTimeScale
 	}
 	public void Update()
 	{
+		float	fRealDelta = UpdateRealTimeDelta();
 		for( int i = 0 ; i < m_CmdList.Count ; )
 		{
 			// Each command picks its own clock. Ignore-time commands advance by real time and are
 			// not paused by Time.timeScale.
-			m_CmdList[i].fDTime	+= m_CmdList[i].bIgnoreTimeScale == true ? UpdateRealTimeDelta() : Time.deltaTime;
+			m_CmdList[i].fDTime	+= m_CmdList[i].bIgnoreTimeScale == true ? fRealDelta : Time.deltaTime;
 			if( m_CmdList[i].fStart < m_CmdList[i].fDTime )
 			{
 				// The command runs before it is removed, and i is not advanced, so the next entry

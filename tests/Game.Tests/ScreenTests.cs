@@ -113,4 +113,17 @@ public class ScreenTests
 				Engine.RunFrames(1);
 		}
 	}
+
+	// A notice in the center box leaves as it came: 2.2 s after it shows it slides up and fades out together (two
+	// real-time commands queued on one object, CpTweenCmd), before the box goes at 2.5 s.
+	[Fact]
+	public void CenterBoxNoticeFadesOutAsItSlidesUp()
+	{
+		GameStart.ToLoginScreen();
+		CenterBox.Open(-1, "notice");
+		GameObject goParent = CenterBox.m_This.m_goParent;
+		Engine.RunFrames(72);
+		Assert.Equal(0f, goParent.GetComponent<TweenAlpha>().to);
+		GameStart.RunUntil(() => CenterBox.m_This == null, 30);
+	}
 }

@@ -58,6 +58,23 @@ public class StagesTests
 		});
 	}
 
+	// A won stage's result fades its buttons and the user's info in (from 0.2 and 0); the result panel holding them is
+	// not faded itself.
+	[Fact]
+	public void Won_stage_result_fades_its_buttons_in_not_its_panel()
+	{
+		GameStart.InLobby(() =>
+		{
+			CpCmd.ProcessCmd(eCmd.ToArea, new int[5], "Area00000", null, true);
+			GameStart.Press(eCmd.EnterMission, 0, 0);
+			GameStart.Press(eCmd.AM_ClickMission, 0);
+			Fight();
+			GameStart.RunUntil(() => CpUI_Reward.m_This != null && CpUI_Reward.m_This.m_goWin_Lobby.activeSelf);
+			Assert.Single(CpUI_Reward.m_This.m_goWin_Lobby.GetComponents<TweenAlpha>());
+			Assert.Empty(CpUI_Reward.m_This.m_Win_Root.GetComponents<TweenAlpha>());
+		});
+	}
+
 	// A quick battle of a cleared three-star stage pays its money, takes a ticket and counts toward the daily quest's stage
 	// clears; the first one's exp reaches the next level's total (UserExpData) and raises the user's level (the reward's
 	// byLvUp), with that level's SP maximum; with the tickets gone the client's own check refuses it and sends nothing.
