@@ -31,8 +31,8 @@ public class StagesTests
 		Assert.Equal((byte)1, Stage.m_Result.byWin);
 	}
 
-	// The forest's fourth stage (Stage7000, open for alice after the content locks) won: the stage after it opens, with
-	// the won one's exp and rank, and is open again at the next login.
+	// The forest's fourth stage (Stage7000, open for alice after the content locks) won: the result fades its buttons in,
+	// the stage after it opens, with the won one's exp and rank, and is open again at the next login.
 	[Fact]
 	public void Adventure_stage_won_opens_the_next_for_good()
 	{
@@ -47,6 +47,10 @@ public class StagesTests
 			Assert.Equal("Stage7000", Stage.m_Stage.code);
 			GameStart.Press(eCmd.AM_ClickMission, 0);
 			Fight();
+			// the result fades its buttons and the user's info in (from 0.2 and 0), not the panel that holds them
+			GameStart.RunUntil(() => CpUI_Reward.m_This != null && CpUI_Reward.m_This.m_goWin_Lobby.activeSelf);
+			Assert.Single(CpUI_Reward.m_This.m_goWin_Lobby.GetComponents<TweenAlpha>());
+			Assert.Empty(CpUI_Reward.m_This.m_Win_Root.GetComponents<TweenAlpha>());
 			Assert.True(ClientStage("Stage7001").bUnlock);
 			Assert.True(ClientStage("Stage7000").Exp > 0);
 			Assert.InRange(ClientStage("Stage7000").m_Data.byRank, 1, 3);
@@ -55,23 +59,6 @@ public class StagesTests
 		{
 			Assert.True(ClientStage("Stage7001").bUnlock);
 			Assert.True(Stage.CheckStageClear("Stage7000"));
-		});
-	}
-
-	// A won stage's result fades its buttons and the user's info in (from 0.2 and 0); the result panel holding them is
-	// not faded itself.
-	[Fact]
-	public void Won_stage_result_fades_its_buttons_in_not_its_panel()
-	{
-		GameStart.InLobby(() =>
-		{
-			CpCmd.ProcessCmd(eCmd.ToArea, new int[5], "Area00000", null, true);
-			GameStart.Press(eCmd.EnterMission, 0, 0);
-			GameStart.Press(eCmd.AM_ClickMission, 0);
-			Fight();
-			GameStart.RunUntil(() => CpUI_Reward.m_This != null && CpUI_Reward.m_This.m_goWin_Lobby.activeSelf);
-			Assert.Single(CpUI_Reward.m_This.m_goWin_Lobby.GetComponents<TweenAlpha>());
-			Assert.Empty(CpUI_Reward.m_This.m_Win_Root.GetComponents<TweenAlpha>());
 		});
 	}
 
